@@ -1,0 +1,8 @@
+namespace Elravan.Auth
+{
+    public interface ILoadingUiPresenter
+    {
+        void Show();
+        void Close();
+    }
+}

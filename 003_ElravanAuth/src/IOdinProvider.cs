@@ -1,0 +1,7 @@
+namespace Elravan.Auth
+{
+    public interface IOdinProvider
+    {
+        string GetOdin();
+    }
+}

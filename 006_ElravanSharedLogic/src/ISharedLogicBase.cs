@@ -1,0 +1,29 @@
+using System;
+using Elravan.Common;
+
+namespace Elravan.SharedLogic
+{
+  /// <summary>
+  /// Out parameters let an implementation with more specific command, query and definition types be
+  /// used through a less specific interface.
+  /// </summary>
+  public interface ISharedLogicBase<out TCommandAPI, out TQueryAPI, out TDefData, TGameData>
+  {
+    /// <summary>
+    /// Raised with the game data once state has been set up.
+    /// </summary>
+    event Action<TGameData> DataInited;
+
+    TCommandAPI         Commands      { get; }
+    TQueryAPI           Queries       { get; }
+    TDefData            Defs          { get; }
+    TGameData           Data          { get; }
+
+    void SetDefs(String defsJson, String[] groups);
+    void InitState(String stateJson, String servicesJson, String platform, Action callback);
+    
+    TimeProvider TimeProvider {get;}
+
+    String GetBuildId();
+  }
+}

@@ -1,0 +1,18 @@
+using Elravan.Common;
+
+[InstantiateAtRegister]
+public class AndroidAdsProviderChecker : ServiceBase, IAdsProviderChecker
+{
+    public AndroidAdsProviderChecker()
+    {
+        //silence
+    }
+
+    /// <summary>
+    /// Every provider name is reported as usable, including null or unknown names.
+    /// </summary>
+    public bool IsProviderAvailable(string provider)
+    {
+        return true;
+    }
+}

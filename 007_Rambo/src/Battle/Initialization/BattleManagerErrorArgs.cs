@@ -1,0 +1,26 @@
+namespace Rambo.Battle.Initialization
+{
+	using System;
+	using Elravan.Common;
+	using Elravan.Log;
+	using Rambo.Battle;
+	using Rambo.Common;
+	using Rambo.Common.SharedLogic;
+	using Rambo.Common.SharedLogic.Dto;
+	using Rambo.Gui.Hud;
+	using Rambo.Resources;
+	using Rambo.SharedLogic;
+
+	/// <summary>
+	/// Carries a text message describing a battle manager failure.
+	/// </summary>
+	public class BattleManagerErrorArgs : EventArgs
+	{
+		public BattleManagerErrorArgs(string errorMessage)
+		{
+			ErrorMessage = errorMessage;
+		}
+
+		public string ErrorMessage { get; private set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Rambo
+{
+    /// <summary>
+    /// Empty class; has no members.
+    /// </summary>
+    public class CheatItem
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Rambo.Clans
+{
+    /// <summary>
+    /// A clan that is open or closed to joining.
+    /// </summary>
+    public enum ClanType
+    {
+        Opened,
+        Closed
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Elravan.Social;
+using Object = UnityEngine.Object;
+
+namespace Elravan.Auth
+{
+    public class AndroidAuthManager : AuthManagerBase
+    {
+
+        public AndroidAuthManager()
+            : base()
+        {
+        }
+
+        #region AuthManager implementation
+
+        public override SocialPlatform PrimaryPlatform
+        {
+            get { return SocialPlatform.GooglePlayGames; }
+        }
+
+        public override List<SocialPlatform> SecondaryPlatforms
+        {
+            // A new list is built on every read, so a caller changing it never affects later
+            // reads.
+            get { return new List<SocialPlatform>() { SocialPlatform.OfflineProfile }; }
+        }
+
+        #endregion
+
+
+    }
+
+
+}

@@ -1,0 +1,31 @@
+using Elravan.Native.VirtualJoypad;
+using UnityEngine;
+using System;
+using Elravan.Logger;
+using Elravan.Gui.ControllerData;
+
+namespace Elravan.Gui {
+	/// <summary>
+	/// Each mode is its own bit; bit 4 is left unused between DialogCloseOthers and Component.
+	/// </summary>
+	[Flags]
+	public enum DisplayMode {
+		Persistent			= 1 << 0,
+		Screen				= 1 << 1,
+		DialogAddFront		= 1 << 2,
+		DialogCloseOthers	= 1 << 3,
+		Component			= 1 << 5,
+		Tooltip				= 1 << 6,
+
+		/// <summary>
+		/// A mode that overlaps this mask (Component = 32, Tooltip = 64, combined 96) counts as out
+		/// of the GUI stack.
+		/// </summary>
+		OutOfGuiStack		= Component | Tooltip,
+
+		/// <summary>
+		/// All sets every bit except the sign bit, so it matches any mode defined here.
+		/// </summary>
+		All					= 0x7fffffff
+	}
+}

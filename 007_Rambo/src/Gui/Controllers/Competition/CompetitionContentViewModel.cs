@@ -1,0 +1,42 @@
+using Elravan.Locale;
+using evtedor.modules;
+
+namespace Rambo.Gui.Controllers.Competition
+{
+	public abstract class CompetitionContentViewModel : CompetitionDependentViewModel
+	{
+		protected CompetitionContentViewModel(IViewModelFactory factory)
+			: base(factory)
+		{
+		}
+
+		public abstract bool CanShowMatchmakingState { get; }
+		public abstract bool CanRefreshOpponent { get; }
+
+		public virtual LocalizedString Title
+		{
+			get { return Model.CompetitionName; }
+		}
+
+		/// <summary>
+		/// Hidden during the race and finish periods; in grand finish it shows only while rewards
+		/// are available and not yet collected.
+		/// </summary>
+		public virtual bool IsTimerVisible
+		{
+			get
+			{
+				switch (Model.Period)
+				{
+					case EventPeriod.Race:
+					case EventPeriod.Finish:
+						return false;
+					case EventPeriod.GrandFinish:
+						return !Model.IsRewardCollected && Model.IsRewardsAvailable;
+					default:
+						return true;
+				}
+			}
+		}
+	}
+}

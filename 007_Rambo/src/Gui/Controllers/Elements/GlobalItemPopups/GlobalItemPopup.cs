@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using Elravan.Locale;
+using Rambo.Behaviours;
+using Rambo.Locale;
+using Rambo.Common;
+using Rambo.Common.Scenes;
+using Rambo.Models;
+using Rambo.SharedLogic;
+using Rambo.Views.Behaviours;
+using Rambo.Views.Extensions;
+using lanvetor.rambo.gameData;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups {
+    public class GlobalItemPopup : GlobalItemPopupBase {
+        [SerializeField]
+        private Text _title;
+
+        [SerializeField]
+        private GlobalItemPopupRewardsContainer _rewards;
+
+        [SerializeField]
+        private Text _text;
+
+        [SerializeField]
+        private Text _priceButtonText;
+
+        [SerializeField]
+        private GameObject _buttonsAndRewardContainer;
+
+        private DataCenter _dataCenter;
+
+        /// <summary>
+        /// Text only mode: title, rewards and every button are hidden, and rewards get empty data.
+        /// </summary>
+        public void InitText(string text) {
+            _buttonsAndRewardContainer.SetActive(false);
+            _title.gameObject.SetActive(false);
+            _rewards.Init(null, null, 0);
+
+            foreach (var entry in _buttons) {
+                entry.Button.gameObject.SetActive(false);
+            }
+
+            _text.gameObject.SetActive(true);
+            _text.text = text;
+        }
+
+        public void Init(string name, 
+            BattleRewardAtStake reward, 
+            DataCenter dataCenter, 
+            Dictionary<CanvasButtonType, UnityAction> callbacks,
+            bool guaranteedConsumables = false) {
+            _dataCenter = dataCenter;
+            // The price label tracks the attack cost, which changes with player level; Destroy
+            // removes this handler.
+            _dataCenter.PlayerModel.LevelChanged += OnPlayerLevelChanged;
+            OnPlayerLevelChanged(_dataCenter.PlayerModel.Level);
+
+            _title.gameObject.SetActive(true);
+            _title.text = name;
+
+            _buttonsAndRewardContainer.SetActive(true);
+            // The guaranteed consumables count is passed only when guaranteedConsumables is set,
+            // otherwise 0.
+            _rewards.Init(dataCenter, reward, guaranteedConsumables ? reward.consumables.count : 0);
+            
+            _callbacks = callbacks;
+            // A button shows only when callbacks holds an entry for its type.
+            foreach(var entry in _buttons) {
+                var hasButton = _callbacks.ContainsKey(entry.ButtonType);
+                entry.Button.gameObject.SetActive(hasButton);
+            }
+
+            _text.gameObject.SetActive(false);
+        }
+
+        public override void Destroy() {
+            // Callbacks are cleared first, so clicks arriving during destruction do nothing.
+            _callbacks = null;
+            if (_dataCenter != null) {
+                _dataCenter.PlayerModel.LevelChanged -= OnPlayerLevelChanged;
+            }
+            base.Destroy();
+        }
+
+        public void OnGoHomeClicked() {
+            if (_callbacks != null && _callbacks.ContainsKey(CanvasButtonType.GoHome)) {
+                _callbacks[CanvasButtonType.GoHome]();
+            }
+        }
+
+        public void OnPreviewClicked() {
+            if (_callbacks != null && _callbacks.ContainsKey(CanvasButtonType.PreviewBase)) {
+                _callbacks[CanvasButtonType.PreviewBase]();
+            }
+        }
+
+        public void OnAttackClicked() {
+            if (_callbacks != null && _callbacks.ContainsKey(CanvasButtonType.StartBattle)) {
+                _callbacks[CanvasButtonType.StartBattle]();
+            }
+        }
+
+        public void OnChangeEnemyClicked() {
+            if (_callbacks != null && _callbacks.ContainsKey(CanvasButtonType.ChangeEnemy)) {
+                _callbacks[CanvasButtonType.ChangeEnemy]();
+            }
+        }
+        
+        private void OnPlayerLevelChanged(int level) {
+            _priceButtonText.text = Formatter.SplitNumber(_dataCenter.PlayerModel.AttackCost);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Rambo.Gui.Controllers.Elements.Tooltips;
+
+/// <summary>
+/// Fade state of a tooltip.
+/// </summary>
+public enum AnimationState
+{
+    None,
+    FadeIn,
+    FadeOut
+}

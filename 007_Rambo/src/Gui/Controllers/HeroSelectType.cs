@@ -1,0 +1,11 @@
+namespace Rambo.Gui.Controllers;
+
+/// <summary>
+/// What the hero select screen picks.
+/// </summary>
+public enum HeroSelectType
+{
+    Hero,
+    HeroPart,
+    Consumable
+}

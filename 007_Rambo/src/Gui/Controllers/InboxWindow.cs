@@ -1,0 +1,573 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ArabicSupport;
+using Fabrik;
+using Elravan.Common;
+using Elravan.Gui;
+using Elravan.Locale;
+using Elravan.SharedLogic;
+using Elravan.Social;
+using Rambo.Common;
+using Rambo.Gui.Controllers.Elements;
+using Rambo.GUI.Elements;
+using Rambo.Gui.Controllers.NpcChain;
+using rambo.properties;
+using Rambo.Server;
+using Rambo.SharedLogic;
+using Rambo.Social;
+using lanvetor;
+using lanvetor.rambo.defData;
+using lanvetor.rambo.gameData;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Rambo.Gui.Controllers
+{
+	[Resource("Gui/InboxWindow/InboxWindow")]
+	public class InboxWindow : GuiController
+	{
+		[SerializeField] private InboxListItem _inboxListItemPrefab = null;
+		[SerializeField] private RectTransform _list = null;
+		[SerializeField] private InboxBodyCommon _bodyCommon = null;
+
+		private Action<long> _timeChanged;
+		private SelectableGroup _news;
+
+		private Timer _timer;
+
+		private readonly List<InboxListItem> _listItems = new List<InboxListItem>();
+
+		/// <summary>
+		/// Opens the mailbox and selects the message with itemId, or the newest one when the id is
+		/// null or no longer listed.
+		/// </summary>
+		public void Init(string itemId = null)
+		{
+			// Old messages are cleaned before the first build, so the list never shows them.
+			_dataCenter.InboxModel.TryCleanOldMessages();
+
+			// Any change to the stored messages rebuilds the list and keeps the current selection
+			// by id.
+			_logic.Data.self.inboxMessages.ItemChanged += OnItemsChanged;
+
+			_news = new SelectableGroup();
+			_news.Changed += OnNewsSelected;
+
+			UpdateView();
+
+			TrySelectItem(itemId);
+
+			// Ticks once a second and pushes the game time to whatever body subscribed to
+			// _timeChanged.
+			_timer = Timer.Create(1f, UpdateTime, true);
+		}
+
+		protected override void OnDispose()
+		{
+			if (_timer != null)
+			{
+				Timer.DestroyTimer(ref _timer);
+			}
+
+			if (_news != null)
+			{
+				_news.Dispose();
+				_news = null;
+			}
+
+			_listItems.Clear();
+
+			// Unsubscribes here, since the data source outlives this window and would otherwise
+			// keep calling it.
+			_logic.Data.self.inboxMessages.ItemChanged -= OnItemsChanged;
+
+			base.OnDispose();
+		}
+
+		private void UpdateTime()
+		{
+			if (_timeChanged != null)
+				_timeChanged(_logic.TimeProvider.GetTime());
+		}
+
+		/// <summary>
+		/// Falls back to the first list item, the newest, when id is null or not found; with an
+		/// empty list nothing is selected.
+		/// </summary>
+		private void TrySelectItem(string id)
+		{
+			InboxListItem item = null;
+
+			if (id != null)
+				item = _listItems.FirstOrDefault(i => i.InboxItemData.id == id);
+
+			if (item != null)
+				_news.Select(item);
+			else if (_listItems.Count > 0)
+				_news.Select(0);
+		}
+
+		/// <summary>
+		/// The selection is remembered by message id, because UpdateView destroys and recreates
+		/// every list item.
+		/// </summary>
+		private void OnItemsChanged(string s, InboxMessage inboxMessage)
+		{
+			string id = null;
+
+			InboxListItem selectedItem = _listItems.FirstOrDefault(i => i.Selected);
+
+			if (selectedItem != null)
+				id = selectedItem.InboxItemData.id;
+
+			UpdateView();
+
+			TrySelectItem(id);
+		}
+
+		private void UpdateView()
+		{
+			foreach (InboxListItem item in _listItems)
+			{
+				// Detaching before Destroy takes the old item out of the layout right away, as
+				// Destroy only runs at the end of the frame.
+				item.transform.SetParent(null);
+				Destroy(item.gameObject);
+			}
+
+			_listItems.Clear();
+
+			// Newest first, so index 0 is always the most recent message.
+			List<InboxMessage> list = _dataCenter.InboxModel.GetItems().OrderByDescending(z => z.time).ToList();
+
+			float itemHeight = 0;
+			float deltaItemHeight = 0;
+
+			// With no messages the window closes itself, but the loop below still runs on the
+			// empty list.
+			if (list.Count <= 0)
+				Close();
+
+			foreach (InboxMessage i in list)
+			{
+				InboxListItem item = _inboxListItemPrefab.gameObject.InstantiateInParent<InboxListItem>(_list, false);
+				item.Init(_dataCenter, i);
+
+				LayoutElement element = item.GetComponent<LayoutElement>();
+
+				// Items are stacked by hand: the nth item sits n * minHeight below the top, e.g.
+				// with minHeight 100 the third item is at y = -200.
+				item.transform.AsRT().anchoredPosition = -element.minHeight * Vector2.up * _listItems.Count;
+
+				_news.Add(item);
+
+				_listItems.Add(item);
+
+				itemHeight = element.minHeight;
+				// Extra height of one item beyond its layout minimum, added once so the last
+				// item's overhang still fits in the list.
+				deltaItemHeight = item.RectTransform().rect.height - itemHeight;
+			}
+
+			// Example: 5 items, minHeight 100 and rect height 120 give 5 * 100 + 20 = 520.
+			_list.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (_listItems.Count * itemHeight) + deltaItemHeight);
+		}
+
+		public void ShowOffer()
+		{
+			OfferDialog offerDialog = _guiManager.ShowDialog<OfferDialog>();
+			offerDialog.InitGlobal();
+		}
+
+		public void ShowNpcChainSelectDialog(string itemId)
+		{
+			Close();
+			NpcChainSelectScreen dialog = _guiManager.ShowScreen<NpcChainSelectScreen>();
+			dialog.Init(itemId);
+		}
+
+		public void ShowGoldChest()
+		{
+			ScreenPlayerMarket screen = _guiManager.TryGetOrCreate<ScreenPlayerMarket>();
+			screen.Init(MarketType.Premium, "goldChest");
+		}
+
+		public void HighlightEventMission()
+		{
+			ScreenMain main = _guiManager.TryGet<ScreenMain>();
+			if (main != null)
+			{
+				main.OnTasksButtonClick();
+
+				main.TaskList.HighlightEventMission();
+			}
+		}
+
+		private void OnNewsSelected(ISelectable selectable)
+		{
+			// Reversed sibling order draws the earlier, newer items on top of the later ones where
+			// they overlap.
+			for (int i = 0; i < _listItems.Count; ++i)
+				_listItems[i].transform.SetSiblingIndex(_listItems.Count - (i + 1));
+
+			InboxListItem listItem = selectable as InboxListItem;
+			if (listItem != null)
+			{
+				_dataCenter.InboxModel.MarkInboxMessageAsViewed(listItem.InboxItemData);
+				CreateBody(listItem);
+				// The selected item is then moved to the very top of the draw order.
+				listItem.transform.SetAsLastSibling();
+			}
+			UpdateTime();
+		}
+
+		public void ClaimReward(string id)
+		{
+			// Reward chests are queued for opening only after the server returns its results; the
+			// message list is refreshed first.
+			_logic.Commands.ClaimInboxMessageRewards(id, results =>
+			{
+				List<OpenChestTask> tasks = new List<OpenChestTask>();
+				foreach (OpenChestResultInfo result in results)
+				{
+					OpenChestTask openChestTask = new OpenChestTask(_logic, _guiManager, _dataCenter);
+					openChestTask.InitShowChestResult(result.chest, result.result);
+					tasks.Add(openChestTask);
+				}
+				_dataCenter.InboxModel.UpdateMessages();
+				_dataCenter.OpenChestQueue.Start(tasks);
+			});
+		}
+
+		public override void Close()
+		{
+			// The task counter on the main screen is refreshed whenever the mailbox closes, if
+			// that screen exists.
+			_guiManager.TryGet<ScreenMain>(z => { z.TaskList.UpdateCount(); });
+			base.Close();
+		}
+
+		private void CreateBody(InboxListItem item)
+		{
+			_bodyCommon.Init(_logic, _dataCenter, item.InboxItemData, this, ref _timeChanged, true);
+			// Adds a handler each time a message is shown, so the same body can hold more than one
+			// subscription.
+			_bodyCommon.HeroPresentationClicked += GoToPresentation;
+			_bodyCommon.gameObject.SetActive(true);
+		}
+
+		private void GoToPresentation(string defId)
+		{
+			ScreenHeroPresentation presentationScreen = _guiManager.TryGetOrCreate<ScreenHeroPresentation>(DisplayMode.Screen);
+			presentationScreen.Init(defId, null, true);
+			// Captured before the presentation screen opens, so the mailbox can reopen on the same
+			// message.
+			InboxListItem item = _news.Selected as InboxListItem;
+			presentationScreen.CloseCallback += () =>
+			{
+				_guiManager.TryGetOrCreate<InboxWindow>(DisplayMode.DialogAddFront).Init(item != null ? item.InboxItemData.id : null);
+			};
+		}
+	}
+
+	[Resource("Gui/InviteInfoDialog")]
+	public class InviteInfoDialog : GuiController
+	{
+		[SerializeField] private Text _friendListDesc = null;
+		[SerializeField] private Counter _rewardsCounter = null;
+		[SerializeField] private Counter _friendsCounter = null;
+		[SerializeField] private FacebookButton _button = null;
+
+		public void Init()
+		{
+			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _authManager, _guiManager));
+
+			// The text shows the reward level counted from 1, e.g. rewardLevel 4 is shown as 5.
+			_friendListDesc.text = Locale.TryGet("invite_info_friend_list_desc", _logic.Defs.invites.rewardLevel + 1);
+			SetCounters();
+		}
+
+		protected override void OnDispose()
+		{
+			base.OnDispose();
+
+			_button.Dispose();
+		}
+
+		private void SetCounters()
+		{
+			_rewardsCounter.SetValue(_logic.Queries.GetRegisterRewardCount());
+			_friendsCounter.SetValue(_logic.Queries.GetLevelRewardCount());
+		}
+
+		public void RewardsClicked()
+		{
+			InviteRewardsDialog inviteRewardsDialog = _guiManager.ShowDialog<InviteRewardsDialog>();
+			// Closing the child dialog also closes this one, while Back only refreshes the
+			// counters.
+			inviteRewardsDialog.OnClosed += Close;
+			inviteRewardsDialog.OnBack += SetCounters;
+			inviteRewardsDialog.Init();
+		}
+
+		public void FriendsClicked()
+		{
+			InviteListDialog inviteRewardsDialog = _guiManager.ShowDialog<InviteListDialog>();
+			inviteRewardsDialog.OnClosed += Close;
+			inviteRewardsDialog.OnBack += SetCounters;
+			inviteRewardsDialog.Init();
+		}
+	}
+
+	[Resource("Gui/InviteListDialog")]
+	public class InviteListDialog : GuiController
+	{
+		[SerializeField] private GameObject _scrollItemPrefab = null;
+		[SerializeField] private Transform _scrollContentRoot = null;
+		[SerializeField] private Text _counterDesc = null;
+		[SerializeField] private Text _counter = null;
+		[SerializeField] private Text _noConnectionDesc = null;
+		[SerializeField] private FacebookButton _button = null;
+
+		public event Action OnClosed;
+		public event Action OnBack;
+
+		public void Init()
+		{
+			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _authManager, _guiManager));
+			// Removing before adding keeps one subscription even if Init runs more than once.
+			SocialManager.Instance.LoggedIn -= OnFbLoginStatusChanged;
+			SocialManager.Instance.LoggedIn += OnFbLoginStatusChanged;
+			SocialManager.Instance.LoggedOut -= OnFbLoginStatusChanged;
+			SocialManager.Instance.LoggedOut += OnFbLoginStatusChanged;
+			InitList();
+		}
+
+		private void InitList()
+		{
+			foreach (Transform child in _scrollContentRoot.transform)
+			{
+				Destroy(child.gameObject);
+			}
+
+			if (SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook))
+			{
+				int invitedCount = 0;
+
+				DispatchingDictionary<string, int, int?> users = _logic.Data.self.invites.users;
+				foreach (int value in users.Values)
+				{
+					// Counts only users in the Registered or Level state; the shown total is all
+					// invited users.
+					if (value == (int)InvitedObjectState.Registered || value == (int)InvitedObjectState.Level)
+					{
+						invitedCount++;
+					}
+				}
+
+				_counterDesc.gameObject.SetActive(true);
+				_counter.gameObject.SetActive(true);
+				_noConnectionDesc.gameObject.SetActive(false);
+
+				if (users.Count >= _logic.Defs.invites.maxCount)
+				{
+					_counterDesc.text = Locale.TryGet("invited_friends_level_max_reached_desc");
+					_counter.gameObject.SetActive(false);
+				}
+				else
+				{
+					_counterDesc.text = Locale.TryGet("invited_friends_level_count_desc", _logic.Defs.invites.rewardLevel + 1);
+					_counter.text = string.Format("{0}/{1}", invitedCount, users.Count);
+				}
+
+				List<PlayerGameData> inviteFriends = _playerInfoManager.GetFriendsTop();
+				// This compares the count of qualified friends with maxCount, while the message
+				// above compares all invited users.
+				bool showAll = invitedCount >= _logic.Defs.invites.maxCount;
+				foreach (string userId in _logic.Data.self.invites.users.Keys)
+				{
+					InvitedFriendItem item = _scrollItemPrefab.InstantiateInParent<InvitedFriendItem>(_scrollContentRoot, false);
+					PlayerGameData inviteFriend = inviteFriends == null ? null : inviteFriends.FirstOrDefault(f => f.UserId == userId);
+					item.Init(userId, inviteFriend, _logic, _playerInfoManager, _dataCenter, _guiManager, showAll);
+				}
+
+				InvitedFriendItem.LoadUserData();
+			}
+			else
+			{
+				_counterDesc.gameObject.SetActive(false);
+				_counter.gameObject.SetActive(false);
+				_noConnectionDesc.gameObject.SetActive(true);
+			}
+		}
+
+		protected override void OnDispose()
+		{
+			base.OnDispose();
+
+			_button.Dispose();
+			SocialManager.Instance.LoggedIn -= OnFbLoginStatusChanged;
+			SocialManager.Instance.LoggedOut -= OnFbLoginStatusChanged;
+		}
+
+		protected void OnFbLoginStatusChanged(SocialPlatform p)
+		{
+			if (p != SocialPlatform.Facebook)
+				return;
+
+			InitList();
+		}
+
+		public override void Close()
+		{
+			base.Close();
+
+			if (OnClosed != null)
+			{
+				OnClosed.Invoke();
+			}
+		}
+
+		public void Back()
+		{
+			// Back closes through the base method, so OnClosed is not raised and the parent stays
+			// open.
+			base.Close();
+
+			if (OnBack != null)
+			{
+				OnBack.Invoke();
+			}
+		}
+	}
+
+	[Resource("Gui/InviteRewardsDialog")]
+	public class InviteRewardsDialog : GuiController
+	{
+		[SerializeField] private RewardsInfoProgress _rewards = null;
+		[SerializeField] private GameObject _rewardItemPrefab = null;
+		[SerializeField] private Transform _scrollRoot = null;
+		[SerializeField] private Text _counter = null;
+		[SerializeField] private FacebookButton _button = null;
+
+		public event Action OnClosed;
+		public event Action OnBack;
+
+		public void Init()
+		{
+			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _authManager, _guiManager));
+
+			// Clamped so the progress never goes past the cap, e.g. 12 invites with maxCount 10
+			// shows 10/10.
+			int count = Mathf.Min(_logic.Data.self.invites.users.Count, _logic.Defs.invites.maxCount);
+
+			_counter.text = string.Format("{0}/{1}", count, _logic.Defs.invites.maxCount);
+
+			InviteCountDef[] subitems = _logic.Defs.invites.byCount;
+			// One progress milestone per reward tier, taken from the userCount each tier needs.
+			List<int> chestLevels = new List<int>(subitems.Length);
+			foreach (InviteCountDef item in subitems)
+				chestLevels.Add(item.userCount);
+
+			_rewards.Init(subitems.Length, chestLevels, _rewardItemPrefab.RectTransform().rect.width, 1);
+			_rewards.SetValue(count);
+
+			for (int i = 0; i < _logic.Defs.invites.byCount.Length; i++)
+			{
+				InviteRewardItem item = _rewardItemPrefab.InstantiateInParent<InviteRewardItem>(_scrollRoot, false);
+				item.Init(_logic, _guiManager, _dataCenter, i);
+			}
+		}
+
+		protected override void OnDispose()
+		{
+			base.OnDispose();
+
+			_button.Dispose();
+		}
+
+		public override void Close()
+		{
+			base.Close();
+
+			if (OnClosed != null)
+			{
+				OnClosed.Invoke();
+			}
+		}
+
+		public void Back()
+		{
+			base.Close();
+
+			if (OnBack != null)
+			{
+				OnBack.Invoke();
+			}
+		}
+	}
+
+	public class NpcChainScreenTopPointsPreview : MonoBehaviour
+	{
+		[SerializeField] private RectTransform _previewContainer =  null;
+		[SerializeField] private TopDamageElement _itemPrefab =  null;
+
+		private int _topPlayersCount = 3;
+		private ICancelable _request;
+
+		public void Init(string eventSlotId, string scoresId, IPlayerInfoManager playerInfoManager)
+		{
+			gameObject.SetActive(true);
+			Clear();
+
+			_request = playerInfoManager.GetNpcChainTop(eventSlotId, scoresId, CreateItems);
+		}
+
+		private void Clear()
+		{
+			if (_request != null)
+				_request.Cancel();
+
+			_request = null;
+
+			// Only active children are removed, so an inactive template left in the container
+			// survives.
+			_previewContainer.RemoveAllChildren(z => z.activeSelf);
+		}
+
+		private void CreateItems(List<NpcChainTopEntry> entries)
+		{
+			// The request can answer after this object was destroyed or hidden; a null or empty
+			// result keeps the current entries.
+			if (this == null
+				||this.gameObject == null
+				|| !this.gameObject.activeSelf
+				|| entries == null
+				|| entries.Count <= 0)
+				return;
+
+			// Cancels the finished request and clears the old entries before the new ones are
+			// built.
+			Clear();
+
+
+			IEnumerable<NpcChainTopEntry> top3 = entries.OrderByDescending(z=>z.Points).Take(_topPlayersCount);
+			foreach (NpcChainTopEntry entryTopInfo in top3)
+			{
+				TopDamageElement item = _itemPrefab.gameObject.InstantiateInParent<TopDamageElement>(_previewContainer, false);
+				item.Init(entryTopInfo.Name,
+					entryTopInfo.Points,
+					false);
+			}
+		}
+
+		public void Dispose()
+		{
+			if (_request != null)
+				_request.Cancel();
+
+			_request = null;
+		}
+	}
+}

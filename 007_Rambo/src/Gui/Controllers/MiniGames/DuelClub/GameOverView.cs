@@ -1,0 +1,12 @@
+using Rambo.Resources;
+
+namespace Rambo.Gui.Controllers.MiniGames.DuelClub
+{
+    /// <summary>
+    /// ResId: Gui/MiniGames/DuelClub/GameOverView
+    /// </summary>
+    [Resource("Gui/MiniGames/DuelClub/GameOverView")]
+    public class GameOverView : GuiView<GameOverViewModel>
+    { 
+    }
+}

@@ -1,0 +1,15 @@
+using Elravan.Common;
+using Rambo.Gui.Controllers.Selection;
+using Rambo.Gui.Controllers.TugOfWar;
+using Rambo.Models.Genders;
+using Rambo.Models.Selection;
+using Rambo.Scenarios;
+
+namespace Rambo.Gui.Controllers.PlacingHeroScenarios {
+    /// <summary>
+    /// Nullable result: null means the scenario has produced no result yet.
+    /// </summary>
+    public interface IPlacingHeroScenario : IScenario {
+        PlacingHeroScenarioResult? Result { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Rambo.Gui.Controllers
+{
+    /// <summary>
+    /// Reward view layouts.
+    /// </summary>
+    public enum RewardViewType
+    {
+        Competition,
+        CompetitionResources,
+        ReturnReward
+    }
+}

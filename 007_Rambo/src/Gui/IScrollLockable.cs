@@ -1,0 +1,10 @@
+namespace Rambo.Gui
+{
+    /// <summary>
+    /// Turns scrolling on or off.
+    /// </summary>
+    public interface IScrollLockable
+    {
+        void LockScroll(bool locked);
+    }
+}

@@ -1,0 +1,11 @@
+using Elravan.Gui.ViewModels;
+ 
+/// <summary>
+/// The tooltip shell's view model has no state of its own.
+/// </summary>
+public class HelpTooltipViewModel : ViewModelBase
+{
+    public HelpTooltipViewModel(Elravan.Gui.ViewModels.IViewModelFactory factory) : base(factory)
+    {
+    }
+}

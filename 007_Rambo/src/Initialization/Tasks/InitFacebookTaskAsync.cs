@@ -1,0 +1,41 @@
+using Rambo.Initialization.Abstract;
+using Facebook.Unity;
+
+
+namespace Rambo.Initialization.Tasks
+{
+    /// <summary>
+    /// Completes after the app link request returns, or right away when the Facebook SDK is not
+    /// initialized.
+    /// </summary>
+    public class InitFacebookTaskAsync : LoadingNodeAsync
+    {
+        public override string ErrorCode
+        {
+            get { return "FBI"; }
+        }
+
+        protected override void OnExecute()
+        {            
+			if (FB.IsInitialized)
+			{
+				// The link result is ignored; the call only delays completion until the SDK
+				// answers.
+				FB.GetAppLink(r=>
+				{
+					OnTaskComplete();
+				});
+
+			}
+			else
+			{
+				OnTaskComplete();
+			}
+        }
+
+        private void OnTaskComplete()
+        {
+			OnComplete ();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using Elravan.Common;
+using Elravan.SharedLogic.Commands;
+using Rambo.Initialization.Abstract;
+using Rambo.SharedLogic;
+using lanvetor.QueryTypes;
+
+namespace Rambo.Initialization.Tasks
+{
+
+    /// <summary>
+    /// Gives other tasks access to the shared logic through its Logic property.
+    /// </summary>
+    public class InitSharedLogicTask : LoadingNode
+    {
+        private readonly IProcessingProvider _processingQueueProvider;
+        private readonly IServiceContainer _container;
+
+        public InitSharedLogicTask(IProcessingProvider processingQueueProvider, IServiceContainer container)
+        {
+            _processingQueueProvider = processingQueueProvider;
+            _container = container;
+        }
+
+        public override string ErrorCode
+        {
+            get { return "ISL"; }
+        }
+
+        public ISharedLogic Logic
+        {
+            get
+            {
+                // Resolved from the container on every access.
+                return _container.Use<ISharedLogic>();
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using evtedor.modules;
+
+namespace Rambo.Models
+{
+  /// <summary>
+  /// An event is treated as active from start through the finished period, so results and opponents
+  /// stay available after it ends.
+  /// </summary>
+  public static class EventPeriodExtensions
+  {
+    private static readonly HashSet<EventPeriod> ActivePeriods = new HashSet<EventPeriod>
+    {
+      EventPeriod.started,
+      EventPeriod.gracePeriod,
+      EventPeriod.finished,
+    };
+      
+    public static bool IsActive(this EventPeriod period)
+    {
+      return ActivePeriods.Contains(period);
+    }
+  }
+}

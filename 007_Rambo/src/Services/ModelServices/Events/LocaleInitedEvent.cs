@@ -1,0 +1,14 @@
+namespace Rambo.Services.ModelServices.Events
+{
+	using Elravan.Common;
+
+	public class BeforeReloadEvent : IEvent
+	{
+		
+	}
+
+	public class LocaleInitedEvent : IEvent
+    {
+
+    }
+}

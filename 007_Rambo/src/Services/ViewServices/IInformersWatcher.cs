@@ -1,0 +1,17 @@
+using Rambo.Common;
+using Rambo.ModelComponents.Informers;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices.Informers;
+
+using Elravan.Common;
+
+namespace Rambo.Services.ViewServices
+{
+	/// <summary>
+	/// Watches informers; as an IResettable it can be reset and set up again through Init.
+	/// </summary>
+	public interface IInformersWatcher : IViewService, IResettable
+    {
+        void Init();
+    }
+}

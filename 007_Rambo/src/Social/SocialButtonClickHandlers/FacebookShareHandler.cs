@@ -1,0 +1,56 @@
+using System;
+using Elravan.Social;
+
+namespace Rambo.Social.SocialButtonClickHandlers
+{
+	/// <summary>
+	/// Starts a Facebook login when the player is not logged in. The share callback and extra
+	/// action are stored but not invoked here.
+	/// </summary>
+	public class FacebookShareHandler : ISocialButtonClickHandler
+	{
+		private readonly Action _shareCallback;
+		private readonly Action _additionalClickAction;
+
+		public FacebookShareHandler(Action shareCallback, Action additionalClickAction = null)
+		{
+			_shareCallback = shareCallback;
+			_additionalClickAction = additionalClickAction;
+		}
+		
+		public void Handle()
+		{
+			if (!SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook))
+			{
+				// Removing before adding keeps repeated clicks from stacking duplicate
+				// subscriptions.
+				SocialManager.Instance.LoggedIn -= OnLoggedIn;
+				SocialManager.Instance.LoggedIn += OnLoggedIn;
+				SocialManager.Instance.Login(SocialPlatform.Facebook, true);
+			}
+		}
+
+		/// <summary>
+		/// Ignores login events from other platforms and failed logins.
+		/// </summary>
+		private void OnLoggedIn(SocialPlatform platform)
+		{
+			if (platform != SocialPlatform.Facebook)
+			{
+				return;
+			}
+			if (!SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook))
+			{
+				return;
+			}
+		}
+
+		/// <summary>
+		/// Must be called, or the singleton keeps this handler alive through the event.
+		/// </summary>
+		public void Dispose()
+		{
+			SocialManager.Instance.LoggedIn -= OnLoggedIn;
+		}
+	}
+}

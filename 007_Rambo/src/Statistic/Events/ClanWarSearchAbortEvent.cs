@@ -1,0 +1,10 @@
+using Rambo.SharedLogic;
+
+namespace Rambo.Statistic.Events
+{
+	/// <summary>
+	/// No fields beyond BaseClanEvent.
+	/// </summary>
+	[StatisticsEventType(StatisticsEventType.ClanWarSearchAbort)]
+	public class ClanWarSearchAbortEvent : BaseClanEvent {}
+}

@@ -1,0 +1,10 @@
+namespace Rambo.Statistic.Events
+{
+    /// <summary>
+    /// Carries no fields of its own beyond TrackEventRequest.
+    /// </summary>
+    [StatisticsEventType(StatisticsEventType.FacebookMerge)]
+    public class FacebookMergeEvent : TrackEventRequest
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using DeltaDNA;
+using Rambo.SharedLogic;
+using Rambo.Statistic.Events.DDAnalytics.StatisticObjectModels;
+
+namespace Rambo.Statistic.Events
+{
+    /// <summary>
+    /// Sent when a task completes. All of its data comes from TaskEventBase.
+    /// </summary>
+    [StatisticsEventType(StatisticsEventType.TaskCompleted)]
+    public class TaskCompletedEvent : TaskEventBase
+    {
+        public TaskCompletedEvent()
+            : base()
+        {
+        }
+    }
+}

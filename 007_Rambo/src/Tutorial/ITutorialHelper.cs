@@ -1,0 +1,138 @@
+using Rambo.Services.ModelServices;
+using Rambo.Tutorial.Utilites;
+
+namespace Rambo.Tutorial
+{
+    /// <summary>
+    /// Actions a tutorial step can run when it starts.
+    /// </summary>
+    public enum TutorStartActionType
+    {
+        /// <summary>
+        /// Tutorial data may refer to these by name or number, so keep existing names and order as
+        /// they are.
+        /// </summary>
+        SendBatch,
+        ShowMarketItem,
+        ShowMarketTab,
+        SureGui,
+        BuildDock,
+        CloseGui,
+        CloseGuiExcept,
+        CloseChect,
+        UnlockObject,
+        UnlockGlobalMapCellTap,
+        MoveCameraToObject,
+        MoveCameraToGlobalObject,
+        MoveCameraToGlobalCell,
+        MoveCameraToCoords,
+        MoveCameraToSlot,
+        HiglightObjectOn,
+        HiglightSlotOn,
+        GiveResourcesForCraft,
+        GiveHeroesForFuse,
+        SetHeroForSkill,
+        HighlightSacrificeHero,
+        HiglightSlotOff,
+        HiglightObjectOff,
+        SelectObject,
+        ClearSelection,
+        HiglightGlobalObjectOn,
+        HiglightGlobalObjectOff,
+        LockCamera,
+        AttackNpc,
+        ClearBattle,
+        LockBattleActions,
+        HighlightBattleMapItemOff,
+        HighlightBattleMapItemOn,
+        DoBattleAction,
+        ShowBattleArrow,
+        HideBattleArrow,
+        SkipStage,
+        LockScroll,
+        ScrollTo,
+        LockToggles,
+        ShowCarouselItem,
+        OpenChest,
+        SetHeroToBoost,
+        HighlightAdvice,
+        LockAllButtons,
+        LockSwipe,
+        ClearBattleSelection,
+        GotoMine,
+        SetScreenBattleHelpTextVisible,
+        SetForceHideSpeedUpButton,
+        SetScreenBattleRetreatButtonVisible,
+        SetScreenBattleTimerBlockVisible,
+        SetEnableActions,
+        DisableSkipChestAnimation,
+        DisableBadges,
+        ActivateBuff,
+        TimeScale,
+        HighlightPlayerEnemyBase,
+        BeforeButtonTap,
+        SetBubblesInteractable,
+        SetSquadsSwipeTipActive,
+        BattleEndDialogHideAdditionalInfos,
+        FacebookButtonDisable,
+        ZoomCamera,
+        SetBubbleInteractable,
+        HighlightClanGlobalEnemiesOn,
+        HighlightClanGlobalEnemiesOff,
+        GoHome,
+        CheckIfDockBuilt,
+        CheckStateForClanWarTutorial,
+        SetUpHeroForAbilitiesTutorial,
+        ScrollToHeroForAbilitiesTutorial,
+        DrawAbilityCardEffect,
+        ScrollToAbilitiesInfoAndPrepareSlot,
+        ScrollToAbilitiesInfo,
+        ForbidToCloseTooltips,
+        CheckAbilitiesTutorRequisition,
+        SelectHeroForExpertiseCardTutorial,
+        UnhighlightHeroForExpertiseCardTutorial,
+        HiglightMapItemOff,
+        HiglightMapItemOn,
+        CheckExpertiseAddRequisition,
+        
+        //Tutorial for Hero Filter by Expertiese
+        EnableIndicator,
+        DropFilterSelection,
+        HeroFilterTutorialFindHero,
+        HeroFilterFindFilterButtonInTooltip,
+        HeroFilterFindFilterButtonInList,
+        EnableHeroFilter,
+    }
+
+    /// <summary>
+    /// Conditions that finish a tutorial step and let it move on.
+    /// </summary>
+    public enum TutorSkipActionType
+    {
+        AnyTap,
+        GroundTap,
+        ButtonTap,
+        Timer,
+        ObjectTap,
+        SlotTap,
+        GlobalObjectTap,
+        SwitchComplete,
+        CurrentLocation,
+        BattleEnd,
+        BattleActionDone,
+        CloseChest,
+        ObjectDestroyed,
+        PlayerEnemyBaseTap,
+        GlobalMapCellTap,
+        AllSquadsSelectedByGroup,
+        AllWindowsClosed,
+        LocationMode,
+        ObjectAvailable,
+        WaitForAllTooltipsToClose,
+        ExpCardSquadHeroTap,
+        ExpertiseLevelGained,
+        HeroAbilitiesTutorialHeroFoundAndButtonReady,
+        NotAPresentationMode,
+        WaitForOpenChestQueueEnds
+    }
+}

@@ -1,0 +1,24 @@
+using Elravan.Common;
+using Elravan.EventSystems;
+using Elravan.Locale;
+using Rambo.Api.Commands;
+using Rambo.Extension;
+using Rambo.Gui.Controllers;
+using Rambo.Models;
+using Rambo.Models.ClanBase;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
+using Rambo.Utils;
+using Rambo.Views.Common;
+using Server.Rambo.Api.Responses;
+using UnityEngine.Events;
+
+namespace Rambo.Views.ClanBase
+{
+    /// <summary>
+    /// Uses the base map item view behaviour unchanged.
+    /// </summary>
+    public class ClanHeadquartersView : MapItemView<ClanHeadquartersModel>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Rambo.Views.Common
+{
+    /// <summary>
+    /// Empty marker component for airplane objects.
+    /// </summary>
+    public class Airplane : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Rambo.Views.Common
+{
+    /// <summary>
+    /// Uses the transport path behaviour unchanged.
+    /// </summary>
+    public class BoatsPath : TransportPath
+    {
+    }
+}

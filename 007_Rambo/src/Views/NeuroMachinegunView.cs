@@ -1,0 +1,15 @@
+using Rambo.Models;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
+using Rambo.Views.Behaviours;
+
+namespace Rambo.Views
+{
+    /// <summary>
+    /// Turret view with default defence behaviour only.
+    /// </summary>
+    public class NeuroMachinegunView : DefenseMapItemView<NeuroMachinegunModel>
+    {
+
+    }
+}

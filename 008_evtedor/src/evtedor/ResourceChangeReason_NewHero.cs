@@ -1,0 +1,58 @@
+namespace evtedor {
+	/// <summary>
+	/// New hero reason. Index 50 must match the GetHashCode seed.
+	/// </summary>
+	public sealed class ResourceChangeReason_NewHero : global::evtedor.ResourceChangeReason {
+		public ResourceChangeReason_NewHero(string heroId) : base(50) {
+			this.heroId = heroId;
+		}
+		
+		
+		public readonly string heroId;
+		
+		/// <summary>
+		/// Only heroId is recorded.
+		/// </summary>
+		public override global::haxe.root.Array<object> getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.heroId});
+		}
+		
+		
+		public override string getTag() {
+			return "NewHero";
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(50, new object[]{this.heroId});
+		}
+		
+		
+		/// <summary>
+		/// Null or a different reason type returns false. Otherwise heroId alone decides equality.
+		/// </summary>
+		public override bool Equals(object other) {
+			global::evtedor.ResourceChangeReason_NewHero otherReason = other as global::evtedor.ResourceChangeReason_NewHero;
+			if (global::System.Object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			if (otherReason == null) {
+				return false;
+			}
+			
+			if (!global::haxe.root.Type.enumEq<string>(this.heroId, otherReason.heroId)) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString("NewHero", new object[]{this.heroId});
+		}
+		
+		
+	}
+}

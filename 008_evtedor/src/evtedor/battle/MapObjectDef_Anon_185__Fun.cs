@@ -1,0 +1,32 @@
+using haxe.lang;
+using evtedor.battle.entities;
+using evtedor.battle.entities.objects;
+
+namespace evtedor.battle
+{
+	/// <summary>
+	/// Factory registered for "HQ". It builds an HQ object from the definition, state and id passed
+	/// in by createInstance.
+	/// </summary>
+	public class MapObjectDef_Anon_185__Fun : global::haxe.lang.Function
+	{
+		public MapObjectDef_Anon_185__Fun() : base(3, 0)
+		{
+		}
+		
+		
+		public static global::evtedor.battle.MapObjectDef_Anon_185__Fun __hx_current;
+		
+		public override object __hx_invoke3_o(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2, double __fn_float3, object __fn_dyn3)
+		{
+			// The object slot is used unless it equals Runtime.undefined. In that case the double
+			// slot is boxed and cast instead.
+			global::evtedor.battle.MapObjectDef o = ((global::evtedor.battle.MapObjectDef) (__fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float1) ))) : __fn_dyn1) );
+			global::evtedor.battle.entities.ObjectState state1 = ((global::evtedor.battle.entities.ObjectState) (__fn_dyn2 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float2) ))) : __fn_dyn2) );
+			int id = ( __fn_dyn3 == global::haxe.lang.Runtime.undefined ? ((int) (__fn_float3) ) : global::haxe.lang.Runtime.toInt(__fn_dyn3) );
+			return ((object) (new global::evtedor.battle.entities.objects.HQ(o, state1, id)) );
+		}
+		
+	}
+
+}

@@ -1,0 +1,46 @@
+namespace evtedor.battle.actions {
+    using global::System;
+    
+    public class Utils_makeAreaDamage_33__Fun : global::haxe.lang.Function {
+        public Utils_makeAreaDamage_33__Fun(int posY, int posX, int damageSource, int damageRangeSq1, int damage) : base(1, 1) {
+            this.posY = posY;
+            this.posX = posX;
+            this.damageSource = damageSource;
+            this.damageRangeSq1 = damageRangeSq1;
+            this.damage = damage;
+        }
+        
+        
+        public int posY;
+        
+        public int posX;
+        
+        public int damageSource;
+        
+        public int damageRangeSq1;
+        
+        public int damage;
+        
+        #line 33 "evtedor/battle/actions/Utils.hx"
+        /// <summary>
+        /// Defender visitor. The centre distance must be strictly below the widened radius squared.
+        /// </summary>
+        public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+            global::evtedor.battle.entities.Unit u = ( (( __fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) ) )) ? (((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.Unit) (__fn_dyn1) )) );
+            int _this = u.posX;
+            int _this1 = this.posX;
+            int @dx = ( _this - _this1 );
+            int _this2 = u.posY;
+            int _this3 = this.posY;
+            int @dy = ( _this2 - _this3 );
+            #line 35 "evtedor/battle/actions/Utils.hx"
+            if (( (( (@dx * @dx) ) + ( (@dy * @dy) ) ) < this.damageRangeSq1 )) {
+                global::evtedor.battle.entities.Unit _this4 = u;
+                // takeDamage is called with no extra argument. Health is not checked here.
+                _this4.takeDamage(this.damage, this.damageSource, null);
+            }
+            return ((double)(this.damageRangeSq1));
+        }
+        #line default
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using haxe.lang;
+namespace evtedor.battle.entities.units{
+    using System;
+    
+    /// <summary>
+    /// Friendly-fire pass: collects living, active units of the shooter's own side within the
+    /// inclusive damage radius.
+    /// </summary>
+    public class ArmoredCar_shoot_188__Fun_0 : global::haxe.lang.Function {
+    	
+    	public ArmoredCar_shoot_188__Fun_0(global::haxe.root.Array targets1, int hitPos_y1, int hitPos_x1, int damageRangeSq2) : base(1, 1) {
+    		this.targets1 = targets1;
+    		this.hitPos_y1 = hitPos_y1;
+    		this.hitPos_x1 = hitPos_x1;
+    		this.damageRangeSq2 = damageRangeSq2;
+    	}
+    	
+    	
+    	public global::haxe.root.Array targets1;
+    	
+    	public int hitPos_y1;
+    	
+    	public int hitPos_x1;
+    	
+    	public int damageRangeSq2;
+    	
+    	public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+    		global::evtedor.battle.entities.units.Unit a = ((global::evtedor.battle.entities.units.Unit) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.units.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.units.Unit) (__fn_dyn1) )))) );
+    		// Dead and INACTIVE units are never added.
+    		if ((( a.health > 0 ) && ( a.state != global::evtedor.battle.entities.units.UnitState.INACTIVE ) )) {
+    			int dx = ( a.posX - this.hitPos_x1 );
+    			int dy = ( a.posY - this.hitPos_y1 );
+    			// The range check is inclusive: a unit exactly at damageRangeSq is hit.
+    			if ((( ( ( dx * dx ) + ( dy * dy ) ) ) <= this.damageRangeSq2)) {
+    				this.targets1.push(a);
+    			}
+    			
+    		}
+    		
+    		// Always returns the full radius, so the query area is never narrowed.
+    		return ((double) (this.damageRangeSq2) );
+    	}
+    	
+    	
+    }
+    
+}

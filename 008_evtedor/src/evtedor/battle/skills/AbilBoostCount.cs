@@ -1,0 +1,39 @@
+namespace evtedor.battle.skills{
+	/// <summary>
+	/// Adds power to the count boost of the chosen action, or of every action when abil is null.
+	/// </summary>
+	public class AbilBoostCount : global::evtedor.battle.skills.AbilBoost {
+		public    AbilBoostCount(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		}
+		
+		
+		public    AbilBoostCount() : base(global::haxe.lang.EmptyObject.EMPTY) {
+			global::evtedor.battle.skills.AbilBoostCount.__hx_ctor_rambo_battle_skills_AbilBoostCount(this);
+		}
+		
+		
+		protected static   void __hx_ctor_rambo_battle_skills_AbilBoostCount(global::evtedor.battle.skills.AbilBoostCount self){
+			global::evtedor.battle.skills.AbilBoost.__hx_ctor_rambo_battle_skills_AbilBoost(self);
+		}
+		
+		
+		/// <summary>
+		/// Additive, so repeated applications stack: power 2 applied twice to a boost of 0 leaves
+		/// 4. Negative power lowers it.
+		/// </summary>
+		public override   void mod(global::evtedor.battle.entities.stats.AbilStats stats, int power){
+			stats.boost.count += power;
+		}
+		
+		
+		public override   object __hx_getField(string field, int hash, bool throwErrors, bool isCheck, bool handleProperties){
+			if (( hash == 5445314 )) {
+				return new global::haxe.lang.Closure(this, "mod", 5445314);
+			}
+			
+			return base.__hx_getField(field, hash, throwErrors, isCheck, handleProperties);
+		}
+		
+		
+	}
+}

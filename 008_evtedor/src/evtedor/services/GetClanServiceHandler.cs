@@ -1,0 +1,123 @@
+namespace evtedor.services {
+    /// <summary>
+    /// Applies fetched clan data. The only accepted purpose is joinClanSuccess.
+    /// </summary>
+    public class GetClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+        public GetClanServiceHandler(global::haxe.lang.EmptyObject empty)
+        {
+        }
+        
+        public GetClanServiceHandler(global::Context ctx) {
+            unchecked {
+                global::evtedor.services.GetClanServiceHandler.__hx_ctor_rambo_services_GetClanServiceHandler(this, ctx);
+            }
+        }
+        
+        public static void __hx_ctor_rambo_services_GetClanServiceHandler(global::evtedor.services.GetClanServiceHandler __hx_this, global::Context ctx) {
+            unchecked {
+                __hx_this.context = ctx;
+            }
+        }
+        
+        
+        public global::Context context;
+        
+        public virtual void useResult(double time, object result) {
+            unchecked {
+                // Only the first field of "purpose" is inspected, matching the body that
+                // JoinClanSuccessServiceHandler builds.
+                if (string.Equals(((string) (global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.fields(global::haxe.lang.Runtime.getField(result, "purpose", 1731187102, true))[0])) ), ((string) ("joinClanSuccess") ))) {
+                    // When the data is marked removed, the join is skipped and no rating update is
+                    // requested. The removed flag is read only if that field exists, so missing
+                    // means not removed.
+                    if ((((global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(result, "data", 1113806378, true), ((string) ("removed") )))) && (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(result, "data", 1113806378, true), "removed", 1929387936, true))))) {
+                        return ;
+                    }
+                    
+                    // The true flag separates this path from clan creation, which passes false.
+                    this.context.modules.clan.applyClanJoin(global::haxe.lang.Runtime.getField(result, "data", 1113806378, true), ((bool) (true) ));
+                    // The rating update is queued only after the join has been applied to state.
+                    this.context.modules.clan.context.serverCommands.changes.push(global::elravan.core.Change.ExecuteServerCommand("updatePlayerClanRating", new global::haxe.root.Array<object>(new object[]{})));
+                }
+                else {
+                    // Any other purpose is rejected so unknown replies are never applied silently.
+                    throw global::haxe.lang.HaxeException.wrap("invalid choice");
+                }
+                
+            }
+        }
+        
+        public override object __hx_setField(string @field, int hash, object @value, bool handleProperties) {
+            unchecked {
+                switch (hash) {
+                    case 427267567:
+                    {
+                        this.context = ((global::Context) (@value) );
+                        return @value;
+                    }
+                    
+                    default:
+                    {
+                        return base.__hx_setField(@field, hash, @value, handleProperties);
+                    }
+                    
+                }
+                
+            }
+        }
+        
+        
+        public override object __hx_getField(string @field, int hash, bool throwErrors, bool isCheck, bool handleProperties) {
+            unchecked {
+                switch (hash) {
+                    case 1057945732:
+                    {
+                        return new global::haxe.lang.Closure(this, "useResult", 1057945732);
+                    }
+                    
+                    case 427267567:
+                    {
+                        return this.context;
+                    }
+                    
+                    default:
+                    {
+                        return base.__hx_getField(@field, hash, throwErrors, isCheck, handleProperties);
+                    }
+                    
+                }
+                
+            }
+        }
+        
+        
+        public override object __hx_invokeField(string @field, int hash, global::haxe.root.Array dynargs) {
+            unchecked {
+                switch (hash) {
+                    case 1057945732:
+                    {
+                        this.useResult(global::haxe.lang.Runtime.toDouble(dynargs[0]), dynargs[1]);
+                        break;
+                    }
+                    
+                    default:
+                    {
+                        return base.__hx_invokeField(@field, hash, dynargs);
+                    }
+                    
+                }
+                
+                return null;
+            }
+        }
+        
+        
+        public override void __hx_getFields(global::haxe.root.Array<string> baseArr) {
+            unchecked {
+                baseArr.push("context");
+                base.__hx_getFields(baseArr);
+            }
+        }
+        
+    }
+}

@@ -1,0 +1,132 @@
+namespace evtedor.services {
+    /// <summary>
+    /// Handles the server's confirmation that a join request succeeded. It records the clan id and
+    /// then requests the full clan data.
+    /// </summary>
+    public class JoinClanSuccessServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+        public JoinClanSuccessServiceHandler(global::haxe.lang.EmptyObject empty)
+        {
+        }
+        
+        public JoinClanSuccessServiceHandler(global::Context ctx) {
+            unchecked {
+                global::evtedor.services.JoinClanSuccessServiceHandler.__hx_ctor_rambo_services_JoinClanSuccessServiceHandler(this, ctx);
+            }
+        }
+        
+        public static void __hx_ctor_rambo_services_JoinClanSuccessServiceHandler(global::evtedor.services.JoinClanSuccessServiceHandler __hx_this, global::Context ctx) {
+            unchecked {
+                __hx_this.context = ctx;
+            }
+        }
+        
+        
+        public global::Context context;
+        
+        public virtual void useResult(double time, object data) {
+            unchecked {
+                string clanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(data, "clanId", 84724049, true));
+                string selfClanId = global::haxe.lang.Runtime.toString(this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanId") )) )})));
+                string selfClanId1 = ((string) (((((!(string.Equals(((string) (selfClanId) ), ((string) (default(string)) )))) ? (((string) (selfClanId) )) : (default(string)) ))) ));
+                // If the player is already in another clan, the server is told to leave the newly
+                // joined one. The pending request and the current clan are left untouched.
+                if (((!(string.Equals(((string) (selfClanId1) ), ((string) (default(string)) )))) && (!(string.Equals(((string) (selfClanId1) ), ((string) (clanId) )))))) {
+                    this.context.serverCommands.changes.push(global::elravan.core.Change.ExecuteServerCommand("leaveFromClan", new global::haxe.root.Array<object>(new object[]{((string) (clanId) )})));
+                    return ;
+                }
+                
+                // The pending request is cleared before the user id check, so it is gone even if
+                // that check throws.
+                this.context.storage._delete(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanRequestId") )) )}));
+                string userId = global::haxe.lang.Runtime.toString(this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("userId") )) )})));
+                // The user id is needed as the owner of the follow-up getClan service.
+                if (string.Equals(((string) (userId) ), ((string) (default(string)) ))) {
+                    throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/services/JoinClanSuccessServiceHandler.hx:20: characters 21-60)");
+                }
+                
+                // Only the clan id is stored here. The clan contents arrive later through
+                // GetClanServiceHandler.
+                this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanId") )) )}), ((object) (((string) (clanId) )) ));
+                // The body carries purpose joinClanSuccess, which GetClanServiceHandler requires
+                // before it applies the join.
+                object body = ((object) (new global::haxe.lang.DynamicObject(new int[]{84724049, 1731187102}, new object[]{((string) (clanId) ), new global::haxe.lang.DynamicObject(new int[]{1441899715}, new object[]{((bool) (true) )}, new int[]{}, new double[]{})}, new int[]{}, new double[]{})) );
+                // Queued on storage changes, so the request is created as part of this state
+                // change.
+                this.context.storage.changes.push(global::elravan.core.Change.CreateService("getClan", "user", userId, body));
+            }
+        }
+        
+        public override object __hx_setField(string @field, int hash, object @value, bool handleProperties) {
+            unchecked {
+                switch (hash) {
+                    case 427267567:
+                    {
+                        this.context = ((global::Context) (@value) );
+                        return @value;
+                    }
+                    
+                    default:
+                    {
+                        return base.__hx_setField(@field, hash, @value, handleProperties);
+                    }
+                    
+                }
+                
+            }
+        }
+        
+        
+        public override object __hx_getField(string @field, int hash, bool throwErrors, bool isCheck, bool handleProperties) {
+            unchecked {
+                switch (hash) {
+                    case 1057945732:
+                    {
+                        return new global::haxe.lang.Closure(this, "useResult", 1057945732);
+                    }
+                    
+                    case 427267567:
+                    {
+                        return this.context;
+                    }
+                    
+                    default:
+                    {
+                        return base.__hx_getField(@field, hash, throwErrors, isCheck, handleProperties);
+                    }
+                    
+                }
+                
+            }
+        }
+        
+        
+        public override object __hx_invokeField(string @field, int hash, global::haxe.root.Array dynargs) {
+            unchecked {
+                switch (hash) {
+                    case 1057945732:
+                    {
+                        this.useResult(global::haxe.lang.Runtime.toDouble(dynargs[0]), dynargs[1]);
+                        break;
+                    }
+                    
+                    default:
+                    {
+                        return base.__hx_invokeField(@field, hash, dynargs);
+                    }
+                    
+                }
+                
+                return null;
+            }
+        }
+        
+        
+        public override void __hx_getFields(global::haxe.root.Array<string> baseArr) {
+            unchecked {
+                baseArr.push("context");
+                base.__hx_getFields(baseArr);
+            }
+        }
+        
+    }
+}

@@ -1,0 +1,551 @@
+using sblib;
+using System;
+using System.Collections.Generic;
+
+namespace lanvetor.rambo.clanData
+{
+	#region ClanDataBase_new_711__Fun_0
+	public   class ClanDataBase_new_711__Fun_0 : haxe.lang.Function
+	{
+		public    ClanDataBase_new_711__Fun_0() : base(1, 1)
+		{
+		}
+		
+		
+		public override   double __hx_invoke1_f(double __fn_float1, object __fn_dyn1)
+		{
+			// A float-typed call passes haxe.lang.Runtime.undefined as the dynamic argument, so
+			// the double is boxed and used in its place.
+			object v3 = ( (__fn_dyn1 == haxe.lang.Runtime.undefined) ? ((object) (__fn_float1)) : __fn_dyn1 );
+			return this.Delegate(v3);
+		}
+		
+		
+		public static new ClanDataBase_new_711__Fun_0 __hx_current;
+		
+		public   int Delegate(object v3)
+		{
+			// Converts the loaded element value to int for the dictionary's value type.
+			return haxe.lang.Runtime.toInt(v3);
+		}
+		
+	}
+	#endregion
+	
+	
+	#region ClanDataBase_new_711__Fun
+	public   class ClanDataBase_new_711__Fun : haxe.lang.Function
+	{
+		public    ClanDataBase_new_711__Fun() : base(1, 0)
+		{
+		}
+		
+		
+		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
+		{
+			// As in the int helper, a boxed double stands in when the dynamic argument is
+			// undefined.
+			object v2 = ( (__fn_dyn1 == haxe.lang.Runtime.undefined) ? ((object) (__fn_float1)) : __fn_dyn1 );
+			return this.Delegate(v2);
+		}
+		
+		
+		public static new ClanDataBase_new_711__Fun __hx_current;
+		
+		public   DispatchingDictionary<string, int, System.Nullable<int>> Delegate(object v2)
+		{
+			// Both helper instances are created once and cached in __hx_current, so later calls
+			// reuse the same delegates.
+			if (ClanDataBase_new_711__Fun_1.__hx_current == null)
+			{
+				ClanDataBase_new_711__Fun_1.__hx_current = new ClanDataBase_new_711__Fun_1();
+			}
+			
+			if (ClanDataBase_new_711__Fun_0.__hx_current == null)
+			{
+				ClanDataBase_new_711__Fun_0.__hx_current = new ClanDataBase_new_711__Fun_0();
+			}
+			
+			// The first delegate maps keys, the second converts each value to int, and v2 is the
+			// raw data the dictionary is built from.
+			return new DispatchingDictionary<string, int, System.Nullable<int>>(new System.Func<string, string>(ClanDataBase_new_711__Fun_1.__hx_current.Delegate), new System.Func<object, int>(ClanDataBase_new_711__Fun_0.__hx_current.Delegate), v2);
+		}
+		
+	}
+	#endregion
+	
+	
+	/// <summary>
+	/// One row of the clan leaderboard: filled from loosely typed server data, then kept current by
+	/// path-based change messages through Dispatch.
+	/// </summary>
+	public   class ClanDataTopEntry : IDispatcher
+	{
+		public    ClanDataTopEntry(object value)
+		{
+			this._id = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "id", 23515, true));
+			// Numeric fields are read as doubles and truncated by the int cast, so a value such as
+			// 12.9 becomes 12.
+			this._logo = ((int) (haxe.lang.Runtime.getField_f(value, "logo", 1203216235, true)) );
+			this._memberCount = ((int) (haxe.lang.Runtime.getField_f(value, "memberCount", 1281756181, true)) );
+			this._name = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "name", 1224700491, true));
+			this._rating = ((int) (haxe.lang.Runtime.getField_f(value, "rating", 998913053, true)) );
+		}
+		
+		
+		public event System.Action<int> ratingChanged;
+		public event System.Action<string> nameChanged;
+		public event System.Action<int> memberCountChanged;
+		public event System.Action<int> logoChanged;
+		public event System.Action<string> idChanged;
+		
+		
+		public  int rating
+		{
+			get
+			{
+				return this._get_rating();
+			}
+		}
+		
+		
+		public  string name
+		{
+			get
+			{
+				return this._get_name();
+			}
+		}
+		
+		
+		public  int memberCount
+		{
+			get
+			{
+				return this._get_memberCount();
+			}
+		}
+		
+		
+		public  int logo
+		{
+			get
+			{
+				return this._get_logo();
+			}
+		}
+		
+		
+		public  string id
+		{
+			get
+			{
+				return this._get_id();
+			}
+		}
+		
+		
+		protected   string _get_id()
+		{
+			return this._id;
+		}
+		
+		
+		protected   int _get_logo()
+		{
+			return this._logo;
+		}
+		
+		
+		protected   int _get_memberCount()
+		{
+			return this._memberCount;
+		}
+		
+		
+		protected   string _get_name()
+		{
+			return this._name;
+		}
+		
+		
+		protected   int _get_rating()
+		{
+			return this._rating;
+		}
+		
+		
+		/// <summary>
+		/// Pops the next path segment and applies the change only when that segment is the last
+		/// one; a deeper path under a scalar field throws. Returns false and pushes the segment
+		/// back for an unknown name, leaving the stack as it was so another dispatcher can try it.
+		/// </summary>
+		public virtual   bool Dispatch(System.Collections.Generic.Stack<string> path, object value)
+		{
+			string path1 = path.Pop();
+			// Checked after the pop: a path of exactly one segment leaves Count at 0, which is the
+			// only accepted case here.
+			bool rest = path.Count > 0;
+			switch (path1)
+			{
+				case "id":
+				{
+					if (!rest)
+					{
+						// The field is stored before the event fires, so handlers reading the
+						// property already see the new value.
+						this._id = haxe.lang.Runtime.toString(value);
+						// An event with no subscribers is null, hence the check before invoking.
+						if (this.idChanged != null)
+						{
+							this.idChanged(this._id);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: id");
+					}
+					
+					break;
+				}
+				
+				
+				case "logo":
+				{
+					if (!rest)
+					{
+						this._logo = haxe.lang.Runtime.toInt(value);
+						if (this.logoChanged != null)
+						{
+							this.logoChanged(this._logo);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: logo");
+					}
+					
+					break;
+				}
+				
+				
+				case "memberCount":
+				{
+					if (!rest)
+					{
+						this._memberCount = haxe.lang.Runtime.toInt(value);
+						if (this.memberCountChanged != null)
+						{
+							this.memberCountChanged(this._memberCount);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: memberCount");
+					}
+					
+					break;
+				}
+				
+				
+				case "name":
+				{
+					if (!rest)
+					{
+						this._name = haxe.lang.Runtime.toString(value);
+						if (this.nameChanged != null)
+						{
+							this.nameChanged(this._name);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: name");
+					}
+					
+					break;
+				}
+				
+				
+				case "rating":
+				{
+					if (!rest)
+					{
+						this._rating = haxe.lang.Runtime.toInt(value);
+						if (this.ratingChanged != null)
+						{
+							this.ratingChanged(this._rating);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: rating");
+					}
+					
+					break;
+				}
+				
+				
+				default:
+				{
+					// Restores the stack for the caller; without this the unrecognised segment
+					// would be lost.
+					path.Push(path1);
+					return false;
+				}
+				
+			}
+			
+			return true;
+		}
+		
+		
+		protected   string _id;
+		
+		protected   int _logo;
+		
+		protected   int _memberCount;
+		
+		protected   string _name;
+		
+		protected   int _rating;
+		
+		private static System.Collections.Generic.Dictionary<string, int> la;
+	}
+	
+	
+	/// <summary>
+	/// A clan's recruitment search state, loaded and updated like ClanDataTopEntry.
+	/// </summary>
+	public   class ClanHeadhuntingBaseData : IDispatcher
+	{
+		public    ClanHeadhuntingBaseData(object value)
+		{
+			this._id = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "id", 23515, true));
+			this._level = ((int) (haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+			this._score = ((int) (haxe.lang.Runtime.getField_f(value, "score", 2027516754, true)) );
+			// searchingTime is optional in the server data; when it is absent the field stays null
+			// rather than failing the lookup.
+			if (haxe.root.Reflect.hasField(value, "searchingTime"))
+			{
+				this._searchingTime = ((double?) (haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "searchingTime", 452180903, true))) );
+			}
+			
+			this._status = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "status", 100394802, true));
+		}
+		
+		
+		public event System.Action<string> statusChanged;
+		public event System.Action<double?> searchingTimeChanged;
+		public event System.Action<int> scoreChanged;
+		public event System.Action<int> levelChanged;
+		public event System.Action<string> idChanged;
+		
+		
+		public  string status
+		{
+			get
+			{
+				return this._get_status();
+			}
+		}
+		
+		
+		public  double? searchingTime
+		{
+			get
+			{
+				return this._get_searchingTime();
+			}
+		}
+		
+		
+		public  int score
+		{
+			get
+			{
+				return this._get_score();
+			}
+		}
+		
+		
+		public  int level
+		{
+			get
+			{
+				return this._get_level();
+			}
+		}
+		
+		
+		public  string id
+		{
+			get
+			{
+				return this._get_id();
+			}
+		}
+		
+		
+		protected   string _get_id()
+		{
+			return this._id;
+		}
+		
+		
+		protected   int _get_level()
+		{
+			return this._level;
+		}
+		
+		
+		protected   int _get_score()
+		{
+			return this._score;
+		}
+		
+		
+		protected   double? _get_searchingTime()
+		{
+			return this._searchingTime;
+		}
+		
+		
+		protected   string _get_status()
+		{
+			return this._status;
+		}
+		
+		
+		/// <summary>
+		/// Same contract as ClanDataTopEntry.Dispatch: one-segment paths only, unknown names pushed
+		/// back with false returned.
+		/// </summary>
+		public virtual   bool Dispatch(System.Collections.Generic.Stack<string> path, object value)
+		{
+			string path1 = path.Pop();
+			bool rest = path.Count > 0;
+			switch (path1)
+			{
+				case "id":
+				{
+					if (!rest)
+					{
+						this._id = haxe.lang.Runtime.toString(value);
+						if (this.idChanged != null)
+						{
+							this.idChanged(this._id);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: id");
+					}
+					
+					break;
+				}
+				
+				
+				case "level":
+				{
+					if (!rest)
+					{
+						this._level = haxe.lang.Runtime.toInt(value);
+						if (this.levelChanged != null)
+						{
+							this.levelChanged(this._level);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: level");
+					}
+					
+					break;
+				}
+				
+				
+				case "score":
+				{
+					if (!rest)
+					{
+						this._score = haxe.lang.Runtime.toInt(value);
+						if (this.scoreChanged != null)
+						{
+							this.scoreChanged(this._score);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: score");
+					}
+					
+					break;
+				}
+				
+				
+				case "searchingTime":
+				{
+					if (!rest)
+					{
+						// A null change clears searchingTime to null, so listeners receive null
+						// when the search time is removed.
+						this._searchingTime = ( (value == null) ? default(double?) : ((double?) (haxe.lang.Runtime.toDouble(value)) ) );
+						if (this.searchingTimeChanged != null)
+						{
+							this.searchingTimeChanged(this._searchingTime);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: searchingTime");
+					}
+					
+					break;
+				}
+				
+				
+				case "status":
+				{
+					if (!rest)
+					{
+						this._status = haxe.lang.Runtime.toString(value);
+						if (this.statusChanged != null)
+						{
+							this.statusChanged(this._status);
+						}
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: status");
+					}
+					
+					break;
+				}
+				
+				
+				default:
+				{
+					path.Push(path1);
+					return false;
+				}
+				
+			}
+			
+			return true;
+		}
+		
+		
+		protected   string _id;
+		
+		protected   int _level;
+		
+		protected   int _score;
+		
+		protected   double? _searchingTime;
+		
+		protected   string _status;
+		
+		private static System.Collections.Generic.Dictionary<string, int> lb;
+	}
+}

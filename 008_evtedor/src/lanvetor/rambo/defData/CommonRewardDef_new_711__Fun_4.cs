@@ -1,0 +1,26 @@
+namespace lanvetor.rambo.defData
+{
+	/// <summary>
+	/// Identity function on keys: converts the argument to a string and returns it.
+	/// </summary>
+	public class CommonRewardDef_new_711__Fun_4 : haxe.lang.Function
+	{
+		public static CommonRewardDef_new_711__Fun_4 __hx_current = null;
+		
+		
+		public CommonRewardDef_new_711__Fun_4() : base(1, 0) {
+		}
+		
+		
+		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
+			return Delegate((__fn_dyn1 == haxe.lang.Runtime.undefined) ? haxe.lang.Runtime.toString(__fn_float1) : haxe.lang.Runtime.toString(__fn_dyn1));
+		}
+		
+		
+		public string Delegate(string k1) {
+			return k1;
+		}
+		
+		
+	}
+}

@@ -1,0 +1,12 @@
+namespace lanvetor.rambo.defData {
+/// <summary>
+/// Adds nothing to MatchmakingClause. Dispatch is inherited from it.
+/// </summary>
+public class LevelClause : MatchmakingClause, IDispatcher {
+	
+	public LevelClause(object value) : base(value) {
+	}
+	
+	
+}
+}

@@ -1,0 +1,26 @@
+namespace lanvetor.rambo.gameData {
+	/// <summary>
+	/// Creates each Squad through ChildClassFactory by type name, so the concrete object comes from
+	/// the factory rather than a direct constructor call.
+	/// </summary>
+	public class ChainEvent_Dispatch_711__Fun : global::haxe.lang.Function {
+		public static global::lanvetor.rambo.gameData.ChainEvent_Dispatch_711__Fun __hx_current;
+		
+		public ChainEvent_Dispatch_711__Fun() : base(1, 0) {
+			unchecked {
+				}}
+		
+		
+		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) { unchecked {
+			return this.Delegate(((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float1) )) : (__fn_dyn1)));
+			 }}
+		
+		
+		public global::lanvetor.rambo.gameData.Squad Delegate(object v2) { unchecked {
+			// The cast fails if the factory returns something that is not a Squad.
+			return ((global::lanvetor.rambo.gameData.Squad) (global::ChildClassFactory.create<object>("lanvetor.rambo.gameData.Squad", v2)) );
+			 }}
+		
+		
+	}
+}

@@ -1,0 +1,25 @@
+namespace lanvetor.rambo.gameData {
+	/// <summary>
+	/// Makes one BattleSavedDamage per cellsProgress entry during construction.
+	/// </summary>
+	public class ChainEvent_new_711__Fun_3 : global::haxe.lang.Function {
+		public static global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun_3 __hx_current;
+		
+		public ChainEvent_new_711__Fun_3() : base(1, 0) {
+			unchecked {
+				}}
+		
+		
+		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) { unchecked {
+			// Boxes a float-slot argument so the factory always receives an object.
+			return this.Delegate(((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((object) (__fn_float1) )) : (__fn_dyn1)));
+			 }}
+		
+		
+		public global::BattleSavedDamage Delegate(object v) { unchecked {
+			return new global::BattleSavedDamage(v);
+			 }}
+		
+		
+	}
+}
