@@ -3,7 +3,7 @@ using System;
 
 namespace JsonFx.Json
 {
-	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Enum, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
 	public class JsonNameAttribute : Attribute
 	{
 		public JsonNameAttribute(string jsonName)
@@ -14,7 +14,7 @@ namespace JsonFx.Json
 		public string Name { get; set; }
 	}
 
-	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Method, AllowMultiple = false)]
 	public class JsonIgnoreAttribute : Attribute
 	{
 	}
