@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Firebase.Crashlytics;
-using FyberPlugin;
 using Elravan.Auth;
 using Elravan.Audio;
 using Elravan.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
-using Ionic.Zlib;
 using UnityEngine;
 using JsonFx.Json;
 

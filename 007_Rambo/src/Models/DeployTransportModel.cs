@@ -7,7 +7,6 @@ using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using soj;
 using sloc.rambo;
 using Elravan.Common;
 using Rambo.Extension;

@@ -3,7 +3,6 @@ using Rambo.UI.ScreenManagement;
 using Rambo.UI.ScreenManagement.UIProviders.States;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using soj;
 
 namespace Rambo.Models
 {

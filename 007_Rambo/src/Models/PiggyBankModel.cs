@@ -6,7 +6,6 @@ using System.Linq;
 using Rambo.Services.ModelServices;
 using Elravan.Extension;
 using asg;
-using soj;
 using evtedor;
 using UnityEngine;
 using Rambo.ServcieContainer;

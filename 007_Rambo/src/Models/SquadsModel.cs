@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using LitJson;
 using Rambo.Gui.WorldEffect;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;

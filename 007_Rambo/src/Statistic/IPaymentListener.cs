@@ -9,7 +9,6 @@ using Elravan.Common;
 
 using Statistic;
 
-using UnityEngine.Purchasing;
 
 namespace Rambo.Statistic
 {

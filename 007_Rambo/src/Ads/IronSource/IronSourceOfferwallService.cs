@@ -107,7 +107,7 @@ namespace Rambo.Ads.IronSource
             // Throws if shared data or its self record is not loaded yet.
             var selfId = shr.Data.self.userId;
             global::IronSource.Agent.setDynamicUserId(selfId);
-            Tracer.Log($"IS: setUserId: '{selfId}', AdvertisingId: '{global::IronSource.Agent.getAdvertiserId()}'", TagType.Ads);
+            Tracer.Log($"IS: setUserId: '{selfId}', AdvertisingId: '{(global::IronSource.Agent.getAdvertiserId())}'", TagType.Ads);
         }
             
         public override bool IsAdAvailable(AdContentOptionDef adContent)

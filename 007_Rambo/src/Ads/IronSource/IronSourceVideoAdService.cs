@@ -1,5 +1,4 @@
 using System;
-using Httpr;
 using JetBrains.Annotations;
 using JsonFx.Json;
 using Elravan.Auth;
@@ -13,7 +12,6 @@ using Rambo.SharedLogic;
 using Rambo.UI;
 using Rambo.Util.Tasks;
 using RSG;
-using JsonReader = FyberLitJson.JsonReader;
 
 using lanvetor;
 using lanvetor.rambo.defData;
@@ -73,7 +71,7 @@ namespace Rambo.Ads.IronSource
             var shr = Use<ISharedLogic>();
             var selfId = shr.Data.self.userId;
             global::IronSource.Agent.setDynamicUserId(selfId);
-            Tracer.Log($"IS: setUserId: '{selfId}', AdvertisingId: '{global::IronSource.Agent.getAdvertiserId()}'", TagType.Ads);
+            Tracer.Log($"IS: setUserId: '{selfId}', AdvertisingId: '{(global::IronSource.Agent.getAdvertiserId())}'", TagType.Ads);
         }
 
         private void RewardedVideoAdShowFailedEvent(IronSourceError obj)

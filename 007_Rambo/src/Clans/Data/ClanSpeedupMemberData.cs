@@ -6,7 +6,6 @@ using Rambo.Social;
 using lanvetor.rambo.gameData;
 using lanvetor.rambo.clanData;
 using UnityEngine.UI;
-using Zenject;
 
 namespace Rambo.Clans.Data
 {

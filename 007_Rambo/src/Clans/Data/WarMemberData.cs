@@ -6,7 +6,6 @@ using Rambo.Extension;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.triggameData;
 using UnityEngine;
-using Zenject;
 
 namespace Rambo.Clans.Data
 {

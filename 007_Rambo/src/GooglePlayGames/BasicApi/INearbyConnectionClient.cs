@@ -5,7 +5,6 @@ namespace GooglePlayGames.BasicApi
     using System;
     using System.Collections.Generic;
     using GooglePlayGames.BasicApi.Nearby;
-    using GooglePlayGames.Native;
 
     /// <summary>
     /// A client which allows sending messages between this device and nearby devices. Here is some

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ArabicSupport;
 using Fabrik;
 using Elravan.Common;
 using Elravan.Gui;

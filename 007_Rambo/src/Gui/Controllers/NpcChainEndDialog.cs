@@ -6,7 +6,6 @@ using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using Rambo.Utils;
 using Rambo.View;
-using Unity.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 

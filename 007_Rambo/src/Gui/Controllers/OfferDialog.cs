@@ -24,7 +24,6 @@ using Rambo.Utils;
 using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 

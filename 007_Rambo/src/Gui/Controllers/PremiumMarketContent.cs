@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FyberLitJson;
 using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Log;

@@ -1,5 +1,4 @@
 using System;
-using FyberPlugin;
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Data.BaseTypes;

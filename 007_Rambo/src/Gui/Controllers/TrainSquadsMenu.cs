@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using Rambo.Data;
 using Rambo.Services;
 using Rambo.Models;
-using SocialPoint.Base;
 using Rambo.SharedLogic;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using FyberPlugin;
 using Rambo.Gui.Controllers.Elements;
 using Elravan.Gui;
 using Elravan.Locale;

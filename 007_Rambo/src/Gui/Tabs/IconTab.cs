@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.SharedLogic.Resources;
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 
 namespace Rambo.Gui.Tabs {
 	[Resource("Gui/Competition/IconTab")]

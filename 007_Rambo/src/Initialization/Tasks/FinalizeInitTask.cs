@@ -1,4 +1,3 @@
-using DG.Tweening;
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Log;

@@ -6,7 +6,6 @@ using Rambo.Common;
 using Rambo.Configuration;
 using Rambo.SharedLogic;
 using Rambo.Social;
-using RSG.Promises;
 using UnityEngine;
 
 namespace Rambo.Services.ModelServices

@@ -4,7 +4,6 @@ using Elravan.Common;
 
 using Rambo.Views.Behaviours;
 using UnityEngine;
-using DG.Tweening;
 using Rambo.Views.Common;
 
 namespace Rambo.Views.Transport

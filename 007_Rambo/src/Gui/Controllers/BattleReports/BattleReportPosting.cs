@@ -1,4 +1,3 @@
-using FullSerializer;
 using Elravan.Locale;
 using Rambo.Chat;
 using Rambo.GameDnD.Data.Structs;

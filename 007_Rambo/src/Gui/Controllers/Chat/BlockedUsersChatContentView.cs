@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Multiplay.Chat;
 using Elravan.Common;
 using Elravan.Gui;
 using Rambo.Chat;

@@ -6,7 +6,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Gui.Controllers.Rating;
 using Elravan.SharedLogic;
 using Rambo.SharedLogic;
-using Multiplay.Chat;
 using Rambo.Gui.User;
 
 

@@ -1,6 +1,5 @@
 using Elravan.Locale;
 using lanvetor.rambo.defData;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 

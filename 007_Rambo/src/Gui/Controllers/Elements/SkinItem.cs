@@ -4,7 +4,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Utils.GuiEffect;
 using lanvetor.rambo.defData;
-using Spine.Unity;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using FyberPlugin;
 using UnityEngine;
 using UnityEngine.UI;
 

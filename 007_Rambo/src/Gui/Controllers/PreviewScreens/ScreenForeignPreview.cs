@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SolnoLor;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Helpers;
 using Rambo.Layouts;

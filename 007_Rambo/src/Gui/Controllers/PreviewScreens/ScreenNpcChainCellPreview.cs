@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SolnoLor;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Helpers;
 using Rambo.Layouts;

@@ -8,7 +8,6 @@ using Rambo.Common;
 using Rambo.Logic;
 using Rambo.Services.ModelServices;
 using lanvetor.rambo.defData;
-using Unibill;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.SubscriptionWindow

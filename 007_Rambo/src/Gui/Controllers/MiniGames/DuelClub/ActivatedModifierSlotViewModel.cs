@@ -1,7 +1,6 @@
 using Rambo.Gui.ViewModels;
 using Rambo.Models.Competition.DuelClub;
 using Elravan.Common;
-using FyberLitJson;
 using Elravan.Log;
 using Elravan.Support;
 using Rambo.Models;

@@ -1,4 +1,3 @@
-using FyberLitJson;
 using Rambo.Observable;
 using Rambo.Utils;
 using Rambo.Utils.Extension;

@@ -11,7 +11,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Utils.Error;
 using Elravan.Logger;
 using UnityEngine;
-using Zenject;
 using Rambo.Data.DuelClub;
 using Rambo.GlobalMap.Selection;
 using lanvetor.rambo.gameData;

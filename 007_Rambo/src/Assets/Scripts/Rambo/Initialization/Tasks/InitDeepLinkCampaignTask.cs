@@ -11,7 +11,6 @@ using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Statistic.Events;
 using Rambo.Utils;
-using ArabicSupport;
 using Rambo.Statistic;
 
 namespace Assets.Scripts.Rambo.Initialization.Tasks
