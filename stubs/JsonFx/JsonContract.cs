@@ -25,7 +25,6 @@ namespace JsonFx.Json
 				Formatting = formatting,
 				DateParseHandling = DateParseHandling.None,
 				FloatParseHandling = FloatParseHandling.Double,
-				ReferenceLoopHandling = ReferenceLoopHandling.Serialize,
 				ObjectCreationHandling = ObjectCreationHandling.Replace,
 			});
 			serializer.Converters.Add(new StringEnumConverter());
