@@ -541,7 +541,7 @@ namespace Rambo
 		{
 			ScreenNpcChain.SetBackType(GameStateTools.IsGlobalMap(GameState)
 				? BackButtonType.GlobalMap
-				: BackButtonType.Default);
+				: BackButtonType.Home);
 			if (cb != null)
 			{
 				AddOnSwitchCompleteCallback(cb);
@@ -603,8 +603,8 @@ namespace Rambo
 		public static void OpenClanGlobalMap()
 		{
 			ScreenWar.SetBackType(GameState == GameState.OurCarrier
-				? BackButtonType.OurClanPreview
-				: BackButtonType.Default);
+				? BackButtonType.Carrier
+				: BackButtonType.Home);
 
 			// Without a clan or an active war there is no clan map to show, so the player is sent
 			// home instead.

@@ -376,15 +376,14 @@ namespace Rambo.Configuration
 
         public string ActiveBaseUrl
         {
-            // Every state other than ReserveNotNeedToUse selects the reserve base, including
-            // ReserveFailed.
-            get { return ServerConnectionState == ReserveConnectionState.ReserveNotNeedToUse ? BaseUrl : BaseUrlReserve; }
+            // Every state other than None selects the reserve base, including ReserveFailed.
+            get { return ServerConnectionState == ReserveConnectionState.None ? BaseUrl : BaseUrlReserve; }
         }
 
         public string ActiveCdnUrl
         {
             // Same rule as ActiveBaseUrl, applied to the CDN root.
-            get { return CdnConnectionState == ReserveConnectionState.ReserveNotNeedToUse ? CdnUrl : CdnUrlReserve; }
+            get { return CdnConnectionState == ReserveConnectionState.None ? CdnUrl : CdnUrlReserve; }
         }
 
         [JsonName("forceCrash")]

@@ -193,9 +193,9 @@ namespace Rambo.Gui.Controllers
                 }
             }
             
-            // The preview object is only visible while this dialog is on top, except in the HOUSE
-            // state.
-            if (_previewRenderer != null && GameStateManager.GameState != Rambo.GameState.HOUSE)
+            // The preview object is only visible while this dialog is on top; it is left as it is
+            // while the game is loading.
+            if (_previewRenderer != null && !GameStateTools.IsLoading(GameStateManager.GameState))
             {
                 _previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
             }

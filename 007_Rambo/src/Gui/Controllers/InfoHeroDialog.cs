@@ -1106,8 +1106,8 @@ namespace Rambo.Gui.Controllers
             }
             
             // The 3D preview is visible only while this dialog is the top view, so it does not
-            // draw over other dialogs. In the Preview game state it is left as it is.
-            if (_previewRenderer != null && GameStateManager.GameState != GameState.Preview)
+            // draw over other dialogs. While the game is loading it is left as it is.
+            if (_previewRenderer != null && !GameStateTools.IsLoading(GameStateManager.GameState))
             {
                 _previewRenderer.Show(ReferenceEquals(view, this));
             }

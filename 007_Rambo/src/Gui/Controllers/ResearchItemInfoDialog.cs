@@ -144,7 +144,7 @@ namespace Rambo.Gui.Controllers
     {
       // Visibility is left unchanged while the game is loading. Otherwise the preview is shown
       // only when this dialog is on top.
-      if (_previewRenderer != null && GameStateManager.GameState != GameStateManager.eGameStates.Loading)
+      if (_previewRenderer != null && !GameStateTools.IsLoading(GameStateManager.GameState))
       {
         _previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
       }

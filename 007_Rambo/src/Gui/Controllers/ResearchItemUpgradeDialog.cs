@@ -291,7 +291,7 @@ namespace Rambo.Gui.Controllers
         {
             // Only the topmost dialog shows its preview, so that other dialogs do not cover a 3D
             // render. This is skipped while the game is loading.
-            if (_previewRenderer != null && GameStateManager.GameState != GameStates.Loading)
+            if (_previewRenderer != null && !GameStateTools.IsLoading(GameStateManager.GameState))
             {
                 _previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
             }

@@ -34,7 +34,7 @@ namespace Rambo.Gui.Controllers
         /// Static so a caller can set it before the screen is created; it persists across openings
         /// until changed again.
         /// </summary>
-        private static BackButtonType _backType = BackButtonType.MAIN_SCREEN;
+        private static BackButtonType _backType = BackButtonType.Home;
 
         [SerializeField]
         private LocalScreenBackButton _backButton;

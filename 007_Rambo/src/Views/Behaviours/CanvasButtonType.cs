@@ -52,6 +52,8 @@ namespace Rambo.Views.Behaviours
         SpeedUpAd,
         SpeedUpDiscount,
         CraftDiscount,
-        TroopsManager
+        TroopsManager,
+        CraftSpecialDiscount,
+        SpeedUpSpecialDiscount
     }
 }

@@ -368,12 +368,11 @@ namespace Rambo.Gui.Controllers.Clans
         }
 
         /// <summary>
-        /// Hides the 3D preview while another view is on top, unless the game state is
-        /// ShowingDialog.
+        /// Hides the 3D preview while another view is on top, unless the game is loading.
         /// </summary>
         private void OnTopChanged(IGuiView view)
         {
-            if (_previewRenderer != null && GameStateManager.GameState != GameState.ShowingDialog)
+            if (_previewRenderer != null && !GameStateTools.IsLoading(GameStateManager.GameState))
             {
                 _previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
             }

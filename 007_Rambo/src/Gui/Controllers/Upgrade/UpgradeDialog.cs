@@ -486,8 +486,8 @@ namespace Rambo.Gui.Controllers.Upgrade
 		private void OnTopChanged(IGuiView view)
 		{
 			// Only the top view shows its 3D preview so stacked dialogs do not overlap it; skipped
-			// in the Trick state.
-			if (_previewRenderer != null && GameStateManager.GameState != GameState.Trick)
+			// while the game is loading.
+			if (_previewRenderer != null && !GameStateTools.IsLoading(GameStateManager.GameState))
 			{
 				_previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
 			}
