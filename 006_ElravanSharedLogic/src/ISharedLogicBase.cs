@@ -19,8 +19,8 @@ namespace Elravan.SharedLogic
     TDefData            Defs          { get; }
     TGameData           Data          { get; }
 
-    void SetDefs(String defsJson, String[] groups);
-    void InitState(String stateJson, String servicesJson, String platform, Action callback);
+    void SetDefs(object defsJson, String[] groups);
+    void InitState(object stateJson, object servicesJson, String platform, Action callback);
     
     TimeProvider TimeProvider {get;}
 

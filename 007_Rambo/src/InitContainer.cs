@@ -4,6 +4,7 @@ using Elravan.Native.DeviceInfo;
 using Elravan.Native.DeviceInfo.DeviceInfoProviderFactory;
 using Elravan.Payments;
 using Elravan.Payments.Android;
+using Rambo;
 using Rambo.Ads;
 using Rambo.Ads.Fyber;
 using Rambo.Ads.IronSource;

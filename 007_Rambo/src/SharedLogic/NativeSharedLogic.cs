@@ -172,6 +172,17 @@ namespace Rambo.SharedLogic
         }
 
         /// <summary>
+        /// Keeps the parsed definitions for _context.init in InitState and wraps them as Defs. The
+        /// groups are the player's AB groups from the world response.
+        /// </summary>
+        public void SetDefs(object defsJson, string[] groups)
+        {
+            _defData = defsJson;
+            _lastGroupsLoaded = groups;
+            Defs = new DefData(defsJson);
+        }
+
+        /// <summary>
         /// Calls _context.init before Data is wrapped, so DataCreated handlers see initialised
         /// state. The session only starts after any initial services have been used. For example,
         /// with two services the session starts in the UseInitialServices callback, not right away.

@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 
 namespace Elravan.Auth
 {
-    public class AndroidAuthManager : AuthManagerBase
+    public class AndroidAuthManager : AuthConfig
     {
 
         public AndroidAuthManager()

@@ -34,5 +34,10 @@ namespace Rambo.Initialization.Tasks
                 return _container.Use<ISharedLogic>();
             }
         }
+
+        protected override void OnExecute()
+        {
+            Logic.Init(_processingQueueProvider.ProcessingQueue);
+        }
     }
 }

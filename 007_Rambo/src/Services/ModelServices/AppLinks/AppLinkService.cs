@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Elravan.Log;
 using Elravan.Native.DeviceInfo;
-using Rambo.DataCenter;
 using Rambo.Services.ModelServices.AppLinks.Concrete;
 using Rambo.SharedLogic;
 using Rambo.Statistic;
