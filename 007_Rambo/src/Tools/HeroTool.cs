@@ -4,7 +4,7 @@ using Rambo.Extension;
 using Rambo.Fx;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
-using Rambo.Models.HeroEffectManager.MapHeroEffectManager;
+using static Rambo.Models.HeroEffectManager.MapHeroEffectManager;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

@@ -1,8 +1,8 @@
 namespace Elravan.Payments
 {
     using Locale;
-    using Rambo.Common;
-    using Rambo.Services.ViewServices;
+    using global::Rambo.Common;
+    using global::Rambo.Services.ViewServices;
     using UnityEngine;
     using UnityEngine.UI;
     using System;

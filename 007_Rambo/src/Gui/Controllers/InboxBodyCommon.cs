@@ -8,6 +8,7 @@ using System.Linq;
 using Elravan.Locale;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;
+using Rambo.Gui.Controllers.Inbox;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -722,7 +722,7 @@ namespace Rambo.Gui.Controllers
                 screen.CloseCallback += delegate
                 {
                     Type lastPreviewScreenType = GameStateManager.LastScreenPreviewType;
-                    var previewScreen = (_guiManager.Show(lastPreviewScreenType) as ScreenPreview);
+                    var previewScreen = _guiManager.Show(lastPreviewScreenType);
                     (previewScreen.GetViewModel() as ScreenPreviewViewModel).Reinit();
                 };
             }

@@ -611,7 +611,7 @@ namespace Rambo.Views.Common
         /// Every non-null view is touched: items in affectedItems get this hero's boost, all others
         /// lose any boost, so one call replaces the previous hero's set.
         /// </summary>
-        public void SetBoostedItems(int heroId, Dictionary<int, List<HeroEffectManager.MapHeroEffectManager.HeroEffect>> affectedItems)
+        public void SetBoostedItems(int heroId, Dictionary<int, List<Rambo.Models.HeroEffectManager.MapHeroEffectManager.HeroEffect>> affectedItems)
         {
             foreach (var mapItemView in _mapItems)
             {
@@ -622,8 +622,8 @@ namespace Rambo.Views.Common
                 
                 if (affectedItems.TryGetValue(mapItemView.Key, out var heroEffectSource))
                 {
-                    mapItemView.Value.AddBoostedEffect(new List<HeroEffectManager.EffectSources.HeroEffectSource>()
-                    {new HeroEffectManager.EffectSources.HeroHeroEffectSource(heroEffectSource, heroId)});
+                    mapItemView.Value.AddBoostedEffect(new List<Rambo.Models.HeroEffectManager.EffectSources.HeroEffectSource>()
+                    {new Rambo.Models.HeroEffectManager.EffectSources.HeroHeroEffectSource(heroEffectSource, heroId)});
                 }
                 else
                 {

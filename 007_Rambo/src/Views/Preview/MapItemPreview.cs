@@ -8,7 +8,7 @@ using Rambo.Fx;
 using Rambo.Models;
 using Rambo.Models.HeroEffectManager;
 using Rambo.Models.HeroEffectManager.EffectSources;
-using Rambo.Models.HeroEffectManager.MapHeroEffectManager;
+using static Rambo.Models.HeroEffectManager.MapHeroEffectManager;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Utils;

@@ -2,12 +2,12 @@ namespace Elravan.Payments.Unity
 {
     using Common;
     using Log;
-    using Rambo.Statistic;
-    using Rambo.SharedLogic;
-    using Rambo.Configuration;
+    using global::Rambo.Statistic;
+    using global::Rambo.SharedLogic;
+    using global::Rambo.Configuration;
     using System;
     using System.Collections.Generic;
-    using Rambo.Common;
+    using global::Rambo.Common;
     using UnityEngine;
     using JsonFx.Json;
 

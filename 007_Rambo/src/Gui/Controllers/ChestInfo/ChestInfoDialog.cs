@@ -112,7 +112,7 @@ namespace Rambo.Gui.Controllers.ChestInfo
         /// <summary>
         /// Entry point for the free chest. The timer and claim state follow FreeChestModel.
         /// </summary>
-        internal void InitFree(string chestId, PremiumElement premiumItem)
+        internal void InitFree(string chestId, PremiumElement premiumItem = null)
         {
             _premiumItem = premiumItem;
             InitOnlyFree(chestId);

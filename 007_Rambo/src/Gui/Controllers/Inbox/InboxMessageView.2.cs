@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.SharedLogic;
-using Rambo.Gui.Controllers.InboxWindow;
 using lanvetor.rambo.gameData;
 using Elravan.Resources;
 using Rambo.Services.ViewServices;

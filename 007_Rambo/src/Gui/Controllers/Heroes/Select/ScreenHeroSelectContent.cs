@@ -46,6 +46,8 @@ namespace Rambo.Gui.Controllers.Heroes.Select
         bool IsClosing { get; set; }
 
         void SetHeroActionData(HeroActionData data, Func<HeroData, DisabledHeroCardParams> heroDisabler = null);
+
+        void UpdateElement(string element);
     }
 
     abstract class ScreenHeroSelectContent<T> : ScreenCarouselContent<T>, IScreenHeroSelectContent
