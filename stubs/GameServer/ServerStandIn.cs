@@ -1,0 +1,413 @@
+// The game server's stand-in: HTTP on 127.0.0.1, form POSTs in, JSON out; answers the client's requests plainly and records them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+	/// <summary>One request as the stand-in received it: its name (the route) and its form fields.</summary>
+	public sealed class ReceivedRequest
+	{
+		public string Name { get; internal set; }
+		public string Method { get; internal set; }
+		public IReadOnlyDictionary<string, string> Fields { get; internal set; }
+
+		public override string ToString()
+		{
+			return Method + " " + Name;
+		}
+	}
+
+	/// <summary>
+	/// Serves the client's GETs (terms manifest, loading manifest, defs and locale on the CDN paths)
+	/// and POSTs (status, accounts and links, init, batch, execute, switch, player and clan lookups).
+	/// Users, their links and states live in memory, and in dataFolder/users.json when a data folder
+	/// is given. Start(0) picks a free port.
+	/// </summary>
+	public sealed class ServerStandIn : IDisposable
+	{
+		private const string CdnPath = "cdn/";
+		private const string DefsPath = "defs.1.json";
+		private const string LocalePath = "locale.1.json";
+		private const string TermsPath = "terms_manifest.json";
+
+		/// <summary>The POST routes, each under the config key of the same name.</summary>
+		private static readonly string[] Routes =
+		{
+			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
+			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
+		};
+
+		private readonly object _sync = new object();
+		private readonly List<ReceivedRequest> _received = new List<ReceivedRequest>();
+		private readonly Dictionary<string, Queue<string>> _replies = new Dictionary<string, Queue<string>>();
+		private readonly Store _store;
+		private readonly string _dataDir;
+		private readonly string _resourcesDir;
+		private HttpListener _listener;
+		private Task _loop;
+
+		/// <param name="repositoryRoot">The folder holding 008_evtedor/data and 007_Rambo/Resources; found upwards from
+		/// the working and program folders when null.</param>
+		/// <param name="dataFolder">Where users.json keeps the users between runs; memory only when null.</param>
+		public ServerStandIn(string repositoryRoot = null, string dataFolder = null)
+		{
+			var root = repositoryRoot ?? FindRepositoryRoot();
+			_dataDir = Path.Combine(root, "008_evtedor", "data");
+			_resourcesDir = Path.Combine(root, "007_Rambo", "Resources");
+			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")), dataFolder);
+		}
+
+		public int Port { get; private set; }
+
+		public string BaseUrl
+		{
+			get { return "http://127.0.0.1:" + Port + "/"; }
+		}
+
+		/// <summary>Gets a line for each request handled, when set.</summary>
+		public Action<string> Log { get; set; }
+
+		public IReadOnlyList<ReceivedRequest> Received
+		{
+			get { lock (_sync) return _received.ToArray(); }
+		}
+
+		/// <summary>The names of the commands received in batches and execute requests, in order.</summary>
+		public IReadOnlyList<string> CommandNames
+		{
+			get
+			{
+				var names = new List<string>();
+				foreach (var r in Received)
+				{
+					string text;
+					if (r.Name == "batch" && r.Fields.TryGetValue("batch", out text))
+						names.AddRange(JsonNode.Parse(text).AsArray().Select(i => (string)i["name"]));
+					else if (r.Name == "execute" && r.Fields.TryGetValue("command", out text))
+						names.Add((string)JsonNode.Parse(text)["name"]);
+				}
+				return names;
+			}
+		}
+
+		/// <summary>The next request of this name gets body as its reply (a dialog or an error a test asks for).</summary>
+		public void ReplyOnce(string name, string body)
+		{
+			lock (_sync)
+			{
+				Queue<string> queue;
+				if (!_replies.TryGetValue(name, out queue))
+					_replies[name] = queue = new Queue<string>();
+				queue.Enqueue(body);
+			}
+		}
+
+		/// <summary>A copy of the state kept for the user, or null.</summary>
+		public JsonObject StateOf(string userId)
+		{
+			lock (_sync)
+			{
+				var user = _store.Find(userId);
+				return user == null || user.State == null ? null : (JsonObject)user.State.DeepClone();
+			}
+		}
+
+		public void Start(int port = 0)
+		{
+			Port = port != 0 ? port : FreePort();
+			_listener = new HttpListener();
+			_listener.Prefixes.Add(BaseUrl);
+			_listener.Start();
+			_loop = Task.Run(Serve);
+		}
+
+		public void Stop()
+		{
+			if (_listener == null)
+				return;
+			_listener.Close();
+			_listener = null;
+			try
+			{
+				_loop.Wait(2000);
+			}
+			catch (AggregateException)
+			{
+			}
+		}
+
+		public void Dispose()
+		{
+			Stop();
+		}
+
+		/// <summary>The address keys of the client's config for this instance, as JSON (what a client's
+		/// persistentDataPath/config.json sets to point it here).</summary>
+		public string ClientConfig()
+		{
+			var config = new JsonObject
+			{
+				["baseUrl"] = BaseUrl,
+				["baseUrlReserve"] = BaseUrl,
+				["cdnUrl"] = BaseUrl + CdnPath,
+				["cdnUrlReserve"] = BaseUrl + CdnPath,
+				["termsManifestUrl "] = BaseUrl + TermsPath,
+			};
+			return config.ToJsonString();
+		}
+
+		private async Task Serve()
+		{
+			var listener = _listener;
+			while (listener.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = await listener.GetContextAsync();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+
+				try
+				{
+					Handle(context);
+				}
+				catch (Exception e)
+				{
+					Write(context.Response, 500, e.ToString());
+				}
+			}
+		}
+
+		private void Handle(HttpListenerContext context)
+		{
+			var request = context.Request;
+			var path = request.Url.AbsolutePath.TrimStart('/');
+			var fields = request.HttpMethod == "POST" ? Form.Read(request) : new Dictionary<string, string>();
+			var name = request.HttpMethod == "GET" ? GetName(path) : path;
+
+			string reply;
+			lock (_sync)
+			{
+				_received.Add(new ReceivedRequest { Name = name, Method = request.HttpMethod, Fields = fields });
+				Queue<string> queue;
+				reply = _replies.TryGetValue(name, out queue) && queue.Count > 0
+					? queue.Dequeue()
+					: request.HttpMethod == "GET" ? Get(name) : Post(name, fields);
+			}
+
+			if (Log != null)
+				Log(request.HttpMethod + " /" + path + (reply == null ? " -> 404" : ""));
+			if (reply == null)
+				Write(context.Response, 404, "");
+			else
+				Write(context.Response, 200, reply);
+		}
+
+		private static string GetName(string path)
+		{
+			switch (path)
+			{
+				case TermsPath: return "terms";
+				case "get_loading_manifest": return "loadingManifest";
+				case CdnPath + DefsPath: return "defs";
+				case CdnPath + LocalePath: return "locale";
+				default: return path;
+			}
+		}
+
+		private string Get(string name)
+		{
+			switch (name)
+			{
+				case "terms":
+					return "{\"versions\":[{\"version\":\"default\",\"terms\":1,\"privacy\":1}]}";
+				case "loadingManifest":
+					return "{\"LoadingScreenId\":\"0\"}";
+				case "defs":
+					return File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
+				case "locale":
+					return File.ReadAllText(Path.Combine(_resourcesDir, "Locales", "en.json"));
+				default:
+					return null;
+			}
+		}
+
+		private string Post(string name, IReadOnlyDictionary<string, string> f)
+		{
+			switch (name)
+			{
+				case "status":
+					return Status();
+				case "checkLink":
+				{
+					var user = _store.FindByLink(Field(f, "linkCode"), Field(f, "linkId"));
+					return user == null ? "null" : Auth(user);
+				}
+				case "register":
+					return Auth(_store.Register());
+				case "createLink":
+					_store.Link(_store.Get(Field(f, "userId")), Field(f, "linkCode"), Field(f, "linkId"));
+					return "null";
+				case "getLinks":
+					return ToJson(_store.Get(Field(f, "userId")).Links);
+				case "init":
+					return Init(_store.Get(Field(f, "userId")));
+				case "batch":
+				{
+					var user = _store.BySession(Field(f, "sessionId"));
+					foreach (var item in JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray())
+						_store.Reported(user, (int)item["id"]);
+					return "{}";
+				}
+				case "execute":
+				{
+					var command = JsonNode.Parse(Field(f, "command")).AsObject();
+					var user = _store.BySession(Field(f, "sessionId"));
+					_store.Reported(user, (int)command["id"]);
+					return new JsonObject { ["result"] = Commands.Result(_store, user, (string)command["name"], command["params"].AsArray()) }.ToJsonString();
+				}
+				case "switch":
+					return new JsonObject { ["state"] = _store.MapState(_store.BySession(Field(f, "sessionId")), Field(f, "mapId")) }.ToJsonString();
+				case "checkVersion":
+					return "{\"status\":\"ok\"}";
+				case "playerInfo":
+				{
+					var infos = new JsonObject();
+					foreach (var id in JsonNode.Parse(Field(f, "users") ?? "[]").AsArray().Select(i => (string)i))
+					{
+						var user = _store.Find(id);
+						if (user != null)
+							infos[id] = _store.Info(user);
+					}
+					return infos.ToJsonString();
+				}
+				case "privateInfo":
+				{
+					var user = _store.Get(Field(f, "userId"));
+					var info = _store.Info(user);
+					info["real"] = (int?)Store.Node(user.State, "self", "player", "resources", "real") ?? 0;
+					return info.ToJsonString();
+				}
+				case "rating":
+					return new JsonArray(_store.Users.Where(u => u.State != null)
+						.OrderByDescending(u => (int?)Store.Node(u.State, "self", "player", "rating") ?? 0)
+						.Select(u => (JsonNode)_store.Info(u)).ToArray()).ToJsonString();
+				case "linkUsers":
+				{
+					var result = new JsonObject();
+					foreach (var pair in JsonNode.Parse(Field(f, "links") ?? "{}").AsObject())
+					{
+						var found = new JsonObject();
+						foreach (var id in pair.Value.AsArray().Select(i => (string)i))
+						{
+							var user = _store.FindByLink(pair.Key, id);
+							if (user != null)
+								found[id] = user.Id;
+						}
+						result[pair.Key] = found;
+					}
+					return result.ToJsonString();
+				}
+				case "getClans":
+				case "clansTop":
+					return new JsonArray(_store.Clans.Values.OrderByDescending(c => (int)c["rating"]).Select(c => c.DeepClone()).ToArray()).ToJsonString();
+				case "clanInfo":
+				{
+					JsonObject clan;
+					return _store.Clans.TryGetValue(Field(f, "clanId") ?? "", out clan) ? clan.ToJsonString() : "null";
+				}
+				default:
+					return null;
+			}
+		}
+
+		private string Status()
+		{
+			var routes = new JsonObject
+			{
+				["baseUrl"] = BaseUrl,
+				["baseUrlReserve"] = BaseUrl,
+				["cdnUrl"] = BaseUrl + CdnPath,
+				["cdnUrlReserve"] = BaseUrl + CdnPath,
+				["defsPath"] = DefsPath,
+				["localePath"] = LocalePath,
+			};
+			foreach (var route in Routes)
+				routes[route == "status" ? "statusUrl" : route] = route;
+			return new JsonObject { ["version"] = "1", ["routes"] = routes, ["locales"] = new JsonArray("en") }.ToJsonString();
+		}
+
+		private static string Auth(Store.User user)
+		{
+			return new JsonObject { ["userId"] = user.Id, ["authKey"] = user.AuthKey }.ToJsonString();
+		}
+
+		private string Init(Store.User user)
+		{
+			var sessionId = _store.StartSession(user);
+			return new JsonObject
+			{
+				["sessionId"] = sessionId,
+				["state"] = user.State.DeepClone(),
+				["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+			}.ToJsonString();
+		}
+
+		private static string Field(IReadOnlyDictionary<string, string> fields, string name)
+		{
+			string value;
+			return fields.TryGetValue(name, out value) ? value : null;
+		}
+
+		private static string ToJson(Dictionary<string, string> map)
+		{
+			var o = new JsonObject();
+			foreach (var pair in map)
+				o[pair.Key] = pair.Value;
+			return o.ToJsonString();
+		}
+
+		private static void Write(HttpListenerResponse response, int status, string body)
+		{
+			var bytes = Encoding.UTF8.GetBytes(body);
+			response.StatusCode = status;
+			response.ContentType = "application/json; charset=utf-8";
+			response.ContentLength64 = bytes.Length;
+			response.OutputStream.Write(bytes, 0, bytes.Length);
+			response.Close();
+		}
+
+		private static int FreePort()
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
+		}
+
+		private static string FindRepositoryRoot()
+		{
+			foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+			{
+				for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					if (File.Exists(Path.Combine(dir.FullName, "008_evtedor", "data", "state.json")))
+						return dir.FullName;
+				}
+			}
+			throw new DirectoryNotFoundException("008_evtedor/data not found above " + Directory.GetCurrentDirectory());
+		}
+	}
+}

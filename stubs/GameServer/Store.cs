@@ -1,0 +1,219 @@
+// The game server's stand-in: its users (auth keys, links, sessions, states) and clans, in memory and optionally in dataFolder/users.json.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	internal sealed class Store
+	{
+		public sealed class User
+		{
+			public string Id;
+			public string AuthKey;
+			public Dictionary<string, string> Links = new Dictionary<string, string>();
+			public JsonObject State;
+		}
+
+		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
+		private readonly Dictionary<string, User> _sessions = new Dictionary<string, User>();
+		private readonly string _newPlayerState;
+		private readonly string _file;
+		private int _lastId;
+
+		public readonly Dictionary<string, JsonObject> Clans = new Dictionary<string, JsonObject>();
+
+		public Store(string newPlayerState, string dataFolder)
+		{
+			_newPlayerState = newPlayerState;
+			if (dataFolder == null)
+				return;
+
+			Directory.CreateDirectory(dataFolder);
+			_file = Path.Combine(dataFolder, "users.json");
+			if (!File.Exists(_file))
+				return;
+
+			var saved = JsonNode.Parse(File.ReadAllText(_file)).AsObject();
+			_lastId = (int)saved["lastId"];
+			foreach (var u in saved["users"].AsArray())
+			{
+				var user = new User { Id = (string)u["id"], AuthKey = (string)u["authKey"], State = (JsonObject)u["state"]?.DeepClone() };
+				foreach (var link in u["links"].AsObject())
+					user.Links[link.Key] = (string)link.Value;
+				_users[user.Id] = user;
+			}
+			foreach (var clan in saved["clans"].AsObject())
+				Clans[clan.Key] = (JsonObject)clan.Value.DeepClone();
+		}
+
+		public IEnumerable<User> Users
+		{
+			get { return _users.Values; }
+		}
+
+		public User Find(string userId)
+		{
+			User user;
+			return userId != null && _users.TryGetValue(userId, out user) ? user : null;
+		}
+
+		/// <summary>The user of that id; one the client knows from an earlier run and this run does not is taken in as new.</summary>
+		public User Get(string userId)
+		{
+			var user = Find(userId);
+			if (user == null)
+			{
+				_users[userId] = user = new User { Id = userId, AuthKey = "" };
+				Save();
+			}
+			return user;
+		}
+
+		public User FindByLink(string linkCode, string linkId)
+		{
+			return _users.Values.FirstOrDefault(u => linkCode != null && u.Links.TryGetValue(linkCode, out var id) && id == linkId);
+		}
+
+		public User Register()
+		{
+			do
+				_lastId++;
+			while (_users.ContainsKey(_lastId.ToString()));
+			var user = new User { Id = _lastId.ToString(), AuthKey = Guid.NewGuid().ToString("N") };
+			_users[user.Id] = user;
+			Save();
+			return user;
+		}
+
+		/// <summary>Links the account; a link held by another account moves to this one.</summary>
+		public void Link(User user, string linkCode, string linkId)
+		{
+			var holder = FindByLink(linkCode, linkId);
+			if (holder != null)
+				holder.Links.Remove(linkCode);
+			user.Links[linkCode] = linkId;
+			Save();
+		}
+
+		/// <summary>A new session for the user, who gets a new player's state the first time.</summary>
+		public string StartSession(User user)
+		{
+			if (user.State == null)
+			{
+				var state = JsonNode.Parse(_newPlayerState).AsObject();
+				var mapId = "m" + user.Id;
+				state["self"]["userId"] = user.Id;
+				state["self"]["primaryMap"] = mapId;
+				state["self"]["registerDate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+				state["map"]["id"] = mapId;
+				state["map"]["owner"] = user.Id;
+				user.State = state;
+				Save();
+			}
+
+			var sessionId = Guid.NewGuid().ToString("N");
+			_sessions[sessionId] = user;
+			return sessionId;
+		}
+
+		public User BySession(string sessionId)
+		{
+			User user;
+			return sessionId != null && _sessions.TryGetValue(sessionId, out user) ? user : null;
+		}
+
+		/// <summary>Keeps the last command id the client reported, as its state holds it.</summary>
+		public void Reported(User user, int commandId)
+		{
+			var options = user == null || user.State == null ? null : user.State["self"]["options"] as JsonObject;
+			if (options == null || ((int?)options["lastCommandId"] ?? 0) >= commandId)
+				return;
+			options["lastCommandId"] = commandId;
+			Save();
+		}
+
+		/// <summary>
+		/// The state for a switch to mapId: the user's own ("-1" or the primary map), another user's
+		/// map with its owner, or an empty map of that id.
+		/// </summary>
+		public JsonObject MapState(User user, string mapId)
+		{
+			if (user != null && user.State != null && (mapId == "-1" || mapId == (string)Node(user.State, "self", "primaryMap")))
+				return (JsonObject)user.State.DeepClone();
+
+			var other = _users.Values.FirstOrDefault(u => u.State != null && (string)Node(u.State, "self", "primaryMap") == mapId);
+			JsonObject map;
+			var owner = new JsonObject();
+			if (other != null)
+			{
+				map = (JsonObject)other.State["map"].DeepClone();
+				foreach (var field in new[] { "userId", "player", "heroes", "statues", "baseSkin", "clanPerksTrees", "clanId" })
+				{
+					var value = Node(other.State, "self", field);
+					if (value != null)
+						owner[field] = value.DeepClone();
+				}
+			}
+			else
+			{
+				map = (JsonObject)JsonNode.Parse(_newPlayerState)["map"].DeepClone();
+				map["id"] = mapId;
+				map["owner"] = mapId;
+				map["items"] = new JsonObject();
+				owner["player"] = new JsonObject { ["name"] = mapId };
+			}
+			return new JsonObject { ["owner"] = owner, ["map"] = map };
+		}
+
+		/// <summary>What playerInfo, rating and privateInfo tell of a user.</summary>
+		public JsonObject Info(User user)
+		{
+			var links = new JsonObject();
+			foreach (var link in user.Links)
+				links[link.Key] = link.Value;
+			var info = new JsonObject { ["links"] = links };
+			var player = Node(user.State, "self", "player");
+			if (player != null)
+			{
+				info["name"] = player["name"]?.DeepClone();
+				info["xp"] = player["exp"]?.DeepClone();
+				info["rating"] = player["rating"]?.DeepClone();
+				info["mapId"] = Node(user.State, "self", "primaryMap")?.DeepClone();
+			}
+			return info;
+		}
+
+		public string NewClanId()
+		{
+			return "c" + (Clans.Count + 1);
+		}
+
+		public void Save()
+		{
+			if (_file == null)
+				return;
+			var users = new JsonArray();
+			foreach (var user in _users.Values)
+			{
+				var links = new JsonObject();
+				foreach (var link in user.Links)
+					links[link.Key] = link.Value;
+				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone() });
+			}
+			var clans = new JsonObject();
+			foreach (var clan in Clans)
+				clans[clan.Key] = clan.Value.DeepClone();
+			File.WriteAllText(_file, new JsonObject { ["lastId"] = _lastId, ["users"] = users, ["clans"] = clans }.ToJsonString());
+		}
+
+		public static JsonNode Node(JsonNode node, params string[] path)
+		{
+			foreach (var key in path)
+				node = node is JsonObject o ? o[key] : null;
+			return node;
+		}
+	}
+}
