@@ -540,7 +540,7 @@ namespace Rambo
 		{
 			ScreenNpcChain.SetBackType(GameStateTools.IsGlobalMap(GameState)
 				? BackButtonType.GlobalMap
-				: BackButtonType.Default);
+				: BackButtonType.Home);
 			if (cb != null)
 			{
 				AddOnSwitchCompleteCallback(cb);
@@ -602,8 +602,8 @@ namespace Rambo
 		public static void OpenClanGlobalMap()
 		{
 			ScreenWar.SetBackType(GameState == GameState.OurCarrier
-				? BackButtonType.OurClanPreview
-				: BackButtonType.Default);
+				? BackButtonType.Carrier
+				: BackButtonType.Home);
 
 			// Without a clan or an active war there is no clan map to show, so the player is sent
 			// home instead.
