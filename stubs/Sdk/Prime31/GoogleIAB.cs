@@ -33,15 +33,11 @@ namespace Prime31
 
 		public static event Action<string> consumePurchaseFailedEvent;
 
-		internal static void Raise<T>(Action<T> handler, T value)
-		{
-			if (handler != null)
-				handler(value);
-		}
-
 		internal static void PurchaseSucceeded(GooglePurchase purchase)
 		{
-			Raise(purchaseSucceededEvent, purchase);
+			var handler = purchaseSucceededEvent;
+			if (handler != null)
+				handler(purchase);
 		}
 
 		internal static void PurchaseFailed(string error, int response)
@@ -53,12 +49,16 @@ namespace Prime31
 
 		internal static void ConsumeSucceeded(GooglePurchase purchase)
 		{
-			Raise(consumePurchaseSucceededEvent, purchase);
+			var handler = consumePurchaseSucceededEvent;
+			if (handler != null)
+				handler(purchase);
 		}
 
 		internal static void ConsumeFailed(string error)
 		{
-			Raise(consumePurchaseFailedEvent, error);
+			var handler = consumePurchaseFailedEvent;
+			if (handler != null)
+				handler(error);
 		}
 	}
 
