@@ -1,0 +1,50 @@
+// Stand-in of the Unity engine: Time, the frame clock (wall-clock deltas, scaled by timeScale, advanced by each frame).
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		private static readonly Stopwatch _clock = Stopwatch.StartNew();
+		private static double _lastFrameClock = -1;
+
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float smoothDeltaTime { get; private set; }
+		public static float timeSinceLevelLoad { get { return time - _levelLoadTime; } }
+		public static float fixedTime { get { return time; } }
+		public static float fixedUnscaledTime { get { return unscaledTime; } }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float maximumDeltaTime { get; set; } = 0.3333333f;
+		public static float timeScale { get; set; } = 1f;
+		public static int frameCount { get; private set; }
+
+		private static float _levelLoadTime;
+
+		public static float realtimeSinceStartup
+		{
+			get { return (float)_clock.Elapsed.TotalSeconds; }
+		}
+
+		/// <summary>Moves the clock to the start of a new frame.</summary>
+		internal static void BeginFrame()
+		{
+			var now = _clock.Elapsed.TotalSeconds;
+			var delta = _lastFrameClock < 0 ? 0f : (float)(now - _lastFrameClock);
+			_lastFrameClock = now;
+			frameCount++;
+			unscaledDeltaTime = delta;
+			unscaledTime += delta;
+			deltaTime = System.Math.Min(delta, maximumDeltaTime) * timeScale;
+			time += deltaTime;
+			smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime + (deltaTime - smoothDeltaTime) * 0.2f;
+		}
+
+		internal static void LevelLoaded()
+		{
+			_levelLoadTime = time;
+		}
+	}
+}
