@@ -63,10 +63,6 @@ namespace UnityEngine
 		{
 		}
 
-		public void SetStatic<T>(string fieldName, T val)
-		{
-		}
-
 		public void Dispose()
 		{
 		}

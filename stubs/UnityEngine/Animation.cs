@@ -9,23 +9,13 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Clamp = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		Loop = 2
 	}
 
 	public sealed class AnimationClip : Object
 	{
 		public float length { get; set; } = 1f;
-		public float frameRate { get; set; } = 60f;
 		public WrapMode wrapMode { get; set; }
-		public bool legacy { get; set; }
-		public bool isLooping { get { return wrapMode == WrapMode.Loop; } }
-
-		public void SampleAnimation(GameObject go, float time)
-		{
-		}
 	}
 
 	public struct AnimatorStateInfo
@@ -34,26 +24,16 @@ namespace UnityEngine
 		internal float _normalizedTime;
 		internal float _length;
 		internal float _speed;
-		internal bool _loop;
 
 		public int fullPathHash { get { return Animator.StringToHash("Base Layer." + _name); } }
 		public int shortNameHash { get { return Animator.StringToHash(_name); } }
-		public int nameHash { get { return shortNameHash; } }
 		public float normalizedTime { get { return _normalizedTime; } }
 		public float length { get { return _length; } }
 		public float speed { get { return _speed; } }
-		public float speedMultiplier { get { return 1f; } }
-		public bool loop { get { return _loop; } }
-		public int tagHash { get { return 0; } }
 
 		public bool IsName(string name)
 		{
 			return name == _name || name == "Base Layer." + _name;
-		}
-
-		public bool IsTag(string tag)
-		{
-			return false;
 		}
 	}
 
@@ -61,11 +41,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip { get; internal set; }
 		public float weight { get; internal set; }
-	}
-
-	public class RuntimeAnimatorController : Object
-	{
-		public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
 	}
 
 	public abstract class StateMachineBehaviour : ScriptableObject
@@ -87,14 +62,8 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 1f;
 		public int layerCount { get { return 1; } }
-		public bool applyRootMotion { get; set; }
-		public bool isInitialized { get { return true; } }
-		public bool keepAnimatorControllerStateOnDisable { get; set; }
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-		public AnimatorCullingMode cullingMode { get; set; }
-		public AnimatorUpdateMode updateMode { get; set; }
 
-		public static int StringToHash(string name)
+		internal static int StringToHash(string name)
 		{
 			unchecked
 			{
@@ -121,22 +90,15 @@ namespace UnityEngine
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset) { Play(stateName, layer, normalizedTimeOffset); }
-		public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName); }
 
 		public void SetTrigger(string name) { Play(name); }
 		public void SetTrigger(int id) { Play(id); }
-		public void ResetTrigger(string name) { }
-		public void ResetTrigger(int id) { }
 
 		public void SetBool(string name, bool value) { _parameters[name] = value; }
 		public void SetBool(int id, bool value) { _parameters["#" + id] = value; }
 		public void SetFloat(string name, float value) { _parameters[name] = value; }
 		public void SetFloat(int id, float value) { _parameters["#" + id] = value; }
-		public void SetInteger(string name, int value) { _parameters[name] = value; }
-		public void SetInteger(int id, int value) { _parameters["#" + id] = value; }
 		public bool GetBool(string name) { return Get(name, false); }
-		public float GetFloat(string name) { return Get(name, 0f); }
-		public int GetInteger(string name) { return Get(name, 0); }
 
 		private T Get<T>(string name, T fallback)
 		{
@@ -150,11 +112,6 @@ namespace UnityEngine
 			return new AnimatorStateInfo { _name = _state, _normalizedTime = elapsed, _length = 1f, _speed = speed };
 		}
 
-		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
-		{
-			return new AnimatorStateInfo { _name = "", _speed = speed };
-		}
-
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
 		{
 			return new AnimatorClipInfo[0];
@@ -163,11 +120,6 @@ namespace UnityEngine
 		public bool IsInTransition(int layerIndex)
 		{
 			return false;
-		}
-
-		public T GetBehaviour<T>() where T : StateMachineBehaviour
-		{
-			return null;
 		}
 
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour
@@ -185,20 +137,6 @@ namespace UnityEngine
 		{
 			_stateStart -= deltaTime;
 		}
-	}
-
-	public enum AnimatorCullingMode
-	{
-		AlwaysAnimate = 0,
-		CullUpdateTransforms = 1,
-		CullCompletely = 2
-	}
-
-	public enum AnimatorUpdateMode
-	{
-		Normal = 0,
-		AnimatePhysics = 1,
-		UnscaledTime = 2
 	}
 
 	public sealed class AnimationState
@@ -235,7 +173,7 @@ namespace UnityEngine
 
 		internal bool Playing
 		{
-			get { return _start >= 0f && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < length); }
+			get { return _start >= 0f && (wrapMode == WrapMode.Loop || time < length); }
 		}
 	}
 
@@ -264,11 +202,6 @@ namespace UnityEngine
 			get { return State(name, false); }
 		}
 
-		public int GetClipCount()
-		{
-			return _states.Count;
-		}
-
 		private AnimationState State(string name, bool create)
 		{
 			var s = _states.Find(x => x.name == name);
@@ -292,11 +225,6 @@ namespace UnityEngine
 			_states.Add(new AnimationState(this, clip, newName));
 		}
 
-		public void RemoveClip(string clipName)
-		{
-			_states.RemoveAll(s => s.name == clipName);
-		}
-
 		public bool Play()
 		{
 			return _clip != null && Play(_clip.name);
@@ -314,16 +242,6 @@ namespace UnityEngine
 			state._start = Time.time;
 			state.enabled = true;
 			return true;
-		}
-
-		public bool Play(PlayMode mode)
-		{
-			return Play();
-		}
-
-		public bool Play(string animation, PlayMode mode)
-		{
-			return Play(animation);
 		}
 
 		public void CrossFade(string animation)
@@ -359,13 +277,6 @@ namespace UnityEngine
 		{
 		}
 
-		public void Rewind()
-		{
-			foreach (var s in _states)
-				if (s._start >= 0f)
-					s._start = Time.time;
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return _states.ToArray().GetEnumerator();
@@ -382,12 +293,6 @@ namespace UnityEngine
 			if (playAutomatically && _clip != null)
 				Play(_clip.name);
 		}
-	}
-
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4
 	}
 
 	[Serializable]
@@ -439,22 +344,6 @@ namespace UnityEngine
 		}
 
 		public int length { get { return _keys.Length; } }
-		public Keyframe this[int index] { get { return _keys[index]; } }
-		public WrapMode preWrapMode { get; set; }
-		public WrapMode postWrapMode { get; set; }
-
-		public int AddKey(float time, float value)
-		{
-			return AddKey(new Keyframe(time, value));
-		}
-
-		public int AddKey(Keyframe key)
-		{
-			var list = new List<Keyframe>(_keys) { key };
-			list.Sort((a, b) => a.time.CompareTo(b.time));
-			_keys = list.ToArray();
-			return list.IndexOf(key);
-		}
 
 		public float Evaluate(float time)
 		{
@@ -481,22 +370,6 @@ namespace UnityEngine
 					+ (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * dt * b.inTangent;
 			}
 			return last.value;
-		}
-
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			var slope = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
-		}
-
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-		}
-
-		public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
 		}
 	}
 }

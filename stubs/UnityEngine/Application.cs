@@ -6,15 +6,8 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16,
-		WebGLPlayer = 17
+		Android = 11
 	}
 
 	public enum SystemLanguage
@@ -23,13 +16,6 @@ namespace UnityEngine
 		Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
 		Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
 		Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
-	}
-
-	public enum NetworkReachability
-	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
-		ReachableViaLocalAreaNetwork = 2
 	}
 
 	public enum LogType
@@ -50,24 +36,12 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
-		public static event Action quitting;
-		public static event Action<bool> focusChanged;
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isFocused { get { return true; } }
-		public static string unityVersion { get { return "2018.4.0f1"; } }
 		public static string identifier { get { return Setting("UNITY_APP_IDENTIFIER", "com.example.client"); } }
-		public static string bundleIdentifier { get { return identifier; } }
 		public static string version { get { return Setting("UNITY_APP_VERSION", "1.0.0"); } }
-		public static string productName { get { return Setting("UNITY_PRODUCT_NAME", "client"); } }
-		public static string companyName { get { return Setting("UNITY_COMPANY_NAME", "company"); } }
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		public static SystemLanguage systemLanguage
 		{
@@ -89,19 +63,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string temporaryCachePath
-		{
-			get
-			{
-				var path = Path.Combine(persistentDataPath, "cache");
-				Directory.CreateDirectory(path);
-				return path;
-			}
-		}
-
-		public static string dataPath { get { return Resources.Folder; } }
-		public static string streamingAssetsPath { get { return Path.Combine(Resources.Folder, "StreamingAssets"); } }
-
 		/// <summary>The player opens no browser: the URL is logged.</summary>
 		public static void OpenURL(string url)
 		{
@@ -113,31 +74,13 @@ namespace UnityEngine
 		{
 			Debug.Log("Application.Quit");
 			HeadlessPlayer.QuitRequested = true;
-			var handler = quitting;
-			if (handler != null)
-				handler();
-		}
-
-		public static void Quit(int exitCode)
-		{
-			Quit();
 		}
 
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
 		{
-			var threaded = logMessageReceivedThreaded;
-			if (threaded != null)
-				threaded(condition, stackTrace, type);
 			var handler = logMessageReceived;
 			if (handler != null)
 				handler(condition, stackTrace, type);
-		}
-
-		internal static void RaiseFocus(bool focus)
-		{
-			var handler = focusChanged;
-			if (handler != null)
-				handler(focus);
 		}
 
 		internal static string Setting(string name, string fallback)

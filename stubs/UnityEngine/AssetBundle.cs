@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: AssetBundle (downloaded bundles hold no real art: the assets asked of them are blank placeholders).
+// Stand-in of the Unity engine: AssetBundle (a downloaded bundle holds no real art; loading checks only that there is data).
 using System;
 
 namespace UnityEngine
@@ -23,59 +23,9 @@ namespace UnityEngine
 			return new AssetBundle(data) { name = source };
 		}
 
-		public static AssetBundle LoadFromMemory(byte[] binary)
-		{
-			return FromBytes(binary, "memory");
-		}
-
 		public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
 		{
 			return new AssetBundleCreateRequest(FromBytes(binary, "memory"));
-		}
-
-		public bool isStreamedSceneAssetBundle
-		{
-			get { return false; }
-		}
-
-		public bool Contains(string name)
-		{
-			return true;
-		}
-
-		public T LoadAsset<T>(string name) where T : Object
-		{
-			return (T)LoadAsset(name, typeof(T));
-		}
-
-		public Object LoadAsset(string name)
-		{
-			return LoadAsset(name, typeof(GameObject));
-		}
-
-		public Object LoadAsset(string name, Type type)
-		{
-			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-			{
-				var prefab = new GameObject(name, null, true, 0);
-				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
-			}
-			return Runtime.BlankAsset(type, name);
-		}
-
-		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-		{
-			return new AssetBundleRequest(LoadAsset(name, typeof(T)));
-		}
-
-		public AssetBundleRequest LoadAssetAsync(string name, Type type)
-		{
-			return new AssetBundleRequest(LoadAsset(name, type));
-		}
-
-		public string[] GetAllAssetNames()
-		{
-			return new string[0];
 		}
 
 		public void Unload(bool unloadAllLoadedObjects)
@@ -97,27 +47,6 @@ namespace UnityEngine
 		public AssetBundle assetBundle
 		{
 			get { return _bundle; }
-		}
-	}
-
-	public class AssetBundleRequest : AsyncOperation
-	{
-		private readonly Object _asset;
-
-		internal AssetBundleRequest(Object asset)
-			: base(() => true, null)
-		{
-			_asset = asset;
-		}
-
-		public Object asset
-		{
-			get { return _asset; }
-		}
-
-		public Object[] allAssets
-		{
-			get { return _asset != null ? new[] { _asset } : new Object[0]; }
 		}
 	}
 }

@@ -31,35 +31,15 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-		public float maxColorComponent { get { return Math.Max(Math.Max(r, g), b); } }
-
-		public float this[int index]
-		{
-			get { return index == 0 ? r : index == 1 ? g : index == 2 ? b : index == 3 ? a : throw new IndexOutOfRangeException("Invalid Color index!"); }
-			set
-			{
-				if (index == 0) r = value;
-				else if (index == 1) g = value;
-				else if (index == 2) b = value;
-				else if (index == 3) a = value;
-				else throw new IndexOutOfRangeException("Invalid Color index!");
-			}
-		}
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
-			return LerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-
-		public static Color LerpUnclamped(Color a, Color b, float t)
-		{
+			t = Mathf.Clamp01(t);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
 
@@ -122,56 +102,10 @@ namespace UnityEngine
 
 	public static class ColorUtility
 	{
-		public static string ToHtmlStringRGB(Color color)
-		{
-			Color32 c = color;
-			return string.Format("{0:X2}{1:X2}{2:X2}", c.r, c.g, c.b);
-		}
-
 		public static string ToHtmlStringRGBA(Color color)
 		{
 			Color32 c = color;
 			return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
-		}
-
-		/// <summary>Reads #RGB, #RGBA, #RRGGBB, #RRGGBBAA and a few colour names.</summary>
-		public static bool TryParseHtmlString(string htmlString, out Color color)
-		{
-			color = new Color(1f, 1f, 1f, 1f);
-			if (string.IsNullOrEmpty(htmlString))
-				return false;
-			var s = htmlString.Trim();
-			if (s[0] != '#')
-			{
-				switch (s.ToLowerInvariant())
-				{
-					case "red": color = Color.red; return true;
-					case "green": color = Color.green; return true;
-					case "blue": color = Color.blue; return true;
-					case "white": color = Color.white; return true;
-					case "black": color = Color.black; return true;
-					case "yellow": color = Color.yellow; return true;
-					case "grey": case "gray": color = Color.gray; return true;
-					default: return false;
-				}
-			}
-			s = s.Substring(1);
-			if (s.Length == 3 || s.Length == 4)
-			{
-				var wide = "";
-				foreach (var ch in s)
-					wide += new string(ch, 2);
-				s = wide;
-			}
-			if (s.Length != 6 && s.Length != 8)
-				return false;
-			uint v;
-			if (!uint.TryParse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out v))
-				return false;
-			if (s.Length == 6)
-				v = (v << 8) | 0xFF;
-			color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
-			return true;
 		}
 	}
 }

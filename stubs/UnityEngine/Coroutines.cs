@@ -40,10 +40,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	/// <summary>A yield instruction written as a condition: the coroutine waits while keepWaiting is true.</summary>
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -94,28 +90,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		private readonly float _until;
-
-		public WaitForSecondsRealtime(float time)
-		{
-			_until = Time.realtimeSinceStartup + time;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return Time.realtimeSinceStartup < _until; }
-		}
-	}
-
 	/// <summary>An engine operation that ends later; yielding it waits until isDone.</summary>
 	public class AsyncOperation : YieldInstruction
 	{
 		private Func<bool> _isDone;
 		private Func<float> _progress;
-
-		public event Action<AsyncOperation> completed;
 
 		protected AsyncOperation()
 			: this(() => true, null)
@@ -136,18 +115,6 @@ namespace UnityEngine
 		public float progress
 		{
 			get { return _progress != null ? _progress() : (isDone ? 1f : 0f); }
-		}
-
-		public bool allowSceneActivation { get; set; } = true;
-
-		public int priority { get; set; }
-
-		internal void FireCompleted()
-		{
-			var handler = completed;
-			completed = null;
-			if (handler != null)
-				handler(this);
 		}
 	}
 

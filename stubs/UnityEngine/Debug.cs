@@ -14,18 +14,12 @@ namespace UnityEngine
 			get { return Application.Setting("UNITY_DEBUG_BUILD", "0") == "1"; }
 		}
 
-		public static bool developerConsoleVisible { get; set; }
-
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void Log(object message, Object context) { Write(LogType.Log, message); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
-		public static void LogAssertion(object message) { Write(LogType.Assert, message); }
 
 		public static void LogException(Exception exception)
 		{
@@ -39,26 +33,6 @@ namespace UnityEngine
 			Emit(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, exception.ToString());
 		}
 
-		public static void Assert(bool condition)
-		{
-			if (!condition)
-				Write(LogType.Assert, "Assertion failed");
-		}
-
-		public static void Assert(bool condition, object message)
-		{
-			if (!condition)
-				Write(LogType.Assert, message);
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void Break() { }
-
 		private static void Write(LogType type, object message)
 		{
 			var text = message == null ? "Null" : message.ToString();
@@ -70,11 +44,10 @@ namespace UnityEngine
 		{
 			lock (_lock)
 			{
-				var line = type == LogType.Log ? condition : type + ": " + condition;
-				if (type == LogType.Exception)
-					Console.WriteLine(line + Environment.NewLine + stackTrace);
+				if (type == LogType.Log)
+					Console.WriteLine(condition);
 				else
-					Console.WriteLine(line);
+					Console.WriteLine(type + ": " + (type == LogType.Exception ? stackTrace : condition));
 			}
 			Application.RaiseLog(condition, stackTrace, type);
 		}

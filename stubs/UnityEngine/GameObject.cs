@@ -75,11 +75,6 @@ namespace UnityEngine
 			get { return new SceneManagement.Scene(_scene); }
 		}
 
-		public bool CompareTag(string value)
-		{
-			return tag == value;
-		}
-
 		public void SetActive(bool value)
 		{
 			if (_destroyed || _activeSelf == value)
@@ -220,15 +215,6 @@ namespace UnityEngine
 			return _placeholder ? Runtime.AddPlaceholderComponent(this, type) : null;
 		}
 
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (var t = _transform; !ReferenceEquals(t, null); t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy)
-					Runtime.CollectComponents(t.gameObject, typeof(T), list, false, true);
-			return list.ToArray();
-		}
-
 		// ---- messages ----
 
 		public void SendMessage(string methodName)
@@ -243,40 +229,12 @@ namespace UnityEngine
 					Runtime.SendMessage((MonoBehaviour)c, methodName, value);
 		}
 
-		public void BroadcastMessage(string methodName, object parameter = null)
-		{
-			foreach (var go in Runtime.Subtree(this, true))
-				go.SendMessage(methodName, parameter);
-		}
-
 		// ---- find ----
 
 		/// <summary>An active object by name, or by path ("a/b/c") from a root.</summary>
 		public static GameObject Find(string name)
 		{
 			return Runtime.FindGameObject(name);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (var go in Runtime.AllGameObjects(false))
-				if (go.tag == tag)
-					return go;
-			return null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return FindWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var list = new List<GameObject>();
-			foreach (var go in Runtime.AllGameObjects(false))
-				if (go.tag == tag)
-					list.Add(go);
-			return list.ToArray();
 		}
 
 		internal override void DestroyNow()

@@ -142,7 +142,6 @@ namespace UnityEngine
 			var old = Runtime.ActiveSceneData;
 			Runtime.UnloadScene(old);
 			Runtime.ActiveSceneData = new Runtime.SceneData { Name = old.Name, BuildIndex = 0 };
-			Time.LevelLoaded();
 			if (_buildScene != null)
 				_buildScene();
 			SceneManagement.SceneManager.RaiseLoaded(old, Runtime.ActiveSceneData);

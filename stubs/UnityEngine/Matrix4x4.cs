@@ -102,7 +102,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Translation, then rotation, then scale, as the engine composes them.</summary>
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+		internal static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
 			var m = identity;
 			var x = q * new Vector3(s.x, 0f, 0f);
@@ -138,22 +138,6 @@ namespace UnityEngine
 			if (w != 0f && w != 1f)
 				return new Vector3(x / w, y / w, z / w);
 			return new Vector3(x, y, z);
-		}
-
-		public Vector3 MultiplyPoint3x4(Vector3 p)
-		{
-			return new Vector3(
-				m00 * p.x + m01 * p.y + m02 * p.z + m03,
-				m10 * p.x + m11 * p.y + m12 * p.z + m13,
-				m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		}
-
-		public Vector3 MultiplyVector(Vector3 v)
-		{
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z,
-				m10 * v.x + m11 * v.y + m12 * v.z,
-				m20 * v.x + m21 * v.y + m22 * v.z);
 		}
 	}
 }

@@ -5,20 +5,6 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
-	}
-
 	public class Object
 	{
 		private static int _lastInstanceId;
@@ -34,8 +20,6 @@ namespace UnityEngine
 			get { return _name; }
 			set { _name = value ?? ""; }
 		}
-
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID()
 		{
@@ -169,18 +153,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			Destroy(obj, 0f);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj))
-				return;
-			Runtime.DestroyObject(obj);
-		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)

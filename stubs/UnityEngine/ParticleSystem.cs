@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		private readonly List<Particle> _particles = new List<Particle>();
 		private float _lastUpdate;
-		private bool _playing = true;
 		[SerializeField] private float _startLifetime = 5f;
 		[SerializeField] private bool _emissionEnabled = true;
 
@@ -19,7 +18,7 @@ namespace UnityEngine
 			public Color32 startColor { get; set; }
 			public float startSize { get; set; }
 			public float startLifetime { get; set; }
-			public float remainingLifetime { get; set; }
+			internal float remainingLifetime;
 		}
 
 		public struct EmitParams
@@ -39,20 +38,7 @@ namespace UnityEngine
 
 		public struct MinMaxCurve
 		{
-			public MinMaxCurve(float constant)
-			{
-				constantMin = constant;
-				constantMax = constant;
-			}
-
-			public float constant { get { return constantMax; } set { constantMin = constantMax = value; } }
-			public float constantMin { get; set; }
 			public float constantMax { get; set; }
-
-			public static implicit operator MinMaxCurve(float constant)
-			{
-				return new MinMaxCurve(constant);
-			}
 		}
 
 		public struct MainModule
@@ -66,8 +52,7 @@ namespace UnityEngine
 
 			public MinMaxCurve startLifetime
 			{
-				get { return new MinMaxCurve(_system._startLifetime); }
-				set { _system._startLifetime = value.constantMax; }
+				get { return new MinMaxCurve { constantMax = _system._startLifetime }; }
 			}
 		}
 
@@ -89,7 +74,6 @@ namespace UnityEngine
 
 		public MainModule main { get { return new MainModule(this); } }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
-		public bool isPlaying { get { return _playing; } }
 
 		public int particleCount
 		{
@@ -100,17 +84,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void Play() { _playing = true; }
-		public void Play(bool withChildren) { _playing = true; }
-		public void Stop() { _playing = false; }
-		public void Stop(bool withChildren) { _playing = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { _particles.Clear(); }
-		public void Clear(bool withChildren) { _particles.Clear(); }
-
-		public void Emit(int count)
-		{
-			Emit(new EmitParams(), count);
-		}
 
 		public void Emit(EmitParams emitParams, int count)
 		{

@@ -7,14 +7,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string error)
-			: base(error)
-		{
-		}
-	}
-
 	/// <summary>Every change is written through to the file, so what is set survives the process.</summary>
 	public static class PlayerPrefs
 	{
@@ -49,15 +41,6 @@ namespace UnityEngine
 			lock (_lock)
 				if (Values.Remove(key))
 					Write();
-		}
-
-		public static void DeleteAll()
-		{
-			lock (_lock)
-			{
-				Values.Clear();
-				Write();
-			}
 		}
 
 		public static void Save()

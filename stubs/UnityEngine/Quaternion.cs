@@ -75,10 +75,10 @@ namespace UnityEngine
 		private static float Wrap(float angle)
 		{
 			angle %= 360f;
-			return angle < 0f ? angle + 360f : angle;
+			return (angle < 0f ? angle + 360f : angle) + 0f;
 		}
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		internal static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			axis = axis.normalized;
 			var h = angle * Mathf.Deg2Rad * 0.5f;
@@ -133,7 +133,7 @@ namespace UnityEngine
 			return q.normalized;
 		}
 
-		public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
+		internal static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
 		{
 			var a = fromDirection.normalized;
 			var b = toDirection.normalized;
@@ -165,9 +165,7 @@ namespace UnityEngine
 			return n < Mathf.Epsilon ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+		private static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			var d = Dot(a, b);
 			if (d < 0f)

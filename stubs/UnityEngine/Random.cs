@@ -23,28 +23,5 @@ namespace UnityEngine
 		}
 
 		public static float value { get { return (float)_random.NextDouble(); } }
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				var angle = Range(0f, 2f * Mathf.PI);
-				var r = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r);
-			}
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				Vector3 v;
-				do
-				{
-					v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-				} while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
 	}
 }

@@ -61,12 +61,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string LayerToName(int layer)
-		{
-			lock (_names)
-				return layer >= 0 && layer < _names.Count ? _names[layer] : "";
-		}
-
 		public static int GetMask(params string[] layerNames)
 		{
 			var mask = 0;

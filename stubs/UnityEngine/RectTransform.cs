@@ -11,14 +11,6 @@ namespace UnityEngine
 			Vertical = 1
 		}
 
-		public enum Edge
-		{
-			Left = 0,
-			Right = 1,
-			Top = 2,
-			Bottom = 3
-		}
-
 		private Vector2 _anchorMin = new Vector2(0.5f, 0.5f);
 		private Vector2 _anchorMax = new Vector2(0.5f, 0.5f);
 		private Vector2 _anchoredPosition = Vector2.zero;
@@ -67,7 +59,6 @@ namespace UnityEngine
 				var a = AnchorReference;
 				_anchoredPosition = new Vector2(value.x - a.x, value.y - a.y);
 				_localPosition = new Vector3(0f, 0f, value.z);
-				hasChanged = true;
 			}
 		}
 
@@ -86,18 +77,7 @@ namespace UnityEngine
 		public Vector2 anchoredPosition
 		{
 			get { return _anchoredPosition; }
-			set { _anchoredPosition = value; hasChanged = true; }
-		}
-
-		public Vector3 anchoredPosition3D
-		{
-			get { return new Vector3(_anchoredPosition.x, _anchoredPosition.y, _localPosition.z); }
-			set
-			{
-				_anchoredPosition = new Vector2(value.x, value.y);
-				_localPosition = new Vector3(0f, 0f, value.z);
-				hasChanged = true;
-			}
+			set { _anchoredPosition = value; }
 		}
 
 		public Vector2 sizeDelta
@@ -146,27 +126,7 @@ namespace UnityEngine
 			sizeDelta = s;
 		}
 
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			var axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-			var end = edge == Edge.Top || edge == Edge.Right;
-			var anchor = end ? 1f : 0f;
-			var min = _anchorMin;
-			var max = _anchorMax;
-			min[axis] = anchor;
-			max[axis] = anchor;
-			_anchorMin = min;
-			_anchorMax = max;
-			var s = _sizeDelta;
-			s[axis] = size;
-			_sizeDelta = s;
-			var p = _anchoredPosition;
-			p[axis] = end ? -inset - size * (1f - _pivot[axis]) : inset + size * _pivot[axis];
-			_anchoredPosition = p;
-			Changed();
-		}
-
-		public void GetLocalCorners(Vector3[] fourCornersArray)
+		private void GetLocalCorners(Vector3[] fourCornersArray)
 		{
 			if (fourCornersArray == null || fourCornersArray.Length < 4)
 			{
@@ -189,13 +149,8 @@ namespace UnityEngine
 				fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
 		}
 
-		public void ForceUpdateRectTransforms()
-		{
-		}
-
 		private void Changed()
 		{
-			hasChanged = true;
 			if (!ReferenceEquals(_gameObject, null) && _gameObject.activeInHierarchy)
 				Runtime.SendToComponents(_gameObject, "OnRectTransformDimensionsChange");
 		}
@@ -233,14 +188,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
-		{
-			Vector2 local;
-			var ok = ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local);
-			worldPoint = ok ? rect.TransformPoint(local) : Vector3.zero;
-			return ok;
-		}
-
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
 		{
 			return RectangleContainsScreenPoint(rect, screenPoint, null);
@@ -250,11 +197,6 @@ namespace UnityEngine
 		{
 			Vector2 local;
 			return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local) && rect.rect.Contains(local);
-		}
-
-		public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas)
-		{
-			return new Vector2(Mathf.Round(point.x), Mathf.Round(point.y));
 		}
 	}
 }

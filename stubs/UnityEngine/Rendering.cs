@@ -18,21 +18,12 @@ namespace UnityEngine
 
 		public bool isVisible { get { return _enabled && gameObject.activeInHierarchy; } }
 		public int sortingOrder { get; set; }
-		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public bool receiveShadows { get; set; } = true;
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material sharedMaterial
 		{
 			get { return _materials.Length > 0 ? _materials[0] : null; }
 			set { _materials = new[] { value }; _instanced = false; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])_materials.Clone(); }
-			set { _materials = value == null ? new Material[0] : (Material[])value.Clone(); _instanced = false; }
 		}
 
 		/// <summary>The renderer's own copy of its materials, made on first use as in the engine.</summary>
@@ -53,11 +44,11 @@ namespace UnityEngine
 				Instance();
 				return (Material[])_materials.Clone();
 			}
-			set { sharedMaterials = value; }
-		}
-
-		public void GetPropertyBlock(MaterialPropertyBlock properties)
-		{
+			set
+			{
+				_materials = value == null ? new Material[0] : (Material[])value.Clone();
+				_instanced = false;
+			}
 		}
 
 		public void SetPropertyBlock(MaterialPropertyBlock properties)
@@ -83,7 +74,6 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public Mesh sharedMesh { get; set; }
 	}
 
 	public class LineRenderer : Renderer
@@ -96,37 +86,17 @@ namespace UnityEngine
 			set { Array.Resize(ref _positions, Math.Max(0, value)); }
 		}
 
-		public bool useWorldSpace { get; set; } = true;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
 		public Color startColor { get; set; } = Color.white;
-		public Color endColor { get; set; } = Color.white;
 
 		public void SetPosition(int index, Vector3 position)
 		{
 			_positions[index] = position;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return _positions[index];
-		}
-
-		public void SetPositions(Vector3[] positions)
-		{
-			_positions = (Vector3[])positions.Clone();
 		}
 	}
 
 	public class MeshFilter : Component
 	{
 		[SerializeField] private Mesh _sharedMesh;
-
-		public Mesh sharedMesh
-		{
-			get { return _sharedMesh; }
-			set { _sharedMesh = value; }
-		}
 
 		public Mesh mesh
 		{
@@ -140,15 +110,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
-
+	/// <summary>Keeps its settings; the projections are real (perspective or orthographic, on the screen size).</summary>
 	public class Camera : Behaviour
 	{
 		private static readonly List<Camera> _cameras = new List<Camera>();
@@ -156,46 +118,24 @@ namespace UnityEngine
 		[SerializeField] private float _fieldOfView = 60f;
 		[SerializeField] private float _orthographicSize = 5f;
 		[SerializeField] private bool _orthographic;
+		[SerializeField] private float _nearClipPlane = 0.3f;
+		[SerializeField] private float _farClipPlane = 1000f;
 
-		public static Camera main
-		{
-			get
-			{
-				foreach (var c in _cameras)
-					if (c.gameObject.CompareTag("MainCamera"))
-						return c;
-				return null;
-			}
-		}
-
-		public static Camera current { get { return _cameras.Count > 0 ? _cameras[0] : null; } }
 		public static Camera[] allCameras { get { return _cameras.ToArray(); } }
-		public static int allCamerasCount { get { return _cameras.Count; } }
 
 		public float fieldOfView { get { return _fieldOfView; } set { _fieldOfView = value; } }
 		public float orthographicSize { get { return _orthographicSize; } set { _orthographicSize = value; } }
-		public bool orthographic { get { return _orthographic; } set { _orthographic = value; } }
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
 		public RenderTexture targetTexture { get; set; }
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Color backgroundColor { get; set; } = Color.black;
-		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-		public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
-		public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
-		public Rect pixelRect { get { return new Rect(0f, 0f, pixelWidth, pixelHeight); } }
-		public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } set { } }
+
+		private int PixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
+		private int PixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
+		private float Aspect { get { return PixelHeight == 0 ? 1f : (float)PixelWidth / PixelHeight; } }
 
 		public Matrix4x4 cameraToWorldMatrix
 		{
 			get { return transform.localToWorldMatrix * Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f, 1f, -1f)); }
-		}
-
-		public Matrix4x4 worldToCameraMatrix
-		{
-			get { return Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix; }
 		}
 
 		public Matrix4x4 projectionMatrix
@@ -203,10 +143,10 @@ namespace UnityEngine
 			get
 			{
 				var m = Matrix4x4.zero;
-				float n = nearClipPlane, f = farClipPlane;
+				float n = _nearClipPlane, f = _farClipPlane;
 				if (_orthographic)
 				{
-					m.m00 = 1f / (_orthographicSize * aspect);
+					m.m00 = 1f / (_orthographicSize * Aspect);
 					m.m11 = 1f / _orthographicSize;
 					m.m22 = -2f / (f - n);
 					m.m23 = -(f + n) / (f - n);
@@ -215,7 +155,7 @@ namespace UnityEngine
 				else
 				{
 					var t = 1f / (float)Math.Tan(_fieldOfView * Mathf.Deg2Rad * 0.5f);
-					m.m00 = t / aspect;
+					m.m00 = t / Aspect;
 					m.m11 = t;
 					m.m22 = -(f + n) / (f - n);
 					m.m23 = -2f * f * n / (f - n);
@@ -223,7 +163,6 @@ namespace UnityEngine
 				}
 				return m;
 			}
-			set { }
 		}
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
@@ -232,53 +171,44 @@ namespace UnityEngine
 			float x, y;
 			if (_orthographic)
 			{
-				x = v.x / (_orthographicSize * aspect);
+				x = v.x / (_orthographicSize * Aspect);
 				y = v.y / _orthographicSize;
 			}
 			else
 			{
 				var t = (float)Math.Tan(_fieldOfView * Mathf.Deg2Rad * 0.5f);
 				var z = Math.Abs(v.z) < 1E-06f ? 1E-06f : v.z;
-				x = v.x / (z * t * aspect);
+				x = v.x / (z * t * Aspect);
 				y = v.y / (z * t);
 			}
 			return new Vector3(x * 0.5f + 0.5f, y * 0.5f + 0.5f, v.z);
 		}
 
-		public Vector3 ViewportToWorldPoint(Vector3 position)
+		internal Vector3 ViewportToWorldPoint(Vector3 position)
 		{
 			var x = (position.x - 0.5f) * 2f;
 			var y = (position.y - 0.5f) * 2f;
 			Vector3 v;
 			if (_orthographic)
-				v = new Vector3(x * _orthographicSize * aspect, y * _orthographicSize, position.z);
+				v = new Vector3(x * _orthographicSize * Aspect, y * _orthographicSize, position.z);
 			else
 			{
 				var t = (float)Math.Tan(_fieldOfView * Mathf.Deg2Rad * 0.5f);
-				v = new Vector3(x * position.z * t * aspect, y * position.z * t, position.z);
+				v = new Vector3(x * position.z * t * Aspect, y * position.z * t, position.z);
 			}
 			return transform.position + transform.rotation * v;
 		}
 
-		public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z); }
-		public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z); }
+		public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * PixelWidth, position.y * PixelHeight, position.z); }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
+		internal Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(new Vector3(position.x / PixelWidth, position.y / PixelHeight, position.z)); }
 
-		public Ray ViewportPointToRay(Vector3 position)
+		public Ray ScreenPointToRay(Vector3 position)
 		{
 			if (_orthographic)
-			{
-				var origin = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-				return new Ray(origin, transform.forward);
-			}
-			var far = ViewportToWorldPoint(new Vector3(position.x, position.y, 1f));
+				return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, _nearClipPlane)), transform.forward);
+			var far = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
 			return new Ray(transform.position, far - transform.position);
-		}
-
-		public void Render()
-		{
 		}
 
 		internal override void EngineOnEnable()
@@ -295,7 +225,6 @@ namespace UnityEngine
 	public enum RenderMode
 	{
 		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
 		WorldSpace = 2
 	}
 
@@ -307,28 +236,8 @@ namespace UnityEngine
 		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
 		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		public bool overrideSorting { get; set; }
-		public bool pixelPerfect { get; set; }
-		public float planeDistance { get; set; } = 100f;
 		public float scaleFactor { get; set; } = 1f;
-		public float referencePixelsPerUnit { get; set; } = 100f;
-		public bool isRootCanvas { get { return rootCanvas == this; } }
-		public Canvas rootCanvas
-		{
-			get
-			{
-				var root = this;
-				for (var t = transform.parent; t != null; t = t.parent)
-				{
-					var c = Runtime.FindComponent(t.gameObject, typeof(Canvas)) as Canvas;
-					if (c != null)
-						root = c;
-				}
-				return root;
-			}
-		}
-
 		public static void ForceUpdateCanvases()
 		{
 		}
@@ -339,29 +248,14 @@ namespace UnityEngine
 		[SerializeField] private float _alpha = 1f;
 		[SerializeField] private bool _interactable = true;
 		[SerializeField] private bool _blocksRaycasts = true;
-		[SerializeField] private bool _ignoreParentGroups;
 
 		public float alpha { get { return _alpha; } set { _alpha = Mathf.Clamp01(value); } }
 		public bool interactable { get { return _interactable; } set { _interactable = value; } }
 		public bool blocksRaycasts { get { return _blocksRaycasts; } set { _blocksRaycasts = value; } }
-		public bool ignoreParentGroups { get { return _ignoreParentGroups; } set { _ignoreParentGroups = value; } }
 	}
 
 	public sealed class CanvasRenderer : Component
 	{
-		private Color _color = Color.white;
-		private float _alpha = 1f;
-
-		public bool cull { get; set; }
-		public int materialCount { get; set; }
-		public bool hasMoved { get { return false; } }
-
-		public Color GetColor() { return _color; }
-		public void SetColor(Color color) { _color = color; }
-		public float GetAlpha() { return _alpha; }
-		public void SetAlpha(float alpha) { _alpha = alpha; }
-		public void SetMaterial(Material material, Texture texture) { }
-		public void Clear() { }
 	}
 
 	/// <summary>Colliders keep their shape; with no physics world only their own Raycast tests anything.</summary>
@@ -370,7 +264,6 @@ namespace UnityEngine
 		[SerializeField] private bool _enabled = true;
 
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
-		public bool isTrigger { get; set; }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -383,12 +276,6 @@ namespace UnityEngine
 			hitInfo.distance = distance;
 			hitInfo.collider = this;
 			return true;
-		}
-
-		public Vector3 ClosestPoint(Vector3 position)
-		{
-			var b = bounds;
-			return Vector3.Max(b.min, Vector3.Min(b.max, position));
 		}
 	}
 

@@ -45,22 +45,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class ResourceRequest : AsyncOperation
-	{
-		private readonly Object _asset;
-
-		internal ResourceRequest(Object asset)
-			: base(() => true, null)
-		{
-			_asset = asset;
-		}
-
-		public Object asset
-		{
-			get { return _asset; }
-		}
-	}
-
 	/// <summary>
 	/// Setting: UNITY_RESOURCES_PATH, the folder of the client's resources (the engine's Resources folders). By
 	/// default the first 007_Rambo/Resources found upward from the working folder or from the program's folder.
@@ -152,21 +136,6 @@ namespace UnityEngine
 				if (File.Exists(full + ext))
 					return full + ext;
 			return null;
-		}
-
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object
-		{
-			return new ResourceRequest(Load<T>(path));
-		}
-
-		public static ResourceRequest LoadAsync(string path)
-		{
-			return new ResourceRequest(Load(path));
-		}
-
-		public static ResourceRequest LoadAsync(string path, Type type)
-		{
-			return new ResourceRequest(Load(path, type));
 		}
 
 		public static void UnloadAsset(Object assetToUnload)

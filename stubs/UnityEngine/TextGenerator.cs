@@ -17,39 +17,15 @@ namespace UnityEngine
 		LowerRight = 8
 	}
 
-	public enum HorizontalWrapMode
-	{
-		Wrap = 0,
-		Overflow = 1
-	}
-
-	public enum VerticalWrapMode
-	{
-		Truncate = 0,
-		Overflow = 1
-	}
-
 	public struct UIVertex
 	{
 		public Vector3 position;
-		public Vector3 normal;
-		public Vector4 tangent;
-		public Color32 color;
-		public Vector2 uv0;
-		public Vector2 uv1;
-
-		public static UIVertex simpleVert
-		{
-			get { return new UIVertex { normal = Vector3.back, tangent = new Vector4(1f, 0f, 0f, -1f), color = new Color32(255, 255, 255, 255) }; }
-		}
 	}
 
 	public struct UILineInfo
 	{
 		public int startCharIdx;
 		public int height;
-		public float topY;
-		public float leading;
 	}
 
 	public struct TextGenerationSettings
@@ -58,20 +34,12 @@ namespace UnityEngine
 		public Color color;
 		public int fontSize;
 		public float lineSpacing;
-		public bool richText;
 		public float scaleFactor;
-		public FontStyle fontStyle;
 		public TextAnchor textAnchor;
-		public bool alignByGeometry;
 		public bool resizeTextForBestFit;
 		public int resizeTextMinSize;
 		public int resizeTextMaxSize;
-		public bool updateBounds;
-		public VerticalWrapMode verticalOverflow;
-		public HorizontalWrapMode horizontalOverflow;
-		public Vector2 generationExtents;
 		public Vector2 pivot;
-		public bool generateOutOfBounds;
 	}
 
 	public sealed class TextGenerator
@@ -83,10 +51,7 @@ namespace UnityEngine
 		public IList<UIVertex> verts { get { return _verts; } }
 		public int lineCount { get { return _lines.Count; } }
 		public int vertexCount { get { return _verts.Count; } }
-		public int characterCount { get; private set; }
-		public int characterCountVisible { get { return characterCount; } }
 		public int fontSizeUsedForBestFit { get; private set; }
-		public Rect rectExtents { get; private set; }
 
 		public UILineInfo[] GetLinesArray()
 		{
@@ -97,34 +62,24 @@ namespace UnityEngine
 		{
 			_lines.Clear();
 			_verts.Clear();
-			characterCount = 0;
-		}
-
-		public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context)
-		{
-			return Populate(str, settings);
 		}
 
 		/// <summary>Breaks the text into lines at line feeds; no glyph geometry is made.</summary>
-		public bool Populate(string str, TextGenerationSettings settings)
+		public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context)
 		{
 			Invalidate();
 			str = str ?? "";
 			var size = Math.Max(1, settings.fontSize);
 			fontSizeUsedForBestFit = settings.resizeTextForBestFit ? Math.Max(settings.resizeTextMinSize, Math.Min(size, settings.resizeTextMaxSize)) : size;
 			var start = 0;
-			var y = 0f;
 			while (true)
 			{
-				_lines.Add(new UILineInfo { startCharIdx = start, height = size, topY = y });
-				y -= size;
+				_lines.Add(new UILineInfo { startCharIdx = start, height = size });
 				var next = str.IndexOf('\n', start);
 				if (next < 0)
 					break;
 				start = next + 1;
 			}
-			characterCount = str.Length;
-			rectExtents = new Rect(0f, y, GetPreferredWidth(str, settings), -y);
 			return true;
 		}
 

@@ -13,15 +13,10 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float smoothDeltaTime { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - _levelLoadTime; } }
-		public static float fixedTime { get { return time; } }
-		public static float fixedUnscaledTime { get { return unscaledTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
+		private const float maximumDeltaTime = 0.3333333f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-
-		private static float _levelLoadTime;
 
 		public static float realtimeSinceStartup
 		{
@@ -40,11 +35,6 @@ namespace UnityEngine
 			deltaTime = System.Math.Min(delta, maximumDeltaTime) * timeScale;
 			time += deltaTime;
 			smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime + (deltaTime - smoothDeltaTime) * 0.2f;
-		}
-
-		internal static void LevelLoaded()
-		{
-			_levelLoadTime = time;
 		}
 	}
 }

@@ -19,8 +19,6 @@ namespace UnityEngine
 		internal Quaternion _localRotation = Quaternion.identity;
 		internal Vector3 _localScale = Vector3.one;
 
-		public bool hasChanged { get; set; }
-
 		// ---- hierarchy ----
 
 		public Transform parent
@@ -48,7 +46,7 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			if (index < 0 || index >= _children.Count)
-				throw new UnityException("Transform child out of bounds");
+				throw new ArgumentOutOfRangeException("index", "Transform child out of bounds");
 			return _children[index];
 		}
 
@@ -77,7 +75,6 @@ namespace UnityEngine
 				_localScale = new Vector3(Div(worldScale.x, ps.x), Div(worldScale.y, ps.y), Div(worldScale.z, ps.z));
 				position = worldPosition;
 			}
-			hasChanged = true;
 			Runtime.SendToSubtree(gameObject, "OnTransformParentChanged");
 		}
 
@@ -86,7 +83,7 @@ namespace UnityEngine
 			return b == 0f ? a : a / b;
 		}
 
-		public bool IsChildOf(Transform p)
+		internal bool IsChildOf(Transform p)
 		{
 			for (var t = this; !ReferenceEquals(t, null); t = t._parent)
 				if (ReferenceEquals(t, p))
@@ -120,11 +117,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public Transform FindChild(string n)
-		{
-			return Find(n);
 		}
 
 		public int GetSiblingIndex()
@@ -165,19 +157,19 @@ namespace UnityEngine
 		public virtual Vector3 localPosition
 		{
 			get { return _localPosition; }
-			set { _localPosition = value; hasChanged = true; }
+			set { _localPosition = value; }
 		}
 
 		public Quaternion localRotation
 		{
 			get { return _localRotation; }
-			set { _localRotation = value; hasChanged = true; }
+			set { _localRotation = value; }
 		}
 
 		public Vector3 localScale
 		{
 			get { return _localScale; }
-			set { _localScale = value; hasChanged = true; }
+			set { _localScale = value; }
 		}
 
 		public Vector3 localEulerAngles
@@ -229,7 +221,7 @@ namespace UnityEngine
 			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		}
 
-		public Matrix4x4 localToWorldMatrix
+		internal Matrix4x4 localToWorldMatrix
 		{
 			get
 			{
@@ -257,11 +249,6 @@ namespace UnityEngine
 			return ReferenceEquals(_parent, null) ? v : _parent.TransformPoint(v);
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z)
-		{
-			return TransformPoint(new Vector3(x, y, z));
-		}
-
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			var v = ReferenceEquals(_parent, null) ? p : _parent.InverseTransformPoint(p);
@@ -272,16 +259,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 direction)
 		{
 			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			return rotation * Vector3.Scale(lossyScale, vector);
 		}
 
 		public void Translate(Vector3 translation)
@@ -327,13 +304,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-
 		public void LookAt(Transform target)
 		{
 			if (target != null)
@@ -357,23 +327,6 @@ namespace UnityEngine
 			_localPosition = other._localPosition;
 			_localRotation = other._localRotation;
 			_localScale = other._localScale;
-		}
-	}
-
-	public class UnityException : Exception
-	{
-		public UnityException()
-		{
-		}
-
-		public UnityException(string message)
-			: base(message)
-		{
-		}
-
-		public UnityException(string message, Exception innerException)
-			: base(message, innerException)
-		{
 		}
 	}
 }

@@ -116,16 +116,6 @@ namespace UnityEngine
 			return new WWW(url);
 		}
 
-		public static string EscapeURL(string s)
-		{
-			return Uri.EscapeDataString(s ?? "");
-		}
-
-		public static string UnEscapeURL(string s)
-		{
-			return Uri.UnescapeDataString((s ?? "").Replace('+', ' '));
-		}
-
 		private static void SetHeader(HttpRequestMessage request, string name, string value)
 		{
 			if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase))
@@ -199,11 +189,6 @@ namespace UnityEngine
 			get { return _isDone ? 1f : 0f; }
 		}
 
-		public float uploadProgress
-		{
-			get { return _isDone ? 1f : 0f; }
-		}
-
 		public string error
 		{
 			get
@@ -220,11 +205,6 @@ namespace UnityEngine
 				lock (_lock)
 					return _bytes;
 			}
-		}
-
-		public int bytesDownloaded
-		{
-			get { return bytes.Length; }
 		}
 
 		public string text

@@ -27,61 +27,15 @@ namespace UnityEngine.EventSystems
 		}
 	}
 
-	/// <summary>Keeps the selected object; no pointer is ever over anything on a headless device.</summary>
+	/// <summary>The scene's event system; no pointer is ever over anything on a headless device.</summary>
 	public class EventSystem : UIBehaviour
 	{
-		private static readonly List<EventSystem> _systems = new List<EventSystem>();
-		private GameObject _selected;
-
-		public static EventSystem current
-		{
-			get { return _systems.Count > 0 ? _systems[0] : null; }
-		}
-
-		public GameObject currentSelectedGameObject
-		{
-			get { return _selected; }
-		}
-
-		public void SetSelectedGameObject(GameObject selected)
-		{
-			if (_selected == selected)
-				return;
-			var data = new BaseEventData(this);
-			_selected = selected;
-			if (_selected != null)
-				foreach (var h in _selected.GetComponents<ISelectHandler>())
-					h.OnSelect(data);
-		}
-
-		public bool IsPointerOverGameObject()
-		{
-			return false;
-		}
-
-		public bool IsPointerOverGameObject(int pointerId)
-		{
-			return false;
-		}
-
-		protected override void OnEnable()
-		{
-			_systems.Add(this);
-		}
-
-		protected override void OnDisable()
-		{
-			_systems.Remove(this);
-		}
 	}
 
 	public class BaseEventData
 	{
-		private readonly EventSystem _eventSystem;
-
 		public BaseEventData(EventSystem eventSystem)
 		{
-			_eventSystem = eventSystem;
 		}
 
 		public bool used { get; private set; }
@@ -90,16 +44,6 @@ namespace UnityEngine.EventSystems
 		{
 			used = true;
 		}
-
-		public GameObject selectedObject
-		{
-			get { return _eventSystem != null ? _eventSystem.currentSelectedGameObject : null; }
-			set
-			{
-				if (_eventSystem != null)
-					_eventSystem.SetSelectedGameObject(value);
-			}
-		}
 	}
 
 	public class PointerEventData : BaseEventData
@@ -107,8 +51,7 @@ namespace UnityEngine.EventSystems
 		public enum InputButton
 		{
 			Left = 0,
-			Right = 1,
-			Middle = 2
+			Right = 1
 		}
 
 		public PointerEventData(EventSystem eventSystem)
@@ -116,16 +59,12 @@ namespace UnityEngine.EventSystems
 		{
 		}
 
-		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
 		public Vector2 scrollDelta { get; set; }
 		public bool dragging { get; set; }
 		public InputButton button { get; set; }
-		public GameObject pointerPress { get; set; }
-		public GameObject pointerDrag { get; set; }
-		public int clickCount { get; set; }
 	}
 
 	public enum EventTriggerType
@@ -180,14 +119,10 @@ namespace UnityEngine.EventSystems
 		}
 	}
 
-	public interface IEventSystemHandler
-	{
-	}
-
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
+	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IDragHandler { void OnDrag(PointerEventData eventData); }
+	public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+	public interface ISelectHandler { void OnSelect(BaseEventData eventData); }
 
 	public class PhysicsRaycaster : UIBehaviour
 	{

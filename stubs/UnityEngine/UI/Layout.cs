@@ -1,12 +1,10 @@
 // Stand-in of the Unity engine: the UI layout components (LayoutElement, layout groups, ContentSizeFitter, LayoutRebuilder) and the other UI components (Outline, Mask, CanvasScaler, GraphicRaycaster) as plain holders; no layout pass runs.
-using System;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
 	public class LayoutElement : UIBehaviour, ILayoutElement
 	{
-		[SerializeField] private bool m_IgnoreLayout;
 		[SerializeField] private float m_MinWidth = -1f;
 		[SerializeField] private float m_MinHeight = -1f;
 		[SerializeField] private float m_PreferredWidth = -1f;
@@ -15,7 +13,6 @@ namespace UnityEngine.UI
 		[SerializeField] private float m_FlexibleHeight = -1f;
 		[SerializeField] private int m_LayoutPriority = 1;
 
-		public virtual bool ignoreLayout { get { return m_IgnoreLayout; } set { m_IgnoreLayout = value; } }
 		public virtual float minWidth { get { return m_MinWidth; } set { m_MinWidth = value; } }
 		public virtual float minHeight { get { return m_MinHeight; } set { m_MinHeight = value; } }
 		public virtual float preferredWidth { get { return m_PreferredWidth; } set { m_PreferredWidth = value; } }
@@ -30,22 +27,22 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class LayoutGroup : UIBehaviour, ILayoutElement
 	{
-		[SerializeField] protected RectOffset m_Padding = new RectOffset();
-		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
+		[SerializeField] private RectOffset m_Padding = new RectOffset();
+		[SerializeField] private TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
 		public RectOffset padding { get { return m_Padding; } set { m_Padding = value; } }
 		public TextAnchor childAlignment { get { return m_ChildAlignment; } set { m_ChildAlignment = value; } }
 
-		protected RectTransform rectTransform
+		private Rect Rect
 		{
-			get { return transform as RectTransform; }
+			get { return transform is RectTransform ? ((RectTransform)transform).rect : new Rect(0f, 0f, 0f, 0f); }
 		}
 
 		public virtual float minWidth { get { return m_Padding.horizontal; } }
-		public virtual float preferredWidth { get { return rectTransform != null ? rectTransform.rect.width : 0f; } }
+		public virtual float preferredWidth { get { return Rect.width; } }
 		public virtual float flexibleWidth { get { return -1f; } }
 		public virtual float minHeight { get { return m_Padding.vertical; } }
-		public virtual float preferredHeight { get { return rectTransform != null ? rectTransform.rect.height : 0f; } }
+		public virtual float preferredHeight { get { return Rect.height; } }
 		public virtual float flexibleHeight { get { return -1f; } }
 		public virtual int layoutPriority { get { return 0; } }
 		public virtual void CalculateLayoutInputHorizontal() { }
@@ -54,11 +51,11 @@ namespace UnityEngine.UI
 
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
-		[SerializeField] protected float m_Spacing;
-		[SerializeField] protected bool m_ChildForceExpandWidth = true;
-		[SerializeField] protected bool m_ChildForceExpandHeight = true;
-		[SerializeField] protected bool m_ChildControlWidth = true;
-		[SerializeField] protected bool m_ChildControlHeight = true;
+		[SerializeField] private float m_Spacing;
+		[SerializeField] private bool m_ChildForceExpandWidth = true;
+		[SerializeField] private bool m_ChildForceExpandHeight = true;
+		[SerializeField] private bool m_ChildControlWidth = true;
+		[SerializeField] private bool m_ChildControlHeight = true;
 
 		public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
 		public bool childForceExpandWidth { get { return m_ChildForceExpandWidth; } set { m_ChildForceExpandWidth = value; } }
@@ -77,22 +74,13 @@ namespace UnityEngine.UI
 
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Constraint
-		{
-			Flexible = 0,
-			FixedColumnCount = 1,
-			FixedRowCount = 2
-		}
-
 		[SerializeField] private Vector2 m_CellSize = new Vector2(100f, 100f);
 		[SerializeField] private Vector2 m_Spacing = Vector2.zero;
-		[SerializeField] private Constraint m_Constraint;
 		[SerializeField] private int m_ConstraintCount = 2;
 
 		public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; } }
 		public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; } }
-		public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; } }
-		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Math.Max(1, value); } }
+		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = value < 1 ? 1 : value; } }
 	}
 
 	public class ContentSizeFitter : UIBehaviour
@@ -100,15 +88,12 @@ namespace UnityEngine.UI
 		public enum FitMode
 		{
 			Unconstrained = 0,
-			MinSize = 1,
 			PreferredSize = 2
 		}
 
 		[SerializeField] private FitMode m_HorizontalFit;
-		[SerializeField] private FitMode m_VerticalFit;
 
 		public FitMode horizontalFit { get { return m_HorizontalFit; } set { m_HorizontalFit = value; } }
-		public FitMode verticalFit { get { return m_VerticalFit; } set { m_VerticalFit = value; } }
 	}
 
 	/// <summary>There is no layout pass headless: a forced rebuild does nothing.</summary>
@@ -117,26 +102,17 @@ namespace UnityEngine.UI
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
 		{
 		}
-
-		public static void MarkLayoutForRebuild(RectTransform rect)
-		{
-		}
 	}
 
 	public class Outline : UIBehaviour
 	{
 		[SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-		[SerializeField] private Vector2 m_EffectDistance = new Vector2(1f, -1f);
 
 		public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
-		public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; } }
 	}
 
 	public class Mask : UIBehaviour
 	{
-		[SerializeField] private bool m_ShowMaskGraphic = true;
-
-		public bool showMaskGraphic { get { return m_ShowMaskGraphic; } set { m_ShowMaskGraphic = value; } }
 	}
 
 	public class CanvasScaler : UIBehaviour

@@ -15,46 +15,30 @@ namespace UnityEngine.UI
 		public Color disabledColor { get; set; }
 		public float colorMultiplier { get; set; }
 		public float fadeDuration { get; set; }
-
-		public static ColorBlock defaultColorBlock
-		{
-			get
-			{
-				return new ColorBlock
-				{
-					normalColor = new Color32(255, 255, 255, 255),
-					highlightedColor = new Color32(245, 245, 245, 255),
-					pressedColor = new Color32(200, 200, 200, 255),
-					disabledColor = new Color32(200, 200, 200, 128),
-					colorMultiplier = 1f,
-					fadeDuration = 0.1f
-				};
-			}
-		}
 	}
 
 	public class Selectable : UIBehaviour
 	{
-		public enum Transition
-		{
-			None = 0,
-			ColorTint = 1,
-			SpriteSwap = 2,
-			Animation = 3
-		}
-
 		protected enum SelectionState
 		{
 			Normal = 0,
 			Highlighted = 1,
 			Pressed = 2,
-			Disabled = 3
+			Selected = 3,
+			Disabled = 4
 		}
 
 		[SerializeField] private bool m_Interactable = true;
 		[SerializeField] private Graphic m_TargetGraphic;
-		[SerializeField] private Transition m_Transition = Transition.ColorTint;
-		[SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
+		[SerializeField] private ColorBlock m_Colors = new ColorBlock
+		{
+			normalColor = Color.white,
+			highlightedColor = new Color32(245, 245, 245, 255),
+			pressedColor = new Color32(200, 200, 200, 255),
+			disabledColor = new Color32(200, 200, 200, 128),
+			colorMultiplier = 1f,
+			fadeDuration = 0.1f
+		};
 
 		public bool interactable
 		{
@@ -69,7 +53,6 @@ namespace UnityEngine.UI
 		}
 
 		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-		public Transition transition { get { return m_Transition; } set { m_Transition = value; } }
 		public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
 
 		public Image image
@@ -85,9 +68,6 @@ namespace UnityEngine.UI
 
 		public virtual void Select()
 		{
-			var system = EventSystem.current;
-			if (system != null)
-				system.SetSelectedGameObject(gameObject);
 		}
 
 		protected virtual void DoStateTransition(SelectionState state, bool instant)
@@ -95,10 +75,6 @@ namespace UnityEngine.UI
 		}
 
 		public virtual void OnPointerDown(PointerEventData eventData)
-		{
-		}
-
-		public virtual void OnPointerUp(PointerEventData eventData)
 		{
 		}
 
@@ -126,6 +102,7 @@ namespace UnityEngine.UI
 		}
 	}
 
+	/// <summary>Setting isOn fires onValueChanged and, in a group, turns the other toggles off.</summary>
 	public class Toggle : Selectable
 	{
 		[Serializable]
@@ -147,81 +124,64 @@ namespace UnityEngine.UI
 			set
 			{
 				if (m_Group != null)
-					m_Group.UnregisterToggle(this);
+					m_Group.Unregister(this);
 				m_Group = value;
 				if (m_Group != null && IsActive())
-					m_Group.RegisterToggle(this);
-				if (m_Group != null && m_IsOn && IsActive())
-					m_Group.NotifyToggleOn(this);
+				{
+					m_Group.Register(this);
+					if (m_IsOn)
+						m_Group.TurnOthersOff(this);
+				}
 			}
 		}
 
 		public bool isOn
 		{
 			get { return m_IsOn; }
-			set { Set(value, true); }
-		}
-
-		private void Set(bool value, bool notify)
-		{
-			if (m_IsOn == value)
-				return;
-			m_IsOn = value;
-			if (m_Group != null && IsActive())
+			set
 			{
-				if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
-				{
-					m_IsOn = true;
-					m_Group.NotifyToggleOn(this);
-				}
-			}
-			if (m_Graphic != null)
-				m_Graphic.canvasRenderer.SetAlpha(m_IsOn ? 1f : 0f);
-			if (notify)
+				if (m_IsOn == value)
+					return;
+				m_IsOn = value;
+				if (m_IsOn && m_Group != null && IsActive())
+					m_Group.TurnOthersOff(this);
 				m_OnValueChanged.Invoke(m_IsOn);
+			}
 		}
 
 		protected override void OnEnable()
 		{
 			if (m_Group != null)
-				m_Group.RegisterToggle(this);
+				m_Group.Register(this);
 		}
 
 		protected override void OnDisable()
 		{
 			if (m_Group != null)
-				m_Group.UnregisterToggle(this);
+				m_Group.Unregister(this);
 		}
 	}
 
 	public class ToggleGroup : UIBehaviour
 	{
-		[SerializeField] private bool m_AllowSwitchOff;
 		private readonly List<Toggle> _toggles = new List<Toggle>();
 
-		public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
-
-		public void RegisterToggle(Toggle toggle)
+		internal void Register(Toggle toggle)
 		{
 			if (!_toggles.Contains(toggle))
 				_toggles.Add(toggle);
 		}
 
-		public void UnregisterToggle(Toggle toggle)
+		internal void Unregister(Toggle toggle)
 		{
 			_toggles.Remove(toggle);
 		}
 
-		public void NotifyToggleOn(Toggle toggle)
+		internal void TurnOthersOff(Toggle toggle)
 		{
 			foreach (var t in _toggles.ToArray())
 				if (t != toggle)
 					t.isOn = false;
-		}
-
-		public bool AnyTogglesOn()
-		{
-			return _toggles.Exists(t => t.isOn);
 		}
 
 		public IEnumerable<Toggle> ActiveToggles()
@@ -231,14 +191,12 @@ namespace UnityEngine.UI
 
 		public void SetAllTogglesOff()
 		{
-			var old = m_AllowSwitchOff;
-			m_AllowSwitchOff = true;
 			foreach (var t in _toggles.ToArray())
 				t.isOn = false;
-			m_AllowSwitchOff = old;
 		}
 	}
 
+	/// <summary>Its value stays between minValue and maxValue; a change fires onValueChanged.</summary>
 	public class Slider : Selectable, IDragHandler
 	{
 		[Serializable]
@@ -248,41 +206,29 @@ namespace UnityEngine.UI
 
 		[SerializeField] private float m_MinValue;
 		[SerializeField] private float m_MaxValue = 1f;
-		[SerializeField] private bool m_WholeNumbers;
-		[SerializeField] protected float m_Value;
-		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
+		[SerializeField] private float m_Value;
 		[SerializeField] private RectTransform m_FillRect;
 		[SerializeField] private RectTransform m_HandleRect;
+		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 		public RectTransform fillRect { get { return m_FillRect; } set { m_FillRect = value; } }
 		public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; } }
-		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
-		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value); } }
 
 		public virtual float value
 		{
-			get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
+			get { return m_Value; }
 			set { Set(value); }
 		}
 
-		public float normalizedValue
-		{
-			get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, value); }
-			set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-		}
-
-		protected virtual void Set(float input, bool sendCallback = true)
+		private void Set(float input)
 		{
 			var v = Mathf.Clamp(input, Math.Min(m_MinValue, m_MaxValue), Math.Max(m_MinValue, m_MaxValue));
-			if (m_WholeNumbers)
-				v = Mathf.Round(v);
 			if (m_Value == v)
 				return;
 			m_Value = v;
-			if (sendCallback)
-				m_OnValueChanged.Invoke(v);
+			m_OnValueChanged.Invoke(v);
 		}
 
 		public virtual void OnDrag(PointerEventData eventData)
@@ -292,30 +238,6 @@ namespace UnityEngine.UI
 
 	public class Scrollbar : Selectable
 	{
-		[Serializable]
-		public class ScrollEvent : UnityEvent<float>
-		{
-		}
-
-		[SerializeField] private float m_Value;
-		[SerializeField] private float m_Size = 0.2f;
-		[SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
-
-		public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
-
-		public float value
-		{
-			get { return m_Value; }
-			set
-			{
-				var v = Mathf.Clamp01(value);
-				if (m_Value == v)
-					return;
-				m_Value = v;
-				m_OnValueChanged.Invoke(v);
-			}
-		}
 	}
 
 	/// <summary>Scroll position from the content's place in the viewport (real geometry); no inertia without input.</summary>
@@ -334,44 +256,33 @@ namespace UnityEngine.UI
 		}
 
 		[SerializeField] private RectTransform m_Content;
-		[SerializeField] private RectTransform m_Viewport;
-		[SerializeField] private bool m_Horizontal = true;
-		[SerializeField] private bool m_Vertical = true;
 		[SerializeField] private MovementType m_MovementType = MovementType.Elastic;
 		[SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
-		public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
-		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
 		public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
 		public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public Vector2 velocity { get; set; }
 
-		private RectTransform ViewRect
+		/// <summary>The content's rect in the viewport's space, and the viewport's own rect.</summary>
+		private void Bounds(int axis, out float viewMin, out float hidden, out float contentMin)
 		{
-			get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; }
-		}
-
-		private Rect ContentBounds()
-		{
+			var view = (RectTransform)transform;
 			var corners = new Vector3[4];
 			m_Content.GetWorldCorners(corners);
-			var view = ViewRect;
-			var min = view.InverseTransformPoint(corners[0]);
-			var max = view.InverseTransformPoint(corners[2]);
-			return Rect.MinMaxRect(Math.Min(min.x, max.x), Math.Min(min.y, max.y), Math.Max(min.x, max.x), Math.Max(min.y, max.y));
+			var a = view.InverseTransformPoint(corners[0])[axis];
+			var b = view.InverseTransformPoint(corners[2])[axis];
+			var r = view.rect;
+			viewMin = axis == 0 ? r.xMin : r.yMin;
+			contentMin = Math.Min(a, b);
+			hidden = Math.Abs(b - a) - (axis == 0 ? r.width : r.height);
 		}
 
 		private float GetNormalized(int axis)
 		{
 			if (m_Content == null)
 				return 0f;
-			var view = ViewRect.rect;
-			var cb = ContentBounds();
-			float viewMin = axis == 0 ? view.xMin : view.yMin, viewSize = axis == 0 ? view.width : view.height;
-			float contentMin = axis == 0 ? cb.xMin : cb.yMin, contentSize = axis == 0 ? cb.width : cb.height;
-			var hidden = contentSize - viewSize;
+			float viewMin, hidden, contentMin;
+			Bounds(axis, out viewMin, out hidden, out contentMin);
 			if (hidden <= 0f)
 				return viewMin > contentMin ? 1f : 0f;
 			return (viewMin - contentMin) / hidden;
@@ -381,11 +292,8 @@ namespace UnityEngine.UI
 		{
 			if (m_Content == null)
 				return;
-			var view = ViewRect.rect;
-			var cb = ContentBounds();
-			float viewMin = axis == 0 ? view.xMin : view.yMin, viewSize = axis == 0 ? view.width : view.height;
-			float contentMin = axis == 0 ? cb.xMin : cb.yMin, contentSize = axis == 0 ? cb.width : cb.height;
-			var hidden = contentSize - viewSize;
+			float viewMin, hidden, contentMin;
+			Bounds(axis, out viewMin, out hidden, out contentMin);
 			var delta = viewMin - value * hidden - contentMin;
 			if (Math.Abs(delta) < 0.001f)
 				return;
@@ -393,12 +301,6 @@ namespace UnityEngine.UI
 			p[axis] += delta;
 			m_Content.anchoredPosition = p;
 			m_OnValueChanged.Invoke(normalizedPosition);
-		}
-
-		public float horizontalNormalizedPosition
-		{
-			get { return GetNormalized(0); }
-			set { SetNormalized(value, 0); }
 		}
 
 		public float verticalNormalizedPosition
@@ -409,7 +311,7 @@ namespace UnityEngine.UI
 
 		public Vector2 normalizedPosition
 		{
-			get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
+			get { return new Vector2(GetNormalized(0), GetNormalized(1)); }
 			set
 			{
 				SetNormalized(value.x, 0);
@@ -419,7 +321,6 @@ namespace UnityEngine.UI
 
 		public virtual void StopMovement()
 		{
-			velocity = Vector2.zero;
 		}
 
 		public virtual void OnBeginDrag(PointerEventData eventData)
@@ -441,8 +342,7 @@ namespace UnityEngine.UI
 		public enum LineType
 		{
 			SingleLine = 0,
-			MultiLineSubmit = 1,
-			MultiLineNewline = 2
+			MultiLineSubmit = 1
 		}
 
 		[Serializable]
@@ -450,27 +350,15 @@ namespace UnityEngine.UI
 		{
 		}
 
-		[Serializable]
-		public class SubmitEvent : UnityEvent<string>
-		{
-		}
-
 		[SerializeField] private Text m_TextComponent;
-		[SerializeField] private Graphic m_Placeholder;
 		[SerializeField] private int m_CharacterLimit;
 		[SerializeField] private LineType m_LineType;
-		[SerializeField] protected string m_Text = "";
+		[SerializeField] private string m_Text = "";
 		[SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-		[SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
 
 		public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-		public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; } }
 		public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
-		public bool multiLine { get { return m_LineType != LineType.SingleLine; } }
 		public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
-		public bool isFocused { get; private set; }
-		public bool readOnly { get; set; }
 
 		public int characterLimit
 		{
@@ -500,31 +388,15 @@ namespace UnityEngine.UI
 			}
 		}
 
+		/// <summary>The on-screen keyboard does not open headless.</summary>
 		public void ActivateInputField()
 		{
-			isFocused = true;
-		}
-
-		public void DeactivateInputField()
-		{
-			if (!isFocused)
-				return;
-			isFocused = false;
-			m_OnEndEdit.Invoke(m_Text);
-		}
-
-		public override void Select()
-		{
-			base.Select();
-			ActivateInputField();
 		}
 
 		private void UpdateLabel()
 		{
 			if (m_TextComponent != null)
 				m_TextComponent.text = m_Text;
-			if (m_Placeholder != null)
-				m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
 		}
 	}
 }
