@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: the asset types (textures, sprites, materials, shaders, meshes, fonts, clips, ScriptableObject) as plain holders of what is set on them.
+// Stand-in of the Unity engine: the asset types (textures, sprites, materials, shaders, meshes, fonts, ScriptableObject, render settings) as plain holders of what is set on them.
 using System;
 using System.Collections.Generic;
 

@@ -108,6 +108,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool _startCalled;
+		internal bool _startQueued;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: renderers, cameras (real projection math), canvases, colliders and lights as plain holders of what is set on them.
+// Stand-in of the Unity engine: renderers, cameras (real projection math), canvases and colliders as plain holders of what is set on them.
 using System;
 using System.Collections.Generic;
 

@@ -16,7 +16,6 @@ namespace UnityEngine
 			public readonly int Handle = ++_lastHandle;
 			public string Name;
 			public int BuildIndex;
-			public bool Loaded = true;
 			public readonly List<Transform> Roots = new List<Transform>();
 		}
 
@@ -70,13 +69,8 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (var required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
-					if (required != null && FindComponent(go, required) == null)
-					{
-						if (required == typeof(RectTransform) || required == typeof(Transform))
-							AddComponent(go, required);
-						else if (!required.IsAbstract)
-							AddComponent(go, required);
-					}
+					if (required != null && !required.IsAbstract && FindComponent(go, required) == null)
+						AddComponent(go, required);
 
 			Component c;
 			try
@@ -353,8 +347,11 @@ namespace UnityEngine
 						if (m != null)
 						{
 							Call(m, "OnEnable");
-							if (!m._startCalled && !_startQueue.Contains(m))
+							if (!m._startCalled && !m._startQueued)
+							{
+								m._startQueued = true;
 								_startQueue.Add(m);
+							}
 						}
 					}
 					else
@@ -377,6 +374,7 @@ namespace UnityEngine
 			_startQueue.Clear();
 			foreach (var m in queue)
 			{
+				m._startQueued = false;
 				if (m._destroyed || m._startCalled || !m._enabledState)
 					continue;
 				m._startCalled = true;
@@ -593,7 +591,6 @@ namespace UnityEngine
 			foreach (var root in scene.Roots.ToArray())
 				DestroyGameObject(root.gameObject);
 			scene.Roots.Clear();
-			scene.Loaded = false;
 		}
 
 		/// <summary>Forgets every object and pending call (the host's fresh start).</summary>
