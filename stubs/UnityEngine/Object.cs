@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Object, the base of every engine object (names, ids, cloning, destruction, the destroyed-object == null rule).
+// Stand-in of the Unity engine: Object, the base of every engine object (names, ids, cloning, destruction, the destroyed-object == null rule), and MissingReferenceException.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -187,6 +187,14 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			return Runtime.FindObjectsOfType(type).ToArray();
+		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message)
+			: base(message)
+		{
 		}
 	}
 }
