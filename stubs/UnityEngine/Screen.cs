@@ -1,0 +1,78 @@
+// Stand-in of the Unity engine: Screen, Input, SystemInfo, QualitySettings and TouchScreenKeyboard of a headless device (sizes and ids from settings; no input arrives).
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace UnityEngine
+{
+	/// <summary>Settings: UNITY_SCREEN_WIDTH and UNITY_SCREEN_HEIGHT (default 1920 x 1080).</summary>
+	public static class Screen
+	{
+		public static int width { get { return Int("UNITY_SCREEN_WIDTH", 1920); } }
+		public static int height { get { return Int("UNITY_SCREEN_HEIGHT", 1080); } }
+
+		internal static int Int(string setting, int fallback)
+		{
+			int value;
+			return int.TryParse(Application.Setting(setting, ""), out value) ? value : fallback;
+		}
+	}
+
+	public struct Touch
+	{
+		public Vector2 position { get; set; }
+	}
+
+	/// <summary>No one touches a headless device: no touch or button is ever down.</summary>
+	public static class Input
+	{
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static int touchCount { get { return 0; } }
+		public static Touch[] touches { get { return new Touch[0]; } }
+
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+	}
+
+	/// <summary>Settings: UNITY_DEVICE_ID (deviceUniqueIdentifier; default a hash of the machine and user names), UNITY_DEVICE_MODEL.</summary>
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier
+		{
+			get
+			{
+				var configured = Application.Setting("UNITY_DEVICE_ID", "");
+				if (configured.Length > 0)
+					return configured;
+				using (var sha = SHA1.Create())
+				{
+					var hash = sha.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+					var sb = new StringBuilder();
+					foreach (var b in hash)
+						sb.Append(b.ToString("x2"));
+					return sb.ToString();
+				}
+			}
+		}
+
+		public static string deviceModel { get { return Application.Setting("UNITY_DEVICE_MODEL", "Headless Android Device"); } }
+		public static string operatingSystem { get { return "Android OS 9 / API-28"; } }
+		public static int systemMemorySize { get { return 4096; } }
+	}
+
+	/// <summary>Setting: UNITY_QUALITY_LEVEL (default 0, the lowest).</summary>
+	public static class QualitySettings
+	{
+		public static int GetQualityLevel()
+		{
+			return Screen.Int("UNITY_QUALITY_LEVEL", 0);
+		}
+	}
+
+	/// <summary>The on-screen keyboard never shows on a headless device.</summary>
+	public class TouchScreenKeyboard
+	{
+		public static bool visible { get { return false; } }
+	}
+}
