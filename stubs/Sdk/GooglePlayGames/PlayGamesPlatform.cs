@@ -1,6 +1,7 @@
 // Stand-in for Google Play Games' PlayGamesPlatform: activates, but sign-in always answers not logged in; no auth codes, friends or achievements.
 using System;
 using GooglePlayGames.BasicApi;
+using UnityEngine.SocialPlatforms;
 
 namespace GooglePlayGames
 {
@@ -66,6 +67,14 @@ namespace GooglePlayGames
 		{
 		}
 
+		public PlayGamesLocalUser localUser { get; } = new PlayGamesLocalUser();
+
+		public void LoadFriends(PlayGamesLocalUser user, Action<bool> callback)
+		{
+			if (callback != null)
+				callback(false);
+		}
+
 		public void ReportProgress(string achievementId, double progress, Action<bool> callback)
 		{
 			if (callback != null)
@@ -77,5 +86,11 @@ namespace GooglePlayGames
 			if (callback != null)
 				callback(UIStatus.NotAuthorized);
 		}
+	}
+
+	/// <summary>The signed-out local user: no friends.</summary>
+	public class PlayGamesLocalUser
+	{
+		public IUserProfile[] friends { get; } = new IUserProfile[0];
 	}
 }
