@@ -6,7 +6,6 @@ using Elravan.Common;
 using lanvetor;
 using lanvetor.rambo.gameData;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

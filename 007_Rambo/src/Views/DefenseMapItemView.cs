@@ -8,7 +8,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using lanvetor.rambo.battle;
 using UnityEngine;
-using UnityEngine.Rendering;
 using PollProcessingServerModel = Rambo.Models.PollProcessingServerModel;
 using ServerProcessingModel = Rambo.Models.ServerProcessingModel;
 

@@ -18,7 +18,6 @@ using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;
-using UnityEngine.Experimental.PlayerLoop;
 using Elravan.Locale;
 
 namespace Rambo.Fx.Chest

@@ -3,7 +3,6 @@ using Elravan.Locale;
 using RSG;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 

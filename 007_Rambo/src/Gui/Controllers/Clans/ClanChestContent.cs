@@ -23,7 +23,6 @@ using lanvetor;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace Rambo.Gui.Controllers.Clans

@@ -7,7 +7,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Utils.GuiEffect;
 using Rambo.Services.ViewServices;
 using UnityEngine;
-using UnityEngine.Assertions.Comparers;
 using UnityEngine.UI;
 
 namespace Rambo.Gui.Controllers.SubscriptionWindow

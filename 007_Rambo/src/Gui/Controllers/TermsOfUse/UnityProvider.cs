@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using UnityEngine.Networking;
 
 using UnityEngine;
 

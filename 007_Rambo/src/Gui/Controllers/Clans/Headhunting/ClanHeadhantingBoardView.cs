@@ -9,7 +9,6 @@ using Rambo.Gui.Controllers.Clans.Headhunting;
 using Rambo.Resources;
 using Elravan.Resources.Atlas;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace Rambo.Gui.Controllers.Clans.Headhunting
