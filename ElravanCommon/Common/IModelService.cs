@@ -1,0 +1,9 @@
+namespace Elravan.Common
+{
+    /// <summary>
+    /// Marks a service that holds model data, as opposed to a view service.
+    /// </summary>
+    public interface IModelService
+    {
+    }
+}
