@@ -16,7 +16,7 @@ namespace Elravan.Auth
         {
             get
             {
-                return SocialPlatform.FB;
+                return SocialPlatform.Facebook;
             }
         }
 

@@ -15,9 +15,9 @@ namespace Elravan.Auth
         private static readonly Dictionary<SocialPlatform, string> _linkCodes = new Dictionary<SocialPlatform, string>
             {
                 { SocialPlatform.ODIN, ODIN },
-                { SocialPlatform.FB, "FB" },
-                { SocialPlatform.GC, "GC" },
-                { SocialPlatform.GGS, "GGS" },
+                { SocialPlatform.Facebook, "FB" },
+                { SocialPlatform.GameCenter, "GC" },
+                { SocialPlatform.Google, "GGS" },
                 { SocialPlatform.Apple, "Apple" },
             };
 

@@ -18,7 +18,7 @@ namespace Rambo.Auth
 
             switch (platform)
             {
-                case SocialPlatform.Device:
+                case SocialPlatform.ODIN:
                     localeKey = "social_device";
                     break;
                 case SocialPlatform.Facebook:
@@ -47,7 +47,7 @@ namespace Rambo.Auth
 
             switch (platform)
             {
-                case SocialPlatform.Device:
+                case SocialPlatform.ODIN:
                     localeKey = "choose_progress_continue_with_device";
                     break;
                 case SocialPlatform.Facebook:
@@ -77,7 +77,7 @@ namespace Rambo.Auth
             switch (platform)
             {
                 // Device has no reason text, so it keeps the empty key without a log entry.
-                case SocialPlatform.Device:
+                case SocialPlatform.ODIN:
                     break;
                 case SocialPlatform.Facebook:
                     localeKey = "connect_facebook_reason";

@@ -17,7 +17,7 @@ namespace Elravan.Auth
 
         public override SocialPlatform PrimaryPlatform
         {
-            get { return SocialPlatform.GooglePlayGames; }
+            get { return SocialPlatform.Google; }
         }
 
         public override List<SocialPlatform> SecondaryPlatforms

@@ -561,7 +561,7 @@ namespace Elravan.Social
 				}
 			}
 			
-			return new SocialUserData( SocialPlatform.FACEBOK, userId, userName, pictureUrl );
+			return new SocialUserData( SocialPlatform.Facebook, userId, userName, pictureUrl );
 		}
 		
 		private void InvokeLoginCallback()

@@ -206,7 +206,7 @@ namespace Elravan.Social
 				{
 					string id = res.id;
 					string name = res.userName;
-					users.Add( new SocialUserData( SocialPlatform.GOOGLE, id, name, null ) );
+					users.Add( new SocialUserData( SocialPlatform.Google, id, name, null ) );
 				}
 				FriendsData = users;
 			}

@@ -515,7 +515,7 @@ namespace Elravan.Social
             {
                 ResetAchievements(SocialPlatform.GameCenter);
                 ResetAchievements(SocialPlatform.Facebook);
-                ResetAchievements(SocialPlatform.GooglePlay);
+                ResetAchievements(SocialPlatform.Google);
                 ResetAchievements(SocialPlatform.Test);
             }
 

@@ -55,7 +55,7 @@ namespace Rambo.Gui.Controllers
             // current.
             _socialButtonsMap = new Dictionary<SocialPlatform, Button>
             {
-                {SocialPlatform.GooglePlayServices, _ggsSquareButton},
+                {SocialPlatform.Google, _ggsSquareButton},
                 {SocialPlatform.GameCenter, _gcSquareButton},
                 {SocialPlatform.Apple, _appleSquareButton}
             };
@@ -229,17 +229,17 @@ namespace Rambo.Gui.Controllers
         {
             // The first tap only starts an interactive login; once logged in, a later tap opens
             // the achievements UI.
-            if (!SocialManager.Instance.IsLoggedIn(SocialPlatform.GooglePlayServices))
+            if (!SocialManager.Instance.IsLoggedIn(SocialPlatform.Google))
             {
-                SocialManager.Instance.Login(SocialPlatform.GooglePlayServices, interactive: true);
+                SocialManager.Instance.Login(SocialPlatform.Google, interactive: true);
             }
             else
             {
                 // Captured before opening the UI; the callback acts only if the user was logged in
                 // at that moment.
-                _googleLoginState = SocialManager.Instance.IsLoggedIn(SocialPlatform.GooglePlayServices);
+                _googleLoginState = SocialManager.Instance.IsLoggedIn(SocialPlatform.Google);
                 SocialManager.Instance.ShowAchievementsUi(
-                    SocialPlatform.GooglePlayServices,
+                    SocialPlatform.Google,
                     onCompletion: () =>
                     {
                         if (!_googleLoginState.GetValueOrDefault(false)) return;
@@ -247,7 +247,7 @@ namespace Rambo.Gui.Controllers
                         // After the achievements UI closes, auto-login is marked cancelled and the
                         // button gray state is refreshed.
                         SocialManager.Instance
-                            .SetAutoLoginCancelled(SocialPlatform.GooglePlayServices, true);
+                            .SetAutoLoginCancelled(SocialPlatform.Google, true);
                         InitSocialButtons();
                     });
             }

@@ -59,12 +59,12 @@ namespace Rambo.Initialization.Tasks
 		private void OnAccountLinked(LinkData linkData)
 		{
 			// Only Facebook links are reported. An empty id is logged and not sent.
-			if (linkData.LinkCode != SocialPlatform.FACEBOOK)
+			if (linkData.LinkCode != SocialPlatform.Facebook)
 			{
 				return;
 			}
 
-			var fbAccountId = SocialManager.Instance.GetId(SocialPlatform.FACEBOOK);
+			var fbAccountId = SocialManager.Instance.GetId(SocialPlatform.Facebook);
 
 			if (string.IsNullOrEmpty(fbAccountId))
 			{

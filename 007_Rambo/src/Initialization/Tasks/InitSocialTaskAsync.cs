@@ -68,7 +68,7 @@ namespace Rambo.Initialization.Tasks
         private void OnFriendsInvited(SocialPlatform platform, object result)
         {
             // Only Facebook results with content are parsed.
-            if (platform != SocialPlatform.Fb || result == null)
+            if (platform != SocialPlatform.Facebook || result == null)
             {
                 return;
             }

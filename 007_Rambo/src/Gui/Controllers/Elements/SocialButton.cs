@@ -36,7 +36,7 @@ namespace Rambo.Gui.Controllers.Elements
         {
             // Only the Google Play button is greyed out when logged out; other platforms keep
             // their look.
-            if (platform == SocialPlatform.GooglePlay)
+            if (platform == SocialPlatform.Google)
             {
                 if (loggedIn)
                 {
