@@ -6,7 +6,8 @@ namespace Elravan.Network
     public enum RequestRetriesType
     {
         Default,
-        Quick
+        Quick,
+        COMMON
     }
 
     public interface IHttpRequestHelper

@@ -25,7 +25,7 @@ namespace Elravan.Server
                     try
                     {
                         // Result needs the loader, so this is valid only after a response.
-                        _infos = Result.Error == RequestError.None
+                        _infos = Result.Error == ServerError.None
                              ? JsonReader.Deserialize<Dictionary<string, Dictionary<string, string>>>(_loader.RawData)
                              : new Dictionary<string, Dictionary<string, string>>();
                     }
