@@ -23,7 +23,7 @@ namespace evtedor {
 		/// The order is oldSkill, rareHeroDef, heroLevel, heroFuse. Keep it identical in
 		/// GetHashCode and toString.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.oldSkill, this.rareHeroDef, this.heroLevel, this.heroFuse});
 		}
 		

@@ -17,7 +17,7 @@ namespace evtedor {
 		/// defId comes before saleGroup here and in every other method. Swapping the order in only
 		/// one method would make hashes and printed output disagree.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.defId, this.saleGroup});
 		}
 		

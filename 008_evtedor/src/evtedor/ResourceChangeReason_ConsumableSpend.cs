@@ -13,7 +13,7 @@ namespace evtedor {
 		/// <summary>
 		/// Only materialId is recorded.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.materialId});
 		}
 		

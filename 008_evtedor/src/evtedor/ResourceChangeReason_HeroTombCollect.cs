@@ -14,7 +14,7 @@ namespace evtedor {
 		/// <summary>
 		/// fuse is boxed into the object array.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.fuse});
 		}
 		

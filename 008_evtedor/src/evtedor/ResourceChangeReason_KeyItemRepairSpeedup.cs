@@ -14,7 +14,7 @@ namespace evtedor {
 		/// <summary>
 		/// Keep this order in step with GetHashCode, Equals and toString.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.cellId});
 		}
 		

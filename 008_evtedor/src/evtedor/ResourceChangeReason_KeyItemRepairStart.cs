@@ -15,7 +15,7 @@ namespace evtedor {
 		/// Returns the parameters in constructor order. GetHashCode, Equals and toString list the
 		/// same fields in the same order.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.cellId});
 		}
 		

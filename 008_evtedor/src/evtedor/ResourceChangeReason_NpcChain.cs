@@ -40,7 +40,7 @@ namespace evtedor {
 		/// GetHashCode, Equals and toString repeat it exactly, so adding a field means updating all
 		/// four places.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.subType, this.value, this.eventId, this.score, this.stage, this.difficulty, this.questId, this.groupId});
 		}
 		

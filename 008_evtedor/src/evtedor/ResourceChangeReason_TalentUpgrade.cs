@@ -20,7 +20,7 @@ namespace evtedor {
 		/// <summary>
 		/// The order is id, oldLevel, newLvl. Keep it identical in GetHashCode and toString.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.id, this.oldLevel, this.newLvl});
 		}
 		

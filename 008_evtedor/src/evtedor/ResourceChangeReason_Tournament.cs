@@ -16,7 +16,7 @@ namespace evtedor {
 		/// <summary>
 		/// league comes before position. Keep that order in every method.
 		/// </summary>
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.league, this.position});
 		}
 		

@@ -1,6 +1,6 @@
 using haxe.lang;
 using haxe.root;
-using haxe.root._DynamicObject;
+using static haxe.root._DynamicObject;
 using rambo.core;
 using evtedor.modules.heroes;
 using evtedor.utils;

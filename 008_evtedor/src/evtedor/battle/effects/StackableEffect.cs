@@ -69,7 +69,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly int chance;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.chance});
 		}
 		
@@ -127,7 +127,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly bool freeze;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.percent, this.freeze});
 		}
 		
@@ -181,7 +181,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly int percent;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.percent});
 		}
 		
@@ -228,7 +228,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly int percent;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.percent});
 		}
 		
@@ -276,7 +276,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly int percent;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.percent});
 		}
 		
@@ -323,7 +323,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly int percent;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.percent});
 		}
 		
@@ -370,7 +370,7 @@ namespace evtedor.battle.effects {
 		
 		public readonly int percent;
 		
-		public override global::haxe.root.Array<object> getParams() {
+		public override global::haxe.root.Array getParams() {
 			return new global::haxe.root.Array<object>(new object[]{this.percent});
 		}
 		

@@ -55,7 +55,7 @@ namespace evtedor.modules.activated{
 				#line 28 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				// This covers every available HeroRent feature, inactive ones included, so their
 				// heroes can be made unavailable.
-				global::haxe.root.Array<object> featuredIds = this.activatedFeaturesModule.getAllAvailableFeatureWithType("HeroRent");
+				global::haxe.root.Array featuredIds = this.activatedFeaturesModule.getAllAvailableFeatureWithType("HeroRent");
 				{
 					int index = 0;
 					#line 29 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -136,7 +136,7 @@ namespace evtedor.modules.activated{
 		public virtual void addHeroes(double time) {
 			unchecked {
 				#line 57 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-				global::haxe.root.Array<object> activeFeaturesIds = this.activatedFeaturesModule.getAllActiveFeaturesWithType("HeroRent", time);
+				global::haxe.root.Array activeFeaturesIds = this.activatedFeaturesModule.getAllActiveFeaturesWithType("HeroRent", time);
 				#line 58 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				// The seed starts from the call time, so the same time gives the same seeds.
 				double randomSeed = time;
@@ -167,7 +167,7 @@ namespace evtedor.modules.activated{
 		public virtual double addFeatureHeroes(string featureId, double time, double randomSeed) {
 			unchecked {
 				#line 68 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-				global::haxe.root.Array<object> featureActivationHistory = this.activatedFeaturesModule.getFeatureActivationHistory(featureId);
+				global::haxe.root.Array featureActivationHistory = this.activatedFeaturesModule.getFeatureActivationHistory(featureId);
 				#line 34 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				object featureData = this.defs._get(new global::haxe.root.Array<object>(new object[]{"activatedFeatures", "features", featureId}));
 				if (( featureData == null )) {
@@ -227,7 +227,7 @@ namespace evtedor.modules.activated{
 		/// period counts at the rate set for the hero in the tier that was recorded when that
 		/// period began. Periods whose tier does not list the hero add nothing.
 		/// </summary>
-		public virtual double calculateInitialTimePassed(string heroDefId, double time, global::haxe.root.Array<object> featureActivationHistory, object featureDef) {
+		public virtual double calculateInitialTimePassed(string heroDefId, double time, global::haxe.root.Array featureActivationHistory, object featureDef) {
 			unchecked {
 				#line 95 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				double totalTimePassed = 0;
@@ -536,7 +536,7 @@ namespace evtedor.modules.activated{
 					
 					case 1730360507:
 					{
-						return this.calculateInitialTimePassed(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toDouble(dynargs[1]), ((global::haxe.root.Array<object>) (dynargs[2]) ), dynargs[3]);
+						return this.calculateInitialTimePassed(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toDouble(dynargs[1]), ((global::haxe.root.Array) (dynargs[2]) ), dynargs[3]);
 					}
 					
 					

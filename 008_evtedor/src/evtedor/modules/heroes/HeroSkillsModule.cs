@@ -218,7 +218,7 @@ namespace evtedor.modules.heroes
 			global::haxe.root.Array levelWeights = ((global::haxe.root.Array) (this.context.defs._get(new global::haxe.root.Array(new object[]{"skillSlotsSettings", "hqLevelWeights"}))) );
 			// Weights are copied so the filters work on a local list and the defs array stays
 			// untouched.
-			global::haxe.root.Array levelWeightsCopy = new global::haxe.root.Array(new object[]{});
+			global::haxe.root.Array<object> levelWeightsCopy = new global::haxe.root.Array<object>(new object[]{});
 			{
 				int i = 0;
 				while (( i < levelWeights.length ))
@@ -1900,7 +1900,7 @@ namespace evtedor.modules.heroes
 		/// </summary>
 		public override object __hx_invoke1_o(double weightFloat, object weightedItem)
 		{
-			return ((int) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(weightedItem, "weight", 1882969733, true))) );
+			return ((int) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(weightedItem, "weight", 27685240, true))) );
 		}
 		
 		

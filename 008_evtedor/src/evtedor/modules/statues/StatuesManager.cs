@@ -42,7 +42,7 @@ namespace evtedor.modules.statues {
         public virtual void removeStatue(string statueMapItemDefId, double time){
             this.storage._delete(new Array<object>(new object[]{"self", "statues", statueMapItemDefId}));
 
-            Array<object> movedHeroes = this.heroes.moveRedundantHeroesToStorage(time, null);
+            haxe.root.Array movedHeroes = this.heroes.moveRedundantHeroesToStorage(time, null);
 
             // The client is notified only when heroes were actually moved; the reason text comes
             // from the defs locales.

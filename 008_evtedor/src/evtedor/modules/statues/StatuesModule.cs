@@ -55,7 +55,7 @@ namespace evtedor.modules.statues {
         }
 
         public virtual void tryRemoveOldStatue(string type){
-            Array<object> itemIds = this.mapStorage.getMapItemsByType(type);
+            haxe.root.Array itemIds = this.mapStorage.getMapItemsByType(type);
 
             int _g = 0;
             while(_g < itemIds.length){

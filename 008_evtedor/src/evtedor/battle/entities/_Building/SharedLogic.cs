@@ -1589,9 +1589,9 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 					// One entry is made per map key. The map values are converted to ints as
 					// power.
 					object __temp_iterator26 = stats.keys();
-					while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(__temp_iterator26, "hasNext", 407283053, default(global::haxe.root.Array<object>))))
+					while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(__temp_iterator26, "hasNext", 407283053, null)))
 					{
-						string stat = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(__temp_iterator26, "next", 1224901875, default(global::haxe.root.Array<object>)));
+						string stat = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(__temp_iterator26, "next", 1224901875, null));
 						__hx_this.statsWithPower.push(((object) (new global::evtedor.battle.entities.objects.afterHitProcessors.StatWithPower(stat, global::haxe.lang.Runtime.toInt(stats.get(stat)))) ));
 					}
 					

@@ -47,7 +47,7 @@ namespace evtedor.modules.heroskills.sessiondrop
 			// isSkillDropped first when a repeat is possible.
 			if (this.isSkillDropped(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(skill, "skillId", 857480140, true)), ((int) (global::haxe.lang.Runtime.getField_f(skill, "level", 1919096196, true)) ))) {
 				string skillId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(skill, "skillId", 857480140, true));
-				global::haxe.lang.HaxeException error = global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Этот скилл уже помечен как выброшенный: ", skillId));
+				global::System.Exception error = global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Этот скилл уже помечен как выброшенный: ", skillId));
 				throw error;
 			}
 			copy.push(((object) (skill) ));

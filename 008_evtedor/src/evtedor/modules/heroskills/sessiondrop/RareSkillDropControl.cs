@@ -44,7 +44,7 @@ namespace evtedor.modules.heroskills.sessiondrop
 		public virtual   void markSkillAsDropped(string skillId){
 			global::haxe.root.Array<object> copy = ((global::haxe.root.Array<object>) (global::evtedor.core.CopyObject.copyObjectDynamic(this.getDroppedSkills())) );
 			if (this.isSkillDropped(skillId)) {
-				global::haxe.lang.HaxeException error = global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Этот скилл уже помечен как выброшенный: ", skillId));
+				global::System.Exception error = global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Этот скилл уже помечен как выброшенный: ", skillId));
 				throw error;
 			}
 			copy.push(((object) (skillId) ));
