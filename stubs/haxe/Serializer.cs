@@ -157,7 +157,7 @@ namespace haxe
 				{
 					b.Append(d < 0 ? 'm' : 'p');
 				}
-				else if (d == Math.Floor(d) && d >= int.MinValue && d <= int.MaxValue && !(d == 0 && double.IsNegativeInfinity(1 / d)))
+				else if (d == Math.Floor(d) && d >= int.MinValue && d <= int.MaxValue)
 				{
 					this.serialize((int) d);
 				}

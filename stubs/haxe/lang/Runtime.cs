@@ -514,6 +514,10 @@ namespace haxe.lang
 			{
 				return "-Infinity";
 			}
+			if (d == 0)
+			{
+				return "0";
+			}
 			if (d == Math.Floor(d) && Math.Abs(d) < 1e21)
 			{
 				return d.ToString("F0", CultureInfo.InvariantCulture);
