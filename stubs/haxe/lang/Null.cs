@@ -12,15 +12,5 @@ namespace haxe.lang
 			this.value = value;
 			this.hasValue = hasValue;
 		}
-
-		public static implicit operator Null<T>(T value)
-		{
-			return new Null<T>(value, true);
-		}
-
-		public object toDynamic()
-		{
-			return this.hasValue ? (object) this.value : null;
-		}
 	}
 }
