@@ -378,7 +378,7 @@ namespace evtedor
 			{
 				return null;
 			}
-			object rewardCopy = global::elravan.core.CopyObject.copyObjectDynamic(battleReward);
+			object rewardCopy = global::evtedor.core.CopyObject.copyObjectDynamic(battleReward);
 			if (global::haxe.root.Reflect.hasField(rewardCopy, "resources"))
 			{
 				global::evtedor.modules.BattleModule battle = this.context.modules.battle;

@@ -5,7 +5,7 @@ namespace evtedor {
 		/// <summary>
 		/// Detaches a hero from whatever it was placed on once the server confirms the removal.
 		/// </summary>
-		public class RemoveHeroFromCarrierServiceHandler : haxe.lang.HxObject, elravan.core.IServiceHandler {
+		public class RemoveHeroFromCarrierServiceHandler : haxe.lang.HxObject, evtedor.services.IServiceHandler {
 			
 			/// <summary>
 			/// Haxe construction path that skips the real constructor body; context stays null

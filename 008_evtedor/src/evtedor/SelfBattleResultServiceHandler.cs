@@ -6,7 +6,7 @@ namespace evtedor {
 		/// Records the server's battle id for the player's own battle and, where asked, forwards
 		/// the report to the clan.
 		/// </summary>
-		public class SelfBattleResultServiceHandler : haxe.lang.HxObject, elravan.core.IServiceHandler {
+		public class SelfBattleResultServiceHandler : haxe.lang.HxObject, evtedor.services.IServiceHandler {
 			
 			public SelfBattleResultServiceHandler(haxe.lang.EmptyObject empty) {
 			}
@@ -52,10 +52,10 @@ namespace evtedor {
 								
 								// A copy is sent so that later edits to the stored report cannot
 								// change the queued command arguments.
-								global::haxe.root.Array<object> commandArgs = new global::haxe.root.Array<object>(new object[]{global::elravan.core.CopyObject.copyObjectDynamic(report)});
+								global::haxe.root.Array<object> commandArgs = new global::haxe.root.Array<object>(new object[]{global::evtedor.core.CopyObject.copyObjectDynamic(report)});
 								// The command is only queued here; it is sent later along with the
 								// other pending server changes.
-								_gthis.context.serverCommands.changes.push(global::elravan.core.Change.ExecuteServerCommand("clanWarBroadcastBattleReport", commandArgs));
+								_gthis.context.serverCommands.changes.push(global::evtedor.core.Change.ExecuteServerCommand("clanWarBroadcastBattleReport", commandArgs));
 							}
 							
 						}

@@ -8,7 +8,7 @@ namespace evtedor
 	/// Registers the handler for each server event name. The string keys must match the event names
 	/// the server sends.
 	/// </summary>
-	public class Services : global::elravan.core.Services
+	public class Services : global::evtedor.core.Services
 	{
 		/// <summary>
 		/// Empty-object constructor used by the Haxe runtime. It skips the setup, so context stays
@@ -32,7 +32,7 @@ namespace evtedor
 		public static void __hx_ctor_rambo_Services(evtedor.Services __hx_this, global::evtedor.Context context)
 		{
 			__hx_this.context = context;
-			global::elravan.core.Services.__hx_ctor_elravan_core_Services(__hx_this, context.storage);
+			global::evtedor.core.Services.__hx_ctor_elravan_core_Services(__hx_this, context.storage);
 		}
 
 

@@ -11,8 +11,8 @@ namespace evtedor {
 		public class StateProcessor {
 			
 			public StateProcessor() {
-				this.storage = new global::elravan.core.DataStorage();
-				this.defs = new global::elravan.core.DefStorage();
+				this.storage = new global::evtedor.core.DataStorage();
+				this.defs = new global::evtedor.core.DefStorage();
 				this.squads = new global::evtedor.tools.StateSquads(this.storage, this.defs);
 				// The map storage and layout manager share the same storage and defs instances, so
 				// edits made through any of them show up in getState.
@@ -108,14 +108,14 @@ namespace evtedor {
 			
 			
 			public virtual string getState() {
-				global::elravan.core.DataStorage dataStorage = this.storage;
+				global::evtedor.core.DataStorage dataStorage = this.storage;
 				// Throws if setState was never called.
 				if (dataStorage.data == null) {
 					throw haxe.lang.HaxeException.wrap("Clan data is not set");
 				}
 				
 				// Serializes a deep copy, so the printer never walks the live state.
-				return global::haxe.format.JsonPrinter.print(global::elravan.core.CopyObject.copyObjectDynamic(dataStorage.data), null, null);
+				return global::haxe.format.JsonPrinter.print(global::evtedor.core.CopyObject.copyObjectDynamic(dataStorage.data), null, null);
 			}
 			
 			
@@ -144,7 +144,7 @@ namespace evtedor {
 				if (globalMapCoords != null) {
 					// Edits are made on a copy and written back in one set, so storage sees a
 					// single change.
-					object map = global::elravan.core.CopyObject.copyObjectDynamic(globalMapCoords);
+					object map = global::evtedor.core.CopyObject.copyObjectDynamic(globalMapCoords);
 					global::haxe.root.Array<object> fields = global::haxe.root.Reflect.fields(map);
 					{
 						int index = 0;
@@ -174,9 +174,9 @@ namespace evtedor {
 				
 			}
 			
-			public global::elravan.core.DataStorage storage;
+			public global::evtedor.core.DataStorage storage;
 			
-			public global::elravan.core.DefStorage defs;
+			public global::evtedor.core.DefStorage defs;
 			
 			public MapStorage mapStorage;
 			

@@ -7,7 +7,7 @@ namespace evtedor {
 		/// </summary>
 		public class StateSquads {
 			
-			public StateSquads(global::elravan.core.DataStorage storage, global::elravan.core.DefStorage defs) {
+			public StateSquads(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs) {
 				this.storage = storage;
 				this.defs = defs;
 			}
@@ -45,7 +45,7 @@ namespace evtedor {
 			public virtual void setUnits(string squadId, string units, int count) {
 				// The squad is copied first, so the edit is stored by _set and the original object
 				// is not mutated in place.
-				object squad = global::elravan.core.CopyObject.copyObjectDynamic(this.getSquad(squadId));
+				object squad = global::evtedor.core.CopyObject.copyObjectDynamic(this.getSquad(squadId));
 				// Replaces all units with a single entry {units: count}; any other unit types are
 				// dropped.
 				global::haxe.lang.Runtime.setField(squad, "units", 652700015, new global::haxe.lang.DynamicObject(new int[]{1461859584}, new object[]{units}, new int[]{1248019663}, new double[]{((double) (count) )}));
@@ -94,9 +94,9 @@ namespace evtedor {
 				return global::haxe.root.Reflect.fields(this.defs._get(new global::haxe.root.Array<object>(new object[]{"units"})));
 			}
 			
-			public global::elravan.core.DataStorage storage;
+			public global::evtedor.core.DataStorage storage;
 			
-			public global::elravan.core.DefStorage defs;
+			public global::evtedor.core.DefStorage defs;
 			
 		}
 	}

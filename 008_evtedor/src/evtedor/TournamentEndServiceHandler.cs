@@ -5,7 +5,7 @@ namespace evtedor {
 		/// <summary>
 		/// Passes the server's tournament result on to the tournament module.
 		/// </summary>
-		public class TournamentEndServiceHandler : haxe.lang.HxObject, elravan.core.IServiceHandler {
+		public class TournamentEndServiceHandler : haxe.lang.HxObject, evtedor.services.IServiceHandler {
 			
 			public TournamentEndServiceHandler(haxe.lang.EmptyObject empty) {
 			}

@@ -5,7 +5,7 @@ namespace evtedor {
 		/// <summary>
 		/// Sets the current tournament from the server's start notice.
 		/// </summary>
-		public class TournamentStartServiceHandler : haxe.lang.HxObject, elravan.core.IServiceHandler {
+		public class TournamentStartServiceHandler : haxe.lang.HxObject, evtedor.services.IServiceHandler {
 			
 			public TournamentStartServiceHandler(haxe.lang.EmptyObject empty) {
 			}

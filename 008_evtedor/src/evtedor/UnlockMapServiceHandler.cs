@@ -6,7 +6,7 @@ namespace evtedor {
 		/// Handler with no context and no effect. It still implements IServiceHandler, so a result
 		/// of this kind can be dispatched without error.
 		/// </summary>
-		public class UnlockMapServiceHandler : haxe.lang.HxObject, elravan.core.IServiceHandler {
+		public class UnlockMapServiceHandler : haxe.lang.HxObject, evtedor.services.IServiceHandler {
 			
 			public UnlockMapServiceHandler(haxe.lang.EmptyObject empty) {
 			}

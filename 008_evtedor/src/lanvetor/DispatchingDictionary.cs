@@ -9,7 +9,7 @@ namespace lanvetor
 	/// Dictionary that applies path-based updates and raises change events. Stored values V are
 	/// cast to the event type VD through object, so V must be castable to VD.
 	/// </summary>
-	public class DispatchingDictionary<K, V, VD> : global::System.Collections.Generic.Dictionary<K, V>, global::lanvetor.IDispatcher
+	public class DispatchingDictionary<K, V, VD> : global::System.Collections.Generic.Dictionary<K, V>, global::lanvetor.rambo.gameData.IDispatcher
 	{
 		
 		public DispatchingDictionary(global::System.Func<string, K> convertKey,global::System.Func<object, V> convertValue, object src) : base()
@@ -47,7 +47,7 @@ namespace lanvetor
 			{
 				// A deeper path requires the existing child to implement IDispatcher. A missing
 				// key throws instead of creating the child.
-				return ((global::lanvetor.IDispatcher) ((object) (this[convertKey(key)]) )).Dispatch(path, value);
+				return ((global::lanvetor.rambo.gameData.IDispatcher) ((object) (this[convertKey(key)]) )).Dispatch(path, value);
 			}
 			
 			K key1 = convertKey(key);

@@ -33,7 +33,7 @@ namespace lanvetor {
 
 					// "newModifiers" is read without first checking hasField, so the constructor
 					// treats it as always present in the server state.
-					gthis._newModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f, g, global::haxe.lang.Runtime.getField(value, "newModifiers", 1955206332, true));
+					gthis._newModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f, g, global::haxe.lang.Runtime.getField(value, "newModifiers", 1955206332, true));
 					global::lanvetor.rambo.gameData.DuelClubOwnBaseBattleData gthis1 = this;
 					global::lanvetor.rambo.gameData.DuelClubOwnBaseBattleData_new_711__Fun_0 keyParser1;
 					if (global::lanvetor.rambo.gameData.DuelClubOwnBaseBattleData_new_711__Fun_0.__hx_current != null){
@@ -55,28 +55,28 @@ namespace lanvetor {
 					}
 					global::System.Func<object,string> f2 = new global::System.Func<object,string>(valueWriter1.Delegate);
 
-					gthis1._previousModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f1, f2, global::haxe.lang.Runtime.getField(value, "previousModifiers", 1614968325, true));
+					gthis1._previousModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f1, f2, global::haxe.lang.Runtime.getField(value, "previousModifiers", 1614968325, true));
 				}
-				public event global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string>> previousModifiersChanged;
-				public event global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string>> newModifiersChanged;
-				public global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> previousModifiers {
+				public event global::System.Action<global::lanvetor.DispatchingDictionary<int,string,string>> previousModifiersChanged;
+				public event global::System.Action<global::lanvetor.DispatchingDictionary<int,string,string>> newModifiersChanged;
+				public global::lanvetor.DispatchingDictionary<int, string, string> previousModifiers {
 					get {
 						return this._get_previousModifiers();
 					}
 				}
 				
-				public global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> newModifiers {
+				public global::lanvetor.DispatchingDictionary<int, string, string> newModifiers {
 					get {
 						return this._get_newModifiers();
 					}
 				}
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> _get_newModifiers() {
+				protected global::lanvetor.DispatchingDictionary<int, string, string> _get_newModifiers() {
 					return this._newModifiers;
 				}
 				
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> _get_previousModifiers() {
+				protected global::lanvetor.DispatchingDictionary<int, string, string> _get_previousModifiers() {
 					return this._previousModifiers;
 				}
 				
@@ -129,7 +129,7 @@ namespace lanvetor {
 									// The change event is raised only after the field is assigned,
 									// so a handler that reads the property sees the new
 									// dictionary.
-									gthis._newModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f, g, value);
+									gthis._newModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f, g, value);
 									if (this.newModifiersChanged != null) {
 										this.newModifiersChanged(this._newModifiers);
 									}
@@ -168,7 +168,7 @@ namespace lanvetor {
 									// Same rules as for newModifiers: the dictionary is rebuilt
 									// and the event is raised only when the path ends at this
 									// field.
-									gthis1._previousModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f1, f2, value);
+									gthis1._previousModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f1, f2, value);
 									if (this.previousModifiersChanged != null) {
 										this.previousModifiersChanged(this._previousModifiers);
 									}
@@ -193,9 +193,9 @@ namespace lanvetor {
 					}
 				}
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string> _newModifiers;
+				protected global::lanvetor.DispatchingDictionary<int,string,string> _newModifiers;
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string> _previousModifiers;
+				protected global::lanvetor.DispatchingDictionary<int,string,string> _previousModifiers;
 				
 				private static global::System.Collections.Generic.Dictionary<string, int> __hx_lookup;
 			}

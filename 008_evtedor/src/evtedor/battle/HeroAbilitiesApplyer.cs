@@ -26,7 +26,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 		/// List effects create their list lazily and append, so repeating an effect stacks it.
 		/// Armor and hit-heal percentages are added together.
 		/// </summary>
-		public static void applyAbilityEffectUnit(global::evtedor.battle.UnitStats unitStats, global::evtedor.battle.HeroAbilityEffect effect, int effectRange, global::evtedor.battle.HeroType heroType) {
+		public static void applyAbilityEffectUnit(global::evtedor.battle.UnitStats unitStats, global::evtedor.battle.HeroAbilityEffect effect, int effectRange, global::evtedor.battle._UnitStats.HeroType heroType) {
 			{
 				switch (effect._hx_index) {
 					case 0: {
@@ -136,7 +136,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 					// Cases 10 to 14 change battle-wide State and apply only to attacking heroes.
 					// A defender hero ignores them here.
 					case 10: {
-						if (( heroType == global::evtedor.battle.HeroType.Attacker )) {
+						if (( heroType == global::evtedor.battle._UnitStats.HeroType.Attacker )) {
 							{
 								global::evtedor.battle.State _g = global::evtedor.battle.State.instance;
 								{
@@ -152,7 +152,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 					
 					
 					case 11: {
-						if (( heroType == global::evtedor.battle.HeroType.Attacker )) {
+						if (( heroType == global::evtedor.battle._UnitStats.HeroType.Attacker )) {
 							{
 								global::evtedor.battle.State.instance.medkitArmor = ((int) (((int) ((global::evtedor.battle.State.instance.medkitArmor + ((global::evtedor.battle.HeroAbilityEffect_BoostMedkit) (effect) ).armor))) ) );
 							}
@@ -162,7 +162,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 					
 					
 					case 12: {
-						if (( heroType == global::evtedor.battle.HeroType.Attacker )) {
+						if (( heroType == global::evtedor.battle._UnitStats.HeroType.Attacker )) {
 							{
 								global::evtedor.battle.State.instance.freezeArmorReduction = ((int) (((int) ((global::evtedor.battle.State.instance.freezeArmorReduction + ((global::evtedor.battle.HeroAbilityEffect_BoostFreeze) (effect) ).armorReduction))) ) );
 							}
@@ -172,7 +172,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 					
 					
 					case 13: {
-						if (( heroType == global::evtedor.battle.HeroType.Attacker )) {
+						if (( heroType == global::evtedor.battle._UnitStats.HeroType.Attacker )) {
 							{
 								global::evtedor.battle.State.instance.paratroopsHealthBonusPercent = ((int) (((int) ((global::evtedor.battle.State.instance.paratroopsHealthBonusPercent + ((global::evtedor.battle.HeroAbilityEffect_BoostParatroops) (effect) ).healthBonusPercent))) ) );
 								global::evtedor.battle.State _g1 = global::evtedor.battle.State.instance;
@@ -192,7 +192,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 					// it.
 					case 14: {
 						int _g2 = ((global::evtedor.battle.HeroAbilityEffect_BoostEnrage) (effect) ).duration;
-						if (( heroType == global::evtedor.battle.HeroType.Attacker )) {
+						if (( heroType == global::evtedor.battle._UnitStats.HeroType.Attacker )) {
 							if (( global::evtedor.battle.State.instance.enrageBoost == default(object) )) {
 								global::evtedor.battle.State.instance.enrageBoost = new global::evtedor.battle.actions.EnrageBoost(((int) (_g2) ));
 							} else {
@@ -231,7 +231,7 @@ public class HeroAbilitiesApplyer : global::haxe.lang.HxObject {
 					// effect.
 					default: {
 						if (( heroType._hx_index == 1 )) {
-							global::evtedor.battle.HeroAbilitiesApplyer.applyAbilityEffectBuildingInRange(effect, effectRange, ((global::evtedor.battle.HeroType_Defender) (heroType) ).posX, ((global::evtedor.battle.HeroType_Defender) (heroType) ).posY);
+							global::evtedor.battle.HeroAbilitiesApplyer.applyAbilityEffectBuildingInRange(effect, effectRange, ((global::evtedor.battle._UnitStats.HeroType_Defender) (heroType) ).posX, ((global::evtedor.battle._UnitStats.HeroType_Defender) (heroType) ).posY);
 						}
 						break;
 					}

@@ -251,7 +251,7 @@ namespace evtedor.battle {
 			__hx_this.speed = 0;
 			__hx_this.cellSize = 0;
 			__hx_this.deployCost = 0;
-			global::evtedor.battle.EntityDef.__hx_ctor_rambo_battle_EntityDef(__hx_this);
+			global::evtedor.battle.EntityDef.__hx_ctor_evtedor_battle_EntityDef(__hx_this);
 		}
 		
 		

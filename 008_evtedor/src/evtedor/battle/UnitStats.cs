@@ -237,7 +237,7 @@ namespace evtedor.battle{
 				this.shotDelay = this.def.shotDelay;
 				this.period = this.def.period;
 				this.burstReload = this.def.burstReload;
-				this.initAbilities(state.abilityEffects, state.effectRange, global::evtedor.battle.HeroType.Defender(posX, posY));
+				this.initAbilities(state.abilityEffects, state.effectRange, global::evtedor.battle._UnitStats.HeroType.Defender(posX, posY));
 			}
 		}
 		
@@ -262,7 +262,7 @@ namespace evtedor.battle{
 				
 			}
 			
-			this.initAbilities(state.abilityEffects, state.effectRange, global::evtedor.battle.HeroType.Attacker);
+			this.initAbilities(state.abilityEffects, state.effectRange, global::evtedor.battle._UnitStats.HeroType.Attacker);
 		}
 		
 		
@@ -271,7 +271,7 @@ namespace evtedor.battle{
 		/// from the definitions produces a null effect passed on unchecked, and a null array
 		/// throws.
 		/// </summary>
-		public virtual void initAbilities(global::haxe.root.Array abilityEffects, int effectRange, global::evtedor.battle.HeroType type){
+		public virtual void initAbilities(global::haxe.root.Array abilityEffects, int effectRange, global::evtedor.battle._UnitStats.HeroType type){
 			{
 				int _g = 0;
 				int _g1 = abilityEffects.length;
@@ -312,7 +312,7 @@ namespace evtedor.battle{
 			if (( this.def.abilityEffects != null )) {
 				// Units apply their own abilities with range 0 and the Attacker type, whichever
 				// side they are on.
-				this.initAbilities(this.def.abilityEffects, 0, global::evtedor.battle.HeroType.Attacker);
+				this.initAbilities(this.def.abilityEffects, 0, global::evtedor.battle._UnitStats.HeroType.Attacker);
 			}
 			
 		}
@@ -1208,7 +1208,7 @@ namespace evtedor.battle{
 					
 					case 1286641496:
 					{
-						this.initAbilities(((global::haxe.root.Array) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.battle.HeroType) (dynargs[2]) ));
+						this.initAbilities(((global::haxe.root.Array) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.battle._UnitStats.HeroType) (dynargs[2]) ));
 						break;
 					}
 

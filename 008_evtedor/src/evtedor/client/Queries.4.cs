@@ -287,7 +287,7 @@ namespace evtedor.client
 				activityState = new haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations}, new int[]{99632527}, new double[]{defStartTime});
 			}
 			
-			double activityStartTime = evtedor.client.ActivityTools.getStartTime(activityState);
+			double activityStartTime = evtedor.ActivityTools.getStartTime(activityState);
 			// Defaults to zero; every path below overwrites it, either with a stage start or with
 			// the activity start.
 			double matchmakingStartTime = 0.0;
@@ -366,7 +366,7 @@ namespace evtedor.client
 				
 				// Stage start time comes from ActivityTools using the same stored-or-derived
 				// activity state as above.
-				matchmakingStartTime = evtedor.client.ActivityTools.getStageStartTime(activityState1, stageIndex);
+				matchmakingStartTime = evtedor.ActivityTools.getStageStartTime(activityState1, stageIndex);
 			}
 			else
 			{
@@ -500,7 +500,7 @@ namespace evtedor.client
 			// Returns true when saved state and the computed phase agree: an active activity
 			// should have saved state and an inactive one should not. Active without saved state,
 			// or saved state while inactive, returns false.
-			if (evtedor.client.ActivityTools.isActive(activityState, time))
+			if (evtedor.ActivityTools.isActive(activityState, time))
 			{
 				return isStored;
 			}
@@ -568,7 +568,7 @@ namespace evtedor.client
 				activityState = new haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations}, new int[]{99632527}, new double[]{defStartTime});
 			}
 			
-			return global::evtedor.client.ActivityTools.isExpected(activityState, time);
+			return global::evtedor.ActivityTools.isExpected(activityState, time);
 		}
 		
 		
@@ -630,7 +630,7 @@ namespace evtedor.client
 				activityState = new haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations}, new int[]{99632527}, new double[]{defStartTime});
 			}
 			
-			return global::evtedor.client.ActivityTools.isActive(activityState, time);
+			return global::evtedor.ActivityTools.isActive(activityState, time);
 		}
 		
 		
@@ -692,7 +692,7 @@ namespace evtedor.client
 				activityState = new haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations}, new int[]{99632527}, new double[]{defStartTime});
 			}
 			
-			return global::evtedor.client.ActivityTools.isPassed(activityState, time);
+			return global::evtedor.ActivityTools.isPassed(activityState, time);
 		}
 		
 	}

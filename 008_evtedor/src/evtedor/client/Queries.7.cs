@@ -23,7 +23,7 @@ namespace evtedor.client {
 		public virtual object getNpcChainTroopHireCost (string eventId, object buffer) {
 			// The raw buffer is wrapped in a TroopBuffer so the npcChain module can price it. The
 			// result is only a calculation over that buffer.
-			global::evtedor.client.TroopBuffer testBuffer = new global::evtedor.client.TroopBuffer(buffer);
+			global::evtedor.TroopBuffer testBuffer = new global::evtedor.TroopBuffer(buffer);
 			return this.context.modules.npcChain.calculateTroopRecruit(eventId, testBuffer);
 		}
 		

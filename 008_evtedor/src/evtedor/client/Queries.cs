@@ -4,12 +4,12 @@ using haxe.root;
 
 
 namespace evtedor.client{
-	public class Queries {
+	public partial class Queries {
 		/// <summary>
 		/// Caches module query objects once. A module swapped in the context later is not seen
 		/// through these fields.
 		/// </summary>
-		public Queries(global::evtedor.client.Context context) {
+		public Queries(global::evtedor.Context context) {
 			this.context = context;
 			this.mapLayout = context.modules.mapLayouts.mapLayoutQuerires;
 			this.npcChain = context.modules.npcChain.queries;
@@ -160,7 +160,7 @@ namespace evtedor.client{
 		public virtual string getTimeZone() {
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object currentOffset = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"tzOffset", 1357535673, true)):((default(object))));
-			return global::evtedor.client.Utils.formatTimeZone(((currentOffset != default(object))?(global::haxe.lang.Runtime.toDouble(currentOffset)):(0.0)));
+			return global::evtedor.Utils.formatTimeZone(((currentOffset != default(object))?(global::haxe.lang.Runtime.toDouble(currentOffset)):(0.0)));
 		}
 		
 		
@@ -293,7 +293,7 @@ namespace evtedor.client{
 			object cost = global::haxe.lang.Runtime.getField(recruitment, @"cost", 1103412813, true);
 			object refund = global::haxe.lang.Runtime.getField(recruitment, @"refund", 2146215032, true);
 			if (( refund != default(object) )) {
-				cost = global::evtedor.client.ResourceTools.sub(cost, refund);
+				cost = global::evtedor.ResourceTools.sub(cost, refund);
 			}
 			int count = ((int) (global::haxe.lang.Runtime.getField_f(recruitment, @"count", 1248019663, true)) );
 			object retVal = new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
@@ -336,7 +336,7 @@ namespace evtedor.client{
 			object cost = global::haxe.lang.Runtime.getField(playerRecruit, @"cost", 1103412813, true);
 			object refund = global::haxe.lang.Runtime.getField(playerRecruit, @"refund", 2146215032, true);
 			if (( refund != default(object) )) {
-				cost = global::evtedor.client.ResourceTools.sub(cost, refund);
+				cost = global::evtedor.ResourceTools.sub(cost, refund);
 			}
 			return cost;
 		}
@@ -462,7 +462,7 @@ namespace evtedor.client{
 			if (( def == default(object) )) {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:318: characters 23-61)") ));
 			}
-			object cost = global::evtedor.client.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(def, @"levels", 609205871, true)) ).__get(this.context.modules.research.queries.getUnitLevel(unitId)), @"buyCost", 185780403, true), count);
+			object cost = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(def, @"levels", 609205871, true)) ).__get(this.context.modules.research.queries.getUnitLevel(unitId)), @"buyCost", 185780403, true), count);
 			object retVal = new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
 			return retVal;
 		}
@@ -798,7 +798,7 @@ namespace evtedor.client{
 		}
 		
 		
-		public global::evtedor.client.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.maplayouts.MapLayoutQuerires mapLayout;
 		

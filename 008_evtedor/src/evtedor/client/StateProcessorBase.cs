@@ -11,7 +11,7 @@ namespace evtedor.client {
 			this.storage.validateStorageModification = false;
 			this.defs = new global::evtedor.core.DefStorage();
 			// The map storage is built over the storage and defs that exist at construction time.
-			this.mapStorage = new global::evtedor.client.TestMapStorage(((global::evtedor.core.GenericDataStorage) (this.storage) ), this.defs);
+			this.mapStorage = new global::evtedor.TestMapStorage(((global::evtedor.core.GenericDataStorage) (this.storage) ), this.defs);
 		}
 		
 		
@@ -19,7 +19,7 @@ namespace evtedor.client {
 		
 		public global::evtedor.core.DefStorage defs;
 		
-		public global::evtedor.client.MapStorage mapStorage;
+		public global::evtedor.MapStorage mapStorage;
 		
 		public global::evtedor.client.ClanStateProcessor clanProcessor;
 		

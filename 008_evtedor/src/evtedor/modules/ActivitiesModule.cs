@@ -134,7 +134,7 @@ namespace evtedor.modules {
 				// When the computed state already matches the stored state, nothing is changed and
 				// listeners are only notified. Only a mismatch reaches Activity.update, which
 				// throws if called without one.
-				if (((global::evtedor.modules.ActivityTools.isActive(def, time)) == (last))) {
+				if (((global::evtedor.ActivityTools.isActive(def, time)) == (last))) {
 					global::haxe.ds._List.ListNode x = this.listeners.h;
 					while (( x != null )) {
 						global::evtedor.modules.IActivityListener item = ((global::evtedor.modules.IActivityListener) (x.item) );
@@ -379,7 +379,7 @@ namespace evtedor.modules {
 				global::haxe.root.Array s = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(obj1, "stageDurations", 957253633, true)) );
 				def = new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{s}, new int[]{99632527}, new double[]{variant1});
 			}
-			if (((global::evtedor.modules.ActivityTools.isActive(def, time)) == (last))) {
+			if (((global::evtedor.ActivityTools.isActive(def, time)) == (last))) {
 				throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("For activity ", this.activityId), " update is not required!"));
 			}
 			object selfData2 = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
@@ -388,7 +388,7 @@ namespace evtedor.modules {
 			if (( last3 != null )) {
 				// A stored run still active here means the mismatch came from the defs side. The
 				// stored run is kept as it is.
-				if (!(global::evtedor.modules.ActivityTools.isActive(last3, time))) {
+				if (!(global::evtedor.ActivityTools.isActive(last3, time))) {
 					_gthis.storage._delete(new global::haxe.root.Array(new object[]{"self", "activities", _gthis.activityId}));
 					removeActivity.__hx_invoke0_o();
 				}
@@ -577,7 +577,7 @@ namespace evtedor.modules {
 			object def = null;
 			global::haxe.root.Array s = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(obj1, "stageDurations", 957253633, true)) );
 			def = new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{s}, new int[]{99632527}, new double[]{variant1});
-			if (global::evtedor.modules.ActivityTools.isActive(def, this.time)) {
+			if (global::evtedor.ActivityTools.isActive(def, this.time)) {
 				this._gthis.storage._set(new global::haxe.root.Array(new object[]{"self", "activities", this._gthis.activityId}), def);
 			}
 			return null;

@@ -7,7 +7,7 @@ namespace evtedor.modules
 	/// storage. The week cycle and activity definitions come from defs. All times are doubles, and
 	/// 6.048E+8 is the length of one week on that same scale.
 	/// </summary>
-	public class ActivitiesScheduler : global::haxe.lang.HxObject, global::evtedor.core.events.IActivityListener
+	public class ActivitiesScheduler : global::haxe.lang.HxObject, global::evtedor.modules.IActivityListener
 	{
 		
 		public ActivitiesScheduler(global::haxe.lang.EmptyObject empty)

@@ -1,7 +1,7 @@
 using haxe.lang;
 using haxe.root;
 using haxe.root._DynamicObject;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.heroes;
 using evtedor.utils;
 

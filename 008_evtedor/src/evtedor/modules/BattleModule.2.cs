@@ -1,6 +1,4 @@
 using haxe.root;
-using unit_tests;
-
 namespace evtedor.modules {
 	public class BattleModule_trySetConsumablesRewardFromTable_1263__Fun : haxe.lang.Function {
 		public static BattleModule_trySetConsumablesRewardFromTable_1263__Fun __hx_current;

@@ -14,7 +14,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public BattleModule(haxe.lang.EmptyObject empty) {
 		}
-		public BattleModule(evtedor.modules.Context context, evtedor.modules.RewardPacksModule rewardPacks) {
+		public BattleModule(evtedor.Context context, evtedor.modules.RewardPacksModule rewardPacks) {
 			unchecked {
 				evtedor.modules.BattleModule.__hx_ctor_rambo_modules_BattleModule(this, context, rewardPacks);
 			}
@@ -22,7 +22,7 @@ namespace evtedor.modules {
 		/// <summary>
 		/// Every instance built by the main constructor gets its own BattleResultChangeHandler.
 		/// </summary>
-		protected static void __hx_ctor_rambo_modules_BattleModule(evtedor.modules.BattleModule instance, evtedor.modules.Context context, evtedor.modules.RewardPacksModule rewardPacks) {
+		protected static void __hx_ctor_rambo_modules_BattleModule(evtedor.modules.BattleModule instance, evtedor.Context context, evtedor.modules.RewardPacksModule rewardPacks) {
 			unchecked {
 				instance.context = context;
 				instance.rewardPacks = rewardPacks;
@@ -178,7 +178,7 @@ namespace evtedor.modules {
 				// informersEvent.saveDamage is on) is replayed into the initial state. Without
 				// that flag an empty record is used and the base starts at full strength.
 				if (haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(cellDef, "type", 1292432058, true)) == "informersBase") {
-					evtedor.modules.Context ctx = this.context;
+					evtedor.Context ctx = this.context;
 					object savedDamage = null;
 					if (haxe.lang.Runtime.toBool(this.context.defs._get(new haxe.root.Array(new object[]{"informersEvent", "saveDamage"})))) {
 						object damageSelf = haxe.lang.Runtime.getField(ctx.storage.data, "self", 1280347020, true);
@@ -271,7 +271,7 @@ namespace evtedor.modules {
 					state = preload;
 				}
 				else {
-					evtedor.modules.Context ctx = this.context;
+					evtedor.Context ctx = this.context;
 					object itemsMap = haxe.lang.Runtime.getField(ctx.storage.data, "map", 5442204, true);
 					object items = (itemsMap != null) ? haxe.lang.Runtime.getField(itemsMap, "items", 1108126720, true) : null;
 					if (items == null) {
@@ -290,7 +290,7 @@ namespace evtedor.modules {
 				}
 				// Defs are built the same way for every cell type and include the requested
 				// modifiers.
-				evtedor.modules.Context defsContext = this.context;
+				evtedor.Context defsContext = this.context;
 				object defsMap = haxe.lang.Runtime.getField(defsContext.storage.data, "map", 5442204, true);
 				object defsItems = (defsMap != null) ? haxe.lang.Runtime.getField(defsMap, "items", 1108126720, true) : null;
 				if (defsItems == null) {
@@ -325,7 +325,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public virtual void startOwnBaseDuelClubBattle(double time, haxe.root.Array modifiers, object battleData, string locationId) {
 			unchecked {
-				evtedor.modules.Context context = this.context;
+				evtedor.Context context = this.context;
 				object defsMap = haxe.lang.Runtime.getField(context.storage.data, "map", 5442204, true);
 				object mapItems = (defsMap != null) ? haxe.lang.Runtime.getField(defsMap, "items", 1108126720, true) : null;
 				if (mapItems == null) {
@@ -344,7 +344,7 @@ namespace evtedor.modules {
 					throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/BattleConverter.hx:34: characters 126-165)");
 				}
 				evtedor.battle.Defs defs = BattleConverter.doConvertDefs(context, time, mapItems, actions, units, unitFunc, locationId, squads, modifiers);
-				evtedor.modules.Context stateContext = this.context;
+				evtedor.Context stateContext = this.context;
 				object stateMap = haxe.lang.Runtime.getField(stateContext.storage.data, "map", 5442204, true);
 				object stateItems = (stateMap != null) ? haxe.lang.Runtime.getField(stateMap, "items", 1108126720, true) : null;
 				if (stateItems == null) {
@@ -394,7 +394,7 @@ namespace evtedor.modules {
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("id карты на которую игрок пытается напасть не соответствует id карты из репорта: ", mapId), " != "), haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(battleReport, "aggressorMapId", 796387232, true))));
 				}
 				string target = this.context.modules.map.getLocationId(null);
-				evtedor.modules.Context context = this.context;
+				evtedor.Context context = this.context;
 				object defsMap = haxe.lang.Runtime.getField(context.storage.data, "map", 5442204, true);
 				object mapItems = (defsMap != null) ? haxe.lang.Runtime.getField(defsMap, "items", 1108126720, true) : null;
 				if (mapItems == null) {
@@ -413,7 +413,7 @@ namespace evtedor.modules {
 					throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/BattleConverter.hx:34: characters 126-165)");
 				}
 				evtedor.battle.Defs defs = BattleConverter.doConvertDefs(context, time, mapItems, actions, units, unitFunc, target, squads, new haxe.root.Array(new object[]{}));
-				evtedor.modules.Context stateContext = this.context;
+				evtedor.Context stateContext = this.context;
 				haxe.root.Array modifiers = new haxe.root.Array(new object[]{});
 				object stateMap = haxe.lang.Runtime.getField(stateContext.storage.data, "map", 5442204, true);
 				object stateItems = (stateMap != null) ? haxe.lang.Runtime.getField(stateMap, "items", 1108126720, true) : null;
@@ -476,7 +476,7 @@ namespace evtedor.modules {
 						}
 						this.spendMoneyForStartBattle(spendReal);
 						this.context.modules.tutorial.battleStart();
-						evtedor.modules.Context context = this.context;
+						evtedor.Context context = this.context;
 						string target = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(pending, "currentMap", 1194184675, true), "location", 1699114549, true));
 						object defsMap = haxe.lang.Runtime.getField(context.storage.data, "map", 5442204, true);
 						object mapItems = (defsMap != null) ? haxe.lang.Runtime.getField(defsMap, "items", 1108126720, true) : null;
@@ -496,7 +496,7 @@ namespace evtedor.modules {
 							throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/BattleConverter.hx:34: characters 126-165)");
 						}
 						evtedor.battle.Defs defs = BattleConverter.doConvertDefs(context, time, mapItems, actions, units, unitFunc, target, squads, new haxe.root.Array(new object[]{}));
-						evtedor.modules.Context stateContext = this.context;
+						evtedor.Context stateContext = this.context;
 						string target1 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(pending, "currentMap", 1194184675, true), "location", 1699114549, true));
 						haxe.root.Array modifiers = new haxe.root.Array(new object[]{});
 						object stateMap = haxe.lang.Runtime.getField(stateContext.storage.data, "map", 5442204, true);
@@ -568,7 +568,7 @@ namespace evtedor.modules {
 				}
 				string target = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(chainDef, "npc", 5495265, true), "location", 1699114549, true));
 				evtedor.battle.Defs defs = BattleConverter.convertDefsForNpcChain(this.context, time, npcChainEventId, cellId, target);
-				evtedor.modules.Context context = this.context;
+				evtedor.Context context = this.context;
 				object firstItemsMap = haxe.lang.Runtime.getField(context.storage.data, "map", 5442204, true);
 				object firstItems = (firstItemsMap != null) ? haxe.lang.Runtime.getField(firstItemsMap, "items", 1108126720, true) : null;
 				if (firstItems == null) {
@@ -1136,7 +1136,7 @@ namespace evtedor.modules {
 							haxe.lang.Runtime.setField(reward, "resources", 967890917, this.calculateRewardResourceWithResourceLimits(innerResources2));
 						}
 					}
-					evtedor.modules.BattleVictoryType victoryType = null;
+					evtedor.BattleVictoryType victoryType = null;
 					// Cell types without a case leave victoryType null. beachBase, decor and
 					// militaryBase throw here, after the reward has been computed but before
 					// anything is granted.
@@ -1148,13 +1148,13 @@ namespace evtedor.modules {
 						
 						case "clanBase":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.ClanBase;
+							victoryType = evtedor.BattleVictoryType.ClanBase;
 							break;
 						}
 						
 						case "clanHeadhuntingBase":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.Zone;
+							victoryType = evtedor.BattleVictoryType.Zone;
 							break;
 						}
 						
@@ -1165,7 +1165,7 @@ namespace evtedor.modules {
 						
 						case "informersBase":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.Informant;
+							victoryType = evtedor.BattleVictoryType.Informant;
 							break;
 						}
 						
@@ -1176,19 +1176,19 @@ namespace evtedor.modules {
 						
 						case "mine":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.Mine;
+							victoryType = evtedor.BattleVictoryType.Mine;
 							break;
 						}
 						
 						case "npcChain":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.Zone;
+							victoryType = evtedor.BattleVictoryType.Zone;
 							break;
 						}
 						
 						case "story":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.Story;
+							victoryType = evtedor.BattleVictoryType.Story;
 							break;
 						}
 						
@@ -1198,7 +1198,7 @@ namespace evtedor.modules {
 						case "temporaryBuff":
 						case "zone":
 						{
-							victoryType = evtedor.modules.BattleVictoryType.Zone;
+							victoryType = evtedor.BattleVictoryType.Zone;
 							break;
 						}
 					}
@@ -1773,7 +1773,7 @@ namespace evtedor.modules {
 					object rewardData = this.calculateEndBattleReward(this.context.modules.clanWarFirstPeriod.getCurrentDistrictReward(districtId));
 					object innerResources = haxe.lang.Runtime.getField(rewardData, "resources", 967890917, true);
 					if (innerResources != null) {
-						this.context.modules.player.addResources(innerResources, evtedor.modules.ResourceChangeReason.BattleVictory(false, evtedor.modules.BattleVictoryType.ClanWarFirstPeriod));
+						this.context.modules.player.addResources(innerResources, evtedor.modules.ResourceChangeReason.BattleVictory(false, evtedor.BattleVictoryType.ClanWarFirstPeriod));
 					}
 					haxe.root.Array consumables = ((haxe.root.Array) (haxe.lang.Runtime.getField(rewardData, "consumables", 1021241968, true)) );
 					if (consumables != null) {
@@ -1804,7 +1804,7 @@ namespace evtedor.modules {
 					reward = this.calculateEndBattleReward(battleReward);
 					object innerResources = haxe.lang.Runtime.getField(reward, "resources", 967890917, true);
 					if (innerResources != null) {
-						this.context.modules.player.addResources(innerResources, evtedor.modules.ResourceChangeReason.BattleVictory(true, evtedor.modules.BattleVictoryType.Revenge));
+						this.context.modules.player.addResources(innerResources, evtedor.modules.ResourceChangeReason.BattleVictory(true, evtedor.BattleVictoryType.Revenge));
 					}
 					// Revenge uses the revenge rating row (cellId null).
 					haxe.lang.Runtime.setField_f(reward, "rating", 998913053, ((double) (this.getWinRating(null)) ));

@@ -1,11 +1,11 @@
 using System;
 using haxe.lang;
 using haxe.root;
-using elravan.core;
+using evtedor.core;
 namespace evtedor.modules{
 	public class ChestsModule : global::haxe.lang.HxObject
 	{
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 		
 		public ChestsModule(global::haxe.lang.EmptyObject empty)
@@ -13,13 +13,13 @@ namespace evtedor.modules{
 		}
 		
 		
-		public ChestsModule(global::evtedor.modules.Context context) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public ChestsModule(global::evtedor.Context context) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.modules.ChestsModule.__hx_ctor_rambo_modules_ChestsModule(this, context);
 		}
 		
 		
-		public static   void __hx_ctor_rambo_modules_ChestsModule(global::evtedor.modules.ChestsModule __hx_this, global::evtedor.modules.Context context)
+		public static   void __hx_ctor_rambo_modules_ChestsModule(global::evtedor.modules.ChestsModule __hx_this, global::evtedor.Context context)
 		{
 			__hx_this.context = context;
 		}
@@ -162,7 +162,7 @@ namespace evtedor.modules{
 			object currentCount = this.context.storage._get(new global::haxe.root.Array(new object[]{"self", "chests", chestId}));
 			// A missing count counts as 0. The count can go below zero if count is negative.
 			this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "chests", chestId}), ((int) (( ( ( currentCount != null ) ? (global::haxe.lang.Runtime.toInt(currentCount)) : (0) ) + count )) ));
-			this.context.storage.changes.push(global::elravan.core.Change.ClientEvent(ClientEvent.ChestAdded(chestId, count, reason)));
+			this.context.storage.changes.push(global::evtedor.core.Change.ClientEvent(ClientEvent.ChestAdded(chestId, count, reason)));
 		}
 		
 		
@@ -594,11 +594,11 @@ namespace evtedor.modules{
 				
 			}
 			
-			global::elravan.core.DataStorage _g4 = this.context.storage;
+			global::evtedor.core.DataStorage _g4 = this.context.storage;
 			// The stat change is recorded only when some resource or item was actually received.
 			if (global::haxe.root.Reflect.hasField(stat, "real_amt") || global::haxe.root.Reflect.hasField(stat, "product_amt") || global::haxe.root.Reflect.hasField(stat, "bucks_amt") || global::haxe.root.Reflect.hasField(stat, "wood_amt") || global::haxe.root.Reflect.hasField(stat, "stone_amt") || global::haxe.root.Reflect.hasField(stat, "iron_amt") || global::haxe.root.Reflect.hasField(stat, "exp_amt") || global::haxe.root.Reflect.hasField(stat, "force_amt") || global::haxe.root.Reflect.hasField(stat, "loyality_amt") || global::haxe.root.Reflect.fields(global::haxe.lang.Runtime.getField(stat, "items", 1108126720, true)).length > 0)
 			{
-				_g4.changes.push(global::elravan.core.Change.Stat(stat));
+				_g4.changes.push(global::evtedor.core.Change.Stat(stat));
 			}
 			
 			return rewards;
@@ -1009,7 +1009,7 @@ namespace evtedor.modules{
 				
 				// Work on a copy of the claimed list, then store the appended list as a new
 				// record.
-				claimedUniques = ((global::haxe.root.Array) (global::elravan.core.CopyObject.copyObjectDynamic(claimedUniques1)) );
+				claimedUniques = ((global::haxe.root.Array) (global::evtedor.core.CopyObject.copyObjectDynamic(claimedUniques1)) );
 				// Each unique id can be claimed once.
 				if (claimedUniques.indexOf(((object) (id) ), null) != -1)
 				{
@@ -1082,7 +1082,7 @@ namespace evtedor.modules{
 				
 				case 427267567:
 				{
-					this.context = ((global::evtedor.modules.Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				

@@ -2,7 +2,7 @@ using haxe.lang;
 using haxe.root;
 
 using evtedor.client;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules._UnitsModule;
 using evtedor.modules.clan;
 using evtedor.modules.perks;

@@ -1,7 +1,7 @@
 using haxe.lang;
 using haxe.root;
 
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.perks;
 
 namespace evtedor.modules {

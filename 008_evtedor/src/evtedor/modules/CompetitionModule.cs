@@ -311,7 +311,7 @@ namespace evtedor.modules {
                 // example, four durations give lastStage 2. The competition ends once time reaches
                 // that stage's finish time.
                 int lastStage = ( ((int) (haxe.lang.Runtime.getField_f(haxe.lang.Runtime.getField(activityData, "stageDurations", 957253633, true), "length", 520590566, true)) ) - 2 );
-                competitionOver = ( time >= evtedor.modules.ActivityTools.getStageFinishTime(activityData, lastStage) );
+                competitionOver = ( time >= evtedor.ActivityTools.getStageFinishTime(activityData, lastStage) );
             }
             else {
                 competitionOver = true;

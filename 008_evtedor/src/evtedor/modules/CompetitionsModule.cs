@@ -22,7 +22,7 @@ namespace evtedor.modules {
         }
         
         
-        protected static void __hx_ctor_rambo_modules_CompetitionsModule(evtedor.modules.CompetitionsModule __hx_this, evtedor.modules.Context context, evtedor.modules.ConditionProcessor conditionProcessor){
+        protected static void __hx_ctor_rambo_modules_CompetitionsModule(evtedor.modules.CompetitionsModule __hx_this, evtedor.Context context, evtedor.modules.ConditionProcessor conditionProcessor){
             __hx_this.competitions = new haxe.ds.StringMap();
             __hx_this.context = context;
             __hx_this.conditionProcessor = conditionProcessor;
@@ -31,7 +31,7 @@ namespace evtedor.modules {
         
         public haxe.ds.StringMap competitions;
         
-        public evtedor.modules.Context context;
+        public evtedor.Context context;
         
         public evtedor.modules.ConditionProcessor conditionProcessor;
         
@@ -86,7 +86,7 @@ namespace evtedor.modules {
                 
                 case 427267567:
                 {
-                    this.context = ((evtedor.modules.Context) (value) );
+                    this.context = ((evtedor.Context) (value) );
                     return value;
                 }
                 

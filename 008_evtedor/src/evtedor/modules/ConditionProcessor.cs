@@ -16,14 +16,14 @@ namespace evtedor.modules {
 		}
 		
 		
-		public ConditionProcessor(global::evtedor.modules.Context context) {
+		public ConditionProcessor(global::evtedor.Context context) {
 			unchecked {
 				global::evtedor.modules.ConditionProcessor.__hx_ctor_rambo_modules_ConditionProcessor(this, context);
 			}
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_ConditionProcessor(global::evtedor.modules.ConditionProcessor __hx_this, global::evtedor.modules.Context context) {
+		protected static void __hx_ctor_rambo_modules_ConditionProcessor(global::evtedor.modules.ConditionProcessor __hx_this, global::evtedor.Context context) {
 			unchecked {
 				__hx_this.context = context;
 			}
@@ -486,7 +486,7 @@ namespace evtedor.modules {
 				switch (hash) {
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.Context) (@value) );
+						this.context = ((global::evtedor.Context) (@value) );
 						return @value;
 					}
 					
@@ -584,7 +584,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 	}
 }

@@ -7,11 +7,11 @@ namespace evtedor.modules {
 		public ConsumablesModule(global::haxe.lang.EmptyObject empty) {
 		}
 		
-		public ConsumablesModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.CommandEvents commandEvents, global::evtedor.core.TransactionManager statReporter) {
+		public ConsumablesModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.CommandEvents commandEvents, global::evtedor.core.TransactionManager statReporter) {
 			global::evtedor.modules.ConsumablesModule.__hx_ctor_evtedor_modules_ConsumablesModule(this, storage, defs, player, commandEvents, statReporter);
 		}
 		
-		protected static void __hx_ctor_evtedor_modules_ConsumablesModule(global::evtedor.modules.ConsumablesModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.CommandEvents commandEvents, global::evtedor.core.TransactionManager statReporter) {
+		protected static void __hx_ctor_evtedor_modules_ConsumablesModule(global::evtedor.modules.ConsumablesModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.CommandEvents commandEvents, global::evtedor.core.TransactionManager statReporter) {
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
 			__hx_this.player = player;
@@ -70,7 +70,7 @@ namespace evtedor.modules {
 			object owned = ( (self == null) ? default(object) : global::haxe.lang.Runtime.getField(self, "heroBoostConsumables", 758636583, true) );
 			object have = ( (owned == null) ? default(object) : global::haxe.root.Reflect.field(owned, id) );
 			this.storage._set(new global::haxe.root.Array(new object[]{"self", "heroBoostConsumables", id}), ( ( ( have == null ) ? 0 : global::haxe.lang.Runtime.toInt(have) ) + count ));
-			global::evtedor.modules.CommandEvents stream = this.commandEvents;
+			global::evtedor.CommandEvents stream = this.commandEvents;
 			// The type is read after the storage write. An id without a definition therefore
 			// throws with the new count already saved and no event pushed.
 			string u = global::haxe.lang.Runtime.toString(this.defs._get(new global::haxe.root.Array(new object[]{"heroBoostConsumables", id, "type"})));
@@ -301,7 +301,7 @@ namespace evtedor.modules {
 		
 		public global::evtedor.modules.PlayerModule player;
 		
-		public global::evtedor.modules.CommandEvents commandEvents;
+		public global::evtedor.CommandEvents commandEvents;
 		
 		public global::evtedor.core.TransactionManager statReporter;
 		
@@ -325,7 +325,7 @@ namespace evtedor.modules {
 					
 					case 1147190980:
 					{
-						this.commandEvents = ((global::evtedor.modules.CommandEvents) (value) );
+						this.commandEvents = ((global::evtedor.CommandEvents) (value) );
 						return value;
 					}
 					

@@ -23,13 +23,13 @@ namespace evtedor.modules
 		/// Both arguments are kept as given. Construction also subscribes a listener to map storage
 		/// changes, so creating two modules on one context registers two listeners.
 		/// </summary>
-		public GlobalMapModule(global::evtedor.modules.Context context, global::evtedor.matchmaking.Matchmaking matchmaking) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public GlobalMapModule(global::evtedor.Context context, global::evtedor.matchmaking.Matchmaking matchmaking) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.modules.GlobalMapModule.__hx_ctor_rambo_modules_GlobalMapModule(this, context, matchmaking);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_GlobalMapModule(global::evtedor.modules.GlobalMapModule __hx_this, global::evtedor.modules.Context context, global::evtedor.matchmaking.Matchmaking matchmaking)
+		protected static void __hx_ctor_rambo_modules_GlobalMapModule(global::evtedor.modules.GlobalMapModule __hx_this, global::evtedor.Context context, global::evtedor.matchmaking.Matchmaking matchmaking)
 		{
 			__hx_this.context = context;
 			__hx_this.matchmaking = matchmaking;
@@ -39,7 +39,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.matchmaking.Matchmaking matchmaking;
 		
@@ -2300,7 +2300,7 @@ namespace evtedor.modules
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

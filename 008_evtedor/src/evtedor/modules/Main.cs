@@ -339,7 +339,7 @@ namespace evtedor.modules._Stats {
 		}
 		
 		
-		public static object _new(string distinctId, global::evtedor.modules.Context context, global::evtedor.modules.ResourceChangeType type, global::evtedor.modules.ResourceChangeReason reason) {
+		public static object _new(string distinctId, global::evtedor.Context context, global::evtedor.modules.ResourceChangeType type, global::evtedor.modules.ResourceChangeReason reason) {
 			object a = null;
 			// Reason index 36 is split into "PvP" or "PvE" by its first parameter. Every other
 			// reason uses its constructor name.
@@ -603,7 +603,7 @@ namespace evtedor.modules._Stats {
 				{
 					// For index 36 the detail is the constructor name of the BattleVictoryType in
 					// the second parameter, not the first.
-					c = global::haxe.root.Type.enumConstructor(((global::evtedor.modules.BattleVictoryType) (reason.@params[1]) ));
+					c = global::haxe.root.Type.enumConstructor(((global::evtedor.BattleVictoryType) (reason.@params[1]) ));
 					break;
 				}
 				
@@ -750,7 +750,7 @@ namespace evtedor.modules._Stats {
 			string d = ((int) (reason.index) == 42) ? (global::haxe.lang.Runtime.toString(reason.@params[1])) : (default(string));
 			object e = context.storage._get(new global::haxe.root.Array(new object[]{"self", "tzOffset"}));
 			// A missing time zone offset is formatted as offset 0.
-			string f = global::evtedor.modules.Utils.formatTimeZone(( (e != null) ? (global::haxe.lang.Runtime.toInt(e)) : (0) ));
+			string f = global::evtedor.Utils.formatTimeZone(( (e != null) ? (global::haxe.lang.Runtime.toInt(e)) : (0) ));
 			object h = context.storage._get(new global::haxe.root.Array(new object[]{"self", "player", "isAdmin"}));
 			// A missing admin flag counts as false.
 			bool i = ( (h != null) && global::haxe.lang.Runtime.toBool(h) );

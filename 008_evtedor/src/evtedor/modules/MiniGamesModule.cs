@@ -8,12 +8,12 @@ namespace evtedor.modules{
 		}
 		
 		
-		public    MiniGamesModule(global::evtedor.modules.Context context) {
+		public    MiniGamesModule(global::evtedor.Context context) {
 			global::evtedor.modules.MiniGamesModule.__hx_ctor_evtedor_modules_MiniGamesModule(this, context);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_MiniGamesModule(global::evtedor.modules.MiniGamesModule __hx_this, global::evtedor.modules.Context context) {
+		protected static   void __hx_ctor_evtedor_modules_MiniGamesModule(global::evtedor.modules.MiniGamesModule __hx_this, global::evtedor.Context context) {
 			#line 11 "evtedor/modules/MiniGamesModule.hx"
 			// The list must exist before any game is added; createGameData walks it in insertion
 			// order.
@@ -35,7 +35,7 @@ namespace evtedor.modules{
 		
 		public  global::evtedor.modules.duelClub.DuelClubModule duelClub;
 		
-		public  global::evtedor.modules.Context context;
+		public  global::evtedor.Context context;
 		
 		/// <summary>
 		/// Looks up the definition under "miniGames"/defId, lets the games build data in order, and
@@ -131,7 +131,7 @@ namespace evtedor.modules{
 				case 427267567:
 				{
 					#line 9 "evtedor/modules/MiniGamesModule.hx"
-					this.context = ((global::evtedor.modules.Context) (@value) );
+					this.context = ((global::evtedor.Context) (@value) );
 					#line 9 "evtedor/modules/MiniGamesModule.hx"
 					return @value;
 				}

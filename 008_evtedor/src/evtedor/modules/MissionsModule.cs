@@ -57,7 +57,7 @@ public class MissionsModule_processQuestsCompleteConditions_668__Fun : global::h
 	public  int[] currentCount;
 	
 	public  override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
-		evtedor.ConditionResult result = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((evtedor.ConditionResult) ((object) (__fn_float1) )) : (((evtedor.ConditionResult) (__fn_dyn1) )) );
+		evtedor.modules.ConditionResult result = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((evtedor.modules.ConditionResult) ((object) (__fn_float1) )) : (((evtedor.modules.ConditionResult) (__fn_dyn1) )) );
 		{
 			int _g = result.index;
 			switch (_g) {
@@ -106,7 +106,7 @@ public class MissionsModule_processMissionStartConditions_732__Fun : global::hax
 	public  int[] completedConditions;
 	
 	public  override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
-		evtedor.ConditionResult result = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((evtedor.ConditionResult) ((object) (__fn_float1) )) : (((evtedor.ConditionResult) (__fn_dyn1) )) );
+		evtedor.modules.ConditionResult result = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((evtedor.modules.ConditionResult) ((object) (__fn_float1) )) : (((evtedor.modules.ConditionResult) (__fn_dyn1) )) );
 		{
 			int _g = result.index;
 			switch (_g) {

@@ -1,6 +1,6 @@
 using System;
 using haxe.lang;
-using rambo.core;
+using evtedor.core;
 
 namespace evtedor.modules
 {
@@ -50,7 +50,7 @@ namespace evtedor.modules
 
 		public global::evtedor.modules.chests.ChestsModule chests;
 
-		public global::evtedor.modules.research.ResearchModule research;
+		public global::evtedor.modules.ResearchModule research;
 
 		public RestrictionsModule restrictions;
 
@@ -76,7 +76,7 @@ namespace evtedor.modules
 
 		public ClanModule clan;
 
-		public global::evtedor.modules.perks.PerksModule perks;
+		public global::evtedor.modules.PerksModule perks;
 
 		public ClanPerksModule clanPerks;
 
@@ -191,7 +191,7 @@ namespace evtedor.modules
 		/// above one of its dependencies passes an unset field. The context must supply storage,
 		/// defs and transaction.
 		/// </summary>
-		public virtual void init(global::evtedor.modules.Context context, global::evtedor.services.ServiceProcessor serviceProcessor)
+		public virtual void init(global::evtedor.Context context, global::evtedor.services.ServiceProcessor serviceProcessor)
 		{
 			global::evtedor.core.DataStorage storage = context.storage;
 			global::evtedor.core.DefStorage defs = context.defs;
@@ -202,13 +202,13 @@ namespace evtedor.modules
 			// A second init call replaces every module with a new instance. Any outside code still
 			// holding the old ones keeps the old objects.
 			this.commandTimeProvider = new global::evtedor.modules.CommandTimeProvider();
-			this.commandEvents = new global::evtedor.modules.CommandEvents();
-			this.mapStorage = new global::evtedor.modules.StateMapStorage(storage, context);
+			this.commandEvents = new global::evtedor.CommandEvents();
+			this.mapStorage = new global::evtedor.StateMapStorage(storage, context);
 			this.random = new global::evtedor.modules.RandomModule(storage);
 			this.timeZone = new global::evtedor.modules.TimeZoneModule(storage, defs);
 			this.map = new global::evtedor.modules.MapModule(context);
 			this.player = new global::evtedor.modules.PlayerModule(context);
-			this.perks = new global::evtedor.modules.perks.PerksModule(storage, defs, this.mapStorage);
+			this.perks = new global::evtedor.modules.PerksModule(storage, defs, this.mapStorage);
 			this.resourceExchange = new global::evtedor.modules.ResourceExchangeModule(defs);
 			// Matchmaking needs player and random, and globalMap needs matchmaking, so these three
 			// lines must stay in this order.
@@ -256,7 +256,7 @@ namespace evtedor.modules
 			// Chests is built before offers exists, so its offers reference can only be set here.
 			// Any code in the chests module that reads offers before this line sees it unset.
 			this.chests.offers = this.offers;
-			this.research = new global::evtedor.modules.research.ResearchModule(storage, defs, this.player, this.resourceExchange, this.commandEvents, this.restrictions, this.map, this.mapStorage, this.sales);
+			this.research = new global::evtedor.modules.ResearchModule(storage, defs, this.player, this.resourceExchange, this.commandEvents, this.restrictions, this.map, this.mapStorage, this.sales);
 			// Units reads the queries objects of perks and research, so both modules must be built
 			// first.
 			this.units = new global::evtedor.modules.UnitsModule(storage, defs, this.mapStorage, this.player, this.perks.queries, this.research.queries, this.resourceExchange);
@@ -283,7 +283,7 @@ namespace evtedor.modules
 			// Default restrictions are set up right after construction, before anything else can
 			// use battleOffers.
 			this.battleOffers.setupDefaultRestrictions();
-			this.mapLayouts = new global::evtedor.modules.maplayouts.MapLayoutModule(((global::evtedor.modules.MapStorage) (this.mapStorage) ), storage, defs, this.restrictions);
+			this.mapLayouts = new global::evtedor.modules.maplayouts.MapLayoutModule(((global::evtedor.MapStorage) (this.mapStorage) ), storage, defs, this.restrictions);
 			this.clanWarFirstPeriod = new global::evtedor.modules.ClanWarFirstPeriodModule(defs, storage, this.random, this.battle);
 			this.inbox = new global::evtedor.modules.InboxModule(storage, defs, this.chests, this.player, this.heroes, this.activities);
 			this.gift = new global::evtedor.modules.GiftModule(storage, defs, this.player);
@@ -294,9 +294,9 @@ namespace evtedor.modules
 			this.dailyRewardsChain = new global::evtedor.modules.DailyRewardsModule(storage, defs, this.player, this.chests, this.heroes, this.consumables, this.timeZone);
 			this.clanLogs = new global::evtedor.modules.clanDonate.ClanLogsModule(storage, this.transaction, this.player);
 			this.analyticsModule = new global::evtedor.modules.analytics.AnalyticsModule();
-			this.applyBattleResultModule = new global::evtedor.modules.battleresult.ApplyBattleResultModule(storage, defs, this.map, ((global::evtedor.modules.MapStorage) (this.mapStorage) ), this.player, this.battleReports, this.buffs, this.timeZone, this.commandEvents);
+			this.applyBattleResultModule = new global::evtedor.modules.battleresult.ApplyBattleResultModule(storage, defs, this.map, ((global::evtedor.MapStorage) (this.mapStorage) ), this.player, this.battleReports, this.buffs, this.timeZone, this.commandEvents);
 			// The statues manager is created inline, so statuesModule is its only holder.
-			this.statuesModule = new global::evtedor.modules.statues.StatuesModule(this.commandTimeProvider, ((global::evtedor.modules.MapStorage) (this.mapStorage) ), new global::evtedor.modules.statues.StatuesManager(storage, defs, this.heroes, this.transaction), defs, this.restrictions);
+			this.statuesModule = new global::evtedor.modules.statues.StatuesModule(this.commandTimeProvider, ((global::evtedor.MapStorage) (this.mapStorage) ), new global::evtedor.modules.statues.StatuesManager(storage, defs, this.heroes, this.transaction), defs, this.restrictions);
 			this.headhunting = new global::evtedor.modules.clan.ClanHeadhuntingModule(defs, this.activities);
 			this.competitions = new global::evtedor.modules.CompetitionsModule(context, conditionProcessor);
 			this.troopsTemplates = new global::evtedor.modules.TroopsTemplatesModule(defs, storage, this.restrictions);
@@ -507,7 +507,7 @@ namespace evtedor.modules
 
 				case 1147190980:
 				{
-					this.commandEvents = ((global::evtedor.modules.CommandEvents) (value) );
+					this.commandEvents = ((global::evtedor.CommandEvents) (value) );
 					return value;
 				}
 
@@ -609,7 +609,7 @@ namespace evtedor.modules
 
 				case 1073374149:
 				{
-					this.perks = ((global::evtedor.modules.perks.PerksModule) (value) );
+					this.perks = ((global::evtedor.modules.PerksModule) (value) );
 					return value;
 				}
 
@@ -687,7 +687,7 @@ namespace evtedor.modules
 
 				case 1130777435:
 				{
-					this.research = ((global::evtedor.modules.research.ResearchModule) (value) );
+					this.research = ((global::evtedor.modules.ResearchModule) (value) );
 					return value;
 				}
 
@@ -813,7 +813,7 @@ namespace evtedor.modules
 
 				case 1698285567:
 				{
-					this.mapStorage = ((global::evtedor.modules.StateMapStorage) (value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 
@@ -1259,7 +1259,7 @@ namespace evtedor.modules
 			{
 				case 1169898256:
 				{
-					this.init(((global::evtedor.modules.Context) (dynargs[0]) ), ((global::evtedor.services.ServiceProcessor) (dynargs[1]) ));
+					this.init(((global::evtedor.Context) (dynargs[0]) ), ((global::evtedor.services.ServiceProcessor) (dynargs[1]) ));
 					break;
 				}
 

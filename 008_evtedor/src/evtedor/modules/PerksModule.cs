@@ -10,20 +10,20 @@ public class PerksModule : global::haxe.lang.HxObject {
 	}
 	
 	
-	public PerksModule(global::elravan.core.DataStorage storage, global::elravan.core.DefStorage defs) {
+	public PerksModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs) {
 		global::evtedor.modules.PerksModule.__hx_ctor_rambo_modules_PerksModule(this, storage, defs);
 	}
 	
 	
-	public static  void __hx_ctor_rambo_modules_PerksModule(global::evtedor.modules.PerksModule __hx_this, global::elravan.core.DataStorage storage, global::elravan.core.DefStorage defs) {
+	public static  void __hx_ctor_rambo_modules_PerksModule(global::evtedor.modules.PerksModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs) {
 		__hx_this.storage = storage;
 		__hx_this.defs = defs;
 	}
 	
 	
-	public  global::elravan.core.DataStorage storage;
+	public  global::evtedor.core.DataStorage storage;
 	
-	public  global::elravan.core.DefStorage defs;
+	public  global::evtedor.core.DefStorage defs;
 	
 	public virtual  void @add(string id) {
 		object state = this.storage._get(new global::haxe.root.Array<object>(new object[]{((object) ("self") ), ((object) ("perks") ), ((object) (id) )}));
@@ -122,14 +122,14 @@ public class PerksModule : global::haxe.lang.HxObject {
 		switch (hash) {
 			case 1114002190:
 			{
-				this.defs = ((global::elravan.core.DefStorage) (@value) );
+				this.defs = ((global::evtedor.core.DefStorage) (@value) );
 				return @value;
 			}
 			
 			
 			case 1151917883:
 			{
-				this.storage = ((global::elravan.core.DataStorage) (@value) );
+				this.storage = ((global::evtedor.core.DataStorage) (@value) );
 				return @value;
 			}
 			

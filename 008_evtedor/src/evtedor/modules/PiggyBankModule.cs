@@ -1,5 +1,5 @@
 using System;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.perks;
 using evtedor.modules.player;
 using haxe.lang;
@@ -17,19 +17,19 @@ namespace evtedor.modules{
 		}
 		
 		
-		public   PiggyBankModule(evtedor.modules.Context context)
+		public   PiggyBankModule(evtedor.Context context)
 		{
 			evtedor.modules.PiggyBankModule.__hx_ctor_rambo_modules_PiggyBankModule(this, context);
 		}
 		
 		
-		protected static   void __hx_ctor_rambo_modules_PiggyBankModule(evtedor.modules.PiggyBankModule __hx_this, evtedor.modules.Context context)
+		protected static   void __hx_ctor_rambo_modules_PiggyBankModule(evtedor.modules.PiggyBankModule __hx_this, evtedor.Context context)
 		{
 			__hx_this.context = context;
 		}
 		
 		
-		public   evtedor.modules.Context context;
+		public   evtedor.Context context;
 		
 		/// <summary>
 		/// Returns per-resource capacities for the tier, chosen by the player's current level. The
@@ -410,7 +410,7 @@ namespace evtedor.modules{
 			{
 				case 427267567:
 				{
-					this.context = (( evtedor.modules.Context ) (value) );
+					this.context = (( evtedor.Context ) (value) );
 					return value;
 				}
 				

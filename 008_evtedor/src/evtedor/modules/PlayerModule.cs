@@ -12,7 +12,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public    PlayerModule(global::evtedor.modules.Context context){
+		public    PlayerModule(global::evtedor.Context context){
 			unchecked {
 				global::evtedor.modules.PlayerModule.__hx_ctor_rambo_modules_PlayerModule(this, context);
 			}
@@ -23,7 +23,7 @@ namespace evtedor.modules{
 		/// The four listeners are registered on mapStorage once per module instance, so building a
 		/// second PlayerModule on the same context registers every listener twice.
 		/// </summary>
-		protected static   void __hx_ctor_rambo_modules_PlayerModule(global::evtedor.modules.PlayerModule __hx_this, global::evtedor.modules.Context context){
+		protected static   void __hx_ctor_rambo_modules_PlayerModule(global::evtedor.modules.PlayerModule __hx_this, global::evtedor.Context context){
 			__hx_this.context = context;
 			__hx_this.levelChanged = new global::haxe.root.Array<object>(new object[]{});
 			context.modules.mapStorage.changeHandler.addListener(new global::evtedor.modules.ResourceStorageListener(context.storage, context.defs));
@@ -34,7 +34,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public   global::evtedor.modules.Context context;
+		public   global::evtedor.Context context;
 		
 		public   global::evtedor.modules.player.PlayerLevelProvider levelProvider;
 		
@@ -984,7 +984,7 @@ namespace evtedor.modules{
 		/// Empty entries are dropped first, and an empty dock is deleted rather than stored.
 		/// </summary>
 		public   virtual void setDockResources(object resources){
-			resources = global::evtedor.modules.ResourceTools.removeEmpty(resources);
+			resources = global::evtedor.ResourceTools.removeEmpty(resources);
 			if ((global::haxe.root.Reflect.fields(((object) (resources) )).length > 0)) {
 				this.context.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "dockResources"}), resources);
 			}
@@ -1046,7 +1046,7 @@ namespace evtedor.modules{
 			// The stored dock is copied first so ResourceTools.add does not change stored data in
 			// place.
 			object dockResources = global::evtedor.core.CopyObject.copyObjectDynamic(( (( storedDock != null )) ? (storedDock) : (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) ));
-			dockResources = global::evtedor.modules.ResourceTools.@add(dockResources, resources);
+			dockResources = global::evtedor.ResourceTools.@add(dockResources, resources);
 			object overheads = this.addResourcesGetOverhead(dockResources, reason);
 			if ((global::haxe.root.Reflect.fields(((object) (overheads) )).length > 0)) {
 				overhead = global::haxe.root._DynamicObject.DynamicObject_Impl_.make("storageCapacity", overheads);
@@ -1431,7 +1431,7 @@ namespace evtedor.modules{
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

@@ -70,7 +70,7 @@ namespace evtedor.modules
 			}
 			
 			// For example, a rate of 30 with a level rate of 10 becomes 40.
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.modules.ResourceTools.add(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.ResourceTools.add(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
 		}
 		
 		
@@ -112,7 +112,7 @@ namespace evtedor.modules
 			
 			// This reverses itemAdded at the current level. It balances only if the level has not
 			// changed since the rate was added.
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.modules.ResourceTools.sub(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.ResourceTools.sub(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
 		}
 		
 		
@@ -149,7 +149,7 @@ namespace evtedor.modules
 			}
 			
 			// For example, a total of 40 with 10 at the old level and 25 at the new becomes 55.
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.modules.ResourceTools.add(evtedor.modules.ResourceTools.sub(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(oldLevel), "rate", 1269060320, true)) )), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.ResourceTools.add(evtedor.ResourceTools.sub(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(oldLevel), "rate", 1269060320, true)) )), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
 		}
 		
 		
@@ -190,7 +190,7 @@ namespace evtedor.modules
 				resourcesRate = new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			}
 			
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.modules.ResourceTools.add(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourcesRate"}), evtedor.ResourceTools.add(((object) (resourcesRate) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "rate", 1269060320, true)) )));
 		}
 		
 		

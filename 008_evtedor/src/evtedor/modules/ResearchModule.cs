@@ -183,7 +183,7 @@ namespace evtedor.modules {
 			// The refund is the level's cost scaled by upgradeActionRefund. For example, a cost of
 			// 100 gold with factor 0.5 gives 50 gold. It is computed before completeUpgrading
 			// runs, but paid out by the callback.
-			object refund = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeActionRefund", 1345747850, true));
+			object refund = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeActionRefund", 1345747850, true));
 			string id = global::haxe.lang.Runtime.concat(((string) ("action_") ), ((string) (actionDefId) ));
 			// upgrade is passed as null, because an abort reads neither exp nor duration.
 			this.completeUpgrading(id, actionItem, time, upgrade: null, success: false, speedUp: false, callback: new global::evtedor.modules.ResearchModule_abortUpgradeAction_70__Fun(refund, id, actionDefId, self));
@@ -321,7 +321,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Field \"upgrade\" is missing");
 			}
 			
-			object refund = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeUnitRefund", 331657688, true));
+			object refund = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeUnitRefund", 331657688, true));
 			string id = global::haxe.lang.Runtime.concat(((string) ("unit_") ), ((string) (unitDefId) ));
 			this.completeUpgrading(id, unitItem, time, upgrade: null, success: false, speedUp: false, callback: new global::evtedor.modules.ResearchModule_abortUpgradeUnit_121__Fun(unitDefId, refund, id, self));
 		}
@@ -499,7 +499,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Field \"upgrade\" is missing");
 			}
 			
-			object refund = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeMineRefund", 552872743, true));
+			object refund = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeMineRefund", 552872743, true));
 			string defId = global::haxe.lang.Runtime.concat(((string) ("mine_") ), ((string) (mineDefId) ));
 			this.completeUpgrading(defId, mine, time, upgrade: null, success: false, speedUp: false, callback: new global::evtedor.modules.ResearchModule_abortUpgradeMine_178__Fun(refund, mineDefId, defId, self));
 		}

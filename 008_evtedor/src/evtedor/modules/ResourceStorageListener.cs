@@ -77,7 +77,7 @@ namespace evtedor.modules
 			
 			// The capacity comes from the levels table at the item's level. For example, limits of
 			// 500 with a level capacity of 200 become 700.
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.modules.ResourceTools.add(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.ResourceTools.add(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
 		}
 		
 		
@@ -121,7 +121,7 @@ namespace evtedor.modules
 			// This is the exact reverse of itemAdded at the item's current level. The totals only
 			// balance if the level has not changed since the capacity was added without a matching
 			// itemLevelChanged call.
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.modules.ResourceTools.sub(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.ResourceTools.sub(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
 		}
 		
 		
@@ -159,7 +159,7 @@ namespace evtedor.modules
 			
 			// The old level's capacity is subtracted first and the new level's added. For example,
 			// limits of 700, with capacity 200 at the old level and 350 at the new, become 850.
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.modules.ResourceTools.add(evtedor.modules.ResourceTools.sub(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(oldLevel), "capacity", 1136329018, true)) )), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.ResourceTools.add(evtedor.ResourceTools.sub(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(oldLevel), "capacity", 1136329018, true)) )), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
 		}
 		
 		
@@ -203,7 +203,7 @@ namespace evtedor.modules
 				resourceLimits = new haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			}
 			
-			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.modules.ResourceTools.add(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
+			this.storage._set(new haxe.root.Array(new object[]{"self", "resourceLimits"}), evtedor.ResourceTools.add(((object) (resourceLimits) ), ((object) (haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(asedDef, "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )) )), "capacity", 1136329018, true)) )));
 		}
 		
 		

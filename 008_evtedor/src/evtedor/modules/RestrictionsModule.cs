@@ -26,7 +26,7 @@ namespace evtedor.modules{
 		/// Order here is the order of checking, so it decides which failure message
 		/// ensureRestrictionsMet reports first.
 		/// </summary>
-		public static global::evtedor.modules.RestrictionsModule createDefault(global::Context context) {
+		public static global::evtedor.modules.RestrictionsModule createDefault(global::evtedor.Context context) {
 			global::evtedor.modules.RestrictionsModule result = new global::evtedor.modules.RestrictionsModule();
 			result.addChecker(new global::evtedor.modules.restrictions.BuildingsRestriction(context));
 			result.addChecker(new global::evtedor.modules.restrictions.CaptureCellRestriction(context));

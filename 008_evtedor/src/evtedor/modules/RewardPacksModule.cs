@@ -12,12 +12,12 @@ namespace evtedor.modules{
 		}
 		
 		
-		public RewardPacksModule(global::Context context) {
+		public RewardPacksModule(global::evtedor.Context context) {
 			global::evtedor.modules.RewardPacksModule.__hx_ctor_rambo_modules_RewardPacksModule(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_RewardPacksModule(global::evtedor.modules.RewardPacksModule __hx_this, global::Context context) {
+		protected static void __hx_ctor_rambo_modules_RewardPacksModule(global::evtedor.modules.RewardPacksModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
@@ -132,7 +132,7 @@ namespace evtedor.modules{
 				
 				// ActivityTools.isActive decides from the durations and start time whether the
 				// given time falls in the activity.
-				if (global::evtedor.modules.ActivityTools.isActive(definition_, time)) {
+				if (global::evtedor.ActivityTools.isActive(definition_, time)) {
 					return ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(record, "rewards", 733865508, true))
 						 );
 				}
@@ -147,7 +147,7 @@ namespace evtedor.modules{
 		public override object __hx_setField(string field, int hash, object value, bool handleProperties) {
 			switch (hash) {
 				case 427267567:{
-					this.context = ((global::Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				
@@ -214,7 +214,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public global::Context context;
+		public global::evtedor.Context context;
 		
 	}
 }

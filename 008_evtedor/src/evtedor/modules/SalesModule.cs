@@ -27,12 +27,12 @@ namespace evtedor.modules
 		/// The module registers itself as an activity listener while it is being built. Every
 		/// activity change then calls activityUpdated, which runs updateSales.
 		/// </summary>
-		public SalesModule(evtedor.modules.Context context, evtedor.modules.ActivitiesModule activities) : base(EmptyObject.EMPTY)
+		public SalesModule(evtedor.Context context, evtedor.modules.ActivitiesModule activities) : base(EmptyObject.EMPTY)
 		{
 			evtedor.modules.SalesModule.__hx_ctor_evtedor_modules_SalesModule(this, context, activities);
 		}
 		
-		protected static void __hx_ctor_evtedor_modules_SalesModule(evtedor.modules.SalesModule __hx_this, evtedor.modules.Context context, evtedor.modules.ActivitiesModule activities)
+		protected static void __hx_ctor_evtedor_modules_SalesModule(evtedor.modules.SalesModule __hx_this, evtedor.Context context, evtedor.modules.ActivitiesModule activities)
 		{
 			#line 12 "src/evtedor/modules/SalesModule.hx"
 			__hx_this.context = context;
@@ -948,7 +948,7 @@ namespace evtedor.modules
 						#line 344 "src/evtedor/modules/SalesModule.hx"
 						// The list for upgrades comes from the option selector for this time, and
 						// not straight from defs.
-						this.setCurrentSale(saleId, ((haxe.root.Array) (evtedor.core.CopyObject.copyObjectDynamic(new evtedor.modules.UpgradeSaleSelector(this.context.modules.optionSelector).getOption(haxe.lang.Runtime.getField(saleType, "upgrades", 1749832791, true), time))) ), moneySpent, isPaying, startTime, duration, "upgrades", ( (SalesModule_updateSales_291__Fun.__hx_current != null) ) ? (SalesModule_updateSales_291__Fun.__hx_current) : (SalesModule_updateSales_291__Fun.__hx_current = new SalesModule_updateSales_291__Fun()), default(haxe.lang.Function));
+						this.setCurrentSale(saleId, ((haxe.root.Array) (evtedor.core.CopyObject.copyObjectDynamic(new evtedor.UpgradeSaleSelector(this.context.modules.optionSelector).getOption(haxe.lang.Runtime.getField(saleType, "upgrades", 1749832791, true), time))) ), moneySpent, isPaying, startTime, duration, "upgrades", ( (SalesModule_updateSales_291__Fun.__hx_current != null) ) ? (SalesModule_updateSales_291__Fun.__hx_current) : (SalesModule_updateSales_291__Fun.__hx_current = new SalesModule_updateSales_291__Fun()), default(haxe.lang.Function));
 						break;
 					}
 					
@@ -1523,7 +1523,7 @@ namespace evtedor.modules
 					case 427267567:
 					{
 						#line 15 "src/evtedor/modules/SalesModule.hx"
-						this.context = ((evtedor.modules.Context) (@value) );
+						this.context = ((evtedor.Context) (@value) );
 						#line 15 "src/evtedor/modules/SalesModule.hx"
 						return @value;
 					}
@@ -1908,7 +1908,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		
 		public evtedor.modules.ActivitiesModule activities;
 	}

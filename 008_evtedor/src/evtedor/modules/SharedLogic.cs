@@ -72,7 +72,7 @@ namespace evtedor.modules {
 		public CustomColorsModule(haxe.lang.EmptyObject empty) {
 		}
 		
-		public CustomColorsModule(evtedor.modules.Context context) {
+		public CustomColorsModule(evtedor.Context context) {
 			unchecked {
 				#line 2 "src/rambo/modules/CustomColorsModule.hx"
 				global::evtedor.modules.CustomColorsModule.__hx_ctor_rambo_modules_CustomColorsModule(this, context);
@@ -80,7 +80,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_CustomColorsModule(evtedor.modules.CustomColorsModule __hx_this, evtedor.modules.Context context) {
+		protected static void __hx_ctor_rambo_modules_CustomColorsModule(evtedor.modules.CustomColorsModule __hx_this, evtedor.Context context) {
 			unchecked {
 				#line 3 "src/rambo/modules/CustomColorsModule.hx"
 				__hx_this.context = context;
@@ -88,7 +88,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public evtedor.modules.Context context;
+		public evtedor.Context context;
 		
 		/// <summary>
 		/// This throws unless customColors is both active at the given time and available. The
@@ -207,7 +207,7 @@ namespace evtedor.modules {
 				switch (hash) {
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

@@ -1,8 +1,6 @@
 using haxe.lang;
 using haxe.root;
-using rambo.core;
-using rambo.shared;
-
+using evtedor.core;
 namespace evtedor.modules {
     public class StatUtils : haxe.lang.HxObject {
         public StatUtils(haxe.lang.EmptyObject empty) {

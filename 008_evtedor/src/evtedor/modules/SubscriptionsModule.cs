@@ -943,7 +943,7 @@ namespace evtedor.modules {
 		
 		public virtual object getSubscriptionFeaturesIds(object subscriptionLink) {
 			unchecked {
-				return global::haxe.lang.Runtime.getField(global::evtedor.modules.SubscriptionTools.getTierDef(subscriptionLink, this.defs), "features", 316108029, true);
+				return global::haxe.lang.Runtime.getField(global::evtedor.SubscriptionTools.getTierDef(subscriptionLink, this.defs), "features", 316108029, true);
 			}
 		}
 		

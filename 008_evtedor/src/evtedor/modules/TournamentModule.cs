@@ -14,7 +14,7 @@ namespace evtedor.modules {
 		/// TransactionManager queues: server commands go to the first and service requests to the
 		/// second.
 		/// </summary>
-		public TournamentModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.core.TransactionManager serverCommands, global::evtedor.modules.CommandEvents commandEvents, global::evtedor.modules.PlayerModule player, global::evtedor.core.TransactionManager services, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.TimeZoneModule timeZone) {
+		public TournamentModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.core.TransactionManager serverCommands, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.PlayerModule player, global::evtedor.core.TransactionManager services, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.TimeZoneModule timeZone) {
 			unchecked {
 				global::evtedor.modules.TournamentModule.__hx_ctor_rambo_modules_TournamentModule(this, storage, defs, serverCommands, commandEvents, player, services, chests, timeZone);
 			}
@@ -22,7 +22,7 @@ namespace evtedor.modules {
 		
 		
 		
-		protected static void __hx_ctor_rambo_modules_TournamentModule(global::evtedor.modules.TournamentModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.core.TransactionManager serverCommands, global::evtedor.modules.CommandEvents commandEvents, global::evtedor.modules.PlayerModule player, global::evtedor.core.TransactionManager services, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.TimeZoneModule timeZone) {
+		protected static void __hx_ctor_rambo_modules_TournamentModule(global::evtedor.modules.TournamentModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.core.TransactionManager serverCommands, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.PlayerModule player, global::evtedor.core.TransactionManager services, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.TimeZoneModule timeZone) {
 			unchecked {
 				__hx_this.storage = storage;
 				__hx_this.defs = defs;
@@ -42,7 +42,7 @@ namespace evtedor.modules {
 		
 		public global::evtedor.core.TransactionManager serverCommands;
 		
-		public global::evtedor.modules.CommandEvents commandEvents;
+		public global::evtedor.CommandEvents commandEvents;
 		
 		public global::evtedor.modules.PlayerModule player;
 		
@@ -612,7 +612,7 @@ namespace evtedor.modules {
 					
 					case 1147190980:
 					{
-						this.commandEvents = ((global::evtedor.modules.CommandEvents) (value) );
+						this.commandEvents = ((global::evtedor.CommandEvents) (value) );
 						return value;
 					}
 					

@@ -26,7 +26,7 @@ namespace evtedor.modules {
 		/// Writes the buffer's squads into the slot. Throws when the slot is not available at the
 		/// current headquarters level, and then nothing is written.
 		/// </summary>
-		public virtual void saveTemplate(string slotId, global::evtedor.modules.TroopBuffer template) {
+		public virtual void saveTemplate(string slotId, global::evtedor.TroopBuffer template) {
 			if (! this.isSlotAvailable(slotId)) {
 				throw haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("Troop template slot ", ((string) (slotId) )), " is not available"));
 			}
@@ -53,7 +53,7 @@ namespace evtedor.modules {
 			object iterator = ((object) (template.iterator()) );
 			
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(iterator, "hasNext", 407283053, ((object[]) (null) )))) {
-				global::evtedor.modules.SquadBuffer squad = ((global::evtedor.modules.SquadBuffer) (global::haxe.lang.Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
+				global::evtedor.SquadBuffer squad = ((global::evtedor.SquadBuffer) (global::haxe.lang.Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
 				int squadId = ((int) (squad.squadId) );
 				// Each squad entry is replaced by an empty object before its fields are written,
 				// so an old unit or hero is cleared when the new squad has none. Squads present in
@@ -448,7 +448,7 @@ namespace evtedor.modules {
 					
 					case 1053832343:
 					{
-						this.saveTemplate(global::haxe.lang.Runtime.toString(dynargs[0]), ((global::evtedor.modules.TroopBuffer) (dynargs[1]) ));
+						this.saveTemplate(global::haxe.lang.Runtime.toString(dynargs[0]), ((global::evtedor.TroopBuffer) (dynargs[1]) ));
 						break;
 					}
 					

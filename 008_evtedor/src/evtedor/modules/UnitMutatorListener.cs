@@ -19,13 +19,13 @@ namespace evtedor.modules
 		}
 		
 		
-		public UnitMutatorListener(global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs)
+		public UnitMutatorListener(global::evtedor.StateMapStorage mapStorage, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs)
 		{
 			global::evtedor.modules.UnitMutatorListener.__hx_ctor_rambo_modules_UnitMutatorListener(this, mapStorage, storage, defs);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_UnitMutatorListener(global::evtedor.modules.UnitMutatorListener __hx_this, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs)
+		protected static void __hx_ctor_rambo_modules_UnitMutatorListener(global::evtedor.modules.UnitMutatorListener __hx_this, global::evtedor.StateMapStorage mapStorage, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs)
 		{
 			__hx_this.mapStorage = mapStorage;
 			__hx_this.storage = storage;
@@ -33,7 +33,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public global::evtedor.modules.StateMapStorage mapStorage;
+		public global::evtedor.StateMapStorage mapStorage;
 		
 		
 		public global::evtedor.core.DataStorage storage;
@@ -201,7 +201,7 @@ namespace evtedor.modules
 				
 				case (( int )(1698285567) ):
 				{
-					this.mapStorage = ((global::evtedor.modules.StateMapStorage) (value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 				

@@ -1,6 +1,6 @@
 using haxe.lang;
 using haxe.root;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules;
 using evtedor.modules.stats._ChestGainedStat;
 using evtedor.modules.stats._HeroPartRevealStat;
@@ -206,7 +206,7 @@ namespace evtedor.modules
 			// The gem sale cooldown is counted from the activity's start time, not from the
 			// current time. The sale therefore unlocks at the same moment no matter when in the
 			// activity this runs.
-			storage._set(new global::haxe.root.Array(new object[]{"self", "gemSaleCooldown"}), ((object) (global::evtedor.modules.ActivityTools.getStartTime(activityData) + global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(this.value, "period", 991650049, true), "cooldown", 2040679339, true)) ));
+			storage._set(new global::haxe.root.Array(new object[]{"self", "gemSaleCooldown"}), ((object) (global::evtedor.ActivityTools.getStartTime(activityData) + global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(this.value, "period", 991650049, true), "cooldown", 2040679339, true)) ));
 			return null;
 		}
 		

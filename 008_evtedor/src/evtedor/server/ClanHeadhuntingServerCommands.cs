@@ -12,7 +12,7 @@ namespace evtedor.server
 		}
 		
 		
-		public ClanHeadhuntingServerCommands(evtedor.server.Context context)
+		public ClanHeadhuntingServerCommands(evtedor.Context context)
 		{
 			unchecked
 			{
@@ -24,13 +24,13 @@ namespace evtedor.server
 		/// <summary>
 		/// Shared constructor body; the context is stored as given, with no null check.
 		/// </summary>
-		protected static void __hx_ctor_rambo_server_ClanHeadhuntingServerCommands(evtedor.server.ClanHeadhuntingServerCommands __hx_this, evtedor.server.Context context)
+		protected static void __hx_ctor_rambo_server_ClanHeadhuntingServerCommands(evtedor.server.ClanHeadhuntingServerCommands __hx_this, evtedor.Context context)
 		{
 			__hx_this.context = context;
 		}
 		
 		
-		public evtedor.server.Context context;
+		public evtedor.Context context;
 		
 		public override object __hx_setField(string field, int hash, object value, bool handleProperties)
 		{
@@ -40,7 +40,7 @@ namespace evtedor.server
 				// must equal the runtime hash of that name.
 				case 427267567:
 				{
-					this.context = ((evtedor.server.Context) (value) );
+					this.context = ((evtedor.Context) (value) );
 					return value;
 				}
 				

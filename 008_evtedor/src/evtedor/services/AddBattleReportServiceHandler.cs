@@ -3,7 +3,7 @@ namespace evtedor.services
 	/// <summary>
 	/// Applies a service result by storing the payload as a new battle report.
 	/// </summary>
-	public class AddBattleReportServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class AddBattleReportServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public AddBattleReportServiceHandler(haxe.lang.EmptyObject empty)
 		{
@@ -30,7 +30,7 @@ namespace evtedor.services
 		/// </summary>
 		public virtual void useResult(double time, object data)
 		{
-			object report = elravan.core.CopyObject.copyObjectDynamic(data);
+			object report = evtedor.core.CopyObject.copyObjectDynamic(data);
 			this.context.modules.battleReports.addReport(report);
 		}
 		

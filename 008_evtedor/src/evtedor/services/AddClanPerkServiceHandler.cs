@@ -1,28 +1,28 @@
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
 	/// <summary>
 	/// Applies a service result that grants a clan perk grade.
 	/// </summary>
-	public class AddClanPerkServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class AddClanPerkServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public AddClanPerkServiceHandler(haxe.lang.EmptyObject empty)
 		{
 		}
 		
 		
-		public AddClanPerkServiceHandler(evtedor.Context ctx) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
+		public AddClanPerkServiceHandler(global::evtedor.modules.ClanPerksModule clanPerks) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
 		{
-			global::evtedor.services.AddClanPerkServiceHandler.__hx_ctor_rambo_services_AddClanPerkServiceHandler(this, ctx);
+			global::evtedor.services.handlers.AddClanPerkServiceHandler.__hx_ctor_rambo_services_AddClanPerkServiceHandler(this, clanPerks);
 		}
 		
 		
-		public static void __hx_ctor_rambo_services_AddClanPerkServiceHandler(global::evtedor.services.AddClanPerkServiceHandler __hx_this, evtedor.Context ctx)
+		public static void __hx_ctor_rambo_services_AddClanPerkServiceHandler(global::evtedor.services.handlers.AddClanPerkServiceHandler __hx_this, global::evtedor.modules.ClanPerksModule clanPerks)
 		{
-			__hx_this.context = ctx;
+			__hx_this.clanPerks = clanPerks;
 		}
 		
 		
-		public evtedor.Context context;
+		public global::evtedor.modules.ClanPerksModule clanPerks;
 		
 		/// <summary>
 		/// Expects treeId and packId as strings and gradeIndex as a number; gradeIndex is truncated
@@ -30,7 +30,7 @@ namespace evtedor.services
 		/// </summary>
 		public virtual void useResult(double time, object data)
 		{
-			this.context.modules.clanPerks.addGrade(haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(data, "treeId", 1210281177, true)), haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(data, "packId", 1670922004, true)), ((int) (haxe.lang.Runtime.getField_f(data, "gradeIndex", 1799625403, true)) ));
+			this.clanPerks.addGrade(haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(data, "treeId", 1210281177, true)), haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(data, "packId", 1670922004, true)), ((int) (haxe.lang.Runtime.getField_f(data, "gradeIndex", 1799625403, true)) ));
 		}
 		
 		
@@ -38,9 +38,9 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 1152336911:
 				{
-					this.context = ((evtedor.Context) (value) );
+					this.clanPerks = ((global::evtedor.modules.ClanPerksModule) (value) );
 					return value;
 				}
 				
@@ -58,9 +58,9 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 1152336911:
 				{
-					return this.context;
+					return this.clanPerks;
 				}
 				
 				
@@ -106,11 +106,11 @@ namespace evtedor.services
 		
 		
 		/// <summary>
-		/// Only "context" is listed; the base class adds its own fields after it.
+		/// Only "clanPerks" is listed; the base class adds its own fields after it.
 		/// </summary>
 		public override void __hx_getFields(haxe.root.Array<object> baseArr)
 		{
-			baseArr.push("context");
+			baseArr.push("clanPerks");
 			base.__hx_getFields(baseArr);
 		}
 		

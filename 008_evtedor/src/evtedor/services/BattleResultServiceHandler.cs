@@ -1,10 +1,10 @@
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
 	/// <summary>
 	/// Settles the result of a defence battle on the player's own map: rating loss, plundered
 	/// resources, shield info, defence cohort, hero tombs and the stored report.
 	/// </summary>
-	public class BattleResultServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class BattleResultServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public BattleResultServiceHandler(haxe.lang.EmptyObject empty)
 		{
@@ -13,11 +13,11 @@ namespace evtedor.services
 		
 		public BattleResultServiceHandler(evtedor.Context ctx) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
 		{
-			global::evtedor.services.BattleResultServiceHandler.__hx_ctor_rambo_services_BattleResultServiceHandler(this, ctx);
+			global::evtedor.services.handlers.BattleResultServiceHandler.__hx_ctor_rambo_services_BattleResultServiceHandler(this, ctx);
 		}
 		
 		
-		public static void __hx_ctor_rambo_services_BattleResultServiceHandler(global::evtedor.services.BattleResultServiceHandler __hx_this, evtedor.Context ctx)
+		public static void __hx_ctor_rambo_services_BattleResultServiceHandler(global::evtedor.services.handlers.BattleResultServiceHandler __hx_this, evtedor.Context ctx)
 		{
 			__hx_this.context = ctx;
 		}
@@ -47,7 +47,7 @@ namespace evtedor.services
 			
 			// The report is copied because fields such as lostResources and shieldSave are written
 			// into it below.
-			object report = elravan.core.CopyObject.copyObjectDynamic(haxe.lang.Runtime.getField(data, "battleReport", 2064199692, true));
+			object report = evtedor.core.CopyObject.copyObjectDynamic(haxe.lang.Runtime.getField(data, "battleReport", 2064199692, true));
 			// result false means the defence was lost; only then are rating and resources taken.
 			if (!(haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(data, "result", 142895325, true))))
 			{
@@ -161,7 +161,7 @@ namespace evtedor.services
 				
 				// The stored array is copied so the stored value stays unchanged until the _set
 				// calls at the end.
-				newResults = ((haxe.root.Array<object>) (elravan.core.CopyObject.copyObjectDynamic(storedResults)) );
+				newResults = ((haxe.root.Array<object>) (evtedor.core.CopyObject.copyObjectDynamic(storedResults)) );
 			}
 			else
 			{
@@ -269,7 +269,7 @@ namespace evtedor.services
 		{
 			// The reports are copied because reverse() sorts in place and must not change the
 			// stored order.
-			haxe.root.Array<object> reports = ((haxe.root.Array<object>) (elravan.core.CopyObject.copyObjectDynamic(this.context.modules.battleReports.getReports())) );
+			haxe.root.Array<object> reports = ((haxe.root.Array<object>) (evtedor.core.CopyObject.copyObjectDynamic(this.context.modules.battleReports.getReports())) );
 			reports.reverse();
 			double formerDefaceTime = ((double) (0) );
 			int loosingCount = 0;
@@ -369,7 +369,7 @@ namespace evtedor.services
 			// 172,800,000.
 			if (time >= heroTombsGeneratedResetTime)
 			{
-				elravan.core.DataStorage storage = this.context.storage;
+				evtedor.core.DataStorage storage = this.context.storage;
 				int tzOffset = 0;
 				object storedTzOffset = this.context.modules.timeZone.context.storage._get(new haxe.root.Array<object>(new object[]{"self", "tzOffset"}));
 				if (storedTzOffset != null)
@@ -410,15 +410,15 @@ namespace evtedor.services
 				
 			}
 			
-			global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_172__Fun compareByItemId = null;
-			if (global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_172__Fun.__hx_current != null)
+			global::evtedor.services.handlers.BattleResultServiceHandler_updateHeroTombs_172__Fun compareByItemId = null;
+			if (global::evtedor.services.handlers.BattleResultServiceHandler_updateHeroTombs_172__Fun.__hx_current != null)
 			{
-				compareByItemId = global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_172__Fun.__hx_current;
+				compareByItemId = global::evtedor.services.handlers.BattleResultServiceHandler_updateHeroTombs_172__Fun.__hx_current;
 			}
 			else
 			{
-				compareByItemId = new global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_172__Fun();
-				global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_172__Fun.__hx_current = compareByItemId;
+				compareByItemId = new global::evtedor.services.handlers.BattleResultServiceHandler_updateHeroTombs_172__Fun();
+				global::evtedor.services.handlers.BattleResultServiceHandler_updateHeroTombs_172__Fun.__hx_current = compareByItemId;
 			}
 			
 			// The tombs are sorted by ascending itemId, so shift() below always takes the one with
@@ -632,7 +632,7 @@ namespace evtedor.services
 }
 
 
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
 	/// <summary>
 	/// Comparator that orders hero tombs by ascending itemId. The single instance is cached in
@@ -640,7 +640,7 @@ namespace evtedor.services
 	/// </summary>
 	public class BattleResultServiceHandler_updateHeroTombs_172__Fun : haxe.lang.Function
 	{
-		public static global::evtedor.services.BattleResultServiceHandler_updateHeroTombs_172__Fun __hx_current;
+		public static global::evtedor.services.handlers.BattleResultServiceHandler_updateHeroTombs_172__Fun __hx_current;
 		
 		public BattleResultServiceHandler_updateHeroTombs_172__Fun() : base(2, 1)
 		{
@@ -674,9 +674,9 @@ namespace evtedor.services
 }
 
 
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
-	public class ClanLockedServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class ClanLockedServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public ClanLockedServiceHandler(haxe.lang.EmptyObject empty)
 		{
@@ -685,11 +685,11 @@ namespace evtedor.services
 		
 		public ClanLockedServiceHandler() : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
 		{
-			global::evtedor.services.ClanLockedServiceHandler.__hx_ctor_rambo_services_ClanLockedServiceHandler(this);
+			global::evtedor.services.handlers.ClanLockedServiceHandler.__hx_ctor_rambo_services_ClanLockedServiceHandler(this);
 		}
 		
 		
-		public static void __hx_ctor_rambo_services_ClanLockedServiceHandler(global::evtedor.services.ClanLockedServiceHandler __hx_this)
+		public static void __hx_ctor_rambo_services_ClanLockedServiceHandler(global::evtedor.services.handlers.ClanLockedServiceHandler __hx_this)
 		{
 		}
 		

@@ -1,41 +1,44 @@
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
 	/// <summary>
 	/// Handles a rejected clan join request.
 	/// </summary>
-	public class ClanRequestRejectServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class ClanRequestRejectServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public ClanRequestRejectServiceHandler(haxe.lang.EmptyObject empty)
 		{
 		}
 		
 		
-		public ClanRequestRejectServiceHandler(evtedor.Context ctx) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
+		public ClanRequestRejectServiceHandler(global::evtedor.core.DataStorage storage, global::evtedor.core.TransactionManager clientEvents) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
 		{
-			global::evtedor.services.ClanRequestRejectServiceHandler.__hx_ctor_rambo_services_ClanRequestRejectServiceHandler(this, ctx);
+			global::evtedor.services.handlers.ClanRequestRejectServiceHandler.__hx_ctor_rambo_services_ClanRequestRejectServiceHandler(this, storage, clientEvents);
 		}
 		
 		
-		public static void __hx_ctor_rambo_services_ClanRequestRejectServiceHandler(global::evtedor.services.ClanRequestRejectServiceHandler __hx_this, evtedor.Context ctx)
+		public static void __hx_ctor_rambo_services_ClanRequestRejectServiceHandler(global::evtedor.services.handlers.ClanRequestRejectServiceHandler __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.TransactionManager clientEvents)
 		{
-			__hx_this.context = ctx;
+			__hx_this.storage = storage;
+			__hx_this.clientEvents = clientEvents;
 		}
 		
 		
-		public evtedor.Context context;
+		public global::evtedor.core.DataStorage storage;
+		
+		public global::evtedor.core.TransactionManager clientEvents;
 		
 		public virtual void useResult(double time, object data)
 		{
-			string playerRequest = haxe.lang.Runtime.toString(this.context.storage._get(new haxe.root.Array<object>(new object[]{"self", "clanRequestId"})));
+			string playerRequest = haxe.lang.Runtime.toString(this.storage._get(new haxe.root.Array<object>(new object[]{"self", "clanRequestId"})));
 			// The pending request is cleared only when it belongs to the rejected clan. A request
 			// to another clan stays.
 			if (( ( ! (string.Equals(playerRequest, default(string))) ) && string.Equals(playerRequest, haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(data, "clanId", 84724049, true))) ))
 			{
-				this.context.storage._delete(new haxe.root.Array<object>(new object[]{"self", "clanRequestId"}));
+				this.storage._delete(new haxe.root.Array<object>(new object[]{"self", "clanRequestId"}));
 			}
 			
 			// The client event is pushed even if nothing was deleted.
-			this.context.storage.changes.push(elravan.core.Change.ClientEvent(evtedor.ClientEvent.ClanRequestRejected));
+			this.clientEvents.changes.push(evtedor.core.Change.ClientEvent(evtedor.client.ClientEvent.ClanRequestRejected));
 		}
 		
 		
@@ -43,9 +46,16 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 1151917883:
 				{
-					this.context = ((evtedor.Context) (value) );
+					this.storage = ((global::evtedor.core.DataStorage) (value) );
+					return value;
+				}
+				
+				
+				case 420206532:
+				{
+					this.clientEvents = ((global::evtedor.core.TransactionManager) (value) );
 					return value;
 				}
 				
@@ -63,9 +73,15 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 1151917883:
 				{
-					return this.context;
+					return this.storage;
+				}
+				
+				
+				case 420206532:
+				{
+					return this.clientEvents;
 				}
 				
 				
@@ -108,7 +124,8 @@ namespace evtedor.services
 		
 		public override void __hx_getFields(haxe.root.Array<object> baseArr)
 		{
-			baseArr.push("context");
+			baseArr.push("clientEvents");
+			baseArr.push("storage");
 			base.__hx_getFields(baseArr);
 		}
 		

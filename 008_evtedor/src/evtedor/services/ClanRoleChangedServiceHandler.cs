@@ -1,37 +1,37 @@
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
 	/// <summary>
 	/// Applies a role change for the player's own clan.
 	/// </summary>
-	public class ClanRoleChangedServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class ClanRoleChangedServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public ClanRoleChangedServiceHandler(haxe.lang.EmptyObject empty)
 		{
 		}
 		
 		
-		public ClanRoleChangedServiceHandler(evtedor.Context ctx) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
+		public ClanRoleChangedServiceHandler(global::evtedor.core.DataStorage storage) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
 		{
-			global::evtedor.services.ClanRoleChangedServiceHandler.__hx_ctor_rambo_services_ClanRoleChangedServiceHandler(this, ctx);
+			global::evtedor.services.handlers.ClanRoleChangedServiceHandler.__hx_ctor_rambo_services_ClanRoleChangedServiceHandler(this, storage);
 		}
 		
 		
-		public static void __hx_ctor_rambo_services_ClanRoleChangedServiceHandler(global::evtedor.services.ClanRoleChangedServiceHandler __hx_this, evtedor.Context ctx)
+		public static void __hx_ctor_rambo_services_ClanRoleChangedServiceHandler(global::evtedor.services.handlers.ClanRoleChangedServiceHandler __hx_this, global::evtedor.core.DataStorage storage)
 		{
-			__hx_this.context = ctx;
+			__hx_this.storage = storage;
 		}
 		
 		
-		public evtedor.Context context;
+		public global::evtedor.core.DataStorage storage;
 		
 		public virtual void useResult(double time, object data)
 		{
-			string playerClan = haxe.lang.Runtime.toString(this.context.storage._get(new haxe.root.Array<object>(new object[]{"self", "clanId"})));
+			string playerClan = haxe.lang.Runtime.toString(this.storage._get(new haxe.root.Array<object>(new object[]{"self", "clanId"})));
 			// The change is ignored when the player has no clan or the change is for a different
 			// clanId. The role is stored as received, with no check.
 			if (( ( ! (string.Equals(playerClan, default(string))) ) && string.Equals(playerClan, haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(data, "clanId", 84724049, true))) ))
 			{
-				this.context.storage._set(new haxe.root.Array<object>(new object[]{"self", "clanRole"}), haxe.lang.Runtime.getField(data, "role", 1269754742, true));
+				this.storage._set(new haxe.root.Array<object>(new object[]{"self", "clanRole"}), haxe.lang.Runtime.getField(data, "role", 1269754742, true));
 			}
 			
 		}
@@ -41,9 +41,9 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 1151917883:
 				{
-					this.context = ((evtedor.Context) (value) );
+					this.storage = ((global::evtedor.core.DataStorage) (value) );
 					return value;
 				}
 				
@@ -61,9 +61,9 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 1151917883:
 				{
-					return this.context;
+					return this.storage;
 				}
 				
 				
@@ -106,7 +106,7 @@ namespace evtedor.services
 		
 		public override void __hx_getFields(haxe.root.Array<object> baseArr)
 		{
-			baseArr.push("context");
+			baseArr.push("storage");
 			base.__hx_getFields(baseArr);
 		}
 		

@@ -1,28 +1,28 @@
-namespace evtedor.services
+namespace evtedor.services.handlers
 {
 	/// <summary>
 	/// Starts the first clan war period from a server notice.
 	/// </summary>
-	public class ClanWarStartedServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, elravan.core.IServiceHandler
+	public class ClanWarStartedServiceHandler : haxe.lang.HxObject, haxe.lang.IHxObject, evtedor.services.IServiceHandler
 	{
 		public ClanWarStartedServiceHandler(haxe.lang.EmptyObject empty)
 		{
 		}
 		
 		
-		public ClanWarStartedServiceHandler(evtedor.Context ctx) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
+		public ClanWarStartedServiceHandler(global::evtedor.modules.ClanWarFirstPeriodModule clanWarFirstPeriod) : this(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) ))
 		{
-			global::evtedor.services.ClanWarStartedServiceHandler.__hx_ctor_rambo_services_ClanWarStartedServiceHandler(this, ctx);
+			global::evtedor.services.handlers.ClanWarStartedServiceHandler.__hx_ctor_rambo_services_ClanWarStartedServiceHandler(this, clanWarFirstPeriod);
 		}
 		
 		
-		public static void __hx_ctor_rambo_services_ClanWarStartedServiceHandler(global::evtedor.services.ClanWarStartedServiceHandler __hx_this, evtedor.Context ctx)
+		public static void __hx_ctor_rambo_services_ClanWarStartedServiceHandler(global::evtedor.services.handlers.ClanWarStartedServiceHandler __hx_this, global::evtedor.modules.ClanWarFirstPeriodModule clanWarFirstPeriod)
 		{
-			__hx_this.context = ctx;
+			__hx_this.clanWarFirstPeriod = clanWarFirstPeriod;
 		}
 		
 		
-		public evtedor.Context context;
+		public global::evtedor.modules.ClanWarFirstPeriodModule clanWarFirstPeriod;
 		
 		public virtual void useResult(double time, object data)
 		{
@@ -30,7 +30,7 @@ namespace evtedor.services
 			// ignored, so an outdated message cannot start a period that is already over.
 			if (( haxe.lang.Runtime.compare(((double) (time) ), ((double) (haxe.lang.Runtime.getField_f(data, "stageEndTime", 913913450, true)) )) < 0 ))
 			{
-				this.context.modules.clanWarFirstPeriod.initFirstPeriod(haxe.lang.Runtime.getField_f(data, "stageEndTime", 913913450, true));
+				this.clanWarFirstPeriod.initFirstPeriod(haxe.lang.Runtime.getField_f(data, "stageEndTime", 913913450, true));
 			}
 			
 		}
@@ -40,9 +40,9 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 988155775:
 				{
-					this.context = ((evtedor.Context) (value) );
+					this.clanWarFirstPeriod = ((global::evtedor.modules.ClanWarFirstPeriodModule) (value) );
 					return value;
 				}
 				
@@ -60,9 +60,9 @@ namespace evtedor.services
 		{
 			switch (hash)
 			{
-				case 427267567:
+				case 988155775:
 				{
-					return this.context;
+					return this.clanWarFirstPeriod;
 				}
 				
 				
@@ -105,7 +105,7 @@ namespace evtedor.services
 		
 		public override void __hx_getFields(haxe.root.Array<object> baseArr)
 		{
-			baseArr.push("context");
+			baseArr.push("clanWarFirstPeriod");
 			base.__hx_getFields(baseArr);
 		}
 		

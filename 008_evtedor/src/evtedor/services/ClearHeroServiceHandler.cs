@@ -1,26 +1,26 @@
-namespace evtedor.services {
+namespace evtedor.services.handlers {
     /// <summary>
     /// Applies a server reply that removes one map item from the player's map storage.
     /// </summary>
-    public class ClearHeroServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class ClearHeroServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public ClearHeroServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public ClearHeroServiceHandler(global::Context ctx) {
+        public ClearHeroServiceHandler(global::evtedor.Context ctx) {
             unchecked {
-                global::evtedor.services.ClearHeroServiceHandler.__hx_ctor_rambo_services_ClearHeroServiceHandler(this, ctx);
+                global::evtedor.services.handlers.ClearHeroServiceHandler.__hx_ctor_rambo_services_ClearHeroServiceHandler(this, ctx);
             }
         }
         
-        public static void __hx_ctor_rambo_services_ClearHeroServiceHandler(global::evtedor.services.ClearHeroServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_ClearHeroServiceHandler(global::evtedor.services.handlers.ClearHeroServiceHandler __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 __hx_this.context = ctx;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.Context context;
         
         /// <summary>
         /// Does nothing when no item is stored under "items" with that id, so a repeated or stale
@@ -28,12 +28,12 @@ namespace evtedor.services {
         /// </summary>
         public virtual void useResult(double time, object data) {
             unchecked {
-                global::evtedor.services.ClearHeroServiceHandler _gthis = this;
+                global::evtedor.services.handlers.ClearHeroServiceHandler _gthis = this;
                 // The id arrives as a number but the storage path is keyed by its string form,
                 // e.g. 42 is looked up as ["items", "42"].
                 if ((this.context.mapStorage._get(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("items") )) ), global::haxe.root.Std.@string(((int) (global::haxe.lang.Runtime.getField_f(data, "mapItemToDelId", 2069636348, true)) ))})) != null)) {
-                    global::Context d = this.context;
-                    global::Context e = d;
+                    global::evtedor.Context d = this.context;
+                    global::evtedor.Context e = d;
                     // Storage modification checks are switched off only for this deletion. The
                     // finally block switches them back on even if deleteItem throws, so later
                     // writes are still checked.
@@ -58,7 +58,7 @@ namespace evtedor.services {
                 switch (hash) {
                     case 427267567:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

@@ -1,27 +1,27 @@
-namespace evtedor.services {
+namespace evtedor.services.handlers {
     /// <summary>
     /// Applies the server reply to a clan creation request. The reply holds either an "error" field
     /// or a "result" field.
     /// </summary>
-    public class CreateClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class CreateClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public CreateClanServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public CreateClanServiceHandler(global::Context ctx) {
+        public CreateClanServiceHandler(global::evtedor.Context ctx) {
             unchecked {
-                global::evtedor.services.CreateClanServiceHandler.__hx_ctor_rambo_services_CreateClanServiceHandler(this, ctx);
+                global::evtedor.services.handlers.CreateClanServiceHandler.__hx_ctor_rambo_services_CreateClanServiceHandler(this, ctx);
             }
         }
         
-        public static void __hx_ctor_rambo_services_CreateClanServiceHandler(global::evtedor.services.CreateClanServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_CreateClanServiceHandler(global::evtedor.services.handlers.CreateClanServiceHandler __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 __hx_this.context = ctx;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.Context context;
         
         public virtual void useResult(double time, object data) {
             unchecked {
@@ -33,7 +33,7 @@ namespace evtedor.services {
                         string error = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(data, "error", 1932118984, true));
                         // The error text is not written to state. It only reaches the client as a
                         // ClanCreateError event.
-                        this.context.storage.changes.push(global::elravan.core.Change.ClientEvent(((global::ClientEvent) (global::ClientEvent.ClanCreateError(((string) (error) ))) )));
+                        this.context.storage.changes.push(global::evtedor.core.Change.ClientEvent(((global::evtedor.client.ClientEvent) (global::evtedor.client.ClientEvent.ClanCreateError(((string) (error) ))) )));
                         break;
                     }
                     
@@ -50,7 +50,7 @@ namespace evtedor.services {
                         // applied. The server is asked to remove it instead, and no resources are
                         // spent.
                         if (((!(string.Equals(((string) (_g01) ), ((string) (default(string)) )))) && (!(string.Equals(((string) (_g01) ), ((string) (clanId) )))))) {
-                            this.context.serverCommands.changes.push(global::elravan.core.Change.ExecuteServerCommand("removeOwnClan", new global::haxe.root.Array<object>(new object[]{((string) (clanId) )})));
+                            this.context.serverCommands.changes.push(global::evtedor.core.Change.ExecuteServerCommand("removeOwnClan", new global::haxe.root.Array<object>(new object[]{((string) (clanId) )})));
                             return ;
                         }
                         
@@ -87,7 +87,7 @@ namespace evtedor.services {
                 switch (hash) {
                     case 427267567:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

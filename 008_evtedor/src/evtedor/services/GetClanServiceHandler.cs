@@ -1,26 +1,29 @@
-namespace evtedor.services {
+namespace evtedor.services.handlers {
     /// <summary>
     /// Applies fetched clan data. The only accepted purpose is joinClanSuccess.
     /// </summary>
-    public class GetClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class GetClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public GetClanServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public GetClanServiceHandler(global::Context ctx) {
+        public GetClanServiceHandler(global::evtedor.core.DataStorage storage, global::evtedor.modules.ClanModule clan) {
             unchecked {
-                global::evtedor.services.GetClanServiceHandler.__hx_ctor_rambo_services_GetClanServiceHandler(this, ctx);
+                global::evtedor.services.handlers.GetClanServiceHandler.__hx_ctor_rambo_services_GetClanServiceHandler(this, storage, clan);
             }
         }
         
-        public static void __hx_ctor_rambo_services_GetClanServiceHandler(global::evtedor.services.GetClanServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_GetClanServiceHandler(global::evtedor.services.handlers.GetClanServiceHandler __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.modules.ClanModule clan) {
             unchecked {
-                __hx_this.context = ctx;
+                __hx_this.storage = storage;
+                __hx_this.clan = clan;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.core.DataStorage storage;
+        
+        public global::evtedor.modules.ClanModule clan;
         
         public virtual void useResult(double time, object result) {
             unchecked {
@@ -35,9 +38,9 @@ namespace evtedor.services {
                     }
                     
                     // The true flag separates this path from clan creation, which passes false.
-                    this.context.modules.clan.applyClanJoin(global::haxe.lang.Runtime.getField(result, "data", 1113806378, true), ((bool) (true) ));
+                    this.clan.applyClanJoin(global::haxe.lang.Runtime.getField(result, "data", 1113806378, true), ((bool) (true) ));
                     // The rating update is queued only after the join has been applied to state.
-                    this.context.modules.clan.context.serverCommands.changes.push(global::elravan.core.Change.ExecuteServerCommand("updatePlayerClanRating", new global::haxe.root.Array<object>(new object[]{})));
+                    this.clan.context.serverCommands.changes.push(global::evtedor.core.Change.ExecuteServerCommand("updatePlayerClanRating", new global::haxe.root.Array<object>(new object[]{})));
                 }
                 else {
                     // Any other purpose is rejected so unknown replies are never applied silently.
@@ -50,11 +53,19 @@ namespace evtedor.services {
         public override object __hx_setField(string @field, int hash, object @value, bool handleProperties) {
             unchecked {
                 switch (hash) {
-                    case 427267567:
+                    case 1151917883:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.storage = ((global::evtedor.core.DataStorage) (@value) );
                         return @value;
                     }
+                    
+                    
+                    case 1103259606:
+                    {
+                        this.clan = ((global::evtedor.modules.ClanModule) (@value) );
+                        return @value;
+                    }
+                    
                     
                     default:
                     {
@@ -75,10 +86,17 @@ namespace evtedor.services {
                         return new global::haxe.lang.Closure(this, "useResult", 1057945732);
                     }
                     
-                    case 427267567:
+                    case 1151917883:
                     {
-                        return this.context;
+                        return this.storage;
                     }
+                    
+                    
+                    case 1103259606:
+                    {
+                        return this.clan;
+                    }
+                    
                     
                     default:
                     {
@@ -114,7 +132,8 @@ namespace evtedor.services {
         
         public override void __hx_getFields(global::haxe.root.Array<string> baseArr) {
             unchecked {
-                baseArr.push("context");
+                baseArr.push("clan");
+                baseArr.push("storage");
                 base.__hx_getFields(baseArr);
             }
         }

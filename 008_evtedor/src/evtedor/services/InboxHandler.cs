@@ -1,26 +1,26 @@
-namespace evtedor.services {
+namespace evtedor.services.handlers {
     /// <summary>
     /// Stores incoming inbox messages under the player's "inboxMessages" map, keyed by message id.
     /// </summary>
-    public class InboxHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class InboxHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public InboxHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public InboxHandler(global::Context ctx) {
+        public InboxHandler(global::evtedor.modules.InboxModule inbox) {
             unchecked {
-                global::evtedor.services.InboxHandler.__hx_ctor_rambo_services_InboxHandler(this, ctx);
+                global::evtedor.services.handlers.InboxHandler.__hx_ctor_rambo_services_InboxHandler(this, inbox);
             }
         }
         
-        public static void __hx_ctor_rambo_services_InboxHandler(global::evtedor.services.InboxHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_InboxHandler(global::evtedor.services.handlers.InboxHandler __hx_this, global::evtedor.modules.InboxModule inbox) {
             unchecked {
-                __hx_this.context = ctx;
+                __hx_this.inbox = inbox;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.modules.InboxModule inbox;
         
         /// <summary>
         /// The whole reply is taken to be the message and must carry an "id" field.
@@ -37,7 +37,7 @@ namespace evtedor.services {
         /// </summary>
         public virtual object getMessageById(string id) {
             unchecked {
-                object _this2 = this.context.storage._get(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("inboxMessages") )) )}));
+                object _this2 = this.inbox.storage._get(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("inboxMessages") )) )}));
                 if ((_this2 == default(object))) {
                     throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/services/InboxHandler.hx:27: characters 17-63)");
                 }
@@ -52,21 +52,22 @@ namespace evtedor.services {
         /// </summary>
         public virtual void addMessage(object message) {
             unchecked {
-                this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("inboxMessages") )) ), ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(message, "id", 23515, true))) )}), ((object) (message) ));
+                this.inbox.storage._set(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("inboxMessages") )) ), ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(message, "id", 23515, true))) )}), ((object) (message) ));
             }
         }
         
         /// <summary>
-        /// Reflective setter; only context is handled here.
+        /// Reflective setter; only inbox is handled here.
         /// </summary>
         public override object __hx_setField(string @field, int hash, object @value, bool handleProperties) {
             unchecked {
                 switch (hash) {
-                    case 427267567:
+                    case 1041440582:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.inbox = ((global::evtedor.modules.InboxModule) (@value) );
                         return @value;
                     }
+                    
                     
                     default:
                     {
@@ -100,10 +101,11 @@ namespace evtedor.services {
                         return new global::haxe.lang.Closure(this, "useResult", 1057945732);
                     }
                     
-                    case 427267567:
+                    case 1041440582:
                     {
-                        return this.context;
+                        return this.inbox;
                     }
+                    
                     
                     default:
                     {
@@ -153,7 +155,7 @@ namespace evtedor.services {
         
         public override void __hx_getFields(global::haxe.root.Array<string> baseArr) {
             unchecked {
-                baseArr.push("context");
+                baseArr.push("inbox");
                 base.__hx_getFields(baseArr);
             }
         }

@@ -3,25 +3,25 @@ namespace evtedor.services {
     /// Marks an invited friend as having reached the rewarded level. Each entry under invites.users
     /// holds a number: 0 means registered and not yet rewarded, and 1 or 2 count toward the cap.
     /// </summary>
-    public class InviteLevelRewardServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class InviteLevelRewardServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public InviteLevelRewardServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public InviteLevelRewardServiceHandler(global::Context ctx) {
+        public InviteLevelRewardServiceHandler(global::evtedor.Context ctx) {
             unchecked {
                 global::evtedor.services.InviteLevelRewardServiceHandler.__hx_ctor_rambo_services_InviteLevelRewardServiceHandler(this, ctx);
             }
         }
         
-        public static void __hx_ctor_rambo_services_InviteLevelRewardServiceHandler(global::evtedor.services.InviteLevelRewardServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_InviteLevelRewardServiceHandler(global::evtedor.services.InviteLevelRewardServiceHandler __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 __hx_this.context = ctx;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.Context context;
         
         public virtual void useResult(double time, object data) {
             unchecked {
@@ -84,7 +84,7 @@ namespace evtedor.services {
                 switch (hash) {
                     case 427267567:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

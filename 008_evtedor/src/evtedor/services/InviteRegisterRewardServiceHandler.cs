@@ -3,25 +3,25 @@ namespace evtedor.services {
     /// Records a newly registered invited user with the starting value 0, which the level reward
     /// handler later requires.
     /// </summary>
-    public class InviteRegisterRewardServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class InviteRegisterRewardServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public InviteRegisterRewardServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public InviteRegisterRewardServiceHandler(global::Context ctx) {
+        public InviteRegisterRewardServiceHandler(global::evtedor.Context ctx) {
             unchecked {
                 global::evtedor.services.InviteRegisterRewardServiceHandler.__hx_ctor_rambo_services_InviteRegisterRewardServiceHandler(this, ctx);
             }
         }
         
-        public static void __hx_ctor_rambo_services_InviteRegisterRewardServiceHandler(global::evtedor.services.InviteRegisterRewardServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_InviteRegisterRewardServiceHandler(global::evtedor.services.InviteRegisterRewardServiceHandler __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 __hx_this.context = ctx;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.Context context;
         
         public virtual void useResult(double time, object data) {
             unchecked {
@@ -56,7 +56,7 @@ namespace evtedor.services {
                 switch (hash) {
                     case 427267567:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

@@ -2,25 +2,25 @@ namespace evtedor.services {
     /// <summary>
     /// Replaces the stored list of players who invited this user with the server's "users" value.
     /// </summary>
-    public class InvitersServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class InvitersServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public InvitersServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public InvitersServiceHandler(global::Context ctx) {
+        public InvitersServiceHandler(global::evtedor.Context ctx) {
             unchecked {
                 global::evtedor.services.InvitersServiceHandler.__hx_ctor_rambo_services_InvitersServiceHandler(this, ctx);
             }
         }
         
-        public static void __hx_ctor_rambo_services_InvitersServiceHandler(global::evtedor.services.InvitersServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_InvitersServiceHandler(global::evtedor.services.InvitersServiceHandler __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 __hx_this.context = ctx;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.Context context;
         
         /// <summary>
         /// The whole value is overwritten, not merged, so the server reply is the full list. A
@@ -40,7 +40,7 @@ namespace evtedor.services {
                 switch (hash) {
                     case 427267567:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

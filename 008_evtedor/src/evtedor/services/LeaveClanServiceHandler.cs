@@ -3,25 +3,25 @@ namespace evtedor.services {
     /// Applies the server reply that removes the player from a clan. It covers rejoin cooldowns,
     /// perks, heroes over the limit and war state.
     /// </summary>
-    public class LeaveClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class LeaveClanServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public LeaveClanServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public LeaveClanServiceHandler(global::Context ctx) {
+        public LeaveClanServiceHandler(global::evtedor.Context ctx) {
             unchecked {
                 global::evtedor.services.LeaveClanServiceHandler.__hx_ctor_rambo_services_LeaveClanServiceHandler(this, ctx);
             }
         }
         
-        public static void __hx_ctor_rambo_services_LeaveClanServiceHandler(global::evtedor.services.LeaveClanServiceHandler __hx_this, global::Context ctx) {
+        public static void __hx_ctor_rambo_services_LeaveClanServiceHandler(global::evtedor.services.LeaveClanServiceHandler __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 __hx_this.context = ctx;
             }
         }
         
         
-        public global::Context context;
+        public global::evtedor.Context context;
         
         public virtual void useResult(double time, object data) {
             unchecked {
@@ -101,7 +101,7 @@ namespace evtedor.services {
                         
                         // The client event carries the cooldown flag and the moved hero ids. The
                         // list is empty when nothing overflowed.
-                        _gthis.context.storage.changes.push(global::elravan.core.Change.ClientEvent(((global::ClientEvent) (global::ClientEvent.ClanRemoved(((bool) (isOnCooldown) ), ((global::haxe.root.Array) (heroInstanceIdsToMoveToStorage) ))) )));
+                        _gthis.context.storage.changes.push(global::evtedor.core.Change.ClientEvent(((global::evtedor.client.ClientEvent) (global::evtedor.client.ClientEvent.ClanRemoved(((bool) (isOnCooldown) ), ((global::haxe.root.Array) (heroInstanceIdsToMoveToStorage) ))) )));
                         _gthis.context.storage._delete(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanWarSquads") )) )}));
                         _gthis.context.storage._delete(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanWarFirstPeriod") )) )}));
                     }
@@ -123,7 +123,7 @@ namespace evtedor.services {
                 switch (hash) {
                     case 427267567:
                     {
-                        this.context = ((global::Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

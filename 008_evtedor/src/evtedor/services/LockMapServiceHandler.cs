@@ -2,7 +2,7 @@ namespace evtedor.services {
     /// <summary>
     /// Handler for the map lock reply. It keeps no context and changes no state.
     /// </summary>
-    public class LockMapServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::elravan.core.IServiceHandler {
+    public class LockMapServiceHandler : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.services.IServiceHandler {
         public LockMapServiceHandler(global::haxe.lang.EmptyObject empty)
         {
         }

@@ -7,7 +7,7 @@ namespace evtedor.services {
 	/// (opponentId "-1") or installs the matched player, updating cooldown lists, battle reports
 	/// and events.
 	/// </summary>
-	public class MatchmakingServiceHandler : HxObject, elravan.core.IServiceHandler {
+	public class MatchmakingServiceHandler : HxObject, evtedor.services.IServiceHandler {
 		public Context context;
 
 		public MatchmakingServiceHandler(Context ctx) {
@@ -88,12 +88,12 @@ namespace evtedor.services {
 
 				// Work on a copy so storage is replaced in one _set at the end rather than mutated
 				// field by field.
-				object newCell = elravan.core.CopyObject.copyObjectDynamic(sectorData);
+				object newCell = evtedor.core.CopyObject.copyObjectDynamic(sectorData);
 
 				if (Runtime.toString(Reflect.field(data, "opponentId")) != null) {
 					Reflect.setField(newCell, "playerId", Runtime.toString(Reflect.field(data, "opponentId")));
 					Array cooldownedIds = (Array)context.storage._get(new Array(new object[] { "self", "matchmakingCooldownedIds", "opponent" }));
-					Array cooldownedArray = (Array)elravan.core.CopyObject.copyObjectDynamic(cooldownedIds == null ? new Array(new object[0]) : cooldownedIds);
+					Array cooldownedArray = (Array)evtedor.core.CopyObject.copyObjectDynamic(cooldownedIds == null ? new Array(new object[0]) : cooldownedIds);
 					int maxLength = Runtime.toInt(context.defs._get(new Array(new object[] { "spawnSettings", "enemiesCooldown" })));
 					// Trims from the front until there is room for one more, keeping at most
 					// enemiesCooldown entries. With a limit of 3 and ids [a,b,c], a is dropped
@@ -131,7 +131,7 @@ namespace evtedor.services {
 					int level = context.modules.player.getLevel(Reflect.hasField(data, "xp") ? Runtime.toInt(Reflect.field(data, "xp")) : 0);
 					object oldLevel = context.storage._get(new Array(new object[] { "self", "globalMap", "openCells", sectorId, "level" }));
 					object counter = context.storage._get(new Array(new object[] { "self", "globalMap", "openCells", sectorId, "attackAttemptCounter" }));
-					context.storage.changes.push(elravan.core.Change.ClientEvent(ClientEvent.OpponentChanged(sectorId, oldLevel == null ? 0 : Runtime.toInt(oldLevel), level, counter == null ? 0 : Runtime.toInt(counter))));
+					context.storage.changes.push(evtedor.core.Change.ClientEvent(ClientEvent.OpponentChanged(sectorId, oldLevel == null ? 0 : Runtime.toInt(oldLevel), level, counter == null ? 0 : Runtime.toInt(counter))));
 					if (Reflect.hasField(sectorData, "playerMapId")) {
 						updateBattleReports(sectorId, Runtime.toString(Reflect.field(sectorData, "playerMapId")), Runtime.toString(Reflect.field(data, "mapId")));
 					}
@@ -152,7 +152,7 @@ namespace evtedor.services {
 					// Mines keep their own cooldown list keyed by map id rather than opponent id,
 					// with the same trimming rule.
 					Array cooldownedIds = (Array)context.storage._get(new Array(new object[] { "self", "matchmakingCooldownedIds", "mine" }));
-					Array cooldownedArray = (Array)elravan.core.CopyObject.copyObjectDynamic(cooldownedIds == null ? new Array(new object[0]) : cooldownedIds);
+					Array cooldownedArray = (Array)evtedor.core.CopyObject.copyObjectDynamic(cooldownedIds == null ? new Array(new object[0]) : cooldownedIds);
 					int maxLength = Runtime.toInt(context.defs._get(new Array(new object[] { "spawnSettings", "enemiesCooldown" })));
 					while (cooldownedArray.length > 0 && cooldownedArray.length >= maxLength) {
 						cooldownedArray.shift();

@@ -5,7 +5,7 @@ namespace evtedor.services {
 	/// <summary>
 	/// Handles a mine expiring: its occupant is removed and a new enemy is requested.
 	/// </summary>
-	public class MineExpireServideHandler : HxObject, elravan.core.IServiceHandler {
+	public class MineExpireServideHandler : HxObject, evtedor.services.IServiceHandler {
 		public Context context;
 
 		public MineExpireServideHandler(Context ctx) {

@@ -6,7 +6,7 @@ namespace evtedor.services {
 	/// Handles the player losing a mine: records the new occupant, removes heroes from that map,
 	/// and raises LoseCell.
 	/// </summary>
-	public class MineLostServiceHandler : HxObject, elravan.core.IServiceHandler {
+	public class MineLostServiceHandler : HxObject, evtedor.services.IServiceHandler {
 		public Context context;
 
 		public MineLostServiceHandler(Context ctx) {

@@ -6,7 +6,7 @@ namespace evtedor.services {
 	/// Credits an in-app purchase: grants resources, applies any offer and its cooldown, and
 	/// updates purchase statistics.
 	/// </summary>
-	public class PaymentServiceHandler : HxObject, elravan.core.IServiceHandler {
+	public class PaymentServiceHandler : HxObject, evtedor.services.IServiceHandler {
 		public Context context;
 
 		public PaymentServiceHandler(Context ctx) {

@@ -8,14 +8,14 @@ namespace evtedor.battle.actions {
         public Action(global::haxe.lang.EmptyObject empty) {
         }
         
-        public Action(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+        public Action(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
             unchecked {
-                global::evtedor.battle.actions.Action.__hx_ctor_rambo_battle_actions_Action(this, name, def, stats);
+                global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(this, name, def, stats);
             }
         }
         
         
-        protected static void __hx_ctor_rambo_battle_actions_Action(global::evtedor.battle.actions.Action __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Action(global::evtedor.battle.actions.Action __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
             unchecked {
                 __hx_this.name = name;
                 __hx_this.def = def;
@@ -27,7 +27,7 @@ namespace evtedor.battle.actions {
         
         public string name;
         
-        public global::evtedor.battle.actions.ActionDef def;
+        public global::evtedor.battle.ActionDef def;
         
         public global::evtedor.battle.actions.ActionFxDataProvider fxDataProvider;
         
@@ -44,7 +44,7 @@ namespace evtedor.battle.actions {
                     return;
                 }
                 
-                global::evtedor.battle.actions.ActionLevelDef lvlDef = ((global::evtedor.battle.actions.ActionLevelDef) (((global::haxe.ds.IntMap) (((object) (this.def.levels) )) ).@get(level)) );
+                global::evtedor.battle.ActionLevelDef lvlDef = ((global::evtedor.battle.ActionLevelDef) (((global::haxe.ds.IntMap) (((object) (this.def.levels) )) ).@get(level)) );
                 this.stats.applyBonus(lvlDef);
             }
         }
@@ -54,7 +54,7 @@ namespace evtedor.battle.actions {
             unchecked {
                 // nextCasts holds the absolute time a cast is allowed again. It is compared to the
                 // current state time, and equal times pass.
-                if (( this.getCooldown(arg) > global::evtedor.State.instance.time )) {
+                if (( this.getCooldown(arg) > global::evtedor.battle.State.instance.time )) {
                     throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("action in cooldown: ", this.name), ", arg: "), global::haxe.lang.Runtime.toString(arg)));
                 }
                 
@@ -66,20 +66,20 @@ namespace evtedor.battle.actions {
                 // Cost grows linearly with casts of this arg. For example cost 10 with costInc 5
                 // gives 10, then 15, then 20.
                 int cost = ( this.def.cost + ( this.def.costInc * castCount ) );
-                if (! (global::evtedor.State.instance.isEnoughEnergy(cost)) ) {
+                if (! (global::evtedor.battle.State.instance.isEnoughEnergy(cost)) ) {
                     throw global::haxe.lang.HaxeException.wrap("not enough energy for action!");
                 }
                 
                 // The effect runs before energy is charged and the cooldown is stored. If
                 // doExecute throws, nothing is spent and the cast is not counted.
                 this.doExecute(posX, posY, arg);
-                global::evtedor.State.instance.changeEnergy(-cost);
-                ((global::haxe.ds.IntMap) (((object) (this.stats.nextCasts) )) ).@set(arg, ((object) (( global::evtedor.State.instance.time + this.stats.cooldown )) ));
+                global::evtedor.battle.State.instance.changeEnergy(-cost);
+                ((global::haxe.ds.IntMap) (((object) (this.stats.nextCasts) )) ).@set(arg, ((object) (( global::evtedor.battle.State.instance.time + this.stats.cooldown )) ));
                 ((global::haxe.ds.IntMap) (((object) (this.stats.castCount) )) ).@set(arg, ((object) (( castCount + 1 )) ));
-                if (( global::evtedor.State.instance.eventHandler != null )) {
+                if (( global::evtedor.battle.State.instance.eventHandler != null )) {
                     // Positions are passed to the event handler divided by 8, as for the FX
                     // position in Artillery.
-                    global::evtedor.State.instance.eventHandler.DoAction(this.name, new global::evtedor.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), arg, global::haxe.lang.Runtime.toInt(((global::haxe.ds.IntMap) (((object) (this.stats.nextCasts) )) ).@get(arg)));
+                    global::evtedor.battle.State.instance.eventHandler.DoAction(this.name, new global::evtedor.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), arg, global::haxe.lang.Runtime.toInt(((global::haxe.ds.IntMap) (((object) (this.stats.nextCasts) )) ).@get(arg)));
                 }
                 
             }
@@ -138,7 +138,7 @@ namespace evtedor.battle.actions {
                     
                     case 4995525:
                     {
-                        this.def = ((global::evtedor.battle.actions.ActionDef) (value) );
+                        this.def = ((global::evtedor.battle.ActionDef) (value) );
                         return value;
                     }
                     

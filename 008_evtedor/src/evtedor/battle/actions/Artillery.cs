@@ -9,7 +9,7 @@ namespace evtedor.battle.actions {
         public Artillery(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Artillery(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Artillery(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             unchecked {
                 global::evtedor.battle.actions.Artillery.__hx_ctor_rambo_battle_actions_Artillery(this, name, def, stats);
             }
@@ -23,9 +23,9 @@ namespace evtedor.battle.actions {
         }
         
         
-        protected static void __hx_ctor_rambo_battle_actions_Artillery(global::evtedor.battle.actions.Artillery __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_rambo_battle_actions_Artillery(global::evtedor.battle.actions.Artillery __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
             unchecked {
-                global::evtedor.battle.actions.Action.__hx_ctor_rambo_battle_actions_Action(__hx_this, name, def, stats);
+                global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
             }
         }
         
@@ -46,8 +46,8 @@ namespace evtedor.battle.actions {
                 int boostedRadius2 = ( boostedRadius * boostedRadius );
                 int r = stats.range;
                 int r2 = ( r * r );
-                global::evtedor.State.instance.objects.query(posX, posY, boostedRadius2, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_applyArtilleryBoostMissChance_51__Fun(boostedRadius2, posY, posX, r2, iffbEffect)) ), default(object));
-                global::evtedor.State.instance.defenders.query(posX, posY, boostedRadius2, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_applyArtilleryBoostMissChance_62__Fun(boostedRadius2, posY, posX, iffbEffect)) ), default(object));
+                global::evtedor.battle.State.instance.objects.query(posX, posY, boostedRadius2, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_applyArtilleryBoostMissChance_51__Fun(boostedRadius2, posY, posX, r2, iffbEffect)) ), default(object));
+                global::evtedor.battle.State.instance.defenders.query(posX, posY, boostedRadius2, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_applyArtilleryBoostMissChance_62__Fun(boostedRadius2, posY, posX, iffbEffect)) ), default(object));
             }
         }
         
@@ -57,12 +57,12 @@ namespace evtedor.battle.actions {
                 global::evtedor.battle.actions.Artillery _gthis = this;
                 // Boosted is captured now, so the strike uses the boost state from cast time, but
                 // the boost list itself is read when the strike lands.
-                bool boosted = ! ((( (object) (global::evtedor.State.instance.artilleryBoost) ) == null));
+                bool boosted = ! ((( (object) (global::evtedor.battle.State.instance.artilleryBoost) ) == null));
                 // The strike fires at state time plus def.delay. Range and damage are read from
                 // stats at that moment, so changes made during the delay apply.
-                global::evtedor.State.instance.scheduler.addTimeout(global::evtedor.State.instance.time + this.def.delay, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_doExecute_34__Fun(posY, posX, boosted, _gthis)) ));
-                if (( global::evtedor.State.instance.eventHandler != null )) {
-                    global::evtedor.State.instance.eventHandler.StartFX("artillery", global::evtedor.State.instance.nextFxId++, this.fxDataProvider, new global::evtedor.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), boosted ? global::evtedor.battle.actions.Artillery.ARTILLERY_BOOST_FX_ARGS : ((global::haxe.root.Array) (null) ));
+                global::evtedor.battle.State.instance.scheduler.addTimeout(global::evtedor.battle.State.instance.time + this.def.delay, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_doExecute_34__Fun(posY, posX, boosted, _gthis)) ));
+                if (( global::evtedor.battle.State.instance.eventHandler != null )) {
+                    global::evtedor.battle.State.instance.eventHandler.StartFX("artillery", global::evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new global::evtedor.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), boosted ? global::evtedor.battle.actions.Artillery.ARTILLERY_BOOST_FX_ARGS : ((global::haxe.root.Array) (null) ));
                 }
                 
             }
@@ -124,7 +124,7 @@ namespace evtedor.battle.actions {
                 Utils.makeAreaDamage(this.posX, this.posY, this._gthis.stats.range, this._gthis.stats.damage, this._gthis.def.damageSource);
                 if (this.boosted) {
                     int i = 0;
-                    global::haxe.root.Array _g = global::evtedor.State.instance.artilleryBoost;
+                    global::haxe.root.Array _g = global::evtedor.battle.State.instance.artilleryBoost;
                     while (( i < _g.length )) {
                         int i1 = i++;
                         global::evtedor.battle.actions.Artillery.applyArtilleryBoostMissChance(this.posX, this.posY, ((global::evtedor.battle.actions.ArtilleryBoostStats) (_g.__get(i1)) ));

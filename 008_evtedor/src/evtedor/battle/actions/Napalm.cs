@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Napalm(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Napalm(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Napalm(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Napalm.__hx_ctor_evtedor_battle_actions_Napalm(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Napalm(global::evtedor.battle.actions.Napalm __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Napalm(global::evtedor.battle.actions.Napalm __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -55,21 +55,21 @@ namespace evtedor.battle.actions {
                     #line 22 "evtedor/battle/actions/Napalm.hx"
                     // Absolute launch time, which is passed to the closure and used there as the
                     // base for the damage timeout.
-                    int @shotTime = ( global::evtedor.State.instance.time + @shotAt );
-                    global::evtedor.State.instance.scheduler.addTimeout(@shotTime, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Napalm_doExecute_31__Fun(@tgtY, @tgtX, @t, @shotTime, _gthis)) ));
+                    int @shotTime = ( global::evtedor.battle.State.instance.time + @shotAt );
+                    global::evtedor.battle.State.instance.scheduler.addTimeout(@shotTime, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Napalm_doExecute_31__Fun(@tgtY, @tgtX, @t, @shotTime, _gthis)) ));
                 }
             }
             #line 35 "evtedor/battle/actions/Napalm.hx"
             // With no event handler, no fx id is consumed. Gameplay scheduling above still runs
             // either way.
-            if (( global::evtedor.State.instance.eventHandler != null )) {
-                global::evtedor.IEventHandler _this = global::evtedor.State.instance.eventHandler;
+            if (( global::evtedor.battle.State.instance.eventHandler != null )) {
+                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 string id = "napalm";
                 #line 35 "evtedor/battle/actions/Napalm.hx"
-                int _this1 = global::evtedor.State.instance.nextFxId;
+                int _this1 = global::evtedor.battle.State.instance.nextFxId;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
-                global::evtedor.State expr = global::evtedor.State.instance;
+                global::evtedor.battle.State expr = global::evtedor.battle.State.instance;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 int expr1 = _this1;
                 #line 35 "evtedor/battle/actions/Napalm.hx"

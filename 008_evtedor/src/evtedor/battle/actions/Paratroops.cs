@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Paratroops(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Paratroops(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Paratroops(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Paratroops.__hx_ctor_evtedor_battle_actions_Paratroops(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Paratroops(global::evtedor.battle.actions.Paratroops __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Paratroops(global::evtedor.battle.actions.Paratroops __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -29,33 +29,33 @@ namespace evtedor.battle.actions {
             @state.level = this.stats.level;
             global::evtedor.SquadStats @stats = new global::evtedor.SquadStats();
             // The unit definition is looked up by the def key in the global units map.
-            @stats.unit = new global::evtedor.UnitStats(@state.def, ((global::evtedor.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.State.instance.defs.units) )) ).@get(@state.def)) ));
+            @stats.unit = new global::evtedor.battle.UnitStats(@state.def, ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.instance.defs.units) )) ).@get(@state.def)) ));
             // The paratroop modifiers must be set before initUnit so that the level initialisation
             // sees them.
-            @stats.unit.damageAttackSlow = global::evtedor.State.instance.paratroopsDamageAttackSlow;
+            @stats.unit.damageAttackSlow = global::evtedor.battle.State.instance.paratroopsDamageAttackSlow;
             // This is a percent health boost taken from global state and applied on top of the
             // unit's base stats.
-            @stats.unit.healthBoost.addPercentBoost(((int) (global::evtedor.State.instance.paratroopsHealthBonusPercent) ), 0);
+            @stats.unit.healthBoost.addPercentBoost(((int) (global::evtedor.battle.State.instance.paratroopsHealthBonusPercent) ), 0);
             @stats.unit.initUnit(((int) (@state.level) ));
             // The squad's id is its index in the squads array, so the push must follow immediately
             // to keep ids and indices aligned.
-            global::evtedor.Squad @squad = new global::evtedor.Squad(global::evtedor.State.instance.squads.length, @state, @stats);
-            global::evtedor.State.instance.squads.push(@squad);
+            global::evtedor.battle.Squad @squad = new global::evtedor.battle.Squad(global::evtedor.battle.State.instance.squads.length, @state, @stats);
+            global::evtedor.battle.State.instance.squads.push(@squad);
             #line 14 "evtedor/battle/actions/Paratroops.hx"
             // Spread, period and delay shape how the drop is spread out. Duration comes from the
             // ability stats.
             @squad.drop(posX, posY, this.def.spread, this.def.period, this.def.delay, this.stats.duration);
             #line 16 "evtedor/battle/actions/Paratroops.hx"
-            if (( global::evtedor.State.instance.eventHandler != null )) {
+            if (( global::evtedor.battle.State.instance.eventHandler != null )) {
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
                 global::evtedor.Vec2f pos = new global::evtedor.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 ));
-                global::evtedor.IEventHandler _this = global::evtedor.State.instance.eventHandler;
+                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
                 string id = "paratroops";
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
-                int _this1 = global::evtedor.State.instance.nextFxId;
+                int _this1 = global::evtedor.battle.State.instance.nextFxId;
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
-                global::evtedor.State expr = global::evtedor.State.instance;
+                global::evtedor.battle.State expr = global::evtedor.battle.State.instance;
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
                 int expr1 = _this1;
                 #line 17 "evtedor/battle/actions/Paratroops.hx"

@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Smoke(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Smoke(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Smoke(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Smoke.__hx_ctor_evtedor_battle_actions_Smoke(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Smoke(global::evtedor.battle.actions.Smoke __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Smoke(global::evtedor.battle.actions.Smoke __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -22,17 +22,17 @@ namespace evtedor.battle.actions {
         public override void doExecute(int posX, int posY, int a) {
             global::evtedor.battle.actions.Smoke _gthis = this;
             // The whole cloud is deferred, and only the visual starts immediately.
-            global::evtedor.State.instance.scheduler.addTimeout(( global::evtedor.State.instance.time + this.def.delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Smoke_doExecute_9__Fun(posY, posX, _gthis)) ));
+            global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + this.def.delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Smoke_doExecute_9__Fun(posY, posX, _gthis)) ));
             #line 38 "evtedor/battle/actions/Smoke.hx"
-            if (( global::evtedor.State.instance.eventHandler != null )) {
+            if (( global::evtedor.battle.State.instance.eventHandler != null )) {
                 #line 39 "evtedor/battle/actions/Smoke.hx"
-                global::evtedor.IEventHandler _this = global::evtedor.State.instance.eventHandler;
+                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 39 "evtedor/battle/actions/Smoke.hx"
                 string id = "smoke";
                 #line 39 "evtedor/battle/actions/Smoke.hx"
-                int _this1 = global::evtedor.State.instance.nextFxId;
+                int _this1 = global::evtedor.battle.State.instance.nextFxId;
                 #line 39 "evtedor/battle/actions/Smoke.hx"
-                global::evtedor.State expr = global::evtedor.State.instance;
+                global::evtedor.battle.State expr = global::evtedor.battle.State.instance;
                 #line 39 "evtedor/battle/actions/Smoke.hx"
                 int expr1 = _this1;
                 #line 39 "evtedor/battle/actions/Smoke.hx"
@@ -224,7 +224,7 @@ namespace evtedor.battle.actions {
             // passes endTime before the duration does and would keep rescheduling at the same or
             // earlier time.
             if (( this.nextTick[0] < this.endTime )) {
-                global::evtedor.State.instance.scheduler.addTimeout(this.nextTick[0], this.tick[0]);
+                global::evtedor.battle.State.instance.scheduler.addTimeout(this.nextTick[0], this.tick[0]);
             }
             #line 47 "evtedor/battle/actions/Smoke.hx"
             int[] rangeSq = new int[]{default(int)};
@@ -232,13 +232,13 @@ namespace evtedor.battle.actions {
             // A fresh list is made every tick, so each removal only clears the units smoked on
             // that tick.
             global::haxe.root.Array<object> units = new global::haxe.root.Array<object>(new object[]{});
-            global::evtedor.UnitCollection _this = global::evtedor.State.instance.defenders;
+            global::evtedor.UnitCollection _this = global::evtedor.battle.State.instance.defenders;
             int posX = this.posX;
             int posY = this.posY;
             int effectRangeSq = this.effectRangeSq;
             _this.query(posX, posY, effectRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Smoke_doExecute_21__Fun(units, rangeSq, posY, posX, effectRangeSq)) ), null);
             #line 55 "evtedor/battle/actions/Smoke.hx"
-            global::evtedor.UnitCollection _this1 = global::evtedor.State.instance.attackers;
+            global::evtedor.UnitCollection _this1 = global::evtedor.battle.State.instance.attackers;
             int posX1 = this.posX;
             int posY1 = this.posY;
             int effectRangeSq1 = this.effectRangeSq;
@@ -260,7 +260,7 @@ namespace evtedor.battle.actions {
                 // The removal fires 100 after the next tick. The next tick re-smokes units still
                 // inside, so coverage overlaps with no gap. For example, with period 20, the smoke
                 // is removed at T+120 while a re-smoke runs at T+20.
-                global::evtedor.State.instance.scheduler.addTimeout(( this.nextTick[0] + 100 ), ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Smoke_doExecute_36__Fun(units)) ));
+                global::evtedor.battle.State.instance.scheduler.addTimeout(( this.nextTick[0] + 100 ), ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Smoke_doExecute_36__Fun(units)) ));
             }
             return null;
         }
@@ -292,9 +292,9 @@ namespace evtedor.battle.actions {
             #line 41 "evtedor/battle/actions/Smoke.hx"
             // The end time is counted from when the smoke starts, not from when the action was
             // used.
-            int @yEnd = ( global::evtedor.State.instance.time + this._gthis.stats.duration );
+            int @yEnd = ( global::evtedor.battle.State.instance.time + this._gthis.stats.duration );
             #line 42 "evtedor/battle/actions/Smoke.hx"
-            int[] @nextTick = new int[]{global::evtedor.State.instance.time};
+            int[] @nextTick = new int[]{global::evtedor.battle.State.instance.time};
             int @range = this._gthis.stats.range;
             #line 43 "evtedor/battle/actions/Smoke.hx"
             // Range is squared once so the visitors can compare squared distances. For example,

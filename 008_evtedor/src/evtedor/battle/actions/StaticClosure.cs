@@ -56,17 +56,17 @@ namespace evtedor.battle.actions {
             #line 26 "evtedor/battle/actions/Napalm.hx"
             // shotAt here already holds the absolute launch time, so damage lands delay ticks
             // after it.
-            global::evtedor.State.instance.scheduler.addTimeout(( this.shotAt + this._gthis.def.delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Napalm_doExecute_33__Fun(this.tgtY, this.tgtX, this._gthis)) ));
+            global::evtedor.battle.State.instance.scheduler.addTimeout(( this.shotAt + this._gthis.def.delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Napalm_doExecute_33__Fun(this.tgtY, this.tgtX, this._gthis)) ));
             #line 31 "evtedor/battle/actions/Napalm.hx"
             // The visual is skipped without a handler, but the damage timeout is queued anyway.
-            if (( global::evtedor.State.instance.eventHandler != null )) {
-                global::evtedor.IEventHandler _this = global::evtedor.State.instance.eventHandler;
+            if (( global::evtedor.battle.State.instance.eventHandler != null )) {
+                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 31 "evtedor/battle/actions/Napalm.hx"
                 string id = "napalmExplosion";
                 #line 31 "evtedor/battle/actions/Napalm.hx"
-                int _this1 = global::evtedor.State.instance.nextFxId;
+                int _this1 = global::evtedor.battle.State.instance.nextFxId;
                 #line 31 "evtedor/battle/actions/Napalm.hx"
-                global::evtedor.State expr = global::evtedor.State.instance;
+                global::evtedor.battle.State expr = global::evtedor.battle.State.instance;
                 #line 31 "evtedor/battle/actions/Napalm.hx"
                 int expr1 = _this1;
                 #line 31 "evtedor/battle/actions/Napalm.hx"

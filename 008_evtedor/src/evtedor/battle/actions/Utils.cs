@@ -27,15 +27,15 @@ namespace evtedor.battle.actions {
             int @queryMargin = ( range + 8 );
             int @queryRangeSq = ( @queryMargin * @queryMargin );
             int @damageRangeSq = ( range * range );
-            global::evtedor.State.instance.objects.query(posX, posY, @queryRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Utils_makeAreaDamage_12__Fun(@queryRangeSq, posY, posX, damageSource, @damageRangeSq, damage)) ), null);
+            global::evtedor.battle.State.instance.objects.query(posX, posY, @queryRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Utils_makeAreaDamage_12__Fun(@queryRangeSq, posY, posX, damageSource, @damageRangeSq, damage)) ), null);
             #line 30 "evtedor/battle/actions/Utils.hx"
             // Units are hit within range plus 4, measured from their centres. With range 32, that
             // is below 36², which is 1296.
             int @queryMargin1 = ( range + 4 );
             int @damageRangeSq1 = ( @queryMargin1 * @queryMargin1 );
-            global::evtedor.State.instance.defenders.query(posX, posY, @damageRangeSq1, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Utils_makeAreaDamage_33__Fun(posY, posX, damageSource, @damageRangeSq1, damage)) ), null);
+            global::evtedor.battle.State.instance.defenders.query(posX, posY, @damageRangeSq1, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Utils_makeAreaDamage_33__Fun(posY, posX, damageSource, @damageRangeSq1, damage)) ), null);
             // Defenders are processed before attackers.
-            global::evtedor.State.instance.attackers.query(posX, posY, @damageRangeSq1, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Utils_makeAreaDamage_40__Fun(posY, posX, damageSource, @damageRangeSq1, damage)) ), null);
+            global::evtedor.battle.State.instance.attackers.query(posX, posY, @damageRangeSq1, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Utils_makeAreaDamage_40__Fun(posY, posX, damageSource, @damageRangeSq1, damage)) ), null);
         }
         
         

@@ -1718,11 +1718,11 @@ namespace evtedor.battle
 		
 		public EntityDef() : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
-			global::evtedor.battle.EntityDef.__hx_ctor_rambo_battle_EntityDef(this);
+			global::evtedor.battle.EntityDef.__hx_ctor_evtedor_battle_EntityDef(this);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_battle_EntityDef(global::evtedor.battle.EntityDef __hx_this)
+		protected static void __hx_ctor_evtedor_battle_EntityDef(global::evtedor.battle.EntityDef __hx_this)
 		{
 		}
 		

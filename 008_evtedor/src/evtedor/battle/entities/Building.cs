@@ -12,29 +12,29 @@ namespace evtedor.battle.entities {
         /// here raw and only becomes real hit points in init, so init must run exactly once before
         /// any damage is applied.
         /// </summary>
-        public Building(global::MapObjectDef def, global::ObjectState state, int id) : base(haxe.lang.EmptyObject.EMPTY) {
-            global::evtedor.battle.entities.Building.__hx_ctor_rambo_battle_entities_Building(this, def, state, id);
+        public Building(global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) : base(haxe.lang.EmptyObject.EMPTY) {
+            global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(this, def, state, id);
         }
 
-        protected static void __hx_ctor_rambo_battle_entities_Building(global::evtedor.battle.entities.Building __hx_this, global::MapObjectDef def, global::ObjectState state, int id) {
+        protected static void __hx_ctor_evtedor_battle_entities_Building(global::evtedor.battle.entities.Building __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) {
             __hx_this.burnCount = 0;
             __hx_this.freezeAppliers = new global::haxe.root.Array();
             __hx_this.immortalityExpireTime = -1;
             __hx_this.immortalityExpired = false;
             __hx_this.immortalityActivated = false;
             __hx_this.immortalityDuration = 0;
-            __hx_this.armor = new global::BuildingArmor();
-            __hx_this.shieldArmor = new global::Armor();
+            __hx_this.armor = new global::evtedor.battle.BuildingArmor();
+            __hx_this.shieldArmor = new global::evtedor.battle.Armor();
             // The defaults above are set before the Obstacle setup runs. The fields read from
             // state are assigned after it, so they win over anything the Obstacle setup may have
             // set.
-            global::evtedor.battle.entities.Obstacle.__hx_ctor_rambo_battle_entities_Obstacle(__hx_this, def, state, id);
+            global::evtedor.battle.entities.Obstacle.__hx_ctor_evtedor_battle_entities_Obstacle(__hx_this, def, state, id);
             __hx_this.extId = state.id;
             __hx_this.health = state.health;
             // Armor change callbacks are wired only when an event handler exists. The armorBonus
             // and armorPenalty callbacks below call the event handler without a null check, so
             // they rely on this guard.
-            if (global::State.instance.eventHandler != null) {
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
                 __hx_this.armor.handler = ((global::ArmorEffectHandler) (__hx_this) );
                 // The shield gets its own handler object keyed by id. Shield changes are therefore
                 // reported apart from the building's own armor callbacks in this class.
@@ -58,7 +58,7 @@ namespace evtedor.battle.entities {
         /// sets the end time to 0 so this becomes false at once.
         /// </summary>
         public bool get_inStun() {
-            return this.stun.endTime > global::State.instance.time;
+            return this.stun.endTime > global::evtedor.battle.State.instance.time;
         }
         
         public int get_weight() {
@@ -71,8 +71,8 @@ namespace evtedor.battle.entities {
 
         public int extId;
         public int health;
-        public global::Armor shieldArmor;
-        public global::BuildingArmor armor;
+        public global::evtedor.battle.Armor shieldArmor;
+        public global::evtedor.battle.BuildingArmor armor;
         public int immortalityDuration;
         public global::evtedor.battle.components.Stun stun;
         public bool immortalityActivated;
@@ -89,12 +89,12 @@ namespace evtedor.battle.entities {
             switch (type) {
                 case 1:
                 {
-                    return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::EffectState.Freeze, global::State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}))) );
+                    return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}))) );
                 }
                 
                 case 2:
                 {
-                    return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectApplier(((global::evtedor.battle.effects.EffectApplier) (new global::ArmorBoostApplier(100, this.armor, true)) ))) );
+                    return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectApplier(((global::evtedor.battle.effects.EffectApplier) (new global::evtedor.battle.ArmorBoostApplier(100, this.armor, true)) ))) );
                 }
                 
                 default:
@@ -125,24 +125,24 @@ namespace evtedor.battle.entities {
         public override void init() {
             base.init();
             this.health = ((int) (haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.toDouble(this.stats.health) * (global::haxe.lang.Runtime.toDouble(this.health) / 10000))) );
-            if (global::State.instance.eventHandler != null) {
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
                 // Display sync on load. A building loaded with no health is reported as destroyed,
                 // not as having zero health.
                 if (global::haxe.lang.Runtime.gt(this.health, 0)) {
-                    global::State.instance.eventHandler.ObjectHealthChange(this.id, (((double) (this.health) ) / ((double) (this.stats.health) )));
+                    global::evtedor.battle.State.instance.eventHandler.ObjectHealthChange(this.id, (((double) (this.health) ) / ((double) (this.stats.health) )));
                 }
                 else {
-                    global::State.instance.eventHandler.ObjectDestroy(this.id);
+                    global::evtedor.battle.State.instance.eventHandler.ObjectDestroy(this.id);
                 }
                 
                 if (global::haxe.lang.Runtime.gt(this.armor.actionArmor, 0)) {
-                    global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ActionArmor);
+                    global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ActionArmor);
                 }
                 
                 // A pending one-time immortality is shown from the start, so the display can tell
                 // it has not been used yet.
                 if (global::haxe.lang.Runtime.gt(this.immortalityDuration, 0)) {
-                    global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.BuildingImmortality);
+                    global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.BuildingImmortality);
                 }
                 
             }
@@ -183,12 +183,12 @@ namespace evtedor.battle.entities {
                                 // TemporaryEffects is created lazily on first use, so most
                                 // buildings never allocate it.
                                 if (this.effects == null) {
-                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::State.instance.scheduler) ));
+                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
                                 }
                                 
                                 this.effects.addEffect(1, duration);
-                                global::ArmorPenaltyApplier reductionApplier = new global::ArmorPenaltyApplier(global::State.instance.freezeArmorReduction, this.armor);
-                                global::State.instance.scheduler.applyEffect(((global::evtedor.battle.effects.EffectApplier) (reductionApplier) ), duration);
+                                global::evtedor.battle.ArmorPenaltyApplier reductionApplier = new global::evtedor.battle.ArmorPenaltyApplier(global::evtedor.battle.State.instance.freezeArmorReduction, this.armor);
+                                global::evtedor.battle.State.instance.scheduler.applyEffect(((global::evtedor.battle.effects.EffectApplier) (reductionApplier) ), duration);
                                 // Each freeze armor penalty is kept so removeEffect can cancel
                                 // every pending one. Stacked freezes add more entries, and each
                                 // entry lowers armor by its own amount.
@@ -199,7 +199,7 @@ namespace evtedor.battle.entities {
                             case 2:
                             {
                                 if (this.effects == null) {
-                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::State.instance.scheduler) ));
+                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
                                 }
                                 
                                 this.effects.addEffect(2, ((global::evtedor.battle.effects.Effect_Temporary) (effect) ).duration);
@@ -245,7 +245,7 @@ namespace evtedor.battle.entities {
             if (effect._hx_index == 1) {
                 if (((global::evtedor.battle.effects.Effect_Temporary) (effect) ).effect == 1) {
                     if (this.effects == null) {
-                        this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::State.instance.scheduler) ));
+                        this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
                     }
                     
                     // Ending a freeze early has three steps. The freeze effect is dropped, all
@@ -258,7 +258,7 @@ namespace evtedor.battle.entities {
                         int _g_length = this.freezeAppliers.length;
                         while (_g_current < _g_length) {
                             int _g1_value = _g_current++;
-                            global::State.instance.scheduler.removeEffect(((global::evtedor.battle.effects.EffectApplier) (this.freezeAppliers.__get(_g1_value)) ));
+                            global::evtedor.battle.State.instance.scheduler.removeEffect(((global::evtedor.battle.effects.EffectApplier) (this.freezeAppliers.__get(_g1_value)) ));
                         }
                         
                     }
@@ -306,16 +306,16 @@ namespace evtedor.battle.entities {
         
         
         public virtual void enterBurn() {
-            if (global::State.instance.eventHandler != null) {
-                global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Burn);
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
+                global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Burn);
             }
             
         }
         
         
         public virtual void leaveBurn() {
-            if (global::State.instance.eventHandler != null) {
-                global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Burn);
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
+                global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Burn);
             }
             
         }
@@ -329,7 +329,7 @@ namespace evtedor.battle.entities {
         /// </summary>
         public int takeDamage(int damage, int sourceId, global::Target sourceEntity) {
             int newDamage = damage;
-            global::BuildingArmor _g = this.armor;
+            global::evtedor.battle.BuildingArmor _g = this.armor;
             int modifier = 0;
             if (_g.damageSourceModifiers != null) {
                 object found = _g.damageSourceModifiers.@get(((object) (sourceId) ));
@@ -345,7 +345,7 @@ namespace evtedor.battle.entities {
             // A source id of -1 bypasses the shield. Headquarters damage from a destroyed building
             // is passed in this way.
             if (sourceId != -1) {
-                global::Armor _g1 = this.shieldArmor;
+                global::evtedor.battle.Armor _g1 = this.shieldArmor;
                 int modifier1 = 0;
                 if (_g1.damageSourceModifiers != null) {
                     object found1 = _g1.damageSourceModifiers.@get(((object) (sourceId) ));
@@ -370,7 +370,7 @@ namespace evtedor.battle.entities {
         /// armor plus 30 action armor gives 90, so 1000 damage becomes 100.
         /// </summary>
         public int takeDamageFromAction(int damage, int sourceId) {
-            global::BuildingArmor _g = this.armor;
+            global::evtedor.battle.BuildingArmor _g = this.armor;
             int modifier = 0;
             if (_g.damageSourceModifiers != null) {
                 object found = _g.damageSourceModifiers.@get(((object) (sourceId) ));
@@ -412,11 +412,11 @@ namespace evtedor.battle.entities {
         /// so the check in changeHealth stops keeping health at 1.
         /// </summary>
         public override void update() {
-            if (( this.immortalityActivated && global::haxe.lang.Runtime.eq(this.immortalityExpired, false) ) && global::haxe.lang.Runtime.gte(global::State.instance.time, this.immortalityExpireTime)) {
+            if (( this.immortalityActivated && global::haxe.lang.Runtime.eq(this.immortalityExpired, false) ) && global::haxe.lang.Runtime.gte(global::evtedor.battle.State.instance.time, this.immortalityExpireTime)) {
                 this.immortalityExpired = true;
                 this.immortalityExpireTime = -1;
-                if (global::State.instance.eventHandler != null) {
-                    global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.BuildingImmortalityActive);
+                if (global::evtedor.battle.State.instance.eventHandler != null) {
+                    global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.BuildingImmortalityActive);
                 }
                 
             }
@@ -425,8 +425,8 @@ namespace evtedor.battle.entities {
         
         
         public virtual void onDestroyed() {
-            if (global::State.instance.eventHandler != null) {
-                global::State.instance.eventHandler.ObjectDestroy(this.id);
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
+                global::evtedor.battle.State.instance.eventHandler.ObjectDestroy(this.id);
             }
             
         }
@@ -445,16 +445,16 @@ namespace evtedor.battle.entities {
             if (global::haxe.lang.Runtime.lte(this.health, 0)) {
                 // Inside an active immortality window, a lethal hit leaves the building at 1
                 // health.
-                if (global::haxe.lang.Runtime.lt(global::State.instance.time, this.immortalityExpireTime)) {
+                if (global::haxe.lang.Runtime.lt(global::evtedor.battle.State.instance.time, this.immortalityExpireTime)) {
                     this.health = 1;
                 }
                 else if (( global::haxe.lang.Runtime.eq(this.immortalityActivated, false) && global::haxe.lang.Runtime.gt(this.immortalityDuration, 0) )) {
                     this.immortalityActivated = true;
-                    this.immortalityExpireTime = global::State.instance.time + this.immortalityDuration;
+                    this.immortalityExpireTime = global::evtedor.battle.State.instance.time + this.immortalityDuration;
                     this.health = 1;
-                    if (global::State.instance.eventHandler != null) {
-                        global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.BuildingImmortality);
-                        global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.BuildingImmortalityActive);
+                    if (global::evtedor.battle.State.instance.eventHandler != null) {
+                        global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.BuildingImmortality);
+                        global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.BuildingImmortalityActive);
                     }
                     
                 }
@@ -464,17 +464,17 @@ namespace evtedor.battle.entities {
                     // gets energy, headquarters is damaged, flares are aborted, and the building
                     // is reported destroyed.
                     this.health = 0;
-                    global::State.instance.occupancy.releaseRect(this.minX, this.minY, this.maxX, this.maxY);
+                    global::evtedor.battle.State.instance.occupancy.releaseRect(this.minX, this.minY, this.maxX, this.maxY);
                     if (addEnergy) {
                         // The energy reward is 300 times a multiplier. The multiplier is (100 +
                         // bonus - penalty) / 100, but never below the minimum multiplier in the
                         // defs. For example, a bonus of 20 and a penalty of 0 give 1.2, so 360
                         // energy. The result is truncated.
-                        double energyMultiplier = global::System.Math.Max(((100 + global::State.instance.energyGainBonus - this.stats.energyGainPenalty) / 100d), global::State.instance.defs.minEnergyGainMultiplier);
-                        global::State.instance.changeEnergy(((int) (300d * energyMultiplier) ));
+                        double energyMultiplier = global::System.Math.Max(((100 + global::evtedor.battle.State.instance.energyGainBonus - this.stats.energyGainPenalty) / 100d), global::evtedor.battle.State.instance.defs.minEnergyGainMultiplier);
+                        global::evtedor.battle.State.instance.changeEnergy(((int) (300d * energyMultiplier) ));
                     }
                     
-                    global::State st = global::State.instance;
+                    global::evtedor.battle.State st = global::evtedor.battle.State.instance;
                     if (st.hq != null) {
                         // Headquarters damage passes -1 as the source, so it goes through
                         // headquarters armor but skips its shield.
@@ -492,8 +492,8 @@ namespace evtedor.battle.entities {
             
             // Health is reported after every change, including the final 0 after destruction and
             // the 1 that immortality leaves.
-            if (global::State.instance.eventHandler != null) {
-                global::State.instance.eventHandler.ObjectHealthChange(this.id, (((double) (this.health) ) / ((double) (this.stats.health) )));
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
+                global::evtedor.battle.State.instance.eventHandler.ObjectHealthChange(this.id, (((double) (this.health) ) / ((double) (this.stats.health) )));
             }
             
         }
@@ -504,36 +504,36 @@ namespace evtedor.battle.entities {
         /// only when the event handler exists, so there is no null check here.
         /// </summary>
         public virtual void armorBonusGained() {
-            global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ArmorIncrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ArmorIncrease);
         }
         
         
         public virtual void armorBonusLost() {
-            global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.ArmorIncrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.ArmorIncrease);
         }
         
         
         public virtual void armorPenaltyGained() {
-            global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ArmorDecrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ArmorDecrease);
         }
         
         
         public virtual void armorPenaltyLost() {
-            global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.ArmorDecrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.ArmorDecrease);
         }
         
         
         public virtual void enterStun() {
-            if (global::State.instance.eventHandler != null) {
-                global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Stun);
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
+                global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Stun);
             }
             
         }
         
         
         public virtual void leaveStun() {
-            if (global::State.instance.eventHandler != null) {
-                global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Stun);
+            if (global::evtedor.battle.State.instance.eventHandler != null) {
+                global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Stun);
             }
             
         }
@@ -550,7 +550,7 @@ namespace evtedor.battle.entities {
         /// leave without a matching enter.
         /// </summary>
         public virtual void cancelStun() {
-            if (global::haxe.lang.Runtime.gt(this.stun.endTime, global::State.instance.time)) {
+            if (global::haxe.lang.Runtime.gt(this.stun.endTime, global::evtedor.battle.State.instance.time)) {
                 global::evtedor.battle.components.Stun s = this.stun;
                 s.endTime = 0;
                 s.target.leaveStun();
@@ -658,13 +658,13 @@ namespace evtedor.battle.entities {
                 
                 case 629911167:
                 {
-                    this.armor = ((global::BuildingArmor) (value) );
+                    this.armor = ((global::evtedor.battle.BuildingArmor) (value) );
                     return value;
                 }
                 
                 case 1468876118:
                 {
-                    this.shieldArmor = ((global::Armor) (value) );
+                    this.shieldArmor = ((global::evtedor.battle.Armor) (value) );
                     return value;
                 }
                 

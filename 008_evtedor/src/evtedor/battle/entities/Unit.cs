@@ -14,11 +14,11 @@ namespace evtedor.battle.entities{
 		public Unit(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Unit(evtedor.battle.entities.UnitDef def, int posX, int posY, evtedor.battle.entities.Squad squad, int id, evtedor.battle.entities.UnitStats stats, int savedHealth, evtedor.battle.entities.Unit ownerUnit) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Unit(evtedor.battle.UnitDef def, int posX, int posY, evtedor.battle.Squad squad, int id, evtedor.battle.UnitStats stats, int savedHealth, evtedor.battle.entities.Unit ownerUnit) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.battle.entities.Unit.__hx_ctor_evtedor_battle_entities_Unit(this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_Unit(evtedor.battle.entities.Unit __hx_this, evtedor.battle.entities.UnitDef def, int posX, int posY, evtedor.battle.entities.Squad squad, int id, evtedor.battle.entities.UnitStats stats, int savedHealth, evtedor.battle.entities.Unit ownerUnit){
+		protected static void __hx_ctor_evtedor_battle_entities_Unit(evtedor.battle.entities.Unit __hx_this, evtedor.battle.UnitDef def, int posX, int posY, evtedor.battle.Squad squad, int id, evtedor.battle.UnitStats stats, int savedHealth, evtedor.battle.entities.Unit ownerUnit){
 			{
 				__hx_this.burnDotMap = new global::haxe.ds.IntMap();
 				__hx_this.burnDot = 0;
@@ -46,7 +46,7 @@ namespace evtedor.battle.entities{
 				__hx_this.reachedFlareId = -1;
 				__hx_this.moveDirection = new global::Vec2f((object) 0, (object) 0);
 				__hx_this.spawnCount = 0;
-				__hx_this.armor = new global::evtedor.battle.entities.Armor();
+				__hx_this.armor = new global::evtedor.battle.Armor();
 				evtedor.battle.entities.Entity.__hx_ctor_evtedor_battle_entities_Entity(__hx_this, id);
 				__hx_this.def = def;
 				__hx_this.squad = squad;
@@ -89,7 +89,7 @@ namespace evtedor.battle.entities{
 					int _g = 0;
 					global::haxe.root.Array _g1 = stats.berserk;
 					while ((_g < _g1.length)) {
-						global::evtedor.battle.entities.BerserkStats ability = ((global::evtedor.battle.entities.BerserkStats) (_g1.__get(_g)) );
+						global::evtedor.battle.BerserkStats ability = ((global::evtedor.battle.BerserkStats) (_g1.__get(_g)) );
 						_g++;
 						tmp.push(new global::evtedor.battle.entities.BerserkInstance(ability));
 					}
@@ -128,13 +128,13 @@ namespace evtedor.battle.entities{
 		}
 		
 		
-		public global::evtedor.battle.entities.Squad squad;
+		public global::evtedor.battle.Squad squad;
 		
 		public global::evtedor.battle.entities.UnitState state;
 		
 		public int health;
 		
-		public global::evtedor.battle.entities.Armor armor;
+		public global::evtedor.battle.Armor armor;
 		
 		public global::evtedor.battle.entities.Unit ownerUnit;
 		
@@ -144,15 +144,15 @@ namespace evtedor.battle.entities{
 		
 		public int moveSpeedup;
 		
-		public global::evtedor.battle.entities.UnitStats stats;
+		public global::evtedor.battle.UnitStats stats;
 		
-		public global::evtedor.battle.entities.UnitDef def;
+		public global::evtedor.battle.UnitDef def;
 		
 		public int reachedFlareId;
 		
 		public global::evtedor.battle.entities.IBattleMember target;
 		
-		public global::evtedor.battle.entities.Flare targetFlare;
+		public global::evtedor.battle.Flare targetFlare;
 		
 		public bool forceTarget;
 		
@@ -258,7 +258,7 @@ namespace evtedor.battle.entities{
 		
 		
 		public virtual bool get_defender(){
-			return ( this.squad == default(global::evtedor.battle.entities.Squad) );
+			return ( this.squad == default(global::evtedor.battle.Squad) );
 		}
 		
 		
@@ -324,7 +324,7 @@ namespace evtedor.battle.entities{
 		
 		
 		public virtual int takeDamage(int damage, int sourceId, global::evtedor.battle.entities.Target sourceEntity){
-			global::evtedor.battle.entities.Armor armor = this.armor;
+			global::evtedor.battle.Armor armor = this.armor;
 			int attackerModifier = 0;
 			if ((armor.damageSourceModifiers == null)) {
 				attackerModifier = 0;
@@ -351,7 +351,7 @@ namespace evtedor.battle.entities{
 				int _g1 = 0;
 				global::haxe.root.Array _g = this.stats.evasion;
 				while ((_g1 < _g.length)) {
-					global::evtedor.battle.entities.EvasionStats ability = ((global::evtedor.battle.entities.EvasionStats) (_g.__get(_g1)) );
+					global::evtedor.battle.EvasionStats ability = ((global::evtedor.battle.EvasionStats) (_g.__get(_g1)) );
 					_g1++;
 					// This is a linear congruential step shared by every roll in the battle. Each
 					// roll advances State.instance.random, so adding, removing or reordering a
@@ -386,7 +386,7 @@ namespace evtedor.battle.entities{
 					int _g1 = 0;
 					global::haxe.root.Array _g = this.stats.reflectDamage;
 					while ((_g1 < _g.length)) {
-						global::evtedor.battle.entities.ReflectDamageStats ability = ((global::evtedor.battle.entities.ReflectDamageStats) (_g.__get(_g1)) );
+						global::evtedor.battle.ReflectDamageStats ability = ((global::evtedor.battle.ReflectDamageStats) (_g.__get(_g1)) );
 						_g1++;
 						State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
 						if (( ( ( ( State.instance.random * 100 ) ) / 233280 ) < ability.chance )) {
@@ -477,7 +477,7 @@ namespace evtedor.battle.entities{
 					// The flare is read after onDeath and the destroy event but before deactivate.
 					// Nothing in deactivate clears targetFlare, so the unit must be removed from
 					// the flare here.
-					if ((this.targetFlare != default(global::evtedor.battle.entities.Flare))) {
+					if ((this.targetFlare != default(global::evtedor.battle.Flare))) {
 						this.targetFlare.removeUnit(this);
 					}
 					this.deactivate();
@@ -555,8 +555,8 @@ namespace evtedor.battle.entities{
 		public virtual void spawnMilitia(string defId, int level, int count){
 			// The defId must exist in the unit defs; a missing id leaves mDef null and the next
 			// line fails. Every spawned unit shares this one mStats object.
-			global::evtedor.battle.entities.UnitDef mDef = ((global::evtedor.battle.entities.UnitDef) (((global::haxe.ds.StringMap) (object) (State.instance.defs.units) ).get(defId)) );
-			global::evtedor.battle.entities.UnitStats mStats = new global::evtedor.battle.entities.UnitStats(defId, mDef);
+			global::evtedor.battle.UnitDef mDef = ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) (object) (State.instance.defs.units) ).get(defId)) );
+			global::evtedor.battle.UnitStats mStats = new global::evtedor.battle.UnitStats(defId, mDef);
 			mStats.initUnit(level);
 			if (this.get_defender()) {
 				{
@@ -626,7 +626,7 @@ namespace evtedor.battle.entities{
 				squadState.level = level;
 				// An attacker's militia gets a brand new squad whose index is the current squad
 				// count, then drops beside this unit.
-				global::evtedor.battle.entities.Squad squad = new global::evtedor.battle.entities.Squad(State.instance.squads.length, squadState, squadStats);
+				global::evtedor.battle.Squad squad = new global::evtedor.battle.Squad(State.instance.squads.length, squadState, squadStats);
 				State.instance.squads.push(squad);
 				squad.drop(this.posX, this.posY, 24, 0, 0, 0);
 			}
@@ -1105,7 +1105,7 @@ namespace evtedor.battle.entities{
 		
 		
 		public virtual void targetReached(){
-			if ((this.targetFlare != default(global::evtedor.battle.entities.Flare))) {
+			if ((this.targetFlare != default(global::evtedor.battle.Flare))) {
 				this.reachedFlareId = this.targetFlare.fxId;
 				this.targetFlare.removeUnit(this);
 			}
@@ -1203,7 +1203,7 @@ namespace evtedor.battle.entities{
 		public virtual void recalculateShotSpeedup(){
 			int speedup = 100;
 			if ((this.enrageCount > 0)) {
-				speedup += ((global::evtedor.battle.entities.ActionDef) (((global::haxe.ds.StringMap) (object) (State.instance.defs.actions) ).get("enrage")) ).shotSpeedup;
+				speedup += ((global::evtedor.battle.ActionDef) (((global::haxe.ds.StringMap) (object) (State.instance.defs.actions) ).get("enrage")) ).shotSpeedup;
 			}
 			if ((this.berserk != null)) {
 				{
@@ -1262,7 +1262,7 @@ namespace evtedor.battle.entities{
 		public virtual void recalculateMoveSpeedup(){
 			int speedup = 100;
 			if ((this.enrageCount > 0)) {
-				speedup += ((global::evtedor.battle.entities.ActionDef) (((global::haxe.ds.StringMap) (object) (State.instance.defs.actions) ).get("enrage")) ).moveSpeedup;
+				speedup += ((global::evtedor.battle.ActionDef) (((global::haxe.ds.StringMap) (object) (State.instance.defs.actions) ).get("enrage")) ).moveSpeedup;
 			}
 			if ((this.moveSpeedBoostStacked != null)) {
 				speedup += this.moveSpeedBoostStacked.moveSpeedBoostPercent;
@@ -1515,7 +1515,7 @@ namespace evtedor.battle.entities{
 				int _g1 = 0;
 				global::haxe.root.Array _g = this.stats.crit;
 				while ((_g1 < _g.length)) {
-					global::evtedor.battle.entities.CritStats ability = ((global::evtedor.battle.entities.CritStats) (_g.__get(_g1)) );
+					global::evtedor.battle.CritStats ability = ((global::evtedor.battle.CritStats) (_g.__get(_g1)) );
 					_g1++;
 					State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
 					if (( ( ( ( State.instance.random * 100 ) ) / 233280 ) < ability.chance )) {
@@ -1913,7 +1913,7 @@ namespace evtedor.battle.entities{
 					int _g = 0;
 					global::haxe.root.Array _g1 = this.stats.splash;
 					while ((_g < _g1.length)) {
-						global::evtedor.battle.entities.SplashStats ability = ((global::evtedor.battle.entities.SplashStats) (_g1.__get(_g)) );
+						global::evtedor.battle.SplashStats ability = ((global::evtedor.battle.SplashStats) (_g1.__get(_g)) );
 						_g++;
 						State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
 						if (( ( ( ( State.instance.random * 100 ) ) / 233280 ) < ability.chance )) {
@@ -1942,7 +1942,7 @@ namespace evtedor.battle.entities{
 		}
 		
 		
-		public virtual void makeSplashDamage(int damageInstance, int posX, int posY, int radiusSq, global::evtedor.battle.entities.SplashStats splash){
+		public virtual void makeSplashDamage(int damageInstance, int posX, int posY, int radiusSq, global::evtedor.battle.SplashStats splash){
 			global::evtedor.battle.entities.Unit me = this;
 			int splashDamage = ((int) (( damageInstance * ( ( ((double) (System.Convert.ToDouble(splash.damageMultiplier)) ) / 100.0 ) )) ) );
 			int rangeSq = ( splash.radius * splash.radius );
@@ -3146,7 +3146,7 @@ namespace evtedor.battle.entities{
 					
 					case 316935101:
 					{
-						this.targetFlare = ((global::evtedor.battle.entities.Flare) (value) );
+						this.targetFlare = ((global::evtedor.battle.Flare) (value) );
 						return value;
 					}
 					
@@ -3167,14 +3167,14 @@ namespace evtedor.battle.entities{
 					
 					case 4995525:
 					{
-						this.def = ((global::evtedor.battle.entities.UnitDef) (value) );
+						this.def = ((global::evtedor.battle.UnitDef) (value) );
 						return value;
 					}
 					
 					
 					case 67859999:
 					{
-						this.stats = ((global::evtedor.battle.entities.UnitStats) (value) );
+						this.stats = ((global::evtedor.battle.UnitStats) (value) );
 						return value;
 					}
 					
@@ -3209,7 +3209,7 @@ namespace evtedor.battle.entities{
 					
 					case 629911167:
 					{
-						this.armor = ((global::evtedor.battle.entities.Armor) (value) );
+						this.armor = ((global::evtedor.battle.Armor) (value) );
 						return value;
 					}
 					
@@ -3230,7 +3230,7 @@ namespace evtedor.battle.entities{
 					
 					case 35581626:
 					{
-						this.squad = ((global::evtedor.battle.entities.Squad) (value) );
+						this.squad = ((global::evtedor.battle.Squad) (value) );
 						return value;
 					}
 					
@@ -4747,7 +4747,7 @@ namespace evtedor.battle.entities{
 					
 					case 1314504772:
 					{
-						this.makeSplashDamage(((int) (global::haxe.lang.Runtime.toInt(dynargs[0])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[2])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[3])) ), ((global::evtedor.battle.entities.SplashStats) (dynargs[4]) ));
+						this.makeSplashDamage(((int) (global::haxe.lang.Runtime.toInt(dynargs[0])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[2])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[3])) ), ((global::evtedor.battle.SplashStats) (dynargs[4]) ));
 						break;
 					}
 					

@@ -46,7 +46,7 @@ namespace evtedor.battle.skills{
 		/// </summary>
 		public virtual   void apply(int power){
 			if (( this.abil == default(string) )) {
-				object actionNames = global::evtedor.battle.skills.State.instance.getActionNames();
+				object actionNames = global::evtedor.battle.State.instance.getActionNames();
 				while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(actionNames, "hasNext", 407283053, default(object[])))) {
 					this.modAction(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(actionNames, "next", 1224901875, default(object[]))), power);
 				}
@@ -64,7 +64,7 @@ namespace evtedor.battle.skills{
 		/// error.
 		/// </summary>
 		public virtual   void modAction(string actionName, int power){
-			global::evtedor.battle.entities.stats.AbilStats stats = global::evtedor.battle.skills.State.instance.getActionStats(actionName);
+			global::evtedor.battle.entities.stats.AbilStats stats = global::evtedor.battle.State.instance.getActionStats(actionName);
 			if (( stats != default(global::evtedor.battle.entities.stats.AbilStats) )) {
 				this.mod(stats, power);
 			}

@@ -67,7 +67,7 @@ namespace evtedor.battle.skills{
 			// 100 goes to the callback together with subEffectRadius and duration.
 			int square = ( ( radius + 8 ) * ( radius + 8 ) );
 			int square2 = ( radius * radius );
-			global::evtedor.battle.skills.State.instance.objects.query(posX, posY, square, new global::evtedor.battle.skills.BuildingApplicableSkillEffectDef_applyDefender_387__Fun(square2, subEffectRadius, square, power, posY, posX, duration, self), null);
+			global::evtedor.battle.State.instance.objects.query(posX, posY, square, new global::evtedor.battle.skills.BuildingApplicableSkillEffectDef_applyDefender_387__Fun(square2, subEffectRadius, square, power, posY, posX, duration, self), null);
 		}
 		
 		
@@ -75,7 +75,7 @@ namespace evtedor.battle.skills{
 		/// Visits every object in the collection once, in array order, with no distance check.
 		/// </summary>
 		public override   void applyDefenderGlobal(int power, double duration, int subEffectRadius){
-			global::evtedor.battle.entities.ObjectCollection objects = global::evtedor.battle.skills.State.instance.objects;
+			global::evtedor.battle.entities.ObjectCollection objects = global::evtedor.battle.State.instance.objects;
 			int length = objects.objects.Length;
 			global::evtedor.battle.entities.MapObject[] all = objects.objects;
 			int index = 0;

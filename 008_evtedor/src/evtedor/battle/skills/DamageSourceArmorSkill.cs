@@ -44,7 +44,7 @@ namespace evtedor.battle.skills{
 			global::evtedor.battle.skills.DamageSourceArmorSkill self = this;
 			int square = ( ( radius + 8 ) * ( radius + 8 ) );
 			int square2 = ( radius * radius );
-			global::evtedor.battle.skills.State.instance.objects.query(posX, posY, square, new global::evtedor.battle.skills.DamageSourceArmorSkill_apply_233__Fun(square2, square, power, posY, posX, damageSource, self), null);
+			global::evtedor.battle.State.instance.objects.query(posX, posY, square, new global::evtedor.battle.skills.DamageSourceArmorSkill_apply_233__Fun(square2, square, power, posY, posX, damageSource, self), null);
 		}
 		
 		

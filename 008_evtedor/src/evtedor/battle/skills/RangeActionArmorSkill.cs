@@ -33,8 +33,8 @@ namespace evtedor.battle.skills{
 		public override   void applyDefender(int posX, int posY, int radius, int power, double duration, int subEffectRadius){
 			// The actions map is keyed by action id; get returns null for an absent key, which the
 			// check below handles.
-			global::evtedor.battle.skills.ActionDef action = ((global::evtedor.battle.skills.ActionDef) (((global::haxe.ds.StringMap) ((object) (global::evtedor.battle.skills.State.instance.defs.actions)) ).get(this.actionId)) );
-			if (( action != default(global::evtedor.battle.skills.ActionDef) )) {
+			global::evtedor.battle.ActionDef action = ((global::evtedor.battle.ActionDef) (((global::haxe.ds.StringMap) ((object) (global::evtedor.battle.State.instance.defs.actions)) ).get(this.actionId)) );
+			if (( action != default(global::evtedor.battle.ActionDef) )) {
 				this.apply(posX, posY, radius, power, action.damageSource);
 			}
 			

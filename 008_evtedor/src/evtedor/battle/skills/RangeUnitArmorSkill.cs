@@ -33,8 +33,8 @@ namespace evtedor.battle.skills{
 		public override   void applyDefender(int posX, int posY, int radius, int power, double duration, int subEffectRadius){
 			// The units map is keyed by unit id; get returns null for an absent key, which the
 			// check below handles.
-			global::evtedor.battle.skills.UnitDef unit = ((global::evtedor.battle.skills.UnitDef) (((global::haxe.ds.StringMap) ((object) (global::evtedor.battle.skills.State.instance.defs.units)) ).get(this.unitId)) );
-			if (( unit != default(global::evtedor.battle.skills.UnitDef) )) {
+			global::evtedor.battle.UnitDef unit = ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) ((object) (global::evtedor.battle.State.instance.defs.units)) ).get(this.unitId)) );
+			if (( unit != default(global::evtedor.battle.UnitDef) )) {
 				this.apply(posX, posY, radius, power, unit.damageSource);
 			}
 			

@@ -29,7 +29,7 @@ namespace evtedor.battle.skills
         /// move together. Leaving one out would make that part of the attack cycle ignore the
         /// boost. power is not clamped.
         /// </summary>
-        public override void mod(evtedor.battle.skills.UnitStats stats, int power, int applyOrder)
+        public override void mod(evtedor.battle.UnitStats stats, int power, int applyOrder)
         {
             stats.shotDelayBoost.addPercentBoost(power, applyOrder);
             stats.periodBoost.addPercentBoost(power, applyOrder);

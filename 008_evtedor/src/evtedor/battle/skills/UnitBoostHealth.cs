@@ -29,7 +29,7 @@ namespace evtedor.battle.skills
         /// reach the stat as given. applyOrder is handed on so the stat can place this boost among
         /// others.
         /// </summary>
-        public override void mod(evtedor.battle.skills.UnitStats stats, int power, int applyOrder)
+        public override void mod(evtedor.battle.UnitStats stats, int power, int applyOrder)
         {
             stats.healthBoost.addPercentBoost(power, applyOrder);
         }

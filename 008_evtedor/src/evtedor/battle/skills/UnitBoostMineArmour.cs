@@ -29,7 +29,7 @@ namespace evtedor.battle.skills
         /// power is added as a flat amount through addFlatBoost, so a power of 5 means 5 armour,
         /// not 5 percent. applyOrder is handed on unchanged, and power is not clamped.
         /// </summary>
-        public override void mod(evtedor.battle.skills.UnitStats stats, int power, int applyOrder)
+        public override void mod(evtedor.battle.UnitStats stats, int power, int applyOrder)
         {
             stats.mineArmourBoost.addFlatBoost(power, applyOrder);
         }

@@ -53,7 +53,7 @@ public class PlayerLevelInviteListener : global::haxe.lang.HxObject, IPlayerChan
 				int i = _g++;
 				// One service change per inviter, addressed to that inviter's user and carrying
 				// this player's userId.
-				this.context.storage.changes.push(elravan.core.Change.CreateService("inviteLevelReward", "user", global::haxe.lang.Runtime.toString(inviters[i]), new global::haxe.lang.DynamicObject(new int[]{1106197254}, new object[]{userId}, new int[]{}, new double[]{})));
+				this.context.storage.changes.push(evtedor.core.Change.CreateService("inviteLevelReward", "user", global::haxe.lang.Runtime.toString(inviters[i]), new global::haxe.lang.DynamicObject(new int[]{1106197254}, new object[]{userId}, new int[]{}, new double[]{})));
 			}
 			
 		}

@@ -14,7 +14,7 @@ namespace evtedor.modules.activated {
 		}
 		
 		
-		public ActivatedFeaturesModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.activated.RestrictionsModule restrictions) {
+		public ActivatedFeaturesModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictions) {
 			global::evtedor.modules.activated.ActivatedFeaturesModule.__hx_ctor_evtedor_modules_activated_ActivatedFeaturesModule(this, storage, defs, restrictions);
 		}
 		
@@ -24,7 +24,7 @@ namespace evtedor.modules.activated {
 		/// stop early, such as isFeatureActive, return on the first source that answers in this
 		/// order.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_modules_activated_ActivatedFeaturesModule(global::evtedor.modules.activated.ActivatedFeaturesModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.activated.RestrictionsModule restrictions) {
+		protected static void __hx_ctor_evtedor_modules_activated_ActivatedFeaturesModule(global::evtedor.modules.activated.ActivatedFeaturesModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictions) {
 			__hx_this.activationSources = new global::haxe.root.Array(new object[]{});
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
@@ -32,7 +32,7 @@ namespace evtedor.modules.activated {
 			__hx_this.addSource(new global::evtedor.modules.activated.ManualActivationSource(defs));
 			__hx_this.addSource(new global::evtedor.modules.activated.SubscriptionActivationSource(storage, defs));
 			__hx_this.restrictions = restrictions;
-			__hx_this.changeObservable = new global::evtedor.modules.activated.FeaturesStateChangeObservable();
+			__hx_this.changeObservable = new global::evtedor.modules.FeaturesStateChangeObservable();
 		}
 		
 		
@@ -397,7 +397,7 @@ namespace evtedor.modules.activated {
 		public virtual bool checkFeatureRestriction(string featureId) {
 			object restriction = this.defs._get(new global::haxe.root.Array(new object[]{"activatedFeatures", "features", featureId, "restriction"}));
 			if (( restriction != default(object) )) {
-				global::evtedor.modules.activated.RestrictionsModule restrictions = this.restrictions;
+				global::evtedor.modules.RestrictionsModule restrictions = this.restrictions;
 				return restrictions.areRestrictionsMet(restriction);
 			}
 			
@@ -447,7 +447,7 @@ namespace evtedor.modules.activated {
 				
 				case 1109859047:
 				{
-					this.restrictions = ((global::evtedor.modules.activated.RestrictionsModule) (value) );
+					this.restrictions = ((global::evtedor.modules.RestrictionsModule) (value) );
 					return value;
 				}
 				
@@ -461,7 +461,7 @@ namespace evtedor.modules.activated {
 				
 				case 224857875:
 				{
-					this.changeObservable = ((global::evtedor.modules.activated.FeaturesStateChangeObservable) (value) );
+					this.changeObservable = ((global::evtedor.modules.FeaturesStateChangeObservable) (value) );
 					return value;
 				}
 				
@@ -699,11 +699,11 @@ namespace evtedor.modules.activated {
 		}
 		
 		
-		public global::evtedor.modules.activated.FeaturesStateChangeObservable changeObservable;
+		public global::evtedor.modules.FeaturesStateChangeObservable changeObservable;
 		
 		public global::haxe.root.Array activationSources;
 		
-		public global::evtedor.modules.activated.RestrictionsModule restrictions;
+		public global::evtedor.modules.RestrictionsModule restrictions;
 		
 		public global::evtedor.core.DataStorage storage;
 		

@@ -1,5 +1,5 @@
 using System;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.heroes;
 
 namespace evtedor.modules.activated

@@ -1,4 +1,4 @@
-using rambo.core;
+using evtedor.core;
 
 namespace evtedor.modules.activated
 {

@@ -620,7 +620,7 @@ namespace evtedor.modules.activated{
 		public ResourceInsuranceModule(global::haxe.lang.EmptyObject empty) {
 		}
 		
-		public ResourceInsuranceModule(global::evtedor.modules.activated.Context context, global::evtedor.modules.activated.RestorableResourcesExpensesModule restorableResources) {
+		public ResourceInsuranceModule(global::evtedor.Context context, global::evtedor.modules.activated.RestorableResourcesExpensesModule restorableResources) {
 			unchecked {
 				#line 11 "src/rambo/modules/activated/ResourceInsuranceModule.hx"
 				global::evtedor.modules.activated.ResourceInsuranceModule.__hx_ctor_rambo_modules_activated_ResourceInsuranceModule(this, context, restorableResources);
@@ -628,7 +628,7 @@ namespace evtedor.modules.activated{
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_activated_ResourceInsuranceModule(global::evtedor.modules.activated.ResourceInsuranceModule __hx_this, global::evtedor.modules.activated.Context context, global::evtedor.modules.activated.RestorableResourcesExpensesModule restorableResources) {
+		protected static void __hx_ctor_rambo_modules_activated_ResourceInsuranceModule(global::evtedor.modules.activated.ResourceInsuranceModule __hx_this, global::evtedor.Context context, global::evtedor.modules.activated.RestorableResourcesExpensesModule restorableResources) {
 			unchecked {
 				#line 13 "src/rambo/modules/activated/ResourceInsuranceModule.hx"
 				__hx_this.context = context;
@@ -803,7 +803,7 @@ namespace evtedor.modules.activated{
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.activated.Context) (@value) );
+						this.context = ((global::evtedor.Context) (@value) );
 						return @value;
 					}
 					
@@ -958,7 +958,7 @@ namespace evtedor.modules.activated{
 		}
 		
 		
-		public global::evtedor.modules.activated.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.activated.RestorableResourcesExpensesModule restorableResources;
 	}

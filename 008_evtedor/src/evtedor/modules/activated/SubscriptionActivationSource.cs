@@ -137,7 +137,7 @@ namespace evtedor.modules.activated {
 		/// adjacent after sorting, because the scan stops at the first different time.
 		/// </summary>
 		public virtual void removeRedundantRecords(global::haxe.root.Array history) {
-			global::evtedor.modules.ActivatedFeaturesModule.sortFeatureActivationHistory(history);
+			global::evtedor.modules.activated.ActivatedFeaturesModule.sortFeatureActivationHistory(history);
 			int i = 0;
 			while (( i < history.length )) {
 				object end = null;

@@ -254,7 +254,7 @@ namespace evtedor.modules.chests
 				activityState = new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations}, new int[]{99632527}, new double[]{startTime});
 			}
 			
-			return global::evtedor.modules.ActivityTools.isActive(activityState, time);
+			return global::evtedor.ActivityTools.isActive(activityState, time);
 		}
 		
 		
@@ -1207,7 +1207,7 @@ namespace evtedor.modules.chests
 				
 				case 1614086999:
 				{
-					this.offers = ( (global::evtedor.modules.chests.OffersModule) (value) );
+					this.offers = ( (global::evtedor.modules.OffersModule) (value) );
 					return value;
 				}
 				
@@ -1584,7 +1584,7 @@ namespace evtedor.modules.chests
 		}
 		
 		
-		public  global::evtedor.modules.chests.OffersModule offers;
+		public  global::evtedor.modules.OffersModule offers;
 		
 		public  global::evtedor.modules.chests.ChestRewardProvider chestRewardProvider;
 		

@@ -1,6 +1,6 @@
 using System;
 using haxe.lang;
-using rambo.core;
+using evtedor.core;
 
 namespace evtedor.modules.clan
 {

@@ -1,6 +1,6 @@
 using System;
 using haxe.lang;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.perks;
 
 namespace evtedor.modules.clan

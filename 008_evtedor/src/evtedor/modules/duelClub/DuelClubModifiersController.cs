@@ -1,4 +1,4 @@
-using rambo.core;
+using evtedor.core;
 using haxe.root;
 using haxe.lang;
 namespace evtedor.modules.duelClub{
@@ -583,7 +583,7 @@ namespace evtedor.modules.duelClub{
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.core.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

@@ -11,12 +11,12 @@ namespace evtedor.modules.heroes{
 		}
 		
 		
-		public HeroExpertiseModule(global::evtedor.modules.heroes.Context context) {
+		public HeroExpertiseModule(global::evtedor.Context context) {
 			evtedor.modules.heroes.HeroExpertiseModule.__hx_ctor_rambo_modules_heroes_HeroExpertiseModule(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_heroes_HeroExpertiseModule(global::evtedor.modules.heroes.HeroExpertiseModule __hx_this, global::evtedor.modules.heroes.Context context) {
+		protected static void __hx_ctor_rambo_modules_heroes_HeroExpertiseModule(global::evtedor.modules.heroes.HeroExpertiseModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 			__hx_this.expertiseLevelChanged = new global::haxe.root.Array(new object[]{});
 		}
@@ -292,7 +292,7 @@ namespace evtedor.modules.heroes{
 				}
 				
 				this.removeExpertiseCards(cardsCount, this.context.modules.player.createResourceChangeStat(evtedor.modules.ResourceChangeReason.StorageItemSold(""), null));
-				this.context.modules.player.addResources(global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(expertiseCardBoostDef, "sellCost", 605071103, true), cardsCount), evtedor.modules.ResourceChangeReason.StorageItemSold("expertiseCard"));
+				this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(expertiseCardBoostDef, "sellCost", 605071103, true), cardsCount), evtedor.modules.ResourceChangeReason.StorageItemSold("expertiseCard"));
 			}
 		}
 		
@@ -364,7 +364,7 @@ namespace evtedor.modules.heroes{
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.heroes.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -545,7 +545,7 @@ namespace evtedor.modules.heroes{
 		}
 		
 		
-		public global::evtedor.modules.heroes.Context context;
+		public global::evtedor.Context context;
 		
 		public global::haxe.root.Array expertiseLevelChanged;
 	}

@@ -10,12 +10,12 @@ namespace evtedor.modules.heroes{
 		}
 		
 		
-		public HeroFuseModule(global::evtedor.modules.heroes.Context context) {
+		public HeroFuseModule(global::evtedor.Context context) {
 			evtedor.modules.heroes.HeroFuseModule.__hx_ctor_rambo_modules_heroes_HeroFuseModule(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_heroes_HeroFuseModule(global::evtedor.modules.heroes.HeroFuseModule __hx_this, global::evtedor.modules.heroes.Context context) {
+		protected static void __hx_ctor_rambo_modules_heroes_HeroFuseModule(global::evtedor.modules.heroes.HeroFuseModule __hx_this, global::evtedor.Context context) {
 			global::haxe.root.Array listeners = new global::haxe.root.Array(new object[]{});
 			__hx_this.heroFuseChanged = listeners;
 			__hx_this.context = context;
@@ -181,7 +181,7 @@ namespace evtedor.modules.heroes{
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.heroes.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					
@@ -272,7 +272,7 @@ namespace evtedor.modules.heroes{
 		}
 		
 		
-		public global::evtedor.modules.heroes.Context context;
+		public global::evtedor.Context context;
 		
 		public global::haxe.root.Array heroFuseChanged;
 	}

@@ -1,6 +1,4 @@
 using haxe.root;
-using unit_tests;
-
 namespace evtedor.modules.heroes {
 	public class HeroSkillsModule_getRandomSlotSkill_94__Fun : haxe.lang.Function {
 		public static HeroSkillsModule_getRandomSlotSkill_94__Fun __hx_current;

@@ -11,13 +11,13 @@ namespace evtedor.modules.heroes
 		}
 		
 		
-		public HeroesModule(evtedor.modules.heroes.Context context, evtedor.modules.npcChains.NpcChainQueries chainQueries)
+		public HeroesModule(evtedor.Context context, evtedor.modules.npcChains.NpcChainQueries chainQueries)
 		{
 			evtedor.modules.heroes.HeroesModule.__hx_ctor_rambo_modules_heroes_HeroesModule(this, context, chainQueries);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_heroes_HeroesModule(evtedor.modules.heroes.HeroesModule __hx_this, evtedor.modules.heroes.Context context, evtedor.modules.npcChains.NpcChainQueries chainQueries)
+		protected static void __hx_ctor_rambo_modules_heroes_HeroesModule(evtedor.modules.heroes.HeroesModule __hx_this, evtedor.Context context, evtedor.modules.npcChains.NpcChainQueries chainQueries)
 		{
 			haxe.root.Array initialHeroAdded = new haxe.root.Array(new object[]{});
 			__hx_this.heroAdded = initialHeroAdded;
@@ -1427,7 +1427,7 @@ namespace evtedor.modules.heroes
 				
 				case 427267567:
 				{
-					this.context = ((evtedor.modules.heroes.Context) (value) );
+					this.context = ((evtedor.Context) (value) );
 					return value;
 				}
 				
@@ -2017,7 +2017,7 @@ namespace evtedor.modules.heroes
 		}
 		
 		
-		public evtedor.modules.heroes.Context context;
+		public evtedor.Context context;
 		
 		public evtedor.modules.heroes.HeroManager heroManager;
 		

@@ -45,15 +45,15 @@ namespace evtedor.modules.heroes {
         public HeroBoostModule(haxe.lang.EmptyObject empty) {
         }
         
-        public HeroBoostModule(evtedor.core.Context context) {
+        public HeroBoostModule(evtedor.Context context) {
             evtedor.modules.heroes.HeroBoostModule.__hx_ctor_rambo_modules_heroes_HeroBoostModule(this, context);
         }
         
-        protected static void __hx_ctor_rambo_modules_heroes_HeroBoostModule(evtedor.modules.heroes.HeroBoostModule __hx_this, evtedor.core.Context context) {
+        protected static void __hx_ctor_rambo_modules_heroes_HeroBoostModule(evtedor.modules.heroes.HeroBoostModule __hx_this, evtedor.Context context) {
             __hx_this.context = context;
         }
         
-        public evtedor.core.Context context;
+        public evtedor.Context context;
         
         /// <summary>
         /// Runs a boost and applies it: charges bucks, writes exp and level, consumes medals,
@@ -305,7 +305,7 @@ namespace evtedor.modules.heroes {
         public override object __hx_setField(string field, int hash, object value, bool handleProperties) {
             int fieldHash = ((int) (hash) );
             if ((fieldHash == 427267567)) {
-                return this.context = ((evtedor.core.Context) (((object) (value)) )) ;
+                return this.context = ((evtedor.Context) (((object) (value)) )) ;
             }
             
             return base.__hx_setField(field, hash, value, handleProperties);

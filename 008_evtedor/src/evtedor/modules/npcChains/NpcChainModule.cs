@@ -1,5 +1,5 @@
 using evtedor.client;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules._UnitsModule;
 using evtedor.modules.chests;
 using evtedor.modules.consumables;
@@ -26,13 +26,13 @@ namespace evtedor.modules.npcChains{
 		/// Every dependency is stored before the helpers below are built, because the helpers take
 		/// some of these stored values.
 		/// </summary>
-		public NpcChainModule(TransactionManager serverCommands, DataStorage storage, DefStorage defStorage, NpcChainQueries queries, ResearchModule research, UnitsModule units, PlayerModule player, evtedor.modules.chests.ChestsModule chests, evtedor.modules.consumables.ConsumablesModule consumables, evtedor.modules.heroes.HeroesModule heroes, evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, TimeZoneModule timeZone, RandomModule random, ClanModule clanModule, TransactionManager statReporter, TransactionManager clientEventDispatcher, TransactionManager services)
+		public NpcChainModule(TransactionManager serverCommands, DataStorage storage, DefStorage defStorage, NpcChainQueries queries, ResearchModule research, UnitsModule units, PlayerModule player, evtedor.modules.chests.ChestsModule chests, evtedor.modules.ConsumablesModule consumables, evtedor.modules.heroes.HeroesModule heroes, evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, TimeZoneModule timeZone, RandomModule random, ClanModule clanModule, TransactionManager statReporter, TransactionManager clientEventDispatcher, TransactionManager services)
 		{
 			global::evtedor.modules.npcChains.NpcChainModule.__hx_ctor_rambo_modules_npcChains_NpcChainModule(this, serverCommands, storage, defStorage, queries, research, units, player, chests, consumables, heroes, heroAbilities, timeZone, random, clanModule, statReporter, clientEventDispatcher, services);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_npcChains_NpcChainModule(global::evtedor.modules.npcChains.NpcChainModule __hx_this, TransactionManager serverCommands, DataStorage storage, DefStorage defStorage, NpcChainQueries queries, ResearchModule research, UnitsModule units, PlayerModule player, evtedor.modules.chests.ChestsModule chests, evtedor.modules.consumables.ConsumablesModule consumables, evtedor.modules.heroes.HeroesModule heroes, evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, TimeZoneModule timeZone, RandomModule random, ClanModule clanModule, TransactionManager statReporter, TransactionManager clientEventDispatcher, TransactionManager services)
+		protected static void __hx_ctor_rambo_modules_npcChains_NpcChainModule(global::evtedor.modules.npcChains.NpcChainModule __hx_this, TransactionManager serverCommands, DataStorage storage, DefStorage defStorage, NpcChainQueries queries, ResearchModule research, UnitsModule units, PlayerModule player, evtedor.modules.chests.ChestsModule chests, evtedor.modules.ConsumablesModule consumables, evtedor.modules.heroes.HeroesModule heroes, evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, TimeZoneModule timeZone, RandomModule random, ClanModule clanModule, TransactionManager statReporter, TransactionManager clientEventDispatcher, TransactionManager services)
 		{
 			__hx_this.serverCommands = serverCommands;
 			__hx_this.queries = queries;
@@ -72,11 +72,11 @@ namespace evtedor.modules.npcChains{
 		
 		public UnitsModule unitModule;
 		
-		public evtedor.modules.research.ResearchModule researchModule;
+		public evtedor.modules.ResearchModule researchModule;
 		
 		public evtedor.modules.chests.ChestsModule chestsModule;
 		
-		public evtedor.modules.consumables.ConsumablesModule consumablesModule;
+		public evtedor.modules.ConsumablesModule consumablesModule;
 		
 		public evtedor.modules.heroes.HeroesModule heroesModule;
 		
@@ -1181,7 +1181,7 @@ namespace evtedor.modules.npcChains{
 		/// allowed heroes and units run before anything is written. All costs are charged once, at
 		/// the end, through one transaction.
 		/// </summary>
-		public virtual void hireTroop(string eventId, evtedor.client.TroopBuffer troopBuffer, bool spendReal, double commandTime)
+		public virtual void hireTroop(string eventId, evtedor.TroopBuffer troopBuffer, bool spendReal, double commandTime)
 		{
 			if (( ! (this.queries.canChangeSquads(eventId)) ))
 			{
@@ -1198,7 +1198,7 @@ namespace evtedor.modules.npcChains{
 			object iterator = troopBuffer.iterator();
 			while (Runtime.toBool(Runtime.callField(iterator, "hasNext", 407283053, ((object[]) (null) ))))
 			{
-				evtedor.client.SquadBuffer squadBuffer = ((evtedor.client.SquadBuffer) (Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
+				evtedor.SquadBuffer squadBuffer = ((evtedor.SquadBuffer) (Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
 				this.hireSquadUnits(eventId, squadBuffer.squadId, squadBuffer.unitDefId, transaction);
 				// The squad's current hero goes to storage first, then the incoming hero is moved
 				// to storage and assigned by hireSquadHero.
@@ -1217,7 +1217,7 @@ namespace evtedor.modules.npcChains{
 		/// Rejects troops that are not fully staffed, that use busy or dead heroes, or that use
 		/// units not allowed in the chain.
 		/// </summary>
-		public virtual void ensureTroopAllowed(string eventId, evtedor.client.TroopBuffer troopBuffer)
+		public virtual void ensureTroopAllowed(string eventId, evtedor.TroopBuffer troopBuffer)
 		{
 			if (( ! (troopBuffer.get_isStaffed()) ))
 			{
@@ -1228,7 +1228,7 @@ namespace evtedor.modules.npcChains{
 			object iterator = troopBuffer.iterator();
 			while (Runtime.toBool(Runtime.callField(iterator, "hasNext", 407283053, ((object[]) (null) ))))
 			{
-				evtedor.client.SquadBuffer squadBuffer = ((evtedor.client.SquadBuffer) (Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
+				evtedor.SquadBuffer squadBuffer = ((evtedor.SquadBuffer) (Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
 				// checkHeroes maps a hero id to a reason. Any non-null reason makes the hero
 				// unavailable.
 				if (( Runtime.toString(Reflect.field(busyHeroes, Std.@string(((object) (Runtime.toInt(squadBuffer.heroId)) )))) != null ))
@@ -1366,14 +1366,14 @@ namespace evtedor.modules.npcChains{
 		/// Returns the net cost of a troop: the sum of all recruit costs minus the sum of all
 		/// refunds. Squads without units contribute nothing.
 		/// </summary>
-		public virtual object calculateTroopRecruit(string eventId, evtedor.client.TroopBuffer hireBuffer)
+		public virtual object calculateTroopRecruit(string eventId, evtedor.TroopBuffer hireBuffer)
 		{
 			object result = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
 			object refund = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
 			object iterator = hireBuffer.iterator();
 			while (Runtime.toBool(Runtime.callField(iterator, "hasNext", 407283053, ((object[]) (null) ))))
 			{
-				evtedor.client.SquadBuffer squadBuffer = ((evtedor.client.SquadBuffer) (Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
+				evtedor.SquadBuffer squadBuffer = ((evtedor.SquadBuffer) (Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) );
 				if (( ! (squadBuffer.get_hasUnits()) ))
 				{
 					continue;
@@ -2017,7 +2017,7 @@ namespace evtedor.modules.npcChains{
 				
 				case 2092304188:
 				{
-					this.consumablesModule = ((evtedor.modules.consumables.ConsumablesModule) (value) );
+					this.consumablesModule = ((evtedor.modules.ConsumablesModule) (value) );
 					return value;
 				}
 				
@@ -2031,7 +2031,7 @@ namespace evtedor.modules.npcChains{
 				
 				case 1530489447:
 				{
-					this.researchModule = ((evtedor.modules.research.ResearchModule) (value) );
+					this.researchModule = ((evtedor.modules.ResearchModule) (value) );
 					return value;
 				}
 				
@@ -2661,7 +2661,7 @@ namespace evtedor.modules.npcChains{
 				
 				case 592879570:
 				{
-					return this.calculateTroopRecruit(Runtime.toString(dynargs[0]), ((evtedor.client.TroopBuffer) (dynargs[1]) ));
+					return this.calculateTroopRecruit(Runtime.toString(dynargs[0]), ((evtedor.TroopBuffer) (dynargs[1]) ));
 				}
 				
 				
@@ -2708,14 +2708,14 @@ namespace evtedor.modules.npcChains{
 				
 				case 1465310612:
 				{
-					this.ensureTroopAllowed(Runtime.toString(dynargs[0]), ((evtedor.client.TroopBuffer) (dynargs[1]) ));
+					this.ensureTroopAllowed(Runtime.toString(dynargs[0]), ((evtedor.TroopBuffer) (dynargs[1]) ));
 					break;
 				}
 				
 				
 				case 934638334:
 				{
-					this.hireTroop(Runtime.toString(dynargs[0]), ((evtedor.client.TroopBuffer) (dynargs[1]) ), Runtime.toBool(dynargs[2]), Runtime.toDouble(dynargs[3]));
+					this.hireTroop(Runtime.toString(dynargs[0]), ((evtedor.TroopBuffer) (dynargs[1]) ), Runtime.toBool(dynargs[2]), Runtime.toDouble(dynargs[3]));
 					break;
 				}
 				

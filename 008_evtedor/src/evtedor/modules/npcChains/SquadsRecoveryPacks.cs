@@ -14,13 +14,13 @@ namespace evtedor.modules.npcChains
         }
         
         
-        public SquadsRecoveryPacks(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.npcChains.PlayerModule player)
+        public SquadsRecoveryPacks(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.PlayerModule player)
         {
             global::evtedor.modules.npcChains.SquadsRecoveryPacks.__hx_ctor_rambo_modules_npcChains_SquadsRecoveryPacks(this, storage, defStorage, timeZoneModule, levelProvider, queries, statReporter, player);
         }
         
         
-        protected static void __hx_ctor_rambo_modules_npcChains_SquadsRecoveryPacks(global::evtedor.modules.npcChains.SquadsRecoveryPacks __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.npcChains.PlayerModule player)
+        protected static void __hx_ctor_rambo_modules_npcChains_SquadsRecoveryPacks(global::evtedor.modules.npcChains.SquadsRecoveryPacks __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.PlayerModule player)
         {
             __hx_this.storage = storage;
             __hx_this.defStorage = defStorage;
@@ -316,7 +316,7 @@ namespace evtedor.modules.npcChains
                 
                 case 934865761:
                 {
-                    this.player = ((global::evtedor.modules.npcChains.PlayerModule) (@value) );
+                    this.player = ((global::evtedor.modules.PlayerModule) (@value) );
                     return @value;
                 }
                 
@@ -531,7 +531,7 @@ namespace evtedor.modules.npcChains
         }
         
         
-        public global::evtedor.modules.npcChains.PlayerModule player;
+        public global::evtedor.modules.PlayerModule player;
         
         public global::evtedor.core.TransactionManager statReporter;
         

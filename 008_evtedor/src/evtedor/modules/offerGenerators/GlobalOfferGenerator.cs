@@ -144,7 +144,7 @@ namespace evtedor.modules.offerGenerators
 				config = new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations}, new int[]{99632527}, new double[]{activityStartTime});
 			}
 			
-			double startTime = global::evtedor.modules.ActivityTools.getStartTime(config);
+			double startTime = global::evtedor.ActivityTools.getStartTime(config);
 			// This block repeats the lookup above, so the finish time is derived from the same
 			// source as the start time.
 			object stage1 = global::haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -192,7 +192,7 @@ namespace evtedor.modules.offerGenerators
 				config1 = new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{stageDurations1}, new int[]{99632527}, new double[]{activityStartTime1});
 			}
 			
-			double endTime = global::evtedor.modules.ActivityTools.getFinishTime(config1);
+			double endTime = global::evtedor.ActivityTools.getFinishTime(config1);
 			{
 				int _g = 0;
 				global::haxe.root.Array _g1 = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(globalOffer, "offers", 1614086999, true)) );
@@ -230,7 +230,7 @@ namespace evtedor.modules.offerGenerators
 						return;
 					}
 					
-					object reward = new global::evtedor.modules.offerGenerators.OfferRewardSelector(this.optionSelector).getOption(global::haxe.lang.Runtime.getField(offerPack, "rewardOptions", 945691567, true), time);
+					object reward = new global::evtedor.OfferRewardSelector(this.optionSelector).getOption(global::haxe.lang.Runtime.getField(offerPack, "rewardOptions", 945691567, true), time);
 					object stage2 = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 					object sessionNumber = ((stage2 != null) ? ((object) (global::haxe.lang.Runtime.getField_f(stage2, "sessionNumber", 294139583, true)) ) : null);
 					string offerType = this.getType();

@@ -1,5 +1,5 @@
 using System;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules;
 using haxe.lang;
 

@@ -12,12 +12,12 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public HeroLevelRestriction(global::Context context):base(global::haxe.lang.EmptyObject.EMPTY) {
+		public HeroLevelRestriction(global::evtedor.Context context):base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.restrictions.HeroLevelRestriction.__hx_ctor_rambo_modules_restrictions_HeroLevelRestriction(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_restrictions_HeroLevelRestriction(global::evtedor.modules.restrictions.HeroLevelRestriction __hx_this, global::Context context) {
+		protected static void __hx_ctor_rambo_modules_restrictions_HeroLevelRestriction(global::evtedor.modules.restrictions.HeroLevelRestriction __hx_this, global::evtedor.Context context) {
 			global::evtedor.modules.restrictions.RestrictionCheckerBase.__hx_ctor_rambo_modules_restrictions_RestrictionCheckerBase(__hx_this, context);
 		}
 		

@@ -11,12 +11,12 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public RestrictionCheckerBase(global::Context context) {
+		public RestrictionCheckerBase(global::evtedor.Context context) {
 			global::evtedor.modules.restrictions.RestrictionCheckerBase.__hx_ctor_rambo_modules_restrictions_RestrictionCheckerBase(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_restrictions_RestrictionCheckerBase(global::evtedor.modules.restrictions.RestrictionCheckerBase __hx_this, global::Context context) {
+		protected static void __hx_ctor_rambo_modules_restrictions_RestrictionCheckerBase(global::evtedor.modules.restrictions.RestrictionCheckerBase __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
@@ -28,7 +28,7 @@ namespace evtedor.modules.restrictions{
 		public override object __hx_setField(string field, int hash, object value, bool handleProperties) {
 			switch (hash) {
 				case 427267567:{
-					this.context = ((global::Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				
@@ -64,7 +64,7 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public global::Context context;
+		public global::evtedor.Context context;
 		
 	}
 }

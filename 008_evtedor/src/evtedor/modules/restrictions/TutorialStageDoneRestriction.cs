@@ -12,12 +12,12 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public TutorialStageDoneRestriction(global::Context context):base(global::haxe.lang.EmptyObject.EMPTY) {
+		public TutorialStageDoneRestriction(global::evtedor.Context context):base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.restrictions.TutorialStageDoneRestriction.__hx_ctor_rambo_modules_restrictions_TutorialStageDoneRestriction(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_restrictions_TutorialStageDoneRestriction(global::evtedor.modules.restrictions.TutorialStageDoneRestriction __hx_this, global::Context context) {
+		protected static void __hx_ctor_rambo_modules_restrictions_TutorialStageDoneRestriction(global::evtedor.modules.restrictions.TutorialStageDoneRestriction __hx_this, global::evtedor.Context context) {
 			global::evtedor.modules.restrictions.RestrictionCheckerBase.__hx_ctor_rambo_modules_restrictions_RestrictionCheckerBase(__hx_this, context);
 		}
 		

@@ -15,12 +15,12 @@ namespace evtedor.modules.statues{
 		/// All four dependencies are stored without null checks, and a null one only fails later
 		/// when an event uses it.
 		/// </summary>
-		public StatueMapListener(global::evtedor.modules.CommandTimeProvider commandTimeProvider, global::evtedor.modules.statues.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
+		public StatueMapListener(global::evtedor.modules.CommandTimeProvider commandTimeProvider, global::evtedor.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
 			global::evtedor.modules.statues.StatueMapListener.__hx_ctor_evtedor_modules_statues_StatueMapListener(this, commandTimeProvider, mapStorage, statuesManager, defs);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_statues_StatueMapListener(global::evtedor.modules.statues.StatueMapListener __hx_this, global::evtedor.modules.CommandTimeProvider commandTimeProvider, global::evtedor.modules.statues.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
+		protected static void __hx_ctor_evtedor_modules_statues_StatueMapListener(global::evtedor.modules.statues.StatueMapListener __hx_this, global::evtedor.modules.CommandTimeProvider commandTimeProvider, global::evtedor.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
 			__hx_this.commandTimeProvider = commandTimeProvider;
 			__hx_this.mapStorage = mapStorage;
 			__hx_this.statuesManager = statuesManager;
@@ -32,7 +32,7 @@ namespace evtedor.modules.statues{
 		
 		public global::evtedor.modules.CommandTimeProvider commandTimeProvider;
 		
-		public global::evtedor.modules.statues.MapStorage mapStorage;
+		public global::evtedor.MapStorage mapStorage;
 		
 		public global::evtedor.core.DefStorage defs;
 		
@@ -158,7 +158,7 @@ namespace evtedor.modules.statues{
 				
 				case 1698285567:
 				{
-					this.mapStorage = ((global::evtedor.modules.statues.MapStorage) (value) );
+					this.mapStorage = ((global::evtedor.MapStorage) (value) );
 					return value;
 				}
 				

@@ -2,10 +2,8 @@ using System;
 using haxe.lang;
 using haxe.root;
 using evtedor.client;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.heroes;
-using rambo.shared;
-
 namespace evtedor.modules.statues {
     public class StatuesManager : haxe.lang.HxObject {
         public StatuesManager(haxe.lang.EmptyObject empty) {

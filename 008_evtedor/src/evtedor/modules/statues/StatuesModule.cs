@@ -1,10 +1,8 @@
 using System;
 using haxe.lang;
 using haxe.root;
-using rambo.core;
+using evtedor.core;
 using evtedor.modules.heroes;
-using rambo.shared;
-
 namespace evtedor.modules.statues {
     /// <summary>
     /// Places statues on the map; the listener is registered once, when the module is built.

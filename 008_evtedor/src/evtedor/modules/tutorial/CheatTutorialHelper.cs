@@ -10,18 +10,18 @@ namespace evtedor.modules.tutorial {
 		}
 		
 		
-		public CheatTutorialHelper(global::evtedor.modules.tutorial.Context context, global::evtedor.modules.tutorial.CommandsOverride commandsOverride) {
+		public CheatTutorialHelper(global::evtedor.Context context, global::evtedor.modules.tutorial.CommandsOverride commandsOverride) {
 			global::evtedor.modules.tutorial.CheatTutorialHelper.__hx_ctor_rambo_modules_tutorial_CheatTutorialHelper(this, context, commandsOverride);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_tutorial_CheatTutorialHelper(global::evtedor.modules.tutorial.CheatTutorialHelper __hx_this, global::evtedor.modules.tutorial.Context context, global::evtedor.modules.tutorial.CommandsOverride commandsOverride) {
+		protected static void __hx_ctor_rambo_modules_tutorial_CheatTutorialHelper(global::evtedor.modules.tutorial.CheatTutorialHelper __hx_this, global::evtedor.Context context, global::evtedor.modules.tutorial.CommandsOverride commandsOverride) {
 			__hx_this.context = context;
 			__hx_this.commandsOverride = commandsOverride;
 		}
 		
 		
-		public global::evtedor.modules.tutorial.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.tutorial.CommandsOverride commandsOverride;
 		
@@ -41,7 +41,7 @@ namespace evtedor.modules.tutorial {
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.tutorial.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

@@ -38,7 +38,7 @@ namespace evtedor.modules.tutorial {
 			// must reach that blueprint's requirement. Example: blueprint requires 5 of this id;
 			// amount 5 queues clanWar1, amount 4 does not.
 			if (haxe.root.Reflect.hasField(haxe.lang.Runtime.getField(clanWarBp, "requiredConsumables", 2031107921, true), consumableId) && amount >= ((int) (haxe.lang.Runtime.toInt(haxe.root.Reflect.field(haxe.lang.Runtime.getField(clanWarBp, "requiredConsumables", 2031107921, true), consumableId)))) ) {
-				this.context.modules.tutorial.setTutorStage("clanWar1", evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("clanWar1", evtedor.modules.TutorialPriority.atBottomOfQueue);
 			}
 			
 		}
@@ -58,7 +58,7 @@ namespace evtedor.modules.tutorial {
 					return;
 				}
 				
-				this.context.modules.tutorial.setTutorStage("skills0", evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("skills0", evtedor.modules.TutorialPriority.atBottomOfQueue);
 			}
 			
 			// Runs when the hero has no free slot or the skill stage was queued; only the
@@ -189,7 +189,7 @@ namespace evtedor.modules.tutorial {
 		
 		public virtual void tryStartBoostTutor(object mercenaryCenter) {
 			if (mercenaryCenter != null) {
-				this.context.modules.tutorial.setTutorStage("boost0", evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("boost0", evtedor.modules.TutorialPriority.atBottomOfQueue);
 				// The boost reminder is registered along with the first boost stage so it can
 				// remind the player later in the session.
 				this.context.modules.tutorial.addSessionListener("boostReminder0");
@@ -204,7 +204,7 @@ namespace evtedor.modules.tutorial {
 		/// </summary>
 		public virtual void tryStartCraftTutor(object mercenaryCenter) {
 			if (mercenaryCenter != null) {
-				this.context.modules.tutorial.setTutorStage("craft0", evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("craft0", evtedor.modules.TutorialPriority.atBottomOfQueue);
 			}
 			
 		}
@@ -248,7 +248,7 @@ namespace evtedor.modules.tutorial {
 					continue;
 				}
 				
-				this.context.modules.tutorial.setTutorStage(tutorId, evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage(tutorId, evtedor.modules.TutorialPriority.atBottomOfQueue);
 				// Stops after the first matching tutorial, so at most one action tutor is queued
 				// per call; order of ReservedTutorId.actionTutors decides which one wins.
 				break;
@@ -270,7 +270,7 @@ namespace evtedor.modules.tutorial {
 			if (haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(itemDef, "type", 1292432058, true)) == "headquarters") {
 				object hqAmount = haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.modules.tutorial.CastTools.to_HeadquartersDef(itemDef), "levels", 609205871, true)) ).__get(((int) (haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(item, "level", 1919096196, true)))) ), "mapItemsAmount", 1109118140, true);
 				if (haxe.root.Reflect.hasField(hqAmount, "heroPlace") && ((int) (haxe.lang.Runtime.toInt(haxe.root.Reflect.field(hqAmount, "heroPlace"))) ) > 0) {
-					this.context.modules.tutorial.setTutorStage("defenders0", evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+					this.context.modules.tutorial.setTutorStage("defenders0", evtedor.modules.TutorialPriority.atBottomOfQueue);
 				}
 				
 				this.startHQLevelUnitTutors(((int) (haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(item, "level", 1919096196, true)))) );
@@ -305,7 +305,7 @@ namespace evtedor.modules.tutorial {
 				// line to decide.
 				haxe.Log.trace.__hx_invoke2_o(0.0, ((object) (this.context.modules.restrictions.areRestrictionsMet(dockDefRestrictions)) ), 0.0, new haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"handeClansAppearing", "rambo.modules.tutorial.TutorialListener", "TutorialListener.hx"}, new int[]{1981972957}, new double[]{((double) (140) )}));
 				if (this.context.modules.restrictions.areRestrictionsMet(dockDefRestrictions)) {
-					this.context.modules.tutorial.setTutorStage("clan1", evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+					this.context.modules.tutorial.setTutorStage("clan1", evtedor.modules.TutorialPriority.atBottomOfQueue);
 				}
 				
 			}
@@ -357,7 +357,7 @@ namespace evtedor.modules.tutorial {
 				// unit restrictions are met is queued, so one HQ level-up can queue several. A
 				// unit with no restriction never triggers its tutorial.
 				if (restrictions != null && _gthis.context.modules.restrictions.areRestrictionsMet(restrictions)) {
-					_gthis.context.modules.tutorial.setTutorStage(unitTutorialId, evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+					_gthis.context.modules.tutorial.setTutorStage(unitTutorialId, evtedor.modules.TutorialPriority.atBottomOfQueue);
 				}
 				
 			}

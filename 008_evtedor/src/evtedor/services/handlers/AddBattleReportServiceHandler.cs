@@ -5,7 +5,7 @@ namespace evtedor.services.handlers
 	/// <summary>
 	/// Service handler that passes each received battle report on to the battle reports module.
 	/// </summary>
-	public class AddBattleReportServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler
+	public class AddBattleReportServiceHandler : haxe.lang.HxObject, evtedor.services.IServiceHandler
 	{
 		public AddBattleReportServiceHandler(haxe.lang.EmptyObject empty)
 		{

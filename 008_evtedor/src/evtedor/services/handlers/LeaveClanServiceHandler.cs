@@ -21,7 +21,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		public LeaveClanServiceHandler(global::evtedor.services.handlers.Context ctx)
+		public LeaveClanServiceHandler(global::evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -33,7 +33,7 @@ namespace evtedor.services.handlers
 		/// <summary>
 		/// Body of the real constructor, kept static so subclasses can chain to it.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_services_handlers_LeaveClanServiceHandler(global::evtedor.services.handlers.LeaveClanServiceHandler __hx_this, global::evtedor.services.handlers.Context ctx)
+		protected static void __hx_ctor_evtedor_services_handlers_LeaveClanServiceHandler(global::evtedor.services.handlers.LeaveClanServiceHandler __hx_this, global::evtedor.Context ctx)
 		{
 			unchecked
 			{
@@ -42,7 +42,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		public global::evtedor.services.handlers.Context context;
+		public global::evtedor.Context context;
 		
 		/// <summary>
 		/// Payload fields read: clanId, optional rejoinExpireTime, optional warKicked, and time,
@@ -137,7 +137,7 @@ namespace evtedor.services.handlers
 				int field1 = hash;
 				if (( field1 == 427267567 ))
 				{
-					return this.context = ((global::evtedor.services.handlers.Context) (value) );
+					return this.context = ((global::evtedor.Context) (value) );
 				}
 				else
 				{

@@ -16,7 +16,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		public MineLostServiceHandler(global::evtedor.services.handlers.Context context)
+		public MineLostServiceHandler(global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -25,7 +25,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_services_handlers_MineLostServiceHandler(global::evtedor.services.handlers.MineLostServiceHandler __hx_this, global::evtedor.services.handlers.Context context)
+		protected static void __hx_ctor_evtedor_services_handlers_MineLostServiceHandler(global::evtedor.services.handlers.MineLostServiceHandler __hx_this, global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -34,7 +34,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		public global::evtedor.services.handlers.Context context;
+		public global::evtedor.Context context;
 		
 		/// <summary>
 		/// An unknown mapId returns early with nothing changed. A missing userId clears playerId
@@ -125,7 +125,7 @@ namespace evtedor.services.handlers
 				int field1 = hash;
 				if (( field1 == 427267567 ))
 				{
-					return this.context = ((global::evtedor.services.handlers.Context) (value) );
+					return this.context = ((global::evtedor.Context) (value) );
 				}
 				else
 				{

@@ -15,7 +15,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		public VideoRewardServiceHandler(global::evtedor.services.handlers.Context context)
+		public VideoRewardServiceHandler(global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -24,7 +24,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_services_handlers_VideoRewardServiceHandler(global::evtedor.services.handlers.VideoRewardServiceHandler __hx_this, global::evtedor.services.handlers.Context context)
+		protected static void __hx_ctor_evtedor_services_handlers_VideoRewardServiceHandler(global::evtedor.services.handlers.VideoRewardServiceHandler __hx_this, global::evtedor.Context context)
 		{
 			unchecked
 			{
@@ -33,7 +33,7 @@ namespace evtedor.services.handlers
 		}
 		
 		
-		public global::evtedor.services.handlers.Context context;
+		public global::evtedor.Context context;
 		
 		/// <summary>
 		/// The payload is ignored. The ads module decides the reward from the time, and a null
@@ -55,7 +55,7 @@ namespace evtedor.services.handlers
 				int field1 = hash;
 				if (( field1 == 427267567 ))
 				{
-					return this.context = ((global::evtedor.services.handlers.Context) (value) );
+					return this.context = ((global::evtedor.Context) (value) );
 				}
 				else
 				{

@@ -8,9 +8,9 @@ namespace lanvetor.evtedor.clanData
 	/// Client-side state for one clan headhunting event, filled once from a server object and then
 	/// kept current by Dispatch, which replaces or forwards single fields addressed by a path.
 	/// </summary>
-	public class ClanHeadhuntingData : IDispatcher
+	public class ClanHeadhuntingData : global::lanvetor.rambo.gameData.IDispatcher
 	{
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?> _activeBases;
+		protected lanvetor.DispatchingDictionary<string, int, int?> _activeBases;
 		
 		/// <summary>
 		/// Nullable because the server object may omit it; stays null until a message supplies a
@@ -18,13 +18,13 @@ namespace lanvetor.evtedor.clanData
 		/// </summary>
 		protected int? _baseCounter;
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _bases;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _bases;
 		
 		/// <summary>
 		/// Left null when the initial object has no "chests" field and set back to null by a null
 		/// change, so readers must check before use.
 		/// </summary>
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _chests;
+		protected lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _chests;
 		
 		/// <summary>
 		/// Null means the flag was not sent, which differs from an explicit false.
@@ -35,7 +35,7 @@ namespace lanvetor.evtedor.clanData
 		
 		protected double? _lastPointsChangeTime;
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _members;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _members;
 		
 		protected int _points;
 		
@@ -53,13 +53,13 @@ namespace lanvetor.evtedor.clanData
 		/// Like chests, this dictionary is optional and can be null both after construction and
 		/// after a null change.
 		/// </summary>
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _rivalClansData;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _rivalClansData;
 		
 		protected string _rivalGroupId;
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, bool?> _selectableBases;
+		protected lanvetor.DispatchingDictionary<string, bool, bool?> _selectableBases;
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, string, string> _standbyBases;
+		protected lanvetor.DispatchingDictionary<string, string, string> _standbyBases;
 		
 		protected double _startTime;
 		
@@ -80,7 +80,7 @@ namespace lanvetor.evtedor.clanData
 					// activeBases, bases, members, selectableBases and standbyBases are always
 					// built, with no hasField check, even when the field is absent from the
 					// object.
-					this._activeBases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), global::haxe.lang.Runtime.getField(value, "activeBases", 167716764, true));
+					this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), global::haxe.lang.Runtime.getField(value, "activeBases", 167716764, true));
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("baseCounter")))
 					{
 						this._baseCounter = (int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "baseCounter", 1868595947, true));
@@ -89,14 +89,14 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_10 basesKeys = ClanHeadhuntingData_new_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_10.__hx_current = new ClanHeadhuntingData_new_711__Fun_10());
 						ClanHeadhuntingData_new_711__Fun_9 basesValues = ClanHeadhuntingData_new_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_9.__hx_current = new ClanHeadhuntingData_new_711__Fun_9());
-						this._bases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
+						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("chests")))
 					{
 						ClanHeadhuntingData_new_711__Fun_8 chestsKeys = ClanHeadhuntingData_new_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_8.__hx_current = new ClanHeadhuntingData_new_711__Fun_8());
 						ClanHeadhuntingData_new_711__Fun_7 chestsValues = ClanHeadhuntingData_new_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_7.__hx_current = new ClanHeadhuntingData_new_711__Fun_7());
-						this._chests = new lanvetor.evtedor.clanData.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
+						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("emptyMembersOnStart")))
@@ -113,7 +113,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_6 membersKeys = ClanHeadhuntingData_new_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_6.__hx_current = new ClanHeadhuntingData_new_711__Fun_6());
 						ClanHeadhuntingData_new_711__Fun_5 membersValues = ClanHeadhuntingData_new_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_5.__hx_current = new ClanHeadhuntingData_new_711__Fun_5());
-						this._members = new lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 					}
 					
 					// The number is read as a double and cast to int, so a fractional value is
@@ -136,7 +136,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_new_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_4.__hx_current = new ClanHeadhuntingData_new_711__Fun_4());
 						ClanHeadhuntingData_new_711__Fun_3 rivalClansValues = ClanHeadhuntingData_new_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_3.__hx_current = new ClanHeadhuntingData_new_711__Fun_3());
-						this._rivalClansData = new lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
+						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rivalGroupId")))
@@ -147,13 +147,13 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_2 selectableKeys = ClanHeadhuntingData_new_711__Fun_2.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_2.__hx_current = new ClanHeadhuntingData_new_711__Fun_2());
 						ClanHeadhuntingData_new_711__Fun_1 selectableValues = ClanHeadhuntingData_new_711__Fun_1.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_1.__hx_current = new ClanHeadhuntingData_new_711__Fun_1());
-						this._selectableBases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), global::haxe.lang.Runtime.getField(value, "selectableBases", 296829132, true));
+						this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), global::haxe.lang.Runtime.getField(value, "selectableBases", 296829132, true));
 					}
 					
 					{
 						ClanHeadhuntingData_new_711__Fun_0 standbyKeys = ClanHeadhuntingData_new_711__Fun_0.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_0.__hx_current = new ClanHeadhuntingData_new_711__Fun_0());
 						ClanHeadhuntingData_new_711__Fun standbyValues = ClanHeadhuntingData_new_711__Fun.__hx_current ?? (ClanHeadhuntingData_new_711__Fun.__hx_current = new ClanHeadhuntingData_new_711__Fun());
-						this._standbyBases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
+						this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
 					}
 					
 					this._startTime = global::haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
@@ -170,13 +170,13 @@ namespace lanvetor.evtedor.clanData
 		/// </summary>
 		public event global::System.Action<double> startTimeChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<string, string, string>> standbyBasesChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, string, string>> standbyBasesChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, bool?>> selectableBasesChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, bool, bool?>> selectableBasesChanged;
 		
 		public event global::System.Action<string> rivalGroupIdChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>> rivalClansDataChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>> rivalClansDataChanged;
 		
 		public event global::System.Action<double?> rewardExpireTimeChanged;
 		
@@ -186,7 +186,7 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<int> pointsChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>> membersChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>> membersChanged;
 		
 		public event global::System.Action<double?> lastPointsChangeTimeChanged;
 		
@@ -194,13 +194,13 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<bool?> emptyMembersOnStartChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>> chestsChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>> chestsChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>> basesChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>> basesChanged;
 		
 		public event global::System.Action<int?> baseCounterChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?>> activeBasesChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, int, int?>> activeBasesChanged;
 		
 		public double startTime
 		{
@@ -212,7 +212,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<string, string, string> standbyBases
+		public lanvetor.DispatchingDictionary<string, string, string> standbyBases
 		{
 			get
 			{
@@ -222,7 +222,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, bool?> selectableBases
+		public lanvetor.DispatchingDictionary<string, bool, bool?> selectableBases
 		{
 			get
 			{
@@ -242,7 +242,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> rivalClansData
+		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> rivalClansData
 		{
 			get
 			{
@@ -292,7 +292,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> members
+		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> members
 		{
 			get
 			{
@@ -332,7 +332,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> chests
+		public lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> chests
 		{
 			get
 			{
@@ -342,7 +342,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> bases
+		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> bases
 		{
 			get
 			{
@@ -362,7 +362,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?> activeBases
+		public lanvetor.DispatchingDictionary<string, int, int?> activeBases
 		{
 			get
 			{
@@ -372,7 +372,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?> _get_activeBases()
+		protected lanvetor.DispatchingDictionary<string, int, int?> _get_activeBases()
 		{
 			return this._activeBases;
 		}
@@ -384,13 +384,13 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _get_bases()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _get_bases()
 		{
 			return this._bases;
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _get_chests()
+		protected lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _get_chests()
 		{
 			return this._chests;
 		}
@@ -414,7 +414,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _get_members()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _get_members()
 		{
 			return this._members;
 		}
@@ -444,7 +444,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _get_rivalClansData()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _get_rivalClansData()
 		{
 			return this._rivalClansData;
 		}
@@ -456,13 +456,13 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, bool?> _get_selectableBases()
+		protected lanvetor.DispatchingDictionary<string, bool, bool?> _get_selectableBases()
 		{
 			return this._selectableBases;
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.DispatchingDictionary<string, string, string> _get_standbyBases()
+		protected lanvetor.DispatchingDictionary<string, string, string> _get_standbyBases()
 		{
 			return this._standbyBases;
 		}
@@ -500,7 +500,7 @@ namespace lanvetor.evtedor.clanData
 							// The dictionary is rebuilt from the new value instead of being
 							// updated in place, so subscribers receive a new instance and any
 							// reference held to the old one becomes stale.
-							this._activeBases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), value);
+							this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), value);
 							if (this.activeBasesChanged != null)
 							this.activeBasesChanged(this._activeBases);
 						}
@@ -536,7 +536,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							ClanHeadhuntingData_Dispatch_711__Fun_10 basesKeys = ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_10());
 							ClanHeadhuntingData_Dispatch_711__Fun_9 basesValues = ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_9());
-							this._bases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), value);
+							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), value);
 							if (this.basesChanged != null)
 							this.basesChanged(this._bases);
 						}
@@ -561,7 +561,7 @@ namespace lanvetor.evtedor.clanData
 							{
 								ClanHeadhuntingData_Dispatch_711__Fun_8 chestsKeys = ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_8());
 								ClanHeadhuntingData_Dispatch_711__Fun_7 chestsValues = ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_7());
-								this._chests = new lanvetor.evtedor.clanData.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), value);
+								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), value);
 							}
 							
 							// The event also fires after a null change, with null as its argument.
@@ -626,7 +626,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							ClanHeadhuntingData_Dispatch_711__Fun_6 membersKeys = ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_6());
 							ClanHeadhuntingData_Dispatch_711__Fun_5 membersValues = ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_5());
-							this._members = new lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), value);
+							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), value);
 							if (this.membersChanged != null)
 							this.membersChanged(this._members);
 						}
@@ -710,7 +710,7 @@ namespace lanvetor.evtedor.clanData
 							{
 								ClanHeadhuntingData_Dispatch_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_4());
 								ClanHeadhuntingData_Dispatch_711__Fun_3 rivalClansValues = ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_3());
-								this._rivalClansData = new lanvetor.evtedor.clanData.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), value);
+								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), value);
 							}
 							
 							if (this.rivalClansDataChanged != null)
@@ -744,7 +744,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							ClanHeadhuntingData_Dispatch_711__Fun_2 selectableKeys = ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_2());
 							ClanHeadhuntingData_Dispatch_711__Fun_1 selectableValues = ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_1());
-							this._selectableBases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), value);
+							this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), value);
 							if (this.selectableBasesChanged != null)
 							this.selectableBasesChanged(this._selectableBases);
 						}
@@ -760,7 +760,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							ClanHeadhuntingData_Dispatch_711__Fun_0 standbyKeys = ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_0());
 							ClanHeadhuntingData_Dispatch_711__Fun standbyValues = ClanHeadhuntingData_Dispatch_711__Fun.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun());
-							this._standbyBases = new lanvetor.evtedor.clanData.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), value);
+							this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), value);
 							if (this.standbyBasesChanged != null)
 							this.standbyBasesChanged(this._standbyBases);
 						}

@@ -2,7 +2,7 @@ namespace lanvetor.evtedor.defData
 {
 	using System;
 	using System.Collections.Generic;
-	public class ScoreBasedMatchmaking : global::lanvetor.evtedor.defData.IDispatcher
+	public class ScoreBasedMatchmaking : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		/// <summary>
 		/// Only averageScore is read; it stays null when the key is missing.

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.defData
 	using System;
 	using haxe.lang;
 	using System.Collections.Generic;
-	public class ScoreClause : global::lanvetor.evtedor.defData.MatchmakingClause, global::lanvetor.evtedor.defData.IDispatcher
+	public class ScoreClause : global::lanvetor.evtedor.defData.MatchmakingClause, global::lanvetor.rambo.gameData.IDispatcher
 	{
 		public ScoreClause(object value) : base(value)
 		{

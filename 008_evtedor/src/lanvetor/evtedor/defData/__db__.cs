@@ -758,7 +758,7 @@ namespace lanvetor.evtedor.defData {
 /// A headhunting reward that can be changed in place by dispatched updates. Listeners subscribe to
 /// the per-field events.
 /// </summary>
-public class HeadhuntingRewardDef : IDispatcher {
+public class HeadhuntingRewardDef : global::lanvetor.rambo.gameData.IDispatcher {
 	public event Action<HeadhuntingRewardDef_clanResource> clanResourceChanged;
 	public event Action<string> statueChanged;
 	
@@ -836,7 +836,7 @@ namespace lanvetor.evtedor.defData {
 /// Holds the clan resource part of a headhunting reward. It accepts updates to amount and type and
 /// raises an event for each.
 /// </summary>
-public class HeadhuntingRewardDef_clanResource : IDispatcher {
+public class HeadhuntingRewardDef_clanResource : global::lanvetor.rambo.gameData.IDispatcher {
 	public event Action<int> amountChanged;
 	public event Action<string> typeChanged;
 	

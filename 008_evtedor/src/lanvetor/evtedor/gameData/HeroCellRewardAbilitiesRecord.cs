@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData;
 /// Record of a current group number and, per group key, the reward ids already taken. Built from a
 /// server object and kept in step by path-based change messages.
 /// </summary>
-public class HeroCellRewardAbilitiesRecord : IDispatcher
+public class HeroCellRewardAbilitiesRecord : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected int _currentGroup;
     public int currentGroup => _get_currentGroup();

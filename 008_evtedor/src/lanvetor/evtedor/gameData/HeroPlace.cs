@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData;
 /// <summary>
 /// Map item holding a hero id and an optional owner id.
 /// </summary>
-public class HeroPlace : MapItem, IDispatcher
+public class HeroPlace : MapItem, global::lanvetor.rambo.gameData.IDispatcher
 {
     protected int _heroId;
     public int heroId => _get_heroId();

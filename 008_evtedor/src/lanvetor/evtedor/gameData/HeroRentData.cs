@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData;
 /// <summary>
 /// Rental state of a hero: an availability flag and optional waiting data.
 /// </summary>
-public class HeroRentData : IDispatcher
+public class HeroRentData : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected bool _isAvailable;
     public bool isAvailable => _get_isAvailable();

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData;
 /// <summary>
 /// Reward made of a definition id and an optional hero boost.
 /// </summary>
-public class HeroReward : IDispatcher
+public class HeroReward : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected lanvetor.evtedor.defData.HeroBoostData _boost;
     public lanvetor.evtedor.defData.HeroBoostData boost => _get_boost();

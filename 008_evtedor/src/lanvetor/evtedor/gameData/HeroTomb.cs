@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData;
 /// <summary>
 /// Map item with a fuse counter; other fields come from the base.
 /// </summary>
-public class HeroTomb : MapItem, IDispatcher
+public class HeroTomb : MapItem, global::lanvetor.rambo.gameData.IDispatcher
 {
     protected int _fuse;
     public int fuse => _get_fuse();

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData;
 /// <summary>
 /// Price paid for a purchase, keyed by product id.
 /// </summary>
-public class IapPurchasedPriceData : IDispatcher
+public class IapPurchasedPriceData : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected int _price;
     public int price => _get_price();

@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData;
 /// Inbox message adding a duration, a time and an optional offerwall sale to the base message
 /// fields.
 /// </summary>
-public class InboxMessage : InboxMessageBase, IDispatcher
+public class InboxMessage : InboxMessageBase, global::lanvetor.rambo.gameData.IDispatcher
 {
     protected double _duration;
     public double duration => _get_duration();

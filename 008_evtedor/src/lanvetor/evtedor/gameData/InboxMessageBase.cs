@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData;
 /// Common fields of an inbox message. description, id and title are always read; the rest are
 /// optional and stay null when absent.
 /// </summary>
-public class InboxMessageBase : IDispatcher
+public class InboxMessageBase : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected string _description;
     public string description => _get_description();

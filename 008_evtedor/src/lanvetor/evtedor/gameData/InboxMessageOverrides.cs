@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData;
 /// Optional replacements for a message's description, icon asset and title; each is null when not
 /// overridden.
 /// </summary>
-public class InboxMessageOverrides : IDispatcher
+public class InboxMessageOverrides : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected string _description;
     public string description => _get_description();

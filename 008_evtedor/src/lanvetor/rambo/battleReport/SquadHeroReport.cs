@@ -126,7 +126,7 @@ namespace lanvetor.rambo.battleReport {
         /// Builds a string-keyed, int-valued dictionary over v1. Keys pass through Fun_5 unchanged
         /// and values are converted to int by Fun_4.
         /// </summary>
-        public lanvetor.rambo.DispatchingDictionary<string, int, System.Nullable<int>> Delegate(object v1) {
+        public lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> Delegate(object v1) {
             lanvetor.rambo.battleReport.BattleReport_Dispatch_711__Fun_5 tmp;
             // Reuses the cached key wrapper so repeated builds do not allocate a new one each
             // time.
@@ -147,7 +147,7 @@ namespace lanvetor.rambo.battleReport {
                 lanvetor.rambo.battleReport.BattleReport_Dispatch_711__Fun_4.__hx_current = ((lanvetor.rambo.battleReport.BattleReport_Dispatch_711__Fun_4) (new lanvetor.rambo.battleReport.BattleReport_Dispatch_711__Fun_4()) );
                 tmp2 = ((lanvetor.rambo.battleReport.BattleReport_Dispatch_711__Fun_4) (lanvetor.rambo.battleReport.BattleReport_Dispatch_711__Fun_4.__hx_current) );
             }
-            return new lanvetor.rambo.DispatchingDictionary<string, int, System.Nullable<int>>(tmp1, new System.Func<object, int>(tmp2.Delegate), v1);
+            return new lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(tmp1, new System.Func<object, int>(tmp2.Delegate), v1);
         }
         
     }
@@ -330,7 +330,7 @@ namespace lanvetor.rambo.battleReport {
         /// This is the same construction as the Dispatch variant above, using the new-side
         /// wrappers.
         /// </summary>
-        public lanvetor.rambo.DispatchingDictionary<string, int, System.Nullable<int>> Delegate(object v1) {
+        public lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> Delegate(object v1) {
             lanvetor.rambo.battleReport.BattleReport_new_711__Fun_5 tmp;
             if (lanvetor.rambo.battleReport.BattleReport_new_711__Fun_5.__hx_current != null) {
                 tmp = ((lanvetor.rambo.battleReport.BattleReport_new_711__Fun_5) (lanvetor.rambo.battleReport.BattleReport_new_711__Fun_5.__hx_current) );
@@ -348,7 +348,7 @@ namespace lanvetor.rambo.battleReport {
                 lanvetor.rambo.battleReport.BattleReport_new_711__Fun_4.__hx_current = ((lanvetor.rambo.battleReport.BattleReport_new_711__Fun_4) (new lanvetor.rambo.battleReport.BattleReport_new_711__Fun_4()) );
                 tmp2 = ((lanvetor.rambo.battleReport.BattleReport_new_711__Fun_4) (lanvetor.rambo.battleReport.BattleReport_new_711__Fun_4.__hx_current) );
             }
-            return new lanvetor.rambo.DispatchingDictionary<string, int, System.Nullable<int>>(tmp1, new System.Func<object, int>(tmp2.Delegate), v1);
+            return new lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(tmp1, new System.Func<object, int>(tmp2.Delegate), v1);
         }
         
     }
@@ -428,14 +428,14 @@ namespace lanvetor.rambo.battleReport {
     /// Per-hero part of a squad report. It is filled from loose record data and then changed field
     /// by field through Dispatch. Each top-level change raises the matching event.
     /// </summary>
-    public class SquadHeroReport : lanvetor.rambo.IDispatcher {
+    public class SquadHeroReport : lanvetor.rambo.gameData.IDispatcher {
         public SquadHeroReport(object value) {
             // Optional fields are read only when present in the record. When absent, they stay
             // null.
             if (haxe.root.Reflect.hasField(value, "abilitySlots")) {
                 // Ability slots are keyed by int. The record's string keys are parsed as integers,
                 // for example "2" becomes 2, and each value is wrapped in a SlotAbilityItem.
-                this._abilitySlots = new lanvetor.rambo.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem>(new System.Func<string, int>(((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0) (new lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0()))))).Delegate), new System.Func<object, lanvetor.rambo.gameData.SlotAbilityItem>(((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun) (new lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun()))))).Delegate), haxe.lang.Runtime.getField(value, "abilitySlots", 1537484459, true));
+                this._abilitySlots = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem>(new System.Func<string, int>(((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0) (new lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun_0()))))).Delegate), new System.Func<object, lanvetor.rambo.gameData.SlotAbilityItem>(((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun) (new lanvetor.rambo.battleReport.SquadHeroReport_new_711__Fun()))))).Delegate), haxe.lang.Runtime.getField(value, "abilitySlots", 1537484459, true));
             }
             if (haxe.root.Reflect.hasField(value, "dead")) {
                 this._dead = new lanvetor.rambo.vector.Vector(haxe.lang.Runtime.getField(value, "dead", ((int) (1114001060) ), true));
@@ -481,9 +481,9 @@ namespace lanvetor.rambo.battleReport {
         
         protected lanvetor.rambo.vector.Vector _dead;
         
-        protected lanvetor.rambo.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem> _abilitySlots;
+        protected lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem> _abilitySlots;
         
-        protected lanvetor.rambo.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem> _get_abilitySlots() {
+        protected lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem> _get_abilitySlots() {
             return this._abilitySlots;
         }
         
@@ -537,7 +537,7 @@ namespace lanvetor.rambo.battleReport {
                     // The whole map is replaced and a new dictionary is built from the value. A
                     // null value clears the field, and the event fires with null.
                     if (!(isFinal)) {
-                        this._abilitySlots = ((value == null) ? (null) : (new lanvetor.rambo.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem>(new System.Func<string, int>(((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0) (new lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0()))))).Delegate), new System.Func<object, lanvetor.rambo.gameData.SlotAbilityItem>(((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun) (new lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun()))))).Delegate), value)));
+                        this._abilitySlots = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem>(new System.Func<string, int>(((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0) (new lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun_0()))))).Delegate), new System.Func<object, lanvetor.rambo.gameData.SlotAbilityItem>(((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun.__hx_current != null) ? ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun.__hx_current)) : ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun) (lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun.__hx_current = ((lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun) (new lanvetor.rambo.battleReport.SquadHeroReport_Dispatch_711__Fun()))))).Delegate), value)));
                         if ((this.abilitySlotsChanged != null)) {
                             this.abilitySlotsChanged(this._abilitySlots);
                         }
@@ -710,7 +710,7 @@ namespace lanvetor.rambo.battleReport {
         
         public event System.Action<lanvetor.rambo.vector.Vector> deadChanged;
         
-        public event System.Action<lanvetor.rambo.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem>> abilitySlotsChanged;
+        public event System.Action<lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem>> abilitySlotsChanged;
         
         public lanvetor.rambo.defData.SlotSkillItem[] skillSlots {
             get {
@@ -761,7 +761,7 @@ namespace lanvetor.rambo.battleReport {
         }
         
         
-        public lanvetor.rambo.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem> abilitySlots {
+        public lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SlotAbilityItem, lanvetor.rambo.gameData.SlotAbilityItem> abilitySlots {
             get {
                 return this._get_abilitySlots();
             }

@@ -3,7 +3,7 @@ namespace lanvetor.rambo.battleReport {
     /// One squad's entry in a battle report. It holds counts, losses, type and icon, plus an
     /// optional hero, and is changed through Dispatch like SquadHeroReport.
     /// </summary>
-    public class SquadReport : lanvetor.rambo.IDispatcher {
+    public class SquadReport : lanvetor.rambo.gameData.IDispatcher {
         public SquadReport(object value) {
             // The hero is optional and stays null when the record has no hero field.
             if (haxe.root.Reflect.hasField(value, "hero")) {

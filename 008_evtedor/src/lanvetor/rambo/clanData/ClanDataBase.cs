@@ -7,7 +7,7 @@ namespace lanvetor.rambo.clanData
 	/// Clan state built from a server object and kept current by Dispatch. Each field has a getter,
 	/// a read-only property and a change event that fires only when Dispatch writes that field.
 	/// </summary>
-	public class ClanDataBase : IDispatcher
+	public class ClanDataBase : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		/// <summary>
 		/// Optional fields (announcement, clanChest, headhunting, heroes, map, perksTrees,

@@ -23,7 +23,7 @@ namespace lanvetor.rambo.clanData {
 		/// Builds a dictionary over the raw value v1, with key and value converters drawn from
 		/// shared singleton function instances.
 		/// </summary>
-		public global::DispatchingDictionary<string, int, int?> Delegate(object v1) {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> Delegate(object v1) {
 			global::lanvetor.rambo.clanData.ClanWarResult_new_711__Fun_1 __fn__keyValidator = default(global::lanvetor.rambo.clanData.ClanWarResult_new_711__Fun_1);
 			// The helper function objects are stateless, so one instance per type is cached in
 			// __hx_current and reused on later calls instead of allocating each time.
@@ -44,7 +44,7 @@ namespace lanvetor.rambo.clanData {
 			}
 			// Key conversion runs through Fun_1 and value conversion through Fun_0, and the two
 			// must keep matching the string and int type arguments.
-			return new global::DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(__fn__keyValidator.Delegate), new global::System.Func<object, int>(((global::lanvetor.rambo.clanData.ClanWarResult_new_711__Fun_0) (__fn__typeValidator) ).Delegate), ((object) (v1) ));
+			return new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(__fn__keyValidator.Delegate), new global::System.Func<object, int>(((global::lanvetor.rambo.clanData.ClanWarResult_new_711__Fun_0) (__fn__typeValidator) ).Delegate), ((object) (v1) ));
 		}
 		
 	}

@@ -1,4 +1,3 @@
-using sblib;
 using System;
 using System.Collections.Generic;
 
@@ -79,7 +78,7 @@ namespace lanvetor.rambo.clanData
 	/// One row of the clan leaderboard: filled from loosely typed server data, then kept current by
 	/// path-based change messages through Dispatch.
 	/// </summary>
-	public   class ClanDataTopEntry : IDispatcher
+	public   class ClanDataTopEntry : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		public    ClanDataTopEntry(object value)
 		{
@@ -317,7 +316,7 @@ namespace lanvetor.rambo.clanData
 	/// <summary>
 	/// A clan's recruitment search state, loaded and updated like ClanDataTopEntry.
 	/// </summary>
-	public   class ClanHeadhuntingBaseData : IDispatcher
+	public   class ClanHeadhuntingBaseData : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		public    ClanHeadhuntingBaseData(object value)
 		{

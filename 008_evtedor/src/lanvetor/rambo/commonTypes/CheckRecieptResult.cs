@@ -5,7 +5,7 @@ namespace lanvetor.rambo.commonTypes {
 	/// Receipt check result that adds an optional purchase id to the base result and applies pushed
 	/// changes to it.
 	/// </summary>
-	public class CheckRecieptResult : global::lanvetor.rambo.commonTypes.Result, global::IDispatcher {
+	public class CheckRecieptResult : global::lanvetor.rambo.commonTypes.Result, global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public CheckRecieptResult(object value):base(value) {
 			unchecked {

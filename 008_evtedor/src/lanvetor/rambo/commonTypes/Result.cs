@@ -5,7 +5,7 @@ namespace lanvetor.rambo.commonTypes {
 	/// Base result with a success flag and optional message, which applies pushed field changes
 	/// through Dispatch and raises a change event for each.
 	/// </summary>
-	public class Result : global::IDispatcher {
+	public class Result : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		private static global::System.Collections.Generic.Dictionary<string, int> lv;
 		

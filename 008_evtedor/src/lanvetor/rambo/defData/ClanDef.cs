@@ -1,5 +1,4 @@
 using System;
-using ru.lorlania.loader;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>

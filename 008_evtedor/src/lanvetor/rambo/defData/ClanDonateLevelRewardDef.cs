@@ -1,4 +1,3 @@
-using ru.lorlania.loader;
 namespace lanvetor.rambo.defData
 {
 	public class ClanDonateLevelRewardDef

@@ -1,4 +1,3 @@
-using ru.lorlania.loader;
 namespace lanvetor.rambo.defData
 {
 	public class ClanFactoryLevelDef : lanvetor.rambo.defData.ResGeneratorLevelDef

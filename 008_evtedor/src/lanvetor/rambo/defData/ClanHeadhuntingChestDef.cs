@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using ru.lorlania.loader;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>
 	/// Bounty-hunt reward chest. It can be updated in place by a path of field names, and it raises
 	/// an event for each field that changes.
 	/// </summary>
-	public class ClanHeadhuntingChestDef : IDispatcher
+	public class ClanHeadhuntingChestDef : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		public int points
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ru.lorlania.loader;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>

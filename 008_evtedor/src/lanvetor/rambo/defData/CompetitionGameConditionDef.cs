@@ -9,7 +9,7 @@ namespace lanvetor.rambo.defData {
 	/// Competition entry condition that can be updated in place via Dispatch. It raises
 	/// competitionIdChanged or gameChanged after a leaf value is replaced.
 	/// </summary>
-	public class CompetitionGameConditionDef : global::msignal.IDispatcher {
+	public class CompetitionGameConditionDef : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public CompetitionGameConditionDef(object value) {
 			unchecked {

@@ -9,7 +9,7 @@ namespace lanvetor.rambo.defData {
 	/// Game-specific part of a competition condition. It holds one flag that can be changed live
 	/// through Dispatch.
 	/// </summary>
-	public class CompetitionGameConditionDef_game : global::msignal.IDispatcher {
+	public class CompetitionGameConditionDef_game : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public CompetitionGameConditionDef_game(object value) {
 			unchecked {

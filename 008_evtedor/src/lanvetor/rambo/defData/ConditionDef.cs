@@ -1,6 +1,5 @@
 using haxe.root;
 using System;
-using Dispatch;
 using System.Collections.Generic;
 namespace lanvetor.rambo.defData{
 	/// <summary>
@@ -8,7 +7,7 @@ namespace lanvetor.rambo.defData{
 	/// and then changed only through Dispatch, which raises the matching Changed event for each
 	/// property it sets. Each property is optional; a property the data never mentioned stays null.
 	/// </summary>
-	public class ConditionDef : global::Dispatch.IDispatcher{
+	public class ConditionDef : global::lanvetor.rambo.gameData.IDispatcher{
 		/// <summary>
 		/// Reads only the fields that are present in the data. A field that is missing leaves its
 		/// property null, while a field that is present but holds null runs through the runtime

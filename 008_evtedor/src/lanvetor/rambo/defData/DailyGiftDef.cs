@@ -1,4 +1,3 @@
-using HaxeProxy.Runtime;
 using System;
 
 namespace lanvetor.rambo.defData

@@ -3,7 +3,7 @@ namespace lanvetor.rambo.defData {
 	/// Matchmaking settings for an event, adding level, stage and payment clauses to the
 	/// score-based base class.
 	/// </summary>
-	public class EventMatchmaking : lanvetor.rambo.defData.ScoreBasedMatchmaking, lanvetor.rambo.IDispatcher{
+	public class EventMatchmaking : lanvetor.rambo.defData.ScoreBasedMatchmaking, lanvetor.rambo.gameData.IDispatcher{
 		protected LevelClause _level;
 		protected LevelStagesClause _levelStages;
 		protected PaymentClause _payment;

@@ -3,7 +3,7 @@ namespace lanvetor.rambo.defData {
 	/// Event start and matchmaking parameters; each field can be replaced in place from a
 	/// path-based change message, and each replacement raises its own event.
 	/// </summary>
-	public class EventParameters : lanvetor.rambo.IDispatcher{
+	public class EventParameters : lanvetor.rambo.gameData.IDispatcher{
 		protected string _activityId;
 		protected EventMatchmaking _matchmaking;
 		protected System.Nullable<int> _matchmakingStageIndex;

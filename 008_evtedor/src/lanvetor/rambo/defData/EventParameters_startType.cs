@@ -3,7 +3,7 @@ namespace lanvetor.rambo.defData {
 	/// Start-type settings of an event: an optional explicit flag and optional regular start
 	/// settings, both changeable by dispatch.
 	/// </summary>
-	public class EventParameters_startType : lanvetor.rambo.IDispatcher{
+	public class EventParameters_startType : lanvetor.rambo.gameData.IDispatcher{
 		protected System.Nullable<bool> _explicit;
 		protected RegularStartType _regular;
 		public EventParameters_startType(object value) {

@@ -2,7 +2,7 @@ namespace lanvetor.rambo.defData {
 	/// <summary>
 	/// Restrictions for an event, extending RestrictionsDef with an optional eventActivity value.
 	/// </summary>
-	public class EventRestrictionsDef : lanvetor.rambo.defData.RestrictionsDef, lanvetor.rambo.IDispatcher{
+	public class EventRestrictionsDef : lanvetor.rambo.defData.RestrictionsDef, lanvetor.rambo.gameData.IDispatcher{
 		protected System.Nullable<double> _eventActivity;
 		public EventRestrictionsDef(object value) : base(value) {
 			if (haxe.root.Reflect.hasField(value, "eventActivity")) {

@@ -3,7 +3,7 @@ namespace lanvetor.rambo.defData {
 	/// Hero level restriction whose fields can be changed live by field path, each change raising
 	/// its own event.
 	/// </summary>
-	public class HeroLevelRestrictionDef : global::lanvetor.rambo.defData.IDispatcher {
+	public class HeroLevelRestrictionDef : global::lanvetor.rambo.gameData.IDispatcher {
 		public event global::System.Action<int> levelChanged;
 		public event global::System.Action<int?> heroIdChanged;
 		protected int? _heroId;

@@ -3,7 +3,7 @@ namespace lanvetor.rambo.defData {
 	/// Offer reward that adds boost and id on top of the base reward. Change dispatch goes to the
 	/// base class first.
 	/// </summary>
-	public class HeroOfferRewardDef : lanvetor.rambo.defData.CommonOfferRewardDef, global::lanvetor.rambo.defData.IDispatcher {
+	public class HeroOfferRewardDef : lanvetor.rambo.defData.CommonOfferRewardDef, global::lanvetor.rambo.gameData.IDispatcher {
 		public event global::System.Action<string> idChanged;
 		public event global::System.Action<lanvetor.rambo.defData.HeroBoostData> boostChanged;
 		protected lanvetor.rambo.defData.HeroBoostData _boost;

@@ -3,7 +3,7 @@ namespace lanvetor.rambo.defData {
 	/// Part reward range (min, max) for a defId. All three fields are required, and each can be
 	/// changed live.
 	/// </summary>
-	public class HeroPartRewardDef : global::lanvetor.rambo.defData.IDispatcher {
+	public class HeroPartRewardDef : global::lanvetor.rambo.gameData.IDispatcher {
 		public event global::System.Action<int> minChanged;
 		public event global::System.Action<int> maxChanged;
 		public event global::System.Action<string> defIdChanged;

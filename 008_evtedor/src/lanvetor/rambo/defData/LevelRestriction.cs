@@ -7,7 +7,7 @@ namespace lanvetor.rambo.defData {
 /// A minimum level and an optional maximum level, with change events when a live update arrives by
 /// path.
 /// </summary>
-public class LevelRestriction : IDispatcher {
+public class LevelRestriction : global::lanvetor.rambo.gameData.IDispatcher {
 	
 	public LevelRestriction(object value) {
 		// Without the key, maxLevel stays null.

@@ -7,7 +7,7 @@ namespace lanvetor.rambo.defData {
 /// A matchmaking clause that holds an ordered list of levels and supports live replacement of that
 /// list.
 /// </summary>
-public class LevelStagesClause : MatchmakingClause, IDispatcher {
+public class LevelStagesClause : MatchmakingClause, global::lanvetor.rambo.gameData.IDispatcher {
 	
 	public LevelStagesClause(object value) : base(value) {
 		// levels is required and must be an array. Its elements are converted with toInt and the

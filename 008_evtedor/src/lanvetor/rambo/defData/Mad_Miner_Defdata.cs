@@ -561,7 +561,7 @@ namespace lanvetor.rambo.defData {
       /// A restriction set that can be built from configuration data and later patched one field at
       /// a time along a path. Each field it replaces raises that field's change event.
       /// </summary>
-      public class RestrictionsDef : IDispatcher {
+      public class RestrictionsDef : global::lanvetor.rambo.gameData.IDispatcher {
           /// <summary>
           /// Each restriction is set only when its key is present. A missing key leaves the field
           /// null, or a null int? or bool?, which readers should treat as "no restriction of this

@@ -9,7 +9,7 @@ namespace lanvetor.rambo.defData {
 	/// Rewards of an offer; every part is optional and stays null when absent, and Dispatch applies
 	/// live changes and raises the matching event.
 	/// </summary>
-	public class OfferRewardDef : lanvetor.rambo.defData.IDispatcher {
+	public class OfferRewardDef : lanvetor.rambo.gameData.IDispatcher {
 		protected lanvetor.rambo.defData.CommonOfferRewardDef _builders;
 		
 		protected lanvetor.rambo.defData.ChestOfferRewardDef[] _chests;

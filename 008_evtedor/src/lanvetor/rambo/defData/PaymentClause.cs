@@ -7,7 +7,7 @@ namespace lanvetor.rambo.defData {
 	/// Payment clause: the base clause gets the first chance at a dispatch, and only unhandled
 	/// paths reach this class's own properties.
 	/// </summary>
-	public class PaymentClause : lanvetor.rambo.defData.MatchmakingClause, lanvetor.rambo.defData.IDispatcher {
+	public class PaymentClause : lanvetor.rambo.defData.MatchmakingClause, lanvetor.rambo.gameData.IDispatcher {
 		protected int _minDolphinCount;
 		
 		protected int[] _paymentStages;

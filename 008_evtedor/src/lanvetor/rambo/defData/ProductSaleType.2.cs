@@ -48,7 +48,7 @@ namespace lanvetor.rambo.defData {
 		/// Wraps a raw object as a dictionary from string to int that accepts change dispatches.
 		/// Keys pass through unchanged and values go through toInt.
 		/// </summary>
-		public  global::lanvetor.rambo.defData.DispatchingDictionary< string, int, global::System.Nullable< int > > Delegate(object v) {
+		public  global::lanvetor.DispatchingDictionary< string, int, global::System.Nullable< int > > Delegate(object v) {
 			{
 				ProductSaleType_new_711__Fun_3 new_697__hx_local_8 = default(ProductSaleType_new_711__Fun_3);
 				// Each converter is created once and cached in its static __hx_current, so every
@@ -69,7 +69,7 @@ namespace lanvetor.rambo.defData {
 					lanvetor.rambo.defData.ProductSaleType_new_711__Fun_2.__hx_current = (new_698__hx_local_10 = new lanvetor.rambo.defData.ProductSaleType_new_711__Fun_2());
 				}
 				
-				return new global::lanvetor.rambo.defData.DispatchingDictionary< string, int, global::System.Nullable< int > >(new_698__hx_local_9, new System.Func<object, int>(new_698__hx_local_10.Delegate), v);
+				return new global::lanvetor.DispatchingDictionary< string, int, global::System.Nullable< int > >(new_698__hx_local_9, new System.Func<object, int>(new_698__hx_local_10.Delegate), v);
 			}
 		}
 		
@@ -1276,7 +1276,7 @@ namespace lanvetor.rambo.defData {
 namespace lanvetor.rambo.defData {
 	using System;
 	using System.Collections.Generic;
-	public class RegularStartType : global::lanvetor.rambo.defData.IDispatcher {
+	public class RegularStartType : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public RegularStartType(object value) {
 			unchecked {

@@ -8,7 +8,7 @@ namespace lanvetor.rambo.defData
 	/// Sale data with an optional bonus table (key to key to int) and discount table (key to
 	/// string), each replaceable or updatable by path.
 	/// </summary>
-	public class ProductSaleType : global::lanvetor.rambo.defData.IDispatcher
+	public class ProductSaleType : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		
 		public ProductSaleType(object value)
@@ -42,7 +42,7 @@ namespace lanvetor.rambo.defData
 				
 				// Bonus stays null when the field is absent; both tables are rebuilt the same way
 				// in Dispatch.
-				this._bonus = new global::lanvetor.rambo.defData.DispatchingDictionary<string, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusKey, new System.Func<object, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "bonus", 922183327, true));
+				this._bonus = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusKey, new System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "bonus", 922183327, true));
 			}
 			
 			
@@ -71,21 +71,21 @@ namespace lanvetor.rambo.defData
 					global::lanvetor.rambo.defData.ProductSaleType_new_711__Fun.__hx_current = discountValueFun;
 				}
 				
-				this._discount = new global::lanvetor.rambo.defData.DispatchingDictionary<string, string, string>(discountKey, new System.Func<object, string>(discountValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "discount", 728763585, true));
+				this._discount = new global::lanvetor.DispatchingDictionary<string, string, string>(discountKey, new System.Func<object, string>(discountValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "discount", 728763585, true));
 			}
 			
 		}
 		
 		
-		public event System.Action<global::lanvetor.rambo.defData.DispatchingDictionary<string,global::lanvetor.rambo.defData.DispatchingDictionary<string,int,global::System.Nullable<int>>,global::lanvetor.rambo.defData.DispatchingDictionary<string,int,global::System.Nullable<int>>>> bonusChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string,global::lanvetor.DispatchingDictionary<string,int,global::System.Nullable<int>>,global::lanvetor.DispatchingDictionary<string,int,global::System.Nullable<int>>>> bonusChanged;
 		
-		public event System.Action<global::lanvetor.rambo.defData.DispatchingDictionary<string,string,string>> discountChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string,string,string>> discountChanged;
 		
-		protected global::lanvetor.rambo.defData.DispatchingDictionary<string, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>> _bonus;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> _bonus;
 		
-		protected global::lanvetor.rambo.defData.DispatchingDictionary<string, string, string> _discount;
+		protected global::lanvetor.DispatchingDictionary<string, string, string> _discount;
 		
-		public global::lanvetor.rambo.defData.DispatchingDictionary<string, string, string> discount
+		public global::lanvetor.DispatchingDictionary<string, string, string> discount
 		{
 			get
 			{
@@ -94,7 +94,7 @@ namespace lanvetor.rambo.defData
 		}
 		
 		
-		public global::lanvetor.rambo.defData.DispatchingDictionary<string, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>> bonus
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> bonus
 		{
 			get
 			{
@@ -103,13 +103,13 @@ namespace lanvetor.rambo.defData
 		}
 		
 		
-		protected global::lanvetor.rambo.defData.DispatchingDictionary<string, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>> _get_bonus()
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> _get_bonus()
 		{
 			return this._bonus;
 		}
 		
 		
-		protected global::lanvetor.rambo.defData.DispatchingDictionary<string, string, string> _get_discount()
+		protected global::lanvetor.DispatchingDictionary<string, string, string> _get_discount()
 		{
 			return this._discount;
 		}
@@ -129,7 +129,7 @@ namespace lanvetor.rambo.defData
 				{
 					if (( ! (tail) ))
 					{
-						global::lanvetor.rambo.defData.DispatchingDictionary<string, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>> newBonus;
+						global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> newBonus;
 						// A null value clears the table, and listeners then receive null.
 						if (( value == null ))
 						{
@@ -160,7 +160,7 @@ namespace lanvetor.rambo.defData
 								global::lanvetor.rambo.defData.ProductSaleType_Dispatch_711__Fun_1.__hx_current = bonusValueFun;
 							}
 							
-							newBonus = new global::lanvetor.rambo.defData.DispatchingDictionary<string, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusKey, new System.Func<object, global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusValueFun.Delegate), value);
+							newBonus = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusKey, new System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(bonusValueFun.Delegate), value);
 						}
 						
 						this._bonus = newBonus;
@@ -185,7 +185,7 @@ namespace lanvetor.rambo.defData
 				{
 					if (( ! (tail) ))
 					{
-						global::lanvetor.rambo.defData.DispatchingDictionary<string, string, string> newDiscount;
+						global::lanvetor.DispatchingDictionary<string, string, string> newDiscount;
 						if (( value == null ))
 						{
 							newDiscount = null;
@@ -215,7 +215,7 @@ namespace lanvetor.rambo.defData
 								global::lanvetor.rambo.defData.ProductSaleType_Dispatch_711__Fun.__hx_current = discountValueFun;
 							}
 							
-							newDiscount = new global::lanvetor.rambo.defData.DispatchingDictionary<string, string, string>(discountKey, new System.Func<object, string>(discountValueFun.Delegate), value);
+							newDiscount = new global::lanvetor.DispatchingDictionary<string, string, string>(discountKey, new System.Func<object, string>(discountValueFun.Delegate), value);
 						}
 						
 						this._discount = newDiscount;

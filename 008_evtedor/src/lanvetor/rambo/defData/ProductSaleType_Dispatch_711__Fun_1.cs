@@ -27,7 +27,7 @@ namespace lanvetor.rambo.defData
 		/// Each call creates a new inner table, while the converters are shared through the static
 		/// cache.
 		/// </summary>
-		public global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v)
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v)
 		{
 			global::lanvetor.rambo.defData.ProductSaleType_Dispatch_711__Fun_3 keyFun;
 			if (( global::lanvetor.rambo.defData.ProductSaleType_Dispatch_711__Fun_3.__hx_current != null ))
@@ -52,7 +52,7 @@ namespace lanvetor.rambo.defData
 				global::lanvetor.rambo.defData.ProductSaleType_Dispatch_711__Fun_2.__hx_current = valueFun;
 			}
 			
-			return new global::lanvetor.rambo.defData.DispatchingDictionary<string, int, global::System.Nullable<int>>(key, new System.Func<object, int>(valueFun.Delegate), v);
+			return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(key, new System.Func<object, int>(valueFun.Delegate), v);
 		}
 		
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using haxe.lang;
-using hexe.vendor.frame;
 using lanvetor.rambo;
 using lanvetor.rambo.defData;
 
@@ -10,7 +9,7 @@ namespace lanvetor.rambo.defData {
 	/// Slot skill state that, unlike the other records, can change after construction. Dispatch
 	/// applies updates by field name and raises the matching change event.
 	/// </summary>
-	public class SlotSkillItem : IDispatcher {
+	public class SlotSkillItem : global::lanvetor.rambo.gameData.IDispatcher {
 		public  SlotSkillItem(object value) {
 			unchecked {
 				this._level = ((int) (haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );

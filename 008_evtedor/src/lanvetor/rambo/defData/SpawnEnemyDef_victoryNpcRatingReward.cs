@@ -1,5 +1,4 @@
 using haxe.lang;
-using hexe.vendor.frame;
 using lanvetor.rambo;
 using lanvetor.rambo.defData;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using haxe.lang;
-using hexe.vendor.frame;
 using lanvetor.rambo;
 using lanvetor.rambo.defData;
 

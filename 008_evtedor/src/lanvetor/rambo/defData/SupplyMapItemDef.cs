@@ -1,6 +1,5 @@
 using System;
 using haxe.lang;
-using hexe.vendor.frame;
 using lanvetor.rambo;
 using lanvetor.rambo.defData;
 

@@ -9,7 +9,7 @@ namespace lanvetor.rambo.defData
 	/// Holds an optional UI sort order that can be updated through change dispatch and announces
 	/// each update.
 	/// </summary>
-	public class UiSortable : IDispatcher
+	public class UiSortable : global::lanvetor.rambo.gameData.IDispatcher
 	{
 		public event Action<int?> uiOrderChanged;
 		protected int? _uiOrder;

@@ -8,7 +8,7 @@ namespace lanvetor.rambo.defData
     /// A reward that also needs a tier level and can take live updates to that level through
     /// Dispatch.
     /// </summary>
-    public class AdditionalRewardDef : lanvetor.rambo.defData.RewardDef, IDispatcher
+    public class AdditionalRewardDef : lanvetor.rambo.defData.RewardDef, global::lanvetor.rambo.gameData.IDispatcher
     {
         public AdditionalRewardDef(object value) : base(value)
         {

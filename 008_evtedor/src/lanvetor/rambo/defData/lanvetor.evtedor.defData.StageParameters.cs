@@ -5,7 +5,7 @@ namespace lanvetor.rambo.defData {
 	/// Store model for a timed run of stages. It is built from a server object and then updated
 	/// field by field through Dispatch, which raises one change event per field set.
 	/// </summary>
-	public class StageParameters : global::IDispatcher {
+	public class StageParameters : global::lanvetor.rambo.gameData.IDispatcher {
 		public StageParameters(object value) {
 			// The server array is copied into a fresh double array, so later changes to the source
 			// array do not reach this object.

@@ -7,11 +7,11 @@ namespace lanvetor.rambo.gameData {
     /// change paths.
     /// </summary>
     public class ActivitiesSchedulerData : lanvetor.rambo.gameData.IDispatcher {
-        protected lanvetor.rambo.gameData.DispatchingDictionary<string, double, Nullable<double>> _startTimes;
+        protected lanvetor.DispatchingDictionary<string, double, Nullable<double>> _startTimes;
         
-        public event Action<lanvetor.rambo.gameData.DispatchingDictionary<string, double, Nullable<double>>> startTimesChanged;
+        public event Action<lanvetor.DispatchingDictionary<string, double, Nullable<double>>> startTimesChanged;
         
-        public lanvetor.rambo.gameData.DispatchingDictionary<string, double, Nullable<double>> startTimes { get { return _get_startTimes(); } }
+        public lanvetor.DispatchingDictionary<string, double, Nullable<double>> startTimes { get { return _get_startTimes(); } }
         
         public ActivitiesSchedulerData(object value) {
             // The key and value converters are cached in static fields, so every instance shares
@@ -31,10 +31,10 @@ namespace lanvetor.rambo.gameData {
                 lanvetor.rambo.gameData.ActivitiesSchedulerData_new_711__Fun.__hx_current = valueFun;
             }
             // startTimes is required; it is passed to the dictionary to fill its entries.
-            _startTimes = new lanvetor.rambo.gameData.DispatchingDictionary<string, double, Nullable<double>>(new Func<string, string>(keyFun.Delegate), new Func<object, double>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, "startTimes", 743217156, true));
+            _startTimes = new lanvetor.DispatchingDictionary<string, double, Nullable<double>>(new Func<string, string>(keyFun.Delegate), new Func<object, double>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, "startTimes", 743217156, true));
         }
         
-        protected lanvetor.rambo.gameData.DispatchingDictionary<string, double, Nullable<double>> _get_startTimes() {
+        protected lanvetor.DispatchingDictionary<string, double, Nullable<double>> _get_startTimes() {
             return _startTimes;
         }
         
@@ -63,7 +63,7 @@ namespace lanvetor.rambo.gameData {
                     }
                     // Replacing the dictionary means any handlers attached to the old instance no
                     // longer see later changes.
-                    _startTimes = new lanvetor.rambo.gameData.DispatchingDictionary<string, double, Nullable<double>>(new Func<string, string>(keyFun.Delegate), new Func<object, double>(valueFun.Delegate), value);
+                    _startTimes = new lanvetor.DispatchingDictionary<string, double, Nullable<double>>(new Func<string, string>(keyFun.Delegate), new Func<object, double>(valueFun.Delegate), value);
                     if (startTimesChanged != null) {
                         startTimesChanged(_startTimes);
                     }

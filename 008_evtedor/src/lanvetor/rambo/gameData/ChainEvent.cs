@@ -3,7 +3,7 @@ namespace lanvetor.rambo.gameData {
 	/// Holds one chain event's state as built from a server object, then updated field by field
 	/// through Dispatch, which raises the matching Changed event after each assignment.
 	/// </summary>
-	public class ChainEvent : global::IDispatcher {
+	public class ChainEvent : global::lanvetor.rambo.gameData.IDispatcher {
 		/// <summary>
 		/// Fields tested with hasField are optional and stay null when absent; the others are read
 		/// unconditionally, so the source object must carry completedCells, consumables, endTime,
@@ -34,7 +34,7 @@ namespace lanvetor.rambo.gameData {
 					cellsValueFactory = new global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun_3();
 					global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun_3.__hx_current = cellsValueFactory;
 					 }
-				this._cellsProgress = new global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>(new global::System.Func<string, int>(cellsKeyParser.Delegate), new global::System.Func<object, global::BattleSavedDamage>(cellsValueFactory.Delegate), global::haxe.lang.Runtime.getField(value, "cellsProgress", 159742302, true));
+				this._cellsProgress = new global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>(new global::System.Func<string, int>(cellsKeyParser.Delegate), new global::System.Func<object, global::BattleSavedDamage>(cellsValueFactory.Delegate), global::haxe.lang.Runtime.getField(value, "cellsProgress", 159742302, true));
 				 }
 			// Unlike opponents, completedCells is not guarded by hasField, so its array must be
 			// present or the cast and length read fail.
@@ -79,7 +79,7 @@ namespace lanvetor.rambo.gameData {
 					nightmareValueFactory = new global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun_1();
 					global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun_1.__hx_current = nightmareValueFactory;
 					 }
-				this._nightmareCells = new global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(new global::System.Func<string, int>(nightmareKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(nightmareValueFactory.Delegate), global::haxe.lang.Runtime.getField(value, "nightmareCells", 1828408882, true));
+				this._nightmareCells = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(new global::System.Func<string, int>(nightmareKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(nightmareValueFactory.Delegate), global::haxe.lang.Runtime.getField(value, "nightmareCells", 1828408882, true));
 				 }
 			if (global::haxe.root.Reflect.hasField(value, "opponents")) {
 				global::haxe.root.Array<object> opponentSource = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(value, "opponents", 686403638, true)) );
@@ -111,7 +111,7 @@ namespace lanvetor.rambo.gameData {
 				squadsValueFactory = new global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun();
 				global::lanvetor.rambo.gameData.ChainEvent_new_711__Fun.__hx_current = squadsValueFactory;
 				 }
-			this._squads = new global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad>(new global::System.Func<string, int>(squadsKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.Squad>(squadsValueFactory.Delegate), global::haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
+			this._squads = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad>(new global::System.Func<string, int>(squadsKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.Squad>(squadsValueFactory.Delegate), global::haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
 			// Stored as a plain int; this class gives no meaning to particular state values.
 			this._state = (int) (global::haxe.lang.Runtime.getField_f(value, "state", 67859985, true));
 			this._streakCount = (int) (global::haxe.lang.Runtime.getField_f(value, "streakCount", 1836226417, true));
@@ -123,7 +123,7 @@ namespace lanvetor.rambo.gameData {
 		
 		protected global::System.Nullable<double> _beginTime;
 		
-		protected global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage> _cellsProgress;
+		protected global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage> _cellsProgress;
 		
 		protected string[] _completedCells;
 		
@@ -141,7 +141,7 @@ namespace lanvetor.rambo.gameData {
 		
 		protected int _minPlayerLevel;
 		
-		protected global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell> _nightmareCells;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell> _nightmareCells;
 		
 		protected string[] _opponents;
 		
@@ -149,7 +149,7 @@ namespace lanvetor.rambo.gameData {
 		
 		protected double _spoilTime;
 		
-		protected global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad> _squads;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad> _squads;
 		
 		protected int _state;
 		
@@ -187,7 +187,7 @@ namespace lanvetor.rambo.gameData {
 			}
 		
 		
-		public global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad> squads {
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad> squads {
 			get {
 				return this._get_squads();
 				 }
@@ -215,7 +215,7 @@ namespace lanvetor.rambo.gameData {
 			}
 		
 		
-		public global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell> nightmareCells {
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell> nightmareCells {
 			get {
 				return this._get_nightmareCells();
 				 }
@@ -278,7 +278,7 @@ namespace lanvetor.rambo.gameData {
 			}
 		
 		
-		public global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage> cellsProgress {
+		public global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage> cellsProgress {
 			get {
 				return this._get_cellsProgress();
 				 }
@@ -297,7 +297,7 @@ namespace lanvetor.rambo.gameData {
 			 }}
 		
 		
-		protected global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage> _get_cellsProgress() { unchecked {
+		protected global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage> _get_cellsProgress() { unchecked {
 			return this._cellsProgress;
 			 }}
 		
@@ -342,7 +342,7 @@ namespace lanvetor.rambo.gameData {
 			 }}
 		
 		
-		protected global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell> _get_nightmareCells() { unchecked {
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell> _get_nightmareCells() { unchecked {
 			return this._nightmareCells;
 			 }}
 		
@@ -362,7 +362,7 @@ namespace lanvetor.rambo.gameData {
 			 }}
 		
 		
-		protected global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad> _get_squads() { unchecked {
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad> _get_squads() { unchecked {
 			return this._squads;
 			 }}
 		
@@ -422,7 +422,7 @@ namespace lanvetor.rambo.gameData {
 					// Null clears the dictionary outright; a later nested path for this field
 					// would then fail on the null reference.
 					if ((value == default(object))) {
-						this._cellsProgress = default(global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>);
+						this._cellsProgress = default(global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>);
 						 }
 					else {
 						global::lanvetor.rambo.gameData.ChainEvent_Dispatch_711__Fun_4 cellsKeyParser;
@@ -443,7 +443,7 @@ namespace lanvetor.rambo.gameData {
 							 }
 						// A whole-field update replaces the dictionary, so handlers held on the
 						// old instance no longer see later changes.
-						this._cellsProgress = new global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>(new global::System.Func<string, int>(cellsKeyParser.Delegate), new global::System.Func<object, global::BattleSavedDamage>(cellsValueFactory.Delegate), value);
+						this._cellsProgress = new global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>(new global::System.Func<string, int>(cellsKeyParser.Delegate), new global::System.Func<object, global::BattleSavedDamage>(cellsValueFactory.Delegate), value);
 						 }
 					if ((this.cellsProgressChanged != null)) {
 						this.cellsProgressChanged(this._cellsProgress);
@@ -589,7 +589,7 @@ namespace lanvetor.rambo.gameData {
 				{
 				if ((!(many))) {
 					if ((value == default(object))) {
-						this._nightmareCells = default(global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>);
+						this._nightmareCells = default(global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>);
 						 }
 					else {
 						global::lanvetor.rambo.gameData.ChainEvent_Dispatch_711__Fun_2 nightmareKeyParser;
@@ -608,7 +608,7 @@ namespace lanvetor.rambo.gameData {
 							nightmareValueFactory = new global::lanvetor.rambo.gameData.ChainEvent_Dispatch_711__Fun_1();
 							global::lanvetor.rambo.gameData.ChainEvent_Dispatch_711__Fun_1.__hx_current = nightmareValueFactory;
 							 }
-						this._nightmareCells = new global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(new global::System.Func<string, int>(nightmareKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(nightmareValueFactory.Delegate), value);
+						this._nightmareCells = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(new global::System.Func<string, int>(nightmareKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.NpcChainNightmareCell>(nightmareValueFactory.Delegate), value);
 						 }
 					if ((this.nightmareCellsChanged != null)) {
 						this.nightmareCellsChanged(this._nightmareCells);
@@ -697,7 +697,7 @@ namespace lanvetor.rambo.gameData {
 						 }
 					// Squads have no null branch, so a null value is handed to the dictionary
 					// constructor as it stands.
-					this._squads = new global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad>(new global::System.Func<string, int>(squadsKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.Squad>(squadsValueFactory.Delegate), value);
+					this._squads = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad>(new global::System.Func<string, int>(squadsKeyParser.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.Squad>(squadsValueFactory.Delegate), value);
 					if ((this.squadsChanged != null)) {
 						this.squadsChanged(this._squads);
 						 }
@@ -787,7 +787,7 @@ namespace lanvetor.rambo.gameData {
 		
 		public event global::System.Action<int> stateChanged;
 		
-		public event global::System.Action<global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad>> squadsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Squad, global::lanvetor.rambo.gameData.Squad>> squadsChanged;
 		
 		public event global::System.Action<double> spoilTimeChanged;
 		
@@ -795,7 +795,7 @@ namespace lanvetor.rambo.gameData {
 		
 		public event global::System.Action<string[]> opponentsChanged;
 		
-		public event global::System.Action<global::DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>> nightmareCellsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.NpcChainNightmareCell, global::lanvetor.rambo.gameData.NpcChainNightmareCell>> nightmareCellsChanged;
 		
 		public event global::System.Action<int> minPlayerLevelChanged;
 		
@@ -813,7 +813,7 @@ namespace lanvetor.rambo.gameData {
 		
 		public event global::System.Action<string[]> completedCellsChanged;
 		
-		public event global::System.Action<global::DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>> cellsProgressChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::BattleSavedDamage, global::BattleSavedDamage>> cellsProgressChanged;
 		
 		public event global::System.Action<global::System.Nullable<double>> beginTimeChanged;
 		

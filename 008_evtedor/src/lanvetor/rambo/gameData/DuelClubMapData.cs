@@ -3,7 +3,7 @@ using haxe.lang;
 
 namespace lanvetor.rambo.gameData
 {
-	public class DuelClubMapData : global::IDispatcher{
+	public class DuelClubMapData : global::lanvetor.rambo.gameData.IDispatcher{
 		
 		
 		/// <summary>
@@ -18,12 +18,12 @@ namespace lanvetor.rambo.gameData
 			global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_3 activatedValueFun = global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_3.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_3.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_3());
 			// Keys arrive as strings and are turned into int map keys; values are turned into
 			// strings.
-			this._activatedModifiers = new global::DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(activatedKeyFun.Delegate), new global::System.Func<object, string>(activatedValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "activatedModifiers", 1552063915, true));
+			this._activatedModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(activatedKeyFun.Delegate), new global::System.Func<object, string>(activatedValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "activatedModifiers", 1552063915, true));
 			global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_2 currentKeyFun = global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_2.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_2.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_2());
 			global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_1 currentValueFun = global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_1.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_1.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_1());
 			// Values of currentModifiers are lists, so each entry becomes a string array rather
 			// than a single string.
-			this._currentModifiers = new global::DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(currentKeyFun.Delegate), new global::System.Func<object, string[]>(currentValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "currentModifiers", 1263044035, true));
+			this._currentModifiers = new global::lanvetor.DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(currentKeyFun.Delegate), new global::System.Func<object, string[]>(currentValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "currentModifiers", 1263044035, true));
 			// getField_f reads the level as a double, and the cast to int drops any fraction: 3.9
 			// becomes 3.
 			this._level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
@@ -31,13 +31,13 @@ namespace lanvetor.rambo.gameData
 			this._mapId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "mapId", 52439447, true));
 			global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_0 passedKeyFun = global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_0.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_0.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun_0());
 			global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun passedValueFun = global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_new_711__Fun());
-			this._passedModifiers = new global::DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(passedKeyFun.Delegate), new global::System.Func<object, string>(passedValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "passedModifiers", 1056649132, true));
+			this._passedModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(passedKeyFun.Delegate), new global::System.Func<object, string>(passedValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "passedModifiers", 1056649132, true));
 		}
 		
 		
-		protected global::DispatchingDictionary<int, string, string> _activatedModifiers;
+		protected global::lanvetor.DispatchingDictionary<int, string, string> _activatedModifiers;
 		
-		protected global::DispatchingDictionary<int, string[], string[]> _currentModifiers;
+		protected global::lanvetor.DispatchingDictionary<int, string[], string[]> _currentModifiers;
 		
 		protected int _level;
 		
@@ -45,13 +45,13 @@ namespace lanvetor.rambo.gameData
 		
 		protected string _mapId;
 		
-		protected global::DispatchingDictionary<int, string, string> _passedModifiers;
+		protected global::lanvetor.DispatchingDictionary<int, string, string> _passedModifiers;
 		
-		public event global::System.Action<global::DispatchingDictionary<int, string, string>> passedModifiersChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, string, string>> passedModifiersChanged;
 		
-		public event global::System.Action<global::DispatchingDictionary<int, string, string>> activatedModifiersChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, string, string>> activatedModifiersChanged;
 		
-		public event global::System.Action<global::DispatchingDictionary<int, string[], string[]>> currentModifiersChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, string[], string[]>> currentModifiersChanged;
 		
 		public event global::System.Action<int> levelChanged;
 		
@@ -59,7 +59,7 @@ namespace lanvetor.rambo.gameData
 		
 		public event global::System.Action<string> mapIdChanged;
 		
-		public global::DispatchingDictionary<int, string, string> passedModifiers{
+		public global::lanvetor.DispatchingDictionary<int, string, string> passedModifiers{
 			get{
 				return this._get_passedModifiers();
 			}
@@ -87,26 +87,26 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		
-		public global::DispatchingDictionary<int, string[], string[]> currentModifiers{
+		public global::lanvetor.DispatchingDictionary<int, string[], string[]> currentModifiers{
 			get{
 				return this._get_currentModifiers();
 			}
 		}
 		
 		
-		public global::DispatchingDictionary<int, string, string> activatedModifiers{
+		public global::lanvetor.DispatchingDictionary<int, string, string> activatedModifiers{
 			get{
 				return this._get_activatedModifiers();
 			}
 		}
 		
 		
-		protected global::DispatchingDictionary<int, string, string> _get_activatedModifiers(){
+		protected global::lanvetor.DispatchingDictionary<int, string, string> _get_activatedModifiers(){
 			return this._activatedModifiers;
 		}
 		
 		
-		protected global::DispatchingDictionary<int, string[], string[]> _get_currentModifiers(){
+		protected global::lanvetor.DispatchingDictionary<int, string[], string[]> _get_currentModifiers(){
 			return this._currentModifiers;
 		}
 		
@@ -126,7 +126,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		
-		protected global::DispatchingDictionary<int, string, string> _get_passedModifiers(){
+		protected global::lanvetor.DispatchingDictionary<int, string, string> _get_passedModifiers(){
 			return this._passedModifiers;
 		}
 		
@@ -151,7 +151,7 @@ namespace lanvetor.rambo.gameData
 					if (! hasNext) {
 						global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_4 keyFun = global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_4.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_4());
 						global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_3 valueFun = global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_3());
-						this._activatedModifiers = new global::DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(keyFun.Delegate), new global::System.Func<object, string>(valueFun.Delegate), value);
+						this._activatedModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(keyFun.Delegate), new global::System.Func<object, string>(valueFun.Delegate), value);
 						if (this.activatedModifiersChanged != null) {
 							this.activatedModifiersChanged(this._activatedModifiers);
 						}
@@ -171,7 +171,7 @@ namespace lanvetor.rambo.gameData
 					if (! hasNext) {
 						global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_2 keyFun = global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_2());
 						global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_1 valueFun = global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_1());
-						this._currentModifiers = new global::DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(keyFun.Delegate), new global::System.Func<object, string[]>(valueFun.Delegate), value);
+						this._currentModifiers = new global::lanvetor.DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(keyFun.Delegate), new global::System.Func<object, string[]>(valueFun.Delegate), value);
 						if (this.currentModifiersChanged != null) {
 							this.currentModifiersChanged(this._currentModifiers);
 						}
@@ -233,7 +233,7 @@ namespace lanvetor.rambo.gameData
 					if (! hasNext) {
 						global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_0 keyFun = global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun_0());
 						global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun valueFun = global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun.__hx_current = new global::lanvetor.rambo.gameData.DuelClubMapData_Dispatch_711__Fun());
-						this._passedModifiers = new global::DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(keyFun.Delegate), new global::System.Func<object, string>(valueFun.Delegate), value);
+						this._passedModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(new global::System.Func<string, int>(keyFun.Delegate), new global::System.Func<object, string>(valueFun.Delegate), value);
 						if (this.passedModifiersChanged != null) {
 							this.passedModifiersChanged(this._passedModifiers);
 						}

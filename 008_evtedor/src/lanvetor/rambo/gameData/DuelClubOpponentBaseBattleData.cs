@@ -6,7 +6,7 @@ namespace lanvetor.rambo.gameData
 	/// <summary>
 	/// Adds an opponent name to DuelClubBattleData and takes part in the same path dispatch.
 	/// </summary>
-	public class DuelClubOpponentBaseBattleData:global::lanvetor.rambo.gameData.DuelClubBattleData, global::IDispatcher{
+	public class DuelClubOpponentBaseBattleData:global::lanvetor.rambo.gameData.DuelClubBattleData, global::lanvetor.rambo.gameData.IDispatcher{
 		
 		
 		/// <summary>

@@ -6,7 +6,7 @@ namespace lanvetor.rambo.gameData
 	/// <summary>
 	/// Adds a score per source to the opponent data, held in a map from string keys to int values.
 	/// </summary>
-	public class DuelClubOpponentRewardData:global::lanvetor.rambo.gameData.DuelClubOpponentBaseBattleData, global::IDispatcher{
+	public class DuelClubOpponentRewardData:global::lanvetor.rambo.gameData.DuelClubOpponentBaseBattleData, global::lanvetor.rambo.gameData.IDispatcher{
 		
 		
 		public DuelClubOpponentRewardData(object value):base(value){
@@ -14,25 +14,25 @@ namespace lanvetor.rambo.gameData
 			global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_new_711__Fun valueFun = global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_new_711__Fun.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_new_711__Fun.__hx_current = new global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_new_711__Fun());
 			// Source keys stay strings and are passed through unchanged; each score is converted
 			// with toInt.
-			this._scoresBySource = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, "scoresBySource", 1067020307, true));
+			this._scoresBySource = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, "scoresBySource", 1067020307, true));
 		}
 		
 		
 		/// <summary>
 		/// The third type argument is a nullable int.
 		/// </summary>
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _scoresBySource;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _scoresBySource;
 		
-		public event global::System.Action<global::DispatchingDictionary<string, int, global::System.Nullable<int>>> scoresBySourceChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> scoresBySourceChanged;
 		
-		public global::DispatchingDictionary<string, int, global::System.Nullable<int>> scoresBySource{
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> scoresBySource{
 			get{
 				return this._get_scoresBySource();
 			}
 		}
 		
 		
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _get_scoresBySource(){
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_scoresBySource(){
 			return this._scoresBySource;
 		}
 		
@@ -56,7 +56,7 @@ namespace lanvetor.rambo.gameData
 						global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_Dispatch_711__Fun valueFun = global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_Dispatch_711__Fun.__hx_current = new global::lanvetor.rambo.gameData.DuelClubOpponentRewardData_Dispatch_711__Fun());
 						// Replaces the whole map; handlers attached to the old map are not carried
 						// over to the new one.
-						this._scoresBySource = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
+						this._scoresBySource = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
 						if (this.scoresBySourceChanged != null) {
 							this.scoresBySourceChanged(this._scoresBySource);
 						}

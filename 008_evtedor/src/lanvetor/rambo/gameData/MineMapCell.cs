@@ -31,7 +31,7 @@ namespace lanvetor.rambo.gameData{
 					}
 					// Keys pass through unchanged as strings and values are converted with
 					// Runtime.toInt.
-					this._accumulatedBonus = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineMapCell_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineMapCell_new_711__Fun.__hx_current.Delegate), ((object) (haxe.lang.Runtime.getField(value, "accumulatedBonus", 1245937341, true)) ));
+					this._accumulatedBonus = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineMapCell_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineMapCell_new_711__Fun.__hx_current.Delegate), ((object) (haxe.lang.Runtime.getField(value, "accumulatedBonus", 1245937341, true)) ));
 				}
 				#line 16 "MineMapCell.hx"
 				if (global::haxe.root.Reflect.hasField(value, ((string) ("mineLevel") ))) {
@@ -51,16 +51,16 @@ namespace lanvetor.rambo.gameData{
 		public event System.Action<int?> mineLevelChanged;
 		
 		
-		public event System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>> accumulatedBonusChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> accumulatedBonusChanged;
 		
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _accumulatedBonus;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _accumulatedBonus;
 		
 		protected int? _mineLevel;
 		
 		private static global::System.Collections.Generic.Dictionary<string, int> __hx__dynamics;
 		
-		public global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> accumulatedBonus {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> accumulatedBonus {
 			get {
 				return this._get_accumulatedBonus();
 			}
@@ -74,7 +74,7 @@ namespace lanvetor.rambo.gameData{
 		}
 		
 		
-		protected   global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _get_accumulatedBonus(){
+		protected   global::lanvetor.DispatchingDictionary<string, int, int?> _get_accumulatedBonus(){
 			unchecked {
 				#line 28 "MineMapCell.hx"
 				#line 28 "MineMapCell.hx"
@@ -144,7 +144,7 @@ namespace lanvetor.rambo.gameData{
 								if (( MineMapCell_Dispatch_711__Fun.__hx_current == null )) {
 									MineMapCell_Dispatch_711__Fun.__hx_current = new MineMapCell_Dispatch_711__Fun();
 								}
-								this._accumulatedBonus = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineMapCell_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineMapCell_Dispatch_711__Fun.__hx_current.Delegate), ((object) (value) ));
+								this._accumulatedBonus = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineMapCell_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineMapCell_Dispatch_711__Fun.__hx_current.Delegate), ((object) (value) ));
 							}
 							else {
 								#line 41 "MineMapCell.hx"
@@ -153,7 +153,7 @@ namespace lanvetor.rambo.gameData{
 							#line 41 "MineMapCell.hx"
 							#line 43 "MineMapCell.hx"
 							#line 43 "MineMapCell.hx"
-							if (( this.accumulatedBonusChanged != default(global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>>) )) {
+							if (( this.accumulatedBonusChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>>) )) {
 								#line 44 "MineMapCell.hx"
 								this.accumulatedBonusChanged(this._accumulatedBonus);
 							}

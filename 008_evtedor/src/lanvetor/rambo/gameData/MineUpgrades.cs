@@ -24,7 +24,7 @@ namespace lanvetor.rambo.gameData{
 				}
 				// This does not check hasField. A missing newItems is passed to the dictionary
 				// constructor as null.
-				this._newItems = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_new_711__Fun_1.__hx_current.Delegate), ((object) (haxe.lang.Runtime.getField(value, "newItems", 1700196224, true)) ));
+				this._newItems = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_new_711__Fun_1.__hx_current.Delegate), ((object) (haxe.lang.Runtime.getField(value, "newItems", 1700196224, true)) ));
 				#line 13 "MineUpgrades.hx"
 				if (( MineUpgrades_new_711__Fun_0.__hx_current == null )) {
 					MineUpgrades_new_711__Fun_0.__hx_current = new MineUpgrades_new_711__Fun_0();
@@ -32,39 +32,39 @@ namespace lanvetor.rambo.gameData{
 				if (( MineUpgrades_new_711__Fun.__hx_current == null )) {
 					MineUpgrades_new_711__Fun.__hx_current = new MineUpgrades_new_711__Fun();
 				}
-				this._upgradedItems = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_new_711__Fun.__hx_current.Delegate), ((object) (haxe.lang.Runtime.getField(value, "upgradedItems", 493830808, true)) ));
+				this._upgradedItems = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_new_711__Fun.__hx_current.Delegate), ((object) (haxe.lang.Runtime.getField(value, "upgradedItems", 493830808, true)) ));
 			}
 			#line 12 "MineUpgrades.hx"
 		}
 		
 		
-		public event System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>> upgradedItemsChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> upgradedItemsChanged;
 		
 		
-		public event System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>> newItemsChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> newItemsChanged;
 		
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _newItems;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _newItems;
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _upgradedItems;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _upgradedItems;
 		
 		private static global::System.Collections.Generic.Dictionary<string, int> __hx__dynamics;
 		
-		public global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> upgradedItems {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> upgradedItems {
 			get {
 				return this._get_upgradedItems();
 			}
 		}
 		
 		
-		public global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> newItems {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> newItems {
 			get {
 				return this._get_newItems();
 			}
 		}
 		
 		
-		protected   global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _get_newItems(){
+		protected   global::lanvetor.DispatchingDictionary<string, int, int?> _get_newItems(){
 			unchecked {
 				#line 22 "MineUpgrades.hx"
 				#line 22 "MineUpgrades.hx"
@@ -74,7 +74,7 @@ namespace lanvetor.rambo.gameData{
 		}
 		
 		
-		protected   global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _get_upgradedItems(){
+		protected   global::lanvetor.DispatchingDictionary<string, int, int?> _get_upgradedItems(){
 			unchecked {
 				#line 25 "MineUpgrades.hx"
 				#line 25 "MineUpgrades.hx"
@@ -121,10 +121,10 @@ namespace lanvetor.rambo.gameData{
 							}
 							// Unlike the other dispatchers here, a null value is not turned into a
 							// null field; it is passed on to a newly built dictionary.
-							this._newItems = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_Dispatch_711__Fun_1.__hx_current.Delegate), ((object) (value) ));
+							this._newItems = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_Dispatch_711__Fun_1.__hx_current.Delegate), ((object) (value) ));
 							#line 34 "MineUpgrades.hx"
 							#line 34 "MineUpgrades.hx"
-							if (( this.newItemsChanged != default(global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>>) )) {
+							if (( this.newItemsChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>>) )) {
 								#line 35 "MineUpgrades.hx"
 								this.newItemsChanged(this._newItems);
 							}
@@ -149,10 +149,10 @@ namespace lanvetor.rambo.gameData{
 							if (( MineUpgrades_Dispatch_711__Fun.__hx_current == null )) {
 								MineUpgrades_Dispatch_711__Fun.__hx_current = new MineUpgrades_Dispatch_711__Fun();
 							}
-							this._upgradedItems = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_Dispatch_711__Fun.__hx_current.Delegate), ((object) (value) ));
+							this._upgradedItems = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(MineUpgrades_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object, int>(MineUpgrades_Dispatch_711__Fun.__hx_current.Delegate), ((object) (value) ));
 							#line 41 "MineUpgrades.hx"
 							#line 41 "MineUpgrades.hx"
-							if (( this.upgradedItemsChanged != default(global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>>) )) {
+							if (( this.upgradedItemsChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>>) )) {
 								#line 42 "MineUpgrades.hx"
 								this.upgradedItemsChanged(this._upgradedItems);
 							}

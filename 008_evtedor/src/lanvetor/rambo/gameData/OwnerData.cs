@@ -413,12 +413,12 @@ namespace lanvetor.rambo.gameData
 				#pragma warning restore 3974, 3984
 				// Resources are read with no presence check, so the dictionary is always built,
 				// even when the field is absent.
-				this._resources = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
 		}
 		
 		
-		public event System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
 		
 		public event System.Action<global::System.Nullable<int>> ratingChanged;
 		
@@ -432,7 +432,7 @@ namespace lanvetor.rambo.gameData
 		
 		protected global::System.Nullable<int> _rating;
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _resources;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
 		
 		public global::System.Nullable<int> exp
 		{
@@ -464,7 +464,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		
-		public global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> resources
+		public global::lanvetor.DispatchingDictionary<string, int, int?> resources
 		{
 			get
 			{
@@ -501,7 +501,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _get_resources()
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources()
 		{
 			unchecked
 			{
@@ -628,7 +628,7 @@ namespace lanvetor.rambo.gameData
 							#pragma warning restore 3974, 3984
 							// A whole-map change replaces the dictionary instance; listeners
 							// holding the old one stop seeing updates.
-							this._resources = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, value);
+							this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, value);
 							if (( this.resourcesChanged != null ))
 							{
 								this.resourcesChanged(this._resources);

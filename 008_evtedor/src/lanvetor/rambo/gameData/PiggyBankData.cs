@@ -177,7 +177,7 @@ namespace lanvetor.rambo.gameData
 				global::System.Func<object, int> v1forward = new global::System.Func<object, int>(((global::lanvetor.rambo.gameData.PiggyBankData_new_711__Fun) (f1) ).Delegate);
 				#pragma warning restore 3974, 3984
 				// Resources are always built, whether or not the field is present.
-				this._resources = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 				if (global::haxe.root.Reflect.hasField(value, "wasOpened"))
 				{
 					this._wasOpened = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "wasOpened", 1050819762, true));
@@ -189,7 +189,7 @@ namespace lanvetor.rambo.gameData
 		
 		public event System.Action<global::System.Nullable<bool>> wasOpenedChanged;
 		
-		public event System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
 		
 		public event System.Action<global::System.Nullable<int>> openedLocksCountChanged;
 		
@@ -199,7 +199,7 @@ namespace lanvetor.rambo.gameData
 		
 		protected global::System.Nullable<int> _openedLocksCount;
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _resources;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
 		
 		protected global::System.Nullable<bool> _wasOpened;
 		
@@ -213,7 +213,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		
-		public global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> resources
+		public global::lanvetor.DispatchingDictionary<string, int, int?> resources
 		{
 			get
 			{
@@ -261,7 +261,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		
-		protected global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?> _get_resources()
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources()
 		{
 			unchecked
 			{
@@ -367,7 +367,7 @@ namespace lanvetor.rambo.gameData
 							#pragma warning restore 3974, 3984
 							// A whole-map change replaces the dictionary instance, so subscribers
 							// must re-read resources after resourcesChanged.
-							this._resources = new global::lanvetor.rambo.gameData.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, value);
+							this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(k2keyForward, v1forward, value);
 							if (( this.resourcesChanged != null ))
 							{
 								this.resourcesChanged(this._resources);

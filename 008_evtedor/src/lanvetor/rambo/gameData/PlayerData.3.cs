@@ -1,16 +1,7 @@
 using System;
-using lanvetor.@base;
-using lanvetor.helpers;
-using lanvetor.net;
 using lanvetor.rambo;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.developer;
-using lanvetor.rambo.developer.bases;
-using lanvetor.rambo.developer.defData;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.testBench;
-using lanvetor.rambo.tutorials;
-
 #pragma warning disable 109
 
 namespace lanvetor.rambo.gameData {

@@ -1,14 +1,5 @@
 using System.Collections.Generic;
-using sekt;
-using gameMath;
-using golib;
 using gekko;
-using engine.utils;
-using valtaRix.af;
-using rambo.gameData;
-using valtaRix.thetide.client.model.calls;
-using lanvetor.client.model;
-using rambo.actionDispatcher;
 using ProductSaleType = lanvetor.rambo.defData.ProductSaleType;
 
 namespace lanvetor.rambo.gameData{

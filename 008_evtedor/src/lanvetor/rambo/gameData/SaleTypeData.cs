@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class SaleTypeData : global::SharedLogic.IDispatcher {
+	public class SaleTypeData : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// Builds the sale data from loosely typed server data. Every section is optional: a key

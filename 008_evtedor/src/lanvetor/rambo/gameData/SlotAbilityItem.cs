@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class SlotAbilityItem : global::SharedLogic.IDispatcher {
+	public class SlotAbilityItem : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// The ability is optional and stays null if absent. The state and type are read with no

@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class SubscriptionChangeData : global::SharedLogic.IDispatcher {
+	public class SubscriptionChangeData : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// All three fields are read with no presence check. The data section is always built, even

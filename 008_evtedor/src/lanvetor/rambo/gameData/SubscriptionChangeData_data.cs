@@ -6,7 +6,7 @@ namespace lanvetor.rambo.gameData{
 	/// The subscription details inside a change. Most flags are required. isOnHold and orderId are
 	/// optional and stay null when absent.
 	/// </summary>
-	public class SubscriptionChangeData_data : global::SharedLogic.IDispatcher {
+	public class SubscriptionChangeData_data : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public SubscriptionChangeData_data(object @value){
 			unchecked {

@@ -6,7 +6,7 @@ namespace lanvetor.rambo.gameData{
 	/// Pairs a subscription change with a features dictionary keyed by string. Both fields are read
 	/// with no presence check.
 	/// </summary>
-	public class SubscriptionChangeRecord : global::SharedLogic.IDispatcher {
+	public class SubscriptionChangeRecord : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public SubscriptionChangeRecord(object @value){
 			unchecked {
@@ -27,21 +27,21 @@ namespace lanvetor.rambo.gameData{
 				
 				// The dictionary is given the two delegates and the raw features value. How
 				// entries are keyed and converted is decided by those delegates.
-				this._features = new global::SharedLogic.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(keyAccessor.Delegate), new global::System.Func<object, int>(keyFactory.Delegate), global::haxe.lang.Runtime.getField(@value, "features", 316108029, true));
+				this._features = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(keyAccessor.Delegate), new global::System.Func<object, int>(keyFactory.Delegate), global::haxe.lang.Runtime.getField(@value, "features", 316108029, true));
 			}
 		}
 		#pragma warning restore 105
 		
 		
-		public event global::System.Action<global::SharedLogic.DispatchingDictionary<string, int, int?>> featuresChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> featuresChanged;
 		public event global::System.Action<global::lanvetor.rambo.gameData.SubscriptionChangeData> changeDataChanged;
 		
 		
-		protected global::SharedLogic.DispatchingDictionary<string, int, int?> _features;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _features;
 		/// <summary>
 		/// features
 		/// </summary>
-		public global::SharedLogic.DispatchingDictionary<string, int, int?> features {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> features {
 			get { return this._get_features(); }
 		}
 		
@@ -103,8 +103,8 @@ namespace lanvetor.rambo.gameData{
 							
 							// A whole new dictionary replaces the old one, so handlers hooked to
 							// the old instance stop receiving changes.
-							this._features = new global::SharedLogic.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(keyAccessor.Delegate), new global::System.Func<object, int>(keyFactory.Delegate), @value);
-							if (( this.featuresChanged != default(global::System.Action<global::SharedLogic.DispatchingDictionary<string, int, int?>>) )) {
+							this._features = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(keyAccessor.Delegate), new global::System.Func<object, int>(keyFactory.Delegate), @value);
+							if (( this.featuresChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>>) )) {
 								unchecked {
 									this.featuresChanged(this._features);
 								}
@@ -128,7 +128,7 @@ namespace lanvetor.rambo.gameData{
 		}
 		
 		
-		protected global::SharedLogic.DispatchingDictionary<string, int, int?> _get_features() {
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_features() {
 			unchecked {
 				return this._features;
 			}

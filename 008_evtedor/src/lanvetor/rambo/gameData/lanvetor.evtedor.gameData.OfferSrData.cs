@@ -4,7 +4,7 @@ namespace lanvetor.rambo.gameData {
 	/// <summary>
 	/// Extends SrPurchaseInfo with price and sku. Fields the base type knows are tried first.
 	/// </summary>
-	public class OfferSrData : global::lanvetor.rambo.gameData.SrPurchaseInfo , global::IDispatcher {
+	public class OfferSrData : global::lanvetor.rambo.gameData.SrPurchaseInfo , global::lanvetor.rambo.gameData.IDispatcher {
 		public OfferSrData(object value) : base(value) {
 			this._price = ((int) (global::haxe.lang.Runtime.getField_f(value, "price", 1217089161, true)) );
 			this._sku = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "sku", 5742813, true))) );

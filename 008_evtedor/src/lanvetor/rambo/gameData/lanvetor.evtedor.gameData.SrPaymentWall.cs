@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData {
 	/// A payment wall: a type string plus a dictionary of products keyed by string, where each
 	/// value is built as an SrProductData.
 	/// </summary>
-	public class SrPaymentWall : global::IDispatcher {
+	public class SrPaymentWall : global::lanvetor.rambo.gameData.IDispatcher {
 		public SrPaymentWall(object value) {
 			// The key and value converters are each created once and cached in a static field,
 			// then reused by every wall built after that. The cache check is not synchronised.
@@ -21,7 +21,7 @@ namespace lanvetor.rambo.gameData {
 			}
 			// The key converter passes strings through unchanged. The value converter wraps each
 			// raw entry in a new SrProductData.
-			this._products = new global::lanvetor.rambo.serverCommands.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.SrProductData>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, "products", 1307662948, true));
+			this._products = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.SrProductData>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, "products", 1307662948, true));
 			this._type = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "type", 1292432058, true))) );
 		}
 		
@@ -32,7 +32,7 @@ namespace lanvetor.rambo.gameData {
 		}
 		
 		
-		public global::lanvetor.rambo.serverCommands.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData> products {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData> products {
 			get {
 				return this._get_products();
 			}
@@ -41,13 +41,13 @@ namespace lanvetor.rambo.gameData {
 		
 		public event global::System.Action<string> typeChanged;
 		
-		public event global::System.Action<global::lanvetor.rambo.serverCommands.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData>> productsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData>> productsChanged;
 		
-		protected global::lanvetor.rambo.serverCommands.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData> _products;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData> _products;
 		
 		protected string _type;
 		
-		protected global::lanvetor.rambo.serverCommands.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData> _get_products() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData> _get_products() {
 			return this._products;
 		}
 		
@@ -80,7 +80,7 @@ namespace lanvetor.rambo.gameData {
 						}
 						// Replacing the dictionary drops the previous instance. Handlers
 						// subscribed to the old dictionary or its products stop seeing updates.
-						this._products = new global::lanvetor.rambo.serverCommands.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.SrProductData>(valueFun.Delegate), value);
+						this._products = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.SrProductData, global::lanvetor.rambo.gameData.SrProductData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.rambo.gameData.SrProductData>(valueFun.Delegate), value);
 						if (this.productsChanged != null) {
 							{
 								this.productsChanged(this._products);

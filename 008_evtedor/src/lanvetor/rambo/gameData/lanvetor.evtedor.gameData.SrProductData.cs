@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData {
 	/// One product slot on a payment wall. adjustment, generosity and percent are optional, and
 	/// price, slotId and totalReals are required when constructing.
 	/// </summary>
-	public class SrProductData : global::IDispatcher {
+	public class SrProductData : global::lanvetor.rambo.gameData.IDispatcher {
 		public SrProductData(object value) {
 			// Each optional field is read only when the key exists. An absent key leaves the field
 			// null, which is different from a present key that is then converted.

@@ -4,7 +4,7 @@ namespace lanvetor.rambo.gameData {
 	/// <summary>
 	/// Base data for a purchase: slot, total amount and wall id. OfferSrData extends it.
 	/// </summary>
-	public class SrPurchaseInfo : global::IDispatcher {
+	public class SrPurchaseInfo : global::lanvetor.rambo.gameData.IDispatcher {
 		public SrPurchaseInfo(object value) {
 			this._slotId = ((int) (global::haxe.lang.Runtime.getField_f(value, "slotId", 1946687865, true)) );
 			this._totalReals = ((int) (global::haxe.lang.Runtime.getField_f(value, "totalReals", 1834720497, true)) );

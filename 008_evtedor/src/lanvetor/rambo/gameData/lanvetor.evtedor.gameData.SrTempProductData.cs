@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData {
 	/// A product offered for a limited time on a particular wall. It holds a nested SrProductData
 	/// and an expiry value.
 	/// </summary>
-	public class SrTempProductData : global::IDispatcher {
+	public class SrTempProductData : global::lanvetor.rambo.gameData.IDispatcher {
 		public SrTempProductData(object value) {
 			this._expireAt = ((double) (global::haxe.lang.Runtime.getField_f(value, "expireAt", 396964530, true)) );
 			// The nested product is built from the "product" sub-object, so its required fields

@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class Squad : global::SharedLogic.IDispatcher {
+	public class Squad : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// The hero id, saved health and units are optional. The training ground level is read with

@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class SquadTemplate : global::SharedLogic.IDispatcher {
+	public class SquadTemplate : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// Both fields are optional and stay null when the server omits them.

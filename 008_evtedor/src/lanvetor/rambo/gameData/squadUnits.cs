@@ -5,7 +5,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class SquadUnits : global::SharedLogic.IDispatcher {
+	public class SquadUnits : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// The count and definition id are required. The saved healths and training count may be

@@ -4,7 +4,7 @@ namespace lanvetor.rambo.gameData{
 	/** <summary>
 	Код сгенерирован автоматически. Кодом можно поделиться
 	</summary> */
-	public class Statue : global::SharedLogic.IDispatcher {
+	public class Statue : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		/// <summary>
 		/// The server value is ignored, and this type holds no fields.

@@ -1,5 +1,5 @@
 namespace lanvetor.rambo.prizeReward {
-	public class PrizeReward : IDispatcher {
+	public class PrizeReward : global::lanvetor.rambo.gameData.IDispatcher {
 		protected lanvetor.rambo.prizeReward.PrizeReward_choice _choice;
 		
 		/// <summary>

@@ -1,5 +1,5 @@
 namespace lanvetor.rambo.prizeReward {
-	public class PrizeReward_choice : IDispatcher {
+	public class PrizeReward_choice : global::lanvetor.rambo.gameData.IDispatcher {
 		protected lanvetor.rambo.prizeReward.PrizeReward_choice_chest _chest;
 		
 		protected lanvetor.rambo.prizeReward.PrizeReward_choice_heroBoostConsumable _heroBoostConsumable;

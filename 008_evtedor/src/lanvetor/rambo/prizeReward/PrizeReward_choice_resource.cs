@@ -1,5 +1,5 @@
 namespace lanvetor.rambo.prizeReward {
-	public class PrizeReward_choice_resource : IDispatcher {
+	public class PrizeReward_choice_resource : global::lanvetor.rambo.gameData.IDispatcher {
 		protected int _count;
 		
 		protected string _id;

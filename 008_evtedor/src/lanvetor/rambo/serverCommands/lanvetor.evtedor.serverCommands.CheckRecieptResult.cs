@@ -4,7 +4,7 @@ namespace lanvetor.rambo.serverCommands {
 	/// <summary>
 	/// A receipt-check reply: the common Result fields plus an optional purchaseId.
 	/// </summary>
-	public class CheckRecieptResult : global::lanvetor.rambo.serverCommands.Result , global::IDispatcher {
+	public class CheckRecieptResult : global::lanvetor.rambo.serverCommands.Result , global::lanvetor.rambo.gameData.IDispatcher {
 		public CheckRecieptResult(object value) : base(value) {
 			// purchaseId stays null when the server leaves it out. Callers must check HasValue
 			// before using it.

@@ -4,7 +4,7 @@ namespace lanvetor.rambo.serverCommands {
 	/// <summary>
 	/// Common server reply with a required success flag and an optional message.
 	/// </summary>
-	public class Result : global::IDispatcher {
+	public class Result : global::lanvetor.rambo.gameData.IDispatcher {
 		public Result(object value) {
 			// message stays null when it is absent, and success is read whether or not the key
 			// exists.

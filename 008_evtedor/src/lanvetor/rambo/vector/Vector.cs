@@ -1,5 +1,5 @@
 namespace lanvetor.rambo.vector {
-	public class Vector : IDispatcher {
+	public class Vector : global::lanvetor.rambo.gameData.IDispatcher {
 		protected int _x;
 		
 		protected int _y;

@@ -46,7 +46,7 @@ namespace evtedor.battle.effects.stacked
 		/// present only has its expiry reset, and the applier passed this time is ignored. Returns
 		/// true only for a new id.
 		/// </summary>
-		public virtual bool apply(int time, int id, global::evtedor.battle.effects.stacked.EffectApplier applier, int duration)
+		public virtual bool apply(int time, int id, global::evtedor.battle.effects.EffectApplier applier, int duration)
 		{
 			bool worked = false;
 			if (!(this.expires.exists(id)))
@@ -205,7 +205,7 @@ namespace evtedor.battle.effects.stacked
 				
 				case 607880558:
 				{
-					return this.apply(((int) (global::haxe.lang.Runtime.toInt(dynargs[0])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.battle.effects.stacked.EffectApplier) (dynargs[2]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[3])) ));
+					return this.apply(((int) (global::haxe.lang.Runtime.toInt(dynargs[0])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.battle.effects.EffectApplier) (dynargs[2]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[3])) ));
 				}
 				
 				

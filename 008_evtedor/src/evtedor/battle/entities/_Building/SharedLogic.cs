@@ -29,7 +29,7 @@ namespace evtedor.battle.entities._Building
 			{
 				// Tells the event handler that this object entered the shield state. The object is
 				// identified by id.
-				global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Shield);
+				global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Shield);
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace evtedor.battle.entities._Building
 		{
 			unchecked
 			{
-				global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Shield);
+				global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Shield);
 			}
 		}
 
@@ -215,11 +215,11 @@ namespace evtedor.battle.entities
 		{
 			unchecked
 			{
-				global::evtedor.battle.entities.Entity.__hx_ctor_rambo_battle_entities_Entity(this, id);
+				global::evtedor.battle.entities.Entity.__hx_ctor_evtedor_battle_entities_Entity(this, id);
 			}
 		}
 
-		protected static void __hx_ctor_rambo_battle_entities_Entity(global::evtedor.battle.entities.Entity __hx_this, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_Entity(global::evtedor.battle.entities.Entity __hx_this, int id)
 		{
 			__hx_this.flares = null;
 			__hx_this.id = id;
@@ -236,7 +236,7 @@ namespace evtedor.battle.entities
 		/// <summary>
 		/// The list is created lazily, so flares stays null until the first flare is added.
 		/// </summary>
-		public virtual void addFlare(global::Flare flare)
+		public virtual void addFlare(global::evtedor.battle.Flare flare)
 		{
 			unchecked
 			{
@@ -249,7 +249,7 @@ namespace evtedor.battle.entities
 			}
 		}
 
-		public virtual void removeFlare(global::Flare flare)
+		public virtual void removeFlare(global::evtedor.battle.Flare flare)
 		{
 			unchecked
 			{
@@ -273,7 +273,7 @@ namespace evtedor.battle.entities
 					while (( _g1 < _g ))
 					{
 						int i = _g1++;
-						((global::Flare) (arr[i]) ).abort();
+						((global::evtedor.battle.Flare) (arr[i]) ).abort();
 					}
 					
 				}
@@ -519,13 +519,13 @@ namespace evtedor.battle.entities
 					
 					case 12587498:
 					{
-						this.removeFlare(((global::Flare) (dynargs[0]) ));
+						this.removeFlare(((global::evtedor.battle.Flare) (dynargs[0]) ));
 						break;
 					}
 					
 					case 2078890733:
 					{
-						this.addFlare(((global::Flare) (dynargs[0]) ));
+						this.addFlare(((global::evtedor.battle.Flare) (dynargs[0]) ));
 						break;
 					}
 					
@@ -584,19 +584,19 @@ namespace evtedor.battle.entities
 		{
 		}
 
-		public MapObject(global::MapObjectDef def, global::ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public MapObject(global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			unchecked
 			{
-				global::evtedor.battle.entities.MapObject.__hx_ctor_rambo_battle_entities_MapObject(this, def, state, id);
+				global::evtedor.battle.entities.MapObject.__hx_ctor_evtedor_battle_entities_MapObject(this, def, state, id);
 			}
 		}
 
-		protected static void __hx_ctor_rambo_battle_entities_MapObject(global::evtedor.battle.entities.MapObject __hx_this, global::MapObjectDef def, global::ObjectState state, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_MapObject(global::evtedor.battle.entities.MapObject __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id)
 		{
 			unchecked
 			{
-				global::evtedor.battle.entities.Entity.__hx_ctor_rambo_battle_entities_Entity(__hx_this, id);
+				global::evtedor.battle.entities.Entity.__hx_ctor_evtedor_battle_entities_Entity(__hx_this, id);
 				__hx_this.def = def;
 				// Integer halving: a size of 9 gives a half-size of 4.
 				int halfSize = ( def.size / 2 );
@@ -619,10 +619,10 @@ namespace evtedor.battle.entities
 				__hx_this.maxX = ( __hx_this.extMaxX - 4 );
 				__hx_this.maxY = ( __hx_this.extMaxY - 4 );
 				__hx_this.stats = new global::MapObjectStats();
-				if (( global::State.instance.eventHandler != default(global::IEventHandler) ))
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::IEventHandler) ))
 				{
 					// Reports the object's top-left corner back in tile units.
-					global::State.instance.eventHandler.ObjectCreate(((string) (def.defId) ), id, __hx_this.level, ((string) (__hx_this.stateId) ), new global::Vec2f(((double) (( ((double) (__hx_this.extMinX) ) / ((double) (8) )) )), ((double) (( ((double) (__hx_this.extMinY) ) / ((double) (8) )) ))));
+					global::evtedor.battle.State.instance.eventHandler.ObjectCreate(((string) (def.defId) ), id, __hx_this.level, ((string) (__hx_this.stateId) ), new global::Vec2f(((double) (( ((double) (__hx_this.extMinX) ) / ((double) (8) )) )), ((double) (( ((double) (__hx_this.extMinY) ) / ((double) (8) )) ))));
 				}
 				
 			}
@@ -842,7 +842,7 @@ namespace evtedor.battle.entities
 					
 					case 4995525:
 					{
-						this.def = ((global::MapObjectDef) (value) );
+						this.def = ((global::evtedor.battle.MapObjectDef) (value) );
 						return value;
 					}
 					
@@ -1081,7 +1081,7 @@ namespace evtedor.battle.entities
 
 		public int extMaxY;
 
-		public global::MapObjectDef def;
+		public global::evtedor.battle.MapObjectDef def;
 
 		public int size;
 
@@ -1134,7 +1134,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		/// Deals splash damage to attackers around the target's position. Every unit it damages is
 		/// appended to afterHitDamaged.
 		/// </summary>
-		public virtual int processHit(global::Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
+		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
 		{
 			unchecked
 			{
@@ -1153,13 +1153,13 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 					hitPos_y = ((int) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(s, "posY", 1247577157, true))) );
 				}
 				
-				global::State.instance.attackers.query(hitPos_x, hitPos_y, this.damageRangeSq, new global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor_processHit_21__Fun(turret, totalAppliedDamage, target, hitPos_y, hitPos_x, aoeDamage, afterHitDamaged, _gthis), default(object));
-				if (( global::State.instance.eventHandler != default(global::IEventHandler) ))
+				global::evtedor.battle.State.instance.attackers.query(hitPos_x, hitPos_y, this.damageRangeSq, new global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor_processHit_21__Fun(turret, totalAppliedDamage, target, hitPos_y, hitPos_x, aoeDamage, afterHitDamaged, _gthis), default(object));
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::IEventHandler) ))
 				{
 					global::Vec2f fxPos = new global::Vec2f(((double) ((( ((double) (hitPos_x) ) / ((double) (8) )) )) ), ((double) ((( ((double) (hitPos_y) ) / ((double) (8) )) )) ));
 					// Each FX call takes a fresh id from the shared counter, so it runs only when
 					// an event handler is attached.
-					global::State.instance.eventHandler.StartFX("explosionBullet", global::State.instance.nextFxId++, default(global::haxe.root.Array<object>), fxPos, new global::haxe.root.Array<object>(((object[]) (new object[]{this.realDamageRange}) )));
+					global::evtedor.battle.State.instance.eventHandler.StartFX("explosionBullet", global::evtedor.battle.State.instance.nextFxId++, default(global::haxe.root.Array<object>), fxPos, new global::haxe.root.Array<object>(((object[]) (new object[]{this.realDamageRange}) )));
 				}
 				
 				// Returns only the splash damage dealt to other attackers. The direct hit is not
@@ -1310,7 +1310,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int __temp_hash260 = hash;
 				if (__temp_hash260 == 1461472036)
 				{
-					return this.processHit(((global::Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 				}
 				else
 				{
@@ -1347,7 +1347,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 	/// </summary>
 	public class ExplosionBulletHitProcessor_processHit_21__Fun : global::haxe.lang.Function
 	{
-		public ExplosionBulletHitProcessor_processHit_21__Fun(global::Turret turret, int[] totalAppliedDamage, global::IBattleMember target, int hitPos_y, int hitPos_x, int aoeDamage, global::haxe.root.Array<object> afterHitDamaged, global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor _gthis) : base(1, 1)
+		public ExplosionBulletHitProcessor_processHit_21__Fun(global::evtedor.battle.entities.objects.Turret turret, int[] totalAppliedDamage, global::IBattleMember target, int hitPos_y, int hitPos_x, int aoeDamage, global::haxe.root.Array<object> afterHitDamaged, global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor _gthis) : base(1, 1)
 		{
 			unchecked
 			{
@@ -1368,7 +1368,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 			{
 				// query may pass the item in either the float or the dynamic slot. The undefined
 				// check picks whichever slot holds it.
-				global::Unit other = ( ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((global::Unit) (((object) (__fn_float1) )) ) : ((global::Unit) (__fn_dyn1) ) );
+				global::evtedor.battle.entities.Unit other = ( ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) )) ) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1) ) );
 				// The direct target is skipped because it has already taken the main hit. Every
 				// path returns damageRangeSq, which is the value this callback hands back to
 				// attackers.query.
@@ -1397,7 +1397,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		}
 
 
-		public global::Turret turret;
+		public global::evtedor.battle.entities.objects.Turret turret;
 
 		public int[] totalAppliedDamage;
 
@@ -1605,7 +1605,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		/// afterHitDamaged. If that list is empty, nothing happens. It never deals damage and
 		/// always returns 0.
 		/// </summary>
-		public virtual int processHit(global::Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
+		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
 		{
 			unchecked
 			{
@@ -1651,10 +1651,10 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 					}
 					
 					// One FX is played per affected unit, at its position converted to tiles.
-					if (( global::State.instance.eventHandler != default(global::IEventHandler) ))
+					if (( global::evtedor.battle.State.instance.eventHandler != default(global::IEventHandler) ))
 					{
 						global::Vec2f fxPos = new global::Vec2f(((double) ((( ((double) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(tar, "posX", 1247577156, true))) ) / ((double) (8) )) )) ), ((double) ((( ((double) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(tar, "posY", 1247577157, true))) ) / ((double) (8) )) )) ));
-						global::State.instance.eventHandler.StartFX("freezeBullet", global::State.instance.nextFxId++, default(global::haxe.root.Array<object>), fxPos, default(global::haxe.root.Array<object>));
+						global::evtedor.battle.State.instance.eventHandler.StartFX("freezeBullet", global::evtedor.battle.State.instance.nextFxId++, default(global::haxe.root.Array<object>), fxPos, default(global::haxe.root.Array<object>));
 					}
 					
 				}
@@ -1794,7 +1794,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int __temp_hash361 = hash;
 				if (__temp_hash361 == 1461472036)
 				{
-					return this.processHit(((global::Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 				}
 				else
 				{
@@ -1862,7 +1862,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		/// Applies the stun chance to the direct target only. It never deals damage, so it always
 		/// returns 0.
 		/// </summary>
-		public virtual int processHit(global::Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
+		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
 		{
 			unchecked
 			{
@@ -1882,18 +1882,18 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 						// 233280. The new seed therefore always lies in 0..233279. Every roll
 						// changes State.instance.random, so the number and order of rolls must
 						// stay the same wherever outcomes have to be reproduced.
-						global::State.instance.random = ( ( ( ( ( global::State.instance.random * 9301 ) + 49297 ) & 134217727 ) % 233280 ) | 0 );
+						global::evtedor.battle.State.instance.random = ( ( ( ( ( global::evtedor.battle.State.instance.random * 9301 ) + 49297 ) & 134217727 ) % 233280 ) | 0 );
 						// Scales the seed into 0..99 before comparing it with the chance. For
 						// example, a seed of 116640 gives 116640*100/233280 = 50, so the stun
 						// lands when getChance() is above 50. A chance of 0 never stuns, and a
 						// chance of 100 or more always stuns. The product is at most about 23.3
 						// million, so it fits in an int.
-						if (( ( ( ( ( ( global::State.instance.random * 100 ) / 233280 ) ) | 0 ) ) < roll.getChance() ))
+						if (( ( ( ( ( ( global::evtedor.battle.State.instance.random * 100 ) / 233280 ) ) | 0 ) ) < roll.getChance() ))
 						{
 							// A target that is already stunned is stunned again only when its stun
 							// started on this same tick. This lets several procs in one tick
 							// stack, but a running stun is never extended on a later tick.
-							if (( ( ! (stun.get_inStun()) ) || ( stun.get_stunStartTime() == global::State.instance.time ) ))
+							if (( ( ! (stun.get_inStun()) ) || ( stun.get_stunStartTime() == global::evtedor.battle.State.instance.time ) ))
 							{
 								target.applyEffect(roll.effect);
 							}
@@ -1958,7 +1958,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int __temp_hash852 = hash;
 				if (__temp_hash852 == 1461472036)
 				{
-					return this.processHit(((global::Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 				}
 				else
 				{

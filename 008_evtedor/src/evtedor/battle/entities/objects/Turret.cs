@@ -8,18 +8,18 @@ namespace evtedor.battle.entities.objects {
 		public Turret(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Turret(global::evtedor.battle.entities.MapObjectDef def, ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Turret(global::evtedor.battle.MapObjectDef def, ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
-				global::evtedor.battle.entities.objects.Turret.__hx_ctor_rambo_battle_entities_objects_Turret(this, def, desc, id);
+				global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(this, def, desc, id);
 			}
 		}
 		
-		protected static void __hx_ctor_rambo_battle_entities_objects_Turret(global::evtedor.battle.entities.objects.Turret __hx_this, global::evtedor.battle.entities.MapObjectDef def, ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_Turret(global::evtedor.battle.entities.objects.Turret __hx_this, global::evtedor.battle.MapObjectDef def, ObjectState desc, int id) {
 			// These two fields are reset before the base constructor runs, so any base-class logic
 			// that reads them during construction sees 0.
 			__hx_this.hitHealPercent = 0;
 			__hx_this.attackDecreaseCount = 0;
-			global::evtedor.battle.entities.Building.__hx_ctor_rambo_battle_entities_Building(__hx_this, def, desc, id);
+			global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
 			__hx_this.state = global::evtedor.battle.entities.objects.TurretState.IDLE;
 			// A turret whose described state is anything but "idle" stays frozen, because update
 			// returns early while forceIdle is set. It also never gets the hidden-damage
@@ -101,7 +101,7 @@ namespace evtedor.battle.entities.objects {
 		public override void init() {
 			unchecked {
 				base.init();
-				this.shooterStats = new global::evtedor.battle.entities.objects.ShooterStats(this.stats.shotDelay, this.stats.period, ( (global::evtedor.battle.entities.MapObjectLevelDef) (((global::haxe.ds.IntMap) (this.def.levels) ).@get(this.level)) ).burstLength, this.stats.burstReload);
+				this.shooterStats = new global::evtedor.battle.entities.objects.ShooterStats(this.stats.shotDelay, this.stats.period, ( (global::evtedor.battle.MapObjectLevelDef) (((global::haxe.ds.IntMap) (this.def.levels) ).@get(this.level)) ).burstLength, this.stats.burstReload);
 				this.shooter = new global::evtedor.battle.entities.objects.Shooter(this.shooterStats, this);
 				// AttackIncrease is announced once at init whenever boosts exist, independent of
 				// whether the turret ever attacks.

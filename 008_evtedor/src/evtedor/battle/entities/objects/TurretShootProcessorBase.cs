@@ -67,12 +67,12 @@ public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::Sho
 			int delay = ((int) (global::System.Math.Floor(((double) (dist) ))) );
 			// The event handler is optional, and the shot is scheduled whether or not anyone
 			// listens.
-			if (( global::State.instance.eventHandler != null )) {
-				global::State.instance.eventHandler.ObjectShotOn(this.turret.id, ((int) (global::haxe.lang.Runtime.getField_f(target, "id", 23515, true)) ), delay);
+			if (( global::evtedor.battle.State.instance.eventHandler != null )) {
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotOn(this.turret.id, ((int) (global::haxe.lang.Runtime.getField_f(target, "id", 23515, true)) ), delay);
 			}
 			// The hit runs at an absolute time of now plus delay. It captures the target and the
 			// damage as they are now, so changes made later do not affect this shot.
-			global::State.instance.scheduler.addTimeout((global::State.instance.time + delay), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.TurretShootProcessorBase_doShoot_60__Fun(target, damage, this)) ));
+			global::evtedor.battle.State.instance.scheduler.addTimeout((global::evtedor.battle.State.instance.time + delay), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.TurretShootProcessorBase_doShoot_60__Fun(target, damage, this)) ));
 		}
 		#line default
 	}

@@ -30,8 +30,8 @@ public  class DefendersSelector : global::evtedor.battle.entities.selection.Targ
 			// Objects are queried before defenders. Any narrowing of the range from objects
 			// carries into the defenders query only through the range the callback returns to the
 			// query.
-			global::State.instance.objects.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));
-			global::State.instance.defenders.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));
+			global::evtedor.battle.State.instance.objects.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));
+			global::evtedor.battle.State.instance.defenders.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));
 		}
 		#line default
 	}

@@ -77,9 +77,9 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 			object selected = default(object);
 			// Advances the shared state's random value, which is updated inside the simulation
 			// itself. The same sequence of calls therefore gives the same picks wherever it runs.
-			global::State.instance.random = (( ( ( ( global::State.instance.random * 9301 ) + 49297 ) ) & 134217727 ) % 233280);
+			global::evtedor.battle.State.instance.random = (( ( ( ( global::evtedor.battle.State.instance.random * 9301 ) + 49297 ) ) & 134217727 ) % 233280);
 			// The random value is below 233280, so slot falls in the range 0 to totalWeight-1.
-			int slot = ( ( global::State.instance.random * totalWeight ) / 233280 );
+			int slot = ( ( global::evtedor.battle.State.instance.random * totalWeight ) / 233280 );
 			int sum = 0;
 			object targetIterator = global::haxe.lang.Runtime.callField(this.targets, "iterator", 328878574, default(object[]));
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(targetIterator, "hasNext", 407283053, default(object[])))) {

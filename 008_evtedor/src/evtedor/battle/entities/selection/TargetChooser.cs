@@ -41,7 +41,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	/// Ranges here are squared distances. The search covers rangeMax plus 8, so a target is found
 	/// slightly beyond the nominal range. Example: rangeMax 100 gives a distSq of 108² = 11664.
 	/// </summary>
-	public static     global::ITargetChooser createByDef(global::IPlace place, global::evtedor.battle.entities.MapObjectDef def){
+	public static     global::ITargetChooser createByDef(global::IPlace place, global::evtedor.battle.MapObjectDef def){
 		unchecked {
 			int dist = ( def.rangeMax + 8 );
 			int distSq = ( dist * dist );

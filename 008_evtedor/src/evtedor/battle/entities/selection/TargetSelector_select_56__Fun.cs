@@ -20,7 +20,7 @@ public  class TargetSelector_select_56__Fun : global::haxe.lang.Function {
 		unchecked {
 			// The runtime can pass the argument in either slot, so the value is taken from
 			// whichever one is set.
-			global::Entity e = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (( (global::Entity) (((object) (((double) (__fn_float1) ))) ) )) : (( (global::Entity) (__fn_dyn1) )) );
+			global::evtedor.battle.entities.Entity e = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (( (global::evtedor.battle.entities.Entity) (((object) (((double) (__fn_float1) ))) ) )) : (( (global::evtedor.battle.entities.Entity) (__fn_dyn1) )) );
 			// Entities that are not battle members are skipped but still get the current range
 			// returned.
 			if (( e is global::IBattleMember )) {

@@ -18,7 +18,7 @@ namespace evtedor.battle.entities.selection{
 			// Cleared before the base constructor runs, in case that constructor calls the
 			// overridden reset.
 			__hx_this.found = 0;
-			global::evtedor.battle.entities.selection.TargetChooser.__hx_ctor_rambo_battle_entities_selection_TargetChooser(__hx_this, searchPlace, searchRange);
+			global::evtedor.battle.entities.selection.TargetChooser.__hx_ctor_evtedor_battle_entities_selection_TargetChooser(__hx_this, searchPlace, searchRange);
 			__hx_this.targetThreshold = targetThreshold;
 			__hx_this.bestTarget = new global::evtedor.battle.entities.IBattleMember[4];
 			__hx_this.bestValSq = new int[4];

@@ -28,7 +28,7 @@ public  class UnitSelector : global::evtedor.battle.entities.selection.TargetSel
 	public override   void searchTargetsInRange(global::IPlace place, int searchRange, global::haxe.lang.Function cb){
 		unchecked {
 			// The callback receives each entity near the place. The last argument is left null.
-			global::State.instance.attackers.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));
+			global::evtedor.battle.State.instance.attackers.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));
 		}
 		#line default
 	}

@@ -12,13 +12,13 @@ namespace evtedor.battle.entities.units{
 		}
 		
 		
-		public ArmoredCar(evtedor.content.defs.UnitDef def, int posX, int posY, evtedor.battle.entities.Squad squad, int id, evtedor.battle.player.UnitStats stats, int savedHealth, evtedor.battle.entities.units.Unit ownerUnit):base(global::haxe.lang.EmptyObject.EMPTY) {
+		public ArmoredCar(evtedor.battle.UnitDef def, int posX, int posY, evtedor.battle.Squad squad, int id, evtedor.battle.UnitStats stats, int savedHealth, evtedor.battle.entities.Unit ownerUnit):base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.battle.entities.units.ArmoredCar.__hx_ctor_evtedor_battle_entities_units_ArmoredCar(this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_units_ArmoredCar(global::evtedor.battle.entities.units.ArmoredCar __hx_this, evtedor.content.defs.UnitDef def, int posX, int posY, evtedor.battle.entities.Squad squad, int id, evtedor.battle.player.UnitStats stats, int savedHealth, evtedor.battle.entities.units.Unit ownerUnit) {
-			global::evtedor.battle.entities.units.Unit.__hx_ctor_evtedor_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
+		protected static void __hx_ctor_evtedor_battle_entities_units_ArmoredCar(global::evtedor.battle.entities.units.ArmoredCar __hx_this, evtedor.battle.UnitDef def, int posX, int posY, evtedor.battle.Squad squad, int id, evtedor.battle.UnitStats stats, int savedHealth, evtedor.battle.entities.Unit ownerUnit) {
+			global::evtedor.battle.entities.Unit.__hx_ctor_evtedor_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
 		}
 		
 		
@@ -71,7 +71,7 @@ namespace evtedor.battle.entities.units{
 			// flare.
 			if (( ! (this.retreating) )) {
 				this.state = global::evtedor.battle.entities.units.UnitState.IDLE;
-				if ((( this.squad.flare != null ) && ( this.squad.flare.fxId != global::evtedor.battle.entities.units.Unit.reachedFlareId ) )) {
+				if ((( this.squad.flare != null ) && ( this.squad.flare.fxId != global::evtedor.battle.entities.Unit.reachedFlareId ) )) {
 					this.squad.flare.addUnit(this);
 				}
 				
@@ -181,8 +181,8 @@ namespace evtedor.battle.entities.units{
 		/// The stats looked up by spawnUnitId supply both the def and the stats of the dropped
 		/// unit.
 		/// </summary>
-		public virtual evtedor.battle.entities.units.Unit spawnExtraUnit(string spawnUnitId, evtedor.battle.player.Vec2 spawnCoordsOffset) {
-			global::evtedor.battle.player.UnitStats unitStats = ((global::evtedor.battle.player.UnitStats) (((global::haxe.ds.StringMap) (((object) (this.squad.squadStats.spawnedUnits) )) ).@get(spawnUnitId)) );
+		public virtual evtedor.battle.entities.Unit spawnExtraUnit(string spawnUnitId, evtedor.battle.player.Vec2 spawnCoordsOffset) {
+			global::evtedor.battle.UnitStats unitStats = ((global::evtedor.battle.UnitStats) (((global::haxe.ds.StringMap) (((object) (this.squad.squadStats.spawnedUnits) )) ).@get(spawnUnitId)) );
 			global::evtedor.battle.player.Vec2 localPositionOffset = this.calcLocalPositionOffset(spawnCoordsOffset);
 			return this.squad.dropExtraUnit(this, localPositionOffset.x, localPositionOffset.y, unitStats.def, unitStats);
 		}
@@ -210,15 +210,15 @@ namespace evtedor.battle.entities.units{
 		/// </summary>
 		public override IBattleMember refreshTarget() {
 			global::evtedor.battle.entities.units.ArmoredCar _gthis = this;
-			global::evtedor.content.defs.UnitDef def = this.def;
+			global::evtedor.battle.UnitDef def = this.def;
 			int x = this.posX;
 			int y = this.posY;
-			global::evtedor.battle.entities.units.Unit[] bestMatch = new global::evtedor.battle.entities.units.Unit[1];
+			global::evtedor.battle.entities.Unit[] bestMatch = new global::evtedor.battle.entities.Unit[1];
 			int[] searchHealth = new int[]{ -1 };
 			int[] searchRangeSq = new int[]{ def.aggroRangeSq };
 			int attackRangeSq = def.rangeMaxSq;
 			global::evtedor.battle.State.instance.attackers.query(x, y, searchRangeSq[0], ((global::haxe.lang.Function) (new global::evtedor.battle.entities.units.ArmoredCar_refreshTarget_147__Fun(searchRangeSq, searchHealth, y, x, _gthis, bestMatch, attackRangeSq)) ), null);
-			global::evtedor.battle.entities.units.Unit entity = bestMatch[0];
+			global::evtedor.battle.entities.Unit entity = bestMatch[0];
 			if ((entity != null)) {
 				return entity;
 			}
@@ -234,15 +234,15 @@ namespace evtedor.battle.entities.units{
 			global::evtedor.battle.entities.units.ArmoredCar _gthis = this;
 			// Sets the next rescan time before searching, whatever the outcome.
 			this.nextScan = ( global::evtedor.battle.State.instance.time + this.def.targetUpdatePeriod );
-			global::evtedor.content.defs.UnitDef def = this.def;
+			global::evtedor.battle.UnitDef def = this.def;
 			int x = this.posX;
 			int y = this.posY;
-			global::evtedor.battle.entities.units.Unit[] bestMatch = new global::evtedor.battle.entities.units.Unit[1];
+			global::evtedor.battle.entities.Unit[] bestMatch = new global::evtedor.battle.entities.Unit[1];
 			int[] searchHealth = new int[]{ -1 };
 			int[] searchRangeSq = new int[]{ def.aggroRangeSq };
 			int attackRangeSq = def.rangeMaxSq;
 			global::evtedor.battle.State.instance.attackers.query(x, y, searchRangeSq[0], ((global::haxe.lang.Function) (new global::evtedor.battle.entities.units.ArmoredCar_selectAttackerTarget_153__Fun(searchRangeSq, searchHealth, y, x, _gthis, bestMatch, attackRangeSq)) ), null);
-			global::evtedor.battle.entities.units.Unit entity = bestMatch[0];
+			global::evtedor.battle.entities.Unit entity = bestMatch[0];
 			if ((entity != null)) {
 				return entity;
 			}
@@ -263,12 +263,12 @@ namespace evtedor.battle.entities.units{
 		public override void onDeath() {
 			base.onDeath();
 			int _g = 0;
-			global::haxe.root.Array _g1 = ((global::evtedor.content.defs.UnitLevelDef) (((global::haxe.ds.IntMap) (((object) (this.squad.unitsDef.levels) )) ).@get(this.squad.unitsLevel)) ).spawnedUnitsDef.ondeathSpawnedUnitsDef;
+			global::haxe.root.Array _g1 = ((global::evtedor.battle.UnitLevelDef) (((global::haxe.ds.IntMap) (((object) (this.squad.unitsDef.levels) )) ).@get(this.squad.unitsLevel)) ).spawnedUnitsDef.ondeathSpawnedUnitsDef;
 			while ((_g < _g1.length)) {
-				global::evtedor.content.defs.SpawnedUnitDef el = ((global::evtedor.content.defs.SpawnedUnitDef) (_g1.__get(_g)) );
+				global::evtedor.battle.SpawnedUnitDef el = ((global::evtedor.battle.SpawnedUnitDef) (_g1.__get(_g)) );
 				_g++;
-				global::evtedor.content.defs.UnitDef spawnedUnitDef = ((global::evtedor.content.defs.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.instance.defs.units) )) ).@get(el.unitId)) );
-				global::evtedor.battle.player.UnitStats spawnedUnitStats = ((global::evtedor.battle.player.UnitStats) (((global::haxe.ds.StringMap) (((object) (this.squad.squadStats.spawnedUnits) )) ).@get(el.unitId)) );
+				global::evtedor.battle.UnitDef spawnedUnitDef = ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.instance.defs.units) )) ).@get(el.unitId)) );
+				global::evtedor.battle.UnitStats spawnedUnitStats = ((global::evtedor.battle.UnitStats) (((global::haxe.ds.StringMap) (((object) (this.squad.squadStats.spawnedUnits) )) ).@get(el.unitId)) );
 				int i = 0;
 				int _g2 = el.unitCount;
 				while ((i < _g2)) {
@@ -285,7 +285,7 @@ namespace evtedor.battle.entities.units{
 		/// Against its own side the unit may act only as a healer. Any target on the other side,
 		/// and a null target, goes to the base rules.
 		/// </summary>
-		public override bool canAttackUnit(evtedor.battle.entities.units.Unit target) {
+		public override bool canAttackUnit(evtedor.battle.entities.Unit target) {
 			if ((target != null)) {
 				if ((target.get_defender() == this.get_defender())) {
 					if ( ! (this.isHealer()) ) {
@@ -323,7 +323,7 @@ namespace evtedor.battle.entities.units{
 		public override void shoot() {
 			// Shot at an ally: a heal shot aimed exactly at the target's position, with no spread.
 			if ((( this.target != null ) && ( this.target.get_defender() == this.get_defender() ))) {
-				global::evtedor.battle.entities.units.Unit emmitUnit = this;
+				global::evtedor.battle.entities.Unit emmitUnit = this;
 				object shotTarget = this.target;
 				int hitPos_x = ((int) (global::haxe.lang.Runtime.getField_f(shotTarget, "posX", 1247577156, true)) );
 				int hitPos_y = ((int) (global::haxe.lang.Runtime.getField_f(shotTarget, "posY", 1247577157, true)) );
@@ -346,9 +346,9 @@ namespace evtedor.battle.entities.units{
 				global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + flightTime ), new global::evtedor.battle.entities.units.ArmoredCar_shoot_186__Fun(hitPos_y, hitPos_x, heal, emmitUnit, affected));
 			}
 			else {
-				global::evtedor.battle.entities.units.Unit emmitUnit1 = this;
+				global::evtedor.battle.entities.Unit emmitUnit1 = this;
 				object shotTarget1 = this.target;
-				global::evtedor.content.defs.UnitDef def = emmitUnit1.def;
+				global::evtedor.battle.UnitDef def = emmitUnit1.def;
 				int spread = def.spread;
 				// The shared battle random value stays in [0, 233280): the mask keeps it
 				// non-negative and the modulo bounds it. Each shot advances it twice, so the order

@@ -6,7 +6,7 @@ namespace evtedor.battle.entities.units{
     /// </summary>
     public class ArmoredCar_refreshTarget_147__Fun : global::haxe.lang.Function {
     	
-    	public ArmoredCar_refreshTarget_147__Fun(int[] searchRangeSq, int[] searchHealth, int posY, int posX, global::evtedor.battle.entities.units.Unit emmitUnit, global::evtedor.battle.entities.units.Unit[] bestMatch, int attackRangeSq) : base(1, 1) {
+    	public ArmoredCar_refreshTarget_147__Fun(int[] searchRangeSq, int[] searchHealth, int posY, int posX, global::evtedor.battle.entities.Unit emmitUnit, global::evtedor.battle.entities.Unit[] bestMatch, int attackRangeSq) : base(1, 1) {
     		this.searchRangeSq = searchRangeSq;
     		this.searchHealth = searchHealth;
     		this.posY = posY;
@@ -25,14 +25,14 @@ namespace evtedor.battle.entities.units{
     	
     	public int posX;
     	
-    	public global::evtedor.battle.entities.units.Unit emmitUnit;
+    	public global::evtedor.battle.entities.Unit emmitUnit;
     	
-    	public global::evtedor.battle.entities.units.Unit[] bestMatch;
+    	public global::evtedor.battle.entities.Unit[] bestMatch;
     	
     	public int attackRangeSq;
     	
     	public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
-    		global::evtedor.battle.entities.units.Unit e = ((global::evtedor.battle.entities.units.Unit) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.units.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.units.Unit) (__fn_dyn1) )))) );
+    		global::evtedor.battle.entities.Unit e = ((global::evtedor.battle.entities.Unit) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.Unit) (__fn_dyn1) )))) );
     		bool valid = false;
     		// A non-healer never accepts a candidate, so bestMatch stays null.
     		if ( ! (this.emmitUnit.isHealer()) ) {

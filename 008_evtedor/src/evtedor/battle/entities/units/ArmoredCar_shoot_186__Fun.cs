@@ -8,7 +8,7 @@ namespace evtedor.battle.entities.units{
     /// </summary>
     public class ArmoredCar_shoot_186__Fun : global::haxe.lang.Function {
     	
-    	public ArmoredCar_shoot_186__Fun(int hitPos_y, int hitPos_x, int heal, global::evtedor.battle.entities.units.Unit emmitUnit, global::haxe.root.Array affected) : base(0, 0) {
+    	public ArmoredCar_shoot_186__Fun(int hitPos_y, int hitPos_x, int heal, global::evtedor.battle.entities.Unit emmitUnit, global::haxe.root.Array affected) : base(0, 0) {
     		this.hitPos_y = hitPos_y;
     		this.hitPos_x = hitPos_x;
     		this.heal = heal;
@@ -23,7 +23,7 @@ namespace evtedor.battle.entities.units{
     	
     	public int heal;
     	
-    	public global::evtedor.battle.entities.units.Unit emmitUnit;
+    	public global::evtedor.battle.entities.Unit emmitUnit;
     	
     	public global::haxe.root.Array affected;
     	
@@ -36,7 +36,7 @@ namespace evtedor.battle.entities.units{
     			int _g = 0;
     			global::haxe.root.Array _g1 = this.affected;
     			while ((_g < _g1.length)) {
-    				global::evtedor.battle.entities.units.Unit u = ((global::evtedor.battle.entities.units.Unit) (_g1.__get(_g)) );
+    				global::evtedor.battle.entities.Unit u = ((global::evtedor.battle.entities.Unit) (_g1.__get(_g)) );
     				++_g;
     				u.applyHeal();
     			}

@@ -19,7 +19,7 @@ namespace evtedor.battle.entities.units{
     		int _g = 0;
     		global::haxe.root.Array _g1 = this.affected;
     		while ((_g < _g1.length)) {
-    			global::evtedor.battle.entities.units.Unit u = ((global::evtedor.battle.entities.units.Unit) (_g1.__get(_g)) );
+    			global::evtedor.battle.entities.Unit u = ((global::evtedor.battle.entities.Unit) (_g1.__get(_g)) );
     			++_g;
     			// Dead units are skipped and keep no unapply call.
     			if ((u.health > 0)) {

@@ -9,7 +9,7 @@ namespace evtedor.battle.entities.units{
     /// </summary>
     public class ArmoredCar_shoot_186__Fun_1 : global::haxe.lang.Function {
     	
-    	public ArmoredCar_shoot_186__Fun_1(int hitPos_y, int hitPos_x, int healRangeSq, int heal, global::evtedor.battle.entities.units.Unit emmitUnit, global::haxe.root.Array affected) : base(1, 1) {
+    	public ArmoredCar_shoot_186__Fun_1(int hitPos_y, int hitPos_x, int healRangeSq, int heal, global::evtedor.battle.entities.Unit emmitUnit, global::haxe.root.Array affected) : base(1, 1) {
     		this.hitPos_y = hitPos_y;
     		this.hitPos_x = hitPos_x;
     		this.healRangeSq = healRangeSq;
@@ -27,12 +27,12 @@ namespace evtedor.battle.entities.units{
     	
     	public int heal;
     	
-    	public global::evtedor.battle.entities.units.Unit emmitUnit;
+    	public global::evtedor.battle.entities.Unit emmitUnit;
     	
     	public global::haxe.root.Array affected;
     	
     	public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
-    		global::evtedor.battle.entities.units.Unit t = ((global::evtedor.battle.entities.units.Unit) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.units.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.units.Unit) (__fn_dyn1) )))) );
+    		global::evtedor.battle.entities.Unit t = ((global::evtedor.battle.entities.Unit) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.Unit) (__fn_dyn1) )))) );
     		// A negative squad extId blocks healing here too, matching canAttackUnit. Units at
     		// full health are skipped.
     		if ((( this.emmitUnit.squad.extId < 0 ) || ( t.health >= t.stats.health ))) {

@@ -9,7 +9,7 @@ namespace evtedor.battle.entities.units{
     /// </summary>
     public class ArmoredCar_shoot_188__Fun : global::haxe.lang.Function {
     	
-    	public ArmoredCar_shoot_188__Fun(int hitPos_y1, int hitPos_x1, global::evtedor.battle.entities.units.Unit emmitUnit1, global::evtedor.content.defs.UnitDef def, int damage) : base(0, 0) {
+    	public ArmoredCar_shoot_188__Fun(int hitPos_y1, int hitPos_x1, global::evtedor.battle.entities.Unit emmitUnit1, global::evtedor.battle.UnitDef def, int damage) : base(0, 0) {
     		this.hitPos_y1 = hitPos_y1;
     		this.hitPos_x1 = hitPos_x1;
     		this.emmitUnit1 = emmitUnit1;
@@ -22,9 +22,9 @@ namespace evtedor.battle.entities.units{
     	
     	public int hitPos_x1;
     	
-    	public global::evtedor.battle.entities.units.Unit emmitUnit1;
+    	public global::evtedor.battle.entities.Unit emmitUnit1;
     	
-    	public global::evtedor.content.defs.UnitDef def;
+    	public global::evtedor.battle.UnitDef def;
     	
     	public int damage;
     	

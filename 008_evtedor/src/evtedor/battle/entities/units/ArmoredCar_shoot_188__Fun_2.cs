@@ -27,8 +27,8 @@ namespace evtedor.battle.entities.units{
     	public global::haxe.root.Array affectedtargets;
     	
     	public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
-    		global::evtedor.battle.entities.mapObjects.MapObject _g = ((global::evtedor.battle.entities.mapObjects.MapObject) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.mapObjects.MapObject) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.mapObjects.MapObject) (__fn_dyn1) )))) );
-    		global::evtedor.battle.entities.mapObjects.bases.Building t = ((object) (_g) ) as global::evtedor.battle.entities.mapObjects.bases.Building;
+    		global::evtedor.battle.entities.MapObject _g = ((global::evtedor.battle.entities.MapObject) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.MapObject) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.MapObject) (__fn_dyn1) )))) );
+    		global::evtedor.battle.entities.Building t = ((object) (_g) ) as global::evtedor.battle.entities.Building;
     		// The `as` cast yields null for non-buildings, so they are skipped together with
     		// destroyed buildings.
     		if ((( t == null ) || ( t.health <= 0 ) )) {

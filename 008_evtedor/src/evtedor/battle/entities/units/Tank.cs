@@ -10,13 +10,13 @@ public class Tank : global::evtedor.battle.entities.Unit {
 		}
 		
 		
-		public Tank(global::evtedor.battle.entities.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth, global::evtedor.battle.entities.Unit ownerUnit) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Tank(global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth, global::evtedor.battle.entities.Unit ownerUnit) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.battle.entities.units.Tank.__hx_ctor_rambo_battle_entities_units_Tank(this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_battle_entities_units_Tank(global::evtedor.battle.entities.units.Tank __hx_this, global::evtedor.battle.entities.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth, global::evtedor.battle.entities.Unit ownerUnit) {
-			global::evtedor.battle.entities.Unit.__hx_ctor_rambo_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
+		protected static void __hx_ctor_rambo_battle_entities_units_Tank(global::evtedor.battle.entities.units.Tank __hx_this, global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth, global::evtedor.battle.entities.Unit ownerUnit) {
+			global::evtedor.battle.entities.Unit.__hx_ctor_evtedor_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth, ownerUnit);
 		}
 		
 		
@@ -28,7 +28,7 @@ public class Tank : global::evtedor.battle.entities.Unit {
 		public override void shoot() {
 			global::evtedor.battle.entities.Unit _gthis = this;
 			object targetObj = this.target;
-			global::evtedor.battle.entities.UnitDef unitDef = _gthis.def;
+			global::evtedor.battle.UnitDef unitDef = _gthis.def;
 			int spread = unitDef.spread;
 			// Linear congruential step: masked to 27 bits, then reduced modulo 233280, so the
 			// value always stays in 0..233279.

@@ -15,12 +15,12 @@ public class Tank_shoot_19__Fun : global::haxe.lang.Function {
 		
 		public global::evtedor.battle.entities.Unit emmitUnit;
 		
-		public global::evtedor.battle.entities.UnitDef def;
+		public global::evtedor.battle.UnitDef def;
 		
 		public int damage;
 		
 		
-		public Tank_shoot_19__Fun(int hitPos_y, int hitPos_x, global::evtedor.battle.entities.Unit emmitUnit, global::evtedor.battle.entities.UnitDef def, int damage) : base(0, 0) {
+		public Tank_shoot_19__Fun(int hitPos_y, int hitPos_x, global::evtedor.battle.entities.Unit emmitUnit, global::evtedor.battle.UnitDef def, int damage) : base(0, 0) {
 			this.hitPos_y = hitPos_y;
 			this.hitPos_x = hitPos_x;
 			this.emmitUnit = emmitUnit;

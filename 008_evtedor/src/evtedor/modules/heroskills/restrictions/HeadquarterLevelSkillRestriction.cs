@@ -18,20 +18,20 @@ namespace evtedor.modules.heroskills.restrictions
 		/// Both dependencies are kept for the lifetime of the object. Only the restrictions module
 		/// is consulted when checking.
 		/// </summary>
-		public    HeadquarterLevelSkillRestriction(global::evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage, global::evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions){
+		public    HeadquarterLevelSkillRestriction(global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions){
 			global::evtedor.modules.heroskills.restrictions.HeadquarterLevelSkillRestriction.__hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelSkillRestriction(this, mapStorage, restrictions);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelSkillRestriction(global::evtedor.modules.heroskills.restrictions.HeadquarterLevelSkillRestriction __hx_this, global::evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage, global::evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions){
+		protected static   void __hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelSkillRestriction(global::evtedor.modules.heroskills.restrictions.HeadquarterLevelSkillRestriction __hx_this, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions){
 			__hx_this.mapStorage = mapStorage;
 			__hx_this.restrictions = restrictions;
 		}
 		
 		
-		public  global::evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage;
+		public  global::evtedor.StateMapStorage mapStorage;
 		
-		public  global::evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions;
+		public  global::evtedor.modules.RestrictionsModule restrictions;
 		
 		/// <summary>
 		/// A definition with no "restriction" field always passes. Otherwise the result comes
@@ -56,14 +56,14 @@ namespace evtedor.modules.heroskills.restrictions
 			switch (hash) {
 				case 1109859047:
 				{
-					this.restrictions = ((global::evtedor.modules.heroskills.restrictions.RestrictionsModule) (value) );
+					this.restrictions = ((global::evtedor.modules.RestrictionsModule) (value) );
 					return value;
 				}
 				
 				
 				case 1698285567:
 				{
-					this.mapStorage = ((global::evtedor.modules.heroskills.restrictions.StateMapStorage) (value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 				

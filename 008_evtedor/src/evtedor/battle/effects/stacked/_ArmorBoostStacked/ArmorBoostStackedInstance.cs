@@ -19,13 +19,13 @@ namespace evtedor.battle.effects.stacked._ArmorBoostStacked
 		}
 		
 		
-		public ArmorBoostStackedInstance(int id, global::evtedor.battle.effects.stacked.EffectApplier applier) : base(((global::haxe.lang.EmptyObject) (global::haxe.lang.EmptyObject.EMPTY) ))
+		public ArmorBoostStackedInstance(int id, global::evtedor.battle.effects.EffectApplier applier) : base(((global::haxe.lang.EmptyObject) (global::haxe.lang.EmptyObject.EMPTY) ))
 		{
 			global::evtedor.battle.effects.stacked._ArmorBoostStacked.ArmorBoostStackedInstance.__hx_ctor_rambo_battle_effects_stacked__ArmorBoostStacked_ArmorBoostStackedInstance(this, id, applier);
 		}
 		
 		
-		protected static void __hx_ctor_rambo_battle_effects_stacked__ArmorBoostStacked_ArmorBoostStackedInstance(global::evtedor.battle.effects.stacked._ArmorBoostStacked.ArmorBoostStackedInstance __hx_this, int id, global::evtedor.battle.effects.stacked.EffectApplier applier)
+		protected static void __hx_ctor_rambo_battle_effects_stacked__ArmorBoostStacked_ArmorBoostStackedInstance(global::evtedor.battle.effects.stacked._ArmorBoostStacked.ArmorBoostStackedInstance __hx_this, int id, global::evtedor.battle.effects.EffectApplier applier)
 		{
 			global::evtedor.battle.effects.stacked.StackedEffectInstance.__hx_ctor_rambo_battle_effects_stacked_StackedEffectInstance(__hx_this, id);
 			// Stored after the base constructor has run with the id.
@@ -37,7 +37,7 @@ namespace evtedor.battle.effects.stacked._ArmorBoostStacked
 		/// unapply calls remove on this object, so it must be the same applier that apply called.
 		/// Replacing it through __hx_setField changes what gets undone.
 		/// </summary>
-		public global::evtedor.battle.effects.stacked.EffectApplier applier;
+		public global::evtedor.battle.effects.EffectApplier applier;
 		
 		public override object __hx_setField(string field, int hash, object value, bool handleProperties)
 		{
@@ -47,7 +47,7 @@ namespace evtedor.battle.effects.stacked._ArmorBoostStacked
 				{
 					// Cast without a check, so a value that is not an EffectApplier throws
 					// InvalidCastException.
-					this.applier = ((global::evtedor.battle.effects.stacked.EffectApplier) (value) );
+					this.applier = ((global::evtedor.battle.effects.EffectApplier) (value) );
 					return value;
 				}
 				

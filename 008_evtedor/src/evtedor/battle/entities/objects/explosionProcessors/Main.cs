@@ -28,7 +28,7 @@ namespace evtedor.battle.entities.objects.explosionProcessors {
 		
 		public int duration;
 		
-		public virtual void apply(global::Unit unit)
+		public virtual void apply(global::evtedor.battle.entities.Unit unit)
 		{
 			// Each application takes a fresh source id through a post-increment. Repeated
 			// explosions therefore add separate stacked penalties instead of refreshing one.
@@ -156,7 +156,7 @@ namespace evtedor.battle.entities.objects.explosionProcessors {
 			{
 				case 607880558:
 					{
-						this.apply(((global::Unit) (dynargs[0]) ));
+						this.apply(((global::evtedor.battle.entities.Unit) (dynargs[0]) ));
 						break;
 					}
 				
@@ -185,22 +185,22 @@ namespace evtedor.battle.entities.objects.explosionProcessors {
 	}
 }
 namespace evtedor.battle.entities.objects {
-	public class FlameGun : global::Turret
+	public class FlameGun : global::evtedor.battle.entities.objects.Turret
 	{
 		public FlameGun(haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 		}
 		
 		
-		public FlameGun(global::MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public FlameGun(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.FlameGun.__hx_ctor_evtedor_battle_entities_objects_FlameGun(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGun(global::evtedor.battle.entities.objects.FlameGun __hx_this, global::MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGun(global::evtedor.battle.entities.objects.FlameGun __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
 		{
-			global::Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
+			global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 		}
 		
 		
@@ -240,13 +240,13 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public FlameGunShootProcessorBase(global::Turret turret, global::haxe.root.Array afterHitProcessors) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public FlameGunShootProcessorBase(global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.FlameGunShootProcessorBase.__hx_ctor_evtedor_battle_entities_objects_FlameGunShootProcessorBase(this, turret, afterHitProcessors);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGunShootProcessorBase(global::evtedor.battle.entities.objects.FlameGunShootProcessorBase __hx_this, global::Turret turret, global::haxe.root.Array afterHitProcessors)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGunShootProcessorBase(global::evtedor.battle.entities.objects.FlameGunShootProcessorBase __hx_this, global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors)
 		{
 			global::evtedor.battle.entities.objects.TurretShootProcessorBase.__hx_ctor_evtedor_battle_entities_objects_TurretShootProcessorBase(__hx_this, turret, afterHitProcessors);
 		}
@@ -256,29 +256,29 @@ namespace evtedor.battle.entities.objects {
 		{
 			global::evtedor.battle.entities.objects.FlameGunShootProcessorBase _gthis = this;
 			global::IBattleMember target = this.turret.target;
-			global::MapObjectDef def = this.turret.def;
+			global::evtedor.battle.MapObjectDef def = this.turret.def;
 			global::MapObjectStats stats = this.turret.stats;
 			int turretId = this.turret.id;
-			global::Turret _this = this.turret;
+			global::evtedor.battle.entities.objects.Turret _this = this.turret;
 			int g = _this.def.projectileSpeed;
 			int dx = _this.posX - ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) );
 			int dy = _this.posY - ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) );
 			// The square root is truncated before multiplying by 1000, so travel time moves in
 			// steps of 1000 / projectileSpeed.
 			int timeToHit = ((int) (global::System.Math.Sqrt(((double) (dx * dx + dy * dy) ))) ) * 1000 / g;
-			if (global::State.instance.eventHandler != default(object))
+			if (global::evtedor.battle.State.instance.eventHandler != default(object))
 			{
-				global::State.instance.eventHandler.ObjectShotOn(this.turret.id, ((int) (global::haxe.lang.Runtime.getField_f(target, "id", 23515, true)) ), timeToHit);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotOn(this.turret.id, ((int) (global::haxe.lang.Runtime.getField_f(target, "id", 23515, true)) ), timeToHit);
 			}
 			
 			// The direct flame hit is delayed by travel time, but burn below is applied at once to
 			// units near the target at shot time.
-			global::State.instance.scheduler.addTimeout(global::State.instance.time + timeToHit, new global::evtedor.battle.entities.objects.FlameGunShootProcessorBase_doShoot_18__Fun(target, damage, _gthis));
+			global::evtedor.battle.State.instance.scheduler.addTimeout(global::evtedor.battle.State.instance.time + timeToHit, new global::evtedor.battle.entities.objects.FlameGunShootProcessorBase_doShoot_18__Fun(target, damage, _gthis));
 			int range = def.damageRangeSq;
 			global::haxe.root.Array units = new global::haxe.root.Array(new object[]{});
 			// Units are gathered around the target's position at the moment of the shot, not at
 			// impact.
-			global::State.instance.attackers.query(((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) ), range, new global::evtedor.battle.entities.objects.FlameGunShootProcessorBase_doShoot_25__Fun(units, target, range), default(global::haxe.lang.Function));
+			global::evtedor.battle.State.instance.attackers.query(((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) ), range, new global::evtedor.battle.entities.objects.FlameGunShootProcessorBase_doShoot_25__Fun(units, target, range), default(global::haxe.lang.Function));
 			if (units.length > 0)
 			{
 				// Burn per tick is damage scaled by dotPercent and truncated. For example, damage
@@ -288,14 +288,14 @@ namespace evtedor.battle.entities.objects {
 					int _g = 0;
 					while (_g < units.length)
 					{
-						((global::Unit) (units.__get(_g++)) ).applyBurn(turretId, dot);
+						((global::evtedor.battle.entities.Unit) (units.__get(_g++)) ).applyBurn(turretId, dot);
 					}
 				}
 				
 				// Burn is removed after stats.duration with the same turret id and dot, so exactly
 				// what was added is taken back. Units gathered for this shot stay in the list even
 				// if they move away.
-				global::State.instance.scheduler.addTimeout(global::State.instance.time + stats.duration, new global::evtedor.battle.entities.objects.FlameGunShootProcessorBase_doShoot_35__Fun(units, turretId, dot));
+				global::evtedor.battle.State.instance.scheduler.addTimeout(global::evtedor.battle.State.instance.time + stats.duration, new global::evtedor.battle.entities.objects.FlameGunShootProcessorBase_doShoot_35__Fun(units, turretId, dot));
 			}
 			
 		}
@@ -368,7 +368,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1)
 		{
-			global::Unit unit = ((global::Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::Unit) (((object) (__fn_float1) ))) : ((global::Unit) (__fn_dyn1))) );
+			global::evtedor.battle.entities.Unit unit = ((global::evtedor.battle.entities.Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) ))) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1))) );
 			int dx = unit.posX - ((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) );
 			int dy = unit.posY - ((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) );
 			int distSq = dx * dx + dy * dy;
@@ -407,7 +407,7 @@ namespace evtedor.battle.entities.objects {
 				int _g = 0;
 				while (_g < this.units.length)
 				{
-					global::Unit unit1 = ((global::Unit) (this.units.__get(_g)) );
+					global::evtedor.battle.entities.Unit unit1 = ((global::evtedor.battle.entities.Unit) (this.units.__get(_g)) );
 					 ++ _g;
 					// Dead units are skipped when burn is removed.
 					if (unit1.health > 0)
@@ -425,23 +425,23 @@ namespace evtedor.battle.entities.objects {
 	}
 }
 namespace evtedor.battle.entities.objects {
-	public class HQ : global::Building
+	public class HQ : global::evtedor.battle.entities.Building
 	{
 		public HQ(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY)
 		{
 		}
 		
 		
-		public HQ(global::MapObjectDef def, global::ObjectState desc, int id) : base(haxe.lang.EmptyObject.EMPTY)
+		public HQ(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.HQ.__hx_ctor_evtedor_battle_entities_objects_HQ(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_HQ(global::evtedor.battle.entities.objects.HQ __hx_this, global::MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_HQ(global::evtedor.battle.entities.objects.HQ __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
 		{
-			global::Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
-			global::State state = global::State.instance;
+			global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
+			global::evtedor.battle.State state = global::evtedor.battle.State.instance;
 			// Only one HQ may exist per State, and constructing a second one throws. State.hq must
 			// be cleared before a new battle builds its map.
 			if (state.hq != default(object))
@@ -477,7 +477,7 @@ namespace evtedor.battle.entities.objects {
 			this.changeHealth(- amount, false);
 			if (alive && this.health <= 0)
 			{
-				global::State.instance.mode.hqDestroyed();
+				global::evtedor.battle.State.instance.mode.hqDestroyed();
 			}
 			
 			// The full amount is reported as applied even when it exceeds the remaining health, so
@@ -519,22 +519,22 @@ namespace evtedor.battle.entities.objects {
 	}
 }
 namespace evtedor.battle.entities.objects {
-	public class LaserGun : global::Turret
+	public class LaserGun : global::evtedor.battle.entities.objects.Turret
 	{
 		public LaserGun(haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 		}
 		
 		
-		public LaserGun(global::MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public LaserGun(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.LaserGun.__hx_ctor_evtedor_battle_entities_objects_LaserGun(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGun(global::evtedor.battle.entities.objects.LaserGun __hx_this, global::MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGun(global::evtedor.battle.entities.objects.LaserGun __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
 		{
-			global::Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
+			global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 		}
 		
 		
@@ -550,7 +550,7 @@ namespace evtedor.battle.entities.objects {
 			int sourcePosX = this.posX;
 			int sourcePosY = this.posY;
 			global::IBattleMember target = this.target;
-			global::MapObjectDef def = this.def;
+			global::evtedor.battle.MapObjectDef def = this.def;
 			int dx = ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) ) - sourcePosX;
 			int dy = ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) ) - sourcePosY;
 			int dist = ((int) (global::System.Math.Sqrt(((double) (dx * dx + dy * dy) ))) );
@@ -559,11 +559,11 @@ namespace evtedor.battle.entities.objects {
 			dy *= r;
 			dx /= dist;
 			dy /= dist;
-			if (global::State.instance.eventHandler != default(object))
+			if (global::evtedor.battle.State.instance.eventHandler != default(object))
 			{
 				// A miss repeats the hit-point scaling from doShoot but raises only the visual
 				// event and does no damage.
-				global::State.instance.eventHandler.ObjectShotAt(this.id, new global::Vec2f(((double) ((dx + sourcePosX) / 8.0) ), ((double) ((dy + sourcePosY) / 8.0) )), 0);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::Vec2f(((double) ((dx + sourcePosX) / 8.0) ), ((double) ((dy + sourcePosY) / 8.0) )), 0);
 			}
 			
 		}
@@ -603,13 +603,13 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public LaserGunShootProcessorBase(global::Turret turret, global::haxe.root.Array afterHitProcessors) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public LaserGunShootProcessorBase(global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.LaserGunShootProcessorBase.__hx_ctor_evtedor_battle_entities_objects_LaserGunShootProcessorBase(this, turret, afterHitProcessors);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGunShootProcessorBase(global::evtedor.battle.entities.objects.LaserGunShootProcessorBase __hx_this, global::Turret turret, global::haxe.root.Array afterHitProcessors)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGunShootProcessorBase(global::evtedor.battle.entities.objects.LaserGunShootProcessorBase __hx_this, global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors)
 		{
 			global::evtedor.battle.entities.objects.TurretShootProcessorBase.__hx_ctor_evtedor_battle_entities_objects_TurretShootProcessorBase(__hx_this, turret, afterHitProcessors);
 		}
@@ -617,10 +617,10 @@ namespace evtedor.battle.entities.objects {
 		
 		public override void doShoot(int damage)
 		{
-			global::MapObjectDef def = this.turret.def;
-			global::Turret _this = this.turret;
+			global::evtedor.battle.MapObjectDef def = this.turret.def;
+			global::evtedor.battle.entities.objects.Turret _this = this.turret;
 			global::IBattleMember target = _this.target;
-			global::MapObjectDef def1 = _this.def;
+			global::evtedor.battle.MapObjectDef def1 = _this.def;
 			int sourcePosX = _this.posX;
 			int sourcePosY = _this.posY;
 			int dx = ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) ) - sourcePosX;
@@ -635,16 +635,16 @@ namespace evtedor.battle.entities.objects {
 			dx /= dist;
 			dy /= dist;
 			global::Vec2 hitPos = new global::Vec2(dx + sourcePosX, dy + sourcePosY);
-			if (global::State.instance.eventHandler != default(object))
+			if (global::evtedor.battle.State.instance.eventHandler != default(object))
 			{
-				global::State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::Vec2f(((double) (hitPos.x / 8.0) ), ((double) (hitPos.y / 8.0) )), 0);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::Vec2f(((double) (hitPos.x / 8.0) ), ((double) (hitPos.y / 8.0) )), 0);
 			}
 			
 			int damageRangeSq = def.damageRangeSq;
 			int[] totalAppliedDamage = new int[]{0};
 			// The beam damages every attacker the raycast reports along the segment from the
 			// turret to hitPos. The one-element array lets the callback add up damage.
-			global::State.instance.attackers.raycast(this.turret.posX, this.turret.posY, hitPos.x, hitPos.y, def.damageRange, new global::evtedor.battle.entities.objects.LaserGunShootProcessorBase_doShoot_18__Fun(totalAppliedDamage, hitPos, damageRangeSq, damage, this));
+			global::evtedor.battle.State.instance.attackers.raycast(this.turret.posX, this.turret.posY, hitPos.x, hitPos.y, def.damageRange, new global::evtedor.battle.entities.objects.LaserGunShootProcessorBase_doShoot_18__Fun(totalAppliedDamage, hitPos, damageRangeSq, damage, this));
 			// Laser damage is applied at once, so shotDone receives the summed damage in the same
 			// call, unlike the delayed flame and machine gun hits.
 			this.turret.shotDone(totalAppliedDamage[0]);
@@ -696,7 +696,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
 		{
-			global::Unit unit = ((global::Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::Unit) (((object) (__fn_float1) ))) : ((global::Unit) (__fn_dyn1))) );
+			global::evtedor.battle.entities.Unit unit = ((global::evtedor.battle.entities.Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) ))) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1))) );
 			global::Vec2 p2 = new global::Vec2(this._gthis.turret.posX, this._gthis.turret.posY);
 			int ux = p2.x - this.hitPos.x;
 			int uy = p2.y - this.hitPos.y;
@@ -734,22 +734,22 @@ namespace evtedor.battle.entities.objects {
 	}
 }
 namespace evtedor.battle.entities.objects {
-	public class MachineGun : global::Turret
+	public class MachineGun : global::evtedor.battle.entities.objects.Turret
 	{
 		public MachineGun(haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 		}
 		
 		
-		public MachineGun(global::MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public MachineGun(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.MachineGun.__hx_ctor_evtedor_battle_entities_objects_MachineGun(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGun(global::evtedor.battle.entities.objects.MachineGun __hx_this, global::MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGun(global::evtedor.battle.entities.objects.MachineGun __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
 		{
-			global::Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
+			global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 		}
 		
 		
@@ -788,13 +788,13 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public MachineGunShootProcessorBase(global::Turret turret, global::haxe.root.Array afterHitProcessors) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public MachineGunShootProcessorBase(global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.MachineGunShootProcessorBase.__hx_ctor_evtedor_battle_entities_objects_MachineGunShootProcessorBase(this, turret, afterHitProcessors);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGunShootProcessorBase(global::evtedor.battle.entities.objects.MachineGunShootProcessorBase __hx_this, global::Turret turret, global::haxe.root.Array afterHitProcessors)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGunShootProcessorBase(global::evtedor.battle.entities.objects.MachineGunShootProcessorBase __hx_this, global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors)
 		{
 			global::evtedor.battle.entities.objects.TurretShootProcessorBase.__hx_ctor_evtedor_battle_entities_objects_TurretShootProcessorBase(__hx_this, turret, afterHitProcessors);
 		}
@@ -803,7 +803,7 @@ namespace evtedor.battle.entities.objects {
 		public override void doShoot(int damage)
 		{
 			global::evtedor.battle.entities.objects.MachineGunShootProcessorBase _gthis = this;
-			global::MapObjectDef def = this.turret.def;
+			global::evtedor.battle.MapObjectDef def = this.turret.def;
 			global::IBattleMember target = this.turret.target;
 			int dx = this.turret.posX - ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) );
 			int dy = this.turret.posY - ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) );
@@ -815,15 +815,15 @@ namespace evtedor.battle.entities.objects {
 			// The shared State.instance.random seed is advanced twice per shot, here and for the
 			// angle below. Adding, removing or reordering a draw anywhere shifts every later shot
 			// in the battle. After the modulo the value is always in 0..233279.
-			global::State.instance.random = (global::State.instance.random * 9301 + 49297 & 134217727) % 233280;
+			global::evtedor.battle.State.instance.random = (global::evtedor.battle.State.instance.random * 9301 + 49297 & 134217727) % 233280;
 			// Random * 4096 / 233280 lies in 0..4095, so its square root lies in 0..64 and
 			// bulletDist ranges from 0 to just under spread. Taking the square root makes the miss
 			// distance lean toward the outer edge. For example, random 116640 gives 2048, sqrt
 			// 45.25, and with spread 64 that is 45.
-			int bulletDist = ((int) (global::System.Math.Sqrt(((double) (((global::State.instance.random * 4096 / 233280))) )) * spread / 64.0) );
-			global::State.instance.random = (global::State.instance.random * 9301 + 49297 & 134217727) % 233280;
+			int bulletDist = ((int) (global::System.Math.Sqrt(((double) (((global::evtedor.battle.State.instance.random * 4096 / 233280))) )) * spread / 64.0) );
+			global::evtedor.battle.State.instance.random = (global::evtedor.battle.State.instance.random * 9301 + 49297 & 134217727) % 233280;
 			// Angle is an integer number of degrees in 0..359.
-			int angle = (global::State.instance.random * 360 / 233280);
+			int angle = (global::evtedor.battle.State.instance.random * 360 / 233280);
 			int si = angle;
 			// The double modulo keeps the index in 0..359 even if the angle is negative. sinTable
 			// is indexed only up to 180, so larger angles are mirrored with the sign flipped.
@@ -863,9 +863,9 @@ namespace evtedor.battle.entities.objects {
 			int range = def.damageRangeSq;
 			// This is a one-element array so the query callback can hand the hit unit back to
 			// doShoot.
-			global::Unit[] unitHit = new global::Unit[]{default(global::Unit)};
-			global::State.instance.attackers.query(hitPosX, hitPosY, range, new global::evtedor.battle.entities.objects.MachineGunShootProcessorBase_doShoot_24__Fun(unitHit, hitPosY, hitPosX, range), default(global::haxe.lang.Function));
-			global::Turret _this = this.turret;
+			global::evtedor.battle.entities.Unit[] unitHit = new global::evtedor.battle.entities.Unit[]{default(global::evtedor.battle.entities.Unit)};
+			global::evtedor.battle.State.instance.attackers.query(hitPosX, hitPosY, range, new global::evtedor.battle.entities.objects.MachineGunShootProcessorBase_doShoot_24__Fun(unitHit, hitPosY, hitPosX, range), default(global::haxe.lang.Function));
+			global::evtedor.battle.entities.objects.Turret _this = this.turret;
 			int g = _this.def.projectileSpeed;
 			int dx1 = _this.posX - hitPosX;
 			int dy1 = _this.posY - hitPosY;
@@ -876,25 +876,25 @@ namespace evtedor.battle.entities.objects {
 			// the miss event is raised and shotDone is never called for this shot.
 			if (unitHit[0] != default(object))
 			{
-				if (global::State.instance.eventHandler != default(object))
+				if (global::evtedor.battle.State.instance.eventHandler != default(object))
 				{
-					global::State.instance.eventHandler.ObjectShotOn(this.turret.id, unitHit[0].id, timeToHit);
+					global::evtedor.battle.State.instance.eventHandler.ObjectShotOn(this.turret.id, unitHit[0].id, timeToHit);
 				}
 				
 				// Damage lands after timeToHit, on the unit found at shot time. The original
 				// target is passed on to the after-hit processors even when a different unit was
 				// struck.
-				global::State.instance.scheduler.addTimeout(global::State.instance.time + timeToHit, new global::evtedor.battle.entities.objects.MachineGunShootProcessorBase_doShoot_37__Fun(unitHit, target, damage, _gthis));
+				global::evtedor.battle.State.instance.scheduler.addTimeout(global::evtedor.battle.State.instance.time + timeToHit, new global::evtedor.battle.entities.objects.MachineGunShootProcessorBase_doShoot_37__Fun(unitHit, target, damage, _gthis));
 			}
-			 else if (global::State.instance.eventHandler != default(object))
+			 else if (global::evtedor.battle.State.instance.eventHandler != default(object))
 			{
-				global::State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::Vec2f(((double) (hitPosX / 8.0) ), ((double) (hitPosY / 8.0) )), timeToHit);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::Vec2f(((double) (hitPosX / 8.0) ), ((double) (hitPosY / 8.0) )), timeToHit);
 			}
 			
 		}
 		
 		
-		public virtual int registerHit(global::Turret turret, global::Unit unit, int damage)
+		public virtual int registerHit(global::evtedor.battle.entities.objects.Turret turret, global::evtedor.battle.entities.Unit unit, int damage)
 		{
 			return ((int) (unit.takeDamage(damage, 0, turret)) );
 		}
@@ -933,7 +933,7 @@ namespace evtedor.battle.entities.objects {
 					{
 						// The third dynamic argument is converted with Runtime.toInt, since
 						// reflective callers may pass a double.
-						return this.registerHit(((global::Turret) (dynargs[0]) ), ((global::Unit) (dynargs[1]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[2])) ));
+						return this.registerHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), ((global::evtedor.battle.entities.Unit) (dynargs[1]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[2])) ));
 					}
 				
 				
@@ -957,7 +957,7 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class MachineGunShootProcessorBase_doShoot_24__Fun : haxe.lang.Function
 	{
-		public MachineGunShootProcessorBase_doShoot_24__Fun(global::Unit[] unitHit, int hitPos_y, int hitPos_x, int damageRangeSq) : base(1, 1)
+		public MachineGunShootProcessorBase_doShoot_24__Fun(global::evtedor.battle.entities.Unit[] unitHit, int hitPos_y, int hitPos_x, int damageRangeSq) : base(1, 1)
 		{
 			this.unitHit = unitHit;
 			this.hitPos_y = hitPos_y;
@@ -966,7 +966,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public global::Unit[] unitHit;
+		public global::evtedor.battle.entities.Unit[] unitHit;
 		
 		public int hitPos_y;
 		
@@ -976,7 +976,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1)
 		{
-			global::Unit unit = ((global::Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::Unit) (((object) (__fn_float1) ))) : ((global::Unit) (__fn_dyn1))) );
+			global::evtedor.battle.entities.Unit unit = ((global::evtedor.battle.entities.Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) ))) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1))) );
 			int dx = this.hitPos_x - unit.posX;
 			int dy = this.hitPos_y - unit.posY;
 			// The test is inclusive, so a unit exactly at the damage radius counts as hit.
@@ -997,7 +997,7 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class MachineGunShootProcessorBase_doShoot_37__Fun : haxe.lang.Function
 	{
-		public MachineGunShootProcessorBase_doShoot_37__Fun(global::Unit[] unitHit, global::IBattleMember target, int damage, global::evtedor.battle.entities.objects.MachineGunShootProcessorBase _gthis) : base(0, 0)
+		public MachineGunShootProcessorBase_doShoot_37__Fun(global::evtedor.battle.entities.Unit[] unitHit, global::IBattleMember target, int damage, global::evtedor.battle.entities.objects.MachineGunShootProcessorBase _gthis) : base(0, 0)
 		{
 			this.unitHit = unitHit;
 			this.target = target;
@@ -1006,7 +1006,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public global::Unit[] unitHit;
+		public global::evtedor.battle.entities.Unit[] unitHit;
 		
 		public global::IBattleMember target;
 		
