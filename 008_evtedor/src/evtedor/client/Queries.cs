@@ -811,5 +811,59 @@ namespace evtedor.client{
 		public global::evtedor.modules.perks.PerksQueries perks;
 		
 		public global::evtedor.modules.player.PlayerQueries player;
+		
+		
+		/// <summary>
+		/// True as soon as any craft blueprint lists defId as its resultConsumable. With no
+		/// blueprints it returns false.
+		/// </summary>
+		public virtual bool IsCraftable(string defId)
+		{
+			bool result = false;
+			object blueprints = this.context.defs._get(new global::haxe.root.Array<object>(new object[]{"craftBlueprints"}));
+			int index = 0;
+			global::haxe.root.Array<string> blueprintIds = global::haxe.root.Reflect.fields(blueprints);
+			while (index < blueprintIds.length)
+			{
+				string blueprintId = global::haxe.lang.Runtime.toString(blueprintIds.__get(index));
+				index = (index + 1);
+				if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.field(blueprints, blueprintId), "resultConsumable", 1206593504, true)), defId))
+				{
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+		
+		
+		public virtual object getCurrentSale(double time)
+		{
+			return this.context.modules.sales.getCurrentSale(time);
+		}
+		
+		
+		public virtual object getCurrentChestSale(string defId, double time)
+		{
+			return this.context.modules.sales.getCurrentChestSale(defId, time);
+		}
+		
+		
+		public virtual object getCurrentIapSale(double time)
+		{
+			return this.context.modules.sales.getCurrentIapSale(time);
+		}
+		
+		
+		public virtual int getRegisterRewardCount()
+		{
+			return this.context.modules.invites.getRegisterRewardCount();
+		}
+		
+		
+		public virtual int getLevelRewardCount()
+		{
+			return this.context.modules.invites.getLevelRewardCount();
+		}
 	}
 }

@@ -53,6 +53,24 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
+		/// Returns the cached Activity for id, creating it on first use. Only ids present in the
+		/// activity definitions can be created; any other id throws.
+		/// </summary>
+		public virtual global::evtedor.modules.Activity getActivity(string id) {
+			if (this.activities.exists(id)) {
+				return ((global::evtedor.modules.Activity) (this.activities.@get(id)) );
+			}
+			
+			if (!(global::haxe.root.Reflect.hasField(this.defs._get(new global::haxe.root.Array(new object[]{"activities"})), id))) {
+				throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", id), "\""));
+			}
+			global::evtedor.modules.Activity v = new global::evtedor.modules.Activity(((global::evtedor.modules.IActivityListener) (this) ), id, this.defs, this.storage, this.scheduler);
+			this.activities.@set(id, v);
+			return v;
+		}
+		
+		
+		/// <summary>
 		/// The scheduler is updated first so that scheduled start times are current before each
 		/// activity is checked. Activities are visited in defs order.
 		/// </summary>

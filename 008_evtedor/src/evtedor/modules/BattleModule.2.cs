@@ -1,8 +1,8 @@
 using haxe.root;
 namespace evtedor.modules {
-	public class BattleModule_trySetConsumablesRewardFromTable_1263__Fun : haxe.lang.Function {
-		public static BattleModule_trySetConsumablesRewardFromTable_1263__Fun __hx_current;
-		public BattleModule_trySetConsumablesRewardFromTable_1263__Fun() : base(1, 1) {
+	public class BattleModule_trySetConsumablesRewardFromTable_1275__Fun : haxe.lang.Function {
+		public static BattleModule_trySetConsumablesRewardFromTable_1275__Fun __hx_current;
+		public BattleModule_trySetConsumablesRewardFromTable_1275__Fun() : base(1, 1) {
 		}
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			// A numeric argument arrives unboxed in the float slot with the dynamic slot
@@ -13,18 +13,18 @@ namespace evtedor.modules {
 			return ((int) (haxe.lang.Runtime.getField_f(item, "weight", (int) (27685240), true)) );
 		}
 	}
-	public class BattleModule_getHeroCellReward_1438__Fun : haxe.lang.Function {
-		public static BattleModule_getHeroCellReward_1438__Fun __hx_current;
-		public BattleModule_getHeroCellReward_1438__Fun() : base(1, 1) {
+	public class BattleModule_getHeroCellReward_1450__Fun : haxe.lang.Function {
+		public static BattleModule_getHeroCellReward_1450__Fun __hx_current;
+		public BattleModule_getHeroCellReward_1450__Fun() : base(1, 1) {
 		}
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			object item = (__fn_dyn1 == haxe.lang.Runtime.undefined ? ((object)(__fn_float1)) : __fn_dyn1);
 			return ((int) (haxe.lang.Runtime.getField_f(item, "weight", (int) (27685240), true)) );
 		}
 	}
-	public class BattleModule_getHeroCellReward_1414__Fun : haxe.lang.Function {
-		public static BattleModule_getHeroCellReward_1414__Fun __hx_current;
-		public BattleModule_getHeroCellReward_1414__Fun() : base(1, 1) {
+	public class BattleModule_getHeroCellReward_1426__Fun : haxe.lang.Function {
+		public static BattleModule_getHeroCellReward_1426__Fun __hx_current;
+		public BattleModule_getHeroCellReward_1426__Fun() : base(1, 1) {
 		}
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			object item = (__fn_dyn1 == haxe.lang.Runtime.undefined ? ((object)(__fn_float1)) : __fn_dyn1);

@@ -199,10 +199,10 @@ public class GlobalMapModule_collectMinesTribute_801__Fun : global::haxe.lang.Fu
 /// on that cell's player map and by perkBonus. Both bonuses are additive on top of a base
 /// multiplier of 1.
 /// </summary>
-public class GlobalMapModule_getResTributeRate_917__Fun : global::haxe.lang.Function {
+public class GlobalMapModule_getResTributeRate_900__Fun : global::haxe.lang.Function {
 	
 	
-	public GlobalMapModule_getResTributeRate_917__Fun(string type, int[] rate1, double perkBonus, object openCells, global::evtedor.modules.GlobalMapModule _gthis) : base(3, 0) {
+	public GlobalMapModule_getResTributeRate_900__Fun(string type, int[] rate1, double perkBonus, object openCells, global::evtedor.modules.GlobalMapModule _gthis) : base(3, 0) {
 		this.type = type;
 		this.rate1 = rate1;
 		this.perkBonus = perkBonus;

@@ -409,6 +409,25 @@ namespace evtedor.modules {
         public global::evtedor.modules.player.CurrentLevelProvider player;
         
         /// <summary>
+        /// Returns the cached Event for eventId, creating it on first use. Only ids present in the
+        /// event definitions can be created; any other id throws.
+        /// </summary>
+        public virtual global::evtedor.modules.Event getEvent(global::System.String eventId) {
+            unchecked {
+                if (this.events.exists(eventId)) {
+                    return ((global::evtedor.modules.Event) (this.events.@get(eventId)) );
+                }
+                if (!global::haxe.root.Reflect.hasField(this.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)) {
+                    throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
+                }
+                global::evtedor.modules.Event value = new global::evtedor.modules.Event(eventId, this.defs, this.storage, this.activities, this.restrictions, this.player);
+                this.events.@set(eventId, ((object) (value) ));
+                return value;
+            }
+        }
+        
+        
+        /// <summary>
         /// Every defined event is visited on each change, and missing instances are created along
         /// the way. As a result, a single call can fill the cache with all defined events.
         /// </summary>
