@@ -190,7 +190,7 @@ namespace evtedor{
 				int UpgradeSpeedupPrice = ((int) (this.context.modules.resourceExchange.exchangeTime(( global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(__temp_item17, "state", 67859985, true), "endTime", 790726024, true) - time ), global::haxe.lang.Runtime.getField_f(upgradeData, "duration", 344854356, true), ((string) ("building") ))) );
 				// The reason records the level being reached, which is the current level plus one.
 				global::evtedor.ResourceChangeReason UpgradeSpeedupChangeReason = global::evtedor.ResourceChangeReason.MapItemUpgradeSpeedup(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(__temp_item17, "defId", 1461859584, true)) )), ( ((int) (global::haxe.lang.Runtime.getField_f(__temp_item17, "level", 1919096196, true)) ) + 1 ));
-				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(((string) ("real") ), UpgradeSpeedupPrice), UpgradeSpeedupChangeReason, default(bool), ((global::haxe.root.Array<global::evtedor.core.Service>) (default(object)) ));
+				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(((string) ("real") ), UpgradeSpeedupPrice), UpgradeSpeedupChangeReason, default(bool), default(string));
 			}
 			else if (( upgradeEndTime > time )) {
 				throw ((global::System.Exception) (new global::haxe.lang.HaxeException("wrong time to upgrade")) );
@@ -242,7 +242,7 @@ namespace evtedor{
 				
 				int discount = ((int) (resourceExchange.exchangeTime(( (double) (timeLeft) ), originalDuration, ((string) ("building") ))) );
 				global::evtedor.ResourceChangeReason changeReason = global::evtedor.ResourceChangeReason.MapItemBuildSpeedup(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(__temp_item18, "defId", 1461859584, true)) )), ((int) (global::haxe.lang.Runtime.getField_f(__temp_item18, "level", 1919096196, true)) ));
-				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(((string) ("real") ), discount), changeReason, default(bool), ((global::haxe.root.Array<global::evtedor.core.Service>) (default(object)) ));
+				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(((string) ("real") ), discount), changeReason, default(bool), default(string));
 			}
 			
 			// Build experience is added before the base finish changes the item state; the event

@@ -1,0 +1,58 @@
+using haxe.lang;
+using haxe.root;
+
+namespace evtedor.core {
+	/// <summary>
+	/// The player's state: "self" holds the player's own data, "map" the map on screen and, on
+	/// another player's map, "owner" that player. Every write is recorded as a Change.Set or
+	/// Change.Delete on the transaction, so the client and the server can replay it.
+	/// </summary>
+	public class DataStorage : GenericDataStorage {
+		public TransactionManager transaction;
+
+		/// <summary>
+		/// Set while a query runs: a query must not change the state, so any write throws.
+		/// </summary>
+		public bool writeLock;
+
+		/// <summary>
+		/// When set, writes under "map" are refused while the map on screen belongs to another
+		/// player.
+		/// </summary>
+		public bool validateStorageModification;
+
+		public DataStorage(TransactionManager transaction) {
+			this.transaction = transaction;
+			this.validateStorageModification = true;
+		}
+
+		/// <summary>
+		/// The transaction's change list, for modules that record their own changes next to the
+		/// storage writes.
+		/// </summary>
+		public Array changes {
+			get { return this.transaction.changes; }
+		}
+
+		public override void _set(Array path, object value) {
+			this.checkModification(path);
+			base._set(path, value);
+			this.transaction.changes.push(Change.Set(path.copy(), value));
+		}
+
+		public override void _delete(Array path) {
+			this.checkModification(path);
+			base._delete(path);
+			this.transaction.changes.push(Change.Delete(path.copy()));
+		}
+
+		void checkModification(Array path) {
+			if (this.writeLock) {
+				throw HaxeException.wrap(Runtime.concat("Storage is locked, can't modify ", path.join(".")));
+			}
+			if (this.validateStorageModification && Runtime.toString(path.__get(0)) == "map" && Reflect.hasField(this.data, "owner")) {
+				throw HaxeException.wrap(Runtime.concat("Can't modify another player's map: ", path.join(".")));
+			}
+		}
+	}
+}
