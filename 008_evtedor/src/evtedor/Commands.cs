@@ -1505,9 +1505,9 @@ namespace evtedor {
 
 			EventsModule eventsModule = competition.eventsModule;
 			haxe.ds.StringMap events = (haxe.ds.StringMap)(object)eventsModule.events;
-			Event competitionEvent;
+			evtedor.modules.Event competitionEvent;
 			if (events.exists(eventId)) {
-				competitionEvent = (Event)events.get(eventId);
+				competitionEvent = (evtedor.modules.Event)events.get(eventId);
 			}
 			else {
 				if (!Reflect.hasField(eventsModule.defs._get(new Array(new object[]{"events"})), eventId)) {
@@ -1515,7 +1515,7 @@ namespace evtedor {
 				}
 				// If the event is not cached yet, it is created and put into the module's events
 				// map. Later lookups then reuse the same instance.
-				competitionEvent = new Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
+				competitionEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
 				events.set(eventId, competitionEvent);
 			}
 

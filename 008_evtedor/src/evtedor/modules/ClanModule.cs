@@ -170,7 +170,7 @@ namespace evtedor.modules {
                 ((Function)(listeners.__get(index++))).__hx_invoke0_o();
             }
             context.modules.transaction.changes.push(Change.ClientEvent(ClientEvent.ClanCreated(clan, join)));
-            context.modules.commandEvents.events.push(Event.JoinClan);
+            context.modules.commandEvents.events.push(evtedor.Event.JoinClan);
         }
         /// <summary>
         /// Taken from defs clanWar.maxAttacksCount. Valid attack ids run from 0 to this value minus

@@ -553,7 +553,7 @@ namespace evtedor.modules {
 				// The item is written straight to idle at level + 1, so an instant upgrade never
 				// passes through the "upgrade" state.
 				callback.__hx_invoke1_o(0.0, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{1919096196}, new double[]{( level + 1 )}));
-				this.context.commandEvents.events.push(Event.ResearchComplete);
+				this.context.commandEvents.events.push(evtedor.Event.ResearchComplete);
 			}
 			else {
 				// Timed path: each of the units, actions and mines collections is scanned. Any
@@ -642,7 +642,7 @@ namespace evtedor.modules {
 			this.context.mapStorage.setMapItemState(camp, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{99632527, 790726024}, new double[]{time, 0.0}));
 			// The ResearchComplete event is raised only on success, so an abort raises no event.
 			if (success) {
-				this.context.commandEvents.events.push(Event.ResearchComplete);
+				this.context.commandEvents.events.push(evtedor.Event.ResearchComplete);
 			}
 			
 		}
