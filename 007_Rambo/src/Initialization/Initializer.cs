@@ -19,7 +19,6 @@ using Rambo.Initialization.Tasks;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
-using Rambo.SharedLogic.Statistics;
 using Rambo.Statistic;
 using Rambo.Utils;
 using Rambo.Views;

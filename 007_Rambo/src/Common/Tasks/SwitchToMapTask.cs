@@ -28,7 +28,7 @@ namespace Rambo.Common.Tasks
 
 		IProcessingTask _switch;
 
-		public SwitchToMapTask(IDataCenter dataCenter, ISharedLogic logic, string mapId, string cellId, string locationId, 
+		public SwitchToMapTask(IDataCenter dataCenter, ISharedLogic logic, string mapId, string cellId, string locationId = null, 
 								int? battleReportId = null, bool readonlyMode = false, DamageSource damageSource = DamageSource.ItemState)
 		{
 			_dataCenter = dataCenter;

@@ -17,7 +17,7 @@ using Rambo.Initialization.Promise;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;
-using Rambo.SharedLogic.Processing;
+using Rambo.Server;
 using Rambo.SharedLogic;
 using Elravan.Gui.Old;
 using JsonFx.Json;

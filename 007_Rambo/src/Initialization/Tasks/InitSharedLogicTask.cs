@@ -1,6 +1,7 @@
 using Elravan.Common;
 using Elravan.SharedLogic.Commands;
 using Rambo.Initialization.Abstract;
+using Rambo.Models.ErrorHandlers;
 using Rambo.SharedLogic;
 using lanvetor.QueryTypes;
 
@@ -38,6 +39,11 @@ namespace Rambo.Initialization.Tasks
         protected override void OnExecute()
         {
             Logic.Init(_processingQueueProvider.ProcessingQueue);
+
+            // The error handling services listen to the logic from here on, before the first
+            // request of the world goes out.
+            _container.Use<IBatchErrorHandlingService>().Init();
+            _container.Use<IServerCommandErrorHandlingService>().Init();
         }
     }
 }
