@@ -5,7 +5,6 @@ using Rambo.Common;
 using Rambo.Configuration;
 using Rambo.Server;
 using Rambo.Statistic;
-using Rambo.UI;
 using Rambo.Utils;
 using UnityEngine;
 using Elravan.Common;

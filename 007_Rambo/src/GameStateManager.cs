@@ -27,7 +27,6 @@ using Rambo.Gui.Controllers.MiniGames.DuelClub;
 using Rambo.Gui.Controllers.PreviewScreens;
 using Rambo.Gui.Canvases;
 using Rambo.Initialization;
-using Rambo.Initialization.ProgressProvider;
 using Rambo.Initialization.Promise;
 using Rambo.Initialization.Tasks;
 using Rambo.Models;

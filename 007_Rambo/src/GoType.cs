@@ -5,6 +5,6 @@ namespace Rambo
     /// </summary>
     public enum GoType
     {
-        Battle, Common, Location, Obstacles, GlobalMap
+        Battle, Common, Location, Obstacles, GlobalMap, Scene, Foreground
     }
 }

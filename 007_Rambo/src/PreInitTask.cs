@@ -3,7 +3,6 @@ using System;
 using Rambo;
 using Rambo.Initialization.Abstract;
 using Rambo.Common;
-using Rambo.Audio;
 using Elravan.Common;
 using Rambo.Services.ViewServices;
 using Rambo.Gui;

@@ -20,7 +20,7 @@ using Rambo.Gui.Controllers.Inbox;
 using Rambo.Gui.Controllers.SubscriptionWindow;
 using Rambo.Locale;
 using Rambo.Models;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Utils;
 using lanvetor;
 using lanvetor.rambo.clanData;

@@ -4,7 +4,7 @@ using System.Linq;
 using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Models;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using Rambo.Views.ClanGlobalMap;

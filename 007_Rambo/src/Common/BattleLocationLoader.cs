@@ -1,3 +1,4 @@
+using Rambo.Locations;
 using evtedor.battle;
 
 namespace Rambo.Common

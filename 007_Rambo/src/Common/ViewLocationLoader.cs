@@ -3,6 +3,7 @@ using Elravan.Common.Resources;
 using Elravan.Resources;
 using Elravan.Resources.AssetUtils;
 using Rambo.Log;
+using Rambo.Locations;
 using Rambo.Models;
 using Rambo.Resources;
 using Rambo.Utils;

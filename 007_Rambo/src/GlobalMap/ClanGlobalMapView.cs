@@ -9,7 +9,7 @@ using Elravan.Resources;
 using Rambo.Common;
 using Rambo.Extension;
 using Rambo.Fx.ClanChestPoints;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

@@ -13,7 +13,7 @@ using lanvetor.rambo.gameData;
 
 namespace Rambo.SharedLogic
 {
-    public interface ISharedLogic : ISharedLogicBase<GameCommandAPI, QueryAPI, DefData, lanvetor.rambo.gameData.GameData>
+    public interface ISharedLogic : ISharedLogicBase<GameCommandAPI, QueryAPI, DefData, lanvetor.rambo.gameData.GameData>, Elravan.Common.IContainerDependent
     {
         event Action CommandExecuted;
         event Action<string> CommandFailed;

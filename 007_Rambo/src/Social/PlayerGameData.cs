@@ -11,7 +11,7 @@ namespace Rambo.Social
     /// the own game data through Init. Levels are computed from experience by the converters the
     /// player info manager sets up.
     /// </summary>
-    public class PlayerGameData
+    public class PlayerGameData : IComparable<PlayerGameData>
     {
         private static Func<int, int> _expToLevelConverter;
         private static Func<int, int> _clanDonateExpToLevelConverter;
@@ -96,6 +96,18 @@ namespace Rambo.Social
                     ? string.Format("https://graph.facebook.com/{0}/picture?width=64&height=64", Links["FB"])
                     : null;
             }
+        }
+
+        /// <summary>
+        /// By rating, then by name in ordinal order; sorting with it puts the lowest first.
+        /// </summary>
+        public virtual int CompareTo(PlayerGameData other)
+        {
+            if (other == null)
+                return 1;
+
+            var ratingComparison = Rating.CompareTo(other.Rating);
+            return ratingComparison != 0 ? ratingComparison : string.CompareOrdinal(Name, other.Name);
         }
 
         /// <summary>

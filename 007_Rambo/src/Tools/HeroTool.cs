@@ -253,7 +253,7 @@ namespace Rambo.Tools
                     // Below the far z bound the pointer is on island ground; the carrier state
                     // always counts as ground. Past that bound the pointer is treated as outside,
                     // over a possible training ground.
-                    if (roundedPos.z < _maxGroundBounds.z || Rambo.Common.GameStateTools.IsCarrier(GameStateManager.GameState))
+                    if (roundedPos.z < _maxGroundBounds.z || GameStateTools.IsCarrier(GameStateManager.GameState))
                     {
                         newPos = normalCollision;
 

@@ -4,7 +4,7 @@ using JsonFx.Json;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Log;
-using Rambo.Models.HeroModel;
+using static Rambo.Models.HeroModel;
 using UnityEngine;
 using Elravan.Common;
 using Assets.Scripts.Rambo.Audio;

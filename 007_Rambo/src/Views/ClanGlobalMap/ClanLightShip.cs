@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Rambo.GlobalMap;
 using Rambo.Models;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Views.Behaviours;
 
 using lanvetor.rambo.defData;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Rambo.Gui.Controllers.Clans;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using UnityEngine;

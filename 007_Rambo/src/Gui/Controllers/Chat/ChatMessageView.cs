@@ -11,7 +11,7 @@ using Rambo.Gui;
 using Rambo.Gui.Carousel;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Data;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Utils;

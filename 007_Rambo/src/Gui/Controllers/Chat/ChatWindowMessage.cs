@@ -10,7 +10,7 @@ using Rambo.Clan.LogEntry;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Data;
 using Rambo.models.GameState;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Network;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

@@ -10,7 +10,7 @@ using Rambo.Common;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.BattleMap;
 using Rambo.Models;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Server;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

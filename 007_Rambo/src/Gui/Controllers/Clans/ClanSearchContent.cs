@@ -9,7 +9,7 @@ using Rambo.Gui.Carousel;
 using Rambo.Gui.Dialogs.Clan;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Models;
-using Rambo.Models.ClanInfoManager;
+using static Rambo.Models.ClanInfoManager;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using UnityEngine;

@@ -1,4 +1,4 @@
-namespace Rambo.Common
+namespace Rambo
 {
     /// <summary>
     /// Groups of game states the callers ask about: where the player is and what the screen shows.
