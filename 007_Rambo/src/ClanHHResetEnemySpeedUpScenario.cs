@@ -68,7 +68,7 @@ public class ClanHHResetEnemySpeedUpScenario : ScenarioBase<ClanHHResetEnemySpee
             }
 
             // Any result other than Ok, including closing without choosing, cancels the speed-up.
-            if (_simpleDialog.Result != SimpleDialog.DialogResult.Ok)
+            if (_simpleDialog.Result != DialogResult.Ok)
             {
                 yield break;
             }
@@ -98,7 +98,7 @@ public class ClanHHResetEnemySpeedUpScenario : ScenarioBase<ClanHHResetEnemySpee
             // opens.
             yield return new SimpleScenarioStep<SimpleDialog>(StepCondition.ViewClosed);
 
-            if (_simpleDialog.Result != SimpleDialog.DialogResult.Ok)
+            if (_simpleDialog.Result != DialogResult.Ok)
             {
                 yield break;
             }

@@ -204,7 +204,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
         var property = _reflectionManager.GetPropertyName(listExpression);
 
         if (OnListChanged != null)
-            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.AddItem, PropertyName = property, Index = index, Item = item});
+            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.Added, PropertyName = property, Index = index, Item = item});
     }
 
     protected void ItemRemoved<TValue>(Expression<Func<IList<TValue>>> listExpression, TValue item, int index)
@@ -212,7 +212,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
         var property = _reflectionManager.GetPropertyName(listExpression);
 
         if (OnListChanged != null)
-            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.RemoveItem, PropertyName = property, Index = index, Item = item});
+            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.Removed, PropertyName = property, Index = index, Item = item});
     }
 
     protected void ListSorted<TValue>(Expression<Func<IList<TValue>>> listExpression)
@@ -220,7 +220,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
         var property = _reflectionManager.GetPropertyName(listExpression);
 
         if (OnListChanged != null)
-            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.ListSorted, PropertyName = property});
+            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.Reset, PropertyName = property});
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace Rambo.Gui
     /// Reward animation step that opens a chest or shows chest or pack results, depending on which
     /// Init method ran.
     /// </summary>
-    public class OpenChestTask : IBattleEndRewardAnimationTask
+    public class OpenChestTask : IBattleEndRewardAnimationTask, IContainerDependent
     {
         private string _chestId;
         private string _packId;
@@ -36,6 +36,11 @@ namespace Rambo.Gui
 
         public Action<IBattleEndRewardAnimationTask> Complete { get; set; }
         public Action<IBattleEndRewardAnimationTask> Error { get; set; }
+
+        public int Priority
+        {
+            get { return 0; }
+        }
         
         private ISharedLogic _logic => _container.Use<ISharedLogic>();
 

@@ -264,7 +264,7 @@ namespace Rambo.Gui.Controllers
 
 		public void OnOk()
 		{
-			_result = DialogResult.OK;
+			_result = DialogResult.Ok;
 			ValidateResourcesAndConfirmCallback(ref OnOkCallback);
 		}
 
@@ -286,7 +286,7 @@ namespace Rambo.Gui.Controllers
 
 		public void OnYes()
 		{
-			_result = DialogResult.OK;
+			_result = DialogResult.Ok;
 			ValidateResourcesAndConfirmCallback(ref OnYesCallback);
 		}
 

@@ -470,7 +470,7 @@ namespace Rambo.Gui.Controllers
             ClearPreviewRenderer();
         }
 
-        private void OnTopChanged(GuiControllerBase controller)
+        private void OnTopChanged(IGuiView controller)
         {
             // During the first clan war period the preview's visibility is left unchanged when the
             // top screen changes.
