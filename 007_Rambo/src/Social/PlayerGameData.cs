@@ -18,6 +18,8 @@ namespace Rambo.Social
 
         private Dictionary<string, PlayerInfoResult.Event> _events;
         private PlayerData _ownData;
+        private string _eventId;
+        private double _eventStartTime;
 
         public PlayerGameData()
         {
@@ -127,6 +129,8 @@ namespace Rambo.Social
                 ClanName = clanData.name;
                 ClanLogo = clanData.logo;
             }
+
+            UpdateEventScore();
         }
 
         /// <summary>
@@ -135,12 +139,22 @@ namespace Rambo.Social
         /// </summary>
         public void SetEventParameters(string eventId, double startTime)
         {
+            _eventId = eventId;
+            _eventStartTime = startTime;
+            UpdateEventScore();
+        }
+
+        private void UpdateEventScore()
+        {
             EventScore = 0;
+            if (_eventId == null)
+                return;
+
             if (_ownData != null)
             {
                 EventData eventData;
-                if (_ownData.events != null && _ownData.events.TryGetValue(eventId, out eventData) &&
-                    (eventData.scoreChangeTime ?? 0) >= startTime)
+                if (_ownData.events != null && _ownData.events.TryGetValue(_eventId, out eventData) &&
+                    (eventData.scoreChangeTime ?? 0) >= _eventStartTime)
                 {
                     EventScore = eventData.score;
                 }
@@ -148,7 +162,7 @@ namespace Rambo.Social
             }
 
             PlayerInfoResult.Event info;
-            if (_events != null && _events.TryGetValue(eventId, out info) && info.ScoreChangeTime >= startTime)
+            if (_events != null && _events.TryGetValue(_eventId, out info) && info.ScoreChangeTime >= _eventStartTime)
             {
                 EventScore = info.Score;
             }

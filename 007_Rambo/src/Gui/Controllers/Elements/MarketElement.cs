@@ -1,4 +1,5 @@
 using System;
+using Rambo.Extension;
 using Rambo.Models;
 using Rambo.Tutorial;
 using Rambo.Utils;
@@ -110,14 +111,14 @@ namespace Rambo.Gui.Controllers.Elements
             // otherwise player resources; a mine's cost depends on its researched level.
             if (GameStateTools.IsCarrier(GameStateManager.GameState))
             {
-                Cost = global::DefTools.GetClanBuildCost(def);
+                Cost = def.GetClanBuildCost();
                 _dataCenter.ClanManager.Resources.IsEnough(Cost, out deficitResources);
             }
             else
             {
                 var mineDef = def as MineDef;
                 var level = mineDef != null ? _dataCenter.ResearchModel.GetMineLevel(defId) : 0;
-                Cost = global::DefTools.GetBuildCost(def, level);
+                Cost = def.GetBuildCost(level);
                 _dataCenter.PlayerModel.IsResourcesEnough(Cost, out deficitResources);
             }
 
@@ -175,7 +176,7 @@ namespace Rambo.Gui.Controllers.Elements
             Def = def;
             DefId = defId;
             _dataCenter = dataCenter;
-            Cost = global::DefTools.GetClanUpgradeCost(lockedAreaModel.Def, lockedAreaModel.Level);
+            Cost = lockedAreaModel.Def.GetClanUpgradeCost(lockedAreaModel.Level);
             PlayerResources deficitResources;
             _dataCenter.ClanManager.Resources.IsEnough(Cost, out deficitResources);
             // Here the count shows the next area level out of the number of levels.
