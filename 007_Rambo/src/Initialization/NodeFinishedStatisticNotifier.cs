@@ -1,7 +1,6 @@
 using Rambo.Initialization.Abstract;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
-using Rambo.Statistic.Trackers;
 
 namespace Rambo.Initialization
 {

@@ -16,7 +16,6 @@ using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using Rambo.Tutorial;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.view;
 using System;
 using UnityEngine;
 

@@ -15,13 +15,10 @@ using Rambo.Common;
 using Rambo.Initialization.Abstract;
 using Rambo.Initialization.Promise;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;
 using Rambo.Server;
 using Rambo.SharedLogic;
-using Elravan.Gui.Old;
 using JsonFx.Json;
-using Elravan.Logger;
 
 namespace Rambo.Initialization.Tasks
 {
@@ -165,7 +162,7 @@ namespace Rambo.Initialization.Tasks
         }
 
         // A null list is passed when the server sends no locales.
-        InitLocalesTask initLocalizationTask = new InitLocalesTask(_container, locales != null ? locales.ToList() : null, useDefaults: false);
+        InitLocalesTask initLocalizationTask = new InitLocalesTask(_container, locales != null ? locales.ToList() : null, initialLoad: false);
         initLocalizationTask.Execute();
 
         LoadLocaleTask loadLocaleTask = new LoadLocaleTask();

@@ -3,7 +3,6 @@ using UnityEngine;
 using Rambo.Initialization.Abstract;
 using Rambo.SharedLogic;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;
 
 namespace Rambo.Initialization.Tasks

@@ -2,7 +2,6 @@ using Rambo.Initialization.Abstract;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.AppLinks;
 using Rambo.Services.ModelServices.AppLinks.Concrete;
-using Rambo.Common.Device;
 using Rambo.SharedLogic;
 
 

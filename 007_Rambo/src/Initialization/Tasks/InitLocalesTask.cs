@@ -3,8 +3,6 @@ using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Configuration;
-using Rambo.Holders;
-using Rambo.Holders.Locales;
 using Rambo.Initialization.Abstract;
 using Rambo.Locales;
 using Elravan.Utils;

@@ -1,9 +1,7 @@
 using Elravan.Common;
-using Elravan.SharedLogic.Commands;
 using Rambo.Initialization.Abstract;
 using Rambo.Models.ErrorHandlers;
 using Rambo.SharedLogic;
-using lanvetor.QueryTypes;
 
 namespace Rambo.Initialization.Tasks
 {
