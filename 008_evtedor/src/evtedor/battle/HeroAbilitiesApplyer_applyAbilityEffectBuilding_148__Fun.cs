@@ -1,5 +1,6 @@
 using System;
 using haxe.root;
+using evtedor.battle.entities.objects;
 
 namespace evtedor.battle
 {

@@ -1019,4 +1019,401 @@ namespace evtedor.battle
 		public readonly global::evtedor.battle.DamageAttackSlowStats damageAttackSlow;
 		
 	}
+	public sealed class HeroAbilityEffect_BoostEnrage : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_BoostEnrage(int duration) : base(14) {
+			this.duration = duration;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.duration});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_BoostEnrage.__hx_constructs[14];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(14, new object[]{this.duration});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_BoostEnrage o = ( other as global::evtedor.battle.HeroAbilityEffect_BoostEnrage );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.duration, o.duration)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_BoostEnrage.__hx_constructs[14], new object[]{this.duration});
+		}
+		
+		
+		public readonly int duration;
+		
+	}
+	public sealed class HeroAbilityEffect_BuildingAttackBoost : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_BuildingAttackBoost(global::evtedor.battle.BuildingAttackBoostStats stats) : base(15) {
+			this.stats = stats;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.stats});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_BuildingAttackBoost.__hx_constructs[15];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(15, new object[]{this.stats});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_BuildingAttackBoost o = ( other as global::evtedor.battle.HeroAbilityEffect_BuildingAttackBoost );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.stats, o.stats)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_BuildingAttackBoost.__hx_constructs[15], new object[]{this.stats});
+		}
+		
+		
+		public readonly global::evtedor.battle.BuildingAttackBoostStats stats;
+		
+	}
+	public sealed class HeroAbilityEffect_BuildingImmortality : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_BuildingImmortality(int duration) : base(16) {
+			this.duration = duration;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.duration});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_BuildingImmortality.__hx_constructs[16];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(16, new object[]{this.duration});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_BuildingImmortality o = ( other as global::evtedor.battle.HeroAbilityEffect_BuildingImmortality );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.duration, o.duration)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_BuildingImmortality.__hx_constructs[16], new object[]{this.duration});
+		}
+		
+		
+		public readonly int duration;
+		
+	}
+	public sealed class HeroAbilityEffect_BuildingHitHeal : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_BuildingHitHeal(int percent) : base(17) {
+			this.percent = percent;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.percent});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_BuildingHitHeal.__hx_constructs[17];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(17, new object[]{this.percent});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_BuildingHitHeal o = ( other as global::evtedor.battle.HeroAbilityEffect_BuildingHitHeal );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.percent, o.percent)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_BuildingHitHeal.__hx_constructs[17], new object[]{this.percent});
+		}
+		
+		
+		public readonly int percent;
+		
+	}
+	public sealed class HeroAbilityEffect_BuildingActionArmor : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_BuildingActionArmor(int armor) : base(18) {
+			this.armor = armor;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.armor});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_BuildingActionArmor.__hx_constructs[18];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(18, new object[]{this.armor});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_BuildingActionArmor o = ( other as global::evtedor.battle.HeroAbilityEffect_BuildingActionArmor );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.armor, o.armor)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_BuildingActionArmor.__hx_constructs[18], new object[]{this.armor});
+		}
+		
+		
+		public readonly int armor;
+		
+	}
+	public sealed class HeroAbilityEffect_Militia : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_Militia(global::evtedor.battle.MilitiaStats stats) : base(19) {
+			this.stats = stats;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.stats});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_Militia.__hx_constructs[19];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(19, new object[]{this.stats});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_Militia o = ( other as global::evtedor.battle.HeroAbilityEffect_Militia );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.stats, o.stats)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_Militia.__hx_constructs[19], new object[]{this.stats});
+		}
+		
+		
+		public readonly global::evtedor.battle.MilitiaStats stats;
+		
+	}
+	public sealed class HeroAbilityEffect_Resurrection : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_Resurrection(int selfHealPercent, int otherHealPercent) : base(20) {
+			this.selfHealPercent = selfHealPercent;
+			this.otherHealPercent = otherHealPercent;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.selfHealPercent, this.otherHealPercent});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_Resurrection.__hx_constructs[20];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(20, new object[]{this.selfHealPercent, this.otherHealPercent});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_Resurrection o = ( other as global::evtedor.battle.HeroAbilityEffect_Resurrection );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.selfHealPercent, o.selfHealPercent)) ) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.otherHealPercent, o.otherHealPercent)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_Resurrection.__hx_constructs[20], new object[]{this.selfHealPercent, this.otherHealPercent});
+		}
+		
+		
+		public readonly int selfHealPercent;
+		
+		public readonly int otherHealPercent;
+		
+	}
+	public sealed class HeroAbilityEffect_BuildingDamageStun : global::evtedor.battle.HeroAbilityEffect {
+		public HeroAbilityEffect_BuildingDamageStun(global::haxe.root.Array mapItems, int chance, int duration) : base(21) {
+			this.mapItems = mapItems;
+			this.chance = chance;
+			this.duration = duration;
+		}
+		
+		
+		public override global::haxe.root.Array getParams() {
+			return new global::haxe.root.Array<object>(new object[]{this.mapItems, this.chance, this.duration});
+		}
+		
+		
+		public override string getTag() {
+			return global::evtedor.battle.HeroAbilityEffect_BuildingDamageStun.__hx_constructs[21];
+		}
+		
+		
+		public override int GetHashCode() {
+			return global::haxe.lang.Enum.paramsGetHashCode(21, new object[]{this.mapItems, this.chance, this.duration});
+		}
+		
+		
+		public override bool Equals(object other) {
+			if (object.ReferenceEquals(this, other)) {
+				return true;
+			}
+			
+			global::evtedor.battle.HeroAbilityEffect_BuildingDamageStun o = ( other as global::evtedor.battle.HeroAbilityEffect_BuildingDamageStun );
+			if (( o == null )) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.mapItems, o.mapItems)) ) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.chance, o.chance)) ) {
+				return false;
+			}
+			
+			if (! (global::haxe.root.Type.enumEq(this.duration, o.duration)) ) {
+				return false;
+			}
+			
+			return true;
+		}
+		
+		
+		public override string toString() {
+			return global::haxe.lang.Enum.paramsToString(global::evtedor.battle.HeroAbilityEffect_BuildingDamageStun.__hx_constructs[21], new object[]{this.mapItems, this.chance, this.duration});
+		}
+		
+		
+		public readonly global::haxe.root.Array mapItems;
+		
+		public readonly int chance;
+		
+		public readonly int duration;
+		
+	}
 }

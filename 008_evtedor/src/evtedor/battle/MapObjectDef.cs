@@ -261,7 +261,7 @@ namespace evtedor.battle
 		/// for the Haxe call convention. It must only be called after init has set ctor; otherwise
 		/// ctor is null.
 		/// </summary>
-		public global::evtedor.battle.entities.MapObject createInstance(int id, global::evtedor.battle.entities.ObjectState state)
+		public global::evtedor.battle.entities.MapObject createInstance(int id, global::evtedor.battle.ObjectState state)
 		{
 			return ((global::evtedor.battle.entities.MapObject) (this.ctor.__hx_invoke3_o(((double) (0) ), this, ((double) (0) ), state, ((double) (id) ), global::haxe.lang.Runtime.undefined)) );
 		}
@@ -1225,7 +1225,7 @@ namespace evtedor.battle
 				{
 					// The id argument is converted with toInt and the state argument is cast
 					// directly. A wrong state type throws InvalidCastException.
-					return this.createInstance(global::haxe.lang.Runtime.toInt(dynargs[0]), ((global::evtedor.battle.entities.ObjectState) (dynargs[1]) ));
+					return this.createInstance(global::haxe.lang.Runtime.toInt(dynargs[0]), ((global::evtedor.battle.ObjectState) (dynargs[1]) ));
 				}
 				
 				
@@ -1295,7 +1295,7 @@ namespace evtedor.battle
 			// Each argument is sent as a double and an object. The object is used unless it is
 			// Runtime.undefined, in which case the double is boxed and used instead.
 			global::evtedor.battle.MapObjectDef o = ((global::evtedor.battle.MapObjectDef) (__fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float1) ))) : __fn_dyn1) );
-			global::evtedor.battle.entities.ObjectState state1 = ((global::evtedor.battle.entities.ObjectState) (__fn_dyn2 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float2) ))) : __fn_dyn2) );
+			global::evtedor.battle.ObjectState state1 = ((global::evtedor.battle.ObjectState) (__fn_dyn2 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float2) ))) : __fn_dyn2) );
 			int id = ( __fn_dyn3 == global::haxe.lang.Runtime.undefined ? ((int) (__fn_float3) ) : global::haxe.lang.Runtime.toInt(__fn_dyn3) );
 			return ((object) (new global::evtedor.battle.entities.Building(o, state1, id)) );
 		}

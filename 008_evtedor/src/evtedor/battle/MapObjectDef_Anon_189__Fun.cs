@@ -22,7 +22,7 @@ namespace evtedor.battle
 			// The definition argument is expected in the object slot. Its double slot only matters
 			// when that slot is undefined.
 			global::evtedor.battle.MapObjectDef o = ((global::evtedor.battle.MapObjectDef) (__fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float1) ))) : __fn_dyn1) );
-			global::evtedor.battle.entities.ObjectState state1 = ((global::evtedor.battle.entities.ObjectState) (__fn_dyn2 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float2) ))) : __fn_dyn2) );
+			global::evtedor.battle.ObjectState state1 = ((global::evtedor.battle.ObjectState) (__fn_dyn2 == global::haxe.lang.Runtime.undefined ? ((object) (((double) (__fn_float2) ))) : __fn_dyn2) );
 			int id = ( __fn_dyn3 == global::haxe.lang.Runtime.undefined ? ((int) (__fn_float3) ) : global::haxe.lang.Runtime.toInt(__fn_dyn3) );
 			return ((object) (new global::evtedor.battle.entities.objects.Mortar(o, state1, id)) );
 		}

@@ -216,7 +216,7 @@ namespace evtedor.battle {
 				
 				// Each call pushes another processor, so visiting the same object twice gives it
 				// two stun rolls.
-				a.stats.afterHitProcessors.push(global::evtedor.battle.AfterHitProcessorType.StunBullet(this.chance, this.duration2));
+				a.stats.afterHitProcessors.push(global::evtedor.battle.entities.objects.AfterHitProcessorType.StunBullet(this.chance, this.duration2));
 				unchecked {
 					return default(object);
 				}

@@ -307,7 +307,7 @@ namespace evtedor.battle
 				 object[] new_args = new object[]{((object) (new_def) ), ((object) (this.deployPt[0].x) ), ((object) (this.deployPt[0].y) ), ((object) (this._gthis) ), ((object) (State.instance.nextUnitId++) ), ((object) (new_unitStats) ), ((object) (- 1) ), ((object) (this.newUnit) )};
 				 global::evtedor.battle.entities.Unit new_newExtraUnit = ((global::evtedor.battle.entities.Unit) (new_ctor.__hx_invokeDynamic(new_args)) );
 				State.instance.attackers.@add(new_newExtraUnit);
-				new_newExtraUnit.moveToSubgoal(( this.borderPt.x + offset.x ), ( this.borderPt.y + offset.y ), this.delay, default(Vec2));
+				new_newExtraUnit.moveToSubgoal(( this.borderPt.x + offset.x ), ( this.borderPt.y + offset.y ), this.delay, null);
 				State.instance.scheduler.addTimeout(State.instance.time + this.delay, new global::evtedor.battle.Squad_deploy_294__Fun(offset, new_newExtraUnit, this.borderPt, this._gthis));
 				// Followers are counted apart from the deployed squad members.
 				++this._gthis.extraUnitsCount;
@@ -453,7 +453,7 @@ namespace evtedor.battle
 			// removal and drop effects run exactly once per unit.
 			if (this._gthis.selfdeployed)
 			{
-				newUnit.moveToSubgoal(this.borderPt.x, this.borderPt.y, this.delay, default(Vec2));
+				newUnit.moveToSubgoal(this.borderPt.x, this.borderPt.y, this.delay, null);
 				State.instance.scheduler.addTimeout(State.instance.time + this.delay, new global::evtedor.battle.Squad_deploy_248__Fun(newUnit, this.borderPt, this._gthis));
 			}
 			else
@@ -680,7 +680,7 @@ namespace evtedor.battle
 			// The hero is dropped at once, not on a random timer, and only while it exists and
 			// still has health. The rank-and-file units below are scheduled whatever the hero's
 			// state.
-			if (( ( this._gthis.hero != default(global::evtedor.battle.entities.Unit) ) && ( this._gthis.hero.health > 0 ) ))
+			if (( ( this._gthis.hero != null ) && ( this._gthis.hero.health > 0 ) ))
 			{
 				 global::evtedor.battle.UnitDef new_heroDef = ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) ((object) (State.instance.defs.heroes) )).@get(this._gthis.hero.def)) );
 				this._gthis.dropUnit(this.posX, this.posY, this.spread, this.duration, new_heroDef, this._gthis.squadStats.hero, null, true);

@@ -63,17 +63,17 @@ namespace evtedor.battle {
 				// Registry of the action constructors by name. Keys of desc.actions and
 				// defs.actions must match these names, or createActionMap throws.
 				haxe.ds.StringMap ctors = new haxe.ds.StringMap();
-				ctors.@set("deploy", State_Anon_222__Fun.__hx_current ?? (State_Anon_222__Fun.__hx_current = new State_Anon_222__Fun()));
-				ctors.@set("deployMark", State_Anon_223__Fun.__hx_current ?? (State_Anon_223__Fun.__hx_current = new State_Anon_223__Fun()));
-				ctors.@set("retreat", State_Anon_224__Fun.__hx_current ?? (State_Anon_224__Fun.__hx_current = new State_Anon_224__Fun()));
-				ctors.@set("artillery", State_Anon_225__Fun.__hx_current ?? (State_Anon_225__Fun.__hx_current = new State_Anon_225__Fun()));
-				ctors.@set("flare", State_Anon_226__Fun.__hx_current ?? (State_Anon_226__Fun.__hx_current = new State_Anon_226__Fun()));
-				ctors.@set("napalm", State_Anon_227__Fun.__hx_current ?? (State_Anon_227__Fun.__hx_current = new State_Anon_227__Fun()));
-				ctors.@set("enrage", State_Anon_228__Fun.__hx_current ?? (State_Anon_228__Fun.__hx_current = new State_Anon_228__Fun()));
-				ctors.@set("medkit", State_Anon_229__Fun.__hx_current ?? (State_Anon_229__Fun.__hx_current = new State_Anon_229__Fun()));
-				ctors.@set("freeze", State_Anon_230__Fun.__hx_current ?? (State_Anon_230__Fun.__hx_current = new State_Anon_230__Fun()));
-				ctors.@set("smoke", State_Anon_231__Fun.__hx_current ?? (State_Anon_231__Fun.__hx_current = new State_Anon_231__Fun()));
-				ctors.@set("paratroops", State_Anon_232__Fun.__hx_current ?? (State_Anon_232__Fun.__hx_current = new State_Anon_232__Fun()));
+				ctors.@set("deploy", State_Anon_210__Fun.__hx_current ?? (State_Anon_210__Fun.__hx_current = new State_Anon_210__Fun()));
+				ctors.@set("deployMark", State_Anon_211__Fun.__hx_current ?? (State_Anon_211__Fun.__hx_current = new State_Anon_211__Fun()));
+				ctors.@set("retreat", State_Anon_212__Fun.__hx_current ?? (State_Anon_212__Fun.__hx_current = new State_Anon_212__Fun()));
+				ctors.@set("artillery", State_Anon_213__Fun.__hx_current ?? (State_Anon_213__Fun.__hx_current = new State_Anon_213__Fun()));
+				ctors.@set("flare", State_Anon_214__Fun.__hx_current ?? (State_Anon_214__Fun.__hx_current = new State_Anon_214__Fun()));
+				ctors.@set("napalm", State_Anon_215__Fun.__hx_current ?? (State_Anon_215__Fun.__hx_current = new State_Anon_215__Fun()));
+				ctors.@set("enrage", State_Anon_216__Fun.__hx_current ?? (State_Anon_216__Fun.__hx_current = new State_Anon_216__Fun()));
+				ctors.@set("medkit", State_Anon_217__Fun.__hx_current ?? (State_Anon_217__Fun.__hx_current = new State_Anon_217__Fun()));
+				ctors.@set("freeze", State_Anon_218__Fun.__hx_current ?? (State_Anon_218__Fun.__hx_current = new State_Anon_218__Fun()));
+				ctors.@set("smoke", State_Anon_219__Fun.__hx_current ?? (State_Anon_219__Fun.__hx_current = new State_Anon_219__Fun()));
+				ctors.@set("paratroops", State_Anon_220__Fun.__hx_current ?? (State_Anon_220__Fun.__hx_current = new State_Anon_220__Fun()));
 				State.actionCtors = ctors;
 				State.CHAIN_DESTROY_BUILDING_DELAY = 100;
 			}
@@ -967,6 +967,13 @@ namespace evtedor.battle {
 				int minr = minRange * minRange;
 				this.objects.query(posX, posY, extRadius2, new State_queryObjects_840__Fun(extRadius2, posY, posX, minr, radius, fn), null);
 			}
+		}
+
+		/// <summary>
+		/// The same with a C# callback, as ShieldGenerator passes it.
+		/// </summary>
+		public void queryObjects(int posX, int posY, int minRange, int maxRange, System.Action<evtedor.battle.entities.MapObject> fn) {
+			this.queryObjects(posX, posY, minRange, maxRange, new State_queryObjects_Action__Fun(fn));
 		}
 
 		public virtual AbilStats getActionStats(string actionName) {

@@ -8,14 +8,14 @@ namespace evtedor.battle.actions {
         public Action(global::haxe.lang.EmptyObject empty) {
         }
         
-        public Action(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+        public Action(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             unchecked {
                 global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(this, name, def, stats);
             }
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Action(global::evtedor.battle.actions.Action __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Action(global::evtedor.battle.actions.Action __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             unchecked {
                 __hx_this.name = name;
                 __hx_this.def = def;
@@ -31,7 +31,7 @@ namespace evtedor.battle.actions {
         
         public global::evtedor.battle.actions.ActionFxDataProvider fxDataProvider;
         
-        public global::evtedor.battle.actions.AbilStats stats;
+        public global::evtedor.battle.AbilStats stats;
         
         /// <summary>
         /// Applies the bonus for the given level once. Calling it again stacks another bonus onto
@@ -79,7 +79,7 @@ namespace evtedor.battle.actions {
                 if (( global::evtedor.battle.State.instance.eventHandler != null )) {
                     // Positions are passed to the event handler divided by 8, as for the FX
                     // position in Artillery.
-                    global::evtedor.battle.State.instance.eventHandler.DoAction(this.name, new global::evtedor.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), arg, global::haxe.lang.Runtime.toInt(((global::haxe.ds.IntMap) (((object) (this.stats.nextCasts) )) ).@get(arg)));
+                    global::evtedor.battle.State.instance.eventHandler.DoAction(this.name, new global::evtedor.battle.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), arg, global::haxe.lang.Runtime.toInt(((global::haxe.ds.IntMap) (((object) (this.stats.nextCasts) )) ).@get(arg)));
                 }
                 
             }
@@ -124,7 +124,7 @@ namespace evtedor.battle.actions {
                 switch (hash) {
                     case 67859999:
                     {
-                        this.stats = ((global::evtedor.battle.actions.AbilStats) (value) );
+                        this.stats = ((global::evtedor.battle.AbilStats) (value) );
                         return value;
                     }
                     

@@ -9,7 +9,7 @@ namespace evtedor.battle.actions {
         public Artillery(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Artillery(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Artillery(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             unchecked {
                 global::evtedor.battle.actions.Artillery.__hx_ctor_rambo_battle_actions_Artillery(this, name, def, stats);
             }
@@ -23,7 +23,7 @@ namespace evtedor.battle.actions {
         }
         
         
-        protected static void __hx_ctor_rambo_battle_actions_Artillery(global::evtedor.battle.actions.Artillery __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_rambo_battle_actions_Artillery(global::evtedor.battle.actions.Artillery __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             unchecked {
                 global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
             }
@@ -62,7 +62,7 @@ namespace evtedor.battle.actions {
                 // stats at that moment, so changes made during the delay apply.
                 global::evtedor.battle.State.instance.scheduler.addTimeout(global::evtedor.battle.State.instance.time + this.def.delay, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Artillery_doExecute_34__Fun(posY, posX, boosted, _gthis)) ));
                 if (( global::evtedor.battle.State.instance.eventHandler != null )) {
-                    global::evtedor.battle.State.instance.eventHandler.StartFX("artillery", global::evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new global::evtedor.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), boosted ? global::evtedor.battle.actions.Artillery.ARTILLERY_BOOST_FX_ARGS : ((global::haxe.root.Array) (null) ));
+                    global::evtedor.battle.State.instance.eventHandler.StartFX("artillery", global::evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new global::evtedor.battle.Vec2f(((object) (( ((double) (posX) ) / 8 )) ), ((object) (( ((double) (posY) ) / 8 )) )), boosted ? global::evtedor.battle.actions.Artillery.ARTILLERY_BOOST_FX_ARGS : ((global::haxe.root.Array) (null) ));
                 }
                 
             }

@@ -11,12 +11,12 @@ namespace evtedor.battle.actions {
         }
         
         
-        public Deploy(string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
+        public Deploy(string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
             evtedor.battle.actions.Deploy.__hx_ctor_evtedor_battle_actions_Deploy(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Deploy(evtedor.battle.actions.Deploy __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Deploy(evtedor.battle.actions.Deploy __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         

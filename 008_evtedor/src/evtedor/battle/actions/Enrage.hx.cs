@@ -11,12 +11,12 @@ namespace evtedor.battle.actions {
         }
         
         
-        public Enrage(string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
+        public Enrage(string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
             evtedor.battle.actions.Enrage.__hx_ctor_evtedor_battle_actions_Enrage(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Enrage(evtedor.battle.actions.Enrage __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Enrage(evtedor.battle.actions.Enrage __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -32,7 +32,7 @@ namespace evtedor.battle.actions {
                 double fposY = ( ((double) (posY) ) / 8 );
                 // The effect starts immediately, even though enraging waits for the delay.
                 // nextFxId is taken only when a handler exists.
-                evtedor.battle.State.instance.eventHandler.StartFX("enrage", evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new evtedor.battle.Vec2f(fposX, fposY), default(haxe.lang.Function));
+                evtedor.battle.State.instance.eventHandler.StartFX("enrage", evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new evtedor.battle.Vec2f(fposX, fposY), null);
             }
             
         }

@@ -10,12 +10,12 @@ namespace evtedor.battle.actions {
         }
         
         
-        public Flare(string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
+        public Flare(string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
             evtedor.battle.actions.Flare.__hx_ctor_evtedor_battle_actions_Flare(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Flare(evtedor.battle.actions.Flare __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Flare(evtedor.battle.actions.Flare __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         

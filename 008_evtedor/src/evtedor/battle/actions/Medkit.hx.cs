@@ -11,12 +11,12 @@ namespace evtedor.battle.actions {
         }
         
         
-        public Medkit(string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
+        public Medkit(string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) : base(((haxe.lang.EmptyObject) (haxe.lang.EmptyObject.EMPTY) )) {
             evtedor.battle.actions.Medkit.__hx_ctor_evtedor_battle_actions_Medkit(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Medkit(evtedor.battle.actions.Medkit __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Medkit(evtedor.battle.actions.Medkit __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -30,7 +30,7 @@ namespace evtedor.battle.actions {
             if ((evtedor.battle.State.instance.eventHandler != default(evtedor.battle.IEventHandler))) {
                 double fposX = ( ((double) (posX) ) / 8 );
                 double fposY = ( ((double) (posY) ) / 8 );
-                evtedor.battle.State.instance.eventHandler.StartFX("medkit", evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new evtedor.battle.Vec2f(fposX, fposY), default(haxe.lang.Function));
+                evtedor.battle.State.instance.eventHandler.StartFX("medkit", evtedor.battle.State.instance.nextFxId++, this.fxDataProvider, new evtedor.battle.Vec2f(fposX, fposY), null);
             }
             
         }

@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Napalm(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Napalm(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Napalm(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Napalm.__hx_ctor_evtedor_battle_actions_Napalm(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Napalm(global::evtedor.battle.actions.Napalm __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Napalm(global::evtedor.battle.actions.Napalm __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -43,7 +43,7 @@ namespace evtedor.battle.actions {
                     // The rows always sit half a spread above and below posY. With spread 16, that
                     // is posY-8 and posY+8.
                     int @tgtY = (posY + (( (( (( (@y * 2) ) - 1) ) * this.def.spread) ) >> 1));
-                    global::evtedor.Vec2f @t = new global::evtedor.Vec2f(( ((double) (@tgtX) ) / 8 ), ( ((double) (@tgtY) ) / 8 ));
+                    global::evtedor.battle.Vec2f @t = new global::evtedor.battle.Vec2f(( ((double) (@tgtX) ) / 8 ), ( ((double) (@tgtY) ) / 8 ));
                     @explsPos.push(@t);
                     // The times are relative to now. Columns are period apart and the upper row
                     // lags by a quarter period. With period 40, the bombs land at 100, 110, 140
@@ -63,7 +63,7 @@ namespace evtedor.battle.actions {
             // With no event handler, no fx id is consumed. Gameplay scheduling above still runs
             // either way.
             if (( global::evtedor.battle.State.instance.eventHandler != null )) {
-                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
+                global::evtedor.battle.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 string id = "napalm";
                 #line 35 "evtedor/battle/actions/Napalm.hx"
@@ -78,7 +78,7 @@ namespace evtedor.battle.actions {
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 // The extra data is two parallel arrays, bomb positions and relative impact times,
                 // one entry per bomb in the same order.
-                _this.StartFX(id, expr1, this.fxDataProvider, new global::evtedor.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 )), new global::haxe.root.Array<object>(new object[]{@explsPos, @explsTime}));
+                _this.StartFX(id, expr1, this.fxDataProvider, new global::evtedor.battle.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 )), new global::haxe.root.Array<object>(new object[]{@explsPos, @explsTime}));
             }
         }
         

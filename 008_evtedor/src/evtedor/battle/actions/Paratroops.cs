@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Paratroops(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Paratroops(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Paratroops(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Paratroops.__hx_ctor_evtedor_battle_actions_Paratroops(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Paratroops(global::evtedor.battle.actions.Paratroops __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Paratroops(global::evtedor.battle.actions.Paratroops __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -23,11 +23,11 @@ namespace evtedor.battle.actions {
             #line 8 "evtedor/battle/actions/Paratroops.hx"
             // The squad state is built here rather than taken from the roster. Count and level
             // come from the ability stats.
-            global::evtedor.SquadState @state = new global::evtedor.SquadState(-1);
+            global::evtedor.battle.SquadState @state = new global::evtedor.battle.SquadState(-1);
             @state.def = this.def.unit;
             @state.count = this.stats.count;
             @state.level = this.stats.level;
-            global::evtedor.SquadStats @stats = new global::evtedor.SquadStats();
+            global::evtedor.battle.SquadStats @stats = new global::evtedor.battle.SquadStats();
             // The unit definition is looked up by the def key in the global units map.
             @stats.unit = new global::evtedor.battle.UnitStats(@state.def, ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.instance.defs.units) )) ).@get(@state.def)) ));
             // The paratroop modifiers must be set before initUnit so that the level initialisation
@@ -48,8 +48,8 @@ namespace evtedor.battle.actions {
             #line 16 "evtedor/battle/actions/Paratroops.hx"
             if (( global::evtedor.battle.State.instance.eventHandler != null )) {
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
-                global::evtedor.Vec2f pos = new global::evtedor.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 ));
-                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
+                global::evtedor.battle.Vec2f pos = new global::evtedor.battle.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 ));
+                global::evtedor.battle.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 17 "evtedor/battle/actions/Paratroops.hx"
                 string id = "paratroops";
                 #line 17 "evtedor/battle/actions/Paratroops.hx"

@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Retreat(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Retreat(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Retreat(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Retreat.__hx_ctor_evtedor_battle_actions_Retreat(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Retreat(global::evtedor.battle.actions.Retreat __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Retreat(global::evtedor.battle.actions.Retreat __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -29,7 +29,7 @@ namespace evtedor.battle.actions {
                 #line 8 "evtedor/battle/actions/Retreat.hx"
                 int _g = 0;
                 #line 8 "evtedor/battle/actions/Retreat.hx"
-                global::haxe.root.Array<object> _g1 = global::evtedor.battle.State.instance.squads;
+                global::haxe.root.Array _g1 = global::evtedor.battle.State.instance.squads;
                 #line 8 "evtedor/battle/actions/Retreat.hx"
                 // The length is re-read on each pass, so squads pushed during cancelDeploy would
                 // also be visited.
@@ -44,7 +44,7 @@ namespace evtedor.battle.actions {
             #line 9 "evtedor/battle/actions/Retreat.hx"
             {
                 #line 9 "evtedor/battle/actions/Retreat.hx"
-                global::evtedor.UnitCollection _obj = global::evtedor.battle.State.instance.attackers;
+                global::evtedor.battle.UnitCollection _obj = global::evtedor.battle.State.instance.attackers;
                 #line 9 "evtedor/battle/actions/Retreat.hx"
                 // Only the first count entries of the units array are live. The array itself may
                 // be longer.
@@ -71,8 +71,8 @@ namespace evtedor.battle.actions {
                 #line 13 "evtedor/battle/actions/Retreat.hx"
                 // The effect is centred on the point where the action was used, even though the
                 // retreat itself is global.
-                global::evtedor.Vec2f pos = new global::evtedor.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 ));
-                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
+                global::evtedor.battle.Vec2f pos = new global::evtedor.battle.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 ));
+                global::evtedor.battle.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 13 "evtedor/battle/actions/Retreat.hx"
                 string id = "startRetreat";
                 #line 13 "evtedor/battle/actions/Retreat.hx"

@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Smoke(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Smoke(string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Smoke(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Smoke.__hx_ctor_evtedor_battle_actions_Smoke(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Smoke(global::evtedor.battle.actions.Smoke __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Smoke(global::evtedor.battle.actions.Smoke __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -26,7 +26,7 @@ namespace evtedor.battle.actions {
             #line 38 "evtedor/battle/actions/Smoke.hx"
             if (( global::evtedor.battle.State.instance.eventHandler != null )) {
                 #line 39 "evtedor/battle/actions/Smoke.hx"
-                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
+                global::evtedor.battle.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 39 "evtedor/battle/actions/Smoke.hx"
                 string id = "smoke";
                 #line 39 "evtedor/battle/actions/Smoke.hx"
@@ -38,7 +38,7 @@ namespace evtedor.battle.actions {
                 #line 39 "evtedor/battle/actions/Smoke.hx"
                 expr.nextFxId = ( expr1 + 1 );
                 #line 39 "evtedor/battle/actions/Smoke.hx"
-                _this.StartFX(id, expr1, this.fxDataProvider, new global::evtedor.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 )), null);
+                _this.StartFX(id, expr1, this.fxDataProvider, new global::evtedor.battle.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 )), null);
             }
         }
         
@@ -232,13 +232,13 @@ namespace evtedor.battle.actions {
             // A fresh list is made every tick, so each removal only clears the units smoked on
             // that tick.
             global::haxe.root.Array<object> units = new global::haxe.root.Array<object>(new object[]{});
-            global::evtedor.UnitCollection _this = global::evtedor.battle.State.instance.defenders;
+            global::evtedor.battle.UnitCollection _this = global::evtedor.battle.State.instance.defenders;
             int posX = this.posX;
             int posY = this.posY;
             int effectRangeSq = this.effectRangeSq;
             _this.query(posX, posY, effectRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Smoke_doExecute_21__Fun(units, rangeSq, posY, posX, effectRangeSq)) ), null);
             #line 55 "evtedor/battle/actions/Smoke.hx"
-            global::evtedor.UnitCollection _this1 = global::evtedor.battle.State.instance.attackers;
+            global::evtedor.battle.UnitCollection _this1 = global::evtedor.battle.State.instance.attackers;
             int posX1 = this.posX;
             int posY1 = this.posY;
             int effectRangeSq1 = this.effectRangeSq;

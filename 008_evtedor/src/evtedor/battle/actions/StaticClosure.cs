@@ -33,7 +33,7 @@ namespace evtedor.battle.actions {
     /// position.
     /// </summary>
     public class Napalm_doExecute_31__Fun : global::haxe.lang.Function {
-        public Napalm_doExecute_31__Fun(int tgtY, int tgtX, global::evtedor.Vec2f t, int shotAt, global::evtedor.battle.actions.Napalm _gthis) : base(0, 0) {
+        public Napalm_doExecute_31__Fun(int tgtY, int tgtX, global::evtedor.battle.Vec2f t, int shotAt, global::evtedor.battle.actions.Napalm _gthis) : base(0, 0) {
             this.tgtY = tgtY;
             this.tgtX = tgtX;
             this.t = t;
@@ -46,7 +46,7 @@ namespace evtedor.battle.actions {
         
         public int tgtX;
         
-        public global::evtedor.Vec2f t;
+        public global::evtedor.battle.Vec2f t;
         
         public int shotAt;
         
@@ -60,7 +60,7 @@ namespace evtedor.battle.actions {
             #line 31 "evtedor/battle/actions/Napalm.hx"
             // The visual is skipped without a handler, but the damage timeout is queued anyway.
             if (( global::evtedor.battle.State.instance.eventHandler != null )) {
-                global::evtedor.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
+                global::evtedor.battle.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 31 "evtedor/battle/actions/Napalm.hx"
                 string id = "napalmExplosion";
                 #line 31 "evtedor/battle/actions/Napalm.hx"

@@ -644,16 +644,16 @@ namespace evtedor.battle
 		{
 			// min and max stay (0,0) until init; they are not the contour's bounds before then.
 			__hx_this.inited = false;
-			__hx_this.max = new global::evtedor.Vec2(0, 0);
-			__hx_this.min = new global::evtedor.Vec2(0, 0);
+			__hx_this.max = new global::evtedor.battle.Vec2(0, 0);
+			__hx_this.min = new global::evtedor.battle.Vec2(0, 0);
 		}
 		
 		
 		public global::haxe.root.Array verts;
 		
-		public global::evtedor.Vec2 min;
+		public global::evtedor.battle.Vec2 min;
 		
-		public global::evtedor.Vec2 max;
+		public global::evtedor.battle.Vec2 max;
 		
 		public bool inited;
 		
@@ -662,14 +662,14 @@ namespace evtedor.battle
 			// min and max start as fresh copies of the first vertex, already scaled. The loop
 			// below scales that same vertex in place and then compares it equal to itself. verts
 			// must hold at least one entry.
-			this.min = new global::evtedor.Vec2(((global::evtedor.Vec2) (this.verts.__get(0)) ).x * 8, ((global::evtedor.Vec2) (this.verts.__get(0)) ).y * 8);
-			this.max = new global::evtedor.Vec2(((global::evtedor.Vec2) (this.verts.__get(0)) ).x * 8, ((global::evtedor.Vec2) (this.verts.__get(0)) ).y * 8);
+			this.min = new global::evtedor.battle.Vec2(((global::evtedor.battle.Vec2) (this.verts.__get(0)) ).x * 8, ((global::evtedor.battle.Vec2) (this.verts.__get(0)) ).y * 8);
+			this.max = new global::evtedor.battle.Vec2(((global::evtedor.battle.Vec2) (this.verts.__get(0)) ).x * 8, ((global::evtedor.battle.Vec2) (this.verts.__get(0)) ).y * 8);
 			{
 				int _g = 0;
 				global::haxe.root.Array _g1 = this.verts;
 				while (_g < _g1.length)
 				{
-					global::evtedor.Vec2 v = ((global::evtedor.Vec2) (_g1.__get(_g)) );
+					global::evtedor.battle.Vec2 v = ((global::evtedor.battle.Vec2) (_g1.__get(_g)) );
 					_g++;
 					{
 						// Scales the stored vertex objects in place, so init is not repeatable: a
@@ -679,7 +679,7 @@ namespace evtedor.battle
 						v.x *= 8;
 						v.y *= 8;
 						{
-							global::evtedor.Vec2 _g2 = this.min;
+							global::evtedor.battle.Vec2 _g2 = this.min;
 							if (( v.x < _g2.x )) 
 							{
 								_g2.x = v.x;
@@ -693,7 +693,7 @@ namespace evtedor.battle
 						}
 						
 						{
-							global::evtedor.Vec2 _g3 = this.max;
+							global::evtedor.battle.Vec2 _g3 = this.max;
 							if (( v.x > _g3.x )) 
 							{
 								_g3.x = v.x;
@@ -725,12 +725,12 @@ namespace evtedor.battle
 				global::haxe.root.Array _g1 = this.verts;
 				while (_g < _g1.length)
 				{
-					global::evtedor.Vec2 pos = ((global::evtedor.Vec2) (_g1.__get(_g)) );
+					global::evtedor.battle.Vec2 pos = ((global::evtedor.battle.Vec2) (_g1.__get(_g)) );
 					_g++;
 					// Before init, coordinates are returned as stored. After init they are divided
 					// back by 8, so stored (24,40) gives (3,5). New Vec2f objects are returned, so
 					// callers cannot change the stored verts through them.
-					verts.push((( this.inited ) ? (new global::evtedor.Vec2f(((object) (pos.x / 8d) ), ((object) (pos.y / 8d) ))) : (new global::evtedor.Vec2f(((object) (pos.x) ), ((object) (pos.y) )))));
+					verts.push((( this.inited ) ? (new global::evtedor.battle.Vec2f(((object) (pos.x / 8d) ), ((object) (pos.y / 8d) ))) : (new global::evtedor.battle.Vec2f(((object) (pos.x) ), ((object) (pos.y) )))));
 				}
 				
 			}
@@ -739,17 +739,17 @@ namespace evtedor.battle
 		}
 		
 		
-		public virtual global::evtedor.Vec2f getRealMin()
+		public virtual global::evtedor.battle.Vec2f getRealMin()
 		{
 			// Divides without checking inited. Before init, min is (0,0) and so is the result.
-			return new global::evtedor.Vec2f(((object) (this.min.x / 8d) ), ((object) (this.min.y / 8d) ));
+			return new global::evtedor.battle.Vec2f(((object) (this.min.x / 8d) ), ((object) (this.min.y / 8d) ));
 		}
 		
 		
-		public virtual global::evtedor.Vec2f getRealMax()
+		public virtual global::evtedor.battle.Vec2f getRealMax()
 		{
 			// Like getRealMin: no inited check, and (0,0) before init.
-			return new global::evtedor.Vec2f(((object) (this.max.x / 8d) ), ((object) (this.max.y / 8d) ));
+			return new global::evtedor.battle.Vec2f(((object) (this.max.x / 8d) ), ((object) (this.max.y / 8d) ));
 		}
 		
 		
@@ -766,14 +766,14 @@ namespace evtedor.battle
 				
 				case 5442212:
 				{
-					this.max = ((global::evtedor.Vec2) (value) );
+					this.max = ((global::evtedor.battle.Vec2) (value) );
 					return value;
 				}
 				
 				
 				case 5443986:
 				{
-					this.min = ((global::evtedor.Vec2) (value) );
+					this.min = ((global::evtedor.battle.Vec2) (value) );
 					return value;
 				}
 				
@@ -831,13 +831,13 @@ namespace evtedor.battle
 				
 				case 5442212:
 				{
-					return ((global::evtedor.Vec2) (this.max) );
+					return ((global::evtedor.battle.Vec2) (this.max) );
 				}
 				
 				
 				case 5443986:
 				{
-					return ((global::evtedor.Vec2) (this.min) );
+					return ((global::evtedor.battle.Vec2) (this.min) );
 				}
 				
 				

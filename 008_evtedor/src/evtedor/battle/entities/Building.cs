@@ -3,7 +3,7 @@ using haxe.lang;
 using evtedor.battle.effects;
 
 namespace evtedor.battle.entities {
-    public class Building : global::evtedor.battle.entities.Obstacle, IHxObject, global::ArmorEffectHandler, global::evtedor.battle.components.Stunnable, global::evtedor.battle.effects.EffectReceiver, global::evtedor.battle.effects.EffectFactory, global::IBattleMember, global::IEntity, global::IUnique, global::IPlace, global::IStatOwner, global::Target {
+    public class Building : global::evtedor.battle.entities.Obstacle, IHxObject, global::evtedor.battle.ArmorEffectHandler, global::evtedor.battle.components.Stunnable, global::evtedor.battle.effects.EffectReceiver, global::evtedor.battle.effects.EffectFactory, global::evtedor.battle.entities.IBattleMember, global::evtedor.battle.entities.IEntity, global::evtedor.battle.entities.IUnique, global::evtedor.battle.entities.IPlace, global::evtedor.battle.entities.IStatOwner, global::evtedor.battle.entities.Target {
         public Building(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY) {
         }
 
@@ -12,11 +12,11 @@ namespace evtedor.battle.entities {
         /// here raw and only becomes real hit points in init, so init must run exactly once before
         /// any damage is applied.
         /// </summary>
-        public Building(global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) : base(haxe.lang.EmptyObject.EMPTY) {
+        public Building(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) : base(haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(this, def, state, id);
         }
 
-        protected static void __hx_ctor_evtedor_battle_entities_Building(global::evtedor.battle.entities.Building __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) {
+        protected static void __hx_ctor_evtedor_battle_entities_Building(global::evtedor.battle.entities.Building __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) {
             __hx_this.burnCount = 0;
             __hx_this.freezeAppliers = new global::haxe.root.Array();
             __hx_this.immortalityExpireTime = -1;
@@ -35,10 +35,10 @@ namespace evtedor.battle.entities {
             // and armorPenalty callbacks below call the event handler without a null check, so
             // they rely on this guard.
             if (global::evtedor.battle.State.instance.eventHandler != null) {
-                __hx_this.armor.handler = ((global::ArmorEffectHandler) (__hx_this) );
+                __hx_this.armor.handler = ((global::evtedor.battle.ArmorEffectHandler) (__hx_this) );
                 // The shield gets its own handler object keyed by id. Shield changes are therefore
                 // reported apart from the building's own armor callbacks in this class.
-                __hx_this.shieldArmor.handler = ((global::ArmorEffectHandler) (new global::evtedor.battle.entities._Building.ShieldEffectHandler(id)) );
+                __hx_this.shieldArmor.handler = ((global::evtedor.battle.ArmorEffectHandler) (new global::evtedor.battle.entities._Building.ShieldEffectHandler(id)) );
             }
             // The stun component is built last and reports back through enterStun and leaveStun on
             // this object.
@@ -89,7 +89,7 @@ namespace evtedor.battle.entities {
             switch (type) {
                 case 1:
                 {
-                    return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}))) );
+                    return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}))) );
                 }
                 
                 case 2:
@@ -136,13 +136,13 @@ namespace evtedor.battle.entities {
                 }
                 
                 if (global::haxe.lang.Runtime.gt(this.armor.actionArmor, 0)) {
-                    global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ActionArmor);
+                    global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.ActionArmorIncrease);
                 }
                 
                 // A pending one-time immortality is shown from the start, so the display can tell
                 // it has not been used yet.
                 if (global::haxe.lang.Runtime.gt(this.immortalityDuration, 0)) {
-                    global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.BuildingImmortality);
+                    global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.BuildingShield);
                 }
                 
             }
@@ -183,7 +183,7 @@ namespace evtedor.battle.entities {
                                 // TemporaryEffects is created lazily on first use, so most
                                 // buildings never allocate it.
                                 if (this.effects == null) {
-                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
+                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::evtedor.battle.Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
                                 }
                                 
                                 this.effects.addEffect(1, duration);
@@ -199,7 +199,7 @@ namespace evtedor.battle.entities {
                             case 2:
                             {
                                 if (this.effects == null) {
-                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
+                                    this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::evtedor.battle.Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
                                 }
                                 
                                 this.effects.addEffect(2, ((global::evtedor.battle.effects.Effect_Temporary) (effect) ).duration);
@@ -245,7 +245,7 @@ namespace evtedor.battle.entities {
             if (effect._hx_index == 1) {
                 if (((global::evtedor.battle.effects.Effect_Temporary) (effect) ).effect == 1) {
                     if (this.effects == null) {
-                        this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
+                        this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), ((global::evtedor.battle.Scheduler) (global::evtedor.battle.State.instance.scheduler) ));
                     }
                     
                     // Ending a freeze early has three steps. The freeze effect is dropped, all
@@ -307,7 +307,7 @@ namespace evtedor.battle.entities {
         
         public virtual void enterBurn() {
             if (global::evtedor.battle.State.instance.eventHandler != null) {
-                global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Burn);
+                global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.Burn);
             }
             
         }
@@ -315,7 +315,7 @@ namespace evtedor.battle.entities {
         
         public virtual void leaveBurn() {
             if (global::evtedor.battle.State.instance.eventHandler != null) {
-                global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Burn);
+                global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.Burn);
             }
             
         }
@@ -327,7 +327,7 @@ namespace evtedor.battle.entities {
         /// plus bonus minus penalty, capped at 100. For example, 1000 damage with 30 armor leaves
         /// 700, and a 20 shield then leaves 560. Each step truncates toward zero.
         /// </summary>
-        public int takeDamage(int damage, int sourceId, global::Target sourceEntity) {
+        public int takeDamage(int damage, int sourceId, global::evtedor.battle.entities.Target sourceEntity) {
             int newDamage = damage;
             global::evtedor.battle.BuildingArmor _g = this.armor;
             int modifier = 0;
@@ -416,7 +416,7 @@ namespace evtedor.battle.entities {
                 this.immortalityExpired = true;
                 this.immortalityExpireTime = -1;
                 if (global::evtedor.battle.State.instance.eventHandler != null) {
-                    global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.BuildingImmortalityActive);
+                    global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.BuildingShieldActive);
                 }
                 
             }
@@ -453,8 +453,8 @@ namespace evtedor.battle.entities {
                     this.immortalityExpireTime = global::evtedor.battle.State.instance.time + this.immortalityDuration;
                     this.health = 1;
                     if (global::evtedor.battle.State.instance.eventHandler != null) {
-                        global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.BuildingImmortality);
-                        global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.BuildingImmortalityActive);
+                        global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.BuildingShield);
+                        global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.BuildingShieldActive);
                     }
                     
                 }
@@ -504,28 +504,28 @@ namespace evtedor.battle.entities {
         /// only when the event handler exists, so there is no null check here.
         /// </summary>
         public virtual void armorBonusGained() {
-            global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ArmorIncrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.ArmorIncrease);
         }
         
         
         public virtual void armorBonusLost() {
-            global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.ArmorIncrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.ArmorIncrease);
         }
         
         
         public virtual void armorPenaltyGained() {
-            global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.ArmorDecrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.ArmorDecrease);
         }
         
         
         public virtual void armorPenaltyLost() {
-            global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.ArmorDecrease);
+            global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.ArmorDecrease);
         }
         
         
         public virtual void enterStun() {
             if (global::evtedor.battle.State.instance.eventHandler != null) {
-                global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Stun);
+                global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.StopAttack);
             }
             
         }
@@ -533,7 +533,7 @@ namespace evtedor.battle.entities {
         
         public virtual void leaveStun() {
             if (global::evtedor.battle.State.instance.eventHandler != null) {
-                global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Stun);
+                global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.StopAttack);
             }
             
         }
@@ -1064,7 +1064,7 @@ namespace evtedor.battle.entities {
                 
                 case 834513942:
                 {
-                    return this.takeDamage(global::haxe.lang.Runtime.toInt(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::Target) (dynargs[2]) ));
+                    return this.takeDamage(global::haxe.lang.Runtime.toInt(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.battle.entities.Target) (dynargs[2]) ));
                 }
                 
                 case 1374665958:

@@ -9,7 +9,7 @@ public  class Obstacle : global::evtedor.battle.entities.MapObject {
 		}
 	}
 	#line default
-	public     Obstacle(global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY){
+	public     Obstacle(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY){
 		unchecked {
 			global::evtedor.battle.entities.Obstacle.__hx_ctor_evtedor_battle_entities_Obstacle(this, def, state, id);
 		}
@@ -17,7 +17,7 @@ public  class Obstacle : global::evtedor.battle.entities.MapObject {
 	}
 	#line default
 	
-	protected static     new void __hx_ctor_evtedor_battle_entities_Obstacle(global::evtedor.battle.entities.Obstacle self, global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id){
+	protected static     new void __hx_ctor_evtedor_battle_entities_Obstacle(global::evtedor.battle.entities.Obstacle self, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id){
 		unchecked {
 			global::evtedor.battle.entities.MapObject.__hx_ctor_evtedor_battle_entities_MapObject(self, def, state, id);
 			// Must run after the MapObject constructor, because the bounds minX, minY, maxX and

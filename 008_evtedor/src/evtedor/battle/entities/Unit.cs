@@ -44,7 +44,7 @@ namespace evtedor.battle.entities{
 				__hx_this.targetFlare = null;
 				__hx_this.target = null;
 				__hx_this.reachedFlareId = -1;
-				__hx_this.moveDirection = new global::Vec2f((object) 0, (object) 0);
+				__hx_this.moveDirection = new global::evtedor.battle.Vec2f((object) 0, (object) 0);
 				__hx_this.spawnCount = 0;
 				__hx_this.armor = new global::evtedor.battle.Armor();
 				evtedor.battle.entities.Entity.__hx_ctor_evtedor_battle_entities_Entity(__hx_this, id);
@@ -63,7 +63,7 @@ namespace evtedor.battle.entities{
 					__hx_this.armor.handler = __hx_this;
 				}
 				__hx_this.moveSpeedup = 100;
-				__hx_this.shooter = new global::evtedor.battle.entities.Shooter(new global::evtedor.battle.entities.ShooterStats(stats.shotDelay, stats.period, def.burstLength, stats.burstReload), __hx_this);
+				__hx_this.shooter = new global::evtedor.battle.entities.objects.Shooter(new global::evtedor.battle.entities.objects.ShooterStats(stats.shotDelay, stats.period, def.burstLength, stats.burstReload), __hx_this);
 				__hx_this.stun = new global::evtedor.battle.components.Stun(__hx_this);
 				__hx_this.armor.baseArmor += stats.baseArmor;
 				// A saved health of -1 means full health; any other value, including 0, is used as
@@ -106,7 +106,7 @@ namespace evtedor.battle.entities{
 				}
 				__hx_this.damageChanceEffects = stats.createDamageChanceEffects();
 				if (__hx_this.get_defender()) {
-					__hx_this.defenderPos = new global::Vec2(posX, posY);
+					__hx_this.defenderPos = new global::evtedor.battle.Vec2(posX, posY);
 					// Defenders reserve their cell at once and treat their spawn point as the home
 					// point they return to.
 					State.instance.occupancy.occupyPoint(posX, posY, def.cellSize);
@@ -116,9 +116,9 @@ namespace evtedor.battle.entities{
 				if (( State.instance.eventHandler != null ) && ( __hx_this.health > 0 )) {
 					// The client receives the position divided by 8. The squad id is -1 for
 					// defenders.
-					State.instance.eventHandler.UnitCreate(def.defId, id, new global::Vec2f((((double) (posX) )) / 8, (((double) (posY) )) / 8), ( (__hx_this.get_defender()) ? (- 1) : (squad.extId) ), ! (__hx_this.get_defender()));
+					State.instance.eventHandler.UnitCreate(def.defId, id, new global::evtedor.battle.Vec2f((((double) (posX) )) / 8, (((double) (posY) )) / 8), ( (__hx_this.get_defender()) ? (- 1) : (squad.extId) ), ! (__hx_this.get_defender()));
 					if ((( __hx_this.resurrections != null ) && ( __hx_this.resurrections.length > 0 ))) {
-						State.instance.eventHandler.UnitEnterEffectState(id, global::evtedor.battle.entities.EffectState.ResurrectionActive);
+						State.instance.eventHandler.UnitEnterEffectState(id, global::evtedor.battle.EffectState.ResurrectActive);
 					}
 					if ((savedHealth != - 1)) {
 						State.instance.eventHandler.UnitHealthChange(id, __hx_this.getRelativeHealth());
@@ -140,7 +140,7 @@ namespace evtedor.battle.entities{
 		
 		public int spawnCount;
 		
-		public global::Vec2f moveDirection;
+		public global::evtedor.battle.Vec2f moveDirection;
 		
 		public int moveSpeedup;
 		
@@ -210,7 +210,7 @@ namespace evtedor.battle.entities{
 		
 		public bool attackFreezed;
 		
-		public global::evtedor.battle.entities.Shooter shooter;
+		public global::evtedor.battle.entities.objects.Shooter shooter;
 		
 		public global::evtedor.battle.components.Stun stun;
 		
@@ -220,7 +220,7 @@ namespace evtedor.battle.entities{
 		
 		public global::haxe.root.Array freezeAppliers;
 		
-		public global::Vec2 defenderPos;
+		public global::evtedor.battle.Vec2 defenderPos;
 		
 		public global::evtedor.battle.effects.TemporaryEffects effects;
 		
@@ -246,7 +246,7 @@ namespace evtedor.battle.entities{
 		
 		public global::haxe.IMap burnDotMap;
 		
-		public static void explodeDamageUnits(global::evtedor.battle.entities.UnitCollection units, int posX, int posY, int damageRangeSq, int damage){
+		public static void explodeDamageUnits(global::evtedor.battle.UnitCollection units, int posX, int posY, int damageRangeSq, int damage){
 			units.query(posX, posY, damageRangeSq, new global::evtedor.battle.entities.Unit_explodeDamageUnits_523__Fun(posY, posX, damageRangeSq, damage), null);
 		}
 		
@@ -277,7 +277,7 @@ namespace evtedor.battle.entities{
 				
 				case 1:
 				{
-					return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, global::evtedor.battle.entities.EffectState.Freeze, State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}));
+					return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}));
 				}
 				
 				
@@ -289,7 +289,7 @@ namespace evtedor.battle.entities{
 				
 				case 3:
 				{
-					return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, global::evtedor.battle.entities.EffectState.Shock, State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}));
+					return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new global::evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Shock, State.instance.eventHandler), new global::evtedor.battle.effects.StunEffectInstance(this.stun)}));
 				}
 				
 				
@@ -316,7 +316,7 @@ namespace evtedor.battle.entities{
 		}
 		
 		
-		public virtual void deployAt(global::Vec2 pos){
+		public virtual void deployAt(global::evtedor.battle.Vec2 pos){
 			this.deployed = true;
 			this.posX = pos.x;
 			this.posY = pos.y;
@@ -526,7 +526,7 @@ namespace evtedor.battle.entities{
 					// the indices stable while the loop runs, and each threshold fires at most
 					// once per unit.
 					int i = _g11++;
-					global::evtedor.battle.entities.MilitiaStats ability = ((global::evtedor.battle.entities.MilitiaStats) (this.militia.__get(i)) );
+					global::evtedor.battle.MilitiaStats ability = ((global::evtedor.battle.MilitiaStats) (this.militia.__get(i)) );
 					if ((percent <= ability.healthTreshold)) {
 						this.spawnMilitia(ability.unitId, ability.unitLevel, ability.unitCount);
 						militiaChanged = true;
@@ -541,9 +541,9 @@ namespace evtedor.battle.entities{
 				int _g = 0;
 				global::haxe.root.Array _g1 = this.militia;
 				while ((_g < _g1.length)) {
-					global::evtedor.battle.entities.MilitiaStats militiaStats = ((global::evtedor.battle.entities.MilitiaStats) (_g1.__get(_g)) );
+					global::evtedor.battle.MilitiaStats militiaStats = ((global::evtedor.battle.MilitiaStats) (_g1.__get(_g)) );
 					_g++;
-					if ((militiaStats != default(global::evtedor.battle.entities.MilitiaStats))) {
+					if ((militiaStats != default(global::evtedor.battle.MilitiaStats))) {
 						tmp.push(militiaStats);
 					}
 				}
@@ -595,7 +595,7 @@ namespace evtedor.battle.entities{
 						} else {
 							dirY = MathUtils.sinTable[angle2];
 						}
-						global::Vec2 target = new global::Vec2(( startX + ( ( ( dist * dirX ) / 1048576 ) ) ), ( startY + ( ( ( dist * dirY ) / 1048576 ) ) ));
+						global::evtedor.battle.Vec2 target = new global::evtedor.battle.Vec2(( startX + ( ( ( dist * dirX ) / 1048576 ) ) ), ( startY + ( ( ( dist * dirY ) / 1048576 ) ) ));
 						// findSpaceAt then moves the spot to a free cell near the rolled point;
 						// the negative range value follows the same convention used elsewhere in
 						// this class.
@@ -618,9 +618,9 @@ namespace evtedor.battle.entities{
 					}
 				}
 			} else {
-				global::evtedor.battle.entities.SquadStats squadStats = new global::evtedor.battle.entities.SquadStats();
+				global::evtedor.battle.SquadStats squadStats = new global::evtedor.battle.SquadStats();
 				squadStats.unit = mStats;
-				global::evtedor.battle.entities.SquadState squadState = new global::evtedor.battle.entities.SquadState(- 1);
+				global::evtedor.battle.SquadState squadState = new global::evtedor.battle.SquadState(- 1);
 				squadState.def = defId;
 				squadState.count = count;
 				squadState.level = level;
@@ -638,8 +638,8 @@ namespace evtedor.battle.entities{
 			// consumes at most one charge, taken from the front.
 			if ((( this.resurrections != null ) && ( ! (this.retreating) ))) {
 				object next = this.resurrections.shift();
-				global::evtedor.battle.entities.ResurrectionStats stats = ((global::evtedor.battle.entities.ResurrectionStats) (next) );
-				if ((stats != default(global::evtedor.battle.entities.ResurrectionStats))) {
+				global::evtedor.battle.ResurrectionStats stats = ((global::evtedor.battle.ResurrectionStats) (next) );
+				if ((stats != default(global::evtedor.battle.ResurrectionStats))) {
 					this.doResurrect(stats.selfHealPercent, stats.range, stats.otherHealPercent);
 					// A selfHealPercent small enough to truncate to 0 health consumes the charge
 					// but still counts as a death. For example, 1% of 50 health is 0.
@@ -678,7 +678,7 @@ namespace evtedor.battle.entities{
 				// This dereferences resurrections without a null check. It is only reached through
 				// resurrect, which has already checked it.
 				if ((this.resurrections.length == 0)) {
-					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.ResurrectionActive);
+					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.ResurrectActive);
 				}
 			}
 		}
@@ -890,8 +890,8 @@ namespace evtedor.battle.entities{
 			// A zero-length leg keeps the previous moveDirection, which avoids normalising a zero
 			// vector to NaN.
 			if ( ! ((( this.subGoalEndX - this.subGoalStartX ) == 0) && (( this.subGoalEndY - this.subGoalStartY ) == 0)) ) {
-				this.moveDirection = new global::Vec2f((this.subGoalEndX - this.subGoalStartX), (this.subGoalEndY - this.subGoalStartY));
-				global::Vec2f dir = this.moveDirection;
+				this.moveDirection = new global::evtedor.battle.Vec2f((this.subGoalEndX - this.subGoalStartX), (this.subGoalEndY - this.subGoalStartY));
+				global::evtedor.battle.Vec2f dir = this.moveDirection;
 				{
 					double len = System.Math.Sqrt(( ( ( dir.x * dir.x ) ) + ( ( dir.y * dir.y ) ) ));
 					dir.x /= len;
@@ -901,7 +901,7 @@ namespace evtedor.battle.entities{
 			if ((State.instance.eventHandler != null)) {
 				// The client receives positions divided by 8 along with the start and end times of
 				// the leg.
-				State.instance.eventHandler.UnitMove(this.id, new global::Vec2f((((double) (this.subGoalStartX) )) / 8, (((double) (this.subGoalStartY) )) / 8), this.subGoalStartAt, new global::Vec2f((((double) (this.subGoalEndX) )) / 8, (((double) (this.subGoalEndY) )) / 8), this.subGoalEndAt);
+				State.instance.eventHandler.UnitMove(this.id, new global::evtedor.battle.Vec2f((((double) (this.subGoalStartX) )) / 8, (((double) (this.subGoalStartY) )) / 8), this.subGoalStartAt, new global::evtedor.battle.Vec2f((((double) (this.subGoalEndX) )) / 8, (((double) (this.subGoalEndY) )) / 8), this.subGoalEndAt);
 			}
 		}
 		
@@ -1089,7 +1089,7 @@ namespace evtedor.battle.entities{
 				case 9:
 				{
 					if ((State.instance.eventHandler != null)) {
-						State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.SpawnUnits);
+						State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.SpawnUnits);
 					}
 					break;
 				}
@@ -1251,9 +1251,9 @@ namespace evtedor.battle.entities{
 			}
 			if ((recalculated && ( State.instance.eventHandler != null ))) {
 				if (foundBoost) {
-					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.TimeLimtedBoost);
+					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.TimeLimitedBoost);
 				} else {
-					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.TimeLimtedBoost);
+					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.TimeLimitedBoost);
 				}
 			}
 		}
@@ -1283,7 +1283,7 @@ namespace evtedor.battle.entities{
 						this.targetPosOccupied = false;
 					}
 					if ((State.instance.eventHandler != null)) {
-						State.instance.eventHandler.UnitStop(this.id, new global::Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
+						State.instance.eventHandler.UnitStop(this.id, new global::evtedor.battle.Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
 					}
 				}
 			} else {
@@ -1316,7 +1316,7 @@ namespace evtedor.battle.entities{
 				if ((this.stats.hitHeal > 0)) {
 					// The hit-heal effect state is shown only while attacking. exitAttack clears
 					// it when the unit leaves the attack state.
-					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.HitHeal);
+					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.HitHeal);
 				}
 			}
 		}
@@ -1460,7 +1460,7 @@ namespace evtedor.battle.entities{
 			int projTime = ( ( ( ( ( ( ((int) (System.Math.Sqrt(( ( ( ( distDX * distDX ) ) + ( ( distDY * distDY ) ) )) ))) )) * 1000 ) / projSpeed )) );
 			int projHitTime = ( State.instance.time + projTime );
 			if ((State.instance.eventHandler != null)) {
-				global::Vec2f targPos = new global::Vec2f((((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) )) )) / 8, (((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) )) )) / 8);
+				global::evtedor.battle.Vec2f targPos = new global::evtedor.battle.Vec2f((((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) )) )) / 8, (((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) )) )) / 8);
 				State.instance.eventHandler.UnitShotAt(this.id, targPos, projTime);
 				// With a client attached, the miss callback carries the aim point. Without one, a
 				// single shared callback instance is reused.
@@ -1481,7 +1481,7 @@ namespace evtedor.battle.entities{
 		
 		public virtual void exitAttack(){
 			if ((( this.stats.hitHeal > 0 ) && ( State.instance.eventHandler != null ))) {
-				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.HitHeal);
+				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.HitHeal);
 			}
 		}
 		
@@ -1835,10 +1835,10 @@ namespace evtedor.battle.entities{
 				// Events fire only on crossings between zero and a positive chance. A change from
 				// 10 to 20 sends nothing.
 				if ((( prevMissChance <= 0 ) && ( missChance > 0 ))) {
-					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.MissChance);
+					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.MissChance);
 				} else {
 					if ((( prevMissChance > 0 ) && ( missChance <= 0 ))) {
-						State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.MissChance);
+						State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.MissChance);
 					}
 				}
 			}
@@ -1934,7 +1934,7 @@ namespace evtedor.battle.entities{
 		}
 		
 		
-		public virtual int splashDamageUnits(global::evtedor.battle.entities.UnitCollection units, int posX, int posY, int damage, int minRangeSq, int maxRangeSq, int queryRangeSq){
+		public virtual int splashDamageUnits(global::evtedor.battle.UnitCollection units, int posX, int posY, int damage, int minRangeSq, int maxRangeSq, int queryRangeSq){
 			global::evtedor.battle.entities.Unit me = this;
 			int[] totalAppliedDamage = new int[]{0};
 			units.query(posX, posY, queryRangeSq, new global::evtedor.battle.entities.Unit_splashDamageUnits_1360__Fun(queryRangeSq, posY, posX, minRangeSq, maxRangeSq, damage, totalAppliedDamage, me), null);
@@ -2083,7 +2083,7 @@ namespace evtedor.battle.entities{
 						if ((( ( distDX * distDX ) + ( distDY * distDY ) ) <= 64)) {
 							this.state = global::evtedor.battle.entities.UnitState.IDLE;
 							if ((State.instance.eventHandler != null)) {
-								State.instance.eventHandler.UnitStop(this.id, new global::Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
+								State.instance.eventHandler.UnitStop(this.id, new global::evtedor.battle.Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
 							}
 						} else {
 							this.orderTargetPos(this.defenderPos.x, this.defenderPos.y, 8);
@@ -2185,7 +2185,7 @@ namespace evtedor.battle.entities{
 				if ((this.targetPosOccupied && ( this.targetPosX == this.posX ) && ( this.targetPosY == this.posY ))) {
 					this.targetReached();
 				} else {
-					global::Vec2 targetPos = new global::Vec2(this.posX, this.posY);
+					global::evtedor.battle.Vec2 targetPos = new global::evtedor.battle.Vec2(this.posX, this.posY);
 					if ( ! (State.instance.occupancy.checkCell(this.posX, this.posY)) ) {
 						targetPos = State.instance.occupancy.findSpaceAt(this.posX, this.posY, - 16, this.posX, this.posY);
 						State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
@@ -2198,7 +2198,7 @@ namespace evtedor.battle.entities{
 					this.moveTo(targetPos.x, targetPos.y);
 				}
 			} else {
-				global::Vec2 targetPos1 = State.instance.occupancy.findSpaceAt(this.posX, this.posY, rangeMin, ((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) ));
+				global::evtedor.battle.Vec2 targetPos1 = State.instance.occupancy.findSpaceAt(this.posX, this.posY, rangeMin, ((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) ));
 				State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
 				targetPos1.x += ( -2 + ( ( ( ( State.instance.random * 4 ) ) / 233280 ) ) );
 				State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
@@ -2213,7 +2213,7 @@ namespace evtedor.battle.entities{
 				State.instance.occupancy.releasePoint(this.targetPosX, this.targetPosY, this.def.cellSize);
 			}
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitStop(this.id, new global::Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
+				State.instance.eventHandler.UnitStop(this.id, new global::evtedor.battle.Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
 			}
 			this.targetPosOccupied = false;
 			this.targetPosX = this.posX;
@@ -2247,7 +2247,7 @@ namespace evtedor.battle.entities{
 				this.targetReached();
 			} else {
 				if ((range > 0)) {
-					global::Vec2 to = State.instance.occupancy.findSpaceAt(this.posX, this.posY, - range, x, y);
+					global::evtedor.battle.Vec2 to = State.instance.occupancy.findSpaceAt(this.posX, this.posY, - range, x, y);
 					State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
 					to.x += ( -2 + ( ( ( ( State.instance.random * 4 ) ) / 233280 ) ) );
 					State.instance.random = ( ( ( ( ( ( ( State.instance.random * 9301 ) + 49297 ) & 134217727 ) ) % 233280 ) ) );
@@ -2269,7 +2269,7 @@ namespace evtedor.battle.entities{
 			this.retreating = true;
 			// A squad with no deploy position cannot retreat, so the unit is killed instead.
 			// Because retreating is already set, it will not resurrect.
-			if ((this.squad.deployPos == default(global::Vec2))) {
+			if ((this.squad.deployPos == default(global::evtedor.battle.Vec2))) {
 				this.changeHealth(- this.health);
 				return;
 			}
@@ -2304,7 +2304,7 @@ namespace evtedor.battle.entities{
 			// Heal, smoke, enrage and burn are reference counts. Client events fire only on the 0
 			// to 1 and 1 to 0 transitions, so every apply call needs a matching unapply.
 			if ((( this.healCount == 1 ) && ( State.instance.eventHandler != null ) )) {
-				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.Heal);
+				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.Heal);
 			}
 		}
 		
@@ -2312,7 +2312,7 @@ namespace evtedor.battle.entities{
 		public virtual void unapplyHeal(){
 			this.healCount--;
 			if ((( this.healCount == 0 ) && ( State.instance.eventHandler != null ) )) {
-				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.Heal);
+				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.Heal);
 			}
 		}
 		
@@ -2367,7 +2367,7 @@ namespace evtedor.battle.entities{
 						this.targetPosOccupied = false;
 					}
 					if ((State.instance.eventHandler != null)) {
-						State.instance.eventHandler.UnitStop(this.id, new global::Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
+						State.instance.eventHandler.UnitStop(this.id, new global::evtedor.battle.Vec2f((((double) (this.posX) )) / 8, (((double) (this.posY) )) / 8));
 					}
 					break;
 				}
@@ -2394,7 +2394,7 @@ namespace evtedor.battle.entities{
 				
 			}
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.Stun);
+				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.StopAttack);
 			}
 		}
 		
@@ -2409,7 +2409,7 @@ namespace evtedor.battle.entities{
 				}
 			}
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.Stun);
+				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.StopAttack);
 			}
 		}
 		
@@ -2437,14 +2437,14 @@ namespace evtedor.battle.entities{
 		
 		public virtual void enterSmoke(){
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.Smoke);
+				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.Smoke);
 			}
 		}
 		
 		
 		public virtual void leaveSmoke(){
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.Smoke);
+				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.Smoke);
 			}
 		}
 		
@@ -2466,7 +2466,7 @@ namespace evtedor.battle.entities{
 		
 		public virtual void enterEnrage(){
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.Enrage);
+				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.Enrage);
 			}
 			this.recalculateMoveSpeedup();
 			this.recalculateShotSpeedup();
@@ -2481,7 +2481,7 @@ namespace evtedor.battle.entities{
 		
 		public virtual void leaveEnrage(){
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.Enrage);
+				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.Enrage);
 			}
 			this.recalculateMoveSpeedup();
 			this.recalculateShotSpeedup();
@@ -2556,10 +2556,10 @@ namespace evtedor.battle.entities{
 				this.attackIncreaseCount = currentSummary;
 				if ((State.instance.eventHandler != null)) {
 					if ((( prevSummary == 0 ) && ( currentSummary > 0 ) )) {
-						State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.AttackIncrease);
+						State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.AttackIncrease);
 					} else {
 						if ((( prevSummary > 0 ) && ( currentSummary <= 0 ) )) {
-							State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.AttackIncrease);
+							State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.AttackIncrease);
 						}
 					}
 				}
@@ -2580,9 +2580,9 @@ namespace evtedor.battle.entities{
 			if ((this.attackSlowed != slowed)) {
 				this.attackSlowed = slowed;
 				if (this.attackSlowed) {
-					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.AttackDecrease);
+					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.AttackDecrease);
 				} else {
-					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.AttackDecrease);
+					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.AttackDecrease);
 				}
 			}
 			bool freezed = false;
@@ -2592,9 +2592,9 @@ namespace evtedor.battle.entities{
 			if ((this.attackFreezed != freezed)) {
 				this.attackFreezed = freezed;
 				if (this.attackFreezed) {
-					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.AttackFreeze);
+					State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.AttackFreeze);
 				} else {
-					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.AttackFreeze);
+					State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.AttackFreeze);
 				}
 			}
 		}
@@ -2602,14 +2602,14 @@ namespace evtedor.battle.entities{
 		
 		public virtual void enterBurn(){
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.Burn);
+				State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.Burn);
 			}
 		}
 		
 		
 		public virtual void leaveBurn(){
 			if ((State.instance.eventHandler != null)) {
-				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.Burn);
+				State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.Burn);
 			}
 		}
 		
@@ -2617,22 +2617,22 @@ namespace evtedor.battle.entities{
 		public virtual void armorBonusGained(){
 			// These armor callbacks run only when the armor handler is set, which happens only
 			// when an event handler exists at construction time.
-			State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorIncrease);
+			State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.ArmorIncrease);
 		}
 		
 		
 		public virtual void armorBonusLost(){
-			State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorIncrease);
+			State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.ArmorIncrease);
 		}
 		
 		
 		public virtual void armorPenaltyGained(){
-			State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorDecrease);
+			State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.ArmorDecrease);
 		}
 		
 		
 		public virtual void armorPenaltyLost(){
-			State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorDecrease);
+			State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.ArmorDecrease);
 		}
 		
 		
@@ -2908,7 +2908,7 @@ namespace evtedor.battle.entities{
 					
 					case 508766257:
 					{
-						this.defenderPos = ((global::Vec2) (value) );
+						this.defenderPos = ((global::evtedor.battle.Vec2) (value) );
 						return value;
 					}
 					
@@ -2943,7 +2943,7 @@ namespace evtedor.battle.entities{
 					
 					case 1987268620:
 					{
-						this.shooter = ((global::evtedor.battle.entities.Shooter) (value) );
+						this.shooter = ((global::evtedor.battle.entities.objects.Shooter) (value) );
 						return value;
 					}
 					
@@ -3188,7 +3188,7 @@ namespace evtedor.battle.entities{
 					
 					case 720368878:
 					{
-						this.moveDirection = ((global::Vec2f) (value) );
+						this.moveDirection = ((global::evtedor.battle.Vec2f) (value) );
 						return value;
 					}
 					
@@ -4754,7 +4754,7 @@ namespace evtedor.battle.entities{
 					
 					case 220211289:
 					{
-						return this.splashDamageUnits(((global::evtedor.battle.entities.UnitCollection) (dynargs[0]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[2])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[3])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[4])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[5])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[6])) ));
+						return this.splashDamageUnits(((global::evtedor.battle.UnitCollection) (dynargs[0]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[2])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[3])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[4])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[5])) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[6])) ));
 					}
 					
 					
@@ -5118,7 +5118,7 @@ namespace evtedor.battle.entities{
 					
 					case 10893050:
 					{
-						this.deployAt(((global::Vec2) (dynargs[0]) ));
+						this.deployAt(((global::evtedor.battle.Vec2) (dynargs[0]) ));
 						break;
 					}
 					

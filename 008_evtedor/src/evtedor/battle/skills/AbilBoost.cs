@@ -29,7 +29,7 @@ namespace evtedor.battle.skills{
 		/// The attacker and defender sides behave the same. Only power is used; squad, mods,
 		/// position, radius and duration are ignored.
 		/// </summary>
-		public override   void applyAttacker(int squadId, int power, global::evtedor.battle.entities.stats.AttackerMods mods, double duration, int subEffectRadius){
+		public override   void applyAttacker(int squadId, int power, global::evtedor.battle.AttackerMods mods, double duration, int subEffectRadius){
 			this.apply(power);
 		}
 		
@@ -64,8 +64,8 @@ namespace evtedor.battle.skills{
 		/// error.
 		/// </summary>
 		public virtual   void modAction(string actionName, int power){
-			global::evtedor.battle.entities.stats.AbilStats stats = global::evtedor.battle.State.instance.getActionStats(actionName);
-			if (( stats != default(global::evtedor.battle.entities.stats.AbilStats) )) {
+			global::evtedor.battle.AbilStats stats = global::evtedor.battle.State.instance.getActionStats(actionName);
+			if (( stats != default(global::evtedor.battle.AbilStats) )) {
 				this.mod(stats, power);
 			}
 			
@@ -75,7 +75,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Does nothing in this class; subclasses decide which boost field changes and how.
 		/// </summary>
-		public virtual   void mod(global::evtedor.battle.entities.stats.AbilStats stats, int power){
+		public virtual   void mod(global::evtedor.battle.AbilStats stats, int power){
 		}
 		
 		
@@ -157,7 +157,7 @@ namespace evtedor.battle.skills{
 				
 				case 5445314:
 				{
-					this.mod(((global::evtedor.battle.entities.stats.AbilStats) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]));
+					this.mod(((global::evtedor.battle.AbilStats) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]));
 					break;
 				}
 				

@@ -21,7 +21,7 @@ namespace evtedor.battle.skills{
 		/// Additive, so repeated applications stack: two calls with power 5 on a boost of 0 leave
 		/// 10. Negative power lowers it.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.stats.AbilStats stats, int power){
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power){
 			stats.boost.damage += power;
 		}
 		

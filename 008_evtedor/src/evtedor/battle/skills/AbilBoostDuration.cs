@@ -21,7 +21,7 @@ namespace evtedor.battle.skills{
 		/// Additive, so repeated applications stack: power 3 applied twice to a boost of 1 leaves
 		/// 7. Negative power lowers it.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.stats.AbilStats stats, int power){
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power){
 			stats.boost.duration += power;
 		}
 		

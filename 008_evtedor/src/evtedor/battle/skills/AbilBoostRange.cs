@@ -23,7 +23,7 @@ namespace evtedor.battle.skills{
 		/// included. -5 with power 3 stays -5, and 2 with power -4 becomes -4. Equal magnitudes
 		/// keep the current value.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.stats.AbilStats stats, int power){
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power){
 			if (( global::System.Math.Abs(((double) (stats.boost.range) )) >= global::System.Math.Abs(((double) (power) )) )) {
 				return;
 			}

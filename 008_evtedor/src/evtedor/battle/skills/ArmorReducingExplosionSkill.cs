@@ -25,20 +25,20 @@ namespace evtedor.battle.skills{
 		public override   void applyToObj(global::evtedor.battle.entities.MapObject obj, int power, double duration, int subEffectRadius){
 			int length = obj.stats.explosionProcessors.length;
 			if (( length > 0 )) {
-				global::evtedor.battle.entities.stats.ExplosionProcessorType variant = ((global::evtedor.battle.entities.stats.ExplosionProcessorType) (obj.stats.explosionProcessors.__get(0)) );
-				global::evtedor.battle.entities.stats.ExplosionProcessorType_ArmorReducing current = variant as global::evtedor.battle.entities.stats.ExplosionProcessorType_ArmorReducing;
+				global::evtedor.battle.entities.objects.explosionProcessors.ExplosionProcessorType variant = ((global::evtedor.battle.entities.objects.explosionProcessors.ExplosionProcessorType) (obj.stats.explosionProcessors.__get(0)) );
+				global::evtedor.battle.entities.objects.explosionProcessors.ExplosionProcessorType_ArmorReducing current = variant as global::evtedor.battle.entities.objects.explosionProcessors.ExplosionProcessorType_ArmorReducing;
 				int d = current.duration;
 				int p = current.percent;
 				// The duration is truncated toward zero, so 5.7 becomes 5.
 				int durationSteps = ((int) (duration) );
 				// Percent and duration are each kept at the larger of old and new: (20, 3) with
 				// power 15 and duration 5 becomes (20, 5).
-				obj.stats.explosionProcessors.__set(0, global::evtedor.battle.entities.stats.ExplosionProcessorType.ArmorReducing(( ( p > power )) ? (p) : (power), ( ( d > durationSteps )) ? (d) : (durationSteps) ));
+				obj.stats.explosionProcessors.__set(0, global::evtedor.battle.entities.objects.explosionProcessors.ExplosionProcessorType.ArmorReducing(( ( p > power )) ? (p) : (power), ( ( d > durationSteps )) ? (d) : (durationSteps) ));
 				return;
 			}
 			
 			int durationSteps2 = ((int) (duration) );
-			obj.stats.explosionProcessors.push(global::evtedor.battle.entities.stats.ExplosionProcessorType.ArmorReducing(power, durationSteps2));
+			obj.stats.explosionProcessors.push(global::evtedor.battle.entities.objects.explosionProcessors.ExplosionProcessorType.ArmorReducing(power, durationSteps2));
 		}
 		
 		

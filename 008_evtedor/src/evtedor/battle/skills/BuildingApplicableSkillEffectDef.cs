@@ -75,7 +75,7 @@ namespace evtedor.battle.skills{
 		/// Visits every object in the collection once, in array order, with no distance check.
 		/// </summary>
 		public override   void applyDefenderGlobal(int power, double duration, int subEffectRadius){
-			global::evtedor.battle.entities.ObjectCollection objects = global::evtedor.battle.State.instance.objects;
+			global::evtedor.battle.ObjectCollection objects = global::evtedor.battle.State.instance.objects;
 			int length = objects.objects.Length;
 			global::evtedor.battle.entities.MapObject[] all = objects.objects;
 			int index = 0;

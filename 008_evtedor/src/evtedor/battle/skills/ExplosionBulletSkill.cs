@@ -1,5 +1,6 @@
 using haxe.lang;
 using evtedor.battle.entities;
+using evtedor.battle.entities.objects;
 
 namespace evtedor.battle.skills {
 	/// <summary>

@@ -28,17 +28,17 @@ namespace evtedor.battle.skills{
 			int len = obj.stats.afterHitProcessors.length;
 			while (( index < len )) {
 				int i = index++;
-				global::evtedor.battle.entities.stats.AfterHitProcessorType variant = ((global::evtedor.battle.entities.stats.AfterHitProcessorType) (obj.stats.afterHitProcessors.__get(i)) );
+				global::evtedor.battle.entities.objects.AfterHitProcessorType variant = ((global::evtedor.battle.entities.objects.AfterHitProcessorType) (obj.stats.afterHitProcessors.__get(i)) );
 				// Index 1 marks the FreezeBullet variant, which the cast below relies on.
 				if (( variant._hx_index == 1 )) {
-					global::haxe.ds.StringMap stats = ( variant as global::evtedor.battle.entities.stats.AfterHitProcessorType_FreezeBullet ).stats;
+					global::haxe.ds.StringMap stats = ( variant as global::evtedor.battle.entities.objects.AfterHitProcessorType_FreezeBullet ).stats;
 					if (stats.exists(this.stat)) {
 						// Only raises the value: a stored value at or above power leaves the
 						// processor, including its duration, unchanged.
 						if (( global::haxe.lang.Runtime.toInt(stats.get(this.stat)) < power )) {
 							global::haxe.ds.StringMap boosted = new global::haxe.ds.StringMap();
 							boosted.set(this.stat, power);
-							obj.stats.afterHitProcessors.__set(i, global::evtedor.battle.entities.stats.AfterHitProcessorType.FreezeBullet(boosted, ((int) (duration) )));
+							obj.stats.afterHitProcessors.__set(i, global::evtedor.battle.entities.objects.AfterHitProcessorType.FreezeBullet(boosted, ((int) (duration) )));
 						}
 						
 					}
@@ -56,7 +56,7 @@ namespace evtedor.battle.skills{
 						}
 						
 						merged.set(this.stat, power);
-						obj.stats.afterHitProcessors.__set(i, global::evtedor.battle.entities.stats.AfterHitProcessorType.FreezeBullet(merged, ((int) (duration) )));
+						obj.stats.afterHitProcessors.__set(i, global::evtedor.battle.entities.objects.AfterHitProcessorType.FreezeBullet(merged, ((int) (duration) )));
 					}
 					
 					// Returning here keeps the append below from adding a second freeze bullet.
@@ -69,7 +69,7 @@ namespace evtedor.battle.skills{
 			// of 1000 in place of the duration argument.
 			global::haxe.ds.StringMap fresh = new global::haxe.ds.StringMap();
 			fresh.set(this.stat, power);
-			obj.stats.afterHitProcessors.push(global::evtedor.battle.entities.stats.AfterHitProcessorType.FreezeBullet(fresh, 1000));
+			obj.stats.afterHitProcessors.push(global::evtedor.battle.entities.objects.AfterHitProcessorType.FreezeBullet(fresh, 1000));
 		}
 		
 		

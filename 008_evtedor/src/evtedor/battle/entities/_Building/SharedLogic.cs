@@ -3,7 +3,7 @@ namespace evtedor.battle.entities._Building
 	/// <summary>
 	/// Reports a building's shield gain and loss as effect-state events.
 	/// </summary>
-	public class ShieldEffectHandler : global::haxe.lang.HxObject, global::ArmorEffectHandler
+	public class ShieldEffectHandler : global::haxe.lang.HxObject, global::evtedor.battle.ArmorEffectHandler
 	{
 
 		public ShieldEffectHandler(global::haxe.lang.EmptyObject empty)
@@ -29,7 +29,7 @@ namespace evtedor.battle.entities._Building
 			{
 				// Tells the event handler that this object entered the shield state. The object is
 				// identified by id.
-				global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Shield);
+				global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.Shield);
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace evtedor.battle.entities._Building
 		{
 			unchecked
 			{
-				global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Shield);
+				global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.Shield);
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace evtedor.battle.entities._Building
 }
 namespace evtedor.battle.entities
 {
-	public class Entity : global::haxe.lang.HxObject, global::IEntity, global::IUnique, global::IPlace
+	public class Entity : global::haxe.lang.HxObject, global::evtedor.battle.entities.IEntity, global::evtedor.battle.entities.IUnique, global::evtedor.battle.entities.IPlace
 	{
 		public Entity(global::haxe.lang.EmptyObject empty)
 		{
@@ -584,7 +584,7 @@ namespace evtedor.battle.entities
 		{
 		}
 
-		public MapObject(global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public MapObject(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			unchecked
 			{
@@ -592,7 +592,7 @@ namespace evtedor.battle.entities
 			}
 		}
 
-		protected static void __hx_ctor_evtedor_battle_entities_MapObject(global::evtedor.battle.entities.MapObject __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState state, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_MapObject(global::evtedor.battle.entities.MapObject __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id)
 		{
 			unchecked
 			{
@@ -618,11 +618,11 @@ namespace evtedor.battle.entities
 				__hx_this.minY = ( __hx_this.extMinY + 4 );
 				__hx_this.maxX = ( __hx_this.extMaxX - 4 );
 				__hx_this.maxY = ( __hx_this.extMaxY - 4 );
-				__hx_this.stats = new global::MapObjectStats();
-				if (( global::evtedor.battle.State.instance.eventHandler != default(global::IEventHandler) ))
+				__hx_this.stats = new global::evtedor.battle.MapObjectStats();
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) ))
 				{
 					// Reports the object's top-left corner back in tile units.
-					global::evtedor.battle.State.instance.eventHandler.ObjectCreate(((string) (def.defId) ), id, __hx_this.level, ((string) (__hx_this.stateId) ), new global::Vec2f(((double) (( ((double) (__hx_this.extMinX) ) / ((double) (8) )) )), ((double) (( ((double) (__hx_this.extMinY) ) / ((double) (8) )) ))));
+					global::evtedor.battle.State.instance.eventHandler.ObjectCreate(((string) (def.defId) ), id, __hx_this.level, ((string) (__hx_this.stateId) ), new global::evtedor.battle.Vec2f(((double) (( ((double) (__hx_this.extMinX) ) / ((double) (8) )) )), ((double) (( ((double) (__hx_this.extMinY) ) / ((double) (8) )) ))));
 				}
 				
 			}
@@ -770,7 +770,7 @@ namespace evtedor.battle.entities
 				{
 					case 67859999:
 					{
-						this.stats = ((global::MapObjectStats) (value) );
+						this.stats = ((global::evtedor.battle.MapObjectStats) (value) );
 						return value;
 					}
 					
@@ -1087,7 +1087,7 @@ namespace evtedor.battle.entities
 
 		public int level;
 
-		public global::MapObjectStats stats;
+		public global::evtedor.battle.MapObjectStats stats;
 
 		public string stateId;
 
@@ -1099,7 +1099,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 	/// Adds area damage around a bullet's hit point. The range is a squared distance in sub-tile
 	/// units, with 8 units per tile.
 	/// </summary>
-	public class ExplosionBulletHitProcessor : global::haxe.lang.HxObject, global::AfterHitProcessor
+	public class ExplosionBulletHitProcessor : global::haxe.lang.HxObject, global::evtedor.battle.entities.objects.afterHitProcessors.AfterHitProcessor
 	{
 		public ExplosionBulletHitProcessor(global::haxe.lang.EmptyObject empty)
 		{
@@ -1134,7 +1134,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		/// Deals splash damage to attackers around the target's position. Every unit it damages is
 		/// appended to afterHitDamaged.
 		/// </summary>
-		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
+		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::evtedor.battle.entities.IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
 		{
 			unchecked
 			{
@@ -1146,7 +1146,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int hitPos_x = 0;
 				int hitPos_y = 0;
 				{
-					global::IBattleMember s = target;
+					global::evtedor.battle.entities.IBattleMember s = target;
 					// The target is read through dynamic field access, so any IBattleMember that
 					// exposes posX/posY works here.
 					hitPos_x = ((int) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(s, "posX", 1247577156, true))) );
@@ -1154,12 +1154,12 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				}
 				
 				global::evtedor.battle.State.instance.attackers.query(hitPos_x, hitPos_y, this.damageRangeSq, new global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor_processHit_21__Fun(turret, totalAppliedDamage, target, hitPos_y, hitPos_x, aoeDamage, afterHitDamaged, _gthis), default(object));
-				if (( global::evtedor.battle.State.instance.eventHandler != default(global::IEventHandler) ))
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) ))
 				{
-					global::Vec2f fxPos = new global::Vec2f(((double) ((( ((double) (hitPos_x) ) / ((double) (8) )) )) ), ((double) ((( ((double) (hitPos_y) ) / ((double) (8) )) )) ));
+					global::evtedor.battle.Vec2f fxPos = new global::evtedor.battle.Vec2f(((double) ((( ((double) (hitPos_x) ) / ((double) (8) )) )) ), ((double) ((( ((double) (hitPos_y) ) / ((double) (8) )) )) ));
 					// Each FX call takes a fresh id from the shared counter, so it runs only when
 					// an event handler is attached.
-					global::evtedor.battle.State.instance.eventHandler.StartFX("explosionBullet", global::evtedor.battle.State.instance.nextFxId++, default(global::haxe.root.Array<object>), fxPos, new global::haxe.root.Array<object>(((object[]) (new object[]{this.realDamageRange}) )));
+					global::evtedor.battle.State.instance.eventHandler.StartFX("explosionBullet", global::evtedor.battle.State.instance.nextFxId++, null, fxPos, new global::haxe.root.Array<object>(((object[]) (new object[]{this.realDamageRange}) )));
 				}
 				
 				// Returns only the splash damage dealt to other attackers. The direct hit is not
@@ -1310,7 +1310,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int __temp_hash260 = hash;
 				if (__temp_hash260 == 1461472036)
 				{
-					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.battle.entities.IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 				}
 				else
 				{
@@ -1347,7 +1347,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 	/// </summary>
 	public class ExplosionBulletHitProcessor_processHit_21__Fun : global::haxe.lang.Function
 	{
-		public ExplosionBulletHitProcessor_processHit_21__Fun(global::evtedor.battle.entities.objects.Turret turret, int[] totalAppliedDamage, global::IBattleMember target, int hitPos_y, int hitPos_x, int aoeDamage, global::haxe.root.Array<object> afterHitDamaged, global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor _gthis) : base(1, 1)
+		public ExplosionBulletHitProcessor_processHit_21__Fun(global::evtedor.battle.entities.objects.Turret turret, int[] totalAppliedDamage, global::evtedor.battle.entities.IBattleMember target, int hitPos_y, int hitPos_x, int aoeDamage, global::haxe.root.Array<object> afterHitDamaged, global::evtedor.battle.entities.objects.afterHitProcessors.ExplosionBulletHitProcessor _gthis) : base(1, 1)
 		{
 			unchecked
 			{
@@ -1401,7 +1401,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 
 		public int[] totalAppliedDamage;
 
-		public global::IBattleMember target;
+		public global::evtedor.battle.entities.IBattleMember target;
 
 		public int hitPos_y;
 
@@ -1556,7 +1556,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 	/// Slows units that were hit, for a fixed duration, using the stat-to-power map it was built
 	/// with.
 	/// </summary>
-	public class FreezeBulletHitProcessor : global::haxe.lang.HxObject, global::AfterHitProcessor
+	public class FreezeBulletHitProcessor : global::haxe.lang.HxObject, global::evtedor.battle.entities.objects.afterHitProcessors.AfterHitProcessor
 	{
 		public FreezeBulletHitProcessor(global::haxe.lang.EmptyObject empty)
 		{
@@ -1605,7 +1605,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		/// afterHitDamaged. If that list is empty, nothing happens. It never deals damage and
 		/// always returns 0.
 		/// </summary>
-		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
+		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::evtedor.battle.entities.IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
 		{
 			unchecked
 			{
@@ -1614,7 +1614,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				while (( _g3 < _g21 ))
 				{
 					int i1 = _g3++;
-					global::IBattleMember tar = ((global::IBattleMember) (afterHitDamaged[i1]) );
+					global::evtedor.battle.entities.IBattleMember tar = ((global::evtedor.battle.entities.IBattleMember) (afterHitDamaged[i1]) );
 					int _g4 = 0;
 					global::haxe.root.Array<object> _g5 = this.statsWithPower;
 					int _g11 = _g5.length;
@@ -1651,10 +1651,10 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 					}
 					
 					// One FX is played per affected unit, at its position converted to tiles.
-					if (( global::evtedor.battle.State.instance.eventHandler != default(global::IEventHandler) ))
+					if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) ))
 					{
-						global::Vec2f fxPos = new global::Vec2f(((double) ((( ((double) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(tar, "posX", 1247577156, true))) ) / ((double) (8) )) )) ), ((double) ((( ((double) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(tar, "posY", 1247577157, true))) ) / ((double) (8) )) )) ));
-						global::evtedor.battle.State.instance.eventHandler.StartFX("freezeBullet", global::evtedor.battle.State.instance.nextFxId++, default(global::haxe.root.Array<object>), fxPos, default(global::haxe.root.Array<object>));
+						global::evtedor.battle.Vec2f fxPos = new global::evtedor.battle.Vec2f(((double) ((( ((double) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(tar, "posX", 1247577156, true))) ) / ((double) (8) )) )) ), ((double) ((( ((double) (global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(tar, "posY", 1247577157, true))) ) / ((double) (8) )) )) ));
+						global::evtedor.battle.State.instance.eventHandler.StartFX("freezeBullet", global::evtedor.battle.State.instance.nextFxId++, null, fxPos, default(global::haxe.root.Array<object>));
 					}
 					
 				}
@@ -1794,7 +1794,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int __temp_hash361 = hash;
 				if (__temp_hash361 == 1461472036)
 				{
-					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.battle.entities.IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 				}
 				else
 				{
@@ -1828,7 +1828,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 	/// <summary>
 	/// Adds a chance to stun the bullet's direct target on hit.
 	/// </summary>
-	public class StunBulletHitProcessr : global::haxe.lang.HxObject, global::AfterHitProcessor
+	public class StunBulletHitProcessr : global::haxe.lang.HxObject, global::evtedor.battle.entities.objects.afterHitProcessors.AfterHitProcessor
 	{
 		public StunBulletHitProcessr(global::haxe.lang.EmptyObject empty)
 		{
@@ -1862,7 +1862,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 		/// Applies the stun chance to the direct target only. It never deals damage, so it always
 		/// returns 0.
 		/// </summary>
-		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
+		public virtual int processHit(global::evtedor.battle.entities.objects.Turret turret, int damage, global::evtedor.battle.entities.IBattleMember target, global::haxe.root.Array<object> afterHitDamaged)
 		{
 			unchecked
 			{
@@ -1958,7 +1958,7 @@ namespace evtedor.battle.entities.objects.afterHitProcessors
 				int __temp_hash852 = hash;
 				if (__temp_hash852 == 1461472036)
 				{
-					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+					return this.processHit(((global::evtedor.battle.entities.objects.Turret) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.battle.entities.IBattleMember) (dynargs[2]) ), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 				}
 				else
 				{

@@ -11,7 +11,7 @@ public  class AttackBoostInstance : global::haxe.lang.HxObject {
 		}
 	}
 	#line default
-	public     AttackBoostInstance(global::evtedor.battle.entities.objects.BuildingAttackBoostStats stats){
+	public     AttackBoostInstance(global::evtedor.battle.BuildingAttackBoostStats stats){
 		unchecked {
 			evtedor.battle.entities.objects.AttackBoostInstance.__hx_ctor_evtedor_battle_entities_objects_AttackBoostInstance(this, stats);
 		}
@@ -19,7 +19,7 @@ public  class AttackBoostInstance : global::haxe.lang.HxObject {
 	}
 	#line default
 	
-	protected static     new void __hx_ctor_evtedor_battle_entities_objects_AttackBoostInstance(global::evtedor.battle.entities.objects.AttackBoostInstance self, global::evtedor.battle.entities.objects.BuildingAttackBoostStats stats){
+	protected static     new void __hx_ctor_evtedor_battle_entities_objects_AttackBoostInstance(global::evtedor.battle.entities.objects.AttackBoostInstance self, global::evtedor.battle.BuildingAttackBoostStats stats){
 		unchecked {
 			self.stats = stats;
 		}
@@ -27,7 +27,7 @@ public  class AttackBoostInstance : global::haxe.lang.HxObject {
 	}
 	#line default
 	
-	public     global::evtedor.battle.entities.objects.BuildingAttackBoostStats stats;
+	public     global::evtedor.battle.BuildingAttackBoostStats stats;
 	
 	public     int lastUpdateTime;
 	
@@ -131,7 +131,7 @@ public  class AttackBoostInstance : global::haxe.lang.HxObject {
 				
 				case 67859999:
 				{
-					this.stats = ((global::evtedor.battle.entities.objects.BuildingAttackBoostStats) (@value) );
+					this.stats = ((global::evtedor.battle.BuildingAttackBoostStats) (@value) );
 					return @value;
 				}
 				

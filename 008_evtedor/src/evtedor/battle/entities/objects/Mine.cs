@@ -34,9 +34,9 @@ namespace evtedor.battle.entities.objects{
 			}
 			this.explosionProcessors = new List<IExplosionProcessor>();
 			int i = 0;
-			int count = stats.explosionProcessors.Count;
+			int count = stats.explosionProcessors.length;
 			while (i < count){
-				ExplosionProcessorType processorType = stats.explosionProcessors[i++];
+				ExplosionProcessorType processorType = (ExplosionProcessorType) stats.explosionProcessors.__get(i++);
 				ExplosionProcessorType_ArmorReducing armorReducing = processorType as ExplosionProcessorType_ArmorReducing;
 				// Assumes every processor type is armour reducing; any other type leaves
 				// armorReducing null here.
@@ -53,7 +53,7 @@ namespace evtedor.battle.entities.objects{
 				{
 					// Freeze is a container of a visual freeze effect plus a stun on the same Stun
 					// object, so freezing also stops scanning.
-					return new TemporaryEffectContainerInstance(new List<TemporaryEffectInstance>(new TemporaryEffectInstance[]{new ObjectFxTemporaryEffectInstance(this.id, EffectState.Freeze, State.instance.eventHandler), new StunEffectInstance(this.stun)}));
+					return new TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{new ObjectFxTemporaryEffectInstance(this.id, EffectState.Freeze, State.instance.eventHandler), new StunEffectInstance(this.stun)}));
 				}
 				default:
 				{

@@ -8,7 +8,7 @@ namespace evtedor.battle.entities.objects{
 		/// <summary>
 		/// afterHitProcessors are ignored; the splash processor receives only the damage radius.
 		/// </summary>
-		protected override ShootProcessor createShootProcessor(List<ShootProcessor> afterHitProcessors){
+		protected override ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors){
 			return new MortarShootProcessorBase(this, this.def.damageRangeSq);
 		}
 	}

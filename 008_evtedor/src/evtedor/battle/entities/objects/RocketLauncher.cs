@@ -5,12 +5,12 @@ namespace evtedor.battle.entities.objects{
 		public RocketLauncher(MapObjectDef def, ObjectState desc, int id) : base( def,  desc,  id){
 			
 		}
-		protected override ShootProcessor createShootProcessor(List<ShootProcessor> afterHitProcessors){
+		protected override ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors){
 			return new RocketLauncherShootProcessorBase(this, null);
 		}
 	}
 	public class RocketLauncherShootProcessorBase : TurretShootProcessorBase{
-		public RocketLauncherShootProcessorBase(Turret turret, List<ShootProcessor> afterHitProcessors) : base( turret,  afterHitProcessors){
+		public RocketLauncherShootProcessorBase(Turret turret, global::haxe.root.Array afterHitProcessors) : base( turret,  afterHitProcessors){
 			
 		}
 		public override void doShoot(int damage){

@@ -153,7 +153,7 @@ namespace evtedor.battle.entities.objects {
 									// The stun-bullet state is announced when the processor is
 									// built, not when a stun actually lands.
 									if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
-										global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, EffectState.BuildingStunBullet);
+										global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, EffectState.ActionStunBullet);
 									}
 									
 									break;
@@ -672,7 +672,7 @@ namespace evtedor.battle.entities.objects {
 					// The miss point is the target's position divided by 8 and passed as floating
 					// point, so the event handler gets coordinates on a scale 8 times smaller than
 					// posX and posY.
-					global::evtedor.battle.entities.objects.Vec2f missPoint = new global::evtedor.battle.entities.objects.Vec2f(( ( ((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) )) ) ) / 8 ), ( ( ((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) )) ) ) / 8 ));
+					global::evtedor.battle.Vec2f missPoint = new global::evtedor.battle.Vec2f(( ( ((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posX", 1247577156, true)) )) ) ) / 8 ), ( ( ((double) (((int) (global::haxe.lang.Runtime.getField_f(this.target, "posY", 1247577157, true)) )) ) ) / 8 ));
 					global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, missPoint, dist);
 					// The closure captures the turret and the miss point, so ObjectMiss fires when
 					// the projectile would have arrived. It fires even if the turret has since
@@ -1641,11 +1641,11 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class Turret_miss_440__Fun : global::haxe.lang.Function {
 		
-		public global::evtedor.battle.entities.objects.Vec2f missPoint;
+		public global::evtedor.battle.Vec2f missPoint;
 		
 		public global::evtedor.battle.entities.objects.Turret turret;
 		
-		public Turret_miss_440__Fun(global::evtedor.battle.entities.objects.Vec2f missPoint, global::evtedor.battle.entities.objects.Turret turret) : base(0, 0) {
+		public Turret_miss_440__Fun(global::evtedor.battle.Vec2f missPoint, global::evtedor.battle.entities.objects.Turret turret) : base(0, 0) {
 			this.missPoint = missPoint;
 			this.turret = turret;
 		}

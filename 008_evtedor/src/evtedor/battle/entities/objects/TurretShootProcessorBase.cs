@@ -5,7 +5,7 @@ using haxe.lang;
 /// Schedules a turret's shot so that damage lands after a travel delay, then runs the after-hit
 /// processors on the same target and reports the summed result back to the turret.
 /// </summary>
-public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::ShootProcessor {
+public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::evtedor.battle.entities.objects.ShootProcessor {
 	public     TurretShootProcessorBase(global::haxe.lang.EmptyObject empty){
 		unchecked {
 		}
@@ -25,7 +25,7 @@ public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::Sho
 	
 	protected static     new void __hx_ctor_evtedor_battle_entities_objects_TurretShootProcessorBase(global::evtedor.battle.entities.objects.TurretShootProcessorBase self, global::evtedor.battle.entities.objects.Turret turret, global::haxe.root.Array afterHitProcessors){
 		unchecked {
-			self.afterHitDamaged = new global::haxe.root.Array();
+			self.afterHitDamaged = new global::haxe.root.Array<object>();
 			self.turret = turret;
 			self.afterHitProcessors = afterHitProcessors;
 		}
@@ -37,7 +37,7 @@ public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::Sho
 	
 	public     global::haxe.root.Array afterHitProcessors;
 	
-	public     global::haxe.root.Array afterHitDamaged;
+	public     global::haxe.root.Array<object> afterHitDamaged;
 	
 	public static new object __meta__;
 	static TurretShootProcessorBase(){
@@ -54,7 +54,7 @@ public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::Sho
 	/// </summary>
 	public     virtual   void doShoot(int damage){
 		unchecked {
-			global::IBattleMember target = this.turret.target;
+			global::evtedor.battle.entities.IBattleMember target = this.turret.target;
 			global::evtedor.battle.entities.objects.Turret shooter = this.turret;
 			int speed = shooter.def.projectileSpeed;
 			int distX = (shooter.posX - ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) ));
@@ -87,7 +87,7 @@ public  class TurretShootProcessorBase : global::haxe.lang.HxObject, global::Sho
 			switch (hash) {
 				case 1332615230:
 				{
-					this.afterHitDamaged = ((global::haxe.root.Array) (@value) );
+					this.afterHitDamaged = ((global::haxe.root.Array<object>) (@value) );
 					return @value;
 				}
 				

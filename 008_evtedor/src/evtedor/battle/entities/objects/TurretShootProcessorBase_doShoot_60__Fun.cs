@@ -6,7 +6,7 @@ using haxe.lang;
 /// fires.
 /// </summary>
 public  class TurretShootProcessorBase_doShoot_60__Fun : global::haxe.lang.Function {
-	  public     TurretShootProcessorBase_doShoot_60__Fun(global::IBattleMember target, int damage, global::evtedor.battle.entities.objects.TurretShootProcessorBase _gthis) : base(((int) (0) ), ((int) (0) )){
+	  public     TurretShootProcessorBase_doShoot_60__Fun(global::evtedor.battle.entities.IBattleMember target, int damage, global::evtedor.battle.entities.objects.TurretShootProcessorBase _gthis) : base(((int) (0) ), ((int) (0) )){
 		unchecked {
 			this.target = target;
 			this.damage = damage;
@@ -17,7 +17,7 @@ public  class TurretShootProcessorBase_doShoot_60__Fun : global::haxe.lang.Funct
 	#line default
 	
 	
-	public     global::IBattleMember target;
+	public     global::evtedor.battle.entities.IBattleMember target;
 	
 	public     int damage;
 	
@@ -30,7 +30,7 @@ public  class TurretShootProcessorBase_doShoot_60__Fun : global::haxe.lang.Funct
 			int total = this.target.takeDamage(this.damage, 0, this._gthis.turret);
 			// A fresh list each hit, seeded with the main target. Processors receive it and can
 			// see which members this shot has already damaged.
-			this._gthis.afterHitDamaged = new global::haxe.root.Array(new object[]{});
+			this._gthis.afterHitDamaged = new global::haxe.root.Array<object>(new object[]{});
 			this._gthis.afterHitDamaged.push(this.target);
 			if (( this._gthis.afterHitProcessors != default(global::haxe.root.Array) )) {
 				{

@@ -9,7 +9,7 @@ public  class DefendersSelector : global::evtedor.battle.entities.selection.Targ
 		}
 	}
 	#line default
-	public     DefendersSelector(global::ITargetChooser targetChooser, int minRange, int maxRange) : base(global::haxe.lang.EmptyObject.EMPTY){
+	public     DefendersSelector(global::evtedor.battle.entities.selection.ITargetChooser targetChooser, int minRange, int maxRange) : base(global::haxe.lang.EmptyObject.EMPTY){
 		unchecked {
 			global::evtedor.battle.entities.selection.DefendersSelector.__hx_ctor_evtedor_battle_entities_selection_DefendersSelector(this, targetChooser, minRange, maxRange);
 		}
@@ -17,7 +17,7 @@ public  class DefendersSelector : global::evtedor.battle.entities.selection.Targ
 	}
 	#line default
 	
-	protected static     new void __hx_ctor_evtedor_battle_entities_selection_DefendersSelector(global::evtedor.battle.entities.selection.DefendersSelector self, global::ITargetChooser targetChooser, int minRange, int maxRange){
+	protected static     new void __hx_ctor_evtedor_battle_entities_selection_DefendersSelector(global::evtedor.battle.entities.selection.DefendersSelector self, global::evtedor.battle.entities.selection.ITargetChooser targetChooser, int minRange, int maxRange){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetSelector.__hx_ctor_evtedor_battle_entities_selection_TargetSelector(self, targetChooser, minRange, maxRange);
 		}
@@ -25,7 +25,7 @@ public  class DefendersSelector : global::evtedor.battle.entities.selection.Targ
 	}
 	#line default
 	
-	public override   void searchTargetsInRange(global::IPlace place, int searchRange, global::haxe.lang.Function cb){
+	public override   void searchTargetsInRange(global::evtedor.battle.entities.IPlace place, int searchRange, global::haxe.lang.Function cb){
 		unchecked {
 			// Objects are queried before defenders. Any narrowing of the range from objects
 			// carries into the defenders query only through the range the callback returns to the

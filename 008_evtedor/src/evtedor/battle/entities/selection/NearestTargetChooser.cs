@@ -11,7 +11,7 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 		}
 	}
 	#line default
-	public     NearestTargetChooser(global::IPlace searchPlace, int searchRange) : base(global::haxe.lang.EmptyObject.EMPTY){
+	public     NearestTargetChooser(global::evtedor.battle.entities.IPlace searchPlace, int searchRange) : base(global::haxe.lang.EmptyObject.EMPTY){
 		unchecked {
 			global::evtedor.battle.entities.selection.NearestTargetChooser.__hx_ctor_evtedor_battle_entities_selection_NearestTargetChooser(this, searchPlace, searchRange);
 		}
@@ -19,7 +19,7 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 	}
 	#line default
 	
-	protected static     new void __hx_ctor_evtedor_battle_entities_selection_NearestTargetChooser(global::evtedor.battle.entities.selection.NearestTargetChooser self, global::IPlace searchPlace, int searchRange){
+	protected static     new void __hx_ctor_evtedor_battle_entities_selection_NearestTargetChooser(global::evtedor.battle.entities.selection.NearestTargetChooser self, global::evtedor.battle.entities.IPlace searchPlace, int searchRange){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetChooser.__hx_ctor_evtedor_battle_entities_selection_TargetChooser(self, searchPlace, searchRange);
 		}
@@ -34,7 +34,7 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 	public override   void reset(){
 		unchecked {
 			base.reset();
-			this.bestTarget = default(global::IBattleMember);
+			this.bestTarget = default(global::evtedor.battle.entities.IBattleMember);
 			this.bestValSq = this.searchRange;
 		}
 		#line default
@@ -43,9 +43,9 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 	
 	public     int bestValSq;
 	
-	public     global::IBattleMember bestTarget;
+	public     global::evtedor.battle.entities.IBattleMember bestTarget;
 	
-	public override   void addTarget(global::IBattleMember target){
+	public override   void addTarget(global::evtedor.battle.entities.IBattleMember target){
 		unchecked {
 			// The score is squared distance times 100 divided by priority, done twice, which is
 			// about distSq * 10000 / priority². Example: distSq 400 with priority 2 gives 40000/2
@@ -53,7 +53,7 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 			int distSq = ( ( ( ( target.pointDistSq(((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posY", 1247577157, true)) )) * 100 ) / target.get_priority() ) * 100 ) / target.get_priority() );
 			// The first target is always taken. After that, a tie replaces the current best, so
 			// the last equal candidate wins.
-			if (( ( this.bestTarget != default(global::IBattleMember) ) && ( distSq > this.bestValSq ) )) {
+			if (( ( this.bestTarget != default(global::evtedor.battle.entities.IBattleMember) ) && ( distSq > this.bestValSq ) )) {
 				return;
 			}
 			this.bestValSq = distSq;
@@ -66,7 +66,7 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 	}
 	#line default
 	
-	public override   global::IBattleMember choose(){
+	public override   global::evtedor.battle.entities.IBattleMember choose(){
 		unchecked {
 			return this.bestTarget;
 		}
@@ -94,7 +94,7 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 			switch (hash) {
 				case 447007637:
 				{
-					this.bestTarget = ((global::IBattleMember) (@value) );
+					this.bestTarget = ((global::evtedor.battle.entities.IBattleMember) (@value) );
 					return @value;
 				}
 				

@@ -10,7 +10,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 		}
 	}
 	#line default
-	public     StunRemovingChooser(global::IPlace searchPlace, int searchRange) : base(global::haxe.lang.EmptyObject.EMPTY){
+	public     StunRemovingChooser(global::evtedor.battle.entities.IPlace searchPlace, int searchRange) : base(global::haxe.lang.EmptyObject.EMPTY){
 		unchecked {
 			global::evtedor.battle.entities.selection.StunRemovingChooser.__hx_ctor_evtedor_battle_entities_selection_StunRemovingChooser(this, searchPlace, searchRange);
 		}
@@ -18,7 +18,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 	}
 	#line default
 	
-	protected static     new void __hx_ctor_evtedor_battle_entities_selection_StunRemovingChooser(global::evtedor.battle.entities.selection.StunRemovingChooser self, global::IPlace searchPlace, int searchRange){
+	protected static     new void __hx_ctor_evtedor_battle_entities_selection_StunRemovingChooser(global::evtedor.battle.entities.selection.StunRemovingChooser self, global::evtedor.battle.entities.IPlace searchPlace, int searchRange){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetChooser.__hx_ctor_evtedor_battle_entities_selection_TargetChooser(self, searchPlace, searchRange);
 		}
@@ -38,7 +38,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 	
 	public     global::haxe.root.Array targets;
 	
-	public override   bool check(global::IBattleMember target){
+	public override   bool check(global::evtedor.battle.entities.IBattleMember target){
 		unchecked {
 			if (target.get_defender()) {
 				// Only stunned defenders qualify, and mines are always excluded.
@@ -50,7 +50,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 	}
 	#line default
 	
-	public override   void addTarget(global::IBattleMember target){
+	public override   void addTarget(global::evtedor.battle.entities.IBattleMember target){
 		unchecked {
 			// Each row holds the member and its weight, read once here at the time it is added.
 			object row = new global::haxe.lang.DynamicObject(new int[]{79028826}, new object[]{target}, new int[]{27685240}, new double[]{((double) (target.get_weight()) )});
@@ -60,7 +60,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 	}
 	#line default
 	
-	public override   global::IBattleMember choose(){
+	public override   global::evtedor.battle.entities.IBattleMember choose(){
 		unchecked {
 			int totalWeight = 0;
 			{
@@ -72,7 +72,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 			}
 			// An empty list or all-zero weights yields null instead of throwing.
 			if (( totalWeight == 0 )) {
-				return default(global::IBattleMember);
+				return default(global::evtedor.battle.entities.IBattleMember);
 			}
 			object selected = default(object);
 			// Advances the shared state's random value, which is updated inside the simulation
@@ -99,7 +99,7 @@ public  class StunRemovingChooser : global::evtedor.battle.entities.selection.Ta
 			if (( result == default(object) )) {
 				throw global::haxe.lang.HaxeException.wrap("Не удалось получить весовой рандом, проверьте валидность передаваемых данных");
 			}
-			return ((global::IBattleMember) (global::haxe.lang.Runtime.getField(( (object) (selected) ), "member", 79028826, true)) );
+			return ((global::evtedor.battle.entities.IBattleMember) (global::haxe.lang.Runtime.getField(( (object) (selected) ), "member", 79028826, true)) );
 		}
 		#line default
 	}

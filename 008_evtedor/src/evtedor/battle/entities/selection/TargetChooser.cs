@@ -5,13 +5,13 @@ using haxe.lang;
 /// Base chooser. Selectors call reset, then feed candidates through add, and finally call choose.
 /// The default accepts every candidate and returns null.
 /// </summary>
-public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser {
+public  class TargetChooser : global::haxe.lang.HxObject, global::evtedor.battle.entities.selection.ITargetChooser {
 	public     TargetChooser(global::haxe.lang.EmptyObject empty){
 		unchecked {
 		}
 	}
 	#line default
-	public     TargetChooser(global::IPlace searchPlace, int searchRange){
+	public     TargetChooser(global::evtedor.battle.entities.IPlace searchPlace, int searchRange){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetChooser.__hx_ctor_evtedor_battle_entities_selection_TargetChooser(this, searchPlace, searchRange);
 		}
@@ -22,7 +22,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	/// <summary>
 	/// initialSearchRange is kept so that reset can undo any narrowing done during a pass.
 	/// </summary>
-	protected static     void __hx_ctor_evtedor_battle_entities_selection_TargetChooser(global::evtedor.battle.entities.selection.TargetChooser self, global::IPlace searchPlace, int searchRange){
+	protected static     void __hx_ctor_evtedor_battle_entities_selection_TargetChooser(global::evtedor.battle.entities.selection.TargetChooser self, global::evtedor.battle.entities.IPlace searchPlace, int searchRange){
 		unchecked {
 			self.searchPlace = searchPlace;
 			self.searchRange = self.initialSearchRange = searchRange;
@@ -33,7 +33,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	
 	public     int initialSearchRange;
 	
-	public     global::IPlace searchPlace;
+	public     global::evtedor.battle.entities.IPlace searchPlace;
 	
 	public     int searchRange;
 	
@@ -41,7 +41,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	/// Ranges here are squared distances. The search covers rangeMax plus 8, so a target is found
 	/// slightly beyond the nominal range. Example: rangeMax 100 gives a distSq of 108² = 11664.
 	/// </summary>
-	public static     global::ITargetChooser createByDef(global::IPlace place, global::evtedor.battle.MapObjectDef def){
+	public static     global::evtedor.battle.entities.selection.ITargetChooser createByDef(global::evtedor.battle.entities.IPlace place, global::evtedor.battle.MapObjectDef def){
 		unchecked {
 			int dist = ( def.rangeMax + 8 );
 			int distSq = ( dist * dist );
@@ -64,7 +64,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	}
 	#line default
 	
-	public     virtual   bool check(global::IBattleMember target){
+	public     virtual   bool check(global::evtedor.battle.entities.IBattleMember target){
 		unchecked {
 			return true;
 		}
@@ -72,7 +72,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	}
 	#line default
 	
-	public     virtual   void addTarget(global::IBattleMember target){
+	public     virtual   void addTarget(global::evtedor.battle.entities.IBattleMember target){
 	}
 	#line default
 	
@@ -80,7 +80,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	/// Filters with check before recording, so subclasses only override addTarget for their
 	/// bookkeeping.
 	/// </summary>
-	public     void add(global::IBattleMember target){
+	public     void add(global::evtedor.battle.entities.IBattleMember target){
 		unchecked {
 			if (( ! (this.check(target)) )) {
 				return;
@@ -91,9 +91,9 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 	}
 	#line default
 	
-	public     virtual   global::IBattleMember choose(){
+	public     virtual   global::evtedor.battle.entities.IBattleMember choose(){
 		unchecked {
-			return default(global::IBattleMember);
+			return default(global::evtedor.battle.entities.IBattleMember);
 		}
 		#line default
 	}
@@ -146,7 +146,7 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 				
 				case 685829183:
 				{
-					this.searchPlace = ((global::IPlace) (@value) );
+					this.searchPlace = ((global::evtedor.battle.entities.IPlace) (@value) );
 					return @value;
 				}
 				
@@ -261,21 +261,21 @@ public  class TargetChooser : global::haxe.lang.HxObject, global::ITargetChooser
 				
 				case 4846113:
 				{
-					this.add(((global::IBattleMember) (dynargs[0]) ));
+					this.add(((global::evtedor.battle.entities.IBattleMember) (dynargs[0]) ));
 					break;
 				}
 				
 				
 				case 1058089042:
 				{
-					this.addTarget(((global::IBattleMember) (dynargs[0]) ));
+					this.addTarget(((global::evtedor.battle.entities.IBattleMember) (dynargs[0]) ));
 					break;
 				}
 				
 				
 				case 1169594568:
 				{
-					return this.check(((global::IBattleMember) (dynargs[0]) ));
+					return this.check(((global::evtedor.battle.entities.IBattleMember) (dynargs[0]) ));
 				}
 				
 				

@@ -5,13 +5,13 @@ using haxe.lang;
 /// Runs a selection pass: it resets the chooser, queries the spatial index around the chooser's
 /// place, filters candidates and returns the chooser's pick.
 /// </summary>
-public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelector {
+public  class TargetSelector : global::haxe.lang.HxObject, global::evtedor.battle.entities.selection.ITargetSelector {
 	public     TargetSelector(global::haxe.lang.EmptyObject empty){
 		unchecked {
 		}
 	}
 	#line default
-	public     TargetSelector(global::ITargetChooser targetChooser, int minRange, int maxRange){
+	public     TargetSelector(global::evtedor.battle.entities.selection.ITargetChooser targetChooser, int minRange, int maxRange){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetSelector.__hx_ctor_evtedor_battle_entities_selection_TargetSelector(this, targetChooser, minRange, maxRange);
 		}
@@ -19,7 +19,7 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 	}
 	#line default
 	
-	protected static     void __hx_ctor_evtedor_battle_entities_selection_TargetSelector(global::evtedor.battle.entities.selection.TargetSelector self, global::ITargetChooser targetChooser, int minRange, int maxRange){
+	protected static     void __hx_ctor_evtedor_battle_entities_selection_TargetSelector(global::evtedor.battle.entities.selection.TargetSelector self, global::evtedor.battle.entities.selection.ITargetChooser targetChooser, int minRange, int maxRange){
 		unchecked {
 			self.chooser = targetChooser;
 			self.minRange = minRange;
@@ -33,7 +33,7 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 	/// Does nothing in the base class, so select here yields whatever choose returns with no
 	/// candidates. Subclasses supply the spatial query.
 	/// </summary>
-	public     virtual   void searchTargetsInRange(global::IPlace place, int searchRange, global::haxe.lang.Function cb){
+	public     virtual   void searchTargetsInRange(global::evtedor.battle.entities.IPlace place, int searchRange, global::haxe.lang.Function cb){
 	}
 	#line default
 	
@@ -41,16 +41,16 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 	
 	public     int minRange;
 	
-	public     global::ITargetChooser chooser;
+	public     global::evtedor.battle.entities.selection.ITargetChooser chooser;
 	
 	/// <summary>
 	/// The chooser is reset before each pass, so no state leaks from the previous selection.
 	/// </summary>
-	public     virtual   global::IBattleMember select(){
+	public     virtual   global::evtedor.battle.entities.IBattleMember select(){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetSelector _gthis = this;
 			this.chooser.reset();
-			this.searchTargetsInRange(((global::IPlace) (global::haxe.lang.Runtime.getField(this.chooser, "searchPlace", 685829183, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.chooser, "searchRange", 1215470901, true)) ), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.selection.TargetSelector_select_56__Fun(_gthis)) ));
+			this.searchTargetsInRange(((global::evtedor.battle.entities.IPlace) (global::haxe.lang.Runtime.getField(this.chooser, "searchPlace", 685829183, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.chooser, "searchRange", 1215470901, true)) ), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.selection.TargetSelector_select_56__Fun(_gthis)) ));
 			return this.chooser.choose();
 		}
 		#line default
@@ -61,7 +61,7 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 	/// Checks one target against the same rules as a search pass: alive, with squared distance
 	/// within the selector's range limits, not in smoke, and accepted by the chooser.
 	/// </summary>
-	public     virtual   bool isValid(global::IBattleMember target){
+	public     virtual   bool isValid(global::evtedor.battle.entities.IBattleMember target){
 		unchecked {
 			bool define = default(bool);
 			if (( ((int) (global::haxe.lang.Runtime.getField_f(target, "health", 2097555612, true)) ) > 0 )) {
@@ -137,7 +137,7 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 				
 				case 1562059195:
 				{
-					this.chooser = ((global::ITargetChooser) (@value) );
+					this.chooser = ((global::evtedor.battle.entities.selection.ITargetChooser) (@value) );
 					return @value;
 				}
 				
@@ -234,7 +234,7 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 			switch (hash) {
 				case 1312692402:
 				{
-					return this.isValid(((global::IBattleMember) (dynargs[0]) ));
+					return this.isValid(((global::evtedor.battle.entities.IBattleMember) (dynargs[0]) ));
 				}
 				
 				
@@ -246,7 +246,7 @@ public  class TargetSelector : global::haxe.lang.HxObject, global::ITargetSelect
 				
 				case 902786366:
 				{
-					this.searchTargetsInRange(((global::IPlace) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::haxe.lang.Function) (dynargs[2]) ));
+					this.searchTargetsInRange(((global::evtedor.battle.entities.IPlace) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::haxe.lang.Function) (dynargs[2]) ));
 					break;
 				}
 				

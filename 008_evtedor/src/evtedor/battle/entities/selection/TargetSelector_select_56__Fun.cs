@@ -23,8 +23,8 @@ public  class TargetSelector_select_56__Fun : global::haxe.lang.Function {
 			global::evtedor.battle.entities.Entity e = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (( (global::evtedor.battle.entities.Entity) (((object) (((double) (__fn_float1) ))) ) )) : (( (global::evtedor.battle.entities.Entity) (__fn_dyn1) )) );
 			// Entities that are not battle members are skipped but still get the current range
 			// returned.
-			if (( e is global::IBattleMember )) {
-				global::IBattleMember t = ((global::IBattleMember) (e) );
+			if (( e is global::evtedor.battle.entities.IBattleMember )) {
+				global::evtedor.battle.entities.IBattleMember t = ((global::evtedor.battle.entities.IBattleMember) (e) );
 				bool define = default(bool);
 				if (( ((int) (global::haxe.lang.Runtime.getField_f(t, "health", 2097555612, true)) ) > 0 )) {
 					object p = global::haxe.lang.Runtime.getField(this._gthis.chooser, "searchPlace", 685829183, true);

@@ -9,7 +9,7 @@ public  class UnitSelector : global::evtedor.battle.entities.selection.TargetSel
 		}
 	}
 	#line default
-	public     UnitSelector(global::ITargetChooser targetChooser, int minRange, int maxRange) : base(global::haxe.lang.EmptyObject.EMPTY){
+	public     UnitSelector(global::evtedor.battle.entities.selection.ITargetChooser targetChooser, int minRange, int maxRange) : base(global::haxe.lang.EmptyObject.EMPTY){
 		unchecked {
 			global::evtedor.battle.entities.selection.UnitSelector.__hx_ctor_evtedor_battle_entities_selection_UnitSelector(this, targetChooser, minRange, maxRange);
 		}
@@ -17,7 +17,7 @@ public  class UnitSelector : global::evtedor.battle.entities.selection.TargetSel
 	}
 	#line default
 	
-	protected static     new void __hx_ctor_evtedor_battle_entities_selection_UnitSelector(global::evtedor.battle.entities.selection.UnitSelector self, global::ITargetChooser targetChooser, int minRange, int maxRange){
+	protected static     new void __hx_ctor_evtedor_battle_entities_selection_UnitSelector(global::evtedor.battle.entities.selection.UnitSelector self, global::evtedor.battle.entities.selection.ITargetChooser targetChooser, int minRange, int maxRange){
 		unchecked {
 			global::evtedor.battle.entities.selection.TargetSelector.__hx_ctor_evtedor_battle_entities_selection_TargetSelector(self, targetChooser, minRange, maxRange);
 		}
@@ -25,7 +25,7 @@ public  class UnitSelector : global::evtedor.battle.entities.selection.TargetSel
 	}
 	#line default
 	
-	public override   void searchTargetsInRange(global::IPlace place, int searchRange, global::haxe.lang.Function cb){
+	public override   void searchTargetsInRange(global::evtedor.battle.entities.IPlace place, int searchRange, global::haxe.lang.Function cb){
 		unchecked {
 			// The callback receives each entity near the place. The last argument is left null.
 			global::evtedor.battle.State.instance.attackers.query(((int) (global::haxe.lang.Runtime.getField_f(place, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(place, "posY", 1247577157, true)) ), searchRange, cb, default(global::haxe.lang.Function));

@@ -55,9 +55,9 @@ namespace evtedor.battle.entities.units{
 			this.cancelTarget();
 			this.cancelSubGoal();
 			this.cancelTargetPos();
-			this.state = global::evtedor.battle.entities.units.UnitState.SPAWN_UNITS;
+			this.state = global::evtedor.battle.entities.UnitState.SPAWN_UNITS;
 			if (( global::evtedor.battle.State.instance.eventHandler != null )) {
-				global::evtedor.battle.State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.SpawnUnits);
+				global::evtedor.battle.State.instance.eventHandler.UnitEnterEffectState(this.id, global::evtedor.battle.EffectState.SpawnUnits);
 			}
 			
 		}
@@ -70,8 +70,8 @@ namespace evtedor.battle.entities.units{
 			// A retreating unit keeps its retreat behaviour and is not sent back to IDLE or to the
 			// flare.
 			if (( ! (this.retreating) )) {
-				this.state = global::evtedor.battle.entities.units.UnitState.IDLE;
-				if ((( this.squad.flare != null ) && ( this.squad.flare.fxId != global::evtedor.battle.entities.Unit.reachedFlareId ) )) {
+				this.state = global::evtedor.battle.entities.UnitState.IDLE;
+				if ((( this.squad.flare != null ) && ( this.squad.flare.fxId != this.reachedFlareId ) )) {
 					this.squad.flare.addUnit(this);
 				}
 				
@@ -81,7 +81,7 @@ namespace evtedor.battle.entities.units{
 			// spawnExtraUnits.
 			this.armor.removePenalty(this.stats.def.unitsSpawnStats.armorReduction);
 			if (( global::evtedor.battle.State.instance.eventHandler != null )) {
-				global::evtedor.battle.State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.SpawnUnits);
+				global::evtedor.battle.State.instance.eventHandler.UnitLeaveEffectState(this.id, global::evtedor.battle.EffectState.SpawnUnits);
 			}
 			
 		}
@@ -161,8 +161,8 @@ namespace evtedor.battle.entities.units{
 		/// along its perpendicular (dirY, -dirX). Example: direction (1,0), offset (10,5), position
 		/// (100,100) gives (110,95). The int cast truncates toward zero.
 		/// </summary>
-		public virtual evtedor.battle.player.Vec2 calcLocalPositionOffset(evtedor.battle.player.Vec2 localOffset) {
-			evtedor.battle.player.Vec2f moveDir = this.moveDirection;
+		public virtual evtedor.battle.Vec2 calcLocalPositionOffset(evtedor.battle.Vec2 localOffset) {
+			evtedor.battle.Vec2f moveDir = this.moveDirection;
 			double dirX = global::haxe.lang.Runtime.toDouble(moveDir.x);
 			double dirY = global::haxe.lang.Runtime.toDouble(moveDir.y);
 			double perpendX = dirY;
@@ -173,7 +173,7 @@ namespace evtedor.battle.entities.units{
 			int t1 = localOffset.y;
 			perpendX *= t1;
 			perpendY *= t1;
-			return new global::evtedor.battle.player.Vec2(((int) ((((( this.posX + dirX )) + perpendX )) )), ((int) ((((( this.posY + dirY )) + perpendY )) )));
+			return new global::evtedor.battle.Vec2(((int) ((((( this.posX + dirX )) + perpendX )) )), ((int) ((((( this.posY + dirY )) + perpendY )) )));
 		}
 		
 		
@@ -181,16 +181,16 @@ namespace evtedor.battle.entities.units{
 		/// The stats looked up by spawnUnitId supply both the def and the stats of the dropped
 		/// unit.
 		/// </summary>
-		public virtual evtedor.battle.entities.Unit spawnExtraUnit(string spawnUnitId, evtedor.battle.player.Vec2 spawnCoordsOffset) {
+		public virtual evtedor.battle.entities.Unit spawnExtraUnit(string spawnUnitId, evtedor.battle.Vec2 spawnCoordsOffset) {
 			global::evtedor.battle.UnitStats unitStats = ((global::evtedor.battle.UnitStats) (((global::haxe.ds.StringMap) (((object) (this.squad.squadStats.spawnedUnits) )) ).@get(spawnUnitId)) );
-			global::evtedor.battle.player.Vec2 localPositionOffset = this.calcLocalPositionOffset(spawnCoordsOffset);
+			global::evtedor.battle.Vec2 localPositionOffset = this.calcLocalPositionOffset(spawnCoordsOffset);
 			return this.squad.dropExtraUnit(this, localPositionOffset.x, localPositionOffset.y, unitStats.def, unitStats);
 		}
 		
 		
 		public override void orderTargetPos(int x, int y, int range) {
 			// Move orders are ignored while spawning, unless the unit is retreating.
-			if ((this.retreating || ( this.state != global::evtedor.battle.entities.units.UnitState.SPAWN_UNITS ))) {
+			if ((this.retreating || ( this.state != global::evtedor.battle.entities.UnitState.SPAWN_UNITS ))) {
 				base.orderTargetPos(x, y, range);
 			}
 			
@@ -292,7 +292,7 @@ namespace evtedor.battle.entities.units{
 						return false;
 					}
 					
-					if ((( ( target.state == global::evtedor.battle.entities.units.UnitState.INACTIVE ) || ( target.state == global::evtedor.battle.entities.units.UnitState.RETREATED ) ) || target.retreating)) {
+					if ((( ( target.state == global::evtedor.battle.entities.UnitState.INACTIVE ) || ( target.state == global::evtedor.battle.entities.UnitState.RETREATED ) ) || target.retreating)) {
 						return false;
 					}
 					
@@ -336,7 +336,7 @@ namespace evtedor.battle.entities.units{
 				int flightTime = ( ( ((int) (global::System.Math.Sqrt(((double) (( ( dx * dx ) + ( dy * dy ) )) ))) ) * 1000 ) / projectileSpeed );
 				if (( global::evtedor.battle.State.instance.eventHandler != null )) {
 					// The event handler receives the hit position divided by 8.0.
-					global::evtedor.battle.State.instance.eventHandler.UnitShotAt(emmitUnit.id, new global::evtedor.battle.player.Vec2f(((object) (( hitPos_x / 8.0 )) ), ((object) (( hitPos_y / 8.0 )) )), flightTime);
+					global::evtedor.battle.State.instance.eventHandler.UnitShotAt(emmitUnit.id, new global::evtedor.battle.Vec2f(((object) (( hitPos_x / 8.0 )) ), ((object) (( hitPos_y / 8.0 )) )), flightTime);
 				}
 				
 				// Heal value and damage are taken when the shot is fired, so changes during the
@@ -391,7 +391,7 @@ namespace evtedor.battle.entities.units{
 				int dy1 = ( emmitUnit1.posY - hitPos_y1 );
 				int flightTime1 = ( ( ((int) (global::System.Math.Sqrt(((double) (( ( dx1 * dx1 ) + ( dy1 * dy1 ) )) ))) ) * 1000 ) / projectileSpeed1 );
 				if (( global::evtedor.battle.State.instance.eventHandler != null )) {
-					global::evtedor.battle.State.instance.eventHandler.UnitShotAt(emmitUnit1.id, new global::evtedor.battle.player.Vec2f(((object) (( hitPos_x1 / 8.0 )) ), ((object) (( hitPos_y1 / 8.0 )) )), flightTime1);
+					global::evtedor.battle.State.instance.eventHandler.UnitShotAt(emmitUnit1.id, new global::evtedor.battle.Vec2f(((object) (( hitPos_x1 / 8.0 )) ), ((object) (( hitPos_y1 / 8.0 )) )), flightTime1);
 				}
 				
 				int damage = emmitUnit1.getDamageInstance();
@@ -626,13 +626,13 @@ namespace evtedor.battle.entities.units{
 				
 				case 310393721:
 				{
-					return this.spawnExtraUnit(global::haxe.lang.Runtime.toString(dynargs[0]), ((global::evtedor.battle.player.Vec2) (dynargs[1]) ));
+					return this.spawnExtraUnit(global::haxe.lang.Runtime.toString(dynargs[0]), ((global::evtedor.battle.Vec2) (dynargs[1]) ));
 				}
 				
 				
 				case 1391993938:
 				{
-					return this.calcLocalPositionOffset(((global::evtedor.battle.player.Vec2) (dynargs[0]) ));
+					return this.calcLocalPositionOffset(((global::evtedor.battle.Vec2) (dynargs[0]) ));
 				}
 				
 				

@@ -38,7 +38,7 @@ namespace evtedor.battle.entities.units{
     		if ( ! (this.emmitUnit.isHealer()) ) {
     			valid = false;
     		}
-    		else if ((((( e.state == global::evtedor.battle.entities.units.UnitState.INACTIVE ) || ( e.state == global::evtedor.battle.entities.units.UnitState.RETREATED ) ) || e.retreating))) {
+    		else if ((((( e.state == global::evtedor.battle.entities.UnitState.INACTIVE ) || ( e.state == global::evtedor.battle.entities.UnitState.RETREATED ) ) || e.retreating))) {
     			valid = false;
     		}
     		else if ((((( e == this.emmitUnit ) || ( e.health >= e.stats.health ) )) || ( this.emmitUnit.squad.extId < 0 ))) {

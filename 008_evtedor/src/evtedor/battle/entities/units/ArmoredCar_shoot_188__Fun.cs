@@ -29,7 +29,7 @@ namespace evtedor.battle.entities.units{
     	public int damage;
     	
     	public override object __hx_invoke0_o() {
-    		global::evtedor.battle.entities.UnitCollection collection = global::evtedor.battle.State.instance.attackers;
+    		global::evtedor.battle.UnitCollection collection = global::evtedor.battle.State.instance.attackers;
     		global::haxe.root.Array targets1 = new global::haxe.root.Array();
     		// A non-defender also hits buildings and then targets the defenders collection. A
     		// defender keeps the attackers collection.

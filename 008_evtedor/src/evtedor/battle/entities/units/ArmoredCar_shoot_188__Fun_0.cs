@@ -28,7 +28,7 @@ namespace evtedor.battle.entities.units{
     	public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
     		global::evtedor.battle.entities.Unit a = ((global::evtedor.battle.entities.Unit) (((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.Unit) (__fn_dyn1) )))) );
     		// Dead and INACTIVE units are never added.
-    		if ((( a.health > 0 ) && ( a.state != global::evtedor.battle.entities.units.UnitState.INACTIVE ) )) {
+    		if ((( a.health > 0 ) && ( a.state != global::evtedor.battle.entities.UnitState.INACTIVE ) )) {
     			int dx = ( a.posX - this.hitPos_x1 );
     			int dy = ( a.posY - this.hitPos_y1 );
     			// The range check is inclusive: a unit exactly at damageRangeSq is hit.

@@ -2,7 +2,6 @@ using System;
 using haxe.lang;
 namespace evtedor.battle.entities.units{
     using System;
-	using evtedor.battle.entities.mapObjects.bases;
 	
     /// <summary>
     /// Query callback that collects living buildings near the impact point. Other map objects are

@@ -39,7 +39,7 @@ namespace evtedor.battle.entities.units{
     		int _g = 0;
     		global::haxe.root.Array _g1 = this._gthis.def.unitsSpawnStats.spawnCoordsOffsets;
     		while ((_g < _g1.length)) {
-    			global::evtedor.battle.player.Vec2 localOffset = ((global::evtedor.battle.player.Vec2) (_g1.__get(_g)) );
+    			global::evtedor.battle.Vec2 localOffset = ((global::evtedor.battle.Vec2) (_g1.__get(_g)) );
     			++_g;
     			this._gthis.spawnExtraUnit(global::haxe.lang.Runtime.toString(spawnUnits.__get(index1_1[0])), localOffset);
     			// Example: 5 ids and 2 offsets give batches of 2, 2 and 1, each separated by

@@ -1,6 +1,4 @@
 using System;
-using evtedor.battle.pathfinding;
-using evtedor.battle.entities.buildings;
 
 using haxe.root;
 

@@ -3,8 +3,6 @@ using haxe.root;
 using haxe.lang;
 using evtedor.battle;
 using evtedor.battle.entities;
-using evtedor.battle.entities.buildings;
-using evtedor.battle.pathfinding;
 
 namespace evtedor.battle.entities.units {
 

@@ -1,7 +1,7 @@
 using System;
 
 namespace evtedor.battle.entities.objects.explosionProcessors {
-	public class ArmorReducingExplosionProcessor : haxe.lang.HxObject, haxe.lang.IHxObject, global::IExplosionProcessor
+	public class ArmorReducingExplosionProcessor : haxe.lang.HxObject, haxe.lang.IHxObject, global::evtedor.battle.entities.objects.explosionProcessors.IExplosionProcessor
 	{
 		public ArmorReducingExplosionProcessor(haxe.lang.EmptyObject empty)
 		{
@@ -192,19 +192,19 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public FlameGun(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public FlameGun(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.FlameGun.__hx_ctor_evtedor_battle_entities_objects_FlameGun(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGun(global::evtedor.battle.entities.objects.FlameGun __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGun(global::evtedor.battle.entities.objects.FlameGun __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id)
 		{
 			global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 		}
 		
 		
-		protected override global::ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors)
+		protected override global::evtedor.battle.entities.objects.ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors)
 		{
 			// The afterHitProcessors argument is ignored here, so the flame gun never runs
 			// after-hit processors.
@@ -255,9 +255,9 @@ namespace evtedor.battle.entities.objects {
 		public override void doShoot(int damage)
 		{
 			global::evtedor.battle.entities.objects.FlameGunShootProcessorBase _gthis = this;
-			global::IBattleMember target = this.turret.target;
+			global::evtedor.battle.entities.IBattleMember target = this.turret.target;
 			global::evtedor.battle.MapObjectDef def = this.turret.def;
-			global::MapObjectStats stats = this.turret.stats;
+			global::evtedor.battle.MapObjectStats stats = this.turret.stats;
 			int turretId = this.turret.id;
 			global::evtedor.battle.entities.objects.Turret _this = this.turret;
 			int g = _this.def.projectileSpeed;
@@ -324,7 +324,7 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class FlameGunShootProcessorBase_doShoot_18__Fun : haxe.lang.Function
 	{
-		public FlameGunShootProcessorBase_doShoot_18__Fun(global::IBattleMember target, int damage, global::evtedor.battle.entities.objects.FlameGunShootProcessorBase _gthis) : base(0, 0)
+		public FlameGunShootProcessorBase_doShoot_18__Fun(global::evtedor.battle.entities.IBattleMember target, int damage, global::evtedor.battle.entities.objects.FlameGunShootProcessorBase _gthis) : base(0, 0)
 		{
 			this.target = target;
 			this.damage = damage;
@@ -332,7 +332,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public global::IBattleMember target;
+		public global::evtedor.battle.entities.IBattleMember target;
 		
 		public int damage;
 		
@@ -352,7 +352,7 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class FlameGunShootProcessorBase_doShoot_25__Fun : haxe.lang.Function
 	{
-		public FlameGunShootProcessorBase_doShoot_25__Fun(global::haxe.root.Array units, global::IBattleMember target, int effectRangeSq) : base(1, 1)
+		public FlameGunShootProcessorBase_doShoot_25__Fun(global::haxe.root.Array units, global::evtedor.battle.entities.IBattleMember target, int effectRangeSq) : base(1, 1)
 		{
 			this.units = units;
 			this.target = target;
@@ -362,7 +362,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public global::haxe.root.Array units;
 		
-		public global::IBattleMember target;
+		public global::evtedor.battle.entities.IBattleMember target;
 		
 		public int effectRangeSq;
 		
@@ -432,13 +432,13 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public HQ(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(haxe.lang.EmptyObject.EMPTY)
+		public HQ(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.HQ.__hx_ctor_evtedor_battle_entities_objects_HQ(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_HQ(global::evtedor.battle.entities.objects.HQ __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_HQ(global::evtedor.battle.entities.objects.HQ __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id)
 		{
 			global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
 			global::evtedor.battle.State state = global::evtedor.battle.State.instance;
@@ -526,19 +526,19 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public LaserGun(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public LaserGun(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.LaserGun.__hx_ctor_evtedor_battle_entities_objects_LaserGun(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGun(global::evtedor.battle.entities.objects.LaserGun __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGun(global::evtedor.battle.entities.objects.LaserGun __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id)
 		{
 			global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 		}
 		
 		
-		protected override global::ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors)
+		protected override global::evtedor.battle.entities.objects.ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors)
 		{
 			// The laser passes no after-hit processors either.
 			return new global::evtedor.battle.entities.objects.LaserGunShootProcessorBase(this, default(global::haxe.root.Array));
@@ -549,7 +549,7 @@ namespace evtedor.battle.entities.objects {
 		{
 			int sourcePosX = this.posX;
 			int sourcePosY = this.posY;
-			global::IBattleMember target = this.target;
+			global::evtedor.battle.entities.IBattleMember target = this.target;
 			global::evtedor.battle.MapObjectDef def = this.def;
 			int dx = ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) ) - sourcePosX;
 			int dy = ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) ) - sourcePosY;
@@ -563,7 +563,7 @@ namespace evtedor.battle.entities.objects {
 			{
 				// A miss repeats the hit-point scaling from doShoot but raises only the visual
 				// event and does no damage.
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::Vec2f(((double) ((dx + sourcePosX) / 8.0) ), ((double) ((dy + sourcePosY) / 8.0) )), 0);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.Vec2f(((double) ((dx + sourcePosX) / 8.0) ), ((double) ((dy + sourcePosY) / 8.0) )), 0);
 			}
 			
 		}
@@ -619,7 +619,7 @@ namespace evtedor.battle.entities.objects {
 		{
 			global::evtedor.battle.MapObjectDef def = this.turret.def;
 			global::evtedor.battle.entities.objects.Turret _this = this.turret;
-			global::IBattleMember target = _this.target;
+			global::evtedor.battle.entities.IBattleMember target = _this.target;
 			global::evtedor.battle.MapObjectDef def1 = _this.def;
 			int sourcePosX = _this.posX;
 			int sourcePosY = _this.posY;
@@ -634,10 +634,10 @@ namespace evtedor.battle.entities.objects {
 			dy *= r;
 			dx /= dist;
 			dy /= dist;
-			global::Vec2 hitPos = new global::Vec2(dx + sourcePosX, dy + sourcePosY);
+			global::evtedor.battle.Vec2 hitPos = new global::evtedor.battle.Vec2(dx + sourcePosX, dy + sourcePosY);
 			if (global::evtedor.battle.State.instance.eventHandler != default(object))
 			{
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::Vec2f(((double) (hitPos.x / 8.0) ), ((double) (hitPos.y / 8.0) )), 0);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::evtedor.battle.Vec2f(((double) (hitPos.x / 8.0) ), ((double) (hitPos.y / 8.0) )), 0);
 			}
 			
 			int damageRangeSq = def.damageRangeSq;
@@ -674,7 +674,7 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class LaserGunShootProcessorBase_doShoot_18__Fun : haxe.lang.Function
 	{
-		public LaserGunShootProcessorBase_doShoot_18__Fun(int[] totalAppliedDamage, global::Vec2 hitPos, int damageRangeSq, int damage, global::evtedor.battle.entities.objects.LaserGunShootProcessorBase _gthis) : base(1, 0)
+		public LaserGunShootProcessorBase_doShoot_18__Fun(int[] totalAppliedDamage, global::evtedor.battle.Vec2 hitPos, int damageRangeSq, int damage, global::evtedor.battle.entities.objects.LaserGunShootProcessorBase _gthis) : base(1, 0)
 		{
 			this.totalAppliedDamage = totalAppliedDamage;
 			this.hitPos = hitPos;
@@ -686,7 +686,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public int[] totalAppliedDamage;
 		
-		public global::Vec2 hitPos;
+		public global::evtedor.battle.Vec2 hitPos;
 		
 		public int damageRangeSq;
 		
@@ -697,13 +697,13 @@ namespace evtedor.battle.entities.objects {
 		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
 		{
 			global::evtedor.battle.entities.Unit unit = ((global::evtedor.battle.entities.Unit) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) ))) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1))) );
-			global::Vec2 p2 = new global::Vec2(this._gthis.turret.posX, this._gthis.turret.posY);
+			global::evtedor.battle.Vec2 p2 = new global::evtedor.battle.Vec2(this._gthis.turret.posX, this._gthis.turret.posY);
 			int ux = p2.x - this.hitPos.x;
 			int uy = p2.y - this.hitPos.y;
 			// The unit is projected onto the segment from hitPos toward the turret. If dot <= 0
 			// the unit lies beyond hitPos, so the closest point is hitPos itself.
 			int dot = ux * (unit.posX - this.hitPos.x) + uy * (unit.posY - this.hitPos.y);
-			global::Vec2 closestPoint = default(global::Vec2);
+			global::evtedor.battle.Vec2 closestPoint = default(global::evtedor.battle.Vec2);
 			if (dot <= 0)
 			{
 				closestPoint = this.hitPos;
@@ -714,7 +714,7 @@ namespace evtedor.battle.entities.objects {
 				// turret. Otherwise the point is interpolated by dot/len. For example, len 100 and
 				// dot 25 gives a point a quarter of the way from hitPos to the turret.
 				int len = ux * ux + uy * uy;
-				closestPoint = len <= dot ? p2 : new global::Vec2((this.hitPos.x * (len - dot) + p2.x * dot) / len, (this.hitPos.y * (len - dot) + p2.y * dot) / len);
+				closestPoint = len <= dot ? p2 : new global::evtedor.battle.Vec2((this.hitPos.x * (len - dot) + p2.x * dot) / len, (this.hitPos.y * (len - dot) + p2.y * dot) / len);
 			}
 			
 			int rx = closestPoint.x - unit.posX;
@@ -741,19 +741,19 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public MachineGun(global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
+		public MachineGun(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY)
 		{
 			global::evtedor.battle.entities.objects.MachineGun.__hx_ctor_evtedor_battle_entities_objects_MachineGun(this, def, desc, id);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGun(global::evtedor.battle.entities.objects.MachineGun __hx_this, global::evtedor.battle.MapObjectDef def, global::ObjectState desc, int id)
+		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGun(global::evtedor.battle.entities.objects.MachineGun __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id)
 		{
 			global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 		}
 		
 		
-		protected override global::ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors)
+		protected override global::evtedor.battle.entities.objects.ShootProcessor createShootProcessor(global::haxe.root.Array afterHitProcessors)
 		{
 			// Only the machine gun forwards after-hit processors into its shoot processor.
 			return new global::evtedor.battle.entities.objects.MachineGunShootProcessorBase(this, afterHitProcessors);
@@ -804,7 +804,7 @@ namespace evtedor.battle.entities.objects {
 		{
 			global::evtedor.battle.entities.objects.MachineGunShootProcessorBase _gthis = this;
 			global::evtedor.battle.MapObjectDef def = this.turret.def;
-			global::IBattleMember target = this.turret.target;
+			global::evtedor.battle.entities.IBattleMember target = this.turret.target;
 			int dx = this.turret.posX - ((int) (global::haxe.lang.Runtime.getField_f(target, "posX", 1247577156, true)) );
 			int dy = this.turret.posY - ((int) (global::haxe.lang.Runtime.getField_f(target, "posY", 1247577157, true)) );
 			int dist = ((int) (global::System.Math.Sqrt(((double) (dx * dx + dy * dy) ))) );
@@ -832,11 +832,11 @@ namespace evtedor.battle.entities.objects {
 			if (si > 180)
 			{
 				si = 360 - si;
-				sa = - global::MathUtils.sinTable[si];
+				sa = - global::evtedor.battle.MathUtils.sinTable[si];
 			}
 			 else
 			{
-				sa = global::MathUtils.sinTable[si];
+				sa = global::evtedor.battle.MathUtils.sinTable[si];
 			}
 			
 			// Shifting by 90 degrees reads the same table as a cosine, which gives the Y component
@@ -847,11 +847,11 @@ namespace evtedor.battle.entities.objects {
 			if (ni > 180)
 			{
 				ni = 360 - ni;
-				na = - global::MathUtils.sinTable[ni];
+				na = - global::evtedor.battle.MathUtils.sinTable[ni];
 			}
 			 else
 			{
-				na = global::MathUtils.sinTable[ni];
+				na = global::evtedor.battle.MathUtils.sinTable[ni];
 			}
 			
 			int hitPosY = 0;
@@ -888,7 +888,7 @@ namespace evtedor.battle.entities.objects {
 			}
 			 else if (global::evtedor.battle.State.instance.eventHandler != default(object))
 			{
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::Vec2f(((double) (hitPosX / 8.0) ), ((double) (hitPosY / 8.0) )), timeToHit);
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.turret.id, new global::evtedor.battle.Vec2f(((double) (hitPosX / 8.0) ), ((double) (hitPosY / 8.0) )), timeToHit);
 			}
 			
 		}
@@ -997,7 +997,7 @@ namespace evtedor.battle.entities.objects {
 namespace evtedor.battle.entities.objects {
 	public class MachineGunShootProcessorBase_doShoot_37__Fun : haxe.lang.Function
 	{
-		public MachineGunShootProcessorBase_doShoot_37__Fun(global::evtedor.battle.entities.Unit[] unitHit, global::IBattleMember target, int damage, global::evtedor.battle.entities.objects.MachineGunShootProcessorBase _gthis) : base(0, 0)
+		public MachineGunShootProcessorBase_doShoot_37__Fun(global::evtedor.battle.entities.Unit[] unitHit, global::evtedor.battle.entities.IBattleMember target, int damage, global::evtedor.battle.entities.objects.MachineGunShootProcessorBase _gthis) : base(0, 0)
 		{
 			this.unitHit = unitHit;
 			this.target = target;
@@ -1008,7 +1008,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public global::evtedor.battle.entities.Unit[] unitHit;
 		
-		public global::IBattleMember target;
+		public global::evtedor.battle.entities.IBattleMember target;
 		
 		public int damage;
 		
@@ -1021,7 +1021,7 @@ namespace evtedor.battle.entities.objects {
 			int applied = ((int) (this._gthis.registerHit(this._gthis.turret, this.unitHit[0], this.damage)) );
 			// The list is rebuilt for every hit and seeded with the directly hit unit, so
 			// processors see that unit and nothing left from an earlier shot.
-			this._gthis.afterHitDamaged = new global::haxe.root.Array(new object[]{});
+			this._gthis.afterHitDamaged = new global::haxe.root.Array<object>(new object[]{});
 			this._gthis.afterHitDamaged.push(this.unitHit[0]);
 			// Flame and laser guns pass no processors, so this list may be null.
 			if (this._gthis.afterHitProcessors != default(global::haxe.root.Array))

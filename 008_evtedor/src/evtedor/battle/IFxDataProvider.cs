@@ -1,0 +1,15 @@
+namespace evtedor.battle {
+	/// <summary>
+	/// Timing and reach of an action's effect, for the viewer that draws it.
+	/// </summary>
+	public interface IFxDataProvider : global::haxe.lang.IHxObject {
+		int getDelay();
+		
+		int getDuration();
+		
+		int getPeriod();
+		
+		double getRealRange();
+		
+	}
+}

@@ -1,0 +1,7 @@
+namespace evtedor.battle.entities {
+	/// <summary>
+	/// Has battle stats that skills and effects change.
+	/// </summary>
+	public interface IStatOwner : global::haxe.lang.IHxObject {
+	}
+}
