@@ -3,7 +3,7 @@ namespace evtedor.battle {
 	/// What the battle tells its viewer. Positions are in cells, times are battle times, health
 	/// is a share of full health.
 	/// </summary>
-	public interface IEventHandler : global::haxe.lang.IHxObject {
+	public interface IEventHandler {
 		void ObjectCreate(string def, int objId, int level, string stateId, global::evtedor.battle.Vec2f pos);
 		
 		void ObjectDestroy(int objId);

@@ -2,7 +2,7 @@ namespace evtedor.battle {
 	/// <summary>
 	/// Timing and reach of an action's effect, for the viewer that draws it.
 	/// </summary>
-	public interface IFxDataProvider : global::haxe.lang.IHxObject {
+	public interface IFxDataProvider {
 		int getDelay();
 		
 		int getDuration();
