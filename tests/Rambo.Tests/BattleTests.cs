@@ -260,6 +260,250 @@ namespace Rambo.Tests
 			Assert.Contains(" UnitRetreat ", events.log.ToString());
 		}
 
+		static UnitDef Attacker(string battleType, bool hero, int speed, int range)
+		{
+			UnitDef unit = new UnitDef();
+			unit.battleType = battleType;
+			unit.isHero = hero;
+			unit.squadSpeed = hero ? 100 : 0;
+			unit.speed = speed;
+			unit.cellSize = 1;
+			unit.rangeMin = 100;
+			unit.rangeMax = range;
+			unit.shotDelay = 200;
+			unit.period = 700;
+			unit.burstLength = 2;
+			unit.burstReload = 1200;
+			unit.projectileSpeed = 4000;
+			unit.spread = 100;
+			unit.damageRange = 200;
+			unit.damageDist = 300;
+			unit.damageAngle = 40;
+			unit.deployCost = 100;
+			unit.healConditions = new StringMap();
+			unit.levels = new IntMap();
+			UnitLevelDef level = new UnitLevelDef();
+			level.health = 30;
+			level.damage = 3;
+			level.heal = 2;
+			level.hitHeal = 10;
+			unit.levels.set(1, level);
+			return unit;
+		}
+
+		static ActionDef Action(int cost, int delay, int period, string unit, int duration, int damage, int count, int range)
+		{
+			ActionDef action = new ActionDef();
+			action.cost = cost;
+			action.delay = delay;
+			action.period = period;
+			action.spread = 60;
+			action.unit = unit;
+			action.moveSpeedup = 30;
+			action.shotSpeedup = 30;
+			action.levels = new IntMap();
+			ActionLevelDef level = new ActionLevelDef();
+			level.duration = duration;
+			level.damage = damage;
+			level.count = count;
+			level.range = range;
+			level.cooldown = 1000;
+			action.levels.set(1, level);
+			return action;
+		}
+
+		static HeroSkillState Skill(string def, int effects)
+		{
+			HeroSkillState skill = new HeroSkillState();
+			skill.def = def;
+			skill.powers = new Array();
+			skill.durations = new Array();
+			skill.ranges = new Array();
+			for (int i = 0; i < effects; i++)
+			{
+				skill.powers.push(20);
+				skill.durations.push(3000.0);
+				skill.ranges.push(40);
+			}
+			return skill;
+		}
+
+		static readonly string[] ObjectTypes = {"Turret", "MachineGun", "Mortar", "RocketLauncher", "TeslaGun", "LaserGun", "FlameGun", "NeuroMachinegun", "HiddenFlamethrower", "StunRemovingTurret", "Mine", "ShieldGenerator", "Obstacle", "Building"};
+
+		static readonly string[] UnitTypes = {"Unit", "Tank", "FlameThrower", "MachineGunner", "Medic", "Shotgunner"};
+
+		static readonly string[] Actions = {"artillery", "flare", "napalm", "enrage", "medkit", "freeze", "smoke", "paratroops"};
+
+		/// <summary>
+		/// Every kind of map object, attacking unit and action, attacking and defending heroes with
+		/// skills and abilities: a battle the defence wins.
+		/// </summary>
+		static ProcessResult RunEveryKind(EventLog events)
+		{
+			Defs defs = new Defs();
+			MapDef map = new MapDef();
+			map.contour = Contour(0, 0, 50, 0, 50, 50, 0, 50);
+			map.deploy = new ContourDef[]{Contour(2, 46, 48, 46, 48, 49, 2, 49)};
+			map.wasteland = new ContourDef[0];
+			defs.maps = new StringMap();
+			defs.maps.set("m", map);
+			defs.objects = new StringMap();
+			defs.objects.set("hq", ObjectDef("HQ", 4, 300, 0));
+			foreach (string type in ObjectTypes)
+			{
+				MapObjectDef def = type == "Mine" ? ObjectDef(type, 1, 10, 20) : type == "ShieldGenerator" ? ObjectDef(type, 2, 50, 0) : type == "Obstacle" ? ObjectDef(type, 2, 10, 0) : type == "Building" ? ObjectDef(type, 3, 60, 0) : ObjectDef(type, 2, 80, 2);
+				((MapObjectLevelDef) def.levels.get(1)).duration = 1500;
+				((MapObjectLevelDef) def.levels.get(1)).shieldPower = 20;
+				def.shotDelay = 300;
+				def.period = 800;
+				def.rangeMax = type == "ShieldGenerator" ? 200 : type == "Mine" ? 16 : type == "Obstacle" || type == "Building" ? 0 : 90;
+				def.projectileSpeed = 3000;
+				def.targetSearchPeriod = 500;
+				def.targetUpdatePeriod = 1500;
+				def.damageRange = 16;
+				def.damageDist = 80;
+				def.damageAngle = 30;
+				def.spread = 50;
+				def.removeStunDelay = 300;
+				def.shieldTarget = "hq";
+				defs.objects.set(type, def);
+			}
+			defs.units = new StringMap();
+			foreach (string type in UnitTypes)
+			{
+				defs.units.set(type, Attacker(type, false, 300, 250));
+			}
+			defs.heroes = new StringMap();
+			defs.heroes.set("hero", Attacker("Unit", true, 280, 300));
+			defs.heroes.set("defender", Attacker("Unit", true, 250, 300));
+			defs.actions = new StringMap();
+			defs.actions.set("deploy", Action(0, 0, 0, null, 0, 0, 0, 0));
+			defs.actions.set("deployMark", Action(0, 0, 0, null, 0, 0, 0, 0));
+			defs.actions.set("retreat", Action(0, 1000, 0, null, 0, 0, 0, 0));
+			defs.actions.set("artillery", Action(300, 500, 200, null, 1000, 20, 3, 24));
+			defs.actions.set("flare", Action(100, 0, 0, null, 5000, 0, 0, 24));
+			defs.actions.set("napalm", Action(300, 500, 200, null, 1000, 5, 4, 24));
+			defs.actions.set("enrage", Action(300, 200, 500, null, 3000, 0, 0, 40));
+			defs.actions.set("medkit", Action(300, 200, 500, null, 3000, 30, 0, 40));
+			defs.actions.set("freeze", Action(300, 200, 500, null, 3000, 0, 0, 40));
+			defs.actions.set("smoke", Action(300, 200, 500, null, 3000, 0, 0, 40));
+			defs.actions.set("paratroops", Action(300, 200, 300, "Unit", 500, 0, 3, 0));
+			defs.skills = new StringMap();
+			defs.skills.set("attack", new evtedor.battle.skills.SkillDef(new evtedor.battle.skills.SkillEffectDef[]{new evtedor.battle.skills.UnitBoostDamage(), new evtedor.battle.skills.TimeLimitedDamageBoost()}));
+			defs.skills.set("defense", new evtedor.battle.skills.SkillDef(new evtedor.battle.skills.SkillEffectDef[]{new evtedor.battle.skills.BuildingBoostHealth()}));
+			defs.heroAbilityEffects = new StringMap();
+			defs.heroAbilityEffects.set("crit", HeroAbilityEffect.Crit(new CritStats(30, 50)));
+			defs.heroAbilityEffects.set("stun", HeroAbilityEffect.DamageStun(new DamageStunStats(30, 500)));
+			defs.heroAbilityEffects.set("miss", HeroAbilityEffect.DamageMissChance(new DamageMissChanceStats(30, 20, 1000)));
+			defs.heroAbilityEffects.set("slow", HeroAbilityEffect.DamageAttackSlow(new DamageAttackSlowStats(30, 20, 1000, false)));
+			defs.heroAbilityEffects.set("resurrection", HeroAbilityEffect.Resurrection(50, 30));
+			defs.heroAbilityEffects.set("immortality", HeroAbilityEffect.BuildingImmortality(1000));
+			defs.heroAbilityEffects.set("attackBoost", HeroAbilityEffect.BuildingAttackBoost(new BuildingAttackBoostStats(10, 3)));
+			defs.minUnitMoveSpeedup = 10;
+			defs.minUnitShootSpeedup = 10;
+			defs.minEnergyGainMultiplier = 1.0;
+			defs.mineTriggerInterval = 500;
+
+			InitState state = new InitState();
+			state.mapId = "m";
+			state.energy = 500000;
+			state.seed = 5;
+			for (int i = 0; i < UnitTypes.Length; i++)
+			{
+				SquadState squad = new SquadState(i + 1);
+				squad.def = UnitTypes[i];
+				squad.count = 4;
+				squad.level = 1;
+				state.squads.push(squad);
+			}
+			HeroState hero = new HeroState();
+			hero.def = "hero";
+			hero.heroId = "7";
+			hero.health = 80;
+			hero.damage = 5;
+			hero.effectRange = 40;
+			hero.skills = new Array(new object[]{Skill("attack", 2)});
+			hero.abilityEffects = new Array(new object[]{"crit", "stun", "miss", "slow", "resurrection"});
+			((SquadState) state.squads.__get(0)).hero = hero;
+			HeroState defender = new HeroState();
+			defender.def = "defender";
+			defender.heroId = "d1";
+			defender.x = 25;
+			defender.y = 28;
+			defender.health = 60;
+			defender.damage = 4;
+			defender.effectRange = 80;
+			defender.skills = new Array(new object[]{Skill("defense", 1)});
+			defender.abilityEffects = new Array(new object[]{"immortality", "attackBoost", "resurrection"});
+			state.heroes.push(defender);
+			state.objects.push(new ObjectState(100, "hq", 1, "idle", 23, 23, 10000));
+			for (int i = 0; i < ObjectTypes.Length; i++)
+			{
+				int x = 4 + i * 3;
+				state.objects.push(new ObjectState(101 + i, ObjectTypes[i], 1, "idle", x, 30 + (x % 3) * 3, 10000));
+			}
+			foreach (string action in new[]{"deploy", "deployMark", "retreat"})
+			{
+				state.actions.set(action, 1);
+			}
+			foreach (string action in Actions)
+			{
+				state.actions.set(action, 1);
+			}
+			state.environmentalModifiers = new EnvironmentalModifiers();
+
+			Defs storedDefs = (Defs) haxe.Unserializer.run(haxe.Serializer.run(defs));
+			InitState storedState = (InitState) haxe.Unserializer.run(haxe.Serializer.run(state));
+			storedDefs.init();
+			State battle = State.init(storedDefs, storedState, events);
+			try
+			{
+				for (int squad = 1; squad <= UnitTypes.Length; squad++)
+				{
+					battle.execute("deploy", 8 + squad * 5, 47, squad);
+				}
+				int time = 0;
+				while (battle.getResult() == null && time < Defs.get_MAX_DURATION() * 2)
+				{
+					time += 500;
+					battle.update(time);
+					// One action every one and a half seconds from the fourth; a flare marks the
+					// first squad's target.
+					int next = (time - 4000) / 1500;
+					if (time >= 4000 && (time - 4000) % 1500 == 0 && next < Actions.Length)
+					{
+						battle.execute(Actions[next], 20, 32, Actions[next] == "flare" ? 1 : -1);
+					}
+				}
+				return battle.getResult();
+			}
+			finally
+			{
+				battle.done();
+			}
+		}
+
+		[Fact]
+		public void BattleWithEveryKindOfObjectUnitAndActionEndsTheSameEachTime()
+		{
+			EventLog first = new EventLog();
+			ProcessResult result = RunEveryKind(first);
+			// The squads fall to the defence well before the time is up.
+			Assert.False(result.victory);
+			Assert.True(result.areAllSquadsDead());
+			Assert.True(result.battleTime < Defs.get_MAX_DURATION());
+			Assert.True((int) result.buildingsHealthLeft.get(100) < 10000);
+			Assert.Equal(1, first.battleEnds);
+			foreach (string action in Actions)
+			{
+				Assert.Contains(" DoAction " + action + " ", first.log.ToString());
+			}
+
+			EventLog second = new EventLog();
+			RunEveryKind(second);
+			Assert.Equal(first.log.ToString(), second.log.ToString());
+		}
+
 		[Fact]
 		public void SerializerRoundTripsBattleDefsAndState()
 		{

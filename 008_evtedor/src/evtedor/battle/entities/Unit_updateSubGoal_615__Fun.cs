@@ -28,18 +28,24 @@ namespace evtedor.battle.entities {
 			int y0 = this.me.posY;
 			int x1 = this.targX[0];
 			int y1 = this.targY[0];
-			bool inside = ( ( ( ( x0 > obj.minX ) && ( x0 < obj.maxX ) ) && ( y0 > obj.minY ) ) && ( y0 < obj.maxY ) );
+			// Only a way through the inside of the box counts: one that runs along an edge or
+			// touches a corner goes around it already.
+			int minX = ( obj.minX + 1 );
+			int minY = ( obj.minY + 1 );
+			int maxX = ( obj.maxX - 1 );
+			int maxY = ( obj.maxY - 1 );
+			bool inside = ( ( ( ( x0 >= minX ) && ( x0 <= maxX ) ) && ( y0 >= minY ) ) && ( y0 <= maxY ) );
 			int side = 0;
-			if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, obj.minX, obj.minY, obj.maxX, obj.minY)) {
+			if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, minX, minY, maxX, minY)) {
 				side = 1;
 			}
-			else if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, obj.maxX, obj.minY, obj.maxX, obj.maxY)) {
+			else if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, maxX, minY, maxX, maxY)) {
 				side = 2;
 			}
-			else if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, obj.maxX, obj.maxY, obj.minX, obj.maxY)) {
+			else if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, maxX, maxY, minX, maxY)) {
 				side = 3;
 			}
-			else if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, obj.minX, obj.maxY, obj.minX, obj.minY)) {
+			else if (global::evtedor.battle.MathUtils.segmentsCross(x0, y0, x1, y1, minX, maxY, minX, minY)) {
 				side = 4;
 			}
 			
