@@ -193,7 +193,7 @@ namespace Rambo.Tests
 			{
 				battle.execute("deploy", 20.0, 37.0, 7);
 				int time = 0;
-				while (battle.getResult() == null && time < Defs.get_MAX_DURATION() * 2)
+				while (battle.getResult() == null && time < Defs.MAX_DURATION * 2)
 				{
 					time += 1000;
 					battle.update(time);
@@ -463,7 +463,7 @@ namespace Rambo.Tests
 					battle.execute("deploy", 8 + squad * 5, 47, squad);
 				}
 				int time = 0;
-				while (battle.getResult() == null && time < Defs.get_MAX_DURATION() * 2)
+				while (battle.getResult() == null && time < Defs.MAX_DURATION * 2)
 				{
 					time += 500;
 					battle.update(time);
@@ -491,7 +491,7 @@ namespace Rambo.Tests
 			// The squads fall to the defence well before the time is up.
 			Assert.False(result.victory);
 			Assert.True(result.areAllSquadsDead());
-			Assert.True(result.battleTime < Defs.get_MAX_DURATION());
+			Assert.True(result.battleTime < Defs.MAX_DURATION);
 			Assert.True((int) result.buildingsHealthLeft.get(100) < 10000);
 			Assert.Equal(1, first.battleEnds);
 			foreach (string action in Actions)

@@ -38,13 +38,17 @@ namespace evtedor.battle {
 		/// Grid scale. The same factor 8 is written literally in scale2real and in
 		/// UnitLevelDef.init, so changing it here alone leaves those unchanged.
 		/// </summary>
-		public static int get_CELL_SIZE() {
-			return 8;
+		public static int CELL_SIZE {
+			get {
+				return 8;
+			}
 		}
 		
 		
-		public static int get_MAX_START_DELAY() {
-			return 40000;
+		public static int MAX_START_DELAY {
+			get {
+				return 40000;
+			}
 		}
 		
 		
@@ -53,8 +57,10 @@ namespace evtedor.battle {
 		}
 		
 		
-		public static int get_MAX_DURATION() {
-			return 240000;
+		public static int MAX_DURATION {
+			get {
+				return 240000;
+			}
 		}
 		
 		

@@ -44,6 +44,14 @@ namespace evtedor.battle.modes {
 		
 		
 		/// <summary>
+		/// When the battle's clock started, or -1 while it has not.
+		/// </summary>
+		public virtual int getStartTime() {
+			return -1;
+		}
+		
+		
+		/// <summary>
 		/// Called when the end of the battle is decided; returns how much longer the battle goes
 		/// on before its result is set.
 		/// </summary>
@@ -65,6 +73,8 @@ namespace evtedor.battle.modes {
 						return new global::haxe.lang.Closure(this, "squadKilled", 1361708503);
 					case 1362400144:
 						return new global::haxe.lang.Closure(this, "hqDestroyed", 1362400144);
+					case 356966937:
+						return new global::haxe.lang.Closure(this, "getStartTime", 356966937);
 					case 1863161663:
 						return new global::haxe.lang.Closure(this, "battleEnding", 1863161663);
 					default:
@@ -92,6 +102,8 @@ namespace evtedor.battle.modes {
 					case 1362400144:
 						this.hqDestroyed();
 						break;
+					case 356966937:
+						return this.getStartTime();
 					case 1863161663:
 						return this.battleEnding(global::haxe.lang.Runtime.toBool(dynargs[0]));
 					default:

@@ -25,12 +25,17 @@ namespace evtedor.battle.modes {
 		/// </summary>
 		public int startTime;
 		
+		public override int getStartTime() {
+			return this.startTime;
+		}
+		
+		
 		public override void update(int time) {
-			if (( ( this.startTime < 0 ) && ( time >= global::evtedor.battle.Defs.get_MAX_START_DELAY() ) )) {
+			if (( ( this.startTime < 0 ) && ( time >= global::evtedor.battle.Defs.MAX_START_DELAY ) )) {
 				this.startTime = time;
 			}
 			
-			if (( ( ( this.startTime >= 0 ) && ( time >= ( this.startTime + global::evtedor.battle.Defs.get_MAX_DURATION() ) ) ) && ! (global::evtedor.battle.State.instance.atEndBattle()) )) {
+			if (( ( ( this.startTime >= 0 ) && ( time >= ( this.startTime + global::evtedor.battle.Defs.MAX_DURATION ) ) ) && ! (global::evtedor.battle.State.instance.atEndBattle()) )) {
 				global::evtedor.battle.State.instance.loseBattle();
 			}
 			
@@ -124,6 +129,8 @@ namespace evtedor.battle.modes {
 		public override object __hx_getField(string field, int hash, bool throwErrors, bool isCheck, bool handleProperties) {
 			unchecked {
 				switch (hash) {
+					case 356966937:
+						return new global::haxe.lang.Closure(this, "getStartTime", 356966937);
 					case 117802505:
 						return new global::haxe.lang.Closure(this, "update", 117802505);
 					case 546434056:
@@ -158,6 +165,8 @@ namespace evtedor.battle.modes {
 		public override object __hx_invokeField(string field, int hash, object[] dynargs) {
 			unchecked {
 				switch (hash) {
+					case 356966937:
+						return this.getStartTime();
 					case 117802505:
 						this.update(global::haxe.lang.Runtime.toInt(dynargs[0]));
 						break;
