@@ -1,5 +1,5 @@
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData : global::lanvetor.rambo.gameData.DuelClubBattleData, global::lanvetor.rambo.gameData.IDispatcher {
 				public DuelClubOwnBaseBattleData(object value) : base(value) {
@@ -205,7 +205,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Converts a dictionary key from its string form to an int. The Dynamic-call entry
@@ -237,7 +237,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Converts any incoming value to a string before it is stored in the dictionary.
@@ -267,7 +267,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_Dispatch_711__Fun_0 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_Dispatch_711__Fun_0() : base(1, 1) {
@@ -292,7 +292,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_Dispatch_711__Fun : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_Dispatch_711__Fun() : base(1, 0) {
@@ -317,7 +317,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun_2 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun_2() : base(1, 1) {
@@ -342,7 +342,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun_1 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun_1() : base(1, 0) {
@@ -367,7 +367,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun_0 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun_0() : base(1, 1) {
@@ -392,7 +392,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun() : base(1, 0) {
@@ -417,7 +417,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Holds the state of one timed event. Every field except score may be missing from the
@@ -673,7 +673,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Holds the parameters and player level captured when an event starts. Both fields are
@@ -765,7 +765,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Wraps the regular free chest state. It may be absent, in which case regular is null.
@@ -825,7 +825,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Holds the state of one regular free chest. idx and time are required, and claimCount
@@ -980,7 +980,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// This is the root of the game state. map and self are required; owner is optional and
@@ -1107,7 +1107,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Adds the gem-specific duration and end time to the product sale fields handled by

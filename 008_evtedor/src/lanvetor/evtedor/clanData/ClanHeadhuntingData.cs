@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using haxe.lang;
 
-namespace lanvetor.evtedor.clanData
+namespace lanvetor.rambo.clanData
 {
 	/// <summary>
 	/// Client-side state for one clan headhunting event, filled once from a server object and then
@@ -18,13 +18,13 @@ namespace lanvetor.evtedor.clanData
 		/// </summary>
 		protected int? _baseCounter;
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _bases;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData> _bases;
 		
 		/// <summary>
 		/// Left null when the initial object has no "chests" field and set back to null by a null
 		/// change, so readers must check before use.
 		/// </summary>
-		protected lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _chests;
+		protected lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef> _chests;
 		
 		/// <summary>
 		/// Null means the flag was not sent, which differs from an explicit false.
@@ -35,7 +35,7 @@ namespace lanvetor.evtedor.clanData
 		
 		protected double? _lastPointsChangeTime;
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _members;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData> _members;
 		
 		protected int _points;
 		
@@ -45,7 +45,7 @@ namespace lanvetor.evtedor.clanData
 		/// Null until the event has a result; set only when the server object or a change message
 		/// carries one.
 		/// </summary>
-		protected lanvetor.evtedor.clanData.ClanHeadhuntingResult _result;
+		protected lanvetor.rambo.clanData.ClanHeadhuntingResult _result;
 		
 		protected double? _rewardExpireTime;
 		
@@ -53,7 +53,7 @@ namespace lanvetor.evtedor.clanData
 		/// Like chests, this dictionary is optional and can be null both after construction and
 		/// after a null change.
 		/// </summary>
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _rivalClansData;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo> _rivalClansData;
 		
 		protected string _rivalGroupId;
 		
@@ -89,14 +89,14 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_10 basesKeys = ClanHeadhuntingData_new_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_10.__hx_current = new ClanHeadhuntingData_new_711__Fun_10());
 						ClanHeadhuntingData_new_711__Fun_9 basesValues = ClanHeadhuntingData_new_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_9.__hx_current = new ClanHeadhuntingData_new_711__Fun_9());
-						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
+						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("chests")))
 					{
 						ClanHeadhuntingData_new_711__Fun_8 chestsKeys = ClanHeadhuntingData_new_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_8.__hx_current = new ClanHeadhuntingData_new_711__Fun_8());
 						ClanHeadhuntingData_new_711__Fun_7 chestsValues = ClanHeadhuntingData_new_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_7.__hx_current = new ClanHeadhuntingData_new_711__Fun_7());
-						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
+						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("emptyMembersOnStart")))
@@ -113,7 +113,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_6 membersKeys = ClanHeadhuntingData_new_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_6.__hx_current = new ClanHeadhuntingData_new_711__Fun_6());
 						ClanHeadhuntingData_new_711__Fun_5 membersValues = ClanHeadhuntingData_new_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_5.__hx_current = new ClanHeadhuntingData_new_711__Fun_5());
-						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 					}
 					
 					// The number is read as a double and cast to int, so a fractional value is
@@ -124,7 +124,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						// The nested object gets its own wrapper, so later changes under "result"
 						// can be forwarded to it.
-						this._result = new lanvetor.evtedor.clanData.ClanHeadhuntingResult(((object) (global::haxe.lang.Runtime.getField(((object) (value) ), global::haxe.lang.StringExt.identity("result"), 142895325, true)) ));
+						this._result = new lanvetor.rambo.clanData.ClanHeadhuntingResult(((object) (global::haxe.lang.Runtime.getField(((object) (value) ), global::haxe.lang.StringExt.identity("result"), 142895325, true)) ));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rewardExpireTime")))
@@ -136,7 +136,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						ClanHeadhuntingData_new_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_new_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_4.__hx_current = new ClanHeadhuntingData_new_711__Fun_4());
 						ClanHeadhuntingData_new_711__Fun_3 rivalClansValues = ClanHeadhuntingData_new_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_3.__hx_current = new ClanHeadhuntingData_new_711__Fun_3());
-						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
+						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanInfo>(rivalClansValues.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rivalGroupId")))
@@ -176,17 +176,17 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<string> rivalGroupIdChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>> rivalClansDataChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>> rivalClansDataChanged;
 		
 		public event global::System.Action<double?> rewardExpireTimeChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.ClanHeadhuntingResult> resultChanged;
+		public event global::System.Action<lanvetor.rambo.clanData.ClanHeadhuntingResult> resultChanged;
 		
 		public event global::System.Action<int> resetsCounterChanged;
 		
 		public event global::System.Action<int> pointsChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>> membersChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>> membersChanged;
 		
 		public event global::System.Action<double?> lastPointsChangeTimeChanged;
 		
@@ -194,9 +194,9 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<bool?> emptyMembersOnStartChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>> chestsChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>> chestsChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>> basesChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>> basesChanged;
 		
 		public event global::System.Action<int?> baseCounterChanged;
 		
@@ -242,7 +242,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> rivalClansData
+		public lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo> rivalClansData
 		{
 			get
 			{
@@ -262,7 +262,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.ClanHeadhuntingResult result
+		public lanvetor.rambo.clanData.ClanHeadhuntingResult result
 		{
 			get
 			{
@@ -292,7 +292,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> members
+		public lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData> members
 		{
 			get
 			{
@@ -332,7 +332,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> chests
+		public lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef> chests
 		{
 			get
 			{
@@ -342,7 +342,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> bases
+		public lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData> bases
 		{
 			get
 			{
@@ -384,13 +384,13 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _get_bases()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData> _get_bases()
 		{
 			return this._bases;
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _get_chests()
+		protected lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef> _get_chests()
 		{
 			return this._chests;
 		}
@@ -414,7 +414,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _get_members()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData> _get_members()
 		{
 			return this._members;
 		}
@@ -432,7 +432,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.ClanHeadhuntingResult _get_result()
+		protected lanvetor.rambo.clanData.ClanHeadhuntingResult _get_result()
 		{
 			return this._result;
 		}
@@ -444,7 +444,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _get_rivalClansData()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo> _get_rivalClansData()
 		{
 			return this._rivalClansData;
 		}
@@ -536,7 +536,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							ClanHeadhuntingData_Dispatch_711__Fun_10 basesKeys = ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_10());
 							ClanHeadhuntingData_Dispatch_711__Fun_9 basesValues = ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_9());
-							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), value);
+							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), value);
 							if (this.basesChanged != null)
 							this.basesChanged(this._bases);
 						}
@@ -561,7 +561,7 @@ namespace lanvetor.evtedor.clanData
 							{
 								ClanHeadhuntingData_Dispatch_711__Fun_8 chestsKeys = ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_8());
 								ClanHeadhuntingData_Dispatch_711__Fun_7 chestsValues = ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_7());
-								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), value);
+								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), value);
 							}
 							
 							// The event also fires after a null change, with null as its argument.
@@ -626,7 +626,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							ClanHeadhuntingData_Dispatch_711__Fun_6 membersKeys = ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_6());
 							ClanHeadhuntingData_Dispatch_711__Fun_5 membersValues = ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_5());
-							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), value);
+							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), value);
 							if (this.membersChanged != null)
 							this.membersChanged(this._members);
 						}
@@ -672,7 +672,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							// A whole replacement builds a new result object; a null value clears
 							// it.
-							this._result = (value == null) ? null : new lanvetor.evtedor.clanData.ClanHeadhuntingResult(value);
+							this._result = (value == null) ? null : new lanvetor.rambo.clanData.ClanHeadhuntingResult(value);
 							if (this.resultChanged != null)
 							this.resultChanged(this._result);
 						}
@@ -710,7 +710,7 @@ namespace lanvetor.evtedor.clanData
 							{
 								ClanHeadhuntingData_Dispatch_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_4());
 								ClanHeadhuntingData_Dispatch_711__Fun_3 rivalClansValues = ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_3());
-								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), value);
+								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanInfo>(rivalClansValues.Delegate), value);
 							}
 							
 							if (this.rivalClansDataChanged != null)

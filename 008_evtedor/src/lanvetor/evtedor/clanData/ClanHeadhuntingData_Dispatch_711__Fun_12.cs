@@ -1,7 +1,7 @@
 using System;
 using haxe.lang;
 
-namespace lanvetor.evtedor.clanData
+namespace lanvetor.rambo.clanData
 {
 	/// <summary>
 	/// Key converter for the string-keyed dictionaries built in Dispatch; it hands keys through as

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	/// <summary>
 	/// Read-only view of a loosely typed reward-reason record. Every member is optional: a key
@@ -56,17 +56,17 @@ namespace lanvetor.evtedor.defData
 				{
 					// Nested reasons are built from the sub-object eagerly, so a malformed
 					// sub-object fails here, during construction, not on first access.
-					this._clanHeadhuntingMilestone = new global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestone(((object) (global::haxe.lang.Runtime.getField(value, "clanHeadhuntingMilestone", 648485719, true)) ));
+					this._clanHeadhuntingMilestone = new global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestone(((object) (global::haxe.lang.Runtime.getField(value, "clanHeadhuntingMilestone", 648485719, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "clanHeadhuntingMilestoneRewards"))
 				{
-					this._clanHeadhuntingMilestoneRewards = new global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestoneRewards(((object) (global::haxe.lang.Runtime.getField(value, "clanHeadhuntingMilestoneRewards", 1198922637, true)) ));
+					this._clanHeadhuntingMilestoneRewards = new global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestoneRewards(((object) (global::haxe.lang.Runtime.getField(value, "clanHeadhuntingMilestoneRewards", 1198922637, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "competition"))
 				{
-					this._competition = new global::lanvetor.evtedor.defData.RewardReason_competition(((object) (global::haxe.lang.Runtime.getField(value, "competition", 412517055, true)) ));
+					this._competition = new global::lanvetor.rambo.defData.RewardReason_competition(((object) (global::haxe.lang.Runtime.getField(value, "competition", 412517055, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "contract"))
@@ -106,7 +106,7 @@ namespace lanvetor.evtedor.defData
 				
 				if (global::haxe.root.Reflect.hasField(value, "npcChain"))
 				{
-					this._npcChain = new global::lanvetor.evtedor.defData.RewardReason_npcChain(((object) (global::haxe.lang.Runtime.getField(value, "npcChain", 860273504, true)) ));
+					this._npcChain = new global::lanvetor.rambo.defData.RewardReason_npcChain(((object) (global::haxe.lang.Runtime.getField(value, "npcChain", 860273504, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "offer"))
@@ -131,7 +131,7 @@ namespace lanvetor.evtedor.defData
 				
 				if (global::haxe.root.Reflect.hasField(value, "tournament"))
 				{
-					this._tournament = new global::lanvetor.evtedor.defData.RewardReason_tournament(((object) (global::haxe.lang.Runtime.getField(value, "tournament", 1585520105, true)) ));
+					this._tournament = new global::lanvetor.rambo.defData.RewardReason_tournament(((object) (global::haxe.lang.Runtime.getField(value, "tournament", 1585520105, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "tutorial"))
@@ -168,11 +168,11 @@ namespace lanvetor.evtedor.defData
 		
 		protected bool? _clanDonate;
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestone _clanHeadhuntingMilestone;
+		protected global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestone _clanHeadhuntingMilestone;
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestoneRewards _clanHeadhuntingMilestoneRewards;
+		protected global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestoneRewards _clanHeadhuntingMilestoneRewards;
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_competition _competition;
+		protected global::lanvetor.rambo.defData.RewardReason_competition _competition;
 		
 		protected string _contract;
 		
@@ -188,7 +188,7 @@ namespace lanvetor.evtedor.defData
 		
 		protected string _mission;
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_npcChain _npcChain;
+		protected global::lanvetor.rambo.defData.RewardReason_npcChain _npcChain;
 		
 		protected string _offer;
 		
@@ -198,7 +198,7 @@ namespace lanvetor.evtedor.defData
 		
 		protected bool? _subscription;
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_tournament _tournament;
+		protected global::lanvetor.rambo.defData.RewardReason_tournament _tournament;
 		
 		protected bool? _tutorial;
 		
@@ -240,11 +240,11 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.RewardReason_tournament tournament
+		public global::lanvetor.rambo.defData.RewardReason_tournament tournament
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.RewardReason_tournament) this._get_tournament() );
+				return ((global::lanvetor.rambo.defData.RewardReason_tournament) this._get_tournament() );
 			}
 			
 		}
@@ -290,11 +290,11 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.RewardReason_npcChain npcChain
+		public global::lanvetor.rambo.defData.RewardReason_npcChain npcChain
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.RewardReason_npcChain) this._get_npcChain() );
+				return ((global::lanvetor.rambo.defData.RewardReason_npcChain) this._get_npcChain() );
 			}
 			
 		}
@@ -370,31 +370,31 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.RewardReason_competition competition
+		public global::lanvetor.rambo.defData.RewardReason_competition competition
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.RewardReason_competition) this._get_competition() );
+				return ((global::lanvetor.rambo.defData.RewardReason_competition) this._get_competition() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestoneRewards clanHeadhuntingMilestoneRewards
+		public global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestoneRewards clanHeadhuntingMilestoneRewards
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestoneRewards) this._get_clanHeadhuntingMilestoneRewards() );
+				return ((global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestoneRewards) this._get_clanHeadhuntingMilestoneRewards() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestone clanHeadhuntingMilestone
+		public global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestone clanHeadhuntingMilestone
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestone) this._get_clanHeadhuntingMilestone() );
+				return ((global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestone) this._get_clanHeadhuntingMilestone() );
 			}
 			
 		}
@@ -496,21 +496,21 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestone _get_clanHeadhuntingMilestone()
+		protected global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestone _get_clanHeadhuntingMilestone()
 		{
-			return ((global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestone) this._clanHeadhuntingMilestone );
+			return ((global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestone) this._clanHeadhuntingMilestone );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestoneRewards _get_clanHeadhuntingMilestoneRewards()
+		protected global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestoneRewards _get_clanHeadhuntingMilestoneRewards()
 		{
-			return ((global::lanvetor.evtedor.defData.RewardReason_clanHeadhuntingMilestoneRewards) this._clanHeadhuntingMilestoneRewards );
+			return ((global::lanvetor.rambo.defData.RewardReason_clanHeadhuntingMilestoneRewards) this._clanHeadhuntingMilestoneRewards );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_competition _get_competition()
+		protected global::lanvetor.rambo.defData.RewardReason_competition _get_competition()
 		{
-			return ((global::lanvetor.evtedor.defData.RewardReason_competition) this._competition );
+			return ((global::lanvetor.rambo.defData.RewardReason_competition) this._competition );
 		}
 		
 		
@@ -556,9 +556,9 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_npcChain _get_npcChain()
+		protected global::lanvetor.rambo.defData.RewardReason_npcChain _get_npcChain()
 		{
-			return ((global::lanvetor.evtedor.defData.RewardReason_npcChain) this._npcChain );
+			return ((global::lanvetor.rambo.defData.RewardReason_npcChain) this._npcChain );
 		}
 		
 		
@@ -586,9 +586,9 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.RewardReason_tournament _get_tournament()
+		protected global::lanvetor.rambo.defData.RewardReason_tournament _get_tournament()
 		{
-			return ((global::lanvetor.evtedor.defData.RewardReason_tournament) this._tournament );
+			return ((global::lanvetor.rambo.defData.RewardReason_tournament) this._tournament );
 		}
 		
 		

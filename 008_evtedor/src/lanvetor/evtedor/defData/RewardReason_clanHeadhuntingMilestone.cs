@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	/// <summary>
 	/// Has the same groupId and milestoneId shape as RewardReason_clanHeadhuntingMilestoneRewards,

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	public class RewardReason_clanHeadhuntingMilestoneRewards
 	{

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	/// <summary>
 	/// Both position and userScore are non-nullable ints, so an absent value cannot be told apart

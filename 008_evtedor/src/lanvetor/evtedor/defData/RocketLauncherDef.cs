@@ -1,11 +1,11 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	/// <summary>
 	/// A tower definition that adds a burst reload time and builds its levels as rocket-launcher
 	/// level objects.
 	/// </summary>
-	public class RocketLauncherDef : global::lanvetor.evtedor.defData.TowerDef
+	public class RocketLauncherDef : global::lanvetor.rambo.defData.TowerDef
 	{
 		public RocketLauncherDef(object value) : base(value)
 		{
@@ -37,13 +37,13 @@ namespace lanvetor.evtedor.defData
 		/// Called by the base class with the raw levels array. It returns the base element type,
 		/// but every element is a RocketLauncherLevelDef, so callers may downcast.
 		/// </summary>
-		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value)
+		protected override global::lanvetor.rambo.defData.MapItemLevelDef[] _init_levels(object value)
 		{
 			unchecked
 			{
 				global::haxe.root.Array a = ((global::haxe.root.Array) (value) );
 				int b = a.length;
-				global::lanvetor.evtedor.defData.RocketLauncherLevelDef[] c = new global::lanvetor.evtedor.defData.RocketLauncherLevelDef[b];
+				global::lanvetor.rambo.defData.RocketLauncherLevelDef[] c = new global::lanvetor.rambo.defData.RocketLauncherLevelDef[b];
 				// Fills the array from the last index down to 0, keeping the source order; an
 				// empty array gives an empty result.
 				while (true)
@@ -54,7 +54,7 @@ namespace lanvetor.evtedor.defData
 						break;
 					}
 					
-					c[b] = new global::lanvetor.evtedor.defData.RocketLauncherLevelDef(a.__get(b));
+					c[b] = new global::lanvetor.rambo.defData.RocketLauncherLevelDef(a.__get(b));
 				}
 				
 				return c;

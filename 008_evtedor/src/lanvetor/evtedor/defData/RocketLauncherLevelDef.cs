@@ -1,6 +1,6 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
-	public class RocketLauncherLevelDef : global::lanvetor.evtedor.defData.TowerLevelDef
+	public class RocketLauncherLevelDef : global::lanvetor.rambo.defData.TowerLevelDef
 	{
 		public RocketLauncherLevelDef(object value) : base(value)
 		{

@@ -1,7 +1,7 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
-	public class SafeBoxDef : global::lanvetor.evtedor.defData.ResourceStorageBaseDef
+	public class SafeBoxDef : global::lanvetor.rambo.defData.ResourceStorageBaseDef
 	{
 		/// <summary>
 		/// Adds no fields of its own; only the level type differs from the base.
@@ -17,13 +17,13 @@ namespace lanvetor.evtedor.defData
 		/// Same pattern as the other level builders: every element is a SafeBoxLevelDef, stored in
 		/// the same order as the source array.
 		/// </summary>
-		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value)
+		protected override global::lanvetor.rambo.defData.MapItemLevelDef[] _init_levels(object value)
 		{
 			unchecked
 			{
 				global::haxe.root.Array a = ((global::haxe.root.Array) (value) );
 				int b = a.length;
-				global::lanvetor.evtedor.defData.SafeBoxLevelDef[] c = new global::lanvetor.evtedor.defData.SafeBoxLevelDef[b];
+				global::lanvetor.rambo.defData.SafeBoxLevelDef[] c = new global::lanvetor.rambo.defData.SafeBoxLevelDef[b];
 				while (true)
 				{
 					b--;
@@ -32,7 +32,7 @@ namespace lanvetor.evtedor.defData
 						break;
 					}
 					
-					c[b] = new global::lanvetor.evtedor.defData.SafeBoxLevelDef(a.__get(b));
+					c[b] = new global::lanvetor.rambo.defData.SafeBoxLevelDef(a.__get(b));
 				}
 				
 				return c;

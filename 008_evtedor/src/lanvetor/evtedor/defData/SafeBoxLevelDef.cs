@@ -1,6 +1,6 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
-	public class SafeBoxLevelDef : global::lanvetor.evtedor.defData.ResourceStorageLevelDef
+	public class SafeBoxLevelDef : global::lanvetor.rambo.defData.ResourceStorageLevelDef
 	{
 		public SafeBoxLevelDef(object value) : base(value)
 		{

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	public class SaleDef
 	{
@@ -19,7 +19,7 @@ namespace lanvetor.evtedor.defData
 				this._payingStatusExpirationTime = global::haxe.lang.Runtime.getField_f(value, "payingStatusExpirationTime", 311416648, true);
 				// The type sub-object is read whole here; which sale kinds it holds depends on
 				// which of its keys are present.
-				this._type = new global::lanvetor.evtedor.defData.SaleDef_type(((object) (global::haxe.lang.Runtime.getField(value, "type", 1292432058, true)) ));
+				this._type = new global::lanvetor.rambo.defData.SaleDef_type(((object) (global::haxe.lang.Runtime.getField(value, "type", 1292432058, true)) ));
 			}
 		}
 		
@@ -29,13 +29,13 @@ namespace lanvetor.evtedor.defData
 		
 		protected double _payingStatusExpirationTime;
 		
-		protected global::lanvetor.evtedor.defData.SaleDef_type _type;
+		protected global::lanvetor.rambo.defData.SaleDef_type _type;
 		
-		public global::lanvetor.evtedor.defData.SaleDef_type type
+		public global::lanvetor.rambo.defData.SaleDef_type type
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.SaleDef_type) this._get_type() );
+				return ((global::lanvetor.rambo.defData.SaleDef_type) this._get_type() );
 			}
 			
 		}
@@ -89,9 +89,9 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.SaleDef_type _get_type()
+		protected global::lanvetor.rambo.defData.SaleDef_type _get_type()
 		{
-			return ((global::lanvetor.evtedor.defData.SaleDef_type) this._type );
+			return ((global::lanvetor.rambo.defData.SaleDef_type) this._type );
 		}
 		
 	}

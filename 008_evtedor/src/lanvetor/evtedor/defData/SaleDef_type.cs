@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	/// <summary>
@@ -15,7 +15,7 @@ namespace lanvetor.evtedor.defData
 				{
 					global::haxe.root.Array a = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "chests", 974865042, true)) )) );
 					int b = a.length;
-					global::lanvetor.evtedor.defData.ChestSaleCategoryDef[] c = new global::lanvetor.evtedor.defData.ChestSaleCategoryDef[b];
+					global::lanvetor.rambo.defData.ChestSaleCategoryDef[] c = new global::lanvetor.rambo.defData.ChestSaleCategoryDef[b];
 					// Each copy loop runs from the last index down to 0, keeping the source order.
 					while (true)
 					{
@@ -25,17 +25,17 @@ namespace lanvetor.evtedor.defData
 							break;
 						}
 						
-						c[b] = new global::lanvetor.evtedor.defData.ChestSaleCategoryDef(a.__get(b));
+						c[b] = new global::lanvetor.rambo.defData.ChestSaleCategoryDef(a.__get(b));
 					}
 					
-					this._chests = ((global::lanvetor.evtedor.defData.ChestSaleCategoryDef[]) (c) );
+					this._chests = ((global::lanvetor.rambo.defData.ChestSaleCategoryDef[]) (c) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "craft"))
 				{
 					global::haxe.root.Array d = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "craft", 1280292000, true)) )) );
 					int e = d.length;
-					global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[] f = new global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[e];
+					global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[] f = new global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[e];
 					while (true)
 					{
 						e--;
@@ -44,27 +44,27 @@ namespace lanvetor.evtedor.defData
 							break;
 						}
 						
-						f[e] = new global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef(d.__get(e));
+						f[e] = new global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef(d.__get(e));
 					}
 					
-					this._craft = ((global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[]) (f) );
+					this._craft = ((global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[]) (f) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "gem"))
 				{
-					this._gem = new global::lanvetor.evtedor.defData.SaleDef_type_gem(((object) (global::haxe.lang.Runtime.getField(value, "gem", 5144719, true)) ));
+					this._gem = new global::lanvetor.rambo.defData.SaleDef_type_gem(((object) (global::haxe.lang.Runtime.getField(value, "gem", 5144719, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "gemAuto"))
 				{
-					this._gemAuto = new global::lanvetor.evtedor.defData.SaleDef_type_gemAuto(((object) (global::haxe.lang.Runtime.getField(value, "gemAuto", 187400094, true)) ));
+					this._gemAuto = new global::lanvetor.rambo.defData.SaleDef_type_gemAuto(((object) (global::haxe.lang.Runtime.getField(value, "gemAuto", 187400094, true)) ));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "products"))
 				{
 					global::haxe.root.Array g = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "products", 1307662948, true)) )) );
 					int h = g.length;
-					global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] i = new global::lanvetor.evtedor.defData.ProductSaleCategoryDef[h];
+					global::lanvetor.rambo.defData.ProductSaleCategoryDef[] i = new global::lanvetor.rambo.defData.ProductSaleCategoryDef[h];
 					while (true)
 					{
 						h--;
@@ -73,17 +73,17 @@ namespace lanvetor.evtedor.defData
 							break;
 						}
 						
-						i[h] = new global::lanvetor.evtedor.defData.ProductSaleCategoryDef(g.__get(h));
+						i[h] = new global::lanvetor.rambo.defData.ProductSaleCategoryDef(g.__get(h));
 					}
 					
-					this._products = ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) (i) );
+					this._products = ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) (i) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "research"))
 				{
 					global::haxe.root.Array j = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "research", 1130777435, true)) )) );
 					int k = j.length;
-					global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[] l = new global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[k];
+					global::lanvetor.rambo.defData.ResearchSaleCategoryDef[] l = new global::lanvetor.rambo.defData.ResearchSaleCategoryDef[k];
 					while (true)
 					{
 						k--;
@@ -92,17 +92,17 @@ namespace lanvetor.evtedor.defData
 							break;
 						}
 						
-						l[k] = new global::lanvetor.evtedor.defData.ResearchSaleCategoryDef(j.__get(k));
+						l[k] = new global::lanvetor.rambo.defData.ResearchSaleCategoryDef(j.__get(k));
 					}
 					
-					this._research = ((global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[]) (l) );
+					this._research = ((global::lanvetor.rambo.defData.ResearchSaleCategoryDef[]) (l) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "skillRerandom"))
 				{
 					global::haxe.root.Array m = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "skillRerandom", 984062119, true)) )) );
 					int n = m.length;
-					global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[] o = new global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[n];
+					global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[] o = new global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[n];
 					while (true)
 					{
 						n--;
@@ -114,162 +114,162 @@ namespace lanvetor.evtedor.defData
 						// Unlike the other lists, these elements are built through
 						// ChildClassFactory by type name, so the created objects may be subclasses
 						// of UpgradeSaleCategoryDef; the name string must match the class.
-						o[n] = ((global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef) (global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.UpgradeSaleCategoryDef", m.__get(n))) );
+						o[n] = ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef) (global::lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.UpgradeSaleCategoryDef", m.__get(n))) );
 					}
 					
-					this._skillRerandom = ((global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[]) (o) );
+					this._skillRerandom = ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[]) (o) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "upgrades"))
 				{
 					// Upgrades is a single Options object, not an array.
-					this._upgrades = new global::lanvetor.evtedor.defData.Options(((object) (global::haxe.lang.Runtime.getField(value, "upgrades", 1749832791, true)) ));
+					this._upgrades = new global::lanvetor.rambo.defData.Options(((object) (global::haxe.lang.Runtime.getField(value, "upgrades", 1749832791, true)) ));
 				}
 				
 			}
 		}
 		
-		protected global::lanvetor.evtedor.defData.ChestSaleCategoryDef[] _chests;
+		protected global::lanvetor.rambo.defData.ChestSaleCategoryDef[] _chests;
 		
-		protected global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[] _craft;
+		protected global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[] _craft;
 		
-		protected global::lanvetor.evtedor.defData.SaleDef_type_gem _gem;
+		protected global::lanvetor.rambo.defData.SaleDef_type_gem _gem;
 		
-		protected global::lanvetor.evtedor.defData.SaleDef_type_gemAuto _gemAuto;
+		protected global::lanvetor.rambo.defData.SaleDef_type_gemAuto _gemAuto;
 		
-		protected global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] _products;
+		protected global::lanvetor.rambo.defData.ProductSaleCategoryDef[] _products;
 		
-		protected global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[] _research;
+		protected global::lanvetor.rambo.defData.ResearchSaleCategoryDef[] _research;
 		
-		protected global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[] _skillRerandom;
+		protected global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[] _skillRerandom;
 		
-		protected global::lanvetor.evtedor.defData.Options _upgrades;
+		protected global::lanvetor.rambo.defData.Options _upgrades;
 		
-		public global::lanvetor.evtedor.defData.Options upgrades
+		public global::lanvetor.rambo.defData.Options upgrades
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.Options) this._get_upgrades() );
+				return ((global::lanvetor.rambo.defData.Options) this._get_upgrades() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[] skillRerandom
+		public global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[] skillRerandom
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[]) this._get_skillRerandom() );
+				return ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[]) this._get_skillRerandom() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[] research
+		public global::lanvetor.rambo.defData.ResearchSaleCategoryDef[] research
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[]) this._get_research() );
+				return ((global::lanvetor.rambo.defData.ResearchSaleCategoryDef[]) this._get_research() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] products
+		public global::lanvetor.rambo.defData.ProductSaleCategoryDef[] products
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) this._get_products() );
+				return ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) this._get_products() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.SaleDef_type_gemAuto gemAuto
+		public global::lanvetor.rambo.defData.SaleDef_type_gemAuto gemAuto
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.SaleDef_type_gemAuto) this._get_gemAuto() );
+				return ((global::lanvetor.rambo.defData.SaleDef_type_gemAuto) this._get_gemAuto() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.SaleDef_type_gem gem
+		public global::lanvetor.rambo.defData.SaleDef_type_gem gem
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.SaleDef_type_gem) this._get_gem() );
+				return ((global::lanvetor.rambo.defData.SaleDef_type_gem) this._get_gem() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[] craft
+		public global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[] craft
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[]) this._get_craft() );
+				return ((global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[]) this._get_craft() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.ChestSaleCategoryDef[] chests
+		public global::lanvetor.rambo.defData.ChestSaleCategoryDef[] chests
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.ChestSaleCategoryDef[]) this._get_chests() );
+				return ((global::lanvetor.rambo.defData.ChestSaleCategoryDef[]) this._get_chests() );
 			}
 			
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.ChestSaleCategoryDef[] _get_chests()
+		protected global::lanvetor.rambo.defData.ChestSaleCategoryDef[] _get_chests()
 		{
-			return ((global::lanvetor.evtedor.defData.ChestSaleCategoryDef[]) this._chests );
+			return ((global::lanvetor.rambo.defData.ChestSaleCategoryDef[]) this._chests );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[] _get_craft()
+		protected global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[] _get_craft()
 		{
-			return ((global::lanvetor.evtedor.defData.CraftUpgradeSaleCategoryDef[]) this._craft );
+			return ((global::lanvetor.rambo.defData.CraftUpgradeSaleCategoryDef[]) this._craft );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.SaleDef_type_gem _get_gem()
+		protected global::lanvetor.rambo.defData.SaleDef_type_gem _get_gem()
 		{
-			return ((global::lanvetor.evtedor.defData.SaleDef_type_gem) this._gem );
+			return ((global::lanvetor.rambo.defData.SaleDef_type_gem) this._gem );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.SaleDef_type_gemAuto _get_gemAuto()
+		protected global::lanvetor.rambo.defData.SaleDef_type_gemAuto _get_gemAuto()
 		{
-			return ((global::lanvetor.evtedor.defData.SaleDef_type_gemAuto) this._gemAuto );
+			return ((global::lanvetor.rambo.defData.SaleDef_type_gemAuto) this._gemAuto );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] _get_products()
+		protected global::lanvetor.rambo.defData.ProductSaleCategoryDef[] _get_products()
 		{
-			return ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) this._products );
+			return ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) this._products );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[] _get_research()
+		protected global::lanvetor.rambo.defData.ResearchSaleCategoryDef[] _get_research()
 		{
-			return ((global::lanvetor.evtedor.defData.ResearchSaleCategoryDef[]) this._research );
+			return ((global::lanvetor.rambo.defData.ResearchSaleCategoryDef[]) this._research );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[] _get_skillRerandom()
+		protected global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[] _get_skillRerandom()
 		{
-			return ((global::lanvetor.evtedor.defData.UpgradeSaleCategoryDef[]) this._skillRerandom );
+			return ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[]) this._skillRerandom );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.Options _get_upgrades()
+		protected global::lanvetor.rambo.defData.Options _get_upgrades()
 		{
-			return ((global::lanvetor.evtedor.defData.Options) this._upgrades );
+			return ((global::lanvetor.rambo.defData.Options) this._upgrades );
 		}
 		
 	}

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	public class SaleDef_type_gem
@@ -9,10 +9,10 @@ namespace lanvetor.evtedor.defData
 			{
 				// Both period and values are required; the values array is converted in the same
 				// order as the source.
-				this._period = new global::lanvetor.evtedor.defData.GemSalePeriodDef(((object) (global::haxe.lang.Runtime.getField(value, "period", 991650049, true)) ));
+				this._period = new global::lanvetor.rambo.defData.GemSalePeriodDef(((object) (global::haxe.lang.Runtime.getField(value, "period", 991650049, true)) ));
 				global::haxe.root.Array a = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "values", 1337394146, true)) )) );
 				int b = a.length;
-				global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] c = new global::lanvetor.evtedor.defData.ProductSaleCategoryDef[b];
+				global::lanvetor.rambo.defData.ProductSaleCategoryDef[] c = new global::lanvetor.rambo.defData.ProductSaleCategoryDef[b];
 				while (true)
 				{
 					b--;
@@ -21,46 +21,46 @@ namespace lanvetor.evtedor.defData
 						break;
 					}
 					
-					c[b] = new global::lanvetor.evtedor.defData.ProductSaleCategoryDef(a.__get(b));
+					c[b] = new global::lanvetor.rambo.defData.ProductSaleCategoryDef(a.__get(b));
 				}
 				
-				this._values = ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) (c) );
+				this._values = ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) (c) );
 			}
 		}
 		
-		protected global::lanvetor.evtedor.defData.GemSalePeriodDef _period;
+		protected global::lanvetor.rambo.defData.GemSalePeriodDef _period;
 		
-		protected global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] _values;
+		protected global::lanvetor.rambo.defData.ProductSaleCategoryDef[] _values;
 		
-		public global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] values
+		public global::lanvetor.rambo.defData.ProductSaleCategoryDef[] values
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) this._get_values() );
+				return ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) this._get_values() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.GemSalePeriodDef period
+		public global::lanvetor.rambo.defData.GemSalePeriodDef period
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.GemSalePeriodDef) this._get_period() );
+				return ((global::lanvetor.rambo.defData.GemSalePeriodDef) this._get_period() );
 			}
 			
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.GemSalePeriodDef _get_period()
+		protected global::lanvetor.rambo.defData.GemSalePeriodDef _get_period()
 		{
-			return ((global::lanvetor.evtedor.defData.GemSalePeriodDef) this._period );
+			return ((global::lanvetor.rambo.defData.GemSalePeriodDef) this._period );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] _get_values()
+		protected global::lanvetor.rambo.defData.ProductSaleCategoryDef[] _get_values()
 		{
-			return ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) this._values );
+			return ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) this._values );
 		}
 		
 	}

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	public class SaleDef_type_gemAuto
@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.defData
 				// matching one to the other by index is left to the caller.
 				global::haxe.root.Array a = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "periods", 2094628946, true)) )) );
 				int b = a.length;
-				global::lanvetor.evtedor.defData.GemSalePeriodDef[] c = new global::lanvetor.evtedor.defData.GemSalePeriodDef[b];
+				global::lanvetor.rambo.defData.GemSalePeriodDef[] c = new global::lanvetor.rambo.defData.GemSalePeriodDef[b];
 				while (true)
 				{
 					b--;
@@ -20,13 +20,13 @@ namespace lanvetor.evtedor.defData
 						break;
 					}
 					
-					c[b] = new global::lanvetor.evtedor.defData.GemSalePeriodDef(a.__get(b));
+					c[b] = new global::lanvetor.rambo.defData.GemSalePeriodDef(a.__get(b));
 				}
 				
-				this._periods = ((global::lanvetor.evtedor.defData.GemSalePeriodDef[]) (c) );
+				this._periods = ((global::lanvetor.rambo.defData.GemSalePeriodDef[]) (c) );
 				global::haxe.root.Array d = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "values", 1337394146, true)) )) );
 				int e = d.length;
-				global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] f = new global::lanvetor.evtedor.defData.ProductSaleCategoryDef[e];
+				global::lanvetor.rambo.defData.ProductSaleCategoryDef[] f = new global::lanvetor.rambo.defData.ProductSaleCategoryDef[e];
 				while (true)
 				{
 					e--;
@@ -35,46 +35,46 @@ namespace lanvetor.evtedor.defData
 						break;
 					}
 					
-					f[e] = new global::lanvetor.evtedor.defData.ProductSaleCategoryDef(d.__get(e));
+					f[e] = new global::lanvetor.rambo.defData.ProductSaleCategoryDef(d.__get(e));
 				}
 				
-				this._values = ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) (f) );
+				this._values = ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) (f) );
 			}
 		}
 		
-		protected global::lanvetor.evtedor.defData.GemSalePeriodDef[] _periods;
+		protected global::lanvetor.rambo.defData.GemSalePeriodDef[] _periods;
 		
-		protected global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] _values;
+		protected global::lanvetor.rambo.defData.ProductSaleCategoryDef[] _values;
 		
-		public global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] values
+		public global::lanvetor.rambo.defData.ProductSaleCategoryDef[] values
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) this._get_values() );
+				return ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) this._get_values() );
 			}
 			
 		}
 		
 		
-		public global::lanvetor.evtedor.defData.GemSalePeriodDef[] periods
+		public global::lanvetor.rambo.defData.GemSalePeriodDef[] periods
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.GemSalePeriodDef[]) this._get_periods() );
+				return ((global::lanvetor.rambo.defData.GemSalePeriodDef[]) this._get_periods() );
 			}
 			
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.GemSalePeriodDef[] _get_periods()
+		protected global::lanvetor.rambo.defData.GemSalePeriodDef[] _get_periods()
 		{
-			return ((global::lanvetor.evtedor.defData.GemSalePeriodDef[]) this._periods );
+			return ((global::lanvetor.rambo.defData.GemSalePeriodDef[]) this._periods );
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.ProductSaleCategoryDef[] _get_values()
+		protected global::lanvetor.rambo.defData.ProductSaleCategoryDef[] _get_values()
 		{
-			return ((global::lanvetor.evtedor.defData.ProductSaleCategoryDef[]) this._values );
+			return ((global::lanvetor.rambo.defData.ProductSaleCategoryDef[]) this._values );
 		}
 		
 	}

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	using haxe.root;
@@ -15,7 +15,7 @@ namespace lanvetor.evtedor.defData
 				this._startingWeekPointer = global::haxe.lang.Runtime.getField_f(value, "startingWeekPointer", 479370569, true);
 				global::haxe.root.Array a = ((global::haxe.root.Array) (((object) (global::haxe.lang.Runtime.getField(value, "weeks", 1203672575, true)) )) );
 				int b = a.length;
-				global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[] c = new global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[b];
+				global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[] c = new global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[b];
 				while (true)
 				{
 					b--;
@@ -27,7 +27,7 @@ namespace lanvetor.evtedor.defData
 					// Each week is an object whose keys become dictionary keys, each mapping to an
 					// ActivityTiming.
 					object d = a.__get(b);
-					global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming> e = new global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>();
+					global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming> e = new global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>();
 					int f = 0;
 					global::haxe.root.Array g = ((global::haxe.root.Array) (global::haxe.root.Reflect.fields(d)) );
 					while (f < g.length)
@@ -36,13 +36,13 @@ namespace lanvetor.evtedor.defData
 						f++;
 						// Dictionary.Add throws on a duplicate key, so the field list of a week
 						// must be unique.
-						e.Add(h, new global::lanvetor.evtedor.defData.ActivityTiming(global::haxe.root.Reflect.field(d, h)));
+						e.Add(h, new global::lanvetor.rambo.defData.ActivityTiming(global::haxe.root.Reflect.field(d, h)));
 					}
 					
-					c[b] = ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>) (e) );
+					c[b] = ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>) (e) );
 				}
 				
-				this._weeks = ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[]) (c) );
+				this._weeks = ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[]) (c) );
 			}
 		}
 		
@@ -50,13 +50,13 @@ namespace lanvetor.evtedor.defData
 		
 		protected double _startingWeekPointer;
 		
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[] _weeks;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[] _weeks;
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[] weeks
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[] weeks
 		{
 			get
 			{
-				return ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[]) this._get_weeks() );
+				return ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[]) this._get_weeks() );
 			}
 			
 		}
@@ -94,9 +94,9 @@ namespace lanvetor.evtedor.defData
 		}
 		
 		
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[] _get_weeks()
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[] _get_weeks()
 		{
-			return ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.evtedor.defData.ActivityTiming>[]) this._weeks );
+			return ((global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityTiming>[]) this._weeks );
 		}
 		
 	}

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	using System.Collections.Generic;
@@ -13,27 +13,27 @@ namespace lanvetor.evtedor.defData
 			{
 				if (global::haxe.root.Reflect.hasField(value, "averageScore"))
 				{
-					this._averageScore = new global::lanvetor.evtedor.defData.ScoreClause(((object) (global::haxe.lang.Runtime.getField(value, "averageScore", 1916952757, true)) ));
+					this._averageScore = new global::lanvetor.rambo.defData.ScoreClause(((object) (global::haxe.lang.Runtime.getField(value, "averageScore", 1916952757, true)) ));
 				}
 				
 			}
 		}
 		
-		protected global::lanvetor.evtedor.defData.ScoreClause _averageScore;
+		protected global::lanvetor.rambo.defData.ScoreClause _averageScore;
 		
-		public global::lanvetor.evtedor.defData.ScoreClause averageScore
+		public global::lanvetor.rambo.defData.ScoreClause averageScore
 		{
 			get
 			{
-				return ((global::lanvetor.evtedor.defData.ScoreClause) this._get_averageScore() );
+				return ((global::lanvetor.rambo.defData.ScoreClause) this._get_averageScore() );
 			}
 			
 		}
 		
 		
-		protected global::lanvetor.evtedor.defData.ScoreClause _get_averageScore()
+		protected global::lanvetor.rambo.defData.ScoreClause _get_averageScore()
 		{
-			return ((global::lanvetor.evtedor.defData.ScoreClause) this._averageScore );
+			return ((global::lanvetor.rambo.defData.ScoreClause) this._averageScore );
 		}
 		
 		
@@ -54,9 +54,9 @@ namespace lanvetor.evtedor.defData
 					{
 						// A null value clears the clause; anything else builds a new ScoreClause,
 						// replacing the old instance, which its subscribers keep.
-						this._averageScore = ((global::lanvetor.evtedor.defData.ScoreClause) (((object) (value) ) == null ? default(global::lanvetor.evtedor.defData.ScoreClause) : new global::lanvetor.evtedor.defData.ScoreClause(value)) );
+						this._averageScore = ((global::lanvetor.rambo.defData.ScoreClause) (((object) (value) ) == null ? default(global::lanvetor.rambo.defData.ScoreClause) : new global::lanvetor.rambo.defData.ScoreClause(value)) );
 						// Listeners are notified only when the whole clause is replaced.
-						if (this.averageScoreChanged != default(global::System.Action<global::lanvetor.evtedor.defData.ScoreClause>))
+						if (this.averageScoreChanged != default(global::System.Action<global::lanvetor.rambo.defData.ScoreClause>))
 						{
 							this.averageScoreChanged(this._averageScore);
 						}
@@ -80,6 +80,6 @@ namespace lanvetor.evtedor.defData
 			}
 		}
 		
-		public event global::System.Action<global::lanvetor.evtedor.defData.ScoreClause> averageScoreChanged;
+		public event global::System.Action<global::lanvetor.rambo.defData.ScoreClause> averageScoreChanged;
 	}
 }

@@ -1,9 +1,9 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
 	using haxe.lang;
 	using System.Collections.Generic;
-	public class ScoreClause : global::lanvetor.evtedor.defData.MatchmakingClause, global::lanvetor.rambo.gameData.IDispatcher
+	public class ScoreClause : global::lanvetor.rambo.defData.MatchmakingClause, global::lanvetor.rambo.gameData.IDispatcher
 	{
 		public ScoreClause(object value) : base(value)
 		{

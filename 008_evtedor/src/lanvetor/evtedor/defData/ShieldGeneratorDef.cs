@@ -1,7 +1,7 @@
-namespace lanvetor.evtedor.defData
+namespace lanvetor.rambo.defData
 {
 	using System;
-	public class ShieldGeneratorDef : global::lanvetor.evtedor.defData.RangeBoundedMapItemDef
+	public class ShieldGeneratorDef : global::lanvetor.rambo.defData.RangeBoundedMapItemDef
 	{
 		/// <summary>
 		/// All three shield fields are required strings.
@@ -56,13 +56,13 @@ namespace lanvetor.evtedor.defData
 		/// Builds the levels as ShieldGeneratorLevelDef objects in source order, returned as the
 		/// base element type.
 		/// </summary>
-		protected override global::lanvetor.evtedor.defData.MapItemLevelDef[] _init_levels(object value)
+		protected override global::lanvetor.rambo.defData.MapItemLevelDef[] _init_levels(object value)
 		{
 			unchecked
 			{
 				global::haxe.root.Array a = ((global::haxe.root.Array) (value) );
 				int b = a.length;
-				global::lanvetor.evtedor.defData.ShieldGeneratorLevelDef[] c = new global::lanvetor.evtedor.defData.ShieldGeneratorLevelDef[b];
+				global::lanvetor.rambo.defData.ShieldGeneratorLevelDef[] c = new global::lanvetor.rambo.defData.ShieldGeneratorLevelDef[b];
 				while (true)
 				{
 					b--;
@@ -71,7 +71,7 @@ namespace lanvetor.evtedor.defData
 						break;
 					}
 					
-					c[b] = new global::lanvetor.evtedor.defData.ShieldGeneratorLevelDef(a.__get(b));
+					c[b] = new global::lanvetor.rambo.defData.ShieldGeneratorLevelDef(a.__get(b));
 				}
 				
 				return c;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using haxe.root;
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class FreeChestsDef {
 	
 	public FreeChestsDef(object value) {
@@ -36,7 +36,7 @@ public class FreeChestsDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class FreeChestsDef_timeoutType {
 	
 	public FreeChestsDef_timeoutType(object value) {
@@ -62,7 +62,7 @@ public class FreeChestsDef_timeoutType {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class FreeChestsDef_timeoutType_daily {
 	
 	public FreeChestsDef_timeoutType_daily(object value) {
@@ -88,7 +88,7 @@ public class FreeChestsDef_timeoutType_daily {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class FreeRecruitingDef : ActivatedFeatureDef {
 	
 	public FreeRecruitingDef(object value) : base(value) {
@@ -120,7 +120,7 @@ public class FreeRecruitingDef : ActivatedFeatureDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class FreeRecruitingTierDef : ActivatedFeatureTierDef {
 	
 	public FreeRecruitingTierDef(object value) : base(value) {
@@ -145,7 +145,7 @@ public class FreeRecruitingTierDef : ActivatedFeatureTierDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class FreezeBulletSkillDef : MultiplierSkillDef {
 	
 	public FreezeBulletSkillDef(object value) : base(value) {
@@ -203,7 +203,7 @@ public class FreezeBulletSkillDef : MultiplierSkillDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GemSalePeriodDef {
 	
 	public GemSalePeriodDef(object value) {
@@ -227,7 +227,7 @@ public class GemSalePeriodDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 /// <summary>
 /// The base reward fields are read by CommonRewardDef. This class adds title and description, which
 /// are both required.
@@ -255,7 +255,7 @@ public class GiftDef : CommonRewardDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellClanBaseDef : GlobalMapCellDef {
 	
 	public GlobalMapCellClanBaseDef(object value) : base(value) {
@@ -273,7 +273,7 @@ public class GlobalMapCellClanBaseDef : GlobalMapCellDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 /// <summary>
 /// Base for world-map cells. Most fields are optional and stay null when absent. Subclasses add the
 /// fields specific to their kind.
@@ -284,11 +284,11 @@ public class GlobalMapCellDef {
 		if (Reflect.hasField(value, "battleReportIcon")) _battleReportIcon = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "battleReportIcon", 146553253, true));
 		// The factory is given the base type name. The object it returns may be a subtype chosen
 		// from the data, hence the cast back to RestrictionsDef.
-		if (Reflect.hasField(value, "buyRestriction")) _buyRestriction = (RestrictionsDef) ChildClassFactory.create<object>("lanvetor.evtedor.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "buyRestriction", 443260518, true));
+		if (Reflect.hasField(value, "buyRestriction")) _buyRestriction = (RestrictionsDef) ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "buyRestriction", 443260518, true));
 		if (Reflect.hasField(value, "captureTutorialStage")) _captureTutorialStage = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "captureTutorialStage", 903221722, true));
 		if (Reflect.hasField(value, "cooldownTime")) _cooldownTime = (double?)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "cooldownTime", 763295064, true));
 		// coords is required. Every cell gets a Vector even when optional fields are missing.
-		_coords = new lanvetor.evtedor.vector.Vector(haxe.lang.Runtime.getField(value, "coords", 1216652318, true));
+		_coords = new lanvetor.rambo.vector.Vector(haxe.lang.Runtime.getField(value, "coords", 1216652318, true));
 		if (Reflect.hasField(value, "cost")) {
 			object costSource = haxe.lang.Runtime.getField(value, "cost", 1103412813, true);
 			Dictionary<string,int> costMap = new Dictionary<string,int>();
@@ -305,7 +305,7 @@ public class GlobalMapCellDef {
 			}
 			_cost = costMap;
 		}
-		if (Reflect.hasField(value, "fogRestriction")) _fogRestriction = (RestrictionsDef) ChildClassFactory.create<object>("lanvetor.evtedor.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "fogRestriction", 1663583662, true));
+		if (Reflect.hasField(value, "fogRestriction")) _fogRestriction = (RestrictionsDef) ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "fogRestriction", 1663583662, true));
 		if (Reflect.hasField(value, "location")) {
 			object locationSource = haxe.lang.Runtime.getField(value, "location", 1699114549, true);
 			Dictionary<string,string> locationMap = new Dictionary<string,string>();
@@ -345,7 +345,7 @@ public class GlobalMapCellDef {
 	public Dictionary<string,string> location { get { return _get_location(); } }
 	public RestrictionsDef fogRestriction { get { return _get_fogRestriction(); } }
 	public Dictionary<string,int> cost { get { return _get_cost(); } }
-	public lanvetor.evtedor.vector.Vector coords { get { return _get_coords(); } }
+	public lanvetor.rambo.vector.Vector coords { get { return _get_coords(); } }
 	public double? cooldownTime { get { return _get_cooldownTime(); } }
 	public string captureTutorialStage { get { return _get_captureTutorialStage(); } }
 	public RestrictionsDef buyRestriction { get { return _get_buyRestriction(); } }
@@ -355,7 +355,7 @@ public class GlobalMapCellDef {
 	protected RestrictionsDef _buyRestriction;
 	protected string _captureTutorialStage;
 	protected double? _cooldownTime;
-	protected lanvetor.evtedor.vector.Vector _coords;
+	protected lanvetor.rambo.vector.Vector _coords;
 	protected Dictionary<string,int> _cost;
 	protected RestrictionsDef _fogRestriction;
 	protected Dictionary<string,string> _location;
@@ -382,7 +382,7 @@ public class GlobalMapCellDef {
 		return _cooldownTime;
 	}
 	
-	protected lanvetor.evtedor.vector.Vector _get_coords() {
+	protected lanvetor.rambo.vector.Vector _get_coords() {
 		return _coords;
 	}
 	
@@ -424,7 +424,7 @@ public class GlobalMapCellDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellHeroPartsDef : GlobalMapCellDef {
 	
 	public GlobalMapCellHeroPartsDef(object value) : base(value) {
@@ -442,7 +442,7 @@ public class GlobalMapCellHeroPartsDef : GlobalMapCellDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellHeroPartsDef_heroCellReward {
 	
 	public GlobalMapCellHeroPartsDef_heroCellReward(object value) {
@@ -466,7 +466,7 @@ public class GlobalMapCellHeroPartsDef_heroCellReward {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 /// <summary>
 /// Adds no fields. The subtype alone marks the cell kind.
 /// </summary>
@@ -476,7 +476,7 @@ public class GlobalMapCellInformersBaseDef : GlobalMapCellDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellMineDef : GlobalMapCellDef {
 	
 	public GlobalMapCellMineDef(object value) : base(value) {
@@ -542,35 +542,35 @@ public class GlobalMapCellMineDef : GlobalMapCellDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellMissionDef : GlobalMapCellDef {
 	
 	public GlobalMapCellMissionDef(object value) : base(value) {}
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellNpcChainDef : GlobalMapCellDef {
 	
 	public GlobalMapCellNpcChainDef(object value) : base(value) {}
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellPlayerBaseDef : GlobalMapCellDef {
 	
 	public GlobalMapCellPlayerBaseDef(object value) : base(value) {}
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellStoryDef : GlobalMapCellDef {
 	
 	public GlobalMapCellStoryDef(object value) : base(value) {}
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellTemporaryBuffDef : GlobalMapCellDef {
 	
 	public GlobalMapCellTemporaryBuffDef(object value) : base(value) {
@@ -600,7 +600,7 @@ public class GlobalMapCellTemporaryBuffDef : GlobalMapCellDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellTemporaryBuffDef_rewardConsumables_element {
 	
 	public GlobalMapCellTemporaryBuffDef_rewardConsumables_element(object value) {
@@ -633,14 +633,14 @@ public class GlobalMapCellTemporaryBuffDef_rewardConsumables_element {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalMapCellZoneDef : GlobalMapCellDef {
 	
 	public GlobalMapCellZoneDef(object value) : base(value) {}
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 /// <summary>
 /// The whole world map. Cells are keyed by their field name in the data.
 /// </summary>
@@ -656,7 +656,7 @@ public class GlobalMapDef {
 			cellIndex++;
 			// Each cell is built through the factory, so the values may be any GlobalMapCellDef
 			// subtype, such as a mine or a story cell.
-			cellMap.Add(cellKey, (GlobalMapCellDef) ChildClassFactory.create<object>("lanvetor.evtedor.defData.GlobalMapCellDef", Reflect.field(cellSource, cellKey)));
+			cellMap.Add(cellKey, (GlobalMapCellDef) ChildClassFactory.create<object>("lanvetor.rambo.defData.GlobalMapCellDef", Reflect.field(cellSource, cellKey)));
 		}
 		_cells = cellMap;
 	}
@@ -671,7 +671,7 @@ public class GlobalMapDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GlobalOfferSettingsDef {
 	
 	public GlobalOfferSettingsDef(object value) {
@@ -707,7 +707,7 @@ public class GlobalOfferSettingsDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GuerillaFacilityDef : MapItemDef {
 	
 	public GuerillaFacilityDef(object value) : base(value) {}
@@ -726,7 +726,7 @@ public class GuerillaFacilityDef : MapItemDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class GuerillaFacilityLevelDef : MapItemLevelDef {
 	
 	public GuerillaFacilityLevelDef(object value) : base(value) {
@@ -753,7 +753,7 @@ public class GuerillaFacilityLevelDef : MapItemLevelDef {
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 /// <summary>
 /// A headhunting reward that can be changed in place by dispatched updates. Listeners subscribe to
 /// the per-field events.
@@ -831,7 +831,7 @@ public class HeadhuntingRewardDef : global::lanvetor.rambo.gameData.IDispatcher 
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 /// <summary>
 /// Holds the clan resource part of a headhunting reward. It accepts updates to amount and type and
 /// raises an event for each.
@@ -894,7 +894,7 @@ public class HeadhuntingRewardDef_clanResource : global::lanvetor.rambo.gameData
 }
 }
 
-namespace lanvetor.evtedor.defData {
+namespace lanvetor.rambo.defData {
 public class HeadquartersDef : ResourceStorageBaseDef {
 	
 	public HeadquartersDef(object value) : base(value) {}
@@ -907,7 +907,7 @@ public class HeadquartersDef : ResourceStorageBaseDef {
 		haxe.root.Array a = (haxe.root.Array) value;
 		int count = a.length;
 		HeadquartersLevelDef[] ret = new HeadquartersLevelDef[count];
-		while (count-- > 0) ret[count] = (HeadquartersLevelDef)ChildClassFactory.create<object>("lanvetor.evtedor.defData.HeadquartersLevelDef", a.__get(count));
+		while (count-- > 0) ret[count] = (HeadquartersLevelDef)ChildClassFactory.create<object>("lanvetor.rambo.defData.HeadquartersLevelDef", a.__get(count));
 		return ret;
 	}
 }

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Map item holding a hero id and an optional owner id.

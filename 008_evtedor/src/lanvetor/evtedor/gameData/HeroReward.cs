@@ -1,17 +1,17 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Reward made of a definition id and an optional hero boost.
 /// </summary>
 public class HeroReward : global::lanvetor.rambo.gameData.IDispatcher
 {
-    protected lanvetor.evtedor.defData.HeroBoostData _boost;
-    public lanvetor.evtedor.defData.HeroBoostData boost => _get_boost();
-    protected lanvetor.evtedor.defData.HeroBoostData _get_boost()
+    protected lanvetor.rambo.defData.HeroBoostData _boost;
+    public lanvetor.rambo.defData.HeroBoostData boost => _get_boost();
+    protected lanvetor.rambo.defData.HeroBoostData _get_boost()
     {
         return _boost;
     }
-    public event System.Action<lanvetor.evtedor.defData.HeroBoostData> boostChanged;
+    public event System.Action<lanvetor.rambo.defData.HeroBoostData> boostChanged;
     protected string _defId;
     public string defId => _get_defId();
     protected string _get_defId()
@@ -30,7 +30,7 @@ public class HeroReward : global::lanvetor.rambo.gameData.IDispatcher
                 if(!child)
                 {
                     // Null clears the boost; otherwise a fresh boost object replaces the old one.
-                    _boost = value == null ? null : new lanvetor.evtedor.defData.HeroBoostData(value);
+                    _boost = value == null ? null : new lanvetor.rambo.defData.HeroBoostData(value);
                     if(boostChanged != null)
                         boostChanged(_boost);
                 }
@@ -66,7 +66,7 @@ public class HeroReward : global::lanvetor.rambo.gameData.IDispatcher
     {
         if(haxe.root.Reflect.hasField(value, "boost"))
         {
-            _boost = new lanvetor.evtedor.defData.HeroBoostData(haxe.lang.Runtime.getField(value, "boost", 922232611, true));
+            _boost = new lanvetor.rambo.defData.HeroBoostData(haxe.lang.Runtime.getField(value, "boost", 922232611, true));
         }
         // defId is read unconditionally, while boost is only built when present.
         _defId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "defId", 1461859584, true));

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Map item with a fuse counter; other fields come from the base.

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Price paid for a purchase, keyed by product id.

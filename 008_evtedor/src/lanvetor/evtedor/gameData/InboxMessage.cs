@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Inbox message adding a duration, a time and an optional offerwall sale to the base message

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Optional replacements for a message's description, icon asset and title; each is null when not

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData {
+namespace lanvetor.rambo.gameData {
 	/// <summary>
 	/// Keeps the argument as an object until Delegate, which then converts it to text, number
 	/// fallback included.

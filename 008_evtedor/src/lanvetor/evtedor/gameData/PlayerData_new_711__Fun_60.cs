@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData {
+namespace lanvetor.rambo.gameData {
 	/// <summary>
 	/// Takes one argument and returns it as text; when no dynamic value is passed, the numeric
 	/// argument is converted to text instead.

@@ -1,4 +1,4 @@
-namespace lanvetor.evtedor.gameData {
+namespace lanvetor.rambo.gameData {
 	/// <summary>
 	/// Wraps one argument in a new EventData, using the numeric argument when no dynamic value is
 	/// passed.
@@ -16,8 +16,8 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public   global::lanvetor.evtedor.gameData.EventData Delegate(object v20) {
-			return new global::lanvetor.evtedor.gameData.EventData(v20);
+		public   global::lanvetor.rambo.gameData.EventData Delegate(object v20) {
+			return new global::lanvetor.rambo.gameData.EventData(v20);
 		}
 		
 	}
