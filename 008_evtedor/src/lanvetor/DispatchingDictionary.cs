@@ -12,10 +12,26 @@ namespace lanvetor
 	public class DispatchingDictionary<K, V, VD> : global::System.Collections.Generic.Dictionary<K, V>, global::lanvetor.rambo.gameData.IDispatcher
 	{
 		
+		/// <summary>
+		/// The form the player data uses: the converter of the values (null keeps plain numbers, flags
+		/// and strings as they are) and, for nested dictionaries, the converter the first one uses for
+		/// the level below. The dictionary starts empty.
+		/// </summary>
+		public DispatchingDictionary(global::System.Func<object, V> convertValue, object innerConvert = null) : this(null, convertValue, null)
+		{
+		}
+		
+		
+		/// <summary>
+		/// A null converter stands for the plain one: keys are parsed as ints for int keys, values are
+		/// converted to the value type.
+		/// </summary>
 		public DispatchingDictionary(global::System.Func<string, K> convertKey,global::System.Func<object, V> convertValue, object src) : base()
 		{
-			this.convertKey = convertKey;
-			this.convertValue = convertValue;
+			this.convertKey = convertKey ?? ((k) => ( (typeof(K) == typeof(int)) ? ((K) (object) global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k))) : ((K) (object) k) ));
+			this.convertValue = convertValue ?? ((v) => ( (typeof(V) == typeof(int)) ? ((V) (object) global::haxe.lang.Runtime.toInt(v)) : ( (typeof(V) == typeof(double)) ? ((V) (object) global::haxe.lang.Runtime.toDouble(v)) : ( (typeof(V) == typeof(bool)) ? ((V) (object) global::haxe.lang.Runtime.toBool(v)) : ( (typeof(V) == typeof(string)) ? ((V) (object) global::haxe.lang.Runtime.toString(v)) : ((V) v) ) ) ) ));
+			convertKey = this.convertKey;
+			convertValue = this.convertValue;
 			int _g = 0;
 			// Every field of src becomes an entry, with its name and value passed through the
 			// converters.

@@ -73,30 +73,24 @@ namespace lanvetor.rambo.clanData
 			unchecked
 			{
 				{
-					// The key and value converters are shared singletons cached in __hx_current,
-					// so building a dictionary allocates no new converter objects.
-					ClanHeadhuntingData_new_711__Fun_12 activeBasesKeys = ClanHeadhuntingData_new_711__Fun_12.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_12.__hx_current = new ClanHeadhuntingData_new_711__Fun_12());
-					ClanHeadhuntingData_new_711__Fun_11 activeBasesValues = ClanHeadhuntingData_new_711__Fun_11.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_11.__hx_current = new ClanHeadhuntingData_new_711__Fun_11());
+					// A null converter keeps the plain keys and values; wrapped values are built
+					// by the lambda passed.
 					// activeBases, bases, members, selectableBases and standbyBases are always
 					// built, with no hasField check, even when the field is absent from the
 					// object.
-					this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), global::haxe.lang.Runtime.getField(value, "activeBases", 167716764, true));
+					this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(null, null, global::haxe.lang.Runtime.getField(value, "activeBases", 167716764, true));
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("baseCounter")))
 					{
 						this._baseCounter = (int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "baseCounter", 1868595947, true));
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_10 basesKeys = ClanHeadhuntingData_new_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_10.__hx_current = new ClanHeadhuntingData_new_711__Fun_10());
-						ClanHeadhuntingData_new_711__Fun_9 basesValues = ClanHeadhuntingData_new_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_9.__hx_current = new ClanHeadhuntingData_new_711__Fun_9());
-						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
+						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingBaseData(v), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("chests")))
 					{
-						ClanHeadhuntingData_new_711__Fun_8 chestsKeys = ClanHeadhuntingData_new_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_8.__hx_current = new ClanHeadhuntingData_new_711__Fun_8());
-						ClanHeadhuntingData_new_711__Fun_7 chestsValues = ClanHeadhuntingData_new_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_7.__hx_current = new ClanHeadhuntingData_new_711__Fun_7());
-						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
+						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(null, (v) => new lanvetor.rambo.defData.ClanHeadhuntingChestDef(v), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("emptyMembersOnStart")))
@@ -111,9 +105,7 @@ namespace lanvetor.rambo.clanData
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_6 membersKeys = ClanHeadhuntingData_new_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_6.__hx_current = new ClanHeadhuntingData_new_711__Fun_6());
-						ClanHeadhuntingData_new_711__Fun_5 membersValues = ClanHeadhuntingData_new_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_5.__hx_current = new ClanHeadhuntingData_new_711__Fun_5());
-						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingMemberData(v), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 					}
 					
 					// The number is read as a double and cast to int, so a fractional value is
@@ -134,9 +126,7 @@ namespace lanvetor.rambo.clanData
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rivalClansData")))
 					{
-						ClanHeadhuntingData_new_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_new_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_4.__hx_current = new ClanHeadhuntingData_new_711__Fun_4());
-						ClanHeadhuntingData_new_711__Fun_3 rivalClansValues = ClanHeadhuntingData_new_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_3.__hx_current = new ClanHeadhuntingData_new_711__Fun_3());
-						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanInfo>(rivalClansValues.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
+						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(null, (v) => new lanvetor.rambo.clanData.ClanInfo(v), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rivalGroupId")))
@@ -145,15 +135,11 @@ namespace lanvetor.rambo.clanData
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_2 selectableKeys = ClanHeadhuntingData_new_711__Fun_2.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_2.__hx_current = new ClanHeadhuntingData_new_711__Fun_2());
-						ClanHeadhuntingData_new_711__Fun_1 selectableValues = ClanHeadhuntingData_new_711__Fun_1.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_1.__hx_current = new ClanHeadhuntingData_new_711__Fun_1());
-						this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), global::haxe.lang.Runtime.getField(value, "selectableBases", 296829132, true));
+						this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(null, null, global::haxe.lang.Runtime.getField(value, "selectableBases", 296829132, true));
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_0 standbyKeys = ClanHeadhuntingData_new_711__Fun_0.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_0.__hx_current = new ClanHeadhuntingData_new_711__Fun_0());
-						ClanHeadhuntingData_new_711__Fun standbyValues = ClanHeadhuntingData_new_711__Fun.__hx_current ?? (ClanHeadhuntingData_new_711__Fun.__hx_current = new ClanHeadhuntingData_new_711__Fun());
-						this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
+						this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(null, null, global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
 					}
 					
 					this._startTime = global::haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
@@ -495,12 +481,10 @@ namespace lanvetor.rambo.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_12 activeBasesKeys = ClanHeadhuntingData_Dispatch_711__Fun_12.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_12.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_12());
-							ClanHeadhuntingData_Dispatch_711__Fun_11 activeBasesValues = ClanHeadhuntingData_Dispatch_711__Fun_11.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_11.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_11());
 							// The dictionary is rebuilt from the new value instead of being
 							// updated in place, so subscribers receive a new instance and any
 							// reference held to the old one becomes stale.
-							this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), value);
+							this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value);
 							if (this.activeBasesChanged != null)
 							this.activeBasesChanged(this._activeBases);
 						}
@@ -534,9 +518,7 @@ namespace lanvetor.rambo.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_10 basesKeys = ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_10());
-							ClanHeadhuntingData_Dispatch_711__Fun_9 basesValues = ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_9());
-							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), value);
+							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingBaseData(v), value);
 							if (this.basesChanged != null)
 							this.basesChanged(this._bases);
 						}
@@ -559,9 +541,7 @@ namespace lanvetor.rambo.clanData
 							}
 							else
 							{
-								ClanHeadhuntingData_Dispatch_711__Fun_8 chestsKeys = ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_8());
-								ClanHeadhuntingData_Dispatch_711__Fun_7 chestsValues = ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_7());
-								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), value);
+								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(null, (v) => new lanvetor.rambo.defData.ClanHeadhuntingChestDef(v), value);
 							}
 							
 							// The event also fires after a null change, with null as its argument.
@@ -624,9 +604,7 @@ namespace lanvetor.rambo.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_6 membersKeys = ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_6());
-							ClanHeadhuntingData_Dispatch_711__Fun_5 membersValues = ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_5());
-							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), value);
+							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingMemberData(v), value);
 							if (this.membersChanged != null)
 							this.membersChanged(this._members);
 						}
@@ -708,9 +686,7 @@ namespace lanvetor.rambo.clanData
 							}
 							else
 							{
-								ClanHeadhuntingData_Dispatch_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_4());
-								ClanHeadhuntingData_Dispatch_711__Fun_3 rivalClansValues = ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_3());
-								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.rambo.clanData.ClanInfo>(rivalClansValues.Delegate), value);
+								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(null, (v) => new lanvetor.rambo.clanData.ClanInfo(v), value);
 							}
 							
 							if (this.rivalClansDataChanged != null)
@@ -742,9 +718,7 @@ namespace lanvetor.rambo.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_2 selectableKeys = ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_2());
-							ClanHeadhuntingData_Dispatch_711__Fun_1 selectableValues = ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_1());
-							this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), value);
+							this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(null, null, value);
 							if (this.selectableBasesChanged != null)
 							this.selectableBasesChanged(this._selectableBases);
 						}
@@ -758,9 +732,7 @@ namespace lanvetor.rambo.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_0 standbyKeys = ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_0());
-							ClanHeadhuntingData_Dispatch_711__Fun standbyValues = ClanHeadhuntingData_Dispatch_711__Fun.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun());
-							this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), value);
+							this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(null, null, value);
 							if (this.standbyBasesChanged != null)
 							this.standbyBasesChanged(this._standbyBases);
 						}

@@ -114,7 +114,7 @@ namespace lanvetor.rambo.defData
 						// Unlike the other lists, these elements are built through
 						// ChildClassFactory by type name, so the created objects may be subclasses
 						// of UpgradeSaleCategoryDef; the name string must match the class.
-						o[n] = ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef) (global::lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.UpgradeSaleCategoryDef", m.__get(n))) );
+						o[n] = ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.UpgradeSaleCategoryDef", m.__get(n))) );
 					}
 					
 					this._skillRerandom = ((global::lanvetor.rambo.defData.UpgradeSaleCategoryDef[]) (o) );

@@ -547,4 +547,350 @@ namespace lanvetor.rambo.clanData
 		
 		private static System.Collections.Generic.Dictionary<string, int> lb;
 	}
+	
+	
+	/// <summary>
+	/// The player's clan: the shared clan data and what only members see (resources, research,
+	/// war invitations, requests, the factory and the clan's own headhunting).
+	/// </summary>
+	public class ClanData : global::lanvetor.rambo.clanData.ClanDataBase, global::lanvetor.rambo.gameData.IDispatcher
+	{
+		public ClanData(object value) : base(value)
+		{
+			if (global::haxe.root.Reflect.hasField(value, "version"))
+			{
+				this._version = ( (global::haxe.lang.Runtime.getField(value, "version", 2096228120, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "version", 2096228120, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "resources"))
+			{
+				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "perkGradeResearch"))
+			{
+				this._perkGradeResearch = new global::lanvetor.rambo.clanData.PerkGradeResearch(global::haxe.lang.Runtime.getField(value, "perkGradeResearch", 2122359172, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "warInvitation"))
+			{
+				this._warInvitation = new global::lanvetor.rambo.clanData.ClanWarInvitation(global::haxe.lang.Runtime.getField(value, "warInvitation", 634727777, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "sentWarInvitation"))
+			{
+				this._sentWarInvitation = new global::lanvetor.rambo.clanData.ClanWarInvitation(global::haxe.lang.Runtime.getField(value, "sentWarInvitation", 301299945, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "findingEnemy"))
+			{
+				this._findingEnemy = ( (global::haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "lastFactoryTime"))
+			{
+				this._lastFactoryTime = ( (global::haxe.lang.Runtime.getField(value, "lastFactoryTime", 1427759937, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "lastFactoryTime", 1427759937, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "factoryTickTimeout"))
+			{
+				this._factoryTickTimeout = ( (global::haxe.lang.Runtime.getField(value, "factoryTickTimeout", 1366413338, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "factoryTickTimeout", 1366413338, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "requests"))
+			{
+				this._requests = new global::lanvetor.DispatchingDictionary<string, double, double?>((k) => k, (v) => global::haxe.lang.Runtime.toDouble(v), global::haxe.lang.Runtime.getField(value, "requests", 801015364, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "unusedReward"))
+			{
+				this._unusedReward = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "unusedReward", 528620837, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "clanHeadhunting"))
+			{
+				this._clanHeadhunting = new global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData(global::haxe.lang.Runtime.getField(value, "clanHeadhunting", 491094233, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "donateLogs"))
+			{
+				this._donateLogs = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog>((k) => k, (v) => new global::lanvetor.rambo.clanData.DonateLog(v), global::haxe.lang.Runtime.getField(value, "donateLogs", 612475006, true));
+			}
+			
+		}
+		
+		public event global::System.Action<int?> versionChanged;
+		public int? version { get { return this._get_version(); } }
+		protected int? _get_version() { return this._version; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> resources { get { return this._get_resources(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources() { return this._resources; }
+		
+		public event global::System.Action<global::lanvetor.rambo.clanData.PerkGradeResearch> perkGradeResearchChanged;
+		public global::lanvetor.rambo.clanData.PerkGradeResearch perkGradeResearch { get { return this._get_perkGradeResearch(); } }
+		protected global::lanvetor.rambo.clanData.PerkGradeResearch _get_perkGradeResearch() { return this._perkGradeResearch; }
+		
+		public event global::System.Action<global::lanvetor.rambo.clanData.ClanWarInvitation> warInvitationChanged;
+		public global::lanvetor.rambo.clanData.ClanWarInvitation warInvitation { get { return this._get_warInvitation(); } }
+		protected global::lanvetor.rambo.clanData.ClanWarInvitation _get_warInvitation() { return this._warInvitation; }
+		
+		public event global::System.Action<global::lanvetor.rambo.clanData.ClanWarInvitation> sentWarInvitationChanged;
+		public global::lanvetor.rambo.clanData.ClanWarInvitation sentWarInvitation { get { return this._get_sentWarInvitation(); } }
+		protected global::lanvetor.rambo.clanData.ClanWarInvitation _get_sentWarInvitation() { return this._sentWarInvitation; }
+		
+		public event global::System.Action<bool?> findingEnemyChanged;
+		public bool? findingEnemy { get { return this._get_findingEnemy(); } }
+		protected bool? _get_findingEnemy() { return this._findingEnemy; }
+		
+		public event global::System.Action<double?> lastFactoryTimeChanged;
+		public double? lastFactoryTime { get { return this._get_lastFactoryTime(); } }
+		protected double? _get_lastFactoryTime() { return this._lastFactoryTime; }
+		
+		public event global::System.Action<double?> factoryTickTimeoutChanged;
+		public double? factoryTickTimeout { get { return this._get_factoryTickTimeout(); } }
+		protected double? _get_factoryTickTimeout() { return this._factoryTickTimeout; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, double, double?>> requestsChanged;
+		public global::lanvetor.DispatchingDictionary<string, double, double?> requests { get { return this._get_requests(); } }
+		protected global::lanvetor.DispatchingDictionary<string, double, double?> _get_requests() { return this._requests; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> unusedRewardChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> unusedReward { get { return this._get_unusedReward(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_unusedReward() { return this._unusedReward; }
+		
+		public event global::System.Action<global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData> clanHeadhuntingChanged;
+		public global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData clanHeadhunting { get { return this._get_clanHeadhunting(); } }
+		protected global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData _get_clanHeadhunting() { return this._clanHeadhunting; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog>> donateLogsChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> donateLogs { get { return this._get_donateLogs(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> _get_donateLogs() { return this._donateLogs; }
+		
+		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
+		{
+			if (base.Dispatch(path, value))
+			{
+				return true;
+			}
+			
+			string field = path.Pop();
+			bool tmp = path.Count > 0;
+			switch (field)
+			{
+				case "version":
+				{
+					if (!tmp)
+					{
+						this._version = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.versionChanged != null)
+						{
+							this.versionChanged(this._version);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: version");
+					}
+				}
+				break;
+				case "resources":
+				{
+					if (!tmp)
+					{
+						this._resources = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						if (this.resourcesChanged != null)
+						{
+							this.resourcesChanged(this._resources);
+						}
+					}
+					else
+					{
+						this.resources.Dispatch(path, value);
+					}
+				}
+				break;
+				case "perkGradeResearch":
+				{
+					if (!tmp)
+					{
+						this._perkGradeResearch = ( (value == default(object)) ? null : new global::lanvetor.rambo.clanData.PerkGradeResearch(value) );
+						if (this.perkGradeResearchChanged != null)
+						{
+							this.perkGradeResearchChanged(this._perkGradeResearch);
+						}
+					}
+					else
+					{
+						this.perkGradeResearch.Dispatch(path, value);
+					}
+				}
+				break;
+				case "warInvitation":
+				{
+					if (!tmp)
+					{
+						this._warInvitation = ( (value == default(object)) ? null : new global::lanvetor.rambo.clanData.ClanWarInvitation(value) );
+						if (this.warInvitationChanged != null)
+						{
+							this.warInvitationChanged(this._warInvitation);
+						}
+					}
+					else
+					{
+						this.warInvitation.Dispatch(path, value);
+					}
+				}
+				break;
+				case "sentWarInvitation":
+				{
+					if (!tmp)
+					{
+						this._sentWarInvitation = ( (value == default(object)) ? null : new global::lanvetor.rambo.clanData.ClanWarInvitation(value) );
+						if (this.sentWarInvitationChanged != null)
+						{
+							this.sentWarInvitationChanged(this._sentWarInvitation);
+						}
+					}
+					else
+					{
+						this.sentWarInvitation.Dispatch(path, value);
+					}
+				}
+				break;
+				case "findingEnemy":
+				{
+					if (!tmp)
+					{
+						this._findingEnemy = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.findingEnemyChanged != null)
+						{
+							this.findingEnemyChanged(this._findingEnemy);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: findingEnemy");
+					}
+				}
+				break;
+				case "lastFactoryTime":
+				{
+					if (!tmp)
+					{
+						this._lastFactoryTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.lastFactoryTimeChanged != null)
+						{
+							this.lastFactoryTimeChanged(this._lastFactoryTime);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: lastFactoryTime");
+					}
+				}
+				break;
+				case "factoryTickTimeout":
+				{
+					if (!tmp)
+					{
+						this._factoryTickTimeout = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.factoryTickTimeoutChanged != null)
+						{
+							this.factoryTickTimeoutChanged(this._factoryTickTimeout);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: factoryTickTimeout");
+					}
+				}
+				break;
+				case "requests":
+				{
+					if (!tmp)
+					{
+						this._requests = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, double, double?>((k) => k, (v) => global::haxe.lang.Runtime.toDouble(v), value) );
+						if (this.requestsChanged != null)
+						{
+							this.requestsChanged(this._requests);
+						}
+					}
+					else
+					{
+						this.requests.Dispatch(path, value);
+					}
+				}
+				break;
+				case "unusedReward":
+				{
+					if (!tmp)
+					{
+						this._unusedReward = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						if (this.unusedRewardChanged != null)
+						{
+							this.unusedRewardChanged(this._unusedReward);
+						}
+					}
+					else
+					{
+						this.unusedReward.Dispatch(path, value);
+					}
+				}
+				break;
+				case "clanHeadhunting":
+				{
+					if (!tmp)
+					{
+						this._clanHeadhunting = ( (value == default(object)) ? null : new global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData(value) );
+						if (this.clanHeadhuntingChanged != null)
+						{
+							this.clanHeadhuntingChanged(this._clanHeadhunting);
+						}
+					}
+					else
+					{
+						this.clanHeadhunting.Dispatch(path, value);
+					}
+				}
+				break;
+				case "donateLogs":
+				{
+					if (!tmp)
+					{
+						this._donateLogs = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog>((k) => k, (v) => new global::lanvetor.rambo.clanData.DonateLog(v), value) );
+						if (this.donateLogsChanged != null)
+						{
+							this.donateLogsChanged(this._donateLogs);
+						}
+					}
+					else
+					{
+						this.donateLogs.Dispatch(path, value);
+					}
+				}
+				break;
+				default:
+				{
+					path.Push(field);
+					return false;
+				}
+			}
+			
+			return true;
+		}
+		
+		protected int? _version;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
+		protected global::lanvetor.rambo.clanData.PerkGradeResearch _perkGradeResearch;
+		protected global::lanvetor.rambo.clanData.ClanWarInvitation _warInvitation;
+		protected global::lanvetor.rambo.clanData.ClanWarInvitation _sentWarInvitation;
+		protected bool? _findingEnemy;
+		protected double? _lastFactoryTime;
+		protected double? _factoryTickTimeout;
+		protected global::lanvetor.DispatchingDictionary<string, double, double?> _requests;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _unusedReward;
+		protected global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData _clanHeadhunting;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> _donateLogs;
+	}
 }

@@ -7,7 +7,7 @@ namespace lanvetor.rambo.defData {
 	/// constructor and exposed read-only, and the object never reacts to later changes in the
 	/// source.
 	/// </summary>
-	public class CompetitionDef : global::UiSortable {
+	public class CompetitionDef : global::lanvetor.rambo.defData.UiSortable {
 		
 		public CompetitionDef(object value) : base(value) {
 			unchecked {

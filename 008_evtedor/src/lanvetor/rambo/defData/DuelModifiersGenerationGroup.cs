@@ -23,7 +23,7 @@ namespace lanvetor.rambo.defData{
 			if (haxe.root.Reflect.hasField(value, "restriction")){
 				// Built through ChildClassFactory with the class name given as a string, so
 				// renaming RestrictionsDef would need this string changed too.
-				this._restriction = ((lanvetor.rambo.defData.RestrictionsDef) (lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
+				this._restriction = ((lanvetor.rambo.defData.RestrictionsDef) (lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
 			}
 			
 			;

@@ -67,7 +67,7 @@ namespace lanvetor.rambo.defData {
 			if (global::haxe.root.Reflect.hasField(value, "restriction")) {
 				// The restriction is built through the factory by type name rather than with new,
 				// so the factory picks the concrete class.
-				this._restriction = (lanvetor.rambo.defData.RestrictionsDef) global::lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
+				this._restriction = (lanvetor.rambo.defData.RestrictionsDef) global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
 			}
 			// skillId and tooltipText are read without a presence check, unlike the optional
 			// fields around them.

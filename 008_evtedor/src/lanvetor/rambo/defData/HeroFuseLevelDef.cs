@@ -52,7 +52,7 @@ namespace lanvetor.rambo.defData {
 			this._maxExpertiseLevel = (int) global::haxe.lang.Runtime.getField_f(value, "maxExpertiseLevel", 427002103, true);
 			this._maxHeroLevel = (int) global::haxe.lang.Runtime.getField_f(value, "maxHeroLevel", 1178174438, true);
 			this._realCost = (int) global::haxe.lang.Runtime.getField_f(value, "realCost", 82918603, true);
-			this._restriction = (lanvetor.rambo.defData.RestrictionsDef) global::lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
+			this._restriction = (lanvetor.rambo.defData.RestrictionsDef) global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
 			this._skillSlots = (int) global::haxe.lang.Runtime.getField_f(value, "skillSlots", 1302228324, true);
 			global::System.Object tombRewardSource = global::haxe.lang.Runtime.getField(value, "tombReward", 499873055, true);
 			global::System.Collections.Generic.Dictionary<string, int> tombRewardResult = new global::System.Collections.Generic.Dictionary<string, int>();

@@ -15,7 +15,7 @@ namespace lanvetor.rambo.defData {
 			int levelsCount = levelsSource.length;
 			lanvetor.rambo.defData.MapItemLevelDef[] levelsResult = new lanvetor.rambo.defData.MapItemLevelDef[levelsCount];
 			while(levelsCount-- > 0) {
-				levelsResult[levelsCount] = (lanvetor.rambo.defData.MapItemLevelDef) global::lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.MapItemLevelDef", levelsSource.__get(levelsCount));
+				levelsResult[levelsCount] = (lanvetor.rambo.defData.MapItemLevelDef) global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.MapItemLevelDef", levelsSource.__get(levelsCount));
 			}
 			return levelsResult;
 		}

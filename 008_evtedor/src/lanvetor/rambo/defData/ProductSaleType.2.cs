@@ -573,7 +573,7 @@ namespace lanvetor.rambo.defData {
 				while (( length-- > 0 )) {
 					// The factory result is cast directly; if the type built for that name is not
 					// a MapItemLevelDef, the cast throws an InvalidCastException.
-					res[length] = ((global::lanvetor.rambo.defData.MapItemLevelDef) (global::lanvetor.rambo.defData.ChildClassFactory.create< object >("lanvetor.rambo.defData.MapItemLevelDef", _g[length])) );
+					res[length] = ((global::lanvetor.rambo.defData.MapItemLevelDef) (global::lanvetor.ChildClassFactory.create< object >("lanvetor.rambo.defData.MapItemLevelDef", _g[length])) );
 				}
 				
 				return res;
@@ -1054,7 +1054,7 @@ namespace lanvetor.rambo.defData {
 				// When no restriction is configured, the property is null. The restriction is
 				// built through the factory so that any registered subtype can be used.
 				if (global::haxe.root.Reflect.hasField(value, "restriction")) {
-					this._restriction = ((global::lanvetor.rambo.defData.RestrictionsDef) (global::lanvetor.rambo.defData.ChildClassFactory.create< object >("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
+					this._restriction = ((global::lanvetor.rambo.defData.RestrictionsDef) (global::lanvetor.ChildClassFactory.create< object >("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
 				}
 				
 				this._skillId = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "skillId", 857480140, true))) );
@@ -1588,7 +1588,7 @@ namespace lanvetor.rambo.defData {
 				int length = _g.length;
 				global::lanvetor.rambo.defData.ResGeneratorLevelDef[] res = new lanvetor.rambo.defData.ResGeneratorLevelDef[length];
 				while (( length-- > 0 )) {
-					res[length] = ((global::lanvetor.rambo.defData.ResGeneratorLevelDef) (global::lanvetor.rambo.defData.ChildClassFactory.create< object >("lanvetor.rambo.defData.ResGeneratorLevelDef", _g[length])) );
+					res[length] = ((global::lanvetor.rambo.defData.ResGeneratorLevelDef) (global::lanvetor.ChildClassFactory.create< object >("lanvetor.rambo.defData.ResGeneratorLevelDef", _g[length])) );
 				}
 				
 				return res;

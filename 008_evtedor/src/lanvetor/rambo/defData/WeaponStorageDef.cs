@@ -22,7 +22,7 @@ namespace lanvetor.rambo.defData {
             int len = arr.length;
             lanvetor.rambo.defData.MapItemLevelDef[] result = new lanvetor.rambo.defData.MapItemLevelDef[len];
             while ((len-- > 0)) {
-                result[len] = ((lanvetor.rambo.defData.MapItemLevelDef)(lanvetor.rambo.init_macro.ChildClassFactory.create<object>("lanvetor.rambo.defData.MapItemLevelDef", arr.__get(len))));
+                result[len] = ((lanvetor.rambo.defData.MapItemLevelDef)(lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.MapItemLevelDef", arr.__get(len))));
             }
             return result;
         }

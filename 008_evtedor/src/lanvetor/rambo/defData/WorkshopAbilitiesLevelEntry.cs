@@ -45,7 +45,7 @@ namespace lanvetor.rambo.defData {
             _upgradeCost = kvMap1;
             // upgradeRestriction is optional and stays null when absent.
             if (global::haxe.root.Reflect.hasField(value, "upgradeRestriction")) {
-                _upgradeRestriction = ((lanvetor.rambo.defData.RestrictionsDef)(lanvetor.rambo.init_macro.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "upgradeRestriction", 1103569104, true))));
+                _upgradeRestriction = ((lanvetor.rambo.defData.RestrictionsDef)(lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "upgradeRestriction", 1103569104, true))));
             }
         }
         

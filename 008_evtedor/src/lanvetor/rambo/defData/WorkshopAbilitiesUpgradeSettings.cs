@@ -40,7 +40,7 @@ namespace lanvetor.rambo.defData {
             }
             // tabUnlockRestriction is optional and stays null when the field is missing.
             if (global::haxe.root.Reflect.hasField(value, "tabUnlockRestriction")) {
-                _tabUnlockRestriction = ((lanvetor.rambo.defData.RestrictionsDef)(lanvetor.rambo.init_macro.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "tabUnlockRestriction", 1121356179, true))));
+                _tabUnlockRestriction = ((lanvetor.rambo.defData.RestrictionsDef)(lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "tabUnlockRestriction", 1121356179, true))));
             }
             _transformMaterialChestId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "transformMaterialChestId", 1373334281, true));
             // Slot counts are read as doubles and truncated to int by the cast.

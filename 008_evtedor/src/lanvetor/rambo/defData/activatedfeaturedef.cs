@@ -15,7 +15,7 @@ namespace lanvetor.rambo.defData
             {
                 // The restriction is built through ChildClassFactory by type name, so the factory
                 // decides the concrete class that is cast to RestrictionsDef.
-                this._restriction = ((lanvetor.rambo.defData.RestrictionsDef) (lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
+                this._restriction = ((lanvetor.rambo.defData.RestrictionsDef) (lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.RestrictionsDef", haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
             }
             
             // Tiers are built through a virtual method so a subclass can change how each tier is
@@ -104,7 +104,7 @@ namespace lanvetor.rambo.defData
             // Fills from the end so each tier keeps its config index.
             while (count-- > 0)
             {
-                tierDefs[count] = ((lanvetor.rambo.defData.ActivatedFeatureTierDef) (lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.ActivatedFeatureTierDef", tierValues.__get(count))) );
+                tierDefs[count] = ((lanvetor.rambo.defData.ActivatedFeatureTierDef) (lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.ActivatedFeatureTierDef", tierValues.__get(count))) );
             }
             
             return tierDefs;

@@ -49,7 +49,7 @@ namespace lanvetor.rambo.defData
                         string key = haxe.lang.Runtime.toString(featureNames.__get(featureIndex));
                         featureIndex++;
                         // The cast requires the factory result to derive from ActivatedFeatureDef.
-                        featureMap.Add(key, ((lanvetor.rambo.defData.ActivatedFeatureDef) (lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.ActivatedFeatureDef", haxe.root.Reflect.field(featureValues, key))) ));
+                        featureMap.Add(key, ((lanvetor.rambo.defData.ActivatedFeatureDef) (lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.ActivatedFeatureDef", haxe.root.Reflect.field(featureValues, key))) ));
                     }
                     
                 }

@@ -25,7 +25,7 @@ namespace lanvetor.rambo.defData
             
             while (count-- > 0)
             {
-                tierDefs[count] = ((lanvetor.rambo.defData.ActivatedFeatureTierDef) (lanvetor.rambo.defData.ChildClassFactory.create<object>("lanvetor.rambo.defData.ActivatedFeatureTierDef", tierValues.__get(count))) );
+                tierDefs[count] = ((lanvetor.rambo.defData.ActivatedFeatureTierDef) (lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.ActivatedFeatureTierDef", tierValues.__get(count))) );
             }
             
             return tierDefs;

@@ -18,7 +18,7 @@ namespace lanvetor.rambo.gameData {
 		
 		public global::lanvetor.rambo.gameData.Squad Delegate(object v2) { unchecked {
 			// The cast fails if the factory returns something that is not a Squad.
-			return ((global::lanvetor.rambo.gameData.Squad) (global::ChildClassFactory.create<object>("lanvetor.rambo.gameData.Squad", v2)) );
+			return ((global::lanvetor.rambo.gameData.Squad) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.Squad", v2)) );
 			 }}
 		
 		

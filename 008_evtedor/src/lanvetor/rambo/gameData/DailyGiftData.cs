@@ -24,7 +24,7 @@ namespace lanvetor.rambo.gameData {
 				// by the factory.
 				this._giftStorage = new DispatchingDictionary<string, lanvetor.rambo.defData.CommonRewardDef, lanvetor.rambo.defData.CommonRewardDef>((k) => {
 						return k;
-				}, (v) => { return (global::lanvetor.rambo.defData.CommonRewardDef) global::ChildClassFactory.create<object>("lanvetor.rambo.defData.CommonRewardDef", v);
+				}, (v) => { return (global::lanvetor.rambo.defData.CommonRewardDef) global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.CommonRewardDef", v);
 				}, Runtime.getField(value, "giftStorage", 1091429675, true));
 			}
 			this._lastGiftTime = new DispatchingDictionary<string, double, Nullable<double>>((k1) => {
@@ -73,7 +73,7 @@ namespace lanvetor.rambo.gameData {
 					// must check for it.
 					this._giftStorage = value == null ? default(DispatchingDictionary<string, lanvetor.rambo.defData.CommonRewardDef, lanvetor.rambo.defData.CommonRewardDef>) : new DispatchingDictionary<string, lanvetor.rambo.defData.CommonRewardDef, lanvetor.rambo.defData.CommonRewardDef>((k2) => {
 							return k2;
-					}, (v2) => { return (global::lanvetor.rambo.defData.CommonRewardDef) global::ChildClassFactory.create<object>("lanvetor.rambo.defData.CommonRewardDef", v2);
+					}, (v2) => { return (global::lanvetor.rambo.defData.CommonRewardDef) global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.defData.CommonRewardDef", v2);
 					}, value);
 					if (giftStorageChanged != null) {
 						giftStorageChanged(_giftStorage);

@@ -787,3 +787,235 @@ namespace lanvetor.rambo.gameData
 		
 	}
 }
+
+namespace lanvetor.rambo.gameData
+{
+	/// <summary>
+	/// Identity key converter of the inner clan perk dictionaries: string keys pass through unchanged.
+	/// </summary>
+	public class OwnerData_new_711__Fun_9 : Function
+	{		public static OwnerData_new_711__Fun_9 __hx_current;
+		
+		public OwnerData_new_711__Fun_9() : base(1, 0)
+		{
+			
+		}
+		
+		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
+		{
+			string k2 = ( ( __fn_dyn1 == Runtime.undefined ) ? (Runtime.toString(__fn_float1)) : (Runtime.toString(__fn_dyn1)) );
+			return this.Delegate(k2);
+		}
+		
+		
+		public string Delegate(string k2)
+		{
+			return k2;
+		}
+		
+	}
+}
+
+namespace lanvetor.rambo.gameData
+{
+	/// <summary>
+	/// The owner of the map being visited: the parts of that player's state the client shows.
+	/// </summary>
+	public class OwnerData : global::lanvetor.rambo.gameData.IDispatcher
+	{
+		public OwnerData(object value)
+		{
+			this._player = new global::lanvetor.rambo.gameData.OwnerData_player(global::haxe.lang.Runtime.getField(value, "player", 934865761, true));
+			this._heroes = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Hero, global::lanvetor.rambo.gameData.Hero>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_6().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_5().Delegate, global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true));
+			if (global::haxe.root.Reflect.hasField(value, "baseSkin"))
+			{
+				this._baseSkin = new global::lanvetor.rambo.gameData.BaseSkinData(global::haxe.lang.Runtime.getField(value, "baseSkin", 10684206, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "clanPerksTrees"))
+			{
+				this._clanPerksTrees = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>((k) => k, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_7().Delegate, global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "levels"))
+			{
+				this._levels = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_2().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_1().Delegate, global::haxe.lang.Runtime.getField(value, "levels", 609205871, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "miniGames"))
+			{
+				this._miniGames = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MiniGameData, global::lanvetor.rambo.gameData.MiniGameData>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_4().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_3().Delegate, global::haxe.lang.Runtime.getField(value, "miniGames", 1108368938, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "statues"))
+			{
+				this._statues = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.Statue, global::lanvetor.rambo.gameData.Statue>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_0().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun().Delegate, global::haxe.lang.Runtime.getField(value, "statues", 913201359, true));
+			}
+			
+		}
+		
+		public event global::System.Action<global::lanvetor.rambo.gameData.OwnerData_player> playerChanged;
+		public global::lanvetor.rambo.gameData.OwnerData_player player { get { return this._get_player(); } }
+		protected global::lanvetor.rambo.gameData.OwnerData_player _get_player() { return this._player; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Hero, global::lanvetor.rambo.gameData.Hero>> heroesChanged;
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Hero, global::lanvetor.rambo.gameData.Hero> heroes { get { return this._get_heroes(); } }
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Hero, global::lanvetor.rambo.gameData.Hero> _get_heroes() { return this._heroes; }
+		
+		public event global::System.Action<global::lanvetor.rambo.gameData.BaseSkinData> baseSkinChanged;
+		public global::lanvetor.rambo.gameData.BaseSkinData baseSkin { get { return this._get_baseSkin(); } }
+		protected global::lanvetor.rambo.gameData.BaseSkinData _get_baseSkin() { return this._baseSkin; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>> clanPerksTreesChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> _get_clanPerksTrees() { return this._clanPerksTrees; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> levelsChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> levels { get { return this._get_levels(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_levels() { return this._levels; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MiniGameData, global::lanvetor.rambo.gameData.MiniGameData>> miniGamesChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MiniGameData, global::lanvetor.rambo.gameData.MiniGameData> miniGames { get { return this._get_miniGames(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MiniGameData, global::lanvetor.rambo.gameData.MiniGameData> _get_miniGames() { return this._miniGames; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.Statue, global::lanvetor.rambo.gameData.Statue>> statuesChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.Statue, global::lanvetor.rambo.gameData.Statue> statues { get { return this._get_statues(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.Statue, global::lanvetor.rambo.gameData.Statue> _get_statues() { return this._statues; }
+		
+		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
+		{
+			string field = path.Pop();
+			bool tmp = path.Count > 0;
+			switch (field)
+			{
+				case "player":
+				{
+					if (!tmp)
+					{
+						this._player = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.OwnerData_player(value) );
+						if (this.playerChanged != null)
+						{
+							this.playerChanged(this._player);
+						}
+					}
+					else
+					{
+						this.player.Dispatch(path, value);
+					}
+				}
+				break;
+				case "heroes":
+				{
+					if (!tmp)
+					{
+						this._heroes = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Hero, global::lanvetor.rambo.gameData.Hero>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_6().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_5().Delegate, value) );
+						if (this.heroesChanged != null)
+						{
+							this.heroesChanged(this._heroes);
+						}
+					}
+					else
+					{
+						this.heroes.Dispatch(path, value);
+					}
+				}
+				break;
+				case "baseSkin":
+				{
+					if (!tmp)
+					{
+						this._baseSkin = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.BaseSkinData(value) );
+						if (this.baseSkinChanged != null)
+						{
+							this.baseSkinChanged(this._baseSkin);
+						}
+					}
+					else
+					{
+						this.baseSkin.Dispatch(path, value);
+					}
+				}
+				break;
+				case "clanPerksTrees":
+				{
+					if (!tmp)
+					{
+						this._clanPerksTrees = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>((k) => k, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_7().Delegate, value) );
+						if (this.clanPerksTreesChanged != null)
+						{
+							this.clanPerksTreesChanged(this._clanPerksTrees);
+						}
+					}
+					else
+					{
+						this.clanPerksTrees.Dispatch(path, value);
+					}
+				}
+				break;
+				case "levels":
+				{
+					if (!tmp)
+					{
+						this._levels = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_2().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_1().Delegate, value) );
+						if (this.levelsChanged != null)
+						{
+							this.levelsChanged(this._levels);
+						}
+					}
+					else
+					{
+						this.levels.Dispatch(path, value);
+					}
+				}
+				break;
+				case "miniGames":
+				{
+					if (!tmp)
+					{
+						this._miniGames = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MiniGameData, global::lanvetor.rambo.gameData.MiniGameData>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_4().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_3().Delegate, value) );
+						if (this.miniGamesChanged != null)
+						{
+							this.miniGamesChanged(this._miniGames);
+						}
+					}
+					else
+					{
+						this.miniGames.Dispatch(path, value);
+					}
+				}
+				break;
+				case "statues":
+				{
+					if (!tmp)
+					{
+						this._statues = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.Statue, global::lanvetor.rambo.gameData.Statue>(new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun_0().Delegate, new global::lanvetor.rambo.gameData.OwnerData_new_711__Fun().Delegate, value) );
+						if (this.statuesChanged != null)
+						{
+							this.statuesChanged(this._statues);
+						}
+					}
+					else
+					{
+						this.statues.Dispatch(path, value);
+					}
+				}
+				break;
+				default:
+				{
+					path.Push(field);
+					return false;
+				}
+			}
+			
+			return true;
+		}
+		
+		protected global::lanvetor.rambo.gameData.OwnerData_player _player;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.Hero, global::lanvetor.rambo.gameData.Hero> _heroes;
+		protected global::lanvetor.rambo.gameData.BaseSkinData _baseSkin;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> _clanPerksTrees;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _levels;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MiniGameData, global::lanvetor.rambo.gameData.MiniGameData> _miniGames;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.Statue, global::lanvetor.rambo.gameData.Statue> _statues;
+	}
+}

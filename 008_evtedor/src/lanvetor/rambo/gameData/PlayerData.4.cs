@@ -46,7 +46,7 @@ namespace lanvetor.rambo.gameData {
 							// Unlike most dictionary fields, a null value is not mapped to a null
 							// field here; the null is passed to the DispatchingDictionary
 							// constructor, so how it is handled is up to that type.
-							this._achievements = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.AchievementState, lanvetor.rambo.gameData.AchievementState>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_102().Delegate), new System.Func<object, lanvetor.rambo.gameData.AchievementState>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_101().Delegate), value);
+							this._achievements = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.AchievementState, lanvetor.rambo.gameData.AchievementState>(null, gekko.TypedConvert.StringToAchievementState, value);
 							if (this.achievementsChanged != null) {
 								this.achievementsChanged(this._achievements);
 							}
@@ -61,7 +61,7 @@ namespace lanvetor.rambo.gameData {
 				case "actions":
                 {
 						if (last) {
-							this._actions = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.lib.rambo.game.ResearchItem, lanvetor.rambo.lib.rambo.game.ResearchItem>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_100().Delegate), new System.Func<object, lanvetor.rambo.lib.rambo.game.ResearchItem>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_99().Delegate), value);
+							this._actions = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ResearchItem, lanvetor.rambo.gameData.ResearchItem>(null, gekko.TypedConvert.StringToActionItem, value);
 							if (this.actionsChanged != null) {
 								this.actionsChanged(this._actions);
 							}
@@ -75,7 +75,7 @@ namespace lanvetor.rambo.gameData {
 						if (last) {
 							// A null value clears the field to null, and a later nested change on
 							// this field would then call Dispatch on a null reference.
-							this._activities = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ActivityData, lanvetor.rambo.gameData.ActivityData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_98().Delegate), new System.Func<object, lanvetor.rambo.gameData.ActivityData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_97().Delegate), value)));
+							this._activities = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ActivityData, lanvetor.rambo.gameData.ActivityData>(null, gekko.TypedConvert.StringToActivityData, value)));
 							if (this.activitiesChanged != null) {
 								this.activitiesChanged(this._activities);
 							}
@@ -163,7 +163,7 @@ namespace lanvetor.rambo.gameData {
 						if (last) {
 							// Keys of this dictionary are ints, so each incoming key string goes
 							// through the first delegate to become an int key.
-							this._battleReports = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.battleReport.BattleReport, lanvetor.rambo.battleReport.BattleReport>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_96().Delegate), new System.Func<object, lanvetor.rambo.battleReport.BattleReport>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_95().Delegate), value);
+							this._battleReports = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.battleReport.BattleReport, lanvetor.rambo.battleReport.BattleReport>(null, gekko.TypedConvert.IntToBattleReport, value);
 							if (this.battleReportsChanged != null) {
 								this.battleReportsChanged(this._battleReports);
 							}
@@ -190,7 +190,7 @@ namespace lanvetor.rambo.gameData {
 							// The dictionary is declared with double values and double? as its
 							// third type argument, a pairing used for every value-typed dictionary
 							// in this file.
-							this._buffs = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_94().Delegate), new System.Func<object, double>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_93().Delegate), value)));
+							this._buffs = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(null, null, value)));
 							if (this.buffsChanged != null) {
 								this.buffsChanged(this._buffs);
 							}
@@ -202,7 +202,7 @@ namespace lanvetor.rambo.gameData {
 				case "chestRandomSeeds":
                 {
 						if (last) {
-							this._chestRandomSeeds = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_92().Delegate), new System.Func<object, double>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_91().Delegate), value)));
+							this._chestRandomSeeds = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(null, null, value)));
 							if (this.chestRandomSeedsChanged != null) {
 								this.chestRandomSeedsChanged(this._chestRandomSeeds);
 							}
@@ -217,7 +217,7 @@ namespace lanvetor.rambo.gameData {
 							// A three-level dictionary: string key, then int key, then string key
 							// to int. A nested change can reach down through each level in turn as
 							// the path is popped.
-							this._chestUrns = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>, lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_90().Delegate), new System.Func<object, lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_85().Delegate), value)));
+							this._chestUrns = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>, lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>>(null, gekko.TypedConvert.StringToIntIntToStringIntObject, value)));
 							if (this.chestUrnsChanged != null) {
 								this.chestUrnsChanged(this._chestUrns);
 							}
@@ -229,7 +229,7 @@ namespace lanvetor.rambo.gameData {
 				case "chests":
                 {
 						if (last) {
-							this._chests = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_84().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_83().Delegate), value)));
+							this._chests = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.chestsChanged != null) {
 								this.chestsChanged(this._chests);
 							}
@@ -253,7 +253,7 @@ namespace lanvetor.rambo.gameData {
 				case "clanDonateResources":
                 {
 						if (last) {
-							this._clanDonateResources = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_82().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_81().Delegate), value)));
+							this._clanDonateResources = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.clanDonateResourcesChanged != null) {
 								this.clanDonateResourcesChanged(this._clanDonateResources);
 							}
@@ -301,7 +301,7 @@ namespace lanvetor.rambo.gameData {
 				case "clanJoinCooldowns":
                 {
 						if (last) {
-							this._clanJoinCooldowns = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ClanJoinCooldownData, lanvetor.rambo.gameData.ClanJoinCooldownData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_80().Delegate), new System.Func<object, lanvetor.rambo.gameData.ClanJoinCooldownData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_79().Delegate), value)));
+							this._clanJoinCooldowns = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ClanJoinCooldownData, lanvetor.rambo.gameData.ClanJoinCooldownData>(null, gekko.TypedConvert.StringToClanJoinCooldownData, value)));
 							if (this.clanJoinCooldownsChanged != null) {
 								this.clanJoinCooldownsChanged(this._clanJoinCooldowns);
 							}
@@ -313,7 +313,7 @@ namespace lanvetor.rambo.gameData {
 				case "clanPerksTrees":
                 {
 						if (last) {
-							this._clanPerksTrees = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_78().Delegate), new System.Func<object, lanvetor.DispatchingDictionary<string, int, int?>>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_75().Delegate), value)));
+							this._clanPerksTrees = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<string, int, int?>, lanvetor.DispatchingDictionary<string, int, int?>>(null, gekko.TypedConvert.StringToStringIntObject, value)));
 							if (this.clanPerksTreesChanged != null) {
 								this.clanPerksTreesChanged(this._clanPerksTrees);
 							}
@@ -363,7 +363,7 @@ namespace lanvetor.rambo.gameData {
 						if (last) {
 							// Both levels of this dictionary take int keys, so each key string
 							// along the path is converted at each level.
-							this._clanWarSquads = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.ClanWarSquad, lanvetor.rambo.gameData.ClanWarSquad>, lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.ClanWarSquad, lanvetor.rambo.gameData.ClanWarSquad>>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_74().Delegate), new System.Func<object, lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.ClanWarSquad, lanvetor.rambo.gameData.ClanWarSquad>>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_71().Delegate), value)));
+							this._clanWarSquads = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.ClanWarSquad, lanvetor.rambo.gameData.ClanWarSquad>, lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.ClanWarSquad, lanvetor.rambo.gameData.ClanWarSquad>>(null, gekko.TypedConvert.IntToClanWarSquad, value)));
 							if (this.clanWarSquadsChanged != null) {
 								this.clanWarSquadsChanged(this._clanWarSquads);
 							}
@@ -375,7 +375,7 @@ namespace lanvetor.rambo.gameData {
 				case "clientActionCampaignCount":
                 {
 						if (last) {
-							this._clientActionCampaignCount = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_70().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_69().Delegate), value)));
+							this._clientActionCampaignCount = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.clientActionCampaignCountChanged != null) {
 								this.clientActionCampaignCountChanged(this._clientActionCampaignCount);
 							}
@@ -387,7 +387,7 @@ namespace lanvetor.rambo.gameData {
 				case "clientActionCampaignTimes":
                 {
 						if (last) {
-							this._clientActionCampaignTimes = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_68().Delegate), new System.Func<object, double>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_67().Delegate), value)));
+							this._clientActionCampaignTimes = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(null, null, value)));
 							if (this.clientActionCampaignTimesChanged != null) {
 								this.clientActionCampaignTimesChanged(this._clientActionCampaignTimes);
 							}
@@ -399,7 +399,7 @@ namespace lanvetor.rambo.gameData {
 				case "competitions":
                 {
 						if (last) {
-							this._competitions = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.CompetitionData, lanvetor.rambo.gameData.CompetitionData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_66().Delegate), new System.Func<object, lanvetor.rambo.gameData.CompetitionData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_65().Delegate), value)));
+							this._competitions = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.CompetitionData, lanvetor.rambo.gameData.CompetitionData>(null, gekko.TypedConvert.StringToCompetitionData, value)));
 							if (this.competitionsChanged != null) {
 								this.competitionsChanged(this._competitions);
 							}
@@ -510,7 +510,7 @@ namespace lanvetor.rambo.gameData {
 				case "dockResources":
                 {
 						if (last) {
-							this._dockResources = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_64().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_63().Delegate), value)));
+							this._dockResources = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.dockResourcesChanged != null) {
 								this.dockResourcesChanged(this._dockResources);
 							}
@@ -522,7 +522,7 @@ namespace lanvetor.rambo.gameData {
 				case "events":
                 {
 						if (last) {
-							this._events = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.EventData, lanvetor.rambo.gameData.EventData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_62().Delegate), new System.Func<object, lanvetor.rambo.gameData.EventData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_61().Delegate), value)));
+							this._events = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.EventData, lanvetor.rambo.gameData.EventData>(null, gekko.TypedConvert.StringToEvent, value)));
 							if (this.eventsChanged != null) {
 								this.eventsChanged(this._events);
 							}
@@ -594,7 +594,7 @@ namespace lanvetor.rambo.gameData {
 				case "gifts":
                 {
 						if (last) {
-							this._gifts = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, string, string>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_60().Delegate), new System.Func<object, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_59().Delegate), value)));
+							this._gifts = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, string, string>(null, null, value)));
 							if (this.giftsChanged != null) {
 								this.giftsChanged(this._gifts);
 							}
@@ -618,7 +618,7 @@ namespace lanvetor.rambo.gameData {
 				case "heroAbilityCards":
                 {
 						if (last) {
-							this._heroAbilityCards = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<int, int, int?>, lanvetor.DispatchingDictionary<int, int, int?>>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_58().Delegate), new System.Func<object, lanvetor.DispatchingDictionary<int, int, int?>>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_55().Delegate), value)));
+							this._heroAbilityCards = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<int, int, int?>, lanvetor.DispatchingDictionary<int, int, int?>>(null, gekko.TypedConvert.StringToIntObject, value)));
 							if (this.heroAbilityCardsChanged != null) {
 								this.heroAbilityCardsChanged(this._heroAbilityCards);
 							}
@@ -630,7 +630,7 @@ namespace lanvetor.rambo.gameData {
 				case "heroBoostConsumables":
                 {
 						if (last) {
-							this._heroBoostConsumables = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_54().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_53().Delegate), value)));
+							this._heroBoostConsumables = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.heroBoostConsumablesChanged != null) {
 								this.heroBoostConsumablesChanged(this._heroBoostConsumables);
 							}
@@ -642,7 +642,7 @@ namespace lanvetor.rambo.gameData {
 				case "heroCellRewardAbilitiesRecord":
                 {
 						if (last) {
-							this._heroCellRewardAbilitiesRecord = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.HeroCellRewardAbilitiesRecord, lanvetor.rambo.gameData.HeroCellRewardAbilitiesRecord>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_52().Delegate), new System.Func<object, lanvetor.rambo.gameData.HeroCellRewardAbilitiesRecord>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_51().Delegate), value)));
+							this._heroCellRewardAbilitiesRecord = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.HeroCellRewardAbilitiesRecord, lanvetor.rambo.gameData.HeroCellRewardAbilitiesRecord>(null, gekko.TypedConvert.StringToHeroCellRewardAbilitiesRecord, value)));
 							if (this.heroCellRewardAbilitiesRecordChanged != null) {
 								this.heroCellRewardAbilitiesRecordChanged(this._heroCellRewardAbilitiesRecord);
 							}
@@ -654,7 +654,7 @@ namespace lanvetor.rambo.gameData {
 				case "heroParts":
                 {
 						if (last) {
-							this._heroParts = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_50().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_49().Delegate), value)));
+							this._heroParts = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.heroPartsChanged != null) {
 								this.heroPartsChanged(this._heroParts);
 							}
@@ -690,7 +690,7 @@ namespace lanvetor.rambo.gameData {
 				case "heroes":
                 {
 						if (last) {
-							this._heroes = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.Hero, lanvetor.rambo.gameData.Hero>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_48().Delegate), new System.Func<object, lanvetor.rambo.gameData.Hero>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_47().Delegate), value);
+							this._heroes = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.Hero, lanvetor.rambo.gameData.Hero>(null, gekko.TypedConvert.IntToHero, value);
 							if (this.heroesChanged != null) {
 								this.heroesChanged(this._heroes);
 							}
@@ -702,7 +702,7 @@ namespace lanvetor.rambo.gameData {
 				case "inboxMessages":
                 {
 						if (last) {
-							this._inboxMessages = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.InboxMessage, lanvetor.rambo.gameData.InboxMessage>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_46().Delegate), new System.Func<object, lanvetor.rambo.gameData.InboxMessage>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_45().Delegate), value);
+							this._inboxMessages = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.InboxMessage, lanvetor.rambo.gameData.InboxMessage>(null, gekko.TypedConvert.StringToInboxMessage, value);
 							if (this.inboxMessagesChanged != null) {
 								this.inboxMessagesChanged(this._inboxMessages);
 							}
@@ -786,7 +786,7 @@ namespace lanvetor.rambo.gameData {
 				case "levels":
                 {
 						if (last) {
-							this._levels = new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_44().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_43().Delegate), value);
+							this._levels = new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value);
 							if (this.levelsChanged != null) {
 								this.levelsChanged(this._levels);
 							}
@@ -858,7 +858,7 @@ namespace lanvetor.rambo.gameData {
 				case "mines":
                 {
 						if (last) {
-							this._mines = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.lib.rambo.game.ResearchItem, lanvetor.rambo.lib.rambo.game.ResearchItem>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_42().Delegate), new System.Func<object, lanvetor.rambo.lib.rambo.game.ResearchItem>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_41().Delegate), value);
+							this._mines = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ResearchItem, lanvetor.rambo.gameData.ResearchItem>(null, gekko.TypedConvert.StringToMineItem, value);
 							if (this.minesChanged != null) {
 								this.minesChanged(this._mines);
 							}
@@ -870,7 +870,7 @@ namespace lanvetor.rambo.gameData {
 				case "miniGames":
                 {
 						if (last) {
-							this._miniGames = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.MiniGameData, lanvetor.rambo.gameData.MiniGameData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_40().Delegate), new System.Func<object, lanvetor.rambo.gameData.MiniGameData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_39().Delegate), value)));
+							this._miniGames = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.MiniGameData, lanvetor.rambo.gameData.MiniGameData>(null, gekko.TypedConvert.StringToMiniGameData, value)));
 							if (this.miniGamesChanged != null) {
 								this.miniGamesChanged(this._miniGames);
 							}
@@ -906,7 +906,7 @@ namespace lanvetor.rambo.gameData {
 				case "npcChainRewards":
                 {
 						if (last) {
-							this._npcChainRewards = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.NpcChainEventReward, lanvetor.rambo.gameData.NpcChainEventReward>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_38().Delegate), new System.Func<object, lanvetor.rambo.gameData.NpcChainEventReward>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_37().Delegate), value)));
+							this._npcChainRewards = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.NpcChainEventReward, lanvetor.rambo.gameData.NpcChainEventReward>(null, gekko.TypedConvert.IntToNpcChainEventReward, value)));
 							if (this.npcChainRewardsChanged != null) {
 								this.npcChainRewardsChanged(this._npcChainRewards);
 							}
@@ -918,7 +918,7 @@ namespace lanvetor.rambo.gameData {
 				case "npcChainScores":
                 {
 						if (last) {
-							this._npcChainScores = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.NpcChainScore, lanvetor.rambo.gameData.NpcChainScore>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_36().Delegate), new System.Func<object, lanvetor.rambo.gameData.NpcChainScore>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_35().Delegate), value)));
+							this._npcChainScores = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.NpcChainScore, lanvetor.rambo.gameData.NpcChainScore>(null, gekko.TypedConvert.StringToNpcChainScore, value)));
 							if (this.npcChainScoresChanged != null) {
 								this.npcChainScoresChanged(this._npcChainScores);
 							}
@@ -930,7 +930,7 @@ namespace lanvetor.rambo.gameData {
 				case "npcChains":
                 {
 						if (last) {
-							this._npcChains = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ChainEvent, lanvetor.rambo.gameData.ChainEvent>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_34().Delegate), new System.Func<object, lanvetor.rambo.gameData.ChainEvent>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_33().Delegate), value)));
+							this._npcChains = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ChainEvent, lanvetor.rambo.gameData.ChainEvent>(null, gekko.TypedConvert.StringToChainEvent, value)));
 							if (this.npcChainsChanged != null) {
 								this.npcChainsChanged(this._npcChains);
 							}
@@ -997,7 +997,7 @@ namespace lanvetor.rambo.gameData {
 				case "pendingPayments":
                 {
 						if (last) {
-							this._pendingPayments = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.PendingPaymentData, lanvetor.rambo.gameData.PendingPaymentData>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_32().Delegate), new System.Func<object, lanvetor.rambo.gameData.PendingPaymentData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_31().Delegate), value)));
+							this._pendingPayments = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.PendingPaymentData, lanvetor.rambo.gameData.PendingPaymentData>(null, gekko.TypedConvert.IntToPendingPaymentData, value)));
 							if (this.pendingPaymentsChanged != null) {
 								this.pendingPaymentsChanged(this._pendingPayments);
 							}
@@ -1131,7 +1131,7 @@ namespace lanvetor.rambo.gameData {
 				case "registeredSubscriptionPayments":
                 {
 						if (last) {
-							this._registeredSubscriptionPayments = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SubscriptionPaymentData, lanvetor.rambo.gameData.SubscriptionPaymentData>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_30().Delegate), new System.Func<object, lanvetor.rambo.gameData.SubscriptionPaymentData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_29().Delegate), value)));
+							this._registeredSubscriptionPayments = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.SubscriptionPaymentData, lanvetor.rambo.gameData.SubscriptionPaymentData>(null, gekko.TypedConvert.IntToSubscriptionPaymentData, value)));
 							if (this.registeredSubscriptionPaymentsChanged != null) {
 								this.registeredSubscriptionPaymentsChanged(this._registeredSubscriptionPayments);
 							}
@@ -1143,7 +1143,7 @@ namespace lanvetor.rambo.gameData {
 				case "reputation":
                 {
 						if (last) {
-							this._reputation = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_28().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_27().Delegate), value)));
+							this._reputation = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.reputationChanged != null) {
 								this.reputationChanged(this._reputation);
 							}
@@ -1155,7 +1155,7 @@ namespace lanvetor.rambo.gameData {
 				case "resourceLimits":
                 {
 						if (last) {
-							this._resourceLimits = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_26().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_25().Delegate), value)));
+							this._resourceLimits = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.resourceLimitsChanged != null) {
 								this.resourceLimitsChanged(this._resourceLimits);
 							}
@@ -1191,7 +1191,7 @@ namespace lanvetor.rambo.gameData {
 				case "resourceSalePickupRes":
                 {
 						if (last) {
-							this._resourceSalePickupRes = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_24().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_23().Delegate), value)));
+							this._resourceSalePickupRes = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.resourceSalePickupResChanged != null) {
 								this.resourceSalePickupResChanged(this._resourceSalePickupRes);
 							}
@@ -1203,7 +1203,7 @@ namespace lanvetor.rambo.gameData {
 				case "resourcesRate":
                 {
 						if (last) {
-							this._resourcesRate = new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_22().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_21().Delegate), value);
+							this._resourcesRate = new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value);
 							if (this.resourcesRateChanged != null) {
 								this.resourcesRateChanged(this._resourcesRate);
 							}
@@ -1251,7 +1251,7 @@ namespace lanvetor.rambo.gameData {
 				case "sales":
                 {
 						if (last) {
-							this._sales = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.SaleData, lanvetor.rambo.gameData.SaleData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_20().Delegate), new System.Func<object, lanvetor.rambo.gameData.SaleData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_19().Delegate), value)));
+							this._sales = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.SaleData, lanvetor.rambo.gameData.SaleData>(null, gekko.TypedConvert.StringToSale, value)));
 							if (this.salesChanged != null) {
 								this.salesChanged(this._sales);
 							}
@@ -1299,7 +1299,7 @@ namespace lanvetor.rambo.gameData {
 				case "squads":
                 {
 						if (last) {
-							this._squads = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.Squad, lanvetor.rambo.gameData.Squad>(new System.Func<string, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_18().Delegate), new System.Func<object, lanvetor.rambo.gameData.Squad>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_17().Delegate), value);
+							this._squads = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.gameData.Squad, lanvetor.rambo.gameData.Squad>(null, gekko.TypedConvert.IntToSquad, value);
 							if (this.squadsChanged != null) {
 								this.squadsChanged(this._squads);
 							}
@@ -1311,7 +1311,7 @@ namespace lanvetor.rambo.gameData {
 				case "statues":
                 {
 						if (last) {
-							this._statues = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.Statue, lanvetor.rambo.gameData.Statue>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_16().Delegate), new System.Func<object, lanvetor.rambo.gameData.Statue>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_15().Delegate), value)));
+							this._statues = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.Statue, lanvetor.rambo.gameData.Statue>(null, gekko.TypedConvert.StringToStatue, value)));
 							if (this.statuesChanged != null) {
 								this.statuesChanged(this._statues);
 							}
@@ -1323,7 +1323,7 @@ namespace lanvetor.rambo.gameData {
 				case "subscriptions":
                 {
 						if (last) {
-							this._subscriptions = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.SubscriptionData, lanvetor.rambo.gameData.SubscriptionData>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_14().Delegate), new System.Func<object, lanvetor.rambo.gameData.SubscriptionData>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_13().Delegate), value)));
+							this._subscriptions = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.SubscriptionData, lanvetor.rambo.gameData.SubscriptionData>(null, gekko.TypedConvert.StringToSubscriptionData, value)));
 							if (this.subscriptionsChanged != null) {
 								this.subscriptionsChanged(this._subscriptions);
 							}
@@ -1335,7 +1335,7 @@ namespace lanvetor.rambo.gameData {
 				case "tempIapOffers":
                 {
 						if (last) {
-							this._tempIapOffers = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.OfferData, lanvetor.rambo.gameData.OfferData>, lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.OfferData, lanvetor.rambo.gameData.OfferData>>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_12().Delegate), new System.Func<object, lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.OfferData, lanvetor.rambo.gameData.OfferData>>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_9().Delegate), value)));
+							this._tempIapOffers = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.OfferData, lanvetor.rambo.gameData.OfferData>, lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.OfferData, lanvetor.rambo.gameData.OfferData>>(null, gekko.TypedConvert.StringToStringOfferData, value)));
 							if (this.tempIapOffersChanged != null) {
 								this.tempIapOffersChanged(this._tempIapOffers);
 							}
@@ -1373,7 +1373,7 @@ namespace lanvetor.rambo.gameData {
 				case "troopsTemplates":
                 {
 						if (last) {
-							this._troopsTemplates = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.TroopTemplate, lanvetor.rambo.gameData.TroopTemplate>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_8().Delegate), new System.Func<object, lanvetor.rambo.gameData.TroopTemplate>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_7().Delegate), value)));
+							this._troopsTemplates = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.TroopTemplate, lanvetor.rambo.gameData.TroopTemplate>(null, gekko.TypedConvert.StringToTroopTemplate, value)));
 							if (this.troopsTemplatesChanged != null) {
 								this.troopsTemplatesChanged(this._troopsTemplates);
 							}
@@ -1421,7 +1421,7 @@ namespace lanvetor.rambo.gameData {
 				case "tutorialSessionListeners":
                 {
 						if (last) {
-							this._tutorialSessionListeners = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_6().Delegate), new System.Func<object, int>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_5().Delegate), value)));
+							this._tutorialSessionListeners = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value)));
 							if (this.tutorialSessionListenersChanged != null) {
 								this.tutorialSessionListenersChanged(this._tutorialSessionListeners);
 							}
@@ -1470,7 +1470,7 @@ namespace lanvetor.rambo.gameData {
 						if (last) {
 							// Nested changes reach a single stage entry through this dictionary,
 							// while a change to the field itself replaces every entry.
-							this._tutorialStagesDone = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, bool, bool?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_4().Delegate), new System.Func<object, bool>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_3().Delegate), value)));
+							this._tutorialStagesDone = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, bool, bool?>(null, null, value)));
 							if (this.tutorialStagesDoneChanged != null) {
 								this.tutorialStagesDoneChanged(this._tutorialStagesDone);
 							}
@@ -1494,7 +1494,7 @@ namespace lanvetor.rambo.gameData {
 				case "unitMutators":
                 {
 						if (last) {
-							this._unitMutators = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_2().Delegate), new System.Func<object, double>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_1().Delegate), value)));
+							this._unitMutators = ((value == null) ? (null) : (new lanvetor.DispatchingDictionary<string, double, double?>(null, null, value)));
 							if (this.unitMutatorsChanged != null) {
 								this.unitMutatorsChanged(this._unitMutators);
 							}
@@ -1508,7 +1508,7 @@ namespace lanvetor.rambo.gameData {
 						if (last) {
 							// Like actions and mines, this dictionary holds ResearchItem values
 							// and is always built from the value, even a null one.
-							this._units = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.lib.rambo.game.ResearchItem, lanvetor.rambo.lib.rambo.game.ResearchItem>(new System.Func<string, string>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun_0().Delegate), new System.Func<object, lanvetor.rambo.lib.rambo.game.ResearchItem>(new lanvetor.rambo.gameData.PlayerData_Dispatch_711__Fun().Delegate), value);
+							this._units = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.gameData.ResearchItem, lanvetor.rambo.gameData.ResearchItem>(null, gekko.TypedConvert.StringToResearchItem, value);
 							if (this.unitsChanged != null) {
 								this.unitsChanged(this._units);
 							}

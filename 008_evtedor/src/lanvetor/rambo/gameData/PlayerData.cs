@@ -5,6 +5,21 @@ using ProductSaleType = lanvetor.rambo.defData.ProductSaleType;
 namespace lanvetor.rambo.gameData{
 	public partial class PlayerData: IDispatcher{
 		/// <summary>
+		/// Each field of the state goes through Dispatch, so it is built the way a change to that
+		/// field would build it. A field the state lacks keeps its initial value below, and a field
+		/// this class does not know is skipped.
+		/// </summary>
+		public PlayerData(object value) {
+			haxe.root.Array fields = haxe.root.Reflect.fields(value);
+			for (int i = 0; i < fields.length; i++) {
+				string field = haxe.lang.Runtime.toString(fields.__get(i));
+				Stack<string> path = new Stack<string>();
+				path.Push(field);
+				Dispatch(path, haxe.root.Reflect.field(value, field));
+			}
+		}
+
+		/// <summary>
 		/// Static, so one table is shared by every PlayerData instance. It has no initializer and
 		/// stays null until assigned.
 		/// </summary>

@@ -30,7 +30,7 @@ namespace lanvetor.rambo.gameData{
 				// by a direct constructor. The result is cast, so the factory must return a
 				// ProductSaleCachedData or a subtype, or the cast throws InvalidCastException.
 				if (global::haxe.root.Reflect.hasField(@value, "products")) {
-					this._products = ((global::lanvetor.rambo.gameData.ProductSaleCachedData) (((global::lanvetor.rambo.gameData.ProductSaleCachedData) (global::ChildClassFactory.create<object>("lanvetor.rambo.gameData.ProductSaleCachedData", global::haxe.lang.Runtime.getField(@value, "products", 1307662948, true))))) );
+					this._products = ((global::lanvetor.rambo.gameData.ProductSaleCachedData) (((global::lanvetor.rambo.gameData.ProductSaleCachedData) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.ProductSaleCachedData", global::haxe.lang.Runtime.getField(@value, "products", 1307662948, true))))) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(@value, "research")) {
@@ -40,7 +40,7 @@ namespace lanvetor.rambo.gameData{
 				// The skillRerandom section comes from the same factory as products. It must yield
 				// an UpgradesSaleCachedData or a subtype for the cast to succeed.
 				if (global::haxe.root.Reflect.hasField(@value, "skillRerandom")) {
-					this._skillRerandom = ((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (global::ChildClassFactory.create<object>("lanvetor.rambo.gameData.UpgradesSaleCachedData", global::haxe.lang.Runtime.getField(@value, "skillRerandom", 984062119, true))))) );
+					this._skillRerandom = ((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.UpgradesSaleCachedData", global::haxe.lang.Runtime.getField(@value, "skillRerandom", 984062119, true))))) );
 				}
 				
 				if (global::haxe.root.Reflect.hasField(@value, "upgrades")) {
@@ -184,7 +184,7 @@ namespace lanvetor.rambo.gameData{
 							// Replacement goes through the factory here, the same way the
 							// constructor builds this section, so both ways of building it yield
 							// the same type.
-							this._products = ((@value == null)) ? ((global::lanvetor.rambo.gameData.ProductSaleCachedData) (default(global::lanvetor.rambo.gameData.ProductSaleCachedData))) : ((global::lanvetor.rambo.gameData.ProductSaleCachedData) (((global::lanvetor.rambo.gameData.ProductSaleCachedData) (global::ChildClassFactory.create<object>("lanvetor.rambo.gameData.ProductSaleCachedData", @value)))) );
+							this._products = ((@value == null)) ? ((global::lanvetor.rambo.gameData.ProductSaleCachedData) (default(global::lanvetor.rambo.gameData.ProductSaleCachedData))) : ((global::lanvetor.rambo.gameData.ProductSaleCachedData) (((global::lanvetor.rambo.gameData.ProductSaleCachedData) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.ProductSaleCachedData", @value)))) );
 							if (( this.productsChanged != default(global::System.Action<global::lanvetor.rambo.gameData.ProductSaleCachedData>) )) {
 								unchecked {
 									this.productsChanged(this._products);
@@ -218,7 +218,7 @@ namespace lanvetor.rambo.gameData{
 						if (_tmp) {
 							this.skillRerandom.Dispatch(path, @value);
 						} else {
-							this._skillRerandom = ((@value == null)) ? ((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (default(global::lanvetor.rambo.gameData.UpgradesSaleCachedData))) : ((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (global::ChildClassFactory.create<object>("lanvetor.rambo.gameData.UpgradesSaleCachedData", @value)))) );
+							this._skillRerandom = ((@value == null)) ? ((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (default(global::lanvetor.rambo.gameData.UpgradesSaleCachedData))) : ((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (((global::lanvetor.rambo.gameData.UpgradesSaleCachedData) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.UpgradesSaleCachedData", @value)))) );
 							if (( this.skillRerandomChanged != default(global::System.Action<global::lanvetor.rambo.gameData.UpgradesSaleCachedData>) )) {
 								unchecked {
 									this.skillRerandomChanged(this._skillRerandom);

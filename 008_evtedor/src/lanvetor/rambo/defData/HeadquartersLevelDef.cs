@@ -1,0 +1,24 @@
+using haxe.lang;
+
+namespace lanvetor.rambo.defData
+{
+	/// <summary>
+	/// A level of the headquarters: how many map items of each kind it allows.
+	/// </summary>
+	public class HeadquartersLevelDef : global::lanvetor.rambo.defData.MapItemLevelDef
+	{
+		public HeadquartersLevelDef(object value) : base(value)
+		{
+			if (global::haxe.root.Reflect.hasField(value, "mapItemsLimit"))
+			{
+				this._mapItemsLimit = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "mapItemsLimit", 825248983, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+			}
+			
+		}
+		
+		public global::System.Collections.Generic.Dictionary<string, int> mapItemsLimit { get { return this._get_mapItemsLimit(); } }
+		protected global::System.Collections.Generic.Dictionary<string, int> _get_mapItemsLimit() { return this._mapItemsLimit; }
+		
+		protected global::System.Collections.Generic.Dictionary<string, int> _mapItemsLimit;
+	}
+}

@@ -1,0 +1,33 @@
+using haxe.lang;
+
+namespace lanvetor.rambo.defData
+{
+	/// <summary>
+	/// A perk for units.
+	/// </summary>
+	public class UnitPerkDef
+	{
+		public UnitPerkDef(object value)
+		{
+			if (global::haxe.root.Reflect.hasField(value, "stat"))
+			{
+				this._stat = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "stat", 1281090516, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "units"))
+			{
+				this._units = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "units", 652700015, true), (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
+		}
+		
+		public string stat { get { return this._get_stat(); } }
+		protected string _get_stat() { return this._stat; }
+		
+		public string[] units { get { return this._get_units(); } }
+		protected string[] _get_units() { return this._units; }
+		
+		protected string _stat;
+		protected string[] _units;
+	}
+}

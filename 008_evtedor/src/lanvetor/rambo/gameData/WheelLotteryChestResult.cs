@@ -1,0 +1,79 @@
+using haxe.lang;
+
+namespace lanvetor.rambo.gameData
+{
+	/// <summary>
+	/// The sector a wheel lottery stopped at.
+	/// </summary>
+	public class WheelLotteryChestResult : global::lanvetor.rambo.gameData.IDispatcher
+	{
+		public WheelLotteryChestResult(object value)
+		{
+			this._index = ((int) (global::haxe.lang.Runtime.getField_f(value, "index", 1041537810, true)) );
+			if (global::haxe.root.Reflect.hasField(value, "reward"))
+			{
+				this._reward = global::haxe.lang.Runtime.getField(value, "reward", 186260335, true);
+			}
+			
+		}
+		
+		public event global::System.Action<int> indexChanged;
+		public int index { get { return this._get_index(); } }
+		protected int _get_index() { return this._index; }
+		
+		public event global::System.Action<object> rewardChanged;
+		public object reward { get { return this._get_reward(); } }
+		protected object _get_reward() { return this._reward; }
+		
+		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
+		{
+			string field = path.Pop();
+			bool tmp = path.Count > 0;
+			switch (field)
+			{
+				case "index":
+				{
+					if (!tmp)
+					{
+						this._index = global::haxe.lang.Runtime.toInt(value);
+						if (this.indexChanged != null)
+						{
+							this.indexChanged(this._index);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: index");
+					}
+				}
+				break;
+				case "reward":
+				{
+					if (!tmp)
+					{
+						this._reward = value;
+						if (this.rewardChanged != null)
+						{
+							this.rewardChanged(this._reward);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: reward");
+					}
+				}
+				break;
+				default:
+				{
+					path.Push(field);
+					return false;
+				}
+			}
+			
+			return true;
+		}
+		
+		protected int _index;
+		protected object _reward;
+	}
+}
