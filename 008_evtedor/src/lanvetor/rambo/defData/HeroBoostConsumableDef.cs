@@ -1,0 +1,87 @@
+using haxe.lang;
+
+namespace lanvetor.rambo.defData
+{
+	/// <summary>
+	/// A hero boost consumable: its name and look, the experience it gives and what it costs or sells for.
+	/// </summary>
+	public class HeroBoostConsumableDef
+	{
+		public HeroBoostConsumableDef(object value)
+		{
+			if (global::haxe.root.Reflect.hasField(value, "name"))
+			{
+				this._name = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", 1224700491, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "desc"))
+			{
+				this._desc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "desc", 1114005073, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "icon"))
+			{
+				this._icon = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "icon", 1169352569, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "largeIcon"))
+			{
+				this._largeIcon = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "largeIcon", 894124244, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "type"))
+			{
+				this._type = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "type", 1292432058, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "exp"))
+			{
+				this._exp = ( (global::haxe.lang.Runtime.getField(value, "exp", 5049501, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "exp", 5049501, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "realCost"))
+			{
+				this._realCost = ( (global::haxe.lang.Runtime.getField(value, "realCost", 82918603, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "realCost", 82918603, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "sellCost"))
+			{
+				this._sellCost = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "sellCost", 605071103, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+			}
+			
+		}
+		
+		public string name { get { return this._get_name(); } }
+		protected string _get_name() { return this._name; }
+		
+		public string desc { get { return this._get_desc(); } }
+		protected string _get_desc() { return this._desc; }
+		
+		public string icon { get { return this._get_icon(); } }
+		protected string _get_icon() { return this._icon; }
+		
+		public string largeIcon { get { return this._get_largeIcon(); } }
+		protected string _get_largeIcon() { return this._largeIcon; }
+		
+		public string type { get { return this._get_type(); } }
+		protected string _get_type() { return this._type; }
+		
+		public int? exp { get { return this._get_exp(); } }
+		protected int? _get_exp() { return this._exp; }
+		
+		public int? realCost { get { return this._get_realCost(); } }
+		protected int? _get_realCost() { return this._realCost; }
+		
+		public global::System.Collections.Generic.Dictionary<string, int> sellCost { get { return this._get_sellCost(); } }
+		protected global::System.Collections.Generic.Dictionary<string, int> _get_sellCost() { return this._sellCost; }
+		
+		protected string _name;
+		protected string _desc;
+		protected string _icon;
+		protected string _largeIcon;
+		protected string _type;
+		protected int? _exp;
+		protected int? _realCost;
+		protected global::System.Collections.Generic.Dictionary<string, int> _sellCost;
+	}
+}
