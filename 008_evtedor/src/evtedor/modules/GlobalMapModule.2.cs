@@ -362,4 +362,124 @@ public class GlobalMapModule_getResTributeRate_900__Fun : global::haxe.lang.Func
 }
 
 
+/// <summary>
+/// Preview of one owned mine's tribute for resType. The base tribute is counted while it fits the
+/// capacity left after the sale pickup and the mines before it, the rest is overflow; the heroes'
+/// and perks' bonus is counted on top.
+/// </summary>
+public class GlobalMapModule_getMinesTribute_783__Fun : global::haxe.lang.Function {
+	
+	public GlobalMapModule_getMinesTribute_783__Fun(int[] capacity, int[] overflow, string resType, int remainCapacity, double produceAdd, double commandTime, int[] tribute, global::evtedor.modules.GlobalMapModule _gthis) : base(3, 0) {
+		this.capacity = capacity;
+		this.overflow = overflow;
+		this.resType = resType;
+		this.remainCapacity = remainCapacity;
+		this.produceAdd = produceAdd;
+		this.commandTime = commandTime;
+		this.tribute = tribute;
+		this._gthis = _gthis;
+	}
+	
+	public  int[] capacity;
+	
+	public  int[] overflow;
+	
+	public  string resType;
+	
+	public  int remainCapacity;
+	
+	public  double produceAdd;
+	
+	public  double commandTime;
+	
+	public  int[] tribute;
+	
+	public  global::evtedor.modules.GlobalMapModule _gthis;
+	
+	public  override object __hx_invoke3_o(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2, double __fn_float3, object __fn_dyn3) {
+		object cellDef = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float3) ) : (__fn_dyn3) );
+		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
+		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
+			double lastTributeTime = this._gthis.getLastTributeTime(cellId);
+			int mineTribute = this._gthis.getMineCellTribute(cellId, mineDef, lastTributeTime, this.resType, this.commandTime);
+			int bonus = this._gthis.getMineCellHeroBonusTribute(mineTribute, cellId, mineDef, lastTributeTime, this.resType, this.commandTime) + ((int) (( mineTribute * this.produceAdd )) );
+			int room = ( ( this.remainCapacity - this.capacity[0] ) - this.tribute[0] );
+			int fit = ( (mineTribute > room) ? ( (room > 0) ? (room) : (0) ) : (mineTribute) );
+			this.tribute[0] += ( fit + bonus );
+			this.overflow[0] += ( mineTribute - fit );
+		}
+		
+		return default(object);
+	}
+	
+}
+
+
+/// <summary>
+/// Collects one owned mine's tribute for resType. The base tribute goes to storage; what does not fit
+/// is turned back into time at the mine's hourly rate, so it stays owed. The heroes' and perks' bonus
+/// is summed into overflow, which the caller pays after all mines.
+/// </summary>
+public class GlobalMapModule_collectMinesTribute_830__Fun : global::haxe.lang.Function {
+	
+	public GlobalMapModule_collectMinesTribute_830__Fun(int[] overflow, string resType, int remainCapacity, double produceAdd, double commandTime, global::evtedor.modules.GlobalMapModule _gthis) : base(3, 0) {
+		this.overflow = overflow;
+		this.resType = resType;
+		this.remainCapacity = remainCapacity;
+		this.produceAdd = produceAdd;
+		this.commandTime = commandTime;
+		this._gthis = _gthis;
+	}
+	
+	public  int[] overflow;
+	
+	public  string resType;
+	
+	public  int remainCapacity;
+	
+	public  double produceAdd;
+	
+	public  double commandTime;
+	
+	public  global::evtedor.modules.GlobalMapModule _gthis;
+	
+	public  override object __hx_invoke3_o(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2, double __fn_float3, object __fn_dyn3) {
+		object cellDef = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float3) ) : (__fn_dyn3) );
+		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
+		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
+			int rate = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType));
+			double lastTributeTime = this._gthis.getLastTributeTime(cellId);
+			int mineTribute = this._gthis.getMineCellTribute(cellId, mineDef, lastTributeTime, this.resType, this.commandTime);
+			this.overflow[0] += ( this._gthis.getMineCellHeroBonusTribute(mineTribute, cellId, mineDef, lastTributeTime, this.resType, this.commandTime) + ((int) (( mineTribute * this.produceAdd )) ) );
+			int notFit = ( (mineTribute > this.remainCapacity) ? ( mineTribute - this.remainCapacity ) : (0) );
+			notFit += this._gthis.context.modules.player.addOneResource(this.resType, ( mineTribute - notFit ), global::evtedor.ResourceChangeReason.TributeCollect);
+			double timeShift = ( ( (notFit > 0) && (rate > 0) ) ? (((double) (((int) (( notFit * ( 3.6e6 / rate ) )) ))) ) : (0.0) );
+			this._gthis.context.storage._delete(new global::haxe.root.Array<object>(new object[]{((object) ("self") ), ((object) ("globalMap") ), ((object) ("openCells") ), ((object) (cellId) ), ((object) ("accumulatedBonus") )}));
+			this._gthis.context.storage._set(new global::haxe.root.Array<object>(new object[]{((object) ("self") ), ((object) ("globalMap") ), ((object) ("openCells") ), ((object) (cellId) ), ((object) ("lastTributeTime") )}), ( this.commandTime - timeShift ));
+		}
+		
+		return default(object);
+	}
+	
+}
+
+
+/// <summary>
+/// Weight of one temporary buff cell reward entry for the weighted pick.
+/// </summary>
+public class GlobalMapModule_chooseTemporaryBuffCellRewardConsumable_297__Fun : global::haxe.lang.Function {
+	
+	public GlobalMapModule_chooseTemporaryBuffCellRewardConsumable_297__Fun() : base(1, 1) {
+	}
+	
+	public  override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+		object item = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float1) ) : (__fn_dyn1) );
+		return ((double) (((int) (global::haxe.lang.Runtime.getField_f(item, "weight", 27685240, true)) )) );
+	}
+	
+}
+
+
 } // end namespace rambo.modules

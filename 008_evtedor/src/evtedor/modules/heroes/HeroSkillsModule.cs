@@ -1317,6 +1317,30 @@ namespace evtedor.modules.heroes
 		
 		
 		/// <summary>
+		/// Sums skill powers of one kind, strongest first; each further power counts at
+		/// commonVariables.skillStackPenalty times the one before it (1 when the def has none).
+		/// </summary>
+		public virtual double calcSkillPowerWithPenalty(global::haxe.root.Array<object> skillPowers)
+		{
+			object penaltyValue = this.context.defs._get(new global::haxe.root.Array(new object[]{"commonVariables", "skillStackPenalty"}));
+			double penalty = ( (( penaltyValue != null )) ? (global::haxe.lang.Runtime.toDouble(penaltyValue)) : (1.0) );
+			global::haxe.root.Array<object> powers = skillPowers.copy();
+			powers.sort(new global::evtedor.modules.heroes.HeroSkillsModule_calcSkillPowerWithPenalty_451__Fun());
+			double result = 0.0;
+			double factor = 1.0;
+			int i = 0;
+			while (( i < powers.length ))
+			{
+				result += ( global::haxe.lang.Runtime.toDouble(powers.__get(i)) * factor );
+				factor *= penalty;
+				i++;
+			}
+			
+			return result;
+		}
+		
+		
+		/// <summary>
 		/// The callbacks run in a fixed order: effects of the def skill first, then of rareSkillId
 		/// if the hero has one, then of each slot in slot order.
 		/// </summary>
@@ -1906,4 +1930,22 @@ namespace evtedor.modules.heroes
 		
 	}
 	
+	/// <summary>
+	/// Orders skill powers from the strongest down.
+	/// </summary>
+	public class HeroSkillsModule_calcSkillPowerWithPenalty_451__Fun : global::haxe.lang.Function
+	{
+		public HeroSkillsModule_calcSkillPowerWithPenalty_451__Fun() : base(2, 1)
+		{
+		}
+		
+		
+		public override double __hx_invoke2_f(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2)
+		{
+			double a = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? (__fn_float1) : (global::haxe.lang.Runtime.toDouble(__fn_dyn1)) );
+			double b = ( (__fn_dyn2 == global::haxe.lang.Runtime.undefined) ? (__fn_float2) : (global::haxe.lang.Runtime.toDouble(__fn_dyn2)) );
+			return ( (a == b) ? (0.0) : (( (a < b) ? (1.0) : (-1.0) )) );
+		}
+		
+	}
 }
