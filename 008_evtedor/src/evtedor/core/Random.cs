@@ -26,5 +26,31 @@ namespace evtedor.core {
 			this.setSeed(seed);
 			return seed / 2147483647.0;
 		}
+
+		/// <summary>
+		/// Picks one element of items with a chance proportional to getWeight(element); elements of
+		/// weight 0 are never picked. Returns null for an empty list or a total weight of 0.
+		/// </summary>
+		public virtual object weightedRandom(object items, object getWeight) {
+			haxe.root.Array list = (haxe.root.Array) items;
+			Function weightOf = (Function) getWeight;
+			double[] weights = new double[list.length];
+			double total = 0.0;
+			for (int i = 0; i < list.length; i++) {
+				weights[i] = Runtime.toDouble(weightOf.__hx_invoke1_o(0.0, list.__get(i)));
+				total += weights[i];
+			}
+			if (total <= 0.0) {
+				return null;
+			}
+			double roll = this.random() * total;
+			for (int i = 0; i < list.length; i++) {
+				roll -= weights[i];
+				if (roll < 0.0 && weights[i] > 0.0) {
+					return list.__get(i);
+				}
+			}
+			return list.__get(list.length - 1);
+		}
 	}
 }

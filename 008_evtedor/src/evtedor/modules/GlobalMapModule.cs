@@ -35,7 +35,7 @@ namespace evtedor.modules
 			__hx_this.matchmaking = matchmaking;
 			// The listener gets the map storage and this module; it is registered once, for the
 			// lifetime of the storage change handler.
-			context.modules.mapStorage.changeHandler.addListener(((global::haxe.lang.Function) (new global::evtedor.modules._GlobalMapModule.CellBaseListener(context.modules.mapStorage, __hx_this)) ));
+			context.modules.mapStorage.changeHandler.addListener(new global::evtedor.modules._GlobalMapModule.CellBaseListener(context.modules.mapStorage, __hx_this));
 		}
 		
 		

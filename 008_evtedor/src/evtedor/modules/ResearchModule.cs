@@ -7,8 +7,12 @@ namespace evtedor.modules {
 		public ResearchModule(haxe.lang.EmptyObject empty) {
 		}
 
-		public ResearchModule(Context context) {
-			global::evtedor.modules.ResearchModule.__hx_ctor_rambo_modules_ResearchModule(this, context);
+		/// <summary>
+		/// The module reaches its other modules through the context, which it takes from map.
+		/// </summary>
+		public ResearchModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.MapModule map, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.SalesModule sales) {
+			global::evtedor.modules.ResearchModule.__hx_ctor_rambo_modules_ResearchModule(this, map.context);
+			this.queries = new global::evtedor.modules.research.ResearchQueries(storage);
 		}
 
 		public static void __hx_ctor_rambo_modules_ResearchModule(global::evtedor.modules.ResearchModule __hx_this, Context context) {
@@ -16,6 +20,41 @@ namespace evtedor.modules {
 		}
 
 		public Context context;
+
+		public global::evtedor.modules.research.ResearchQueries queries;
+
+		/// <summary>
+		/// The cost of researching the given level of a unit, mine or action: the resources of its
+		/// upgrade entry, or with instantly the real it costs at once (the exchange of those
+		/// resources and of the duration).
+		/// </summary>
+		public virtual object getUpgradeUnitCost(string unitDefId, int level, bool instantly) {
+			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"units", unitDefId, "levels"}), level, instantly);
+		}
+
+		public virtual object getUpgradeMineCost(string mineDefId, int level, bool instantly) {
+			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"mapItems", mineDefId, "levels"}), level, instantly);
+		}
+
+		public virtual object getUpgradeActionCost(string actionDefId, int level, bool instantly) {
+			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"actions", actionDefId, "levels"}), level, instantly);
+		}
+
+		public virtual object getUpgradeCost(global::haxe.root.Array levelsPath, int level, bool instantly) {
+			global::haxe.root.Array levels = ((global::haxe.root.Array) (this.context.defs._get(levelsPath)) );
+			if (( ( levels == null ) || ( level >= levels.length ) || !global::haxe.root.Reflect.hasField(levels.__get(level), "upgrade") )) {
+				return null;
+			}
+			
+			object upgrade = global::haxe.lang.Runtime.getField(levels.__get(level), "upgrade", 1664201884, true);
+			if (!instantly) {
+				return global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true);
+			}
+			
+			int duration = ((int) (global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)) );
+			int total = ((int) (global::haxe.lang.Runtime.getField_f(this.context.modules.resourceExchange.getResourcesCost(global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true), "upgrades"), "total", 338842564, true)) ) + this.context.modules.resourceExchange.exchangeTime(duration, duration, "upgrades");
+			return global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (total) ));
+		}
 
 		/// <summary>
 		/// Returns 0 when the unit has no stored entry yet. An unresearched unit counts as level 0,
