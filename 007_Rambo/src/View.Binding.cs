@@ -1,4 +1,3 @@
-using Rambo.JsonConfigs;
 
 public abstract partial class View<T>
 {

@@ -7,7 +7,6 @@ using Rambo.Services.ModelServices.DataProvider;
 using Rambo.SharedLogic;
 using Elravan.Common;
 using Rambo.Services.ModelServices.Events;
-using Rambo.JsonConfigs;
 
 /// <summary>
 /// Base view model: announces property and list changes to bound views, keeps a parent/child tree,
