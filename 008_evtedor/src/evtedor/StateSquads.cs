@@ -61,7 +61,7 @@ namespace evtedor {
 				object trainingGroundDef = this.defs._get(new global::haxe.root.Array<object>(new object[]{"mapItems", "trainingGround"}));
 				if (trainingGroundDef != null) {
 					// tgLevel indexes the levels array directly, so level n is taken from index n.
-					object tgLevelDef = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.tools.CastTools.to_TrainingGroundDef(trainingGroundDef), "levels", 609205871, true)) ).__get(((int) (tgLevel) ));
+					object tgLevelDef = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_TrainingGroundDef(trainingGroundDef), "levels", 609205871, true)) ).__get(((int) (tgLevel) ));
 					global::haxe.root.Array<object> unitKeys = global::haxe.root.Reflect.fields(this.defs._get(new global::haxe.root.Array<object>(new object[]{"units"})));
 					object result = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 					{

@@ -333,7 +333,7 @@ namespace evtedor.client {
 						// Chests are read at the feature's current tier level for this time, not
 						// at the level of the pack tier being walked.
 						int tierLevel = this.context.modules.activatedFeatures.getFeatureTierLevel(featureId, time);
-						object chestsBySender = global::haxe.lang.Runtime.getField(( (global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.client.CastTools.to_DailyGiftDef(global::haxe.root.Reflect.field(activatedFeatures, featureId)), "tiers", 271563025, true)) ).__get(tierLevel), "rewardByLevel", 710315134, true);
+						object chestsBySender = global::haxe.lang.Runtime.getField(( (global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_DailyGiftDef(global::haxe.root.Reflect.field(activatedFeatures, featureId)), "tiers", 271563025, true)) ).__get(tierLevel), "rewardByLevel", 710315134, true);
 						int senderIndex = 0;
 						global::haxe.root.Array senderIds = global::haxe.root.Reflect.fields(chestsBySender);
 						while (( senderIndex < senderIds.length )) {
@@ -472,7 +472,7 @@ namespace evtedor.client {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/Queries.hx:1414: characters 26-88)");
 			}
 			
-			object rentableHeroesFeatureDef = ( (global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.client.CastTools.to_HeroRentDef(featureDef), "tiers", 271563025, true)) ).__get(global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(tierDef, "features", 316108029, true), featureId)));
+			object rentableHeroesFeatureDef = ( (global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeroRentDef(featureDef), "tiers", 271563025, true)) ).__get(global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(tierDef, "features", 316108029, true), featureId)));
 			object heroesPlaceholder = global::haxe.lang.Runtime.getField(heroDef, "rentable", 1720980691, true);
 			if (heroesPlaceholder != null) {
 			}

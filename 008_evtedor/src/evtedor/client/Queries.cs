@@ -42,7 +42,7 @@ namespace evtedor.client{
 			if (( def == default(object) )) {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:78: characters 19-59)") ));
 			}
-			object trainingGroundDef = global::evtedor.client.CastTools.as_TrainingGroundDef(def);
+			object trainingGroundDef = global::evtedor.CastTools.as_TrainingGroundDef(def);
 			if (((( trainingGroundDef != default(object) ) && (( slotId != default(string) ))))) {
 				// A training ground placed into a slot must declare a slotType. Otherwise the
 				// placement is rejected before storage is read.
@@ -328,7 +328,7 @@ namespace evtedor.client{
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:238: characters 22-69)") ));
 			}
-			object slotCast = global::evtedor.client.CastTools.to_TrainingGround(slot);
+			object slotCast = global::evtedor.CastTools.to_TrainingGround(slot);
 			object playerRecruit = this.context.modules.units.calculatePlayerSquadsUnitRecruit(slotCast, unitDefId, instant);
 			if (instant) {
 				return global::haxe.root._DynamicObject.DynamicObject_Impl_.make(((string) (@"real") ), ((object) (((int) (global::haxe.lang.Runtime.getField_f(playerRecruit, @"instantCost", 1552172494, true)) )) ));
@@ -357,7 +357,7 @@ namespace evtedor.client{
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:250: characters 22-69)") ));
 			}
-			object slotCast = global::evtedor.client.CastTools.to_TrainingGround(slot);
+			object slotCast = global::evtedor.CastTools.to_TrainingGround(slot);
 			return this.context.modules.units.calculateUnitRecruitCount(slotCast, unitDefId);
 		}
 		

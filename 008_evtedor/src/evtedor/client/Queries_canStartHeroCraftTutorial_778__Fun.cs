@@ -28,7 +28,7 @@ namespace evtedor.client {
 			// returned is fixed by that order.
 			global::haxe.root.Array itemKeys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(fixedItems);
 			while (( index < itemKeys.length )) {
-				object mercenaryCenter = global::evtedor.client.CastTools.as_MercenaryCenter(global::haxe.root.Reflect.field(fixedItems, global::haxe.lang.Runtime.toString(itemKeys.__get(index))));
+				object mercenaryCenter = global::evtedor.CastTools.as_MercenaryCenter(global::haxe.root.Reflect.field(fixedItems, global::haxe.lang.Runtime.toString(itemKeys.__get(index))));
 				 ++ index;
 				if (( mercenaryCenter != null )) {
 					return mercenaryCenter;

@@ -52,7 +52,7 @@ namespace evtedor.client {
 			object defsobject = new global::haxe.format.JsonParser(defsdata).parseRec();
 			// The type registry is a static field on CastTools. Loading defs here replaces it for
 			// every user of CastTools, and it is set before the defs data.
-			global::evtedor.client.CastTools.defTypeRegistry = global::haxe.lang.Runtime.getField(defsobject, "_defIdToDef", 1904399113, true);
+			global::evtedor.CastTools.defTypeRegistry = global::haxe.lang.Runtime.getField(defsobject, "_defIdToDef", 1904399113, true);
 			this.defs.setData(defsobject);
 			this.clanProcessor.useDefs(this.defs);
 		}

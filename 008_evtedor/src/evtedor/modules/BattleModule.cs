@@ -55,7 +55,7 @@ namespace evtedor.modules {
 				// Levels past the end of playerLevelsTable use the last row: with 10 rows, level
 				// 12 pays row 9's attackCost. The cost is in bucks, and spendReal is passed
 				// through to spendResources.
-				this.context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("bucks", (object) ((int) (haxe.lang.Runtime.getField_f(levels.__get((playerLevel < levels.length) ? playerLevel : levels.length - 1), "attackCost", 2079025717, true)))), evtedor.modules.ResourceChangeReason.BattleStart, (object) (spendReal), null);
+				this.context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("bucks", (object) ((int) (haxe.lang.Runtime.getField_f(levels.__get((playerLevel < levels.length) ? playerLevel : levels.length - 1), "attackCost", 2079025717, true)))), evtedor.ResourceChangeReason.BattleStart, (object) (spendReal), null);
 			}
 		}
 		/// <summary>
@@ -547,7 +547,7 @@ namespace evtedor.modules {
 						throw haxe.lang.HaxeException.wrap(((string) ("Не хватает расходников для атаки кошмарной базы") ));
 					}
 					object costs = ((object) (global::haxe.root._DynamicObject.DynamicObject_Impl_.make("nightmareConsumable", ((object) (1) ))) );
-					this.context.modules.consumables.removeConsumables(costs, evtedor.modules.ResourceChangeReason.NpcChainNightmareBaseAttack);
+					this.context.modules.consumables.removeConsumables(costs, evtedor.ResourceChangeReason.NpcChainNightmareBaseAttack);
 				}
 				// Bucks are spent on normal cells, and on nightmare cells only when progress is
 				// reset. A plain nightmare attack costs the consumable alone.
@@ -1202,7 +1202,7 @@ namespace evtedor.modules {
 							break;
 						}
 					}
-					evtedor.modules.ResourceChangeReason reason = evtedor.modules.ResourceChangeReason.BattleVictory(isPlayer, victoryType);
+					evtedor.ResourceChangeReason reason = evtedor.ResourceChangeReason.BattleVictory(isPlayer, victoryType);
 					object innerResources3 = haxe.lang.Runtime.getField(reward, "resources", 967890917, true);
 					if (innerResources3 != null) {
 						this.context.modules.player.addResources(innerResources3, reason);
@@ -1272,7 +1272,7 @@ namespace evtedor.modules {
 									case "abilities":
 									{
 										object abilityReward = haxe.lang.Runtime.getField(heroCellRewardDefinition, "abilities", 1370543240, true);
-										object rewardResourceChangeReason = this.context.modules.player.createResourceChangeStat(evtedor.modules.ResourceChangeReason.HeroPartsCellBattle, null);
+										object rewardResourceChangeReason = this.context.modules.player.createResourceChangeStat(evtedor.ResourceChangeReason.HeroPartsCellBattle, null);
 										int currentRewardGroup = 0;
 										haxe.root.Array rewardsTaken = new haxe.root.Array();
 										object recordSelf = haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
@@ -1773,7 +1773,7 @@ namespace evtedor.modules {
 					object rewardData = this.calculateEndBattleReward(this.context.modules.clanWarFirstPeriod.getCurrentDistrictReward(districtId));
 					object innerResources = haxe.lang.Runtime.getField(rewardData, "resources", 967890917, true);
 					if (innerResources != null) {
-						this.context.modules.player.addResources(innerResources, evtedor.modules.ResourceChangeReason.BattleVictory(false, evtedor.BattleVictoryType.ClanWarFirstPeriod));
+						this.context.modules.player.addResources(innerResources, evtedor.ResourceChangeReason.BattleVictory(false, evtedor.BattleVictoryType.ClanWarFirstPeriod));
 					}
 					haxe.root.Array consumables = ((haxe.root.Array) (haxe.lang.Runtime.getField(rewardData, "consumables", 1021241968, true)) );
 					if (consumables != null) {
@@ -1804,7 +1804,7 @@ namespace evtedor.modules {
 					reward = this.calculateEndBattleReward(battleReward);
 					object innerResources = haxe.lang.Runtime.getField(reward, "resources", 967890917, true);
 					if (innerResources != null) {
-						this.context.modules.player.addResources(innerResources, evtedor.modules.ResourceChangeReason.BattleVictory(true, evtedor.BattleVictoryType.Revenge));
+						this.context.modules.player.addResources(innerResources, evtedor.ResourceChangeReason.BattleVictory(true, evtedor.BattleVictoryType.Revenge));
 					}
 					// Revenge uses the revenge rating row (cellId null).
 					haxe.lang.Runtime.setField_f(reward, "rating", 998913053, ((double) (this.getWinRating(null)) ));

@@ -24,7 +24,7 @@ namespace evtedor.modules {
 		/// Adds each id in key order through addOneConsumable. Each id gets its own stat object,
 		/// and an id that throws stops the loop after earlier ids were already saved.
 		/// </summary>
-		public virtual void addConsumables(object consumables, global::evtedor.modules.ResourceChangeReason reason) {
+		public virtual void addConsumables(object consumables, global::evtedor.ResourceChangeReason reason) {
 			int index = 0;
 			// orderedKeys fixes the processing order, so saves, events and stats come out in the
 			// same sequence on every run.
@@ -41,7 +41,7 @@ namespace evtedor.modules {
 		/// Adds one item for a player-facing reason. It refuses ids with no definition and refuses
 		/// items of type "clanmaterial", before anything is written.
 		/// </summary>
-		public virtual void addOneConsumable(string id, int count, global::evtedor.modules.ResourceChangeReason reason) {
+		public virtual void addOneConsumable(string id, int count, global::evtedor.ResourceChangeReason reason) {
 			object def = this.defs._get(new global::haxe.root.Array(new object[]{"heroBoostConsumables", id}));
 			
 			if (( def == null )) {
@@ -116,7 +116,7 @@ namespace evtedor.modules {
 		/// Spends each id in key order. With spendReal, any shortfall is bought with "real" instead
 		/// of throwing. All spends share one stat, while each purchase gets its own stat.
 		/// </summary>
-		public virtual void spendConsumables(object consumables, global::evtedor.modules.ResourceChangeReason reason, bool spendReal) {
+		public virtual void spendConsumables(object consumables, global::evtedor.ResourceChangeReason reason, bool spendReal) {
 			object stat = this.player.createResourceChangeStat(reason, default(object));
 			int index = 0;
 			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(consumables);
@@ -158,7 +158,7 @@ namespace evtedor.modules {
 						// The purchase is reported under PurchaseByGold(id), separate from the
 						// caller's reason. It records the real spent and the items received, so
 						// the item spend below still balances.
-						object stat1 = this.player.createResourceChangeStat(global::evtedor.modules.ResourceChangeReason.PurchaseByGold(id), default(object));
+						object stat1 = this.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(id), default(object));
 						global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.spendResource(stat1, "real", actual);
 						global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.receiveItem(stat1, id, "consumable", toBuy);
 					}
@@ -188,7 +188,7 @@ namespace evtedor.modules {
 		/// All removals share one stat object. Ids are handled in key order, and a failing id
 		/// leaves earlier ids already removed.
 		/// </summary>
-		public virtual void removeConsumables(object consumables, global::evtedor.modules.ResourceChangeReason reason) {
+		public virtual void removeConsumables(object consumables, global::evtedor.ResourceChangeReason reason) {
 			object stat = this.player.createResourceChangeStat(reason, default(object));
 			int index = 0;
 			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(consumables);
@@ -491,14 +491,14 @@ namespace evtedor.modules {
 					
 					case 1999602828:
 					{
-						this.removeConsumables(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						this.removeConsumables(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 						break;
 					}
 					
 					
 					case 1068008370:
 					{
-						this.spendConsumables(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]));
+						this.spendConsumables(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]));
 						break;
 					}
 					
@@ -518,14 +518,14 @@ namespace evtedor.modules {
 					
 					case 746118088:
 					{
-						this.addOneConsumable(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ));
+						this.addOneConsumable(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
 						break;
 					}
 					
 					
 					case 1387655631:
 					{
-						this.addConsumables(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						this.addConsumables(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 						break;
 					}
 					

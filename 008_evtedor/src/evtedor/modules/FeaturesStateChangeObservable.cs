@@ -46,7 +46,7 @@ namespace evtedor.modules {
 				// in this round.
 				while (( _g < _g1.length )) {
 					#line 11 "src/rambo/modules/FeaturesStateChangeObservable.hx"
-					global::evtedor.modules.IFeatureStateChangeListener listener = ((global::evtedor.modules.IFeatureStateChangeListener) (_g1.__get(_g)) );
+					global::evtedor.modules.activated.IFeatureStateChangeListener listener = ((global::evtedor.modules.activated.IFeatureStateChangeListener) (_g1.__get(_g)) );
 					#line 11 "src/rambo/modules/FeaturesStateChangeObservable.hx"
 					++_g;
 					#line 13 "src/rambo/modules/FeaturesStateChangeObservable.hx"
@@ -59,7 +59,7 @@ namespace evtedor.modules {
 		/// <summary>
 		/// No duplicate check: a listener added twice is called twice per change.
 		/// </summary>
-		public virtual void addListener(global::evtedor.modules.IFeatureStateChangeListener listener) {
+		public virtual void addListener(global::evtedor.modules.activated.IFeatureStateChangeListener listener) {
 			unchecked {
 				#line 16 "src/rambo/modules/FeaturesStateChangeObservable.hx"
 				this.listeners.push(listener);
@@ -137,7 +137,7 @@ namespace evtedor.modules {
 					
 					case 1770928053:
 					{
-						this.addListener(((global::evtedor.modules.IFeatureStateChangeListener) (dynargs[0]) ));
+						this.addListener(((global::evtedor.modules.activated.IFeatureStateChangeListener) (dynargs[0]) ));
 						#line 16 "src/rambo/modules/FeaturesStateChangeObservable.hx"
 						break;
 					}

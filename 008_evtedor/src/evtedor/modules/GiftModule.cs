@@ -70,7 +70,7 @@ namespace evtedor.modules {
 				#line 15 "src/rambo/modules/GiftModule.hx"
 				// The campaign id goes into both the reward context and the change reason, so
 				// reward records trace back to the campaign.
-				global::haxe.root.Array result = this.player.recieveRewards(rewards, new global::haxe.lang.DynamicObject(new int[]{1064359999}, new object[]{reasonData1}, new int[]{}, new double[]{}), global::evtedor.modules.ResourceChangeReason.ReturnReward(reasonData1), true, time);
+				global::haxe.root.Array result = this.player.recieveRewards(rewards, new global::haxe.lang.DynamicObject(new int[]{1064359999}, new object[]{reasonData1}, new int[]{}, new double[]{}), global::evtedor.ResourceChangeReason.ReturnReward(reasonData1), true, time);
 
 				#line 18 "src/rambo/modules/GiftModule.hx"
 				// Removed only after rewards succeed; if reward granting throws, the gift stays

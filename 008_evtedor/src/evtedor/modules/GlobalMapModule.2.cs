@@ -84,7 +84,7 @@ public class GlobalMapModule_getMinesTributeAmountForResType_774__Fun : global::
 		double cellValue = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (__fn_float3) : (global::haxe.lang.Runtime.toDouble(__fn_dyn3)) );
 		object cellDef = ( (__fn_dyn2 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float2) ) : (__fn_dyn2) );
 		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 		// Cells that are not mines, or mines whose rate table has no entry for this resource, add
 		// nothing.
 		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
@@ -152,7 +152,7 @@ public class GlobalMapModule_collectMinesTribute_801__Fun : global::haxe.lang.Fu
 		double cellValue = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (__fn_float3) : (global::haxe.lang.Runtime.toDouble(__fn_dyn3)) );
 		object cellDef = ( (__fn_dyn2 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float2) ) : (__fn_dyn2) );
 		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
 			{
 				int rate = ((int) (global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType))) );
@@ -225,7 +225,7 @@ public class GlobalMapModule_getResTributeRate_900__Fun : global::haxe.lang.Func
 		double cellValue = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (__fn_float3) : (global::haxe.lang.Runtime.toDouble(__fn_dyn3)) );
 		object cellDef = ( (__fn_dyn2 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float2) ) : (__fn_dyn2) );
 		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 		// Only mines that produce this resource type contribute; other cells leave rate1
 		// unchanged.
 		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.type)) {

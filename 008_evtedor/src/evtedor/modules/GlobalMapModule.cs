@@ -70,7 +70,7 @@ namespace evtedor.modules
 			
 			// Story-mission cells keep their fixed opponent, so the check runs before any type
 			// branch.
-			if (this.context.modules.missions.checkStoryMission(global::evtedor.modules.CastTools.as_GlobalMapCellStoryDef(((object) (cellDef) )))) {
+			if (this.context.modules.missions.checkStoryMission(global::evtedor.CastTools.as_GlobalMapCellStoryDef(((object) (cellDef) )))) {
 				throw global::haxe.lang.HaxeException.wrap("Попытка сменить соперника для ячейки сюжетной миссии");
 			}
 			
@@ -650,7 +650,7 @@ namespace evtedor.modules
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/GlobalMapModule.hx:302: characters 32-92)");
 			}
 			
-			object copyCell = global::evtedor.core.CopyObject.copyObjectDynamic(global::evtedor.modules.CastTools.as_MineMapCell(cell));
+			object copyCell = global::evtedor.core.CopyObject.copyObjectDynamic(global::evtedor.CastTools.as_MineMapCell(cell));
 			object s2 = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			string userId = ( (s2 != null) ? global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(s2, "userId", 1106197254, true)) : null );
 			string t2;
@@ -703,7 +703,7 @@ namespace evtedor.modules
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/GlobalMapModule.hx:316: characters 31-79)");
 					}
 					
-					return ((int) (global::haxe.lang.Runtime.getField_f(global::evtedor.modules.CastTools.to_GlobalMapCellMineDef(t2), "heroLimit", 827600097, true)) );
+					return ((int) (global::haxe.lang.Runtime.getField_f(global::evtedor.CastTools.to_GlobalMapCellMineDef(t2), "heroLimit", 827600097, true)) );
 				}
 				
 			}
@@ -808,7 +808,7 @@ namespace evtedor.modules
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/GlobalMapModule.hx:348: characters 35-83)");
 					}
 					
-					if (( global::evtedor.modules.CastTools.as_GlobalMapCellPlayerBaseDef(t21) != null )) {
+					if (( global::evtedor.CastTools.as_GlobalMapCellPlayerBaseDef(t21) != null )) {
 						_gthis.context.storage._set(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"self", "globalMap", "openCells", cellId, "level"})) ), level);
 						isFound = true;
 					}
@@ -1049,7 +1049,7 @@ namespace evtedor.modules
 			if (( cellCost != default(object) )) {
 				// Resources are spent before doOpenCell. An exception later in opening comes after
 				// the charge.
-				this.context.modules.player.spendResources(cellCost, global::evtedor.modules.ResourceChangeReason.CellOpen(cellId), ((object) (spendReal) ), default(object));
+				this.context.modules.player.spendResources(cellCost, global::evtedor.ResourceChangeReason.CellOpen(cellId), ((object) (spendReal) ), default(object));
 			}
 			
 			this.doOpenCell(commandTime, cellId, cellDef);
@@ -1145,7 +1145,7 @@ namespace evtedor.modules
 				case "mine":
 				{
 					object s = null;
-					object mineLevel = global::haxe.lang.Runtime.getField_f(global::evtedor.modules.CastTools.to_GlobalMapCellMineDef(cellDef), "mineLevel", 206537201, true);
+					object mineLevel = global::haxe.lang.Runtime.getField_f(global::evtedor.CastTools.to_GlobalMapCellMineDef(cellDef), "mineLevel", 206537201, true);
 					s = new global::haxe.lang.DynamicObject(new int[]{75664925, 206537201}, new object[]{cellId, mineLevel}, new int[]{}, new double[]{});
 					adittionalInfo = s;
 					break;
@@ -1398,7 +1398,7 @@ namespace evtedor.modules
 			}
 			
 			this.setNpcMapData(time, cell, cellDef, mapId, isHard);
-			object modifiedCellDef = global::evtedor.modules.CastTools.as_GlobalMapCellTemporaryBuffDef(cellDef);
+			object modifiedCellDef = global::evtedor.CastTools.as_GlobalMapCellTemporaryBuffDef(cellDef);
 			if (( modifiedCellDef != default(object) )) {
 				object s = cell;
 				_gthis.setupTemporaryBuffCellBonusHero(s);
@@ -1427,7 +1427,7 @@ namespace evtedor.modules
 			global::haxe.lang.Runtime.setField(cell, "level", 1919096196, ((int) (global::haxe.lang.Runtime.getField_f(mapDef, "level", 1919096196, true)) ));
 			global::haxe.lang.Runtime.setField(cell, "name", 1224700491, global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapDef, "name", 1224700491, true)));
 			global::haxe.lang.Runtime.setField(cell, "npcMapId", 1890799606, mapId);
-			if (( ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(cellDef, "type", 1292432058, true)) == "mission" ) || this.context.modules.missions.checkStoryMission(global::evtedor.modules.CastTools.as_GlobalMapCellStoryDef(cellDef)) )) {
+			if (( ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(cellDef, "type", 1292432058, true)) == "mission" ) || this.context.modules.missions.checkStoryMission(global::evtedor.CastTools.as_GlobalMapCellStoryDef(cellDef)) )) {
 				global::haxe.root.Reflect.deleteField(cell, "time");
 			}
 			else {
@@ -1554,12 +1554,12 @@ namespace evtedor.modules
 			int pickupAmount = ( (t != null) ? global::haxe.lang.Runtime.toInt(t) : default(int) );
 			if (( pickupAmount > 0 )) {
 				if (( remainCapacity <= pickupAmount )) {
-					this.context.modules.player.addOneResource(resType, remainCapacity, global::evtedor.modules.ResourceChangeReason.TributeCollect);
+					this.context.modules.player.addOneResource(resType, remainCapacity, global::evtedor.ResourceChangeReason.TributeCollect);
 					this.context.storage._set(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"self", "resourceSalePickupRes", resType})) ), ( pickupAmount - remainCapacity ));
 					return 0;
 				}
 				else {
-					this.context.modules.player.addOneResource(resType, pickupAmount, global::evtedor.modules.ResourceChangeReason.TributeCollect);
+					this.context.modules.player.addOneResource(resType, pickupAmount, global::evtedor.ResourceChangeReason.TributeCollect);
 					this.context.storage._delete(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"self", "resourceSalePickupRes", resType})) ));
 					remainCapacity -= pickupAmount;
 				}
@@ -1608,7 +1608,7 @@ namespace evtedor.modules
 			}
 			
 			if (( takeValue > 0 )) {
-				this.context.modules.player.addOneResource(resType, takeValue, global::evtedor.modules.ResourceChangeReason.TributeCollect);
+				this.context.modules.player.addOneResource(resType, takeValue, global::evtedor.ResourceChangeReason.TributeCollect);
 				this.context.storage._set(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"self", "globalMap", "zoneTribute"})) ), ( zoneTribute - takeValue ));
 			}
 			
@@ -1635,7 +1635,7 @@ namespace evtedor.modules
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/GlobalMapModule.hx:713: characters 24-84)");
 			}
 			
-			object mineCell = global::evtedor.modules.CastTools.as_MineMapCell(t2);
+			object mineCell = global::evtedor.CastTools.as_MineMapCell(t2);
 			object rate = global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineCellDef, "rate", 1269060320, true), resType);
 			object capacity = global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineCellDef, "capacity", 1136329018, true), resType);
 			object t3 = global::haxe.lang.Runtime.getField(mineCell, "accumulatedBonus", 1245937341, true);
@@ -1829,7 +1829,7 @@ namespace evtedor.modules
 			double produceAdd = new global::evtedor.modules.perks.SelfPerkProvider(queries.storage, queries.defs, queries.idsProvider).getValue(global::evtedor.modules.perks.PerkProviderBase.getMineProduceEffectId(resType));
 			this.doForOwnCells(openCells, ((global::haxe.lang.Function) (new global::evtedor.modules.GlobalMapModule_collectMinesTribute_830__Fun(overflow, resType, remainCapacity, produceAdd, commandTime, __hx_this)) ));
 			if (( overflow[0] > 0 )) {
-				this.context.modules.player.addOneResource(resType, overflow[0], global::evtedor.modules.ResourceChangeReason.TributeCollect);
+				this.context.modules.player.addOneResource(resType, overflow[0], global::evtedor.ResourceChangeReason.TributeCollect);
 			}
 			
 		}
@@ -2237,7 +2237,7 @@ namespace evtedor.modules
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/GlobalMapModule.hx:1048: characters 20-80)");
 			}
 			
-			object cell = global::evtedor.modules.CastTools.to_TemporaryBuffCell(t2);
+			object cell = global::evtedor.CastTools.to_TemporaryBuffCell(t2);
 			object t3 = this.context.defs._get(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"globalMap", "cells", cellId})) ));
 			if (( t3 != default(object) )) {
 				
@@ -2246,7 +2246,7 @@ namespace evtedor.modules
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/GlobalMapModule.hx:1049: characters 23-71)");
 			}
 			
-			object cellDef = global::evtedor.modules.CastTools.to_GlobalMapCellTemporaryBuffDef(t3);
+			object cellDef = global::evtedor.CastTools.to_GlobalMapCellTemporaryBuffDef(t3);
 			object t4 = global::haxe.lang.Runtime.getField(cell, "takeoverTime", 1823906504, true);
 			double takeoverTime;
 			if (( t4 != null )) {

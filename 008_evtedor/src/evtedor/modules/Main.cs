@@ -100,7 +100,7 @@ namespace evtedor.modules {
 			this._gthis.context.storage._set(new global::haxe.root.Array(new object[]{"self", "actions", this.actionDefId}), a);
 			// The refund is tagged ResearchAbort with the research id, so a Stats event for it
 			// takes its detail from the first reason parameter.
-			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.modules.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
 			return null;
 		}
 		
@@ -197,7 +197,7 @@ namespace evtedor.modules {
 			// The unit state is stored before the refund is added, the same order as the action
 			// abort.
 			this._gthis.context.storage._set(new global::haxe.root.Array(new object[]{"self", "units", this.unitDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.modules.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
 			return null;
 		}
 		
@@ -296,7 +296,7 @@ namespace evtedor.modules {
 			// The mine state is written directly to storage here, while the other mine callbacks
 			// forward to f.
 			this._gthis.context.storage._set(new global::haxe.root.Array(new object[]{"self", "mines", this.mineDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.modules.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
 			return null;
 		}
 		
@@ -339,7 +339,7 @@ namespace evtedor.modules._Stats {
 		}
 		
 		
-		public static object _new(string distinctId, global::evtedor.Context context, global::evtedor.modules.ResourceChangeType type, global::evtedor.modules.ResourceChangeReason reason) {
+		public static object _new(string distinctId, global::evtedor.Context context, global::evtedor.modules.ResourceChangeType type, global::evtedor.ResourceChangeReason reason) {
 			object a = null;
 			// Reason index 36 is split into "PvP" or "PvE" by its first parameter. Every other
 			// reason uses its constructor name.

@@ -36,7 +36,7 @@ public class OffersModule_applyOfferReward_71__Fun : global::haxe.lang.Function 
 					throw new global::haxe.lang.HaxeException(global::haxe.lang.Runtime.concat("Value is null! (at ", "src/rambo/modules/OffersModule.hx:75: characters 26-74)"));
 				}
 				
-				object buildersDef = global::evtedor.modules.CastTools.as_BuildersBaseDef(itemDef);
+				object buildersDef = global::evtedor.CastTools.as_BuildersBaseDef(itemDef);
 				if (( buildersDef == default(object) )) {
 					// Non-builder items are skipped so the search goes on to the next item.
 					continue;

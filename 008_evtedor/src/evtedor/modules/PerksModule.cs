@@ -10,8 +10,10 @@ public class PerksModule : global::haxe.lang.HxObject {
 	}
 	
 	
-	public PerksModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs) {
+	public PerksModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.StateMapStorage mapStorage) {
 		global::evtedor.modules.PerksModule.__hx_ctor_rambo_modules_PerksModule(this, storage, defs);
+		this.idsProvider = new global::evtedor.modules.perks.PerkIdProvider(defs);
+		this.queries = new global::evtedor.modules.perks.PerksQueries(storage, defs, this.idsProvider);
 	}
 	
 	
@@ -24,6 +26,10 @@ public class PerksModule : global::haxe.lang.HxObject {
 	public  global::evtedor.core.DataStorage storage;
 	
 	public  global::evtedor.core.DefStorage defs;
+	
+	public  global::evtedor.modules.perks.PerkIdProvider idsProvider;
+	
+	public  global::evtedor.modules.perks.PerksQueries queries;
 	
 	public virtual  void @add(string id) {
 		object state = this.storage._get(new global::haxe.root.Array<object>(new object[]{((object) ("self") ), ((object) ("perks") ), ((object) (id) )}));

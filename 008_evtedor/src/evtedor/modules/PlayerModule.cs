@@ -220,7 +220,7 @@ namespace evtedor.modules{
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/PlayerModule.hx:137: characters 29-71)");
 						}
 						
-						object headquartersDef = global::evtedor.modules.CastTools.as_HeadquartersDef(itemDef);
+						object headquartersDef = global::evtedor.CastTools.as_HeadquartersDef(itemDef);
 						if (( headquartersDef != default(object) )) {
 							object storageCapacity = global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(headquartersDef, "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(level)), "capacity", 1136329018, true);
 							if (global::haxe.root.Reflect.hasField(storageCapacity, resourceType)) {
@@ -234,7 +234,7 @@ namespace evtedor.modules{
 								throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/PlayerModule.hx:145: characters 34-76)");
 							}
 							
-							object safeBoxDef = global::evtedor.modules.CastTools.as_SafeBoxDef(safeBoxItemDef);
+							object safeBoxDef = global::evtedor.CastTools.as_SafeBoxDef(safeBoxItemDef);
 							if (( safeBoxDef != default(object) )) {
 								object storageCapacity1 = global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(safeBoxDef, "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(level)), "capacity", 1136329018, true);
 								if (global::haxe.root.Reflect.hasField(storageCapacity1, resourceType)) {
@@ -291,7 +291,7 @@ namespace evtedor.modules{
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/PlayerModule.hx:166: characters 26-82)");
 			}
 			
-			object safeBoxLevel = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_SafeBoxDef(safeBoxDef), "levels", 609205871, true)) ).__get(safeBoxLevelId);
+			object safeBoxLevel = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_SafeBoxDef(safeBoxDef), "levels", 609205871, true)) ).__get(safeBoxLevelId);
 			object safeBoxLimit1 = ( global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(safeBoxLevel, "capacity", 1136329018, true), resourceType) ? (global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(safeBoxLevel, "capacity", 1136329018, true), resourceType)) : (((object) (default(int)) )) );
 			object playerSelf = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object playerData = ( (( playerSelf != null )) ? (global::haxe.lang.Runtime.getField(playerSelf, "player", 934865761, true)) : (default(object)) );
@@ -329,7 +329,7 @@ namespace evtedor.modules{
 		/// <summary>
 		/// Falls back to this module as the level source when no provider is passed.
 		/// </summary>
-		public   virtual object createResourceChangeStat(global::evtedor.modules.ResourceChangeReason reason, global::evtedor.modules.player.CurrentLevelProvider levelProvider){
+		public   virtual object createResourceChangeStat(global::evtedor.ResourceChangeReason reason, global::evtedor.modules.player.CurrentLevelProvider levelProvider){
 			global::evtedor.modules.player.CurrentLevelProvider statLevelProvider = ((( levelProvider != default(global::evtedor.modules.player.CurrentLevelProvider) )) ? (levelProvider) : (((global::evtedor.modules.player.CurrentLevelProvider) (this) )));
 			return global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_._new(this.context.storage, statLevelProvider, reason, ((global::evtedor.modules.PlayerModule) (this) ), this.context.modules.subscriptions, this.context.modules.commandTimeProvider.time);
 		}
@@ -341,7 +341,7 @@ namespace evtedor.modules{
 		/// stat. The full cost is then removed. When spendReal is false or null, any shortfall
 		/// throws before anything changes.
 		/// </summary>
-		public   virtual void spendResources(object resources, global::evtedor.modules.ResourceChangeReason reason, object spendReal, string clanwarId){
+		public   virtual void spendResources(object resources, global::evtedor.ResourceChangeReason reason, object spendReal, string clanwarId){
 			object stat = this.createResourceChangeStat(reason, default(global::evtedor.modules.player.CurrentLevelProvider));
 			object missingResources = this.haveResources(resources);
 			if ((missingResources != default(object))) {
@@ -363,7 +363,7 @@ namespace evtedor.modules{
 					while ((keyIndex < keys.length)) {
 						string resource = global::haxe.lang.Runtime.toString(keys[keyIndex]);
 						 ++keyIndex;
-						object statPurchase = this.createResourceChangeStat(global::evtedor.modules.ResourceChangeReason.PurchaseByGold(resource), default(global::evtedor.modules.player.CurrentLevelProvider));
+						object statPurchase = this.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(resource), default(global::evtedor.modules.player.CurrentLevelProvider));
 						if (( clanwarId != default(string) )) {
 							global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.setClanWarId(statPurchase, clanwarId);
 						}
@@ -420,7 +420,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public   virtual void removeResources(object resources, global::evtedor.modules.ResourceChangeReason reason){
+		public   virtual void removeResources(object resources, global::evtedor.ResourceChangeReason reason){
 			this.doRemoveResources(resources, this.createResourceChangeStat(reason, default(global::evtedor.modules.player.CurrentLevelProvider)), ((object) (true) ));
 		}
 		
@@ -482,7 +482,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public   virtual void addResources(object resources, global::evtedor.modules.ResourceChangeReason source){
+		public   virtual void addResources(object resources, global::evtedor.ResourceChangeReason source){
 			object stat = this.createResourceChangeStat(source, default(global::evtedor.modules.player.CurrentLevelProvider));
 			{
 				int keyIndex = 0;
@@ -501,7 +501,7 @@ namespace evtedor.modules{
 		/// <summary>
 		/// Returns the part of amount that did not fit in storage.
 		/// </summary>
-		public   virtual int addOneResource(string resourceName, int amount, global::evtedor.modules.ResourceChangeReason source){
+		public   virtual int addOneResource(string resourceName, int amount, global::evtedor.ResourceChangeReason source){
 			object stat = this.createResourceChangeStat(source, default(global::evtedor.modules.player.CurrentLevelProvider));
 			int added = this.addResource(resourceName, amount, source);
 			global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.receiveResource(stat, resourceName, added);
@@ -513,7 +513,7 @@ namespace evtedor.modules{
 		/// Every resource except "real" is capped at getResourceLimit. Returns the amount actually
 		/// gained, which is never negative.
 		/// </summary>
-		public   virtual int addResource(string resourceName, int amount, global::evtedor.modules.ResourceChangeReason source){
+		public   virtual int addResource(string resourceName, int amount, global::evtedor.ResourceChangeReason source){
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object playerData = ( (( selfData != null )) ? (global::haxe.lang.Runtime.getField(selfData, "player", 934865761, true)) : (default(object)) );
 			object resourcesData = ( (( playerData != null )) ? (global::haxe.lang.Runtime.getField(playerData, "resources", 967890917, true)) : (default(object)) );
@@ -532,7 +532,7 @@ namespace evtedor.modules{
 			bool addEvent = true;
 			// ClanReward sources always emit the full requested amount as a gain event, even when
 			// storage capped it; the later capped event is skipped for them.
-			if (( source._hx_index == global::evtedor.modules.ResourceChangeReason.ClanReward._hx_index )) {
+			if (( source._hx_index == global::evtedor.ResourceChangeReason.ClanReward._hx_index )) {
 				this.context.modules.commandEvents.events.push(global::evtedor.Event.GainResource(resourceName, amount, source));
 				addEvent = false;
 			}
@@ -553,7 +553,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public   virtual void addReputation(object reputation, global::evtedor.modules.ResourceChangeReason reason){
+		public   virtual void addReputation(object reputation, global::evtedor.ResourceChangeReason reason){
 			object stat = this.createResourceChangeStat(reason, default(global::evtedor.modules.player.CurrentLevelProvider));
 			{
 				int keyIndex = 0;
@@ -606,7 +606,7 @@ namespace evtedor.modules{
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/PlayerModule.hx:343: characters 28-89)");
 			}
 			
-			object limit = global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_HeadquartersDef(headquartersDef), "levels", 609205871, true)) ).__get(headquartersLevelId), "reputationLimits", 418646513, true), type);
+			object limit = global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_HeadquartersDef(headquartersDef), "levels", 609205871, true)) ).__get(headquartersLevelId), "reputationLimits", 418646513, true), type);
 			object ownData = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object ownLevels = ( (( ownData != null )) ? (global::haxe.lang.Runtime.getField(ownData, "levels", 609205871, true)) : (default(object)) );
 			object blackMarketLevel = ( (( ownLevels != null )) ? (global::haxe.root.Reflect.field(ownLevels, "blackMarket")) : (default(object)) );
@@ -616,7 +616,7 @@ namespace evtedor.modules{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/PlayerModule.hx:347: characters 31-91)");
 				}
 				
-				limit = global::haxe.lang.Runtime.toInt(limit) + global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_BlackMarketDef(blackMarketDef), "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(blackMarketLevel)), "reputationLimits", 418646513, true), type));
+				limit = global::haxe.lang.Runtime.toInt(limit) + global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_BlackMarketDef(blackMarketDef), "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(blackMarketLevel)), "reputationLimits", 418646513, true), type));
 			}
 			
 			return global::haxe.lang.Runtime.toInt(limit);
@@ -629,7 +629,7 @@ namespace evtedor.modules{
 		/// "force" is priced as "loyality". Types reaching exactly zero are deleted instead of
 		/// being stored as 0.
 		/// </summary>
-		public   virtual void spendReputation(object reputationCost, global::evtedor.modules.ResourceChangeReason reason, bool spendReal){
+		public   virtual void spendReputation(object reputationCost, global::evtedor.ResourceChangeReason reason, bool spendReal){
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object reputationData = ( (( selfData != null )) ? (global::haxe.lang.Runtime.getField(selfData, "reputation", 1779036217, true)) : (default(object)) );
 			object reputation = ( (( reputationData != null )) ? (reputationData) : (default(object)) );
@@ -655,7 +655,7 @@ namespace evtedor.modules{
 							throw global::haxe.lang.HaxeException.wrap("Недостаточно реала для докупки ресурсов");
 						}
 						
-						object statPurchase = this.createResourceChangeStat(global::evtedor.modules.ResourceChangeReason.PurchaseByGold(type), default(global::evtedor.modules.player.CurrentLevelProvider));
+						object statPurchase = this.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(type), default(global::evtedor.modules.player.CurrentLevelProvider));
 						global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.spendResource(statPurchase, "real", totalCost);
 						global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.receiveItem(statPurchase, type, "reputation", -(newRep));
 						this.context.storage._delete(new global::haxe.root.Array<object>(new object[]{"self", "reputation", type}));
@@ -684,7 +684,7 @@ namespace evtedor.modules{
 		/// to update the clan member level when the player is in a clan. A negative amount can also
 		/// lower the level and fire the same path.
 		/// </summary>
-		public   virtual void addExp(int amount, global::evtedor.modules.ResourceChangeReason reason){
+		public   virtual void addExp(int amount, global::evtedor.ResourceChangeReason reason){
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object playerData = ( (( selfData != null )) ? (global::haxe.lang.Runtime.getField(selfData, "player", 934865761, true)) : (default(object)) );
 			object expValue = ( (( playerData != null )) ? (global::haxe.lang.Runtime.getField(playerData, "exp", 5049501, true)) : (default(object)) );
@@ -908,7 +908,7 @@ namespace evtedor.modules{
 			}
 			
 			global::haxe.root.Array<object> costs = ((global::haxe.root.Array<object>) (this.context.defs._get(new global::haxe.root.Array<object>(new object[]{"clan", "clanDonateLimitResetCost"}))) );
-			this.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (global::haxe.lang.Runtime.toInt(costs[(( (resetCount >= costs.length) )) ? (costs.length - 1) : (resetCount)])) )), global::evtedor.modules.ResourceChangeReason.ClanLimitSkip, ((object) (false) ), ((string) (default(string)) ));
+			this.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (global::haxe.lang.Runtime.toInt(costs[(( (resetCount >= costs.length) )) ? (costs.length - 1) : (resetCount)])) )), global::evtedor.ResourceChangeReason.ClanLimitSkip, ((object) (false) ), ((string) (default(string)) ));
 			this.context.storage._delete(new global::haxe.root.Array<object>(new object[]{"self", "clanDonateResources"}));
 			this.context.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "clanDonateLimitResets"}), ((object) ((resetCount + 1)) ));
 		}
@@ -934,7 +934,7 @@ namespace evtedor.modules{
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object dockResources = ( (( selfData != null )) ? (global::haxe.lang.Runtime.getField(selfData, "dockResources", 1373166194, true)) : (default(object)) );
 			if ((dockResources != default(object))) {
-				self.setDockResources(self.addResourcesGetOverhead(dockResources, global::evtedor.modules.ResourceChangeReason.DockResources));
+				self.setDockResources(self.addResourcesGetOverhead(dockResources, global::evtedor.ResourceChangeReason.DockResources));
 			}
 			
 		}
@@ -999,7 +999,7 @@ namespace evtedor.modules{
 		/// Adds whatever fits in storage and returns the excess per resource. "real" always fits in
 		/// full. All additions go through a single addResources call, so one stat covers them.
 		/// </summary>
-		public   virtual object addResourcesGetOverhead(object reward, global::evtedor.modules.ResourceChangeReason reason){
+		public   virtual object addResourcesGetOverhead(object reward, global::evtedor.ResourceChangeReason reason){
 			object overhead = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			object toAdd = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			{
@@ -1039,7 +1039,7 @@ namespace evtedor.modules{
 		/// overflow. When the player has no dock, the overflow is lost and the dock is left
 		/// unchanged.
 		/// </summary>
-		public   virtual object addResourcesAddOverheadToDock(object resources, global::evtedor.modules.ResourceChangeReason reason){
+		public   virtual object addResourcesAddOverheadToDock(object resources, global::evtedor.ResourceChangeReason reason){
 			object overhead = default(object);
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object storedDock = ( (( selfData != null )) ? (global::haxe.lang.Runtime.getField(selfData, "dockResources", 1373166194, true)) : (default(object)) );
@@ -1129,17 +1129,17 @@ namespace evtedor.modules{
 			
 			global::haxe.root.Array<object> heroAbilities = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(reward, "heroAbilities", 2106764590, true)) );
 			if (( heroAbilities != default(global::haxe.root.Array<object>) )) {
-				self.receiveHeroAbilitiesReward(heroAbilities, ((global::evtedor.modules.ResourceChangeReason) (global::haxe.lang.Runtime.getField(parameters, "resourceChangeReason", 2088529730, true)) ), result);
+				self.receiveHeroAbilitiesReward(heroAbilities, ((global::evtedor.ResourceChangeReason) (global::haxe.lang.Runtime.getField(parameters, "resourceChangeReason", 2088529730, true)) ), result);
 			}
 			
 			object consumables = global::haxe.lang.Runtime.getField(reward, "consumables", 1021241968, true);
 			if (( consumables != default(object) )) {
-				self.receiveConsumablesReward(consumables, ((global::evtedor.modules.ResourceChangeReason) (global::haxe.lang.Runtime.getField(parameters, "resourceChangeReason", 2088529730, true)) ), result);
+				self.receiveConsumablesReward(consumables, ((global::evtedor.ResourceChangeReason) (global::haxe.lang.Runtime.getField(parameters, "resourceChangeReason", 2088529730, true)) ), result);
 			}
 			
 			object resources = global::haxe.lang.Runtime.getField(reward, "resources", 967890917, true);
 			if (( resources != default(object) )) {
-				self.receiveResourcesReward(resources, ((global::evtedor.modules.ResourceChangeReason) (global::haxe.lang.Runtime.getField(parameters, "resourceChangeReason", 2088529730, true)) ), global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(parameters, "resourcesToDock", 64690131, true)), result);
+				self.receiveResourcesReward(resources, ((global::evtedor.ResourceChangeReason) (global::haxe.lang.Runtime.getField(parameters, "resourceChangeReason", 2088529730, true)) ), global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(parameters, "resourcesToDock", 64690131, true)), result);
 			}
 			
 			global::haxe.root.Array<object> heroes = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(reward, "heroes", 138740456, true)) );
@@ -1187,7 +1187,7 @@ namespace evtedor.modules{
 		/// The parameters object bundles the reason, dock flag and time for the nested reward
 		/// calls.
 		/// </summary>
-		public   virtual global::haxe.root.Array<object> recieveRewards(object reward, object rewardReason, global::evtedor.modules.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time){
+		public   virtual global::haxe.root.Array<object> recieveRewards(object reward, object rewardReason, global::evtedor.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time){
 			object parameters = new global::haxe.lang.DynamicObject(new int[]{64690131, 1461738643, 2088529730}, new object[]{((object) (resourcesToDock) ), ((object) (rewardReason) ), ((object) (resourceChangeReason) )}, new int[]{1291635725}, new double[]{((double) (time) )});
 			global::haxe.root.Array<object> result = new global::haxe.root.Array<object>();
 			this.recieveRewardsFromRewardDef(reward, parameters, result);
@@ -1241,7 +1241,7 @@ namespace evtedor.modules{
 		/// Pushes one result entry per card, count times, then adds all cards in a single call. A
 		/// count of 0 or less adds no result entries.
 		/// </summary>
-		public   virtual void receiveHeroAbilitiesReward(global::haxe.root.Array<object> heroAbilities, global::evtedor.modules.ResourceChangeReason resourceChangeReason, global::haxe.root.Array<object> result){
+		public   virtual void receiveHeroAbilitiesReward(global::haxe.root.Array<object> heroAbilities, global::evtedor.ResourceChangeReason resourceChangeReason, global::haxe.root.Array<object> result){
 			object stat = this.context.modules.player.createResourceChangeStat(resourceChangeReason, default(global::evtedor.modules.player.CurrentLevelProvider));
 			{
 				int abilityIndex = 0;
@@ -1272,7 +1272,7 @@ namespace evtedor.modules{
 		}
 		
 		
-		public   virtual void receiveConsumablesReward(object consumables, global::evtedor.modules.ResourceChangeReason resourceChangeReason, global::haxe.root.Array<object> result){
+		public   virtual void receiveConsumablesReward(object consumables, global::evtedor.ResourceChangeReason resourceChangeReason, global::haxe.root.Array<object> result){
 			this.context.modules.consumables.addConsumables(consumables, resourceChangeReason);
 			{
 				int keyIndex = 0;
@@ -1297,7 +1297,7 @@ namespace evtedor.modules{
 		/// Result entries carry the requested amounts, even when storage or the dock caps what is
 		/// actually added.
 		/// </summary>
-		public   virtual void receiveResourcesReward(object resources, global::evtedor.modules.ResourceChangeReason resourceChangeReason, bool resourcesToDock, global::haxe.root.Array<object> result){
+		public   virtual void receiveResourcesReward(object resources, global::evtedor.ResourceChangeReason resourceChangeReason, bool resourcesToDock, global::haxe.root.Array<object> result){
 			{
 				int keyIndex = 0;
 				global::haxe.root.Array<object> keys = ((global::haxe.root.Array<object>) (global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(resources)) );
@@ -1363,7 +1363,7 @@ namespace evtedor.modules{
 		/// <summary>
 		/// Returns only the new hero ids, taken from result entries whose first field is "hero".
 		/// </summary>
-		public   virtual global::haxe.root.Array<object> addRewards(object reward, object rewardReason, global::evtedor.modules.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time){
+		public   virtual global::haxe.root.Array<object> addRewards(object reward, object rewardReason, global::evtedor.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time){
 			global::haxe.root.Array<object> rewards = this.recieveRewards(reward, rewardReason, resourceChangeReason, resourcesToDock, time);
 			global::haxe.root.Array<object> heroes = new global::haxe.root.Array<object>();
 			{
@@ -1814,7 +1814,7 @@ namespace evtedor.modules{
 					
 					case 323490307:
 					{
-						return this.addRewards(((object) (dynargs[0]) ), ((object) (dynargs[1]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), ((double) (global::haxe.lang.Runtime.toDouble(dynargs[4])) ));
+						return this.addRewards(((object) (dynargs[0]) ), ((object) (dynargs[1]) ), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), ((double) (global::haxe.lang.Runtime.toDouble(dynargs[4])) ));
 					}
 					
 					
@@ -1834,21 +1834,21 @@ namespace evtedor.modules{
 					
 					case 256581265:
 					{
-						this.receiveResourcesReward(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]), ((global::haxe.root.Array<object>) (dynargs[3]) ));
+						this.receiveResourcesReward(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]), ((global::haxe.root.Array<object>) (dynargs[3]) ));
 						break;
 					}
 					
 					
 					case 1196031132:
 					{
-						this.receiveConsumablesReward(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), ((global::haxe.root.Array<object>) (dynargs[2]) ));
+						this.receiveConsumablesReward(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), ((global::haxe.root.Array<object>) (dynargs[2]) ));
 						break;
 					}
 					
 					
 					case 696255258:
 					{
-						this.receiveHeroAbilitiesReward(((global::haxe.root.Array<object>) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), ((global::haxe.root.Array<object>) (dynargs[2]) ));
+						this.receiveHeroAbilitiesReward(((global::haxe.root.Array<object>) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), ((global::haxe.root.Array<object>) (dynargs[2]) ));
 						break;
 					}
 					
@@ -1875,7 +1875,7 @@ namespace evtedor.modules{
 					
 					case 553634825:
 					{
-						return this.recieveRewards(((object) (dynargs[0]) ), ((object) (dynargs[1]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), ((double) (global::haxe.lang.Runtime.toDouble(dynargs[4])) ));
+						return this.recieveRewards(((object) (dynargs[0]) ), ((object) (dynargs[1]) ), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), ((double) (global::haxe.lang.Runtime.toDouble(dynargs[4])) ));
 					}
 					
 					
@@ -1908,13 +1908,13 @@ namespace evtedor.modules{
 					
 					case 1323301247:
 					{
-						return this.addResourcesAddOverheadToDock(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						return this.addResourcesAddOverheadToDock(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 					}
 					
 					
 					case 41909254:
 					{
-						return this.addResourcesGetOverhead(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						return this.addResourcesGetOverhead(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 					}
 					
 					
@@ -2006,14 +2006,14 @@ namespace evtedor.modules{
 					
 					case 519970044:
 					{
-						this.addExp(((int) (global::haxe.lang.Runtime.toInt(dynargs[0])) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						this.addExp(((int) (global::haxe.lang.Runtime.toInt(dynargs[0])) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 						break;
 					}
 					
 					
 					case 363640119:
 					{
-						this.spendReputation(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]));
+						this.spendReputation(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]));
 						break;
 					}
 					
@@ -2026,26 +2026,26 @@ namespace evtedor.modules{
 					
 					case 1414740410:
 					{
-						this.addReputation(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						this.addReputation(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 						break;
 					}
 					
 					
 					case 1140626447:
 					{
-						return this.addResource(global::haxe.lang.Runtime.toString(dynargs[0]), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ));
+						return this.addResource(global::haxe.lang.Runtime.toString(dynargs[0]), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
 					}
 					
 					
 					case 1003983027:
 					{
-						return this.addOneResource(global::haxe.lang.Runtime.toString(dynargs[0]), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ));
+						return this.addOneResource(global::haxe.lang.Runtime.toString(dynargs[0]), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
 					}
 					
 					
 					case 956627332:
 					{
-						this.addResources(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						this.addResources(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 						break;
 					}
 					
@@ -2072,7 +2072,7 @@ namespace evtedor.modules{
 					
 					case 2060415745:
 					{
-						this.removeResources(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+						this.removeResources(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
 						break;
 					}
 					
@@ -2085,14 +2085,14 @@ namespace evtedor.modules{
 					
 					case 1086733479:
 					{
-						this.spendResources(((object) (dynargs[0]) ), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), ((object) (dynargs[2]) ), global::haxe.lang.Runtime.toString(dynargs[3]));
+						this.spendResources(((object) (dynargs[0]) ), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), ((object) (dynargs[2]) ), global::haxe.lang.Runtime.toString(dynargs[3]));
 						break;
 					}
 					
 					
 					case 1740554734:
 					{
-						return this.createResourceChangeStat(((global::evtedor.modules.ResourceChangeReason) (dynargs[0]) ), ((global::evtedor.modules.player.CurrentLevelProvider) (dynargs[1]) ));
+						return this.createResourceChangeStat(((global::evtedor.ResourceChangeReason) (dynargs[0]) ), ((global::evtedor.modules.player.CurrentLevelProvider) (dynargs[1]) ));
 					}
 					
 					

@@ -53,7 +53,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResGeneratorDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResGeneratorDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;
@@ -95,7 +95,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResGeneratorDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResGeneratorDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;
@@ -133,7 +133,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResGeneratorDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResGeneratorDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;
@@ -175,7 +175,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResGeneratorDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResGeneratorDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;

@@ -58,7 +58,7 @@ namespace evtedor.modules
 			
 			
 			// Items whose definition is not a resource storage definition are ignored.
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;
@@ -103,7 +103,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;
@@ -142,7 +142,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;
@@ -188,7 +188,7 @@ namespace evtedor.modules
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_ResourceStorageBaseDef(((object) (def) ))) );
 			if (asedDef == null)
 			{
 				return;

@@ -656,7 +656,7 @@ namespace evtedor.modules
 				#line 275 "src/evtedor/modules/SalesModule.hx"
 				int cost = ((int) (( goldCost * ((int) (haxe.lang.Runtime.getField_f(resourceSale, "goldCost", 2052410637, true)) ) ) / 100d) );
 				#line 277 "src/evtedor/modules/SalesModule.hx"
-				evtedor.modules.ResourceChangeReason change = evtedor.modules.ResourceChangeReason.ResourceSaleOffer(haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(resourceSale, "resourceType", 342620840, true)), haxe.root.Std.@string(((object) (((int) (((int) (haxe.lang.Runtime.getField_f(resourceSale, "group", 435467071, true)) )) )) )), ((int) (haxe.lang.Runtime.getField_f(resourceSale, "discount", 728763585, true)) ), haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(resourceSale, "resourceType", 342620840, true)), ((int) (haxe.lang.Runtime.getField_f(resourceSale, "resourceAmount", 19558726, true)) ));
+				evtedor.ResourceChangeReason change = evtedor.ResourceChangeReason.ResourceSaleOffer(haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(resourceSale, "resourceType", 342620840, true)), haxe.root.Std.@string(((object) (((int) (((int) (haxe.lang.Runtime.getField_f(resourceSale, "group", 435467071, true)) )) )) )), ((int) (haxe.lang.Runtime.getField_f(resourceSale, "discount", 728763585, true)) ), haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(resourceSale, "resourceType", 342620840, true)), ((int) (haxe.lang.Runtime.getField_f(resourceSale, "resourceAmount", 19558726, true)) ));
 				#line 278 "src/evtedor/modules/SalesModule.hx"
 				object costSet = haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (cost) ));
 				#line 280 "src/evtedor/modules/SalesModule.hx"

@@ -677,7 +677,7 @@ namespace evtedor.modules {
 							// addOneConsumable.
 							dropList.push(drop1);
 							#line 116 "src/rambo/modules/DailyRewardsModule.hx"
-							this.consumables.addOneConsumable(consumableId, global::haxe.lang.Runtime.toInt(quantity), global::evtedor.modules.ResourceChangeReason.DailyReward);
+							this.consumables.addOneConsumable(consumableId, global::haxe.lang.Runtime.toInt(quantity), global::evtedor.ResourceChangeReason.DailyReward);
 						}
 						
 					}
@@ -727,7 +727,7 @@ namespace evtedor.modules {
 					#line 136 "src/rambo/modules/DailyRewardsModule.hx"
 					// Resources are handed over as the whole definition object, with DailyReward
 					// as the reason.
-					this.player.addResources(rewardResources, global::evtedor.modules.ResourceChangeReason.DailyReward);
+					this.player.addResources(rewardResources, global::evtedor.ResourceChangeReason.DailyReward);
 				}
 				
 				#line 138 "src/rambo/modules/DailyRewardsModule.hx"

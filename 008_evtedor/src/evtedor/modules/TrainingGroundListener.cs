@@ -51,7 +51,7 @@ namespace evtedor.modules
 			// The def type is looked up under the key "MapItemDef." plus defId. A defId missing
 			// from the registry gives a value that is not "TrainingGroundDef", so the item is
 			// skipped.
-			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(item, "state", (( int )(67859985) ), true), "stateId", (( int )(912399436) ), true)) != "building" && global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(item, "state", (( int )(67859985) ), true), "stateId", (( int )(912399436) ), true)) != "building" && global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
 			{
 				this.createSquad(item);
 			}
@@ -65,7 +65,7 @@ namespace evtedor.modules
 		/// </summary>
 		public virtual void itemRemoved(object item)
 		{
-			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(item, "state", (( int )(67859985) ), true), "stateId", (( int )(912399436) ), true)) != "building" && global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(item, "state", (( int )(67859985) ), true), "stateId", (( int )(912399436) ), true)) != "building" && global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
 			{
 				// The squad key is the item id as a string. For itemId 12 the path is
 				// self/squads/12, the same path that createSquad writes.
@@ -81,7 +81,7 @@ namespace evtedor.modules
 		/// </summary>
 		public virtual void itemStateChanged(object item, object oldState)
 		{
-			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(oldState, "stateId", (( int )(912399436) ), true)) == "building" && global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(oldState, "stateId", (( int )(912399436) ), true)) == "building" && global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
 			{
 				this.createSquad(item);
 			}
@@ -95,7 +95,7 @@ namespace evtedor.modules
 		/// </summary>
 		public virtual void itemLevelChanged(object item, int _)
 		{
-			if (global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
+			if (global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", (( int )(1461859584) ), true))))) == "TrainingGroundDef") 
 			{
 				this.storage._set(new global::haxe.root.Array(new object[]{"self", "squads", global::haxe.root.Std.@string(((int) (global::haxe.lang.Runtime.getField_f(item, "itemId", (( int )(151629774) ), true)) )), "trainingGroundLevel"}), ((object) (global::haxe.lang.Runtime.getField_f(item, "level", (( int )(1919096196) ), true)) ));
 			}

@@ -62,7 +62,7 @@ namespace evtedor.modules
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/UnitsModule.hx:516: characters 19-51)");
 				}
 				
-				object weaponStorageDef = global::evtedor.modules.CastTools.as_WeaponStorageDef(weaponDef);
+				object weaponStorageDef = global::evtedor.CastTools.as_WeaponStorageDef(weaponDef);
 				// Map items that are not weapon storages cast to null and are ignored.
 				if (weaponStorageDef != default(object))
 				{
@@ -99,7 +99,7 @@ namespace evtedor.modules
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/UnitsModule.hx:509: characters 19-51)");
 			}
 			
-			object weaponStorageDef = global::evtedor.modules.CastTools.as_WeaponStorageDef(weaponDef);
+			object weaponStorageDef = global::evtedor.CastTools.as_WeaponStorageDef(weaponDef);
 			if (weaponStorageDef != default(object))
 			{
 				this.storage._delete(new global::haxe.root.Array(new object[]{"self", "unitMutators", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(weaponStorageDef, "unitMutatorId", (( int )(1768295481) ), true))}));
@@ -125,7 +125,7 @@ namespace evtedor.modules
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/UnitsModule.hx:509: characters 19-51)");
 					}
 					
-					object weaponStorageDef = global::evtedor.modules.CastTools.as_WeaponStorageDef(weaponDef);
+					object weaponStorageDef = global::evtedor.CastTools.as_WeaponStorageDef(weaponDef);
 					if (weaponStorageDef != default(object))
 					{
 						this.storage._delete(new global::haxe.root.Array(new object[]{"self", "unitMutators", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(weaponStorageDef, "unitMutatorId", (( int )(1768295481) ), true))}));
@@ -148,7 +148,7 @@ namespace evtedor.modules
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/UnitsModule.hx:516: characters 19-51)");
 					}
 					
-					object weaponStorageDef = global::evtedor.modules.CastTools.as_WeaponStorageDef(weaponDef);
+					object weaponStorageDef = global::evtedor.CastTools.as_WeaponStorageDef(weaponDef);
 					if (weaponStorageDef != default(object))
 					{
 						this.storage._set(new global::haxe.root.Array(new object[]{"self", "unitMutators", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(weaponStorageDef, "unitMutatorId", (( int )(1768295481) ), true))}), ((object) (endTime) ));

@@ -55,7 +55,7 @@ namespace evtedor.modules._PlayerModule
 		{
 			// CastTools.as_BuildersBase yields null for other items, and tryUpdateBuildersBase
 			// then does nothing.
-			this.tryUpdateBuildersBase(((object) (evtedor.modules.CastTools.as_BuildersBase(((object) (item) ))) ));
+			this.tryUpdateBuildersBase(((object) (evtedor.CastTools.as_BuildersBase(((object) (item) ))) ));
 		}
 		
 		
@@ -83,7 +83,7 @@ namespace evtedor.modules._PlayerModule
 				
 				// The count is replaced with maxBuilders for the current level, not adjusted by a
 				// delta, so repeated calls give the same result.
-				this.storage._set(new haxe.root.Array(new object[]{"map", "builders"}), ((object) (haxe.lang.Runtime.getField_f(((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.modules.CastTools.as_BuildersBaseDef(((object) (def) )), "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(buildersBase, "level", 1919096196, true)) )) )), "maxBuilders", 1233840060, true)) ));
+				this.storage._set(new haxe.root.Array(new object[]{"map", "builders"}), ((object) (haxe.lang.Runtime.getField_f(((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.CastTools.as_BuildersBaseDef(((object) (def) )), "levels", 609205871, true)) ).__get(((int) (((double) (haxe.lang.Runtime.getField_f(buildersBase, "level", 1919096196, true)) )) )), "maxBuilders", 1233840060, true)) ));
 				return true;
 			}
 			

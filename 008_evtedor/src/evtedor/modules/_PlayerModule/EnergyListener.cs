@@ -49,7 +49,7 @@ namespace evtedor.modules._PlayerModule
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_CommandPostDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_CommandPostDef(((object) (def) ))) );
 			if (asedDef != null)
 			{
 				// The energy value is truncated to an int before it is applied.
@@ -74,7 +74,7 @@ namespace evtedor.modules._PlayerModule
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_CommandPostDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_CommandPostDef(((object) (def) ))) );
 			if (asedDef != null)
 			{
 				// The same amount as itemAdded, negated, at the item's current level.
@@ -99,7 +99,7 @@ namespace evtedor.modules._PlayerModule
 			}
 			
 			
-			object asedDef = ((object) (evtedor.modules.CastTools.as_CommandPostDef(((object) (def) ))) );
+			object asedDef = ((object) (evtedor.CastTools.as_CommandPostDef(((object) (def) ))) );
 			if (asedDef != null)
 			{
 				// Applies only the difference between levels. For example, energy of 10 at the old

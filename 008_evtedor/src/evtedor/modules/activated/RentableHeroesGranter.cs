@@ -90,7 +90,7 @@ namespace evtedor.modules.activated{
 				}
 				
 				#line 38 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-				object currentTier = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.activated.CastTools.to_HeroRentDef(featureData), "tiers", 271563025, true)) )[level];
+				object currentTier = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeroRentDef(featureData), "tiers", 271563025, true)) )[level];
 				#line 40 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				{
 					#line 40 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -102,7 +102,7 @@ namespace evtedor.modules.activated{
 					}
 					
 					#line 40 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-					global::haxe.root.Array<object> tiers = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.activated.CastTools.to_HeroRentDef(tiersData), "tiers", 271563025, true)) );
+					global::haxe.root.Array<object> tiers = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeroRentDef(tiersData), "tiers", 271563025, true)) );
 					#line 40 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 					while (( index < tiers.length )) {
 						#line 40 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -175,7 +175,7 @@ namespace evtedor.modules.activated{
 				}
 				
 				#line 70 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-				object featureDef = global::evtedor.modules.activated.CastTools.to_HeroRentDef(featureData);
+				object featureDef = global::evtedor.CastTools.to_HeroRentDef(featureData);
 				#line 71 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				int tierLevel = this.activatedFeaturesModule.getFeatureTierLevel(featureId, time);
 				#line 34 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -185,7 +185,7 @@ namespace evtedor.modules.activated{
 				}
 				
 				#line 73 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-				object tierDef = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.activated.CastTools.to_HeroRentDef(tierData), "tiers", 271563025, true)) )[tierLevel];
+				object tierDef = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeroRentDef(tierData), "tiers", 271563025, true)) )[tierLevel];
 				#line 75 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				bool isFeatureActive = this.activatedFeaturesModule.isFeatureActive(featureId, time);
 				#line 77 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -328,7 +328,7 @@ namespace evtedor.modules.activated{
 					#line 141 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 					int index = 0;
 					#line 141 "src/rambo/modules/activated/RentableHeroesGranter.hx"
-					global::haxe.root.Array<object> tiers = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.activated.CastTools.to_HeroRentDef(rentDef), "tiers", 271563025, true)) );
+					global::haxe.root.Array<object> tiers = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeroRentDef(rentDef), "tiers", 271563025, true)) );
 					#line 141 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 					while (( index < tiers.length )) {
 						#line 141 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -359,7 +359,7 @@ namespace evtedor.modules.activated{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/activated/RentableHeroesGranter.hx:34: characters 16-70)");
 				}
 				
-				object rentDef = global::evtedor.modules.activated.CastTools.to_HeroRentDef(rentData);
+				object rentDef = global::evtedor.CastTools.to_HeroRentDef(rentData);
 				#line 150 "src/rambo/modules/activated/RentableHeroesGranter.hx"
 				int tier = 0;
 				#line 151 "src/rambo/modules/activated/RentableHeroesGranter.hx"
@@ -741,7 +741,7 @@ namespace evtedor.modules.activated{
 				#line 68 "src/rambo/modules/activated/ResourceInsuranceModule.hx"
 				this.restorableResources.spend("insurance", 1, time);
 				#line 69 "src/rambo/modules/activated/ResourceInsuranceModule.hx"
-				this.context.modules.player.addResources(resources, global::evtedor.modules.activated.ResourceChangeReason.VIPinsurance);
+				this.context.modules.player.addResources(resources, global::evtedor.ResourceChangeReason.VIPinsurance);
 			}
 		}
 		
@@ -760,7 +760,7 @@ namespace evtedor.modules.activated{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/activated/ResourceInsuranceModule.hx:22: characters 16-100)");
 				}
 				
-				object insurance = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.activated.CastTools.to_ResourceInsuranceDef(insuranceData), "tiers", 271563025, true)) )[tierLvl];
+				object insurance = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_ResourceInsuranceDef(insuranceData), "tiers", 271563025, true)) )[tierLvl];
 				#line 24 "src/rambo/modules/activated/ResourceInsuranceModule.hx"
 				return ((int) (global::haxe.lang.Runtime.getField_f(insurance, "dailyLimit", 1957412002, true)) );
 			}

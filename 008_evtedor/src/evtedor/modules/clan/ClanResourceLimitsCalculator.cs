@@ -53,7 +53,7 @@ namespace evtedor.modules.clan
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/clan/ClanResourceLimitsCalculator.hx:26: characters 27-64)");
 					}
 					
-					object itemDef = global::evtedor.modules.clan.CastTools.as_ResourceStorageBaseDef(mapItemDef);
+					object itemDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(mapItemDef);
 					// Skips items that are not storage buildings, are still under construction, or
 					// whose level has no capacity for this resource; the level indexes the levels
 					// array directly.

@@ -291,8 +291,8 @@ namespace evtedor.modules.heroes{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/heroes/HeroExpertiseModule.hx:129: characters 16-90)");
 				}
 				
-				this.removeExpertiseCards(cardsCount, this.context.modules.player.createResourceChangeStat(evtedor.modules.ResourceChangeReason.StorageItemSold(""), null));
-				this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(expertiseCardBoostDef, "sellCost", 605071103, true), cardsCount), evtedor.modules.ResourceChangeReason.StorageItemSold("expertiseCard"));
+				this.removeExpertiseCards(cardsCount, this.context.modules.player.createResourceChangeStat(evtedor.ResourceChangeReason.StorageItemSold(""), null));
+				this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(expertiseCardBoostDef, "sellCost", 605071103, true), cardsCount), evtedor.ResourceChangeReason.StorageItemSold("expertiseCard"));
 			}
 		}
 		
@@ -343,7 +343,7 @@ namespace evtedor.modules.heroes{
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/heroes/HeroExpertiseModule.hx:145: characters 19-72)");
 				}
 				
-				object stat = this.context.modules.player.createResourceChangeStat(evtedor.modules.ResourceChangeReason.HeroBoost(defId), null);
+				object stat = this.context.modules.player.createResourceChangeStat(evtedor.ResourceChangeReason.HeroBoost(defId), null);
 				// The cap check is on, so points past the cap are still stored but the level stays
 				// at the cap. Passing false for free points keeps spent points from refilling the
 				// card pool.

@@ -98,10 +98,10 @@ namespace evtedor.modules.heroes{
 				string changeReasonText = global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true)), "_fuse_"), global::haxe.lang.Runtime.toString(((object) (( ((int) (global::haxe.lang.Runtime.getField_f(hero, "fusionCounter", 245947224, true)) ) + 1 )) )));
 				if ((!free)) {
 					object o = global::haxe.root._DynamicObject.DynamicObject_Impl_.make("bucks", ((object) (((int) (global::haxe.lang.Runtime.getField_f(cost, "bucks", 988171480, true)) )) ));
-					this.context.modules.player.spendResources(o, evtedor.modules.ResourceChangeReason.HeroFuse(changeReasonText), ((object) (spendReal) ), null);
+					this.context.modules.player.spendResources(o, evtedor.ResourceChangeReason.HeroFuse(changeReasonText), ((object) (spendReal) ), null);
 				}
 				
-				this.context.modules.consumables.removeConsumables(global::haxe.lang.Runtime.getField(cost, "consumables", 1021241968, true), evtedor.modules.ResourceChangeReason.HeroFuse(changeReasonText));
+				this.context.modules.consumables.removeConsumables(global::haxe.lang.Runtime.getField(cost, "consumables", 1021241968, true), evtedor.ResourceChangeReason.HeroFuse(changeReasonText));
 				double rareCoef = ( (double) (1) );
 				if (((bool) (this.context.modules.heroes.queries.checkRareHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true)), default(bool))) )) {
 					rareCoef = ( (double) (global::haxe.lang.Runtime.toDouble(this.context.defs._get(new global::haxe.root.Array(new object[]{"rareHeroesSettings", "rareHeroCoefs", "fuseCoef"})))) );
@@ -124,7 +124,7 @@ namespace evtedor.modules.heroes{
 				// sums fuse entries up to the new counter.
 				int newFusionCounter = ((int) (( ((int) (global::haxe.lang.Runtime.getField_f(hero, "fusionCounter", 245947224, true)) ) + 1 )) );
 				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "heroes", global::haxe.root.Std.@string(((object) (((int) (global::haxe.lang.Runtime.getField_f(hero, "heroId", 138734197, true)) )) )), "fusionCounter"}), ((object) (newFusionCounter) ));
-				object stat = this.context.modules.player.createResourceChangeStat(evtedor.modules.ResourceChangeReason.HeroFuse(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))), null);
+				object stat = this.context.modules.player.createResourceChangeStat(evtedor.ResourceChangeReason.HeroFuse(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))), null);
 				this.context.modules.heroExpertise.addFuseExpertise(heroId, prevFusionCounter, true, stat);
 				this.context.modules.commandEvents.events.push(evtedor.Event.FuseHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))));
 				int newExpForLevel = 0;

@@ -80,7 +80,7 @@ namespace evtedor.modules.heroes {
             
             // Bucks are spent before storage is written, so a failed spend leaves the hero
             // unchanged.
-            this.context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make(( "bucks" ), ((object) (((int) (haxe.lang.Runtime.getField_f(boostResults, "cost", 1103412813, true))) ))), evtedor.modules.ResourceChangeReason.HeroBoost(defIdStr), ((object) (spendReal)), null);
+            this.context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make(( "bucks" ), ((object) (((int) (haxe.lang.Runtime.getField_f(boostResults, "cost", 1103412813, true))) ))), evtedor.ResourceChangeReason.HeroBoost(defIdStr), ((object) (spendReal)), null);
             this.context.storage._set(new haxe.root.Array(new object[]{( "self" ), ( "heroes" ), haxe.root.Std.@string(((object) (heroId))), ( "exp" )}), ((object) (haxe.lang.Runtime.getField_f(boostResults, "newExp", 1905750045, true))));
             this.context.storage._set(new haxe.root.Array(new object[]{( "self" ), ( "heroes" ), haxe.root.Std.@string(((object) (heroId))), ( "level" )}), ((object) (haxe.lang.Runtime.getField_f(boostResults, "newLevel", 363682052, true))));
             object clanSelf = haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
@@ -90,7 +90,7 @@ namespace evtedor.modules.heroes {
                 this.context.modules.transaction.changes.push(evtedor.core.Change.ExecuteServerCommand(( "boostClanHero" ), new haxe.root.Array(new object[]{heroId, haxe.lang.Runtime.getField_f(boostResults, "newExp", 1905750045, true), haxe.lang.Runtime.getField_f(boostResults, "newLevel", 363682052, true)})));
             }
             
-            this.context.modules.consumables.removeConsumables(consumables, evtedor.modules.ResourceChangeReason.HeroBoost(defIdStr));
+            this.context.modules.consumables.removeConsumables(consumables, evtedor.ResourceChangeReason.HeroBoost(defIdStr));
             // Donors are removed only after their exp was counted in calculateHeroBoost, which
             // reads them from storage.
             int i = 0;
@@ -106,7 +106,7 @@ namespace evtedor.modules.heroes {
                 this.context.modules.tutorial.tryStartHeroFuseTutor(heroId);
             }
             
-            object sender = this.context.modules.player.createResourceChangeStat(evtedor.modules.ResourceChangeReason.HeroBoost(defIdStr), null);
+            object sender = this.context.modules.player.createResourceChangeStat(evtedor.ResourceChangeReason.HeroBoost(defIdStr), null);
             // Expertise is credited from the level before the boost, so it needs oldLevel rather
             // than newLevel.
             this.context.modules.heroExpertise.addBoostExpertise(heroId, ((int) (haxe.lang.Runtime.getField_f(boostResults, "oldLevel", 1496199005, true))), true, sender);

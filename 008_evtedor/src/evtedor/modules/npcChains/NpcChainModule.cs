@@ -4,7 +4,7 @@ using evtedor.modules._UnitsModule;
 using evtedor.modules.chests;
 using evtedor.modules.consumables;
 using evtedor.modules.heroes;
-using evtedor.modules.KLUDGE.npcChains;
+using evtedor.modules.npcChains;
 using evtedor.modules.player;
 using evtedor.modules.research;
 
@@ -54,7 +54,7 @@ namespace evtedor.modules.npcChains{
 			__hx_this.npcEventCreator = new global::evtedor.modules.npcChains.NpcEventCreator(storage, defStorage, ((global::evtedor.core.RandomProvider) (random) ));
 			// The player module is passed twice, once as the level provider and once as the
 			// player.
-			__hx_this.recoveryPacks = new global::evtedor.modules.KLUDGE.npcChains.SquadsRecoveryPacks(storage, defStorage, timeZone, ((global::evtedor.modules.player.CurrentLevelProvider) (__hx_this.playerModule) ), queries, statReporter, __hx_this.playerModule);
+			__hx_this.recoveryPacks = new global::evtedor.modules.npcChains.SquadsRecoveryPacks(storage, defStorage, timeZone, ((global::evtedor.modules.player.CurrentLevelProvider) (__hx_this.playerModule) ), queries, statReporter, __hx_this.playerModule);
 		}
 		
 		

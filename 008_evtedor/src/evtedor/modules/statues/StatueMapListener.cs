@@ -5,7 +5,7 @@ namespace evtedor.modules.statues{
 	/// Turns map item events into statue creation and removal. Only items whose map definition has
 	/// a "statue" entry are acted on; every other item is ignored.
 	/// </summary>
-	public class StatueMapListener : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::IMapChangeListener {
+	public class StatueMapListener : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.modules.IMapChangeListener {
 		
 		public StatueMapListener(global::haxe.lang.EmptyObject empty) {
 		}

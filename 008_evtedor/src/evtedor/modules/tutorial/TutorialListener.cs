@@ -119,11 +119,11 @@ namespace evtedor.modules.tutorial {
 			// The def type is looked up by "MapItemDef." plus the item's defId, so defs missing
 			// from the registry match neither branch.
 			if (haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(oldState, "stateId", 912399436, true)) == "building") {
-				if (haxe.lang.Runtime.toString(haxe.root.Reflect.field(evtedor.modules.tutorial.CastTools.defTypeRegistry, haxe.lang.Runtime.concat("MapItemDef.", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "MercenaryCenterDef") {
-					this.tryStartBoostTutor(evtedor.modules.tutorial.CastTools.as_MercenaryCenter(item));
+				if (haxe.lang.Runtime.toString(haxe.root.Reflect.field(evtedor.CastTools.defTypeRegistry, haxe.lang.Runtime.concat("MapItemDef.", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "MercenaryCenterDef") {
+					this.tryStartBoostTutor(evtedor.CastTools.as_MercenaryCenter(item));
 				}
-				 else if (haxe.lang.Runtime.toString(haxe.root.Reflect.field(evtedor.modules.tutorial.CastTools.defTypeRegistry, haxe.lang.Runtime.concat("MapItemDef.", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "WorkshopDef") {
-					this.tryStartCraftTutor(evtedor.modules.tutorial.CastTools.as_Workshop(item));
+				 else if (haxe.lang.Runtime.toString(haxe.root.Reflect.field(evtedor.CastTools.defTypeRegistry, haxe.lang.Runtime.concat("MapItemDef.", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "WorkshopDef") {
+					this.tryStartCraftTutor(evtedor.CastTools.as_Workshop(item));
 				}
 				
 			}
@@ -148,7 +148,7 @@ namespace evtedor.modules.tutorial {
 		/// </summary>
 		public virtual void handleAbilityAppearing(object item) {
 			TutorialListener _gthis = this;
-			if (haxe.lang.Runtime.toString(haxe.root.Reflect.field(evtedor.modules.tutorial.CastTools.defTypeRegistry, haxe.lang.Runtime.concat("MapItemDef.", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) != "CommandPostDef") {
+			if (haxe.lang.Runtime.toString(haxe.root.Reflect.field(evtedor.CastTools.defTypeRegistry, haxe.lang.Runtime.concat("MapItemDef.", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) != "CommandPostDef") {
 				return;
 			}
 			
@@ -159,7 +159,7 @@ namespace evtedor.modules.tutorial {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/tutorial/TutorialListener.hx:83: characters 19-64)");
 			}
 			
-			haxe.root.Array cpLevels = ((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.modules.tutorial.CastTools.as_CommandPostDef(itemDef), "levels", 609205871, true)) );
+			haxe.root.Array cpLevels = ((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.CastTools.as_CommandPostDef(itemDef), "levels", 609205871, true)) );
 			// The HQ/command post's current level indexes straight into the def's levels array, so
 			// levels must hold an entry for every reachable level; a missing entry reads as null
 			// and no ability tutor starts.
@@ -268,7 +268,7 @@ namespace evtedor.modules.tutorial {
 			// Heroplaces come with the headquarters: if this HQ level allows at least one, the
 			// defenders tutor is queued, and unit tutors for the new level are always tried.
 			if (haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(itemDef, "type", 1292432058, true)) == "headquarters") {
-				object hqAmount = haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.modules.tutorial.CastTools.to_HeadquartersDef(itemDef), "levels", 609205871, true)) ).__get(((int) (haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(item, "level", 1919096196, true)))) ), "mapItemsAmount", 1109118140, true);
+				object hqAmount = haxe.lang.Runtime.getField(((haxe.root.Array) (haxe.lang.Runtime.getField(evtedor.CastTools.to_HeadquartersDef(itemDef), "levels", 609205871, true)) ).__get(((int) (haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(item, "level", 1919096196, true)))) ), "mapItemsAmount", 1109118140, true);
 				if (haxe.root.Reflect.hasField(hqAmount, "heroPlace") && ((int) (haxe.lang.Runtime.toInt(haxe.root.Reflect.field(hqAmount, "heroPlace"))) ) > 0) {
 					this.context.modules.tutorial.setTutorStage("defenders0", evtedor.modules.TutorialPriority.atBottomOfQueue);
 				}
