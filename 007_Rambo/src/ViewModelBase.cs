@@ -7,7 +7,6 @@ using Rambo.Services.ModelServices.DataProvider;
 using Rambo.SharedLogic;
 using Elravan.Common;
 using Rambo.Services.ModelServices.Events;
-using Rambo.JsonConfigs;
 
 /// <summary>
 /// Base view model: announces property and list changes to bound views, keeps a parent/child tree,
@@ -204,7 +203,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
         var property = _reflectionManager.GetPropertyName(listExpression);
 
         if (OnListChanged != null)
-            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.AddItem, PropertyName = property, Index = index, Item = item});
+            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.Added, PropertyName = property, Index = index, Item = item});
     }
 
     protected void ItemRemoved<TValue>(Expression<Func<IList<TValue>>> listExpression, TValue item, int index)
@@ -212,7 +211,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
         var property = _reflectionManager.GetPropertyName(listExpression);
 
         if (OnListChanged != null)
-            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.RemoveItem, PropertyName = property, Index = index, Item = item});
+            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.Removed, PropertyName = property, Index = index, Item = item});
     }
 
     protected void ListSorted<TValue>(Expression<Func<IList<TValue>>> listExpression)
@@ -220,7 +219,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
         var property = _reflectionManager.GetPropertyName(listExpression);
 
         if (OnListChanged != null)
-            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.ListSorted, PropertyName = property});
+            OnListChanged(new ListChangedEventArgs {Event = ListChangedEvent.Reset, PropertyName = property});
     }
 
     /// <summary>
