@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using haxe.lang;
 
-namespace lanvetor.evtedor.clanData
+namespace lanvetor.rambo.clanData
 {
 	/// <summary>
 	/// Client-side state for one clan headhunting event, filled once from a server object and then
@@ -18,13 +18,13 @@ namespace lanvetor.evtedor.clanData
 		/// </summary>
 		protected int? _baseCounter;
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _bases;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData> _bases;
 		
 		/// <summary>
 		/// Left null when the initial object has no "chests" field and set back to null by a null
 		/// change, so readers must check before use.
 		/// </summary>
-		protected lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _chests;
+		protected lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef> _chests;
 		
 		/// <summary>
 		/// Null means the flag was not sent, which differs from an explicit false.
@@ -35,7 +35,7 @@ namespace lanvetor.evtedor.clanData
 		
 		protected double? _lastPointsChangeTime;
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _members;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData> _members;
 		
 		protected int _points;
 		
@@ -45,7 +45,7 @@ namespace lanvetor.evtedor.clanData
 		/// Null until the event has a result; set only when the server object or a change message
 		/// carries one.
 		/// </summary>
-		protected lanvetor.evtedor.clanData.ClanHeadhuntingResult _result;
+		protected lanvetor.rambo.clanData.ClanHeadhuntingResult _result;
 		
 		protected double? _rewardExpireTime;
 		
@@ -53,7 +53,7 @@ namespace lanvetor.evtedor.clanData
 		/// Like chests, this dictionary is optional and can be null both after construction and
 		/// after a null change.
 		/// </summary>
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _rivalClansData;
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo> _rivalClansData;
 		
 		protected string _rivalGroupId;
 		
@@ -73,30 +73,24 @@ namespace lanvetor.evtedor.clanData
 			unchecked
 			{
 				{
-					// The key and value converters are shared singletons cached in __hx_current,
-					// so building a dictionary allocates no new converter objects.
-					ClanHeadhuntingData_new_711__Fun_12 activeBasesKeys = ClanHeadhuntingData_new_711__Fun_12.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_12.__hx_current = new ClanHeadhuntingData_new_711__Fun_12());
-					ClanHeadhuntingData_new_711__Fun_11 activeBasesValues = ClanHeadhuntingData_new_711__Fun_11.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_11.__hx_current = new ClanHeadhuntingData_new_711__Fun_11());
+					// A null converter keeps the plain keys and values; wrapped values are built
+					// by the lambda passed.
 					// activeBases, bases, members, selectableBases and standbyBases are always
 					// built, with no hasField check, even when the field is absent from the
 					// object.
-					this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), global::haxe.lang.Runtime.getField(value, "activeBases", 167716764, true));
+					this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(null, null, global::haxe.lang.Runtime.getField(value, "activeBases", 167716764, true));
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("baseCounter")))
 					{
 						this._baseCounter = (int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "baseCounter", 1868595947, true));
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_10 basesKeys = ClanHeadhuntingData_new_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_10.__hx_current = new ClanHeadhuntingData_new_711__Fun_10());
-						ClanHeadhuntingData_new_711__Fun_9 basesValues = ClanHeadhuntingData_new_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_9.__hx_current = new ClanHeadhuntingData_new_711__Fun_9());
-						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
+						this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingBaseData(v), global::haxe.lang.Runtime.getField(value, "bases", 767174466, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("chests")))
 					{
-						ClanHeadhuntingData_new_711__Fun_8 chestsKeys = ClanHeadhuntingData_new_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_8.__hx_current = new ClanHeadhuntingData_new_711__Fun_8());
-						ClanHeadhuntingData_new_711__Fun_7 chestsValues = ClanHeadhuntingData_new_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_7.__hx_current = new ClanHeadhuntingData_new_711__Fun_7());
-						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
+						this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(null, (v) => new lanvetor.rambo.defData.ClanHeadhuntingChestDef(v), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("emptyMembersOnStart")))
@@ -111,9 +105,7 @@ namespace lanvetor.evtedor.clanData
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_6 membersKeys = ClanHeadhuntingData_new_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_6.__hx_current = new ClanHeadhuntingData_new_711__Fun_6());
-						ClanHeadhuntingData_new_711__Fun_5 membersValues = ClanHeadhuntingData_new_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_5.__hx_current = new ClanHeadhuntingData_new_711__Fun_5());
-						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+						this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingMemberData(v), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 					}
 					
 					// The number is read as a double and cast to int, so a fractional value is
@@ -124,7 +116,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						// The nested object gets its own wrapper, so later changes under "result"
 						// can be forwarded to it.
-						this._result = new lanvetor.evtedor.clanData.ClanHeadhuntingResult(((object) (global::haxe.lang.Runtime.getField(((object) (value) ), global::haxe.lang.StringExt.identity("result"), 142895325, true)) ));
+						this._result = new lanvetor.rambo.clanData.ClanHeadhuntingResult(((object) (global::haxe.lang.Runtime.getField(((object) (value) ), global::haxe.lang.StringExt.identity("result"), 142895325, true)) ));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rewardExpireTime")))
@@ -134,9 +126,7 @@ namespace lanvetor.evtedor.clanData
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rivalClansData")))
 					{
-						ClanHeadhuntingData_new_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_new_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_4.__hx_current = new ClanHeadhuntingData_new_711__Fun_4());
-						ClanHeadhuntingData_new_711__Fun_3 rivalClansValues = ClanHeadhuntingData_new_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_3.__hx_current = new ClanHeadhuntingData_new_711__Fun_3());
-						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
+						this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(null, (v) => new lanvetor.rambo.clanData.ClanInfo(v), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
 					}
 					
 					if (global::haxe.root.Reflect.hasField(((object) (value) ), global::haxe.lang.StringExt.identity("rivalGroupId")))
@@ -145,15 +135,11 @@ namespace lanvetor.evtedor.clanData
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_2 selectableKeys = ClanHeadhuntingData_new_711__Fun_2.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_2.__hx_current = new ClanHeadhuntingData_new_711__Fun_2());
-						ClanHeadhuntingData_new_711__Fun_1 selectableValues = ClanHeadhuntingData_new_711__Fun_1.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_1.__hx_current = new ClanHeadhuntingData_new_711__Fun_1());
-						this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), global::haxe.lang.Runtime.getField(value, "selectableBases", 296829132, true));
+						this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(null, null, global::haxe.lang.Runtime.getField(value, "selectableBases", 296829132, true));
 					}
 					
 					{
-						ClanHeadhuntingData_new_711__Fun_0 standbyKeys = ClanHeadhuntingData_new_711__Fun_0.__hx_current ?? (ClanHeadhuntingData_new_711__Fun_0.__hx_current = new ClanHeadhuntingData_new_711__Fun_0());
-						ClanHeadhuntingData_new_711__Fun standbyValues = ClanHeadhuntingData_new_711__Fun.__hx_current ?? (ClanHeadhuntingData_new_711__Fun.__hx_current = new ClanHeadhuntingData_new_711__Fun());
-						this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
+						this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(null, null, global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
 					}
 					
 					this._startTime = global::haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
@@ -176,17 +162,17 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<string> rivalGroupIdChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>> rivalClansDataChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>> rivalClansDataChanged;
 		
 		public event global::System.Action<double?> rewardExpireTimeChanged;
 		
-		public event global::System.Action<lanvetor.evtedor.clanData.ClanHeadhuntingResult> resultChanged;
+		public event global::System.Action<lanvetor.rambo.clanData.ClanHeadhuntingResult> resultChanged;
 		
 		public event global::System.Action<int> resetsCounterChanged;
 		
 		public event global::System.Action<int> pointsChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>> membersChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>> membersChanged;
 		
 		public event global::System.Action<double?> lastPointsChangeTimeChanged;
 		
@@ -194,9 +180,9 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<bool?> emptyMembersOnStartChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>> chestsChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>> chestsChanged;
 		
-		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>> basesChanged;
+		public event global::System.Action<lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>> basesChanged;
 		
 		public event global::System.Action<int?> baseCounterChanged;
 		
@@ -242,7 +228,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> rivalClansData
+		public lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo> rivalClansData
 		{
 			get
 			{
@@ -262,7 +248,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.evtedor.clanData.ClanHeadhuntingResult result
+		public lanvetor.rambo.clanData.ClanHeadhuntingResult result
 		{
 			get
 			{
@@ -292,7 +278,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> members
+		public lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData> members
 		{
 			get
 			{
@@ -332,7 +318,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> chests
+		public lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef> chests
 		{
 			get
 			{
@@ -342,7 +328,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> bases
+		public lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData> bases
 		{
 			get
 			{
@@ -384,13 +370,13 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData> _get_bases()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData> _get_bases()
 		{
 			return this._bases;
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef> _get_chests()
+		protected lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef> _get_chests()
 		{
 			return this._chests;
 		}
@@ -414,7 +400,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData> _get_members()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData> _get_members()
 		{
 			return this._members;
 		}
@@ -432,7 +418,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.evtedor.clanData.ClanHeadhuntingResult _get_result()
+		protected lanvetor.rambo.clanData.ClanHeadhuntingResult _get_result()
 		{
 			return this._result;
 		}
@@ -444,7 +430,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo> _get_rivalClansData()
+		protected lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo> _get_rivalClansData()
 		{
 			return this._rivalClansData;
 		}
@@ -495,12 +481,10 @@ namespace lanvetor.evtedor.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_12 activeBasesKeys = ClanHeadhuntingData_Dispatch_711__Fun_12.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_12.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_12());
-							ClanHeadhuntingData_Dispatch_711__Fun_11 activeBasesValues = ClanHeadhuntingData_Dispatch_711__Fun_11.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_11.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_11());
 							// The dictionary is rebuilt from the new value instead of being
 							// updated in place, so subscribers receive a new instance and any
 							// reference held to the old one becomes stale.
-							this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>(activeBasesKeys.Delegate), new global::System.Func<object, int>(activeBasesValues.Delegate), value);
+							this._activeBases = new lanvetor.DispatchingDictionary<string, int, int?>(null, null, value);
 							if (this.activeBasesChanged != null)
 							this.activeBasesChanged(this._activeBases);
 						}
@@ -534,9 +518,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_10 basesKeys = ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_10.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_10());
-							ClanHeadhuntingData_Dispatch_711__Fun_9 basesValues = ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_9.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_9());
-							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(new global::System.Func<string, string>(basesKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingBaseData>(basesValues.Delegate), value);
+							this._bases = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingBaseData, lanvetor.rambo.clanData.ClanHeadhuntingBaseData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingBaseData(v), value);
 							if (this.basesChanged != null)
 							this.basesChanged(this._bases);
 						}
@@ -559,9 +541,7 @@ namespace lanvetor.evtedor.clanData
 							}
 							else
 							{
-								ClanHeadhuntingData_Dispatch_711__Fun_8 chestsKeys = ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_8.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_8());
-								ClanHeadhuntingData_Dispatch_711__Fun_7 chestsValues = ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_7.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_7());
-								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.evtedor.defData.ClanHeadhuntingChestDef, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(new global::System.Func<string, int>(chestsKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.defData.ClanHeadhuntingChestDef>(chestsValues.Delegate), value);
+								this._chests = new lanvetor.DispatchingDictionary<int, lanvetor.rambo.defData.ClanHeadhuntingChestDef, lanvetor.rambo.defData.ClanHeadhuntingChestDef>(null, (v) => new lanvetor.rambo.defData.ClanHeadhuntingChestDef(v), value);
 							}
 							
 							// The event also fires after a null change, with null as its argument.
@@ -624,9 +604,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_6 membersKeys = ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_6.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_6());
-							ClanHeadhuntingData_Dispatch_711__Fun_5 membersValues = ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_5.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_5());
-							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(new global::System.Func<string, string>(membersKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(membersValues.Delegate), value);
+							this._members = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanHeadhuntingMemberData, lanvetor.rambo.clanData.ClanHeadhuntingMemberData>(null, (v) => new lanvetor.rambo.clanData.ClanHeadhuntingMemberData(v), value);
 							if (this.membersChanged != null)
 							this.membersChanged(this._members);
 						}
@@ -672,7 +650,7 @@ namespace lanvetor.evtedor.clanData
 						{
 							// A whole replacement builds a new result object; a null value clears
 							// it.
-							this._result = (value == null) ? null : new lanvetor.evtedor.clanData.ClanHeadhuntingResult(value);
+							this._result = (value == null) ? null : new lanvetor.rambo.clanData.ClanHeadhuntingResult(value);
 							if (this.resultChanged != null)
 							this.resultChanged(this._result);
 						}
@@ -708,9 +686,7 @@ namespace lanvetor.evtedor.clanData
 							}
 							else
 							{
-								ClanHeadhuntingData_Dispatch_711__Fun_4 rivalClansKeys = ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_4());
-								ClanHeadhuntingData_Dispatch_711__Fun_3 rivalClansValues = ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_3());
-								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.evtedor.clanData.ClanInfo, lanvetor.evtedor.clanData.ClanInfo>(new global::System.Func<string, string>(rivalClansKeys.Delegate), new global::System.Func<object, lanvetor.evtedor.clanData.ClanInfo>(rivalClansValues.Delegate), value);
+								this._rivalClansData = new lanvetor.DispatchingDictionary<string, lanvetor.rambo.clanData.ClanInfo, lanvetor.rambo.clanData.ClanInfo>(null, (v) => new lanvetor.rambo.clanData.ClanInfo(v), value);
 							}
 							
 							if (this.rivalClansDataChanged != null)
@@ -742,9 +718,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_2 selectableKeys = ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_2());
-							ClanHeadhuntingData_Dispatch_711__Fun_1 selectableValues = ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_1());
-							this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(new global::System.Func<string, string>(selectableKeys.Delegate), new global::System.Func<object, bool>(selectableValues.Delegate), value);
+							this._selectableBases = new lanvetor.DispatchingDictionary<string, bool, bool?>(null, null, value);
 							if (this.selectableBasesChanged != null)
 							this.selectableBasesChanged(this._selectableBases);
 						}
@@ -758,9 +732,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						if (!field_has_subfield)
 						{
-							ClanHeadhuntingData_Dispatch_711__Fun_0 standbyKeys = ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun_0());
-							ClanHeadhuntingData_Dispatch_711__Fun standbyValues = ClanHeadhuntingData_Dispatch_711__Fun.__hx_current ?? (ClanHeadhuntingData_Dispatch_711__Fun.__hx_current = new ClanHeadhuntingData_Dispatch_711__Fun());
-							this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(new global::System.Func<string, string>(standbyKeys.Delegate), new global::System.Func<object, string>(standbyValues.Delegate), value);
+							this._standbyBases = new lanvetor.DispatchingDictionary<string, string, string>(null, null, value);
 							if (this.standbyBasesChanged != null)
 							this.standbyBasesChanged(this._standbyBases);
 						}
