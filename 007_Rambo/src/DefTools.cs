@@ -41,7 +41,7 @@ public static class DefTools
         return CalculateDPS(damage, def.attackTime);
     }
 
-    public static int CalculateDPS(UnitDef def, int level)
+    public static int CalculateDPS(lanvetor.rambo.defData.UnitDef def, int level)
     {
         return CalculateDPS(def.levels[level].damage, def.attackTime);
     }

@@ -382,7 +382,7 @@ namespace Rambo
 			MusicSystem.Instance.PlayJingle(AudioLibrary.Jingle_start);
 			MusicSystem.Instance.PlayMusic(AudioLibrary.Music_base);
 
-			GuiManager.DisableBackButtonProcessing();
+			GuiManager.DisableBackButtonProcessing(false, 0);
 
 			TryShowForcedStartDialogs();
 			
@@ -1226,7 +1226,7 @@ namespace Rambo
 				MapPreview(new SwitchToMapTask(_dataCenter, _sharedLogic, mapId, null), () =>
 				{
 					var screenForeignPreview = GuiManager.ShowScreen<ScreenForeignPreview>();
-					screenForeignPreview.ViewModel.Init(mapId, backButtonType: backButtonType);
+					screenForeignPreview.ViewModel.Init(mapId, type: backButtonType);
 				});
 			};
 
@@ -1256,7 +1256,7 @@ namespace Rambo
 					}
 
 					var screenBaseSkinPreview = GuiManager.ShowScreen<ScreenBaseSkinPreview>();
-					screenBaseSkinPreview.ViewModel.Init(baseSkinId, backButoneType: backButonType);
+					screenBaseSkinPreview.ViewModel.Init(baseSkinId, type: backButonType);
 				});
 		}
 

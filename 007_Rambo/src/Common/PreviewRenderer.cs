@@ -86,13 +86,13 @@ namespace Rambo.Common
             if (!_rotatable || _model == null)
                 return;
 
-            if (!Input.GetMouseButton(0))
+            if (!UnityEngine.Input.GetMouseButton(0))
             {
                 _lastPointer = null;
                 return;
             }
 
-            var pointer = Input.mousePosition;
+            var pointer = UnityEngine.Input.mousePosition;
             if (_lastPointer.HasValue)
                 ModelRoot.Rotate(0f, (_lastPointer.Value.x - pointer.x) * RotationSpeed, 0f, Space.World);
             _lastPointer = pointer;

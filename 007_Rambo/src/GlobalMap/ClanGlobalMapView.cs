@@ -10,6 +10,7 @@ using Rambo.Common;
 using Rambo.Extension;
 using Rambo.Fx.ClanChestPoints;
 using static Rambo.Models.ClanInfoManager;
+using ClanInfo = Rambo.Models.ClanInfoManager.ClanInfo;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

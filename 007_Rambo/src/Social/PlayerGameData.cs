@@ -34,8 +34,8 @@ namespace Rambo.Social
             MapId = info.MapId;
             League = info.League;
             ClanDonateExp = info.ClanDonateExp;
-            ClanName = info.ClanName;
-            ClanLogo = info.ClanLogo;
+            PlayerClanName = info.ClanName;
+            PlayerClanLogo = info.ClanLogo;
             TournamentScore = info.TournamentScore;
             Links = info.Links;
             _events = info.Events;
@@ -54,8 +54,8 @@ namespace Rambo.Social
         public string MapId { get; protected set; }
         public int League { get; protected set; }
         public int ClanDonateExp { get; protected set; }
-        public string ClanName { get; protected set; }
-        public int ClanLogo { get; protected set; }
+        public string PlayerClanName { get; protected set; }
+        public int PlayerClanLogo { get; protected set; }
         public int TournamentScore { get; protected set; }
         public Dictionary<string, string> Links { get; protected set; }
 
@@ -120,14 +120,14 @@ namespace Rambo.Social
             _ownData = playerData;
             UserId = playerData.userId;
             Name = playerData.player.name;
-            Experience = playerData.player.exp ?? 0;
-            Rating = playerData.player.rating ?? 0;
+            Experience = playerData.player.exp;
+            Rating = playerData.player.rating;
             ClanDonateExp = playerData.player.clanDonateExp ?? 0;
             MapId = playerData.primaryMap;
             if (clanData != null)
             {
-                ClanName = clanData.name;
-                ClanLogo = clanData.logo;
+                PlayerClanName = clanData.name;
+                PlayerClanLogo = clanData.logo;
             }
 
             UpdateEventScore();

@@ -122,7 +122,7 @@ namespace Rambo.Services.ModelServices
             base.Dispose();
         }
 
-        private void OnClanResourceChanged(string resource, int value)
+        private void OnClanResourceChanged(string resource, int? value)
         {
             RaiseFilledChanged();
         }

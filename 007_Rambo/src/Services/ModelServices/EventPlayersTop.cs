@@ -44,7 +44,7 @@ namespace Rambo.Services.ModelServices
         /// </summary>
         protected override int RequestTimeout
         {
-            get { return Logic.Defs.events[_eventId].opponentsRequestTimeout ?? base.RequestTimeout; }
+            get { return Container.Use<IDataCenter>().EventsModel[_eventId].OpponentsRequestTimeout ?? base.RequestTimeout; }
         }
 
         protected override PlayersDataLoader<PlayerGameData> CreatePlayersDataLoader(string[] players)

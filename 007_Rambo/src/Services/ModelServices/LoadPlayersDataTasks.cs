@@ -4,6 +4,7 @@ using System.Linq;
 using Elravan.Log;
 using Rambo.Common;
 using Rambo.Gui.Controllers;
+using Rambo.Clans.Data;
 using Rambo.Server;
 using Rambo.Social;
 

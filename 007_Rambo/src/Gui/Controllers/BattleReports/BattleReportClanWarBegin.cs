@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Rambo.Gui.Controllers.Clans;
 using static Rambo.Models.ClanInfoManager;
+using ClanInfo = Rambo.Models.ClanInfoManager.ClanInfo;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using UnityEngine;

@@ -11,6 +11,7 @@ using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Data;
 using Rambo.models.GameState;
 using static Rambo.Models.ClanInfoManager;
+using ClanInfo = Rambo.Models.ClanInfoManager.ClanInfo;
 using Rambo.Network;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
