@@ -341,7 +341,7 @@ namespace evtedor{
 		/// Paths are relative to the map root, so "map" is put at the front before writing; this
 		/// changes the caller's path array.
 		/// </summary>
-		public override   void _set(global::haxe.root.Array<object> path, object @value) {
+		public override   void _set(global::haxe.root.Array path, object @value) {
 			path.unshift("map");
 			this.storage._set(path, value);
 		}
@@ -350,7 +350,7 @@ namespace evtedor{
 		/// <summary>
 		/// Puts "map" at the front of the caller's path array, the same as _set.
 		/// </summary>
-		public override   void _delete(global::haxe.root.Array<object> path) {
+		public override   void _delete(global::haxe.root.Array path) {
 			path.unshift("map");
 			this.storage._delete(path);
 		}

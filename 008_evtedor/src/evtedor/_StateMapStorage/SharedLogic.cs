@@ -606,7 +606,7 @@ namespace evtedor {
 		}
 		
 		
-		public override void _set(global::haxe.root.Array<object> path, object value) {
+		public override void _set(global::haxe.root.Array path, object value) {
 			unchecked {
 				#line 21 "src/rambo/TestMapStorage.hx"
 				// unshift changes the caller's array. After the call the path starts with "map",
@@ -618,7 +618,7 @@ namespace evtedor {
 		}
 		
 		
-		public override void _delete(global::haxe.root.Array<object> path) {
+		public override void _delete(global::haxe.root.Array path) {
 			unchecked {
 				#line 26 "src/rambo/TestMapStorage.hx"
 				// Mutates the caller's path in the same way as _set.

@@ -6,7 +6,7 @@ namespace evtedor.modules {
 	/// Fans one feature change notification out to every registered listener; it is itself a
 	/// listener, so observables can be chained.
 	/// </summary>
-	public class FeaturesStateChangeObservable : haxe.lang.HxObject, haxe.lang.IHxObject, IFeatureStateChangeListener {
+	public class FeaturesStateChangeObservable : haxe.lang.HxObject, haxe.lang.IHxObject, global::evtedor.modules.activated.IFeatureStateChangeListener {
 		public FeaturesStateChangeObservable(haxe.lang.EmptyObject empty) {
 		}
 		

@@ -5,14 +5,14 @@ namespace evtedor.modules.activated{
 		}
 		
 		
-		public    DailyGiftsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.activated.ActivatedFeaturesModule activatedFeaturesModule, global::evtedor.modules.activated.TimeZoneModule timeZone, global::evtedor.modules.PlayerModule player) {
+		public    DailyGiftsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.activated.ActivatedFeaturesModule activatedFeaturesModule, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.modules.PlayerModule player) {
 			unchecked {
 				global::evtedor.modules.activated.DailyGiftsModule.__hx_ctor_evtedor_modules_activated_DailyGiftsModule(this, storage, defs, levelProvider, activatedFeaturesModule, timeZone, player);
 			}
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_activated_DailyGiftsModule(global::evtedor.modules.activated.DailyGiftsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.activated.ActivatedFeaturesModule activatedFeaturesModule, global::evtedor.modules.activated.TimeZoneModule timeZone, global::evtedor.modules.PlayerModule player) {
+		protected static   void __hx_ctor_evtedor_modules_activated_DailyGiftsModule(global::evtedor.modules.activated.DailyGiftsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.activated.ActivatedFeaturesModule activatedFeaturesModule, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.modules.PlayerModule player) {
 			unchecked {
 				__hx_this.storage = storage;
 				__hx_this.defs = defs;
@@ -38,7 +38,7 @@ namespace evtedor.modules.activated{
 		
 		public    global::evtedor.modules.activated.ActivatedFeaturesModule activatedFeaturesModule;
 		
-		public    global::evtedor.modules.activated.TimeZoneModule timeZone;
+		public    global::evtedor.modules.TimeZoneModule timeZone;
 		
 		public    global::evtedor.modules.PlayerModule player;
 		
@@ -638,7 +638,7 @@ namespace evtedor.modules.activated{
 					
 					case 1901733081:
 					{
-						this.timeZone = ((global::evtedor.modules.activated.TimeZoneModule) (@value) );
+						this.timeZone = ((global::evtedor.modules.TimeZoneModule) (@value) );
 						return @value;
 					}
 					

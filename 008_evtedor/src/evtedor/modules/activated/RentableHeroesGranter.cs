@@ -970,7 +970,7 @@ namespace evtedor.modules.activated{
 		public RestorableResourcesExpensesModule(global::haxe.lang.EmptyObject empty) {
 		}
 		
-		public RestorableResourcesExpensesModule(global::evtedor.core.DataStorage dataStorage, global::evtedor.modules.activated.TimeZoneModule timeZoneModule) {
+		public RestorableResourcesExpensesModule(global::evtedor.core.DataStorage dataStorage, global::evtedor.modules.TimeZoneModule timeZoneModule) {
 			unchecked {
 				#line 13 "src/rambo/modules/activated/RestorableResourcesExpensesModule.hx"
 				global::evtedor.modules.activated.RestorableResourcesExpensesModule.__hx_ctor_rambo_modules_activated_RestorableResourcesExpensesModule(this, dataStorage, timeZoneModule);
@@ -978,7 +978,7 @@ namespace evtedor.modules.activated{
 		}
 		
 		
-		protected static void __hx_ctor_rambo_modules_activated_RestorableResourcesExpensesModule(global::evtedor.modules.activated.RestorableResourcesExpensesModule __hx_this, global::evtedor.core.DataStorage dataStorage, global::evtedor.modules.activated.TimeZoneModule timeZoneModule) {
+		protected static void __hx_ctor_rambo_modules_activated_RestorableResourcesExpensesModule(global::evtedor.modules.activated.RestorableResourcesExpensesModule __hx_this, global::evtedor.core.DataStorage dataStorage, global::evtedor.modules.TimeZoneModule timeZoneModule) {
 			unchecked {
 				#line 6 "src/rambo/modules/activated/RestorableResourcesExpensesModule.hx"
 				__hx_this.storage = dataStorage;
@@ -1147,7 +1147,7 @@ namespace evtedor.modules.activated{
 					
 					case 715552357:
 					{
-						this.timeZoneModule = ((global::evtedor.modules.activated.TimeZoneModule) (@value) );
+						this.timeZoneModule = ((global::evtedor.modules.TimeZoneModule) (@value) );
 						return @value;
 					}
 					
@@ -1307,7 +1307,7 @@ namespace evtedor.modules.activated{
 		
 		public global::evtedor.core.DataStorage storage;
 		
-		public global::evtedor.modules.activated.TimeZoneModule timeZoneModule;
+		public global::evtedor.modules.TimeZoneModule timeZoneModule;
 		
 		public global::haxe.ds.StringMap<object> limits;
 	}

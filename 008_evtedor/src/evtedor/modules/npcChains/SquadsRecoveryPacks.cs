@@ -14,13 +14,13 @@ namespace evtedor.modules.npcChains
         }
         
         
-        public SquadsRecoveryPacks(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.PlayerModule player)
+        public SquadsRecoveryPacks(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.PlayerModule player)
         {
             global::evtedor.modules.npcChains.SquadsRecoveryPacks.__hx_ctor_rambo_modules_npcChains_SquadsRecoveryPacks(this, storage, defStorage, timeZoneModule, levelProvider, queries, statReporter, player);
         }
         
         
-        protected static void __hx_ctor_rambo_modules_npcChains_SquadsRecoveryPacks(global::evtedor.modules.npcChains.SquadsRecoveryPacks __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.PlayerModule player)
+        protected static void __hx_ctor_rambo_modules_npcChains_SquadsRecoveryPacks(global::evtedor.modules.npcChains.SquadsRecoveryPacks __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter, global::evtedor.modules.PlayerModule player)
         {
             __hx_this.storage = storage;
             __hx_this.defStorage = defStorage;
@@ -309,7 +309,7 @@ namespace evtedor.modules.npcChains
                 
                 case 715552357:
                 {
-                    this.timeZoneModule = ((global::evtedor.modules.npcChains.TimeZoneModule) (@value) );
+                    this.timeZoneModule = ((global::evtedor.modules.TimeZoneModule) (@value) );
                     return @value;
                 }
                 
@@ -539,7 +539,7 @@ namespace evtedor.modules.npcChains
         
         public global::evtedor.modules.player.CurrentLevelProvider levelProvider;
         
-        public global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule;
+        public global::evtedor.modules.TimeZoneModule timeZoneModule;
         
         public global::evtedor.core.DefStorage defStorage;
         

@@ -212,7 +212,7 @@ namespace evtedor.modules.tutorial {
 		
 		public virtual void tryStartAbilityTutor(string actionId) {
 			int index = 0;
-			haxe.root.Array<string> tutorIds = evtedor.modules.tutorial.ReservedTutorId.actionTutors;
+			haxe.root.Array<string> tutorIds = evtedor.ReservedTutorId.actionTutors;
 			while (index < tutorIds.length) {
 				string tutorId = haxe.lang.Runtime.toString(tutorIds.__get(index));
 				 ++ index;
@@ -316,7 +316,7 @@ namespace evtedor.modules.tutorial {
 		public virtual void startHQLevelUnitTutors(int hqLevel) {
 			TutorialListener _gthis = this;
 			int index = 0;
-			haxe.root.Array<string> unitTutorialIds = evtedor.modules.tutorial.ReservedTutorId.unitTutorials;
+			haxe.root.Array<string> unitTutorialIds = evtedor.ReservedTutorId.unitTutorials;
 			while (index < unitTutorialIds.length) {
 				string unitTutorialId = haxe.lang.Runtime.toString(unitTutorialIds.__get(index));
 				 ++ index;
