@@ -399,7 +399,7 @@ public class GlobalMapModule_getMinesTribute_783__Fun : global::haxe.lang.Functi
 	public  override object __hx_invoke3_o(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2, double __fn_float3, object __fn_dyn3) {
 		object cellDef = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float3) ) : (__fn_dyn3) );
 		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
 			double lastTributeTime = this._gthis.getLastTributeTime(cellId);
 			int mineTribute = this._gthis.getMineCellTribute(cellId, mineDef, lastTributeTime, this.resType, this.commandTime);
@@ -447,7 +447,7 @@ public class GlobalMapModule_collectMinesTribute_830__Fun : global::haxe.lang.Fu
 	public  override object __hx_invoke3_o(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2, double __fn_float3, object __fn_dyn3) {
 		object cellDef = ( (__fn_dyn3 == ((object) (global::haxe.lang.Runtime.undefined) )) ? ((object) (__fn_float3) ) : (__fn_dyn3) );
 		string cellId = ( (__fn_dyn1 == ((object) (global::haxe.lang.Runtime.undefined) )) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(__fn_dyn1)) );
-		object mineDef = global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(cellDef);
+		object mineDef = global::evtedor.CastTools.as_GlobalMapCellMineDef(cellDef);
 		if (( mineDef != default(object) ) && haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType)) {
 			int rate = global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mineDef, "rate", 1269060320, true), this.resType));
 			double lastTributeTime = this._gthis.getLastTributeTime(cellId);

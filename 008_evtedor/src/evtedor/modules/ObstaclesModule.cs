@@ -56,7 +56,7 @@ namespace evtedor.modules
 			
 			string defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true));
 			object def = this.defs._get(new global::haxe.root.Array(new object[]{"mapItems", defId}));
-			object obstacleDef = ( (( def != null )) ? (global::evtedor.modules.CastTools.as_ObstacleDef(def)) : (null) );
+			object obstacleDef = ( (( ( def != null ) && ( global::evtedor.CastTools.defClassOf("MapItemDef", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(def, "type", 1292432058, true)), "") == "ObstacleDef" ) )) ? (def) : (null) );
 			if (( obstacleDef == null ))
 			{
 				throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Объект не является препятствием: ", defId));

@@ -31,7 +31,7 @@ namespace evtedor.modules._GlobalMapModule
 		public virtual void updateBaseLevel(object item)
 		{
 			object def = this.mapStorage.defs._get(new global::haxe.root.Array(new object[]{"mapItems", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))}));
-			if (( ( def != null ) && ( global::evtedor.modules.CastTools.as_HeadquartersDef(def) != null ) && this.mapStorage.queries.isPrimaryOwnedMap() ))
+			if (( ( def != null ) && ( global::evtedor.CastTools.as_HeadquartersDef(def) != null ) && this.mapStorage.queries.isPrimaryOwnedMap() ))
 			{
 				this.globalMap.setOwnBaseLevel(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ));
 			}

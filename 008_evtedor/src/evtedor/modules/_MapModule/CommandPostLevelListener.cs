@@ -34,7 +34,7 @@ namespace evtedor.modules._MapModule
 			}
 			
 			object def = this.context.defs._get(new global::haxe.root.Array(new object[]{"mapItems", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))}));
-			object commandPost = ( (( def != null )) ? (global::evtedor.modules.CastTools.as_CommandPostDef(def)) : (null) );
+			object commandPost = ( (( def != null )) ? (global::evtedor.CastTools.as_CommandPostDef(def)) : (null) );
 			if (( commandPost == null ))
 			{
 				return;
