@@ -2,7 +2,6 @@ using evtedor.client;
 using evtedor.core;
 using evtedor.modules._UnitsModule;
 using evtedor.modules.chests;
-using evtedor.modules.consumables;
 using evtedor.modules.heroes;
 using evtedor.modules.npcChains;
 using evtedor.modules.player;
