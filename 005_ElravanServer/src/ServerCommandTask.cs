@@ -33,6 +33,16 @@ namespace Elravan.Server
 
         public Action<IProcessingTask> Error { get; set; }
 
+        /// <summary>
+        /// The caller's own handling of this command's failure, called before Error.
+        /// </summary>
+        public Action<IProcessingTask> ErrorUnique { get; set; }
+
+        /// <summary>
+        /// Raised when the command is sent.
+        /// </summary>
+        public event Action<IProcessingTask> Started;
+
         public int Priority
         {
             get { return 0; }
@@ -49,6 +59,10 @@ namespace Elravan.Server
             _getParams(out commandId, out commandTime);
 
             Tracer.Log("Sending server command " + _name, TagType.Server);
+            if (Started != null)
+            {
+                Started(this);
+            }
             _request = new ServerCommandRequest(_sessionId, commandId, commandTime, _name, _params);
             _request.Complete += OnRequestComplete;
             _request.Error += OnRequestError;
@@ -92,10 +106,7 @@ namespace Elravan.Server
             if (Response.ContainsKey("error"))
             {
                 Result = JsonReader.CoerceType<RequestResult>(Response);
-                if (Error != null)
-                {
-                    Error(this);
-                }
+                RaiseError();
                 return;
             }
 
@@ -111,6 +122,15 @@ namespace Elravan.Server
             Clear();
 
             Result = new RequestResult { Error = ServerError.UnknownError };
+            RaiseError();
+        }
+
+        private void RaiseError()
+        {
+            if (ErrorUnique != null)
+            {
+                ErrorUnique(this);
+            }
             if (Error != null)
             {
                 Error(this);

@@ -8,6 +8,7 @@ namespace Elravan.Server
     public enum ServerError
     {
         None,
+        NoError = None,
         [JsonName("unknownError")]
         UnknownError,
         [JsonName("internalError")]
@@ -21,6 +22,28 @@ namespace Elravan.Server
         [JsonName("longDeliveryTime")]
         LongDeliveryTime,
         [JsonName("linkValidationError")]
-        LinkValidationError
+        LinkValidationError,
+        [JsonName("dataError")]
+        DataError,
+        [JsonName("batchError")]
+        BatchError,
+        [JsonName("accountRemoved")]
+        AccountRemoved,
+        [JsonName("wrongSessionId")]
+        WrongSessionId,
+        [JsonName("underAttack")]
+        UnderAttack,
+        [JsonName("invalidIapReceipt")]
+        InvalidIapReceipt,
+        [JsonName("invalidClanInformation")]
+        InvalidClanInformation,
+        [JsonName("invalidAuthorization")]
+        InvalidAuthorization,
+        [JsonName("outdatedClientWarning")]
+        OutdatedClientWarning,
+        [JsonName("applyParam1Failed")]
+        ApplyParam1Failed,
+        [JsonName("httpError_RangeExceed")]
+        HttpError_RangeExceed
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using DynamicBox;
 using DynamicBox.RectTransformScaler;
-using Elravan.Gui.EventSystems;
-using Elravan.Gui.UI;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Tooltips;

@@ -1,4 +1,3 @@
-using Elravan.Gui.ViewModels;
 using Rambo.Gui.Controllers;
 using Rambo.Services.ModelServices;
 using lanvetor.rambo.defData;
@@ -8,7 +7,7 @@ using lanvetor.rambo.defData;
 /// </summary>
 public class HelpTooltipContentBaseViewModel : ViewModelBase
 {
-    public HelpTooltipContentBaseViewModel(Elravan.Gui.ViewModels.IViewModelFactory factory) : base(factory)
+    public HelpTooltipContentBaseViewModel(IViewModelFactory factory) : base(factory)
     {
     }
 

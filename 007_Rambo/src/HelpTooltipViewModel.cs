@@ -1,11 +1,9 @@
-using Elravan.Gui.ViewModels;
- 
 /// <summary>
 /// The tooltip shell's view model has no state of its own.
 /// </summary>
 public class HelpTooltipViewModel : ViewModelBase
 {
-    public HelpTooltipViewModel(Elravan.Gui.ViewModels.IViewModelFactory factory) : base(factory)
+    public HelpTooltipViewModel(IViewModelFactory factory) : base(factory)
     {
     }
 }

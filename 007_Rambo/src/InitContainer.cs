@@ -1,7 +1,6 @@
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Native.DeviceInfo;
-using Elravan.Native.DeviceInfo.DeviceInfoProviderFactory;
 using Elravan.Payments;
 using Elravan.Payments.Android;
 using Rambo;

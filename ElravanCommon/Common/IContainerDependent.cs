@@ -1,9 +1,15 @@
 namespace Elravan.Common
 {
     /// <summary>
-    /// Marks an object that is handed the service container it lives in.
+    /// An object that is handed the service container it lives in. SetContainer stores it and runs
+    /// OnContainerSet; ShareContainer hands the same container on to another object.
     /// </summary>
     public interface IContainerDependent
     {
+        void SetContainer(IServiceContainer container);
+
+        void ShareContainer(IContainerDependent to);
+
+        void OnContainerSet();
     }
 }

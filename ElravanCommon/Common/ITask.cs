@@ -10,8 +10,6 @@ namespace Elravan.Common
     {
         Action<T> Complete { get; set; }
         Action<T> Error { get; set; }
-        int Priority { get; }
-
         void Start();
         void Stop();
     }

@@ -6,12 +6,14 @@ namespace Elravan.Common
 {
     /// <summary>
     /// Runs tasks in the order they were queued, at most maxThreads at a time. A failed task is
-    /// reported through Error and the queue goes on with the next one. Complete fires, with the
-    /// last finished task, once the queue has nothing left to run.
+    /// reported through Error; the queue then goes on with the next one, or, in a stopping mode,
+    /// stops. Complete fires, with the last finished task, once the queue has nothing left to run.
     /// </summary>
     public class TaskQueue<T> where T : class, ITask<T>
     {
         private readonly int _maxThreads;
+        private readonly bool _startOnAdd;
+        private readonly TaskQueueMode _mode;
         private readonly LinkedList<T> _pending = new LinkedList<T>();
         private readonly List<T> _running = new List<T>();
         private readonly List<int> _runningStartTimes = new List<int>();
@@ -27,9 +29,22 @@ namespace Elravan.Common
         {
         }
 
-        public TaskQueue(int maxThreads)
+        public TaskQueue(int maxThreads) : this(maxThreads, false, TaskQueueMode.ContinueOnError)
+        {
+        }
+
+        public TaskQueue(int maxThreads, TaskQueueMode mode) : this(maxThreads, false, mode)
+        {
+        }
+
+        /// <summary>
+        /// With startOnAdd each Add starts the queue; otherwise it waits for Start.
+        /// </summary>
+        public TaskQueue(int maxThreads, bool startOnAdd, TaskQueueMode mode)
         {
             _maxThreads = maxThreads;
+            _startOnAdd = startOnAdd;
+            _mode = mode;
         }
 
         public bool IsRunning { get; private set; }
@@ -45,6 +60,8 @@ namespace Elravan.Common
         public void Add(T task)
         {
             _pending.AddLast(task);
+            if (_startOnAdd)
+                Start();
         }
 
         /// <summary>
@@ -148,6 +165,12 @@ namespace Elravan.Common
             _lastTask = task;
             if (Error != null)
                 Error(task);
+
+            if (_mode == TaskQueueMode.StopOnError)
+            {
+                StopImmediately();
+                return;
+            }
 
             StartNext();
         }

@@ -28,6 +28,12 @@ namespace UnityEngine
 			return new AssetBundleCreateRequest(FromBytes(binary, "memory"));
 		}
 
+		/// <summary>The engine's assets are not written: an asset asked of a bundle loads as the engine's placeholder for it.</summary>
+		public Object LoadAsset(string name, Type type)
+		{
+			return Resources.Load(name, type);
+		}
+
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			_destroyed = true;

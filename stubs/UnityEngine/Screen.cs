@@ -33,6 +33,12 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
+	}
+
+	public enum KeyCode
+	{
+		Escape = 27
 	}
 
 	/// <summary>Settings: UNITY_DEVICE_ID (deviceUniqueIdentifier; default a hash of the machine and user names), UNITY_DEVICE_MODEL.</summary>

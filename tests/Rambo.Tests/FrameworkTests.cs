@@ -293,6 +293,25 @@ namespace Rambo.Tests
 			public bool IsLoggedIn(SocialPlatform platform) { return false; }
 			public string GetId(SocialPlatform platform) { return null; }
 			public void GetAccessToken(SocialPlatform platform, Action<object> onComplete) { onComplete(null); }
+
+			public event Action Initialized;
+			public event Action<SocialPlatform> LoggedOut;
+			public event Action<SocialPlatform> FriendsLoaded;
+			public event Action<SocialPlatform, object> FriendsInvited;
+			public Dictionary<SocialPlatform, Dictionary<string, string>> FriendsIdMap { get { return new Dictionary<SocialPlatform, Dictionary<string, string>>(); } }
+			public void Init() { }
+			public void Uninit() { }
+			public void SetAutoLoginCancelled(SocialPlatform platform, bool value) { }
+			public void LoadFriends(SocialPlatform platform) { }
+			public void InviteFriends(SocialPlatform platform) { }
+			public string GetUserName(SocialPlatform platform) { return null; }
+			public string GetUserEmail(SocialPlatform platform) { return null; }
+			public string GetUserPicture(SocialPlatform platform) { return null; }
+			public IEnumerable<SocialUserData> GetFriendsData(SocialPlatform platform) { return null; }
+			public void RequestPermission(SocialPlatform platform, string permissionId, Action<bool> onComplete) { onComplete(false); }
+			public bool CheckPermission(SocialPlatform platform, string permissionId) { return false; }
+			public void ReportAchievement(string id, uint level, float progress) { }
+			public void ShowAchievementsUi(SocialPlatform platform, Action cb) { }
 		}
 
 		private sealed class Platforms : IAuthFactory

@@ -4,9 +4,7 @@ using lanvetor.rambo.gameData;
 using lanvetor.rambo.defData;
 using System.Collections.Generic;
 using Elravan.Server;
-using Elravan.Common.Tasks;
 using lanvetor.rambo.prizeReward;
-using Elravan.Services;
 using Rambo.Gui.Controllers;
 using lanvetor.rambo.reward;
 

@@ -14,7 +14,6 @@ using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using UnityEngine;
 using Logger = Elravan.Log.Tracer;
-using Extensions = Elravan.Common.Extensions;
 
 namespace Rambo.Chat
 {

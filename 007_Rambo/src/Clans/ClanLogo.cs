@@ -1,4 +1,3 @@
-using Elravan.Collections.Generic;
 using Elravan.Log;
 using Rambo.Gui.Clan.Components;
 

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Elravan.Common.Resources;
 using Elravan.Resources;
-using Elravan.Resources.AssetUtils;
 using Rambo.Log;
 using Rambo.Models;
 using Rambo.Resources;

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Elravan.Audio;
 using Elravan.Locale;
 using Elravan.Resources;
-using Elravan.Server.Bundles.Informers;
-using Elravan.Server.Common;
 using Rambo.Common;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

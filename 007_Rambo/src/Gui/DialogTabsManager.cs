@@ -1,5 +1,4 @@
 using System.Linq;
-using Elravan.EventSystems;
 using Rambo.Common.Tasks;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Data;

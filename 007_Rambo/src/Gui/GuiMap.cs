@@ -95,7 +95,7 @@ namespace Rambo.Gui
         {
         }
 
-        public string GetPrefabName<T>() where T : GuiControllerBase
+        public string GetPrefabName<T>() where T : IGuiView
         {
             return GetPrefabName(typeof(T));
         }

@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common;
 using Elravan.Common.Resources;
-using Elravan.Services;
 
 namespace Rambo.Gui
 {

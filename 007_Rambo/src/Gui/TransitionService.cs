@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.EventSystems;
 using Elravan.Locale;
 using Elravan.Log;
 using Rambo.Extension;
@@ -59,7 +58,7 @@ namespace Rambo.Gui {
 
                 // With no training ground the camera stays where it is and nothing is selected.
                 if (trainingGrounds.Count <= 0) {
-                    Tracer.LogWarning("There is no training grounds! o_O !", Tracer.textTooltip);
+                    Tracer.LogWarning("There is no training grounds! o_O !", TagType.Gui);
                     return;
                 }
 
@@ -149,7 +148,7 @@ namespace Rambo.Gui {
             string nightmareEventId = Logic.Queries.NpcChain.GetFirstNightmareEvent();
 
             if (nightmareEventId == null) {
-                Tracer.LogError("Nightmare npc chain not found!", Tracer.textTooltip);
+                Tracer.LogError("Nightmare npc chain not found!", TagType.Gui);
                 return false;
             }
 

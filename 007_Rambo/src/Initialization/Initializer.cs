@@ -94,9 +94,9 @@ namespace Rambo.Initialization
         /// Sharing the container first is what lets the Container-based properties and CreateNodes
         /// resolve services.
         /// </summary>
-        public Initializer(Elravan.Common.IContainerDependent containerDependent)
+        public Initializer(Elravan.Common.IServiceContainer container)
         {
-            containerDependent.ShareContainer(this);
+            container.ShareContainer(this);
         }
 
         /// <summary>

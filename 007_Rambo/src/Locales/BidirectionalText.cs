@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Elravan.EventSystems;
 using Elravan.Locale;
 using Elravan.Log;
 using Rambo;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Extension;
 using Rambo.SharedLogic;
 using lanvetor.rambo.gameData;
 using Elravan.Common;
@@ -8,7 +7,6 @@ using Elravan.Log;
 using lanvetor.rambo.clanData;
 using System.Diagnostics;
 using Debug = UnityEngine.Debug;
-using Elravan.Localization;
 using sloc.rambo;
 using lanvetor.rambo.defData;
 using Rambo.Extension;

@@ -1,5 +1,4 @@
 using System;
-using Elravan.Localization;
 using Elravan.Log;
 using Rambo.Helpers;
 using Rambo.ServcieContainer;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Rambo.Services.ModelServices.Events;
 using System.Linq;
 using Rambo.Services.ModelServices;
-using Elravan.Extension;
 using asg;
 using evtedor;
 using UnityEngine;

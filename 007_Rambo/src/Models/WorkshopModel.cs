@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;
 using Elravan.Common;
-using Elravan.Gui.Container;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.SharedLogic;

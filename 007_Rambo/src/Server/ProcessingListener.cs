@@ -1,5 +1,4 @@
 using Elravan.Common;
-using Elravan.Logger;
 using Elravan.Network;
 using Rambo.Tutorial;
 using System;

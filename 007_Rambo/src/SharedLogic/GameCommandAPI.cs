@@ -5,7 +5,6 @@ namespace Rambo.SharedLogic
     using Elravan.Common;
     using Elravan.Locale;
     using Elravan.Log;
-    using Elravan.Mobile;
     using Elravan.Notifications;
     using Elravan.Server;
     using Elravan.Server.Result;

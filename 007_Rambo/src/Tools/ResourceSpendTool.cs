@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.EventSystems;
 using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.Log;

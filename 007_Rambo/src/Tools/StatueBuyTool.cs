@@ -1,6 +1,5 @@
 using Elravan;
 using Elravan.Common;
-using Elravan.EventSystems;
 using Elravan.Gui;
 using Elravan.Locale;
 using Rambo.Gui;

@@ -6,7 +6,6 @@ using UnityEngine;
 
 using ExtendedEventTrigger = Rambo.Input.ExtendedEventTrigger;
 using EventSystemManager = Rambo.Input.EventSystemManager;
-using ExtendedInputModule = Elravan.EventSystems.ExtendedInputModule;
 
 namespace Rambo.Tutorial
 {

@@ -13,7 +13,6 @@ using ModelBase = Rambo.ServcieContainer.ModelBase;
 using FacebookButton = Rambo.Gui.Controllers.Elements.FacebookButton;
 using ExtendedEventTrigger = Rambo.Input.ExtendedEventTrigger;
 using EventSystemManager = Rambo.Input.EventSystemManager;
-using ExtendedInputModule = Elravan.EventSystems.ExtendedInputModule;
 using InfoDialogEntry = Rambo.Gui.Data.InfoDialogEntry;
 using AbilityTutorialButtonProcessor = Rambo.Tutorial.Utilites.AbilityTutorialButtonProcessor;
 using SkillTutorialButtonProcessor = Rambo.Tutorial.Utilites.SkillTutorialButtonProcessor;

@@ -1,4 +1,3 @@
-using Elravan.EventSystems;
 using Rambo.Api.Commands;
 using Rambo.Extension;
 using Rambo.Gui.Controllers;

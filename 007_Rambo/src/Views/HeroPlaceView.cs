@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.Config;
 using Elravan.Locale;
 using Rambo.Fx;
 using Rambo.Gui.Controllers;

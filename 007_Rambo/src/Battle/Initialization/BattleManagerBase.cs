@@ -5,7 +5,6 @@ using Elravan.Log;
 using Elravan.Resources;
 using Elravan.Server;
 using Elravan.SharedLogic;
-using Elravan.SharedLogic.Interfaces;
 using Rambo.Common;
 using Rambo.Fx.Chest;
 using Rambo.Gui.Controllers;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using haxe.root;
 using Elravan.Common;
-using Elravan.Common.Generics;
 using Elravan.Log;
 using Elravan.Server;
 using Rambo.Battle.Rewards;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Common.Resources;
-using Elravan.Ext.Firebase.Analytics;
 using Elravan.Log;
 using Elravan.Resources;
 using Rambo.Battle;

@@ -1,8 +1,5 @@
-using Elravan.Native.VirtualJoypad;
 using UnityEngine;
 using System;
-using Elravan.Logger;
-using Elravan.Gui.ControllerData;
 
 namespace Elravan.Gui {
 	/// <summary>
@@ -22,6 +19,14 @@ namespace Elravan.Gui {
 		/// of the GUI stack.
 		/// </summary>
 		OutOfGuiStack		= Component | Tooltip,
+
+		/// <summary>
+		/// The names callers use for the persistent top bar, the screens (pages) and the
+		/// dialogs added in front.
+		/// </summary>
+		TopBar				= Persistent,
+		Page				= Screen,
+		AdditionalSplashFront	= DialogAddFront,
 
 		/// <summary>
 		/// All sets every bit except the sign bit, so it matches any mode defined here.

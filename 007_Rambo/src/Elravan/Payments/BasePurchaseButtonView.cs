@@ -97,6 +97,14 @@ namespace Elravan.Payments
 		#endregion
 
 		/// <summary>
+		/// The view model's purchase starts once ConfirmPurchase gives consent.
+		/// </summary>
+		protected virtual void Purchase ()
+		{
+			ConfirmPurchase (ViewModel.Purchase);
+		}
+
+		/// <summary>
 		/// Default confirms at once; overrides may ask the player first and call success only on
 		/// consent.
 		/// </summary>

@@ -1,3 +1,4 @@
+using System;
 using Elravan.Common;
 
 namespace Elravan.Payments
@@ -5,7 +6,7 @@ namespace Elravan.Payments
     /// <summary>
     /// A single purchase task together with its purchase data and state exchange points.
     /// </summary>
-    public interface IPayment : ITask<IPayment>
+    public interface IPayment : ITask<IPayment>, IDisposable
     {
         string ProductId { get; }
         /// <summary>

@@ -198,6 +198,13 @@ namespace Elravan.Social
 			});
 		}
 
+		/// <summary>
+		/// Facebook restores its own session; there is no silent login to cancel.
+		/// </summary>
+		public void SetAutoLoginCancelled( bool value )
+		{
+		}
+
 		public void Logout( Action onLogout, bool allowUiLogout )
 		{
 			Tracer.Log( "FB logout", TagType.SERVER );
@@ -665,7 +672,7 @@ namespace Elravan.Social
 					return;
 				}
 
-				var locale = Locale.Locale.Current.FbLocale;
+				var locale = Locale.Locale.Current.FacebookLocale;
 				// Falls back to "en_us" when the locale has no Facebook code; otherwise
 				// lower-cased, e.g. "en_GB" to "en_gb".
 				locale = string.IsNullOrEmpty(locale) ? "en_us" : locale.ToLower();

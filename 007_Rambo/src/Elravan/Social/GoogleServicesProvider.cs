@@ -64,9 +64,9 @@ namespace Elravan.Social
 			}
 			
 			// Maps each achievement id to one platform id per level, indexed by level.
-			var asset = Resources.Load<TextAsset>("Achievements/ggs");
+			var asset = UnityEngine.Resources.Load<TextAsset>("Achievements/ggs");
 			_achievementIdMap = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, string[]>>(asset.text);
-			Resources.UnloadAsset(asset);
+			UnityEngine.Resources.UnloadAsset(asset);
 			
 			var builder = new PlayGamesClientConfiguration.Builder();
 			// Server auth code is requested without forcing a refresh; GetAccessToken handles
@@ -168,6 +168,33 @@ namespace Elravan.Social
 		{
 			PlayerPrefs.SetInt( _gpgsAutoLoginCancelledKey, value ? 1 : 0 );
 			PlayerPrefs.Save();
+		}
+		
+		/// <summary>
+		/// Google Play Games has no friend invites: onInvited gets null.
+		/// </summary>
+		public void InviteFriends( Action< object > onInvited )
+		{
+			if ( onInvited != null )
+			{
+				onInvited( null );
+			}
+		}
+
+		/// <summary>
+		/// Google Play Games asks for no permissions of its own, so none is ever granted.
+		/// </summary>
+		public void RequestPermission( string id, Action<bool> onComplete )
+		{
+			if ( onComplete != null )
+			{
+				onComplete( false );
+			}
+		}
+
+		public bool CheckPermission( string id )
+		{
+			return false;
 		}
 		
 		public void Logout( Action onLogout, bool allowUiLogout )

@@ -232,7 +232,7 @@ namespace Rambo.Fx.Chest
         private void PlaySound()
         {
             //Play effect sound
-            var defaultSound = _audioMap.GetSound(_withDrum ? AudioLibrary.ChestWithDrum : AudioLibrary.ChestNoDrum);
+            var defaultSound = _audioMap.GetSound(_withDrum ? AudioLibrary.OpenChest : AudioLibrary.OpenChestNoDrum);
             if (defaultSound != null)
                 AudioSystem.Instance.PlaySound(defaultSound, AudioTags.Chest | AudioTags.Sound);
         }

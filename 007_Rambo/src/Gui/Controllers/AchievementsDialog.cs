@@ -10,6 +10,7 @@ using Rambo.Utils.GuiEffect;
 using Elravan.Common;
 using Elravan.Gui;
 using Elravan.Locale;
+using Elravan.Log;
 using Elravan.Social;
 using UnityEngine;
 using UnityEngine.UI;

@@ -9,7 +9,6 @@ namespace Rambo.Gui.Controllers {
     using Heroes;
     using Models;
     using Elravan.Locale;
-    using Elravan.Logger;
     using Services.ModelServices;
     using Services.ViewServices;
     using SharedLogic;

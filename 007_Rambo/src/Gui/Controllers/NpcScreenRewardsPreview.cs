@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common.Resources;
-using Elravan.EventSystems;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.NpcChain;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Rambo.Gui.Controllers.Elements;
-using Elravan.EventSystems;
 using Rambo.Utils;
 
 namespace Rambo.Gui.Controllers

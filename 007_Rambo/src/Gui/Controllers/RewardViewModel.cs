@@ -1,3 +1,4 @@
+using Elravan.Common;
 using Elravan.Locale;
 
 namespace Rambo.Gui.Controllers

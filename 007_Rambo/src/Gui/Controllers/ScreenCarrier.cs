@@ -1,7 +1,6 @@
 using LocalizationSystem;
 using lanvetor.rambo.clanData;
 using Elravan.Gui;
-using Elravan.Gui.Dialogs;
 using Rambo.Clan;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Chat;

@@ -1,7 +1,6 @@
 using System;
 using Elravan.Auth;
 using Elravan.Common;
-using Elravan.Data.BaseTypes;
 using Rambo.Api.Logger;
 using Rambo.Chat;
 using Rambo.Common;

@@ -38,8 +38,6 @@ using Elravan.Common;
 using Elravan.EditorShared.Logger;
 using Elravan.Rambo.Resources;
 using Elravan.SharedLogic;
-using Elravan.SharedLogic.ClientTimers;
-using Elravan.SharedLogic.Logger;
 using Rambo.Common.Logger;
 using Debug = UnityEngine.Debug;
 
@@ -740,7 +738,7 @@ namespace Rambo.Gui.Controllers
             }
             else
             {
-                Tracer.LogWarning("Builders base hasn't been found!", LogTag.SharedLogic);
+                Tracer.LogWarning("Builders base hasn't been found!", TagType.SHARED);
             }
         }
 

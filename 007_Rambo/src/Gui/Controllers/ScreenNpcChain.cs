@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using Elravan.Gui;
-using Elravan.Gui.EventSystems;
 using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Gui.Controllers.Clans;

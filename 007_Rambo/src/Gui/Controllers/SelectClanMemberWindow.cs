@@ -14,7 +14,6 @@ using UnityEngine.UI;
 using Elravan.Locale;
 using Elravan.Log;
 using Rambo.Server.Gameplay.Commands;
-using Elravan.Server.Commands;
 using Rambo.Server.Str;
 using Elravan.SharedLogic;
 using Rambo.SharedLogic;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.Common.Signals;
 using evtedor;
 using rambo.data;
 using UnityEngine;

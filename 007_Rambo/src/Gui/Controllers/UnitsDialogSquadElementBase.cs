@@ -8,7 +8,6 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = Elravan.Logger.Logger;
 
 namespace Rambo.Gui.Controllers
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Gui;
 using Elravan.Locale;
-using Elravan.Logger;
 using Rambo.CardsSystem;
 using Rambo.Common.Defs.Data;
 using Rambo.Data;

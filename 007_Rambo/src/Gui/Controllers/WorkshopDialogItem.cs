@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.Logger;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Data;

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text.RegularExpressions;
-using Elravan.Texture;
 using UnityEngine;
 
 namespace Rambo.Gui.Data

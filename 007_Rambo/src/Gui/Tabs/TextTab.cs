@@ -6,7 +6,7 @@ using Rambo.Tutorial;
 using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using Resource = Elravan.Resources.ResourceAttribute;
+using Resource = Rambo.ResourceAttribute;
 
 namespace Rambo.Gui.Tabs
 {

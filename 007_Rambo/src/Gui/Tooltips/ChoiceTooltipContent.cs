@@ -4,7 +4,7 @@ using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;
 using UnityEngine;
 using UnityEngine.UI;
-using Resource = Elravan.Resources.ResourceAttribute;
+using Resource = Rambo.ResourceAttribute;
 
 namespace Rambo.Gui.Tooltips
 {

@@ -10,7 +10,6 @@ using UnityEngine.Serialization;
 using UnityEngine.UI;
 using System.Linq.Expressions;
 using System;
-using Elravan.UI;
 using Rambo.Extension;
 
 namespace Rambo.Gui.Tooltips

@@ -35,7 +35,7 @@ namespace Rambo.Gui.Tooltips {
             }
             
             if (_tooltipFactory == null) {
-                Tracer.LogError("Setup tooltip button before showing!", Tracer.textTooltip);
+                Tracer.LogError("Setup tooltip button before showing!", TagType.Gui);
                 return;
             }
             

@@ -1,6 +1,5 @@
 using System;
 using Elravan.Common;
-using Elravan.Config.Data;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;
 using Rambo.Services.ViewServices;

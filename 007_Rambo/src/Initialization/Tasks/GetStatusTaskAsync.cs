@@ -21,7 +21,6 @@ using Rambo.SharedLogic.Processing;
 using Rambo.SharedLogic;
 using Elravan.Gui.Old;
 using JsonFx.Json;
-using Elravan.Logger;
 
 namespace Rambo.Initialization.Tasks
 {

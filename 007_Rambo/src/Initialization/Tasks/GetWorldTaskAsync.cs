@@ -12,7 +12,6 @@ using haxe.root;
 using JsonFx.Json;
 using System.Diagnostics;
 using System.Collections.Generic;
-using Elravan.SharedLogic.Processing;
 
 namespace Rambo.Initialization.Tasks
 {

@@ -4,7 +4,6 @@ using Rambo.Common;
 using Rambo.Statistic;
 using Elravan.Network;
 using Rambo.Configuration;
-using Elravan.Assets;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;

@@ -15,7 +15,7 @@ namespace Rambo.Initialization.Tasks
 	{
         #region Constructors
 
-		public InitGuiTask(GuiManager guiManager, InitDataCenterTask dataTask, InitSharedLogicTask logicTask, InitPaymentsTask paymentsTask, InitPlayerInfoTask playerInfoTask, AuthTask authTask)
+		public InitGuiTask(GuiManager guiManager, InitDataCenterTask dataTask, InitSharedLogicTask logicTask, InitPaymentsTask paymentsTask, InitPlayerInfoTask playerInfoTask, AuthTaskAsync authTask)
 		{
 			GuiManager = guiManager;
             _dataTask = dataTask;
@@ -92,6 +92,6 @@ namespace Rambo.Initialization.Tasks
         private readonly InitDataCenterTask _dataTask;
         private readonly InitPaymentsTask _paymentsTask;
         private readonly InitPlayerInfoTask _playerInfoTask;
-        private readonly AuthTask _authTask;
+        private readonly AuthTaskAsync _authTask;
 	}
 }

@@ -27,6 +27,7 @@ namespace Rambo.Initialization.Tasks
         {
             {ResourceLoaderType.Bundle, typeof (Elravan.Rambo.Resources.CDN.BundleProvider)},
             {ResourceLoaderType.Remote, typeof (Elravan.Rambo.Resources.Remote.BundleProvider)},
+            {ResourceLoaderType.LOCAL, typeof (Elravan.Rambo.Resources.Local.BundleProvider)},
         };
 
         public InitResourcesTask(LoadManifestTaskAsync manifest)

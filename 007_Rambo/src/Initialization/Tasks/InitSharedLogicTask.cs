@@ -1,5 +1,4 @@
 using Elravan.Common;
-using Elravan.SharedLogic.Commands;
 using Rambo.Initialization.Abstract;
 using Rambo.SharedLogic;
 using lanvetor.QueryTypes;

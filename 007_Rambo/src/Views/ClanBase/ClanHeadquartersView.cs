@@ -1,5 +1,4 @@
 using Elravan.Common;
-using Elravan.EventSystems;
 using Elravan.Locale;
 using Rambo.Api.Commands;
 using Rambo.Extension;

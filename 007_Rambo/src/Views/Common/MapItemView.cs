@@ -1,6 +1,5 @@
 using Elravan.Audio;
 using Elravan.Common;
-using Elravan.EventSystems;
 using Elravan.Locale;
 using Rambo.Ads;
 using Rambo.Battle.Fx;

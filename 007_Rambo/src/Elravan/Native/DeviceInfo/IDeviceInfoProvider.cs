@@ -7,7 +7,7 @@ namespace Elravan.Native.DeviceInfo
     /// Queries device storage, memory, network and identifiers; sizes are returned as
     /// floating-point megabytes.
     /// </summary>
-    public interface IDeviceInfoProvider : IOdinProvider
+    public interface IDeviceInfoProvider : IOdinProvider, IModelService
     {
         bool IsStorageAvailable();
         float GetTotalSpaceMb();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.Services;
 
 namespace Rambo.Gui.Controllers.ChestInfo
 {

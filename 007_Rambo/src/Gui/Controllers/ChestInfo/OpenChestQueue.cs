@@ -63,7 +63,7 @@ namespace Rambo.Gui.Controllers.ChestInfo
         private void ResetQueue()
         {
             ClearEvents();
-            _taskQueue.Stop();
+            _taskQueue.StopImmediately();
             _taskQueue.Clear();
         }
 

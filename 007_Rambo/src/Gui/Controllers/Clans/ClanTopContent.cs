@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Logger;
 using Rambo.Clan;
 using Rambo.Clans.Data;
 using Rambo.Gui.Card;

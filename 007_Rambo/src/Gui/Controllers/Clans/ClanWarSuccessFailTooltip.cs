@@ -2,7 +2,6 @@ using Rambo.Clans.Data;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Elements;
 using System;
-using Elravan.Common.Extensions;
 using Elravan.Locale;
 using UnityEngine;
 using UnityEngine.UI;

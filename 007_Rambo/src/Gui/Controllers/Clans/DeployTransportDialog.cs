@@ -7,7 +7,6 @@ using Rambo.Resources;
 using lanvetor.rambo.defData;
 using UnityEngine;
 using UnityEngine.UI;
-using CommonFormatter = Elravan.Common.Formatter;
 
 namespace Rambo.Gui.Controllers.Clans
 {

@@ -14,7 +14,6 @@ using Elravan.Common;
 using Rambo.Utils.Extension;
 using Rambo.TimeCounting;
 using Rambo.Rewards;
-using Elravan.Utils.Events;
 using Rambo.Gui.Hints;
 using Elravan.Log;
 using lanvetor.rambo.defData;
@@ -109,7 +108,7 @@ namespace Rambo.Gui.Controllers.Clans
             }
             else
             {
-                Tracer.LogError("Carrier preview prefab is not defined", ProjectLogTags.GUI);
+                Tracer.LogError("Carrier preview prefab is not defined", TagType.GUI);
             }
         }
 

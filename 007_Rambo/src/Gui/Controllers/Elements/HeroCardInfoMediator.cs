@@ -5,7 +5,6 @@ namespace Rambo.Gui.Controllers.Elements
   using Extension;
   using Models;
   using Elravan.Common.Resources;
-  using Elravan.Extensions.UnityExtension;
   using Elravan.Locale;
   using Elravan.Log;
   using Elravan.Resources;

@@ -1,4 +1,3 @@
-using Elravan.Gui.ItemPicker;
 using Elravan.Locale;
 using evtedor;
 using Rambo.Fx.Chest;

@@ -3,7 +3,6 @@ using Rambo;
 using Rambo.GlobalMap;
 using Rambo.Models;
 using Rambo.Utils;
-using Elravan.GUI;
 using Elravan.Locale;
 using Rambo.Views.Behaviours;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Resources;
 using Rambo.Common;
 using Rambo.Gui.Controllers.Inbox;

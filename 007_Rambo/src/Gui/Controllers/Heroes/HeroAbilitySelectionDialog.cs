@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Logger;
 using Rambo.Data;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.Heroes.Info;
@@ -15,7 +14,6 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = Elravan.Logger.Logger;
 using Rambo.Gui.Carousel;
 using Elravan.Locale;
 

@@ -7,7 +7,6 @@ using lanvetor.rambo.gameData;
 using Rambo.Utils;
 using Elravan.SharedLogic;
 using Elravan.Rambo.Resources;
-using Elravan.Logger;
 using Rambo.SharedLogic;
 using Rambo.Configuration;
 using Elravan.Common;

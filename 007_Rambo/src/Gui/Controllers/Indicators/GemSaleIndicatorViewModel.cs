@@ -9,7 +9,6 @@ using Rambo;
 using System.Collections.Generic;
 using Rambo.SharedLogic;
 using Rambo.Utils;
-using Elravan.Logger;
 using Elravan.Rambo.Resources;
 using Rambo.Gui;
 using Rambo.Controllers;

@@ -3,7 +3,6 @@ using Rambo.Tutorial;
 using Rambo.Social;
 using Elravan.Common;
 using Elravan.Gui;
-using Elravan.Logger;
 using Elravan.SharedLogic;
 using Elravan.Rambo.Resources;
 using Elravan.Utils;

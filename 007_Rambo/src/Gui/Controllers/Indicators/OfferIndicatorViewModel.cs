@@ -1,3 +1,4 @@
+using Elravan.Common;
 using Elravan.SharedLogic;
 
 using UnityEngine;

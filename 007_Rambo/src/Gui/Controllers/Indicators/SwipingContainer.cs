@@ -273,7 +273,7 @@ namespace Rambo.Gui.Controllers.Indicators
 
             if (index >= _currentGroups.Count)
             {
-                Tracer.LogError("Active group index out of range", Tracer.CORE);
+                Tracer.LogError("Active group index out of range", TagType.CORE);
                 return;
             }
 

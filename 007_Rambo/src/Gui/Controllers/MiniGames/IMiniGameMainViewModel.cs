@@ -5,7 +5,6 @@ using Rambo.Models;
 using Rambo.Models.Selection;
 using Rambo.Services.ModelServices;
 using Rambo.GlobalMap;
-using Elravan.EventSystems;
 using Elravan.Common;
 using Rambo.Scenarios.VeronaScenario;
 using evtedor.battle;

@@ -1,4 +1,3 @@
-using Elravan.EventSystems;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Models;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.Gui.EventSystems;
 using UnityEngine;
 using Rambo.Gui.Controllers.MiniGames.DuelClub;
 using Rambo.Services.ModelServices.Events;

@@ -1,5 +1,4 @@
 using Elravan.Common;
-using Elravan.Common.UI;
 using Rambo.Gui.Controllers.MiniGames.DuelClub;
 using Rambo.Models.Competition.DuelClub;
 using Rambo.Services.ModelServices.Events;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Gui.EventSystems;
 using Rambo.Gui.Controllers.MiniGames.DuelClub;
 using Rambo.Models;
 using Rambo.Models.Competition;

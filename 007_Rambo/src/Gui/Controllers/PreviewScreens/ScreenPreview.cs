@@ -9,7 +9,6 @@ using Rambo.Utils;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Elravan.Rambo.EditorShared;
 using Rambo.GlobalMap;
 using SharedLogic.Views.Elements;
 using Rambo.Models;

@@ -2,8 +2,6 @@ using System;
 using JsonFx.Json;
 using Elravan.Locale;
 using Elravan.Payments;
-using Elravan.Rambo.Payments;
-using Elravan.Rambo.Payments.Exceptions;
 using Rambo.Common;
 using Rambo.Logic;
 using Rambo.Services.ModelServices;

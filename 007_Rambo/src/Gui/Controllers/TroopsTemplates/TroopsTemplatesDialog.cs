@@ -6,7 +6,6 @@ using Rambo.Scenarios;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;
-using Button = Elravan.EventSystems.Button;
 
 namespace Rambo.Gui.Controllers.TroopsTemplates
 {

@@ -23,7 +23,9 @@ namespace Elravan.Rambo.Resources.Local
             var collection = new BundleCollection();
             // _path is taken as relative to the current working directory.
             var dirInfo = new DirectoryInfo(Environment.CurrentDirectory + Path.DirectorySeparatorChar + _path);
-            ProcessDirectory(dirInfo, collection);
+            // Without the folder (a player has no asset folders) there are no bundles.
+            if (dirInfo.Exists)
+                ProcessDirectory(dirInfo, collection);
             return collection;
         }
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Common;
 using Elravan.Resources;
 using UnityEngine;
-using Debug = Elravan.Utils.Debug;
 using Object = UnityEngine.Object;
 
 namespace Elravan.Rambo.Resources.LocalDelayed

@@ -6,7 +6,6 @@ using JsonFx.Json;
 using Elravan.Common;
 using Elravan.Resources;
 using UnityEngine;
-using Debug = Elravan.Utils.Debug;
 using Environment = System.Environment;
 
 namespace Elravan.Rambo.Resources.LocalDelayed

@@ -7,7 +7,6 @@ using Elravan.Locale;
 using Elravan.Utils;
 using Rambo.Gui.Controllers.Clans.Headhunting;
 using Rambo.Resources;
-using Elravan.Resources.Atlas;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -7,7 +7,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using Utils;
-using ILocale = Elravan.Locale.ILocale;
 using Locale = Elravan.Locale.Locale;
 using LocalizedString = Elravan.Locale.LocalizedString;
 using LocalizedStringExtensions = Elravan.Locale.LocalizedStringExtensions;

@@ -3,7 +3,7 @@ using Rambo.Content;
 using Rambo.GlobalMap;
 using Rambo.Gui.Controllers.Elements.BattleSlots;
 using Rambo.Gui.Controllers.Elements.RewardItemViews;
-using Rambo.Resources;
+using Elravan.Resources;
 using Rambo.Server;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common.Resources;
-using Elravan.Logger;
 using Elravan.Locale;
 using Elravan.Resources;
 using Rambo.Controls;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Resources;
 using Rambo.Utils.GuiEffect;
 using Rambo.Models;

@@ -1,5 +1,4 @@
 using Elravan.Common;
-using Elravan.Logger;
 using Rambo.Models;
 using Rambo.Models.view.Enums;
 using Rambo.Scenarios;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Elravan.Logger;
 using Elravan.Locale;
 using Elravan.Server;
 using Rambo.Extension;

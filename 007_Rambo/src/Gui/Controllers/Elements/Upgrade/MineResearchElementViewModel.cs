@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Elravan.Logger;
 using Elravan.Server;
 using Rambo.Models;
 using Rambo.Resource;

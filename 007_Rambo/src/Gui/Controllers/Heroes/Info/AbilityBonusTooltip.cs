@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Elravan.Locale;
-using Elravan.Utils.Extention;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Data;
 using Rambo.HeroAbilities;

@@ -1,10 +1,8 @@
 using Elravan.Common;
 using lanvetor.rambo.stateArgs;
 using Elravan.Locale;
-using Elravan.Logger;
 using lanvetor.@base;
 using Elravan.Gui;
-using Elravan.Network.Response;
 using Rambo.Analytics;
 using Rambo.Common;
 using Rambo.Gui;

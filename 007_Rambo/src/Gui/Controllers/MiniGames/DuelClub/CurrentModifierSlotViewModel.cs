@@ -2,7 +2,6 @@ using Rambo.Gui.ViewModels;
 using Rambo.Models.Competition.DuelClub;
 using Elravan.Common;
 using Elravan.Log;
-using Elravan.Support;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;

@@ -1,4 +1,3 @@
-using Elravan.EventSystems;
 using Rambo.Events.UI.Screen;
 using Rambo.Gui.Data.DuelClub;
 using Rambo.GlobalMap;
@@ -9,7 +8,6 @@ using Rambo.Server;
 using Rambo.Services.Analytics.Abstract;
 using Rambo.Services.ModelServices;
 using Rambo.Utils.Error;
-using Elravan.Logger;
 using UnityEngine;
 using Rambo.Data.DuelClub;
 using Rambo.GlobalMap.Selection;

@@ -1,4 +1,3 @@
-using Elravan.Gui.Controllers.Text;
 using Rambo.Gui.Controllers.Buttons;
 using Rambo.Services.ViewServices.Events;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Elravan.Common;
-using Elravan.Logger;
 using Elravan.Resources;
 using Rambo.Gui;
 using Rambo.Services.ModelServices;

@@ -1,0 +1,11 @@
+using Elravan.Common;
+
+namespace Elravan.Social
+{
+    /// <summary>
+    /// A Facebook Graph request run as a task.
+    /// </summary>
+    public interface IFacebookTask : ITask<IFacebookTask>
+    {
+    }
+}
