@@ -7,7 +7,7 @@ namespace Elravan.SharedLogic
   /// Out parameters let an implementation with more specific command, query and definition types be
   /// used through a less specific interface.
   /// </summary>
-  public interface ISharedLogicBase<out TCommandAPI, out TQueryAPI, out TDefData, TGameData>
+  public interface ISharedLogicBase<out TCommandAPI, out TQueryAPI, out TDefData, TGameData> : IModelService, IContainerDependent
   {
     /// <summary>
     /// Raised with the game data once state has been set up.

@@ -4,7 +4,7 @@ using Elravan.Common;
 /// <summary>
 /// Makes view models and hands them the container.
 /// </summary>
-public interface IViewModelFactory : IServiceBase, IContainerDependent
+public interface IViewModelFactory : IModelService, IContainerDependent
 {
     T CreateViewModel<T>() where T : class, IViewModel;
 

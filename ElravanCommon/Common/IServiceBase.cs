@@ -1,9 +1,9 @@
 namespace Elravan.Common
 {
     /// <summary>
-    /// Marks a service of the client's service container.
+    /// A service of the client's service container, which the container hands itself over to.
     /// </summary>
-    public interface IServiceBase
+    public interface IServiceBase : IContainerDependent
     {
     }
 }

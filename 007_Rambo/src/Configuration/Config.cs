@@ -4,6 +4,7 @@ using Assets.Scripts.Rambo.Statistic.Events;
 using JsonFx.Json;
 using Elravan.Adjust;
 using Elravan.Common;
+using Elravan.Configuration;
 using Elravan.Log;
 using Elravan.Network;
 using Elravan.Rambo.Resources;

@@ -51,9 +51,6 @@ namespace Elravan.Locale
                 return;
             }
 
-            if (Current != current)
-                _strings.Clear();
-
             Current = current;
         }
 

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using Elravan.Common;
 using Elravan.Log;
 using UnityEngine;
 
@@ -13,7 +14,7 @@ namespace Elravan.Native.DeviceInfo
     /// the machine it runs on: the device id is the engine's deviceUniqueIdentifier (also the ODIN
     /// link id), there is no advertising id or proxy, and the clipboard and mail are logged.
     /// </summary>
-    public class AndroidDeviceInfoProvider : IDeviceInfoProvider
+    public class AndroidDeviceInfoProvider : ServiceBase, IDeviceInfoProvider
     {
         private const float Mb = 1024f * 1024f;
 
