@@ -1,5 +1,5 @@
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData : global::lanvetor.rambo.gameData.DuelClubBattleData, global::lanvetor.rambo.gameData.IDispatcher {
 				public DuelClubOwnBaseBattleData(object value) : base(value) {
@@ -33,7 +33,7 @@ namespace lanvetor {
 
 					// "newModifiers" is read without first checking hasField, so the constructor
 					// treats it as always present in the server state.
-					gthis._newModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f, g, global::haxe.lang.Runtime.getField(value, "newModifiers", 1955206332, true));
+					gthis._newModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f, g, global::haxe.lang.Runtime.getField(value, "newModifiers", 1955206332, true));
 					global::lanvetor.rambo.gameData.DuelClubOwnBaseBattleData gthis1 = this;
 					global::lanvetor.rambo.gameData.DuelClubOwnBaseBattleData_new_711__Fun_0 keyParser1;
 					if (global::lanvetor.rambo.gameData.DuelClubOwnBaseBattleData_new_711__Fun_0.__hx_current != null){
@@ -55,28 +55,28 @@ namespace lanvetor {
 					}
 					global::System.Func<object,string> f2 = new global::System.Func<object,string>(valueWriter1.Delegate);
 
-					gthis1._previousModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f1, f2, global::haxe.lang.Runtime.getField(value, "previousModifiers", 1614968325, true));
+					gthis1._previousModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f1, f2, global::haxe.lang.Runtime.getField(value, "previousModifiers", 1614968325, true));
 				}
-				public event global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string>> previousModifiersChanged;
-				public event global::System.Action<global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string>> newModifiersChanged;
-				public global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> previousModifiers {
+				public event global::System.Action<global::lanvetor.DispatchingDictionary<int,string,string>> previousModifiersChanged;
+				public event global::System.Action<global::lanvetor.DispatchingDictionary<int,string,string>> newModifiersChanged;
+				public global::lanvetor.DispatchingDictionary<int, string, string> previousModifiers {
 					get {
 						return this._get_previousModifiers();
 					}
 				}
 				
-				public global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> newModifiers {
+				public global::lanvetor.DispatchingDictionary<int, string, string> newModifiers {
 					get {
 						return this._get_newModifiers();
 					}
 				}
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> _get_newModifiers() {
+				protected global::lanvetor.DispatchingDictionary<int, string, string> _get_newModifiers() {
 					return this._newModifiers;
 				}
 				
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string> _get_previousModifiers() {
+				protected global::lanvetor.DispatchingDictionary<int, string, string> _get_previousModifiers() {
 					return this._previousModifiers;
 				}
 				
@@ -129,7 +129,7 @@ namespace lanvetor {
 									// The change event is raised only after the field is assigned,
 									// so a handler that reads the property sees the new
 									// dictionary.
-									gthis._newModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f, g, value);
+									gthis._newModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f, g, value);
 									if (this.newModifiersChanged != null) {
 										this.newModifiersChanged(this._newModifiers);
 									}
@@ -168,7 +168,7 @@ namespace lanvetor {
 									// Same rules as for newModifiers: the dictionary is rebuilt
 									// and the event is raised only when the path ends at this
 									// field.
-									gthis1._previousModifiers = new global::lanvetor.rambo.gameData.DispatchingDictionary<int, string, string>(f1, f2, value);
+									gthis1._previousModifiers = new global::lanvetor.DispatchingDictionary<int, string, string>(f1, f2, value);
 									if (this.previousModifiersChanged != null) {
 										this.previousModifiersChanged(this._previousModifiers);
 									}
@@ -193,9 +193,9 @@ namespace lanvetor {
 					}
 				}
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string> _newModifiers;
+				protected global::lanvetor.DispatchingDictionary<int,string,string> _newModifiers;
 				
-				protected global::lanvetor.rambo.gameData.DispatchingDictionary<int,string,string> _previousModifiers;
+				protected global::lanvetor.DispatchingDictionary<int,string,string> _previousModifiers;
 				
 				private static global::System.Collections.Generic.Dictionary<string, int> __hx_lookup;
 			}
@@ -205,7 +205,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Converts a dictionary key from its string form to an int. The Dynamic-call entry
@@ -237,7 +237,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Converts any incoming value to a string before it is stored in the dictionary.
@@ -267,7 +267,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_Dispatch_711__Fun_0 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_Dispatch_711__Fun_0() : base(1, 1) {
@@ -292,7 +292,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_Dispatch_711__Fun : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_Dispatch_711__Fun() : base(1, 0) {
@@ -317,7 +317,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun_2 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun_2() : base(1, 1) {
@@ -342,7 +342,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun_1 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun_1() : base(1, 0) {
@@ -367,7 +367,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun_0 : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun_0() : base(1, 1) {
@@ -392,7 +392,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			public class DuelClubOwnBaseBattleData_new_711__Fun : global::haxe.lang.Function {
 				public DuelClubOwnBaseBattleData_new_711__Fun() : base(1, 0) {
@@ -417,7 +417,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Holds the state of one timed event. Every field except score may be missing from the
@@ -673,7 +673,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Holds the parameters and player level captured when an event starts. Both fields are
@@ -765,7 +765,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Wraps the regular free chest state. It may be absent, in which case regular is null.
@@ -825,7 +825,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Holds the state of one regular free chest. idx and time are required, and claimCount
@@ -980,7 +980,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// This is the root of the game state. map and self are required; owner is optional and
@@ -1107,7 +1107,7 @@ namespace lanvetor {
 
 
 namespace lanvetor {
-	namespace evtedor {
+	namespace rambo {
 		namespace gameData {
 			/// <summary>
 			/// Adds the gem-specific duration and end time to the product sale fields handled by

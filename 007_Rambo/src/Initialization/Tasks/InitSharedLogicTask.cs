@@ -1,5 +1,6 @@
 using Elravan.Common;
 using Rambo.Initialization.Abstract;
+using Rambo.Models.ErrorHandlers;
 using Rambo.SharedLogic;
 using lanvetor.QueryTypes;
 
@@ -37,6 +38,11 @@ namespace Rambo.Initialization.Tasks
         protected override void OnExecute()
         {
             Logic.Init(_processingQueueProvider.ProcessingQueue);
+
+            // The error handling services listen to the logic from here on, before the first
+            // request of the world goes out.
+            _container.Use<IBatchErrorHandlingService>().Init();
+            _container.Use<IServerCommandErrorHandlingService>().Init();
         }
     }
 }

@@ -4,12 +4,12 @@ using haxe.root;
 
 
 namespace evtedor.client{
-	public class Queries {
+	public partial class Queries {
 		/// <summary>
 		/// Caches module query objects once. A module swapped in the context later is not seen
 		/// through these fields.
 		/// </summary>
-		public Queries(global::evtedor.client.Context context) {
+		public Queries(global::evtedor.Context context) {
 			this.context = context;
 			this.mapLayout = context.modules.mapLayouts.mapLayoutQuerires;
 			this.npcChain = context.modules.npcChain.queries;
@@ -160,7 +160,7 @@ namespace evtedor.client{
 		public virtual string getTimeZone() {
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object currentOffset = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"tzOffset", 1357535673, true)):((default(object))));
-			return global::evtedor.client.Utils.formatTimeZone(((currentOffset != default(object))?(global::haxe.lang.Runtime.toDouble(currentOffset)):(0.0)));
+			return global::evtedor.Utils.formatTimeZone(((currentOffset != default(object))?(global::haxe.lang.Runtime.toDouble(currentOffset)):(0.0)));
 		}
 		
 		
@@ -293,7 +293,7 @@ namespace evtedor.client{
 			object cost = global::haxe.lang.Runtime.getField(recruitment, @"cost", 1103412813, true);
 			object refund = global::haxe.lang.Runtime.getField(recruitment, @"refund", 2146215032, true);
 			if (( refund != default(object) )) {
-				cost = global::evtedor.client.ResourceTools.sub(cost, refund);
+				cost = global::evtedor.ResourceTools.sub(cost, refund);
 			}
 			int count = ((int) (global::haxe.lang.Runtime.getField_f(recruitment, @"count", 1248019663, true)) );
 			object retVal = new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
@@ -336,7 +336,7 @@ namespace evtedor.client{
 			object cost = global::haxe.lang.Runtime.getField(playerRecruit, @"cost", 1103412813, true);
 			object refund = global::haxe.lang.Runtime.getField(playerRecruit, @"refund", 2146215032, true);
 			if (( refund != default(object) )) {
-				cost = global::evtedor.client.ResourceTools.sub(cost, refund);
+				cost = global::evtedor.ResourceTools.sub(cost, refund);
 			}
 			return cost;
 		}
@@ -462,7 +462,7 @@ namespace evtedor.client{
 			if (( def == default(object) )) {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:318: characters 23-61)") ));
 			}
-			object cost = global::evtedor.client.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(def, @"levels", 609205871, true)) ).__get(this.context.modules.research.queries.getUnitLevel(unitId)), @"buyCost", 185780403, true), count);
+			object cost = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(def, @"levels", 609205871, true)) ).__get(this.context.modules.research.queries.getUnitLevel(unitId)), @"buyCost", 185780403, true), count);
 			object retVal = new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
 			return retVal;
 		}
@@ -798,7 +798,7 @@ namespace evtedor.client{
 		}
 		
 		
-		public global::evtedor.client.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.maplayouts.MapLayoutQuerires mapLayout;
 		
@@ -811,5 +811,59 @@ namespace evtedor.client{
 		public global::evtedor.modules.perks.PerksQueries perks;
 		
 		public global::evtedor.modules.player.PlayerQueries player;
+		
+		
+		/// <summary>
+		/// True as soon as any craft blueprint lists defId as its resultConsumable. With no
+		/// blueprints it returns false.
+		/// </summary>
+		public virtual bool IsCraftable(string defId)
+		{
+			bool result = false;
+			object blueprints = this.context.defs._get(new global::haxe.root.Array<object>(new object[]{"craftBlueprints"}));
+			int index = 0;
+			global::haxe.root.Array<string> blueprintIds = global::haxe.root.Reflect.fields(blueprints);
+			while (index < blueprintIds.length)
+			{
+				string blueprintId = global::haxe.lang.Runtime.toString(blueprintIds.__get(index));
+				index = (index + 1);
+				if (string.Equals(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.field(blueprints, blueprintId), "resultConsumable", 1206593504, true)), defId))
+				{
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+		
+		
+		public virtual object getCurrentSale(double time)
+		{
+			return this.context.modules.sales.getCurrentSale(time);
+		}
+		
+		
+		public virtual object getCurrentChestSale(string defId, double time)
+		{
+			return this.context.modules.sales.getCurrentChestSale(defId, time);
+		}
+		
+		
+		public virtual object getCurrentIapSale(double time)
+		{
+			return this.context.modules.sales.getCurrentIapSale(time);
+		}
+		
+		
+		public virtual int getRegisterRewardCount()
+		{
+			return this.context.modules.invites.getRegisterRewardCount();
+		}
+		
+		
+		public virtual int getLevelRewardCount()
+		{
+			return this.context.modules.invites.getLevelRewardCount();
+		}
 	}
 }

@@ -7,8 +7,12 @@ namespace evtedor.modules {
 		public ResearchModule(haxe.lang.EmptyObject empty) {
 		}
 
-		public ResearchModule(Context context) {
-			global::evtedor.modules.ResearchModule.__hx_ctor_rambo_modules_ResearchModule(this, context);
+		/// <summary>
+		/// The module reaches its other modules through the context, which it takes from map.
+		/// </summary>
+		public ResearchModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.MapModule map, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.SalesModule sales) {
+			global::evtedor.modules.ResearchModule.__hx_ctor_rambo_modules_ResearchModule(this, map.context);
+			this.queries = new global::evtedor.modules.research.ResearchQueries(storage);
 		}
 
 		public static void __hx_ctor_rambo_modules_ResearchModule(global::evtedor.modules.ResearchModule __hx_this, Context context) {
@@ -16,6 +20,41 @@ namespace evtedor.modules {
 		}
 
 		public Context context;
+
+		public global::evtedor.modules.research.ResearchQueries queries;
+
+		/// <summary>
+		/// The cost of researching the given level of a unit, mine or action: the resources of its
+		/// upgrade entry, or with instantly the real it costs at once (the exchange of those
+		/// resources and of the duration).
+		/// </summary>
+		public virtual object getUpgradeUnitCost(string unitDefId, int level, bool instantly) {
+			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"units", unitDefId, "levels"}), level, instantly);
+		}
+
+		public virtual object getUpgradeMineCost(string mineDefId, int level, bool instantly) {
+			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"mapItems", mineDefId, "levels"}), level, instantly);
+		}
+
+		public virtual object getUpgradeActionCost(string actionDefId, int level, bool instantly) {
+			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"actions", actionDefId, "levels"}), level, instantly);
+		}
+
+		public virtual object getUpgradeCost(global::haxe.root.Array levelsPath, int level, bool instantly) {
+			global::haxe.root.Array levels = ((global::haxe.root.Array) (this.context.defs._get(levelsPath)) );
+			if (( ( levels == null ) || ( level >= levels.length ) || !global::haxe.root.Reflect.hasField(levels.__get(level), "upgrade") )) {
+				return null;
+			}
+			
+			object upgrade = global::haxe.lang.Runtime.getField(levels.__get(level), "upgrade", 1664201884, true);
+			if (!instantly) {
+				return global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true);
+			}
+			
+			int duration = ((int) (global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)) );
+			int total = ((int) (global::haxe.lang.Runtime.getField_f(this.context.modules.resourceExchange.getResourcesCost(global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true), "upgrades"), "total", 338842564, true)) ) + this.context.modules.resourceExchange.exchangeTime(duration, duration, "upgrades");
+			return global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (total) ));
+		}
 
 		/// <summary>
 		/// Returns 0 when the unit has no stored entry yet. An unresearched unit counts as level 0,
@@ -183,7 +222,7 @@ namespace evtedor.modules {
 			// The refund is the level's cost scaled by upgradeActionRefund. For example, a cost of
 			// 100 gold with factor 0.5 gives 50 gold. It is computed before completeUpgrading
 			// runs, but paid out by the callback.
-			object refund = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeActionRefund", 1345747850, true));
+			object refund = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeActionRefund", 1345747850, true));
 			string id = global::haxe.lang.Runtime.concat(((string) ("action_") ), ((string) (actionDefId) ));
 			// upgrade is passed as null, because an abort reads neither exp nor duration.
 			this.completeUpgrading(id, actionItem, time, upgrade: null, success: false, speedUp: false, callback: new global::evtedor.modules.ResearchModule_abortUpgradeAction_70__Fun(refund, id, actionDefId, self));
@@ -321,7 +360,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Field \"upgrade\" is missing");
 			}
 			
-			object refund = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeUnitRefund", 331657688, true));
+			object refund = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeUnitRefund", 331657688, true));
 			string id = global::haxe.lang.Runtime.concat(((string) ("unit_") ), ((string) (unitDefId) ));
 			this.completeUpgrading(id, unitItem, time, upgrade: null, success: false, speedUp: false, callback: new global::evtedor.modules.ResearchModule_abortUpgradeUnit_121__Fun(unitDefId, refund, id, self));
 		}
@@ -499,7 +538,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Field \"upgrade\" is missing");
 			}
 			
-			object refund = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeMineRefund", 552872743, true));
+			object refund = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrades, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(multipliers, "abortRefund", 1814480968, true), "upgradeMineRefund", 552872743, true));
 			string defId = global::haxe.lang.Runtime.concat(((string) ("mine_") ), ((string) (mineDefId) ));
 			this.completeUpgrading(defId, mine, time, upgrade: null, success: false, speedUp: false, callback: new global::evtedor.modules.ResearchModule_abortUpgradeMine_178__Fun(refund, mineDefId, defId, self));
 		}
@@ -553,7 +592,7 @@ namespace evtedor.modules {
 				// The item is written straight to idle at level + 1, so an instant upgrade never
 				// passes through the "upgrade" state.
 				callback.__hx_invoke1_o(0.0, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{1919096196}, new double[]{( level + 1 )}));
-				this.context.commandEvents.events.push(Event.ResearchComplete);
+				this.context.commandEvents.events.push(evtedor.Event.ResearchComplete);
 			}
 			else {
 				// Timed path: each of the units, actions and mines collections is scanned. Any
@@ -642,7 +681,7 @@ namespace evtedor.modules {
 			this.context.mapStorage.setMapItemState(camp, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{99632527, 790726024}, new double[]{time, 0.0}));
 			// The ResearchComplete event is raised only on success, so an abort raises no event.
 			if (success) {
-				this.context.commandEvents.events.push(Event.ResearchComplete);
+				this.context.commandEvents.events.push(evtedor.Event.ResearchComplete);
 			}
 			
 		}

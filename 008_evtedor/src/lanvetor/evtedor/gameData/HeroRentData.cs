@@ -1,9 +1,9 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Rental state of a hero: an availability flag and optional waiting data.
 /// </summary>
-public class HeroRentData : IDispatcher
+public class HeroRentData : global::lanvetor.rambo.gameData.IDispatcher
 {
     protected bool _isAvailable;
     public bool isAvailable => _get_isAvailable();

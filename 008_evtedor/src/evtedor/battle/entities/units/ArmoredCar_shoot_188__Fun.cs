@@ -9,7 +9,7 @@ namespace evtedor.battle.entities.units{
     /// </summary>
     public class ArmoredCar_shoot_188__Fun : global::haxe.lang.Function {
     	
-    	public ArmoredCar_shoot_188__Fun(int hitPos_y1, int hitPos_x1, global::evtedor.battle.entities.units.Unit emmitUnit1, global::evtedor.content.defs.UnitDef def, int damage) : base(0, 0) {
+    	public ArmoredCar_shoot_188__Fun(int hitPos_y1, int hitPos_x1, global::evtedor.battle.entities.Unit emmitUnit1, global::evtedor.battle.UnitDef def, int damage) : base(0, 0) {
     		this.hitPos_y1 = hitPos_y1;
     		this.hitPos_x1 = hitPos_x1;
     		this.emmitUnit1 = emmitUnit1;
@@ -22,14 +22,14 @@ namespace evtedor.battle.entities.units{
     	
     	public int hitPos_x1;
     	
-    	public global::evtedor.battle.entities.units.Unit emmitUnit1;
+    	public global::evtedor.battle.entities.Unit emmitUnit1;
     	
-    	public global::evtedor.content.defs.UnitDef def;
+    	public global::evtedor.battle.UnitDef def;
     	
     	public int damage;
     	
     	public override object __hx_invoke0_o() {
-    		global::evtedor.battle.entities.UnitCollection collection = global::evtedor.battle.State.instance.attackers;
+    		global::evtedor.battle.UnitCollection collection = global::evtedor.battle.State.instance.attackers;
     		global::haxe.root.Array targets1 = new global::haxe.root.Array();
     		// A non-defender also hits buildings and then targets the defenders collection. A
     		// defender keeps the attackers collection.
