@@ -1,3 +1,5 @@
+using Elravan.Common;
+
 /// <summary>
 /// One property binding: reads the view model's property and writes it to the view's one.
 /// </summary>

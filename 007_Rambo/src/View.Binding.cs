@@ -1,3 +1,4 @@
+using Elravan.Common;
 
 public abstract partial class View<T>
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Log;
+using StoreArabicSupport;
 
 namespace Elravan.Locale
 {

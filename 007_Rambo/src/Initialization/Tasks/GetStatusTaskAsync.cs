@@ -19,7 +19,6 @@ using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;
 using Rambo.Server;
 using Rambo.SharedLogic;
-using Elravan.Gui.Old;
 using JsonFx.Json;
 
 namespace Rambo.Initialization.Tasks
