@@ -12,7 +12,7 @@ namespace Rambo.Common
         /// Queues a task that runs the action when its turn comes and completes when the action
         /// calls back; a command with a callback thus runs after the tasks before it.
         /// </summary>
-        public static void AddCallbackTask(TaskQueue<ICommonTask> queue, Action<Action> action)
+        public static void AddCallbackTask(this TaskQueue<ICommonTask> queue, Action<Action> action)
         {
             queue.Add(new CallbackTask(action));
         }

@@ -212,7 +212,7 @@ namespace Rambo.Initialization.Tasks
       OnInitError(task.Result);
     }
 
-    private void OnInitError(Result.RequestResult result)
+    private void OnInitError(Elravan.Server.Result.RequestResult result)
     {
       bool handledError = true;
       if (result != null)
