@@ -2,6 +2,7 @@ using JetBrains.Annotations;
 using Elravan.Common.Resources;
 using Elravan.Resources;
 using Rambo.Log;
+using Rambo.Locations;
 using Rambo.Models;
 using Rambo.Resources;
 using Rambo.Utils;
