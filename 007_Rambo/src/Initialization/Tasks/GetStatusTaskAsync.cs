@@ -19,9 +19,7 @@ using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;
 using Rambo.Server;
 using Rambo.SharedLogic;
-using Elravan.Gui.Old;
 using JsonFx.Json;
-using Elravan.Logger;
 
 namespace Rambo.Initialization.Tasks
 {
