@@ -5,7 +5,6 @@ using Rambo.Statistic;
 using Elravan.Network;
 using Rambo.Configuration;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.view;
 using lanvetor.rambo.gameData;
 using Rambo.SharedLogic;
 using Rambo.Gui;

@@ -2,7 +2,6 @@ using Elravan.Common;
 using Rambo.Initialization.Abstract;
 using Rambo.Models.ErrorHandlers;
 using Rambo.SharedLogic;
-using lanvetor.QueryTypes;
 
 namespace Rambo.Initialization.Tasks
 {
