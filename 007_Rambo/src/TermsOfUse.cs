@@ -33,7 +33,7 @@ namespace Rambo {
             
             var factory = new Gui.ViewFactory();
             var model = new Gui.Controllers.TermsOfUse.TermsOfUseViewModel(null) { AcceptedVersion = tos, CurrentVersion = version};
-            var view = factory.CreateView<Gui.Controllers.TermsOfUse.TermsOfUseView>(model);
+            var view = factory.CreateView<Gui.Controllers.TermsOfUse.TermsOfUseView>(model, null);
             
             var canvas = FindObjectOfType<Gui.Canvases.StaticCanvas>();
             view.transform.SetParent(canvas.transform);

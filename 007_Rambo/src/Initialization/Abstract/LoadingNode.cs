@@ -129,7 +129,7 @@ namespace Rambo.Initialization.Abstract
             }
             catch (Exception e)
             {
-                RejectPromise(new LoadingNodeFailedException(this, innerException: e));
+                RejectPromise(new LoadingNodeFailedException(this, exception: e));
             }
 
             return Promise;

@@ -30,7 +30,7 @@ namespace Rambo.Initialization.Abstract
             }
             catch (Exception e)
             {
-                OnError(new LoadingNodeFailedException(this, innerException: e));
+                OnError(new LoadingNodeFailedException(this, exception: e));
             }
 
             return Promise;

@@ -85,7 +85,7 @@ namespace Rambo.Initialization.Tasks
       GuiManager.ShowScreen<ScreenLocal>().Init();
 
       // Parented to the top canvas so messages draw above every other screen.
-      GuiManager.ShowPersistent<ScreenMessage>(root: GuiManager.TopCanvas.transform);
+      GuiManager.ShowPersistent<ScreenMessage>(parent: GuiManager.TopCanvas.transform);
 
       GuiManager.TryGet<ScreenLoading>(screen => screen.Close());
 

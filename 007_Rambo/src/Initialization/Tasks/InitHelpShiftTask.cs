@@ -34,6 +34,7 @@ namespace Rambo.Initialization.Tasks
             get { return 0.0f; }
         }
         public string LoadingText { get; private set; }
+        public bool SendLoadingEvent { get { return true; } }
         public int Priority { get; private set; }
 
         #endregion
