@@ -2,6 +2,458 @@ using System;
 
 namespace evtedor.modules.duelClub {
     /// <summary>
+    /// The duel club mini-game. A game lives under self.miniGames[gameId]: common.eventId names
+    /// the event whose activity stages run it (stage 0: the player proves new modifiers on an own
+    /// base by beating it; stage 1: the players attack each other's bases for score), and duelClub
+    /// holds the game's state: energy, the own base and its candidates, the parameters the game
+    /// started with, the score and the best score against each opponent. Energy restores by one
+    /// every parameters.energyGenerationSpeed milliseconds up to parameters.maxEnergyAmount,
+    /// counted from energy.lastUpdateTime.
+    /// </summary>
+    public class DuelClubModule : global::haxe.lang.HxObject, global::evtedor.modules.MiniGame {
+        public DuelClubModule(global::haxe.lang.EmptyObject empty) {
+        }
+        
+        
+        public DuelClubModule(global::evtedor.Context context) {
+            global::evtedor.modules.duelClub.DuelClubModule.__hx_ctor_rambo_modules_duelClub_DuelClubModule(this, context);
+        }
+        
+        
+        protected static void __hx_ctor_rambo_modules_duelClub_DuelClubModule(global::evtedor.modules.duelClub.DuelClubModule __hx_this, global::evtedor.Context context) {
+            __hx_this.context = context;
+            __hx_this.modifiersController = new global::evtedor.modules.duelClub.DuelClubModifiersController(context, __hx_this);
+            __hx_this.ownBaseSelector = new global::evtedor.modules.duelClub.OwnDuelBaseSelector(context);
+        }
+        
+        
+        public global::evtedor.Context context;
+        
+        public global::evtedor.modules.duelClub.DuelClubModifiersController modifiersController;
+        
+        public global::evtedor.modules.duelClub.OwnDuelBaseSelector ownBaseSelector;
+        
+        /// <summary>
+        /// A duel club def is {duelClub: parameters}; any other def is not this game's. The game
+        /// starts with startEnergyAmount energy, no score and no own base (the server offers the
+        /// candidates), at the player's current level.
+        /// </summary>
+        public virtual object createData(object defData, global::System.String gameId) {
+            object parameters = global::haxe.lang.Runtime.getField(defData, "duelClub", 384931726, true);
+            if (parameters == null) {
+                return null;
+            }
+            object energy = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{1426264536}, new double[]{((double) (((int) (global::haxe.lang.Runtime.getField_f(parameters, "startEnergyAmount", 1856946242, true)) )) )});
+            object duelClub = new global::haxe.lang.DynamicObject(new int[]{1367260842, 2067310792}, new object[]{global::evtedor.core.CopyObject.copyObjectDynamic(parameters), energy}, new int[]{891677750, 2027516754}, new double[]{((double) (this.context.modules.player.getCurrentLevel()) ), 0d});
+            return new global::haxe.lang.DynamicObject(new int[]{384931726}, new object[]{duelClub}, new int[]{}, new double[]{});
+        }
+        
+        
+        /// <summary>
+        /// The index of the event's activity stage at time, or null outside the activity.
+        /// </summary>
+        public virtual object getStage(global::System.String gameId, double time) {
+            return global::evtedor.ActivityTools.getStageIndex(this.getActivityData(gameId), time);
+        }
+        
+        
+        public virtual object getStageRemainingTime(global::System.String gameId, double time) {
+            return global::evtedor.ActivityTools.getCurrentStageRemainingTime(this.getActivityData(gameId), time);
+        }
+        
+        
+        /// <summary>
+        /// Starts the energy clock at the first update of a game, and resets the energy when the
+        /// stage has changed since the energy was last updated (see DuelClubModule_update_82__Fun).
+        /// Outside the activity the energy is left as it is.
+        /// </summary>
+        public virtual void update(global::System.String gameId, double time) {
+            object currentStage = this.getStage(gameId, time);
+            if (currentStage == null) {
+                return;
+            }
+            object energy = global::haxe.lang.Runtime.getField(this.getDuelClubData(gameId), "energy", 2067310792, true);
+            object lastUpdateTime = global::haxe.lang.Runtime.getField(energy, "lastUpdateTime", 2033732780, true);
+            if (lastUpdateTime == null) {
+                this.setEnergy(((int) (global::haxe.lang.Runtime.getField_f(energy, "amount", 1426264536, true)) ), time, gameId);
+                return;
+            }
+            object lastStage = this.getStage(gameId, global::haxe.lang.Runtime.toDouble(lastUpdateTime));
+            if (lastStage != null) {
+                new global::evtedor.modules.duelClub.DuelClubModule_update_82__Fun(gameId, global::haxe.lang.Runtime.toInt(currentStage), this).__hx_invoke1_o(((double) (global::haxe.lang.Runtime.toInt(lastStage)) ), global::haxe.lang.Runtime.undefined);
+            }
+        }
+        
+        
+        public virtual void setEnergy(int amount, double time, global::System.String gameId) {
+            this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "miniGames", gameId, "duelClub", "energy"}), new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{1426264536, 2033732780}, new double[]{((double) (amount) ), time}));
+        }
+        
+        
+        /// <summary>
+        /// The stored amount plus what has restored since lastUpdateTime, never past the limit.
+        /// An amount at or over the limit (bought energy can pass it) does not restore.
+        /// </summary>
+        public virtual int getEnergyAmount(double time, global::System.String gameId) {
+            object duelClub = this.getDuelClubData(gameId);
+            object energy = global::haxe.lang.Runtime.getField(duelClub, "energy", 2067310792, true);
+            object parameters = global::haxe.lang.Runtime.getField(duelClub, "parameters", 1367260842, true);
+            int amount = ((int) (global::haxe.lang.Runtime.getField_f(energy, "amount", 1426264536, true)) );
+            int maxAmount = ((int) (global::haxe.lang.Runtime.getField_f(parameters, "maxEnergyAmount", 2124394884, true)) );
+            object lastUpdateTime = global::haxe.lang.Runtime.getField(energy, "lastUpdateTime", 2033732780, true);
+            if (lastUpdateTime == null || amount >= maxAmount) {
+                return amount;
+            }
+            int restored = ((int) (global::System.Math.Floor((time - global::haxe.lang.Runtime.toDouble(lastUpdateTime)) / global::haxe.lang.Runtime.getField_f(parameters, "energyGenerationSpeed", 130719719, true))) );
+            return global::System.Math.Min(amount + restored, maxAmount);
+        }
+        
+        
+        /// <summary>
+        /// When the next unit of energy restores, or null when nothing is restoring.
+        /// </summary>
+        public virtual object getNextEnergyUpdateTime(global::System.String gameId, double time) {
+            object duelClub = this.getDuelClubData(gameId);
+            object parameters = global::haxe.lang.Runtime.getField(duelClub, "parameters", 1367260842, true);
+            object lastUpdateTime = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(duelClub, "energy", 2067310792, true), "lastUpdateTime", 2033732780, true);
+            if (lastUpdateTime == null || this.getEnergyAmount(time, gameId) >= ((int) (global::haxe.lang.Runtime.getField_f(parameters, "maxEnergyAmount", 2124394884, true)) )) {
+                return null;
+            }
+            double speed = global::haxe.lang.Runtime.getField_f(parameters, "energyGenerationSpeed", 130719719, true);
+            double last = global::haxe.lang.Runtime.toDouble(lastUpdateTime);
+            return last + (global::System.Math.Floor((time - last) / speed) + 1) * speed;
+        }
+        
+        
+        public virtual bool isEnoughEnergy(int amount, double time, global::System.String gameId) {
+            return this.getEnergyAmount(time, gameId) >= amount;
+        }
+        
+        
+        /// <summary>
+        /// The real price of amount energy: that of waiting for it to restore, the rest of the
+        /// unit restoring now and a whole period for each further unit.
+        /// </summary>
+        public virtual int getEnergyCost(int amount, double time, global::System.String gameId) {
+            if (amount <= 0) {
+                return 0;
+            }
+            double speed = global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(this.getDuelClubData(gameId), "parameters", 1367260842, true), "energyGenerationSpeed", 130719719, true);
+            object next = this.getNextEnergyUpdateTime(gameId, time);
+            double wait = ((next != null) ? (global::haxe.lang.Runtime.toDouble(next) - time) : speed) + (amount - 1) * speed;
+            return this.context.modules.resourceExchange.exchangeTime(wait, wait, "default");
+        }
+        
+        
+        public virtual void spendEnergy(int amount, double time, global::System.String gameId) {
+            this.update(gameId, time);
+            if (!this.isEnoughEnergy(amount, time, gameId)) {
+                throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Not enough energy in duel club game ", gameId));
+            }
+            this.changeEnergy(-amount, time, gameId);
+        }
+        
+        
+        public virtual void buyEnergy(int amount, double time, global::System.String gameId) {
+            this.update(gameId, time);
+            this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (this.getEnergyCost(amount, time, gameId)) )), global::evtedor.ResourceChangeReason.DuelCompetitionEnergy(amount), null, null);
+            this.changeEnergy(amount, time, gameId);
+        }
+        
+        
+        /// <summary>
+        /// Stores the energy at time changed by delta. While energy restores, the part of a unit
+        /// restored so far is kept; from the limit (or before the clock started) it counts anew.
+        /// </summary>
+        public virtual void changeEnergy(int delta, double time, global::System.String gameId) {
+            object duelClub = this.getDuelClubData(gameId);
+            object parameters = global::haxe.lang.Runtime.getField(duelClub, "parameters", 1367260842, true);
+            object lastUpdateTime = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(duelClub, "energy", 2067310792, true), "lastUpdateTime", 2033732780, true);
+            int amount = this.getEnergyAmount(time, gameId);
+            double updateTime = time;
+            if (lastUpdateTime != null && amount < ((int) (global::haxe.lang.Runtime.getField_f(parameters, "maxEnergyAmount", 2124394884, true)) )) {
+                double speed = global::haxe.lang.Runtime.getField_f(parameters, "energyGenerationSpeed", 130719719, true);
+                double last = global::haxe.lang.Runtime.toDouble(lastUpdateTime);
+                updateTime = last + global::System.Math.Floor((time - last) / speed) * speed;
+            }
+            this.setEnergy(amount + delta, updateTime, gameId);
+        }
+        
+        
+        /// <summary>
+        /// The energy of an attack: parameters.attackEnergyCost and the power attack's
+        /// additionalPrice.
+        /// </summary>
+        public virtual int getAttackTotalCost(global::System.String gameId, global::System.String attackId) {
+            object attackDef = this.context.defs._get(new global::haxe.root.Array(new object[]{"duelPowerAttacks", attackId}));
+            if (attackDef == null) {
+                throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Undefined duel power attack ", attackId));
+            }
+            object parameters = global::haxe.lang.Runtime.getField(this.getDuelClubData(gameId), "parameters", 1367260842, true);
+            return ((int) (global::haxe.lang.Runtime.getField_f(parameters, "attackEnergyCost", 2111512861, true)) ) + ((int) (global::haxe.lang.Runtime.getField_f(attackDef, "additionalPrice", 1330913314, true)) );
+        }
+        
+        
+        /// <summary>
+        /// Attacks the own base with its current modifiers and the power attack's; allowed in stage
+        /// 0 once a modifier has been activated since the last win, as the client checks. A win
+        /// makes the current modifiers the passed ones (processOwnBaseWin).
+        /// </summary>
+        public virtual void tryStartOwnBaseBattle(global::System.String gameId, global::System.String attackTypeId, double time) {
+            this.update(gameId, time);
+            object ownBase = global::haxe.lang.Runtime.getField(this.getDuelClubData(gameId), "ownBase", 507793783, true);
+            object activatedModifiers = ((ownBase != null) ? global::haxe.lang.Runtime.getField(ownBase, "activatedModifiers", 1552063915, true) : null);
+            object stage = this.getStage(gameId, time);
+            if (stage == null || global::haxe.lang.Runtime.toInt(stage) != 0 || activatedModifiers == null || global::haxe.root.Reflect.fields(activatedModifiers).length <= 0) {
+                throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Own base can't be attacked now in duel club game ", gameId));
+            }
+            int cost = this.getAttackTotalCost(gameId, attackTypeId);
+            object actualModifiers = this.modifiersController.getActualModifiers(global::haxe.lang.Runtime.getField(ownBase, "currentModifiers", 1263044035, true));
+            global::haxe.root.Array modifiers = this.modifiersController.getModifiersDefs(actualModifiers, this.context.defs._get(new global::haxe.root.Array(new object[]{"duelPowerAttacks", attackTypeId})));
+            this.spendEnergy(cost, time, gameId);
+            object battleData = new global::haxe.lang.DynamicObject(new int[]{1358533741, 1614968325, 1955206332}, new object[]{gameId, global::evtedor.core.CopyObject.copyObjectDynamic(global::haxe.lang.Runtime.getField(ownBase, "passedModifiers", 1056649132, true)), actualModifiers}, new int[]{}, new double[]{});
+            this.context.modules.battle.startOwnBaseDuelClubBattle(time, modifiers, battleData, global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(ownBase, "location", 1699114549, true)));
+        }
+        
+        
+        public virtual void processOwnBaseWin(object newModifiers, global::System.String gameId, double time) {
+            this.modifiersController.pinNewOwnBaseModifiers(gameId, newModifiers);
+            this.setLastActivity(time);
+        }
+        
+        
+        /// <summary>
+        /// Scores a battle against an opponent's base: each source of parameters.scorePerSource
+        /// gives its points when met ("victory": the battle is won; "destruction": no building is
+        /// left standing) and 0 otherwise.
+        /// </summary>
+        public virtual object calculateOpponentBattleResult(global::System.String gameId, double time, object battleData, global::evtedor.battle.ProcessResult result) {
+            object scorePerSource = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(this.getDuelClubData(gameId), "parameters", 1367260842, true), "scorePerSource", 392654822, true);
+            object scoresBySource = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
+            global::haxe.root.Array sources = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(scorePerSource);
+            int i = 0;
+            while (i < sources.length) {
+                global::System.String source = global::haxe.lang.Runtime.toString(sources.__get(i++));
+                bool met = false;
+                switch (source) {
+                    case "victory":
+                    {
+                        met = result.victory;
+                        break;
+                    }
+                    
+                    
+                    case "destruction":
+                    {
+                        met = true;
+                        global::haxe.ds._IntMap.IntMapValueIterator healths = new global::haxe.ds._IntMap.IntMapValueIterator(result.buildingsHealthLeft);
+                        while (healths.hasNext()) {
+                            if (global::haxe.lang.Runtime.toInt(healths.next()) > 0) {
+                                met = false;
+                            }
+                        }
+                        break;
+                    }
+                    
+                    
+                    default:
+                    {
+                        throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Unknown duel score source ", source));
+                    }
+                    
+                }
+                global::haxe.root.Reflect.setField(scoresBySource, source, ((object) ((met ? global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(scorePerSource, source)) : 0)) ));
+            }
+            object opponentBattle = new global::haxe.lang.DynamicObject(new int[]{1067020307, 1358533741, 2025372061}, new object[]{scoresBySource, gameId, global::haxe.lang.Runtime.getField(battleData, "opponent", 2025372061, true)}, new int[]{}, new double[]{});
+            return new global::haxe.lang.DynamicObject(new int[]{343445219}, new object[]{opponentBattle}, new int[]{998913053}, new double[1]);
+        }
+        
+        
+        /// <summary>
+        /// The score against an opponent is the best battle's; only the part over the earlier best
+        /// adds to the game's score, and it is told as a Duel event.
+        /// </summary>
+        public virtual void processOpponentBaseBattleEnd(global::System.String gameId, double time, object resultForClient) {
+            object battleData = global::haxe.lang.Runtime.getField(resultForClient, "duelClubOpponentBattle", 343445219, true);
+            global::System.String opponent = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(battleData, "opponent", 2025372061, true));
+            object scoresBySource = global::haxe.lang.Runtime.getField(battleData, "scoresBySource", 1067020307, true);
+            int battleScore = 0;
+            global::haxe.root.Array sources = global::haxe.root.Reflect.fields(scoresBySource);
+            int i = 0;
+            while (i < sources.length) {
+                battleScore += global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.@field(scoresBySource, global::haxe.lang.Runtime.toString(sources.__get(i++))));
+            }
+            object duelClub = this.getDuelClubData(gameId);
+            object scorePerOpponent = global::haxe.lang.Runtime.getField(duelClub, "scorePerOpponent", 1713672552, true);
+            object previous = ((scorePerOpponent != null) ? global::haxe.root.Reflect.@field(scorePerOpponent, opponent) : null);
+            int delta = battleScore - ((previous != null) ? global::haxe.lang.Runtime.toInt(previous) : 0);
+            if (delta <= 0) {
+                return;
+            }
+            this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "miniGames", gameId, "duelClub", "scorePerOpponent", opponent}), ((object) (battleScore) ));
+            this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "miniGames", gameId, "duelClub", "score"}), ((object) (((int) (global::haxe.lang.Runtime.getField_f(duelClub, "score", 2027516754, true)) ) + delta) ));
+            this.context.modules.commandEvents.events.push(global::evtedor.Event.Duel(gameId, delta));
+        }
+        
+        
+        public virtual void selectOwnBase(global::System.String gameId, int index, double time) {
+            this.update(gameId, time);
+            this.ownBaseSelector.selectOwnBase(gameId, index);
+        }
+        
+        
+        /// <summary>
+        /// The time the player last had proven modifiers to be attacked with; 0 when none are left.
+        /// </summary>
+        public virtual void setLastActivity(double time) {
+            this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "lastEventActivity"}), ((object) (time) ));
+        }
+        
+        
+        public virtual global::System.String getDuelClubMapId(global::System.String gameId) {
+            object ownBase = global::haxe.lang.Runtime.getField(this.getDuelClubData(gameId), "ownBase", 507793783, true);
+            if (ownBase == null) {
+                throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("No own base in duel club game ", gameId));
+            }
+            return global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(ownBase, "mapId", 52439447, true));
+        }
+        
+        
+        public virtual object getOwnDuelClubBase(global::System.String gameId) {
+            return this.getBaseDefForCurrentUserLevel(gameId, this.getDuelClubMapId(gameId));
+        }
+        
+        
+        /// <summary>
+        /// The duelBases def of mapId in the group of the level the player had when the game
+        /// started, so the bases stay those of the game; null when the group lacks it.
+        /// </summary>
+        public virtual object getBaseDefForCurrentUserLevel(global::System.String gameId, global::System.String mapId) {
+            object group = this.ownBaseSelector.getDuelBasesGroup(((int) (global::haxe.lang.Runtime.getField_f(this.getDuelClubData(gameId), "userLevelAtStart", 891677750, true)) ));
+            return ((group != null) ? global::haxe.root.Reflect.@field(group, mapId) : null);
+        }
+        
+        
+        public virtual global::System.String findActivatedModifierSlot(global::System.String modifierId, global::System.String gameId) {
+            return this.modifiersController.findActivatedModifierSlot(modifierId, gameId);
+        }
+        
+        
+        public virtual global::System.String findCurrentModifierSlot(global::System.String modifierId, global::System.String gameId) {
+            return this.modifiersController.findCurrentModifierSlot(modifierId, gameId);
+        }
+        
+        
+        public virtual global::evtedor.modules.duelClub.DuelClubModifierState getActivatedModifierState(global::System.String gameId, global::System.String slotId) {
+            return this.modifiersController.getActivatedModifierState(gameId, slotId);
+        }
+        
+        
+        public virtual global::evtedor.modules.duelClub.DuelClubModifierState getCurrentModifierState(global::System.String gameId, global::System.String slotId) {
+            return this.modifiersController.getCurrentModifierState(gameId, slotId);
+        }
+        
+        
+        public virtual int getActivatedModifierRemoveCost(global::System.String gameId, int slotId) {
+            return this.modifiersController.getActivatedModifierRemoveCost(gameId, slotId);
+        }
+        
+        
+        public virtual int getCurrentModifierRemoveCost(global::System.String gameId, int slotId) {
+            return this.modifiersController.getCurrentModifierRemoveCost(gameId, slotId);
+        }
+        
+        
+        public virtual void removeActivatedModifier(int slotId, double time, global::System.String gameId) {
+            this.modifiersController.removeActivatedModifier(slotId, time, gameId);
+        }
+        
+        
+        public virtual void removeCurrentModifier(int slotId, double time, global::System.String gameId) {
+            this.modifiersController.removeCurrentModifier(slotId, time, gameId);
+        }
+        
+        
+        public virtual object getDuelClubData(global::System.String gameId) {
+            object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
+            object miniGames = ((self != null) ? global::haxe.lang.Runtime.getField(self, "miniGames", 1108368938, true) : null);
+            object game = ((miniGames != null) ? global::haxe.root.Reflect.@field(miniGames, gameId) : null);
+            object duelClub = ((game != null) ? global::haxe.lang.Runtime.getField(game, "duelClub", 384931726, true) : null);
+            if (duelClub == null) {
+                throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/duelClub/DuelClubModule.hx:33: characters 16-75)");
+            }
+            return duelClub;
+        }
+        
+        
+        public virtual object getCommonData(global::System.String gameId) {
+            object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
+            object miniGames = ((self != null) ? global::haxe.lang.Runtime.getField(self, "miniGames", 1108368938, true) : null);
+            object game = ((miniGames != null) ? global::haxe.root.Reflect.@field(miniGames, gameId) : null);
+            object common = ((game != null) ? global::haxe.lang.Runtime.getField(game, "common", 1194226987, true) : null);
+            if (common == null) {
+                throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/duelClub/DuelClubModule.hx:25: characters 16-73)");
+            }
+            return common;
+        }
+        
+        
+        /// <summary>
+        /// The data of the game's event's activity: the saved one, or else one made from the def
+        /// with only stageDurations and startTime (as in DuelClubModule_update_82__Fun).
+        /// </summary>
+        public virtual object getActivityData(global::System.String gameId) {
+            global::evtedor.modules.Event eventObj = this.context.modules.events.getEvent(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(this.getCommonData(gameId), "eventId", 110805653, true)));
+            object eventsSelf = global::haxe.lang.Runtime.getField(eventObj.storage.data, "self", 1280347020, true);
+            object savedEvents = ((eventsSelf != null) ? global::haxe.lang.Runtime.getField(eventsSelf, "events", 376065817, true) : null);
+            object savedEvent = ((savedEvents != null) ? global::haxe.root.Reflect.@field(savedEvents, eventObj.eventId) : null);
+            object startData = ((savedEvent != null) ? global::haxe.lang.Runtime.getField(savedEvent, "startData", 2069286828, true) : null);
+            object eventDef = eventObj.defs._get(new global::haxe.root.Array(new object[]{"events", eventObj.eventId}));
+            if (eventDef == null) {
+                throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/EventsModule.hx:167: characters 16-48)");
+            }
+            global::evtedor.modules.Activity activity = eventObj.activities.getActivity(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((startData != null) ? global::haxe.lang.Runtime.getField(startData, "parameters", 1367260842, true) : eventDef), "activityId", 1492434826, true)));
+            object activitiesSelf = global::haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
+            object savedActivities = ((activitiesSelf != null) ? global::haxe.lang.Runtime.getField(activitiesSelf, "activities", 1491645421, true) : null);
+            object savedActivity = ((savedActivities != null) ? global::haxe.root.Reflect.@field(savedActivities, activity.activityId) : null);
+            if (savedActivity != null) {
+                return savedActivity;
+            }
+            object activityDef = activity.defs._get(new global::haxe.root.Array(new object[]{"activities", activity.activityId}));
+            if (activityDef == null) {
+                throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/ActivitiesModule.hx:64: characters 16-47)");
+            }
+            object activityType = global::haxe.lang.Runtime.getField(activityDef, "startType", 100428860, true);
+            double startTime = 0d;
+            switch (global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.fields(activityType).__get(0))) {
+                case "scheduled":
+                {
+                    startTime = activity.scheduler.getActivityStartTime(activity.activityId);
+                    break;
+                }
+                
+                
+                case "single":
+                {
+                    startTime = global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(activityType, "single", 958490248, true), "startTime", 99632527, true);
+                    break;
+                }
+                
+                
+                default:
+                {
+                    throw global::haxe.lang.HaxeException.wrap("invalid choice");
+                }
+                
+            }
+            
+            return new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{global::haxe.lang.Runtime.getField(activityDef, "stageDurations", 957253633, true)}, new int[]{99632527}, new double[]{startTime});
+        }
+        
+    }
+    
+    
+    /// <summary>
     /// This is a one-argument callable that keeps the game id, the current stage and the owning
     /// module. When invoked, it resets energy for that game until the previous stage's finish time.
     /// </summary>
