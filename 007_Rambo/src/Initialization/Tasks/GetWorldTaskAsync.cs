@@ -12,7 +12,6 @@ using haxe.root;
 using JsonFx.Json;
 using System.Diagnostics;
 using System.Collections.Generic;
-using Elravan.SharedLogic.Processing;
 
 namespace Rambo.Initialization.Tasks
 {
@@ -213,7 +212,7 @@ namespace Rambo.Initialization.Tasks
       OnInitError(task.Result);
     }
 
-    private void OnInitError(Result.RequestResult result)
+    private void OnInitError(Elravan.Server.Result.RequestResult result)
     {
       bool handledError = true;
       if (result != null)
