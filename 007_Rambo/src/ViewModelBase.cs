@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ModelServices.DataProvider;
 using Rambo.SharedLogic;
 using Elravan.Common;
 using Rambo.Services.ModelServices.Events;

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Elravan.Common.Resources;
 using Elravan.Resources;
-using Rambo.Log;
 using Rambo.Locations;
 using Rambo.Models;
 using Rambo.Resources;

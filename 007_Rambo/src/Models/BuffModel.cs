@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Elravan.SharedLogic;
 using evtedor;
-using Rambo.Configs;
 using Rambo.ServcieContainer;
 using Rambo.SharedLogic;
 using Elravan.Common;

@@ -1,5 +1,4 @@
 using System;
-using Rambo.Configs;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Elravan.Common;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.SharedLogic;
 using Rambo.Gui.Controllers;
-using Rambo.Resource;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -7,7 +7,6 @@ using Elravan.Rambo.Resources;
 using evtedor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using Rambo.Gui.Provides;
 using Rambo.Services.ViewServices;
 using Rambo.Tools;
 

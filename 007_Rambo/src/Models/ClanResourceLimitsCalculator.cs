@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using nl.funcrecord.algorithm;
 using Rambo.Extension;
 using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.modeDefData;
 
 namespace Rambo.Models
 {

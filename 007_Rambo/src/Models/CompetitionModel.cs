@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
-using Rambo.Common.Utils;
 using Rambo.Extension;
 using Rambo.Fx.Chest;
 using evtedor.modules;

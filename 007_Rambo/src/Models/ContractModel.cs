@@ -7,7 +7,6 @@ using Elravan.Log;
 using lanvetor.rambo.clanData;
 using System.Diagnostics;
 using Debug = UnityEngine.Debug;
-using sloc.rambo;
 using lanvetor.rambo.defData;
 using Rambo.Extension;
 using Rambo.Helpers;

@@ -6,10 +6,8 @@ using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using sloc.rambo;
 using Elravan.Common;
 using Rambo.Extension;
-using Rambo.Models.MapItemModelExtensions;
 using Rambo.Models.MapItemTickStateStrategies;
 using lanvetor.rambo.clanData;
 

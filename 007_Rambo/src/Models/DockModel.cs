@@ -1,6 +1,4 @@
 using Elravan.Log;
-using Rambo.UI.ScreenManagement;
-using Rambo.UI.ScreenManagement.UIProviders.States;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 

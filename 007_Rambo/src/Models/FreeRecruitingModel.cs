@@ -1,8 +1,6 @@
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.ServcieContainer;
-using Rambo.Services.SharedModels;
-using lanvetor.rambo.freeRecruiting;
 
 namespace Rambo.Models
 {

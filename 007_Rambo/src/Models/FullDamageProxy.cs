@@ -1,4 +1,3 @@
-using rambo.graph;
 
 namespace Rambo.Models
 {

@@ -7,7 +7,6 @@ using Elravan.Common;
 using Elravan.Log;
 using Elravan.Server;
 using Rambo.Models.Headhunting;
-using Rambo.Resources.Managers.Info;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;

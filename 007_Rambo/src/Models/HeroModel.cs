@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using JsonFx.Json;
-using LinqTools;
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Rambo.Resources;
-using Rambo.Execution;
 using Rambo.Extension;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
@@ -18,7 +16,6 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using Rambo.HeroAbilities;
-using Rambo.Executable.Queries;
 
 namespace Rambo.Models
 {

@@ -1,7 +1,6 @@
 using Elravan.Common;
 using evtedor.battle;
 using evtedor.battle.skills;
-using rambo.extensions;
 using Rambo.SharedLogic;
 using lanvetor.rambo.gameData;
 using System;

@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using Elravan.Log;
 using UnityEngine;
 using lanvetor.rambo;
-using lanvetor.rambo.cellData;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
@@ -15,12 +14,10 @@ using evtedor.client;
 using Rambo.Battle.Cells;
 using Rambo.Battle.Fx;
 using Rambo.Common;
-using Rambo.Models.CellModels.NetworkSynchronization;
 using Rambo.Models.HeroEffectManager;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
-using Rambo.SharedLogic.Utils;
 using Rambo.Utils;
 
 namespace Rambo.Models

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Rambo.Services.ModelServices.Events;
 using System.Linq;
 using Rambo.Services.ModelServices;
-using asg;
 using evtedor;
 using UnityEngine;
 using Rambo.ServcieContainer;

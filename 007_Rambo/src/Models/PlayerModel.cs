@@ -2,13 +2,10 @@ using Facebook.Unity;
 using Elravan.Auth;
 using Elravan.Locale;
 using Elravan.Resources;
-using Rambo.CloudStorage;
 using Rambo.Configuration;
-using Rambo.Models.Statistic;
 using Rambo.ServcieContainer;
 using Rambo.Social;
 using Rambo.Statistic;
-using Rambo.Statistic.Values;
 using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
@@ -16,8 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Rambo.Statistic.Events;
-using Rambo.LanguageLocalization;
-using Rambo.Notifications;
 using Rambo.Utils;
 
 

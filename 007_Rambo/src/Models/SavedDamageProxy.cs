@@ -1,4 +1,3 @@
-using Rambo.Battle.Damage;
 
 namespace Rambo.Models
 {

@@ -2,7 +2,6 @@ using Elravan.Common;
 using evtedor.battle;
 using Rambo.Extension;
 using Rambo.SharedLogic;
-using Rambo.Battle.Services;
 using Rambo.Battle;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;

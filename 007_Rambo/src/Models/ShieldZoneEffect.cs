@@ -1,6 +1,5 @@
 using lanvetor.rambo.defData;
 using Rambo.Battle.Fx;
-using Rambo.Battle.Services;
 using Rambo.Extension;
 
 namespace Rambo.Models

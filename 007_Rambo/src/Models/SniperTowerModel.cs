@@ -1,6 +1,5 @@
 using Elravan.Common;
 using evtedor.battle;
-using Rambo.Battle.Services;
 using Rambo.Battle;
 using Rambo.Common;
 using Rambo.SharedLogic;

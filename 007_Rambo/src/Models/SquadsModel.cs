@@ -2,16 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Rambo.Gui.WorldEffect;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
-using Rambo.Services.Models;
-using Rambo.ServicesContainer;
 using lanvetor;
-using lanvetor.rambo.battleData;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.updateData;
-using cscommon;
 using HeroStatSet = lanvetor.rambo.defData.HeroStatSet;
 using UnitStatSet = lanvetor.rambo.defData.UnitStatSet;
 

@@ -1,6 +1,5 @@
 using Rambo.SharedLogic;
 using Rambo.Services.ModelServices;
-using Rambo.Services.View;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using Elravan.Common;

@@ -1,8 +1,6 @@
 using System;
 using Rambo.Gui.Data;
 using Rambo.SharedLogic;
-using Rambo.Services.Models;
-using Rambo.ServicesContainer;
 using Elravan.Common;
 
 namespace Rambo.Models

@@ -2,7 +2,6 @@ using Rambo.SharedLogic;
 using Rambo.Services.ModelServices;
 using evtedor.battle;
 using lanvetor;
-using lanvetor.rambo.battleData;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using Elravan.Common;

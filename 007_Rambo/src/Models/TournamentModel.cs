@@ -2,7 +2,6 @@ using System;
 using Rambo.ServcieContainer;
 using lanvetor;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.battleData;
 using System.Linq;
 using Elravan.Server;
 

@@ -3,7 +3,6 @@ namespace Rambo.Models {
     using System.Collections.Generic;
     using MapItemTickStateStrategies;
     using Elravan.Common;
-    using Scripts.ServiceContainer;
     using Services.ModelServices;
     using SharedLogic;
     using lanvetor.rambo.defData;

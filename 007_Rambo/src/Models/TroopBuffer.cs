@@ -4,10 +4,8 @@ namespace Rambo.Models {
     using System.Collections.Generic;
     using System.Linq;
     using Common;
-    using Scripts.ServiceContainer;
     using Services.ModelServices;
     using lanvetor.rambo.gameData;
-    using lanvetor.sl;
 
     /// <summary>
     /// Editable copy of the player's squads, keyed by squad id, used to set up a troop before

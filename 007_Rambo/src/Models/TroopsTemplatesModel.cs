@@ -2,7 +2,6 @@ namespace Rambo.Models {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Services.ModelServices.Targeting;
     using lanvetor.rambo.gameData;
 
     /// <summary>

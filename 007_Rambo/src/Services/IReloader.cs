@@ -1,7 +1,6 @@
 using Elravan.Common;
 using Rambo.Gui.Controllers;
 using Rambo.Utils;
-using Rambo.Utils.Error;
 
 namespace Rambo.Services {
     /// <summary>

@@ -12,22 +12,10 @@ namespace Rambo.SharedLogic
     using Rambo.Gui;
     using Rambo.Gui.Controllers;
     using Rambo.Gui.Controllers.ReserveServerWindow;
-    using Rambo.Gui.Controllers.UpgradeRequireWindow;
-    using Rambo.Gui.InformersWindow;
-    using Rambo.Gui.ModalNews;
-    using Rambo.Gui.Screens;
-    using Rambo.Gui.Screens.ClannsWindow;
-    using Rambo.Gui.Screens.ShipView;
-    using Rambo.Gui.Screens.ShopWindow;
-    using Rambo.Gui.Screens.TournamentWindow;
-    using Rambo.Gui.Screens.Town;
-    using Rambo.Gui.Screens.TravelersWindow;
-    using Rambo.Gui.Widgets;
     using Rambo.Server;
     using Rambo.Services.ModelServices;
     using Rambo.Services.ModelServices.Events;
     using Rambo.Services.ViewServices;
-    using Rambo.SharedLogic.Event;
     using Rambo.Statistic;
     using Rambo.Statistic.Events;
     using Rambo.Utils;
@@ -35,7 +23,6 @@ namespace Rambo.SharedLogic
     using Server;
     using lanvetor.rambo.defData;
     using lanvetor.rambo.gameData;
-    using Unit;
     using UnityEngine;
 
     public class GameCommandAPI : CommandAPI, IContainerDependent

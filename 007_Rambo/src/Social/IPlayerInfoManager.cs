@@ -3,11 +3,9 @@ using System.Collections.Generic;
 
 using Rambo.Clans.Data;
 using Rambo.Common;
-using Rambo.Extensions;
 using Rambo.Gui.Controllers;
 using Elravan.Social;
 
-using evtedor.modules.bank.defData;
 
 namespace Rambo.Social
 {

@@ -5,7 +5,6 @@ using Elravan.Log;
 using Elravan.Server;
 using Rambo;
 using Rambo.Initialization;
-using Rambo.Services.ConfigurationServices;
 using UnityEngine.SceneManagement;
 
 namespace Test

@@ -5,7 +5,6 @@ using System.Text;
 using Elravan.Log;
 using Elravan.Locale;
 
-using rambo.log;
 
 using lanvetor.rambo.clanData;
 using UnityEngine;

@@ -276,7 +276,7 @@ namespace Rambo.Gui.Controllers
             _dataCenter.InboxModel.OnMessagesChanged -= UpdateInboxIndicators;
             _dataCenter.InboxModel.OnMessagesChanged += UpdateInboxIndicators;
 
-            MissionsState missions = _logic.Data.self.missions;
+            MissionsData missions = _logic.Data.self.missions;
             if (missions.currentMissions != null)
             {
                 missions.currentMissions.ItemChanged += OnMissionItemChanged;
@@ -419,7 +419,7 @@ namespace Rambo.Gui.Controllers
             _dataCenter.InboxModel.OnMessagesChanged -= UpdateInboxIndicators;
             if (_logic.Data.self.missions != null)
             {
-                MissionsState missions = _logic.Data.self.missions;
+                MissionsData missions = _logic.Data.self.missions;
                 if (missions.currentMissions != null)
                 {
                     missions.currentMissions.ItemChanged -= OnMissionItemChanged;

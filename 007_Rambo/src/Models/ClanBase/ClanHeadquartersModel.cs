@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rambo.Configs;
 using Rambo.Extension;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;

@@ -5,12 +5,9 @@ using Rambo.Models.ErrorHandlers.Clan;
 using Rambo.SharedLogic;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
-using Rambo.Models.ControllersSubModels;
 using Rambo.Services;
 using Rambo.Services.ViewServices;
-using SharedCommands;
 using UnityEngine;
-using Rambo.SharedLogic.Commands;
 using Elravan.Common;
 
 #pragma warning disable 0618

@@ -1,6 +1,5 @@
 using Elravan.Locale;
 using Rambo.Gui.Controllers;
-using Rambo.Models.Clan;
 using Rambo.Services;
 using Rambo.Utils;
 using UnityEngine;

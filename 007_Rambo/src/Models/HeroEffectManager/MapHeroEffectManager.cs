@@ -7,7 +7,6 @@ using Rambo.Models.Helpers;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;
-using Rambo.Views.Behaviours.MapItemMenuLabels;
 using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Resources;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
-using Rambo.Achivements;
 using Rambo.Chat;
 using Rambo.GlobalMap;
 using Rambo.Gui.Controllers.ChestInfo;

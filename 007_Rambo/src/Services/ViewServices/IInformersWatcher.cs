@@ -1,7 +1,5 @@
 using Rambo.Common;
-using Rambo.ModelComponents.Informers;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ViewServices.Informers;
 
 using Elravan.Common;
 

@@ -1,23 +1,15 @@
 using System;
 
 using Rambo.Gui.Controllers;
-using Rambo.Gui.Requirements;
-using Rambo.Gui.ViewModels;
 using Rambo.Models;
-using Rambo.ModelServices.GuiState;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ViewServices.Factories;
-using Rambo.Styles;
 using Rambo.Utils;
-using Rambo.Utils.Extensions;
-using Rambo.ViewModels;
 using lanvetor;
 using lanvetor.rambo.gameData;
 
 using Elravan.Common;
 
 using UnityEngine;
-using Rambo.Common.States;
 
 namespace Rambo.Services.ViewServices
 {

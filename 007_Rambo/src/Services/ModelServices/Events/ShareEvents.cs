@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Rambo.Common;
 using Rambo.Clans;
-using Rambo.Mini_games.GameModels;
-using Rambo.SharedLogic.Commands;
 using Rambo.Statistic.Events;
 
 namespace Rambo.Services.ModelServices.Events

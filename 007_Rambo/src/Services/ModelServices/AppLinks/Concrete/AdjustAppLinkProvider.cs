@@ -1,7 +1,6 @@
 using System.Text;
 using Elravan.Log;
 using Rambo.Statistic;
-using Rambo.Services.ModelServices.AppLinks.Interfaces;
 
 namespace Rambo.Services.ModelServices.AppLinks.Concrete
 {
