@@ -1,4 +1,3 @@
-using Rambo.Services.ModelServices.InitSystem;
 using Elravan.Log;
 using UnityEngine;
 

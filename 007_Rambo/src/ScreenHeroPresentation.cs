@@ -12,7 +12,6 @@ using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Resource;
-using Rambo.SharedLogic.Gui;
 using Rambo.Gui.Controllers.Elements.Extensions;
 using Rambo.Gui.Controllers.Heroes;
 using Rambo.Gui.Controllers.Heroes.Info;

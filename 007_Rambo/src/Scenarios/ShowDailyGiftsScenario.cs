@@ -1,6 +1,6 @@
 using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Models;
-using Rambo.Services.ClientServices.ViewServices.ModelServices.CommonResources.Data;
+using Rambo.Gui.Controllers;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using Rambo.Scenarios.ScenarioSteps;

@@ -1,5 +1,5 @@
 using Rambo.Services.ModelServices;
-using Rambo.Services.ViewServices.ModelServices.CommonResources.Data;
+using Rambo.Gui.Controllers;
 using Rambo.Models;
 
 namespace Rambo.Scenarios

@@ -1,4 +1,3 @@
-using Rambo.Common.DataModels.Payment;
 using Rambo.ModelServices.GuiState;
 using Rambo.Services.ModelServices;
 using Rambo.Statistic.Events;

@@ -6,7 +6,6 @@ using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
-using Rambo.Utils.Pace;
 using Rambo.Views.Behaviours;
 using Rambo.Views.Common;
 using lanvetor.rambo.defData;

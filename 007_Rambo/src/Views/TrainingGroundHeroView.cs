@@ -10,7 +10,6 @@ using Rambo.Fx;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ServerApi;
 using Rambo.Services.ViewServices;
 using Rambo.Views.Behaviours;
 using Rambo.Views.Common;

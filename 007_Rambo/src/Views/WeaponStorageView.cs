@@ -1,7 +1,6 @@
 using Rambo.Fx;
 using Rambo.Extension;
 using Rambo.Models;
-using Rambo.Models.MapItems;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Views.Common;

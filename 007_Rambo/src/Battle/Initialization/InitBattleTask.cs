@@ -7,7 +7,6 @@ using Elravan.Resources;
 using Rambo.Battle;
 using evtedor.battle;
 using Rambo.Common;
-using Rambo.Common.SharedLogic;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Hud;
 using Rambo.Gui.States.TestValues;

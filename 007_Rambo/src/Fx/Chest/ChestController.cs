@@ -10,7 +10,6 @@ using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Model;
 using Rambo.Gui.Model.Inventory;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ModelServices.InventoryServices;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using RSG;

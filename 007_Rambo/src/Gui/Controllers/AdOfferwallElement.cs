@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rambo.Ads;
-using Rambo.Extensions;
 using Rambo.Gui.Data;
 using Elravan.Locale;
 using Rambo.SharedLogic;

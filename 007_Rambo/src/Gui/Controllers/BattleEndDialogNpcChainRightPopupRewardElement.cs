@@ -7,7 +7,6 @@ using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Gui.Data;
 using Elravan.Locale;
-using Rambo.SharedLogic.Analytics;
 using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;

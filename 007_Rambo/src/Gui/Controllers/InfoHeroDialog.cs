@@ -26,7 +26,6 @@ using Rambo.Pojo.RestApi;
 using Rambo.Resources;
 using Rambo.Resources.Maps;
 using Rambo.SharedLogic;
-using Rambo.SharedLogic.Handlers;
 using Rambo.Utils.GuiEffect;
 using Rambo.Tutorial;
 using evtedor.modules.perks;

@@ -13,7 +13,6 @@ using Rambo.SharedLogic;
 using UnityEngine;
 using UnityEngine.UI;
 using Rambo.Models;
-using Rambo.Services.ViewServices.Gui.Dialogs;
 using Rambo.Gui.Controllers.Heroes.Select;
 using Rambo.Gui;
 using Rambo.Gui.Data.Heroes;

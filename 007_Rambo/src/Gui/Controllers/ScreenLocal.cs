@@ -32,7 +32,6 @@ using lanvetor;
 using lanvetor.rambo;
 using Elravan.SharedLogic;
 using Rambo.Data.Loaders;
-using Rambo.SharedLogic.Json.rambo.defData;
 using Rambo.Server;
 using UnityEngine;
 using UnityEngine.UI;

@@ -38,7 +38,6 @@ using Elravan.Common;
 using Elravan.EditorShared.Logger;
 using Elravan.Rambo.Resources;
 using Elravan.SharedLogic;
-using Rambo.Common.Logger;
 using Debug = UnityEngine.Debug;
 
 namespace Rambo.Gui.Controllers

@@ -5,7 +5,6 @@ using Rambo.Ads;
 using Rambo.Gui.Data;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Models;
-using Rambo.Services.ViewServices.Payments;
 using Rambo.UserProfile;
 using UI;
 using RSG;

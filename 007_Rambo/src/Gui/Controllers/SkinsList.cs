@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rambo.Extensions;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

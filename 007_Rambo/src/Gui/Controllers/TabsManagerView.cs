@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using Elravan.Common;
 using Rambo.Common.Tasks;
-using Rambo.Common.Utils;
 using Rambo.Gui.Tabs;
 using Rambo.Services.ViewServices;
 using UnityEngine;

@@ -20,7 +20,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Rambo.Services;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ModelServices.RegionProvider;
 using Rambo.Services.ViewServices;
 using Rambo.Social;
 using Rambo.Managers;

@@ -15,8 +15,6 @@ using Rambo.Services.ModelServices;
 using SharedLogic.SocialMapViewSignals;
 using Elravan.SharedLogic;
 using lanvetor;
-using Rambo.Models.Events;
-using Rambo.Services.ModelServices.Platforms.Utils;
 using Elravan.Gui;
 using Rambo.Extension;
 using Rambo.Gui;

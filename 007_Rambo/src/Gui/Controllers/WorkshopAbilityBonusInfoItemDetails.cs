@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Gui;
 using Elravan.Locale;
-using Rambo.Extentions;
+using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Data;
 using Rambo.Gui.Controllers.Heroes.Info;
 using Rambo.Gui.Controllers.Heroes.Select;

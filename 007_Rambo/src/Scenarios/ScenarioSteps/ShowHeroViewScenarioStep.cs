@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rambo.Common;
-using Rambo.Common.Map;
 using Rambo.Models;
 using Rambo.Views.Common;
 using Rambo.Views.Location;

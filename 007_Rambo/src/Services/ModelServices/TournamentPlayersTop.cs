@@ -1,4 +1,5 @@
 using Elravan.Common;
+using Rambo.Models;
 using Rambo.Social;
 
 namespace Rambo.Services.ModelServices

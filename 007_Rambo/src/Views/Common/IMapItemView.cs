@@ -2,12 +2,10 @@ using System;
 
 using Rambo.Common;
 using Rambo.Models;
-using Rambo.Models.Maptile;
 using Rambo.Views.Transitions;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using Rambo.Models.HeroEffectManager.EffectSources;
-using Rambo.Models.Rumors;
 using Views.Behaviours.Utils;
 
 using Elravan.Common;
@@ -16,7 +14,6 @@ using Sprites;
 
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Rambo.Extensions;
 using Rambo.Models.HeroEffectManager;
 using Rambo.Gui.Controllers;
 using Rambo.Views.Behaviours;
@@ -24,7 +21,6 @@ using System.Collections.Generic;
 using Rambo.Views.Behaviours.Dockhouse;
 using lanvetor;
 using Rambo.Battle;
-using Rambo.Models.Map;
 
 namespace Rambo.Views.Common
 {

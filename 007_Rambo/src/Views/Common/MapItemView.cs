@@ -9,7 +9,6 @@ using Rambo.Fx;
 using Rambo.Fx.Libraries;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
-using Rambo.Models.Extensions;
 using Rambo.Models.HeroEffectManager.EffectSources;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

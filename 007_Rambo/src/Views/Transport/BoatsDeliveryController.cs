@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Rambo.Data;
 using Rambo.Models;
-using Rambo.Models.Comparers;
 using Rambo.Services.ViewServices;
-using Rambo.Services.EventServices;
+using Rambo.Views.Common;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Server;
@@ -137,7 +136,7 @@ namespace Rambo.Views.Transport
 
 		IEnumerable<IEnumerable<string>> GetSortedTribute() 
 		{
-			return TributeResources.OrderBy(l => l.First(), new PlayerResources());
+			return TributeResources.OrderBy(l => l.First(), Comparers.PlayerResources);
 		}
 
 		/// <summary>

@@ -8,7 +8,6 @@ using Rambo.Data;
 using Rambo.Models;
 using Rambo.Views.Common;
 using Rambo.Services.ViewServices;
-using Rambo.Models.Comparers;
 
 namespace Rambo.Views.Transport
 {

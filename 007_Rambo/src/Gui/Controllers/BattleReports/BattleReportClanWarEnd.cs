@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Rambo.Network.ProgressStages;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ModelServices.DataServerApplications;
 using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;

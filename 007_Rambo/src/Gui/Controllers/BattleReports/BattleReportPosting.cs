@@ -2,7 +2,6 @@ using Elravan.Locale;
 using Rambo.Chat;
 using Rambo.GameDnD.Data.Structs;
 using Rambo.Services.ServerAdapter;
-using Rambo.Services.ServerAdapter.DispatchConnection;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Social;

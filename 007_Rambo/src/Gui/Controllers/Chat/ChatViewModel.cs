@@ -6,7 +6,6 @@ using Rambo.Chat;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Gui.ChatItems;
-using Rambo.Services.LogicServices;
 using System.Collections.Generic;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Statistic;

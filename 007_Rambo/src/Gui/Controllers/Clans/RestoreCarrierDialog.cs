@@ -11,7 +11,6 @@ using Rambo.Tools;
 using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using Elravan.Common;
-using Rambo.Utils.Extension;
 using Rambo.TimeCounting;
 using Rambo.Rewards;
 using Rambo.Gui.Hints;

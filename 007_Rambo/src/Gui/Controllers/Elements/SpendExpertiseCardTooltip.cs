@@ -1,4 +1,3 @@
-using Rambo.Common.Services;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tooltips;
 using Rambo.Models.ContentProvider;

@@ -1,6 +1,6 @@
 using Elravan.Locale;
 using Rambo.Gui.Tooltips;
-using Rambo.Models.ContentProvider;
+using Rambo.Gui.Data;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using lanvetor.rambo.defData;

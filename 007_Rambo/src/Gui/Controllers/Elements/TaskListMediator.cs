@@ -4,7 +4,6 @@ using Elravan.Locale;
 using Elravan.Resources;
 using Rambo.Common;
 using Rambo.Gui.Controllers.Inbox;
-using Rambo.Models.view.Enums;
 using Rambo.Network.Commands;
 using Rambo.Scenarios;
 using Rambo.Services.ModelServices;

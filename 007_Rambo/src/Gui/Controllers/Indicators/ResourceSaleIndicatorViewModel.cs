@@ -1,7 +1,6 @@
 using Rambo;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ModelServices.Data;
 using Elravan.Resources;
 
 using lanvetor.rambo.gameData;

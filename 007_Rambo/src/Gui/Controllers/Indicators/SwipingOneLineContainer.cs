@@ -7,7 +7,6 @@ using Rambo.Common;
 using Rambo.Fonts;
 using Rambo.Gui;
 using Rambo.Sounds;
-using Rambo.Utils.Data;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Utils;
 using UnityEngine;

@@ -3,7 +3,6 @@ using Rambo.ContentService;
 using Rambo.GuiScripts.ScreensScenarios.Common;
 using Rambo.Models;
 using Rambo.Scenarios.ScenarioSteps;
-using Rambo.Services.ContentProvider;
 using Rambo.Views.Common;
 using UnityEngine;
 

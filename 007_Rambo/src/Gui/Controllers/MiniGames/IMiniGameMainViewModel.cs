@@ -2,7 +2,6 @@ using Elravan.Locale;
 using Rambo.Models.Competition;
 using Rambo.Models.Competition.DuelClub;
 using Rambo.Models;
-using Rambo.Models.Selection;
 using Rambo.Services.ModelServices;
 using Rambo.GlobalMap;
 using Elravan.Common;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Elravan.Locale;
-using Rambo.Common.GameSignals;
 using Rambo.Gui.Controllers.Elements;
 using UnityEngine;
 using lanvetor.rambo.defData;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Locale;
 using Rambo.NpcChain.Data;
 using Rambo.Services.ModelServices.Events;
-using Rambo.SharedLogic.Queries;
 using Rambo.Social;
 using Rambo.UI.Elements;
 using lanvetor.rambo.defData;

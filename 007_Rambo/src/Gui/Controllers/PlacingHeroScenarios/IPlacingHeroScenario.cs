@@ -1,8 +1,6 @@
 using Elravan.Common;
 using Rambo.Gui.Controllers.Selection;
 using Rambo.Gui.Controllers.TugOfWar;
-using Rambo.Models.Genders;
-using Rambo.Models.Selection;
 using Rambo.Scenarios;
 
 namespace Rambo.Gui.Controllers.PlacingHeroScenarios {

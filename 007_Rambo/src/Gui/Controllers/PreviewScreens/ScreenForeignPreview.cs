@@ -3,7 +3,6 @@ using System.Linq;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Helpers;
 using Rambo.Layouts;
-using Rambo.Logic;
 using Rambo.Models;
 using Rambo.Resources;
 using Rambo.Scoreboards;

@@ -6,7 +6,6 @@ using Elravan.Gui;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;
-using Rambo.Extensions;
 using Rambo.Services.ModelServices;
 
 

@@ -3,7 +3,6 @@ using JsonFx.Json;
 using Elravan.Locale;
 using Elravan.Payments;
 using Rambo.Common;
-using Rambo.Logic;
 using Rambo.Services.ModelServices;
 using lanvetor.rambo.defData;
 using UnityEngine;

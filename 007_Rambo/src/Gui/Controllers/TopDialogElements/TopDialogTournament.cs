@@ -2,7 +2,6 @@ using Rambo.Gui;
 using Rambo.Models;
 using Rambo.Services;
 using Rambo.Services.ModelServices;
-using Rambo.Services.ModelServices.RegionProvider;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.defData;

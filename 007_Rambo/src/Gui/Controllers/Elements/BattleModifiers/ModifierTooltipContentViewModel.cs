@@ -1,7 +1,6 @@
 using Elravan.Locale;
 using Rambo.Configuration;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
-using Rambo.SharedLogic.Configuration.Defs.Customizations;
 
 namespace Rambo.Gui.Controllers.Elements.BattleModifiers
 {

@@ -3,7 +3,6 @@ using Elravan.Locale;
 using Rambo.Behaviours;
 using Rambo.Locale;
 using Rambo.Common;
-using Rambo.Common.Scenes;
 using Rambo.Models;
 using Rambo.SharedLogic;
 using Rambo.Views.Behaviours;

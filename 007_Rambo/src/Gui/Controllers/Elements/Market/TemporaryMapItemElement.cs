@@ -14,7 +14,6 @@ using Rambo.Resources;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Services.ViewServices;
-using Rambo.Services.ViewServices.Exceptions;
 using Rambo.SharedLogic;
 using evtedor.battle;
 using lanvetor;

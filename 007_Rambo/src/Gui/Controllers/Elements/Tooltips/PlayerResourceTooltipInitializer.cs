@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Rambo.Models;
-using Rambo.Models.view.Enums;
 using Rambo.Scenarios;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

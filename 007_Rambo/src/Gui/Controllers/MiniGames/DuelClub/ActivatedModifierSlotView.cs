@@ -10,7 +10,6 @@ using Rambo.Scenarios;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Social;
 using Rambo.Utils;
-using Rambo.Utils.Extension;
 using Rambo.Utils.GuiEffect;
 
 

@@ -2,7 +2,6 @@ using Elravan.Locale;
 using Rambo.Gui.Adapters;
 using Rambo.Gui.Controllers.Elements.Character;
 using Rambo.Observable;
-using Rambo.Utils.Extension;
 using UnityEngine;
 using UnityEngine.UI;
 

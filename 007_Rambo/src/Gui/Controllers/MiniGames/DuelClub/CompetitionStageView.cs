@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Rambo.Social;
 using Rambo.Services.ViewServices;
-using Rambo.Utils.Extension;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 {

@@ -1,6 +1,5 @@
 using Rambo.Observable;
 using Rambo.Utils;
-using Rambo.Utils.Extension;
 using UnityEngine;
 using Rambo.Gui.ViewModels;
 using Rambo.Scrolls;

@@ -8,7 +8,6 @@ using Rambo.Gui;
 using Rambo.Gui.Controllers.Buttons;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tabs;
-using Rambo.Models.Base;
 using Rambo.Social;
 using Rambo.TabControlSystem;
 using UnityEngine;

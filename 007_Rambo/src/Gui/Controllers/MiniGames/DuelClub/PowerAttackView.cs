@@ -1,5 +1,4 @@
 using Rambo.Gui.Controllers.Buttons;
-using Rambo.Services.ViewServices.Events;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub
