@@ -8,7 +8,7 @@ namespace Rambo
         /// <summary>
         /// The home base, including its loading.
         /// </summary>
-        public static bool IsOurLocation(GameState state)
+        public static bool IsOurLocation(this GameState state)
         {
             return state == GameState.Location;
         }
@@ -16,32 +16,32 @@ namespace Rambo
         /// <summary>
         /// A location with map items of the player: the home base or the own mine.
         /// </summary>
-        public static bool IsLocation(GameState state)
+        public static bool IsLocation(this GameState state)
         {
             return state == GameState.Location || state == GameState.OurMine;
         }
 
-        public static bool IsOurMine(GameState state)
+        public static bool IsOurMine(this GameState state)
         {
             return state == GameState.OurMine;
         }
 
-        public static bool IsFight(GameState state)
+        public static bool IsFight(this GameState state)
         {
             return state == GameState.Fight;
         }
 
-        public static bool IsGlobalMap(GameState state)
+        public static bool IsGlobalMap(this GameState state)
         {
             return state == GameState.GlobalMap;
         }
 
-        public static bool IsClanGlobalMap(GameState state)
+        public static bool IsClanGlobalMap(this GameState state)
         {
             return state == GameState.ClanGlobalMap;
         }
 
-        public static bool IsNpcChainGlobalMap(GameState state)
+        public static bool IsNpcChainGlobalMap(this GameState state)
         {
             return state == GameState.NpcChainGlobalMap;
         }
@@ -49,7 +49,7 @@ namespace Rambo
         /// <summary>
         /// A foreign map shown for viewing: a cell, a report, a carrier or a clan war base.
         /// </summary>
-        public static bool IsPreview(GameState state)
+        public static bool IsPreview(this GameState state)
         {
             return state == GameState.MapPreview
                 || state == GameState.PeaceCarrierPreview
@@ -60,14 +60,14 @@ namespace Rambo
         /// <summary>
         /// A carrier (the clan's base), the own one or a previewed one.
         /// </summary>
-        public static bool IsCarrier(GameState state)
+        public static bool IsCarrier(this GameState state)
         {
             return state == GameState.OurCarrier
                 || state == GameState.PeaceCarrierPreview
                 || state == GameState.ClanWarCarrierPreview;
         }
 
-        public static bool IsOurCarrier(GameState state)
+        public static bool IsOurCarrier(this GameState state)
         {
             return state == GameState.OurCarrier;
         }
@@ -75,7 +75,7 @@ namespace Rambo
         /// <summary>
         /// A clan location: a carrier or a clan war player base.
         /// </summary>
-        public static bool IsClan(GameState state)
+        public static bool IsClan(this GameState state)
         {
             return IsCarrier(state) || state == GameState.ClanWarPlayerBasePreview;
         }
@@ -83,12 +83,12 @@ namespace Rambo
         /// <summary>
         /// Where the map items use the clan's skills rather than the player's defense skills.
         /// </summary>
-        public static bool IsClanSkillLocation(GameState state)
+        public static bool IsClanSkillLocation(this GameState state)
         {
             return IsCarrier(state);
         }
 
-        public static bool IsLoading(GameState state)
+        public static bool IsLoading(this GameState state)
         {
             return state == GameState.None
                 || state == GameState.LocationLoading
@@ -99,7 +99,7 @@ namespace Rambo
         /// <summary>
         /// Pending messages wait while a battle or a loading runs.
         /// </summary>
-        public static bool CanShowPendingMessages(GameState state)
+        public static bool CanShowPendingMessages(this GameState state)
         {
             return !IsFight(state) && !IsLoading(state);
         }

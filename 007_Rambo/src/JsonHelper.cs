@@ -82,4 +82,17 @@ static class Extensions
             action(i);
         }
     }
+
+    /// <summary>
+    /// Runs the action on each item as the sequence is read, and passes the item on; nothing runs
+    /// until then.
+    /// </summary>
+    public static System.Collections.Generic.IEnumerable<T> LazyEach<T>(this System.Collections.Generic.IEnumerable<T> ie, Action<T> action)
+    {
+        foreach (var i in ie)
+        {
+            action(i);
+            yield return i;
+        }
+    }
 }

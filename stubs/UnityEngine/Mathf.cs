@@ -16,6 +16,13 @@ namespace UnityEngine
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static int Min(params int[] values)
+		{
+			var result = values.Length > 0 ? values[0] : 0;
+			for (var i = 1; i < values.Length; i++)
+				if (values[i] < result) result = values[i];
+			return result;
+		}
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }

@@ -24,6 +24,11 @@ namespace UnityEngine
 		{
 		}
 
+		public Rect(Rect source)
+			: this(source._x, source._y, source._width, source._height)
+		{
+		}
+
 		public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
 
 		public float x { get { return _x; } set { _x = value; } }

@@ -116,10 +116,22 @@ namespace Rambo.Common
             return stringBuilder.ToString();
         }
 
-        public LocalizedString ToLocalizedString(String suffix)
+        /// <summary>
+        /// The period in words; the suffix picks the grammatical case of the unit names, as
+        /// "_accusative" for "for 1 month".
+        /// </summary>
+        public LocalizedString ToLocalizedString(String suffix = "")
         {
             var localized = Converter.PeriodToFormattedString(this, suffix) as String;
             return localized.AsLocalized();
+        }
+
+        /// <summary>
+        /// The line a subscription tier shows for its free trial, e.g. "1 week free".
+        /// </summary>
+        public LocalizedString AsFreeTrialText()
+        {
+            return "subscription_free_trial_info".Localize(ToLocalizedString("_accusative"));
         }
 
         private static float TryGetGroupValue(Group group)

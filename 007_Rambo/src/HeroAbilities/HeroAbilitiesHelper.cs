@@ -14,7 +14,7 @@ using UnityEngine;
 
 namespace Rambo.HeroAbilities
 {
-    public class HeroAbilitiesHelper
+    public static class HeroAbilitiesHelper
     {
         private const string COLORED_VALUE_FORMAT = "<color={0}>{1}</color>";
         
@@ -106,7 +106,7 @@ namespace Rambo.HeroAbilities
             return logic.Queries.GetAbilitySetBonuses(cardIds.ToArray(), cardLevels.ToArray());
         }
 
-        public static LocalizedString GetHeroAbilitySetBonusDetailedDesc(ISharedLogic logic, string bonusId, int bonusRank, 
+        public static LocalizedString GetHeroAbilitySetBonusDetailedDesc(this ISharedLogic logic, string bonusId, int bonusRank, 
             Color? valueColor = null)
         {
             HeroAbilitySetBonusDef def = logic.Defs.heroAbilitySetBonuses[bonusId];
@@ -141,7 +141,7 @@ namespace Rambo.HeroAbilities
             return def.detailedDesc.Localize(values.ToArray());
         }
 
-        public static List<Pair<LocalizedString, LocalizedString>> GetHeroAbilityEffectDescriptions(ISharedLogic logic, string effectId, 
+        public static List<Pair<LocalizedString, LocalizedString>> GetHeroAbilityEffectDescriptions(this ISharedLogic logic, string effectId, 
             bool mutatorMode, Color? valueColor = null)
         {
             var result = new List<Pair<LocalizedString, LocalizedString>>();

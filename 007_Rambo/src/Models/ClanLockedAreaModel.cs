@@ -26,7 +26,7 @@ namespace Rambo.Models
 			_mapItemLocation.ProcessPurchasing(GetUpgradeCost(), true, guiManager,
 				(bool enough, bool builders) =>
 				{
-					Upgrade(false);
+					Upgrade(false, false, null);
 				});
 		}
 

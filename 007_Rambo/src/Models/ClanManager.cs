@@ -1284,6 +1284,21 @@ namespace Rambo.Models
             return costPlayerResources;
         }
 
+        /// <summary>
+        /// What the clan factory makes per hour at its level, by resource; empty without a clan
+        /// factory.
+        /// </summary>
+        public Dictionary<string, int> GetFactoryAmmoRate()
+        {
+            if (ClanFactoryLevel < 0)
+            {
+                return new Dictionary<string, int>();
+            }
+
+            var levelDef = (ClanFactoryLevelDef)_sharedLogic.Defs.mapItems[FactoryDefId].levels[ClanFactoryLevel];
+            return new Dictionary<string, int>(levelDef.rate);
+        }
+
         public void SpeedUpFactoryAmmoWithoutOverhead(int count)
         {
             _sharedLogic.ServerCommands.SpeedUpFactoryWithoutOverhead(ClanFactoryItemId, count);

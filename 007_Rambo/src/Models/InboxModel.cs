@@ -318,7 +318,7 @@ namespace Rambo.Models
 			url = CreateUrl(url);
 
 			var req = WebRequestFactory.Instance.CreateWebRequest(url);
-			var loader = new RawLoader("inbox image");
+			var loader = new RawLoader("inbox image", false);
 			loader.Complete += requestLoader =>
 			{
 				if (image != null)
@@ -376,7 +376,7 @@ namespace Rambo.Models
 		{
 			var tmpUrl = CreateUrl(url);
 			var req = WebRequestFactory.Instance.CreateWebRequest(tmpUrl);
-			var loader = new JsonLoader<Dictionary<string, Dictionary<string, string>>>("inbox locale");
+			var loader = new JsonLoader<Dictionary<string, Dictionary<string, string>>>("inbox locale", false);
 			loader.Complete += r =>
 			{
 				// Only the current language's table is added; if it is missing the URL is never

@@ -11,7 +11,6 @@ using lanvetor.rambo.gameData;
 using Elravan.Common;
 using Elravan.Server;
 using evtedor.client;
-using Rambo.Battle.Cells;
 using Rambo.Battle.Fx;
 using Rambo.Common;
 using Rambo.Models.HeroEffectManager;

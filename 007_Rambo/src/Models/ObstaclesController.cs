@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Elravan.Log;
 using lanvetor.rambo.vector;
 using UnityEngine;
@@ -31,8 +32,8 @@ namespace Rambo.Models
       // black.
       _colorStep = (AvailableColor - UnavailableColor) / _maxItemSize;
 
-      var minPoint = new Vector3(contour.SelectMin(vertex => vertex.x), 0, contour.SelectMin(vertex => vertex.y));
-      var maxPoint = new Vector3(contour.SelectMax(vertex => vertex.x), 0, contour.SelectMax(vertex => vertex.y));
+      var minPoint = new Vector3(contour.Min(vertex => vertex.x), 0, contour.Min(vertex => vertex.y));
+      var maxPoint = new Vector3(contour.Max(vertex => vertex.x), 0, contour.Max(vertex => vertex.y));
 
       Bounds = new Bounds((maxPoint + minPoint) / 2, maxPoint - minPoint);
 
@@ -154,6 +155,57 @@ namespace Rambo.Models
       }
 
       return true;
+    }
+
+    /// <summary>
+    /// The free place for a square of the given size closest to the point, searched in square
+    /// rings of growing radius around it; within a ring the place nearest the point wins. False
+    /// when no place on the map fits the size.
+    /// </summary>
+    public bool GetNearestFreeRect(int x, int y, int size, out Vector2 rectPos)
+    {
+      var mapX = x + _zeroX;
+      var mapY = y + _zeroY;
+      var maxRadius = Math.Max(_mapWidth, _mapHeight);
+
+      for (var radius = 0; radius <= maxRadius; radius++)
+      {
+        var found = false;
+        var bestDistance = float.MaxValue;
+        var best = Vector2.zero;
+
+        for (var dx = -radius; dx <= radius; dx++)
+        {
+          for (var dy = -radius; dy <= radius; dy++)
+          {
+            // Only the ring itself; the inside was searched at the smaller radii.
+            if (Math.Abs(dx) != radius && Math.Abs(dy) != radius)
+              continue;
+
+            var checkX = mapX + dx;
+            var checkY = mapY + dy;
+            if (checkX < 0 || checkY < 0 || checkX >= _mapWidth || checkY >= _mapHeight || _worldMap[checkX, checkY] < size)
+              continue;
+
+            var distance = dx * dx + dy * dy;
+            if (distance < bestDistance)
+            {
+              bestDistance = distance;
+              best = new Vector2(checkX - _zeroX, checkY - _zeroY);
+              found = true;
+            }
+          }
+        }
+
+        if (found)
+        {
+          rectPos = best;
+          return true;
+        }
+      }
+
+      rectPos = Vector2.zero;
+      return false;
     }
 
     public bool IsVacantPlace(int x, int y, int size, Vector2? originalCoords)

@@ -59,6 +59,14 @@ namespace Rambo.Models
 			get { return Comparers.PlayerResources; }
 		}
 
+		/// <summary>
+		/// No resources: a cost of nothing.
+		/// </summary>
+		public static PlayerResources Create()
+		{
+			return new PlayerResources();
+		}
+
 		public static PlayerResources Create(Dictionary<string, int> resources)
 		{
 			return new PlayerResources(resources);

@@ -1,5 +1,4 @@
 using System;
-using evtedor.battle;
 using Rambo.SharedLogic;
 using lanvetor.rambo.gameData;
 

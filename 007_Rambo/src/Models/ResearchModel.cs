@@ -143,6 +143,35 @@ namespace Rambo.Models
 			return upgradeDef != null ? (int)upgradeDef.duration : 0;
 		}
 
+		/// <summary>
+		/// Speeds up whichever research is running: a unit, else an action, else a mine. False
+		/// when nothing is upgrading or the command fails.
+		/// </summary>
+		public bool TrySpeedUpUpgrade()
+		{
+			return TryDo(Logic.Commands.SpeedUpUnitUpgrade, _units)
+				|| TryDo(Logic.Commands.SpeedUpActionUpgrade, _actions)
+				|| TryDo(Logic.Commands.SpeedUpMineUpgrade, _mines);
+		}
+
+		public bool TryAbortUpgrade()
+		{
+			return TryDo(Logic.Commands.AbortUnitUpgrade, _units)
+				|| TryDo(Logic.Commands.AbortActionUpgrade, _actions)
+				|| TryDo(Logic.Commands.AbortMineUpgrade, _mines);
+		}
+
+		/// <summary>
+		/// Called on every tick of the research timer; the shared logic refuses a research whose
+		/// time has not run out, which counts as false here.
+		/// </summary>
+		public bool TryFinishUpgrade()
+		{
+			return TryDo(Logic.Commands.FinishUnitUpgrade, _units)
+				|| TryDo(Logic.Commands.FinishActionUpgrade, _actions)
+				|| TryDo(Logic.Commands.FinishMineUpgrade, _mines);
+		}
+
 		public List<string> GetSortedUnits()
 		{
 			var units = new List<string>();

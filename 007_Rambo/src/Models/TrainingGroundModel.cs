@@ -57,6 +57,14 @@ namespace Rambo.Models {
             ? null
             : _sharedLogic.Defs.units[UnitDefId].icon;
 
+        /// <summary>
+        /// The room the ground has at its level, with what the perks add: the same sum the shared
+        /// logic checks hires against.
+        /// </summary>
+        public int CalculateCapacity() {
+            return LevelDef.capacity + (int)GetPerkProvider().getValue("TrainingGroundCapacity");
+        }
+
         public int CalculateUnitCapacity() {
             if( _squad == null ) {
                 return 0;

@@ -82,7 +82,7 @@ namespace Rambo.SharedLogic
             });
         }
         
-        public SendBatchTask TickTournamentEnd(System.Action callback)
+        public SendBatchTask TickTournamentEnd(System.Action callback = null)
         {
             return ExecuteAndSendBatch(() =>
             {

@@ -32,8 +32,12 @@ namespace Rambo.Tools
 
     private Dictionary<string, int> _deficitConsumables;
 
+    /// <summary>
+    /// Without a query a shortfall is not priced in premium currency, as for the clan's
+    /// resources, which cannot be bought.
+    /// </summary>
     public ResourceSpendTool(PlayerResources cost, IGuiManager guiManager, PlayerResources resources,
-      Func<PlayerResources, PlayerResources> query)
+      Func<PlayerResources, PlayerResources> query = null)
       : this(new[] { cost }, guiManager, resources, query, false) {}
 
     public ResourceSpendTool(PlayerResources[] costs, IGuiManager guiManager, PlayerResources resources,
@@ -172,7 +176,7 @@ namespace Rambo.Tools
         // The speed-up runs only if a speed-up cost was found during Validate; otherwise the
         // callback does nothing.
         if (!HasFreeBuilders && _cheapestSpeedUpCost != null)
-          _cheapestSpeedUpModel.SpeedUp();
+          _cheapestSpeedUpModel.SpeedUp(null);
       };
 
       // A missing builder takes priority: the builder dialog is shown even when resources are also

@@ -112,11 +112,29 @@ namespace Rambo.Utils
         /// </summary>
         public static string PeriodToFormattedString(Period period, string suffix)
         {
-            double days = period._years * 365 + period._months * 30 + period._weeks * 7 + period._days;
-            double ms = days * MsInDay + period._hours * MsInHour + period._minutes * MsInMinute +
-                        period._seconds * MsInSecond;
-            var text = MsToFormatedString((long)ms);
-            return string.IsNullOrEmpty(suffix) ? text : text + " " + suffix;
+            // Each unit that is not zero in its own locale form, e.g. "1 month 2 weeks"; the
+            // suffix picks a grammatical case ("_accusative" gives "period_months_accusative"),
+            // and a key missing in that case falls back to the plain one.
+            var parts = new List<string>();
+            AppendPeriodUnit(parts, period._years, "period_years", suffix);
+            AppendPeriodUnit(parts, period._months, "period_months", suffix);
+            AppendPeriodUnit(parts, period._weeks, "period_weeks", suffix);
+            AppendPeriodUnit(parts, period._days, "period_days", suffix);
+            AppendPeriodUnit(parts, period._hours, "period_hours", suffix);
+            AppendPeriodUnit(parts, period._minutes, "period_minutes", suffix);
+            AppendPeriodUnit(parts, period._seconds, "period_seconds", suffix);
+            return string.Join(" ", parts.ToArray());
+        }
+
+        private static void AppendPeriodUnit(List<string> parts, float amount, string key, string suffix)
+        {
+            if (amount == 0f)
+            {
+                return;
+            }
+
+            var casedKey = string.IsNullOrEmpty(suffix) ? key : key + suffix;
+            parts.Add((Locale.ContainsKey(casedKey) ? casedKey : key).Localize(amount));
         }
 
         /// <summary>
@@ -157,6 +175,43 @@ namespace Rambo.Utils
         public static Color HexToColor(int hex)
         {
             return new Color(((hex >> 16) & 0xFF) / 255f, ((hex >> 8) & 0xFF) / 255f, (hex & 0xFF) / 255f, 1f);
+        }
+
+        /// <summary>
+        /// A color of the defs: "RRGGBB" or "RRGGBBAA" in hex, with or without "#" or "0x" in
+        /// front. Text that is no such color gives white.
+        /// </summary>
+        public static Color ToColor(this string hex)
+        {
+            if (string.IsNullOrEmpty(hex))
+            {
+                return Color.white;
+            }
+
+            var digits = hex.Trim();
+            if (digits.StartsWith("#"))
+            {
+                digits = digits.Substring(1);
+            }
+            else if (digits.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+            {
+                digits = digits.Substring(2);
+            }
+
+            uint value;
+            if ((digits.Length != 6 && digits.Length != 8)
+                || !uint.TryParse(digits, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value))
+            {
+                return Color.white;
+            }
+
+            if (digits.Length == 6)
+            {
+                return HexToColor((int)value);
+            }
+
+            return new Color(((value >> 24) & 0xFF) / 255f, ((value >> 16) & 0xFF) / 255f, ((value >> 8) & 0xFF) / 255f,
+                (value & 0xFF) / 255f);
         }
 
         /// <summary>

@@ -9,7 +9,59 @@ namespace Rambo.Utils
 	/// </summary>
 	public static class HeroBoostConsumableDefExtension
 	{
+		/// <summary>
+		/// The materials the workshop crafts for an event of their own: the clan war, the clan
+		/// headhunting and the nightmare chains.
+		/// </summary>
+		public enum SpecialMatirials
+		{
+			None,
+			ClanWarMaterial,
+			ClanHhMaterial,
+			NightmareMaterial,
+		}
+
 		#region Public methods
+
+		/// <summary>
+		/// The event a craftable consumable belongs to, None for an ordinary one.
+		/// </summary>
+		public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef data)
+		{
+			if (data.IsClanMaterial())
+			{
+				return SpecialMatirials.ClanWarMaterial;
+			}
+
+			if (data.IsClanHhConsumable())
+			{
+				return SpecialMatirials.ClanHhMaterial;
+			}
+
+			if (data.IsNightmareConsumable())
+			{
+				return SpecialMatirials.NightmareMaterial;
+			}
+
+			return SpecialMatirials.None;
+		}
+
+		/// <summary>
+		/// The consumable a clan headhunting battle costs; the shared logic counts it among the
+		/// clan consumables.
+		/// </summary>
+		public static bool IsClanHhConsumable(this HeroBoostConsumableDef data)
+		{
+			return data.type == "clanHhConsumable";
+		}
+
+		/// <summary>
+		/// The consumable a nightmare chain battle costs; its type is named like its id.
+		/// </summary>
+		public static bool IsNightmareConsumable(this HeroBoostConsumableDef data)
+		{
+			return data.type == "nightmareConsumable";
+		}
 
 		public static bool IsClanMaterial(this HeroBoostConsumableDef data)
 		{

@@ -406,11 +406,11 @@ namespace Rambo.Gui.Controllers
 						int arg;
 						// Only the player-level reason is shown when both it and the headquarters
 						// restriction fail; closedReason stays null for other restriction kinds.
-						if ((unused & RestrictionFlags.PLAYER_LEVEL) > 0 && missionDef.restriction.HasPlayerLevelRestriction(out arg))
+						if ((unused & RestrictionFlags.PlayerLevel) > 0 && missionDef.restriction.HasPlayerLevelRestriction(out arg))
 						{
 							closedReason = Locale.TryGet("need_player_level", arg + 1);
 						}
-						else if ((unused & RestrictionFlags.HEADQUARTERS) > 0 && missionDef.restriction.HasHeadquartersRestriction(out arg))
+						else if ((unused & RestrictionFlags.BuildingsLevel) > 0 && missionDef.restriction.HasHeadquartersRestriction(out arg))
 						{
 							closedReason = Locale.TryGet("need_to_upgrade_headquarters", arg + 1);
 						}

@@ -66,7 +66,7 @@ namespace Rambo.Gui.Controllers
 
     public static class SpeedupDialog
     {
-        public static SimpleDialog Show(IGuiManager guiManager, SpeedupDialogParameters parameters, AdWatcher adWatcher)
+        public static SimpleDialog Show(IGuiManager guiManager, SpeedupDialogParameters parameters, AdWatcher adWatcher = null)
         {
             int realCost = parameters.RealCost;
             // A zero or negative premium cost runs the speedup at once with no dialog, and the

@@ -66,7 +66,7 @@ namespace Rambo.Models.ClanBase
 			else
 			{
 				// Research finished or cancelled, so the regular ticking strategy is restored.
-				InitTickingStrategy();
+				InitTickingStrategy(false);
 			}
 			
 			OnResearchStateChanged?.Invoke();

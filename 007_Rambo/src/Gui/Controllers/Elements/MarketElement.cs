@@ -138,7 +138,7 @@ namespace Rambo.Gui.Controllers.Elements
             if (GameStateTools.IsCarrier(GameStateManager.GameState))
                 _curHeadquartersLevel = _dataCenter.MapModel.HeadquartersModel.Level;
             else
-                _curHeadquartersLevel = _dataCenter.MapModel.HeadquartersLevel;
+                _curHeadquartersLevel = _dataCenter.MapModel.OwnHeadquartersLevel;
 
             _curButton.TutorialName = DefId;
 
@@ -324,7 +324,7 @@ namespace Rambo.Gui.Controllers.Elements
         /// </summary>
         public void RecheckLimitsState()
         {
-            _itemsCount = _dataCenter.MapModel.GetMapItemsCount(Def.type);
+            _itemsCount = _dataCenter.MapModel.GetMapItemsCountByType(Def.type);
             Locked = (_itemsCount >= _itemsLimit);
         }
     }

@@ -67,11 +67,11 @@ namespace Rambo.Gui.Controllers.Inbox
                 {
                     string requirementDescription = null;
                     int levelRequirement;
-                    if ((failedRequirement & RestrictionFlags.PlayerLevelRestriction) > 0 && mDef.restriction.HasPlayerLevelRestriction(out levelRequirement))
+                    if ((failedRequirement & RestrictionFlags.PlayerLevel) > 0 && mDef.restriction.HasPlayerLevelRestriction(out levelRequirement))
                     {
                         requirementDescription = "need_player_level".Localize(levelRequirement + 1);
                     }
-                    else if ((failedRequirement & RestrictionFlags.HqRestriction) > 0 && mDef.restriction.HasHeadquartersRestriction(out levelRequirement))
+                    else if ((failedRequirement & RestrictionFlags.BuildingsLevel) > 0 && mDef.restriction.HasHeadquartersRestriction(out levelRequirement))
                     {
                         requirementDescription = "need_to_upgrade_headquarters".Localize(levelRequirement + 1);
                     }

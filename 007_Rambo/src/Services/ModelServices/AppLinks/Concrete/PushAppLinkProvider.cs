@@ -31,7 +31,7 @@ namespace Rambo.Services.ModelServices.AppLinks.Concrete
 
 		private void OnPushNotificationChanged()
 		{
-			string deepLink = Utils.Utils.Get<string, object>(StatisticSystem.PushNotification, "deepLink") as string;
+			string deepLink = Rambo.Utils.Utils.Get<string, object>(StatisticSystem.PushNotification, "deepLink") as string;
 			// Notifications without a string "deepLink" entry are ignored.
 			if (deepLink == null) 
 				return;
