@@ -9,6 +9,7 @@ using Rambo.EventChannel.Events;
 using Rambo.EventChannel.Services;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
+using Rambo.Ads.Test;
 using SharedLogic;
 using Lanvetor;
 using lanvetor.rambo.gameData;

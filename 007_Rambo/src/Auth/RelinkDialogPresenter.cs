@@ -97,6 +97,18 @@ namespace Rambo.Auth
             }
         }
 
+        /// <summary>
+        /// Keeps the account's info from the finished request; the dialog shows once the last one
+        /// is done.
+        /// </summary>
+        private void HandleRequest(HttpRequest request, AuthData authData, out ConflictResolverPlayerData playerData)
+        {
+            var infoRequest = (PrivateInfoRequest<PrivateInfoResult>) request;
+            playerData = new ConflictResolverPlayerData(authData, infoRequest.PrivateInfo);
+            _requests.Remove(infoRequest);
+            TryShowDialog();
+        }
+
         private bool TryShowDialog()
         {
             if (_requests.Count > 0)

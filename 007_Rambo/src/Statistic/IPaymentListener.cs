@@ -1,9 +1,5 @@
-using Rambo.Common.DataModels.Payment;
-using Rambo.ModelServices.GuiState;
 using Rambo.Services.ModelServices;
 using Rambo.Statistic.Events;
-using Rambo.Store;
-using Rambo.Store.DataModels.Payment;
 
 using Elravan.Common;
 
@@ -81,6 +77,41 @@ namespace Rambo.Statistic
         // support
         TapSupportButton,
         SendSupportRequest,
+        // the other events' kinds
+        AchievementUnlocked,
+        AppsFlyerAttributionFB,
+        ChatComplaint,
+        ChatHide,
+        ChatMessaging,
+        ClanLeaderChange,
+        ClanLocationView,
+        ClanWarSearchAbort,
+        ClanWarSearchStart,
+        ExplicitShown,
+        GlobalMapBaseSpawn,
+        GlobalMapCellLost,
+        GlobalMapCellOccupied,
+        HeroKilled,
+        HeroPartReveal,
+        HeroReveal,
+        HeroStatus,
+        LeagueRewardGained,
+        LoadingProgress,
+        LocationChange,
+        MapItemRemoved,
+        MedalReveal,
+        NameChanged,
+        OpponentChanged,
+        PurchaseBucksExit,
+        PurchaseBucksShown,
+        PurchaseDone,
+        Rate,
+        RequestTaken,
+        SectorOpen,
+        TutorialClanFinished,
+        TutorialClanStarted,
+        UiLocked,
+        VideoOfferAvailible,
     }
 
     /// <summary>

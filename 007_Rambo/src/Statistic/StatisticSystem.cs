@@ -612,7 +612,7 @@ namespace Rambo.Statistic
             }
         }
 
-        private static T CreateEvent<T>(bool skipLogicdata=false) where T : TrackEventRequest, new()
+        public static T CreateEvent<T>(bool skipLogicdata=false) where T : TrackEventRequest, new()
         {
             return _factory != null ? _factory.CreateEvent<T>(skipLogicdata) : null;
         }

@@ -304,7 +304,7 @@ namespace Rambo.Battle.Initialization
             }
         }
 
-        protected void FillSquadsData(BattleEventBase evt, haxe.root.Array squads, bool skipUndeployedSquads)
+        protected void FillSquadsData(BattleEventBase evt, haxe.root.Array squads, bool skipUndeployedSquads = false)
         {
             bool hasHeroBonus = false;
             var heroBonus = new StringBuilder();

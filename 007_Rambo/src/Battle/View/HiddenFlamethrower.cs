@@ -14,7 +14,7 @@ namespace Rambo.Battle.View
 		private bool _shown;
 		private evtedor.battle.MapObjectDef _def;
 
-		public override void Init(LocationEffectManager effectManager, Fx.HealthBar healthBar, evtedor.battle.MapObjectDef def, int level, string stateId, bool battle = false)
+		public override void Init(LocationEffectManager effectManager, Rambo.Fx.HealthBar healthBar, evtedor.battle.MapObjectDef def, int level, string stateId, bool battle = false)
 		{
 			base.Init(effectManager, healthBar, def, level, stateId, battle);
 			_lookAtController.StopRotation();

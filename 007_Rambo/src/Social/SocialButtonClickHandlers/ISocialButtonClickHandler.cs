@@ -1,7 +1,5 @@
 using System;
 
-using Rambo.Common.DataModels.Social;
-
 namespace Rambo.Social.SocialButtonClickHandlers
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using JsonFx.Json;
-using Rambo.Social.FacebookOpenGraph;
+using static Rambo.Social.FacebookOpenGraph;
 
 namespace Rambo.Statistic.Events
 {

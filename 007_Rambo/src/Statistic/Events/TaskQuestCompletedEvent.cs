@@ -1,6 +1,5 @@
 using DeltaDNA;
 using Rambo.SharedLogic;
-using Rambo.Statistic.Events.DDAnalytics.StatisticObjectModels;
 
 namespace Rambo.Statistic.Events
 {

@@ -1,0 +1,9 @@
+namespace Rambo.Ads.TapResearch
+{
+    /// <summary>
+    /// TapResearch survey offerwall provider, registered as "tapResearchOfferwall".
+    /// </summary>
+    public interface ITRManager : IAdProvider
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Rambo.Ads.Test
+{
+	/// <summary>
+	/// Development offerwall provider, registered as "testAdOfferwall".
+	/// </summary>
+	public interface ITestOfferwallManager : IAdProvider
+	{
+	}
+}
