@@ -5,12 +5,12 @@ namespace evtedor.battle.actions {
         public Napalm(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
         }
         
-        public Napalm(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
+        public Napalm(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY) {
             global::evtedor.battle.actions.Napalm.__hx_ctor_evtedor_battle_actions_Napalm(this, name, def, stats);
         }
         
         
-        protected static void __hx_ctor_evtedor_battle_actions_Napalm(global::evtedor.battle.actions.Napalm __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Napalm(global::evtedor.battle.actions.Napalm __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
             global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
         }
         
@@ -43,7 +43,7 @@ namespace evtedor.battle.actions {
                     // The rows always sit half a spread above and below posY. With spread 16, that
                     // is posY-8 and posY+8.
                     int @tgtY = (posY + (( (( (( (@y * 2) ) - 1) ) * this.def.spread) ) >> 1));
-                    global::evtedor.Vec2f @t = new global::evtedor.Vec2f(( ((double) (@tgtX) ) / 8 ), ( ((double) (@tgtY) ) / 8 ));
+                    global::evtedor.battle.Vec2f @t = new global::evtedor.battle.Vec2f(( ((double) (@tgtX) ) / 8 ), ( ((double) (@tgtY) ) / 8 ));
                     @explsPos.push(@t);
                     // The times are relative to now. Columns are period apart and the upper row
                     // lags by a quarter period. With period 40, the bombs land at 100, 110, 140
@@ -55,21 +55,21 @@ namespace evtedor.battle.actions {
                     #line 22 "evtedor/battle/actions/Napalm.hx"
                     // Absolute launch time, which is passed to the closure and used there as the
                     // base for the damage timeout.
-                    int @shotTime = ( global::evtedor.State.instance.time + @shotAt );
-                    global::evtedor.State.instance.scheduler.addTimeout(@shotTime, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Napalm_doExecute_31__Fun(@tgtY, @tgtX, @t, @shotTime, _gthis)) ));
+                    int @shotTime = ( global::evtedor.battle.State.instance.time + @shotAt );
+                    global::evtedor.battle.State.instance.scheduler.addTimeout(@shotTime, ((global::haxe.lang.Function) (new global::evtedor.battle.actions.Napalm_doExecute_31__Fun(@tgtY, @tgtX, @t, @shotTime, _gthis)) ));
                 }
             }
             #line 35 "evtedor/battle/actions/Napalm.hx"
             // With no event handler, no fx id is consumed. Gameplay scheduling above still runs
             // either way.
-            if (( global::evtedor.State.instance.eventHandler != null )) {
-                global::evtedor.IEventHandler _this = global::evtedor.State.instance.eventHandler;
+            if (( global::evtedor.battle.State.instance.eventHandler != null )) {
+                global::evtedor.battle.IEventHandler _this = global::evtedor.battle.State.instance.eventHandler;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 string id = "napalm";
                 #line 35 "evtedor/battle/actions/Napalm.hx"
-                int _this1 = global::evtedor.State.instance.nextFxId;
+                int _this1 = global::evtedor.battle.State.instance.nextFxId;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
-                global::evtedor.State expr = global::evtedor.State.instance;
+                global::evtedor.battle.State expr = global::evtedor.battle.State.instance;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 int expr1 = _this1;
                 #line 35 "evtedor/battle/actions/Napalm.hx"
@@ -78,7 +78,7 @@ namespace evtedor.battle.actions {
                 #line 35 "evtedor/battle/actions/Napalm.hx"
                 // The extra data is two parallel arrays, bomb positions and relative impact times,
                 // one entry per bomb in the same order.
-                _this.StartFX(id, expr1, this.fxDataProvider, new global::evtedor.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 )), new global::haxe.root.Array<object>(new object[]{@explsPos, @explsTime}));
+                _this.StartFX(id, expr1, this.fxDataProvider, new global::evtedor.battle.Vec2f(( ((double) (posX) ) / 8 ), ( ((double) (posY) ) / 8 )), new global::haxe.root.Array<object>(new object[]{@explsPos, @explsTime}));
             }
         }
         

@@ -29,7 +29,7 @@ namespace evtedor.battle.skills{
 		/// The attacker and defender sides behave the same. Only power is used; squad, mods,
 		/// position, radius and duration are ignored.
 		/// </summary>
-		public override   void applyAttacker(int squadId, int power, global::evtedor.battle.entities.stats.AttackerMods mods, double duration, int subEffectRadius){
+		public override   void applyAttacker(int squadId, int power, global::evtedor.battle.AttackerMods mods, double duration, int subEffectRadius){
 			this.apply(power);
 		}
 		
@@ -46,7 +46,7 @@ namespace evtedor.battle.skills{
 		/// </summary>
 		public virtual   void apply(int power){
 			if (( this.abil == default(string) )) {
-				object actionNames = global::evtedor.battle.skills.State.instance.getActionNames();
+				object actionNames = global::evtedor.battle.State.instance.getActionNames();
 				while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(actionNames, "hasNext", 407283053, default(object[])))) {
 					this.modAction(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(actionNames, "next", 1224901875, default(object[]))), power);
 				}
@@ -64,8 +64,8 @@ namespace evtedor.battle.skills{
 		/// error.
 		/// </summary>
 		public virtual   void modAction(string actionName, int power){
-			global::evtedor.battle.entities.stats.AbilStats stats = global::evtedor.battle.skills.State.instance.getActionStats(actionName);
-			if (( stats != default(global::evtedor.battle.entities.stats.AbilStats) )) {
+			global::evtedor.battle.AbilStats stats = global::evtedor.battle.State.instance.getActionStats(actionName);
+			if (( stats != default(global::evtedor.battle.AbilStats) )) {
 				this.mod(stats, power);
 			}
 			
@@ -75,7 +75,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Does nothing in this class; subclasses decide which boost field changes and how.
 		/// </summary>
-		public virtual   void mod(global::evtedor.battle.entities.stats.AbilStats stats, int power){
+		public virtual   void mod(global::evtedor.battle.AbilStats stats, int power){
 		}
 		
 		
@@ -157,7 +157,7 @@ namespace evtedor.battle.skills{
 				
 				case 5445314:
 				{
-					this.mod(((global::evtedor.battle.entities.stats.AbilStats) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]));
+					this.mod(((global::evtedor.battle.AbilStats) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]));
 					break;
 				}
 				

@@ -1,10 +1,10 @@
-namespace lanvetor.evtedor.gameData;
+namespace lanvetor.rambo.gameData;
 
 /// <summary>
 /// Inbox message adding a duration, a time and an optional offerwall sale to the base message
 /// fields.
 /// </summary>
-public class InboxMessage : InboxMessageBase, IDispatcher
+public class InboxMessage : InboxMessageBase, global::lanvetor.rambo.gameData.IDispatcher
 {
     protected double _duration;
     public double duration => _get_duration();

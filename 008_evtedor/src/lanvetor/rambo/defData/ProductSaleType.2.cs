@@ -48,7 +48,7 @@ namespace lanvetor.rambo.defData {
 		/// Wraps a raw object as a dictionary from string to int that accepts change dispatches.
 		/// Keys pass through unchanged and values go through toInt.
 		/// </summary>
-		public  global::lanvetor.rambo.defData.DispatchingDictionary< string, int, global::System.Nullable< int > > Delegate(object v) {
+		public  global::lanvetor.DispatchingDictionary< string, int, global::System.Nullable< int > > Delegate(object v) {
 			{
 				ProductSaleType_new_711__Fun_3 new_697__hx_local_8 = default(ProductSaleType_new_711__Fun_3);
 				// Each converter is created once and cached in its static __hx_current, so every
@@ -69,7 +69,7 @@ namespace lanvetor.rambo.defData {
 					lanvetor.rambo.defData.ProductSaleType_new_711__Fun_2.__hx_current = (new_698__hx_local_10 = new lanvetor.rambo.defData.ProductSaleType_new_711__Fun_2());
 				}
 				
-				return new global::lanvetor.rambo.defData.DispatchingDictionary< string, int, global::System.Nullable< int > >(new_698__hx_local_9, new System.Func<object, int>(new_698__hx_local_10.Delegate), v);
+				return new global::lanvetor.DispatchingDictionary< string, int, global::System.Nullable< int > >(new_698__hx_local_9, new System.Func<object, int>(new_698__hx_local_10.Delegate), v);
 			}
 		}
 		
@@ -573,7 +573,7 @@ namespace lanvetor.rambo.defData {
 				while (( length-- > 0 )) {
 					// The factory result is cast directly; if the type built for that name is not
 					// a MapItemLevelDef, the cast throws an InvalidCastException.
-					res[length] = ((global::lanvetor.rambo.defData.MapItemLevelDef) (global::lanvetor.rambo.defData.ChildClassFactory.create< object >("lanvetor.rambo.defData.MapItemLevelDef", _g[length])) );
+					res[length] = ((global::lanvetor.rambo.defData.MapItemLevelDef) (global::lanvetor.ChildClassFactory.create< object >("lanvetor.rambo.defData.MapItemLevelDef", _g[length])) );
 				}
 				
 				return res;
@@ -1054,7 +1054,7 @@ namespace lanvetor.rambo.defData {
 				// When no restriction is configured, the property is null. The restriction is
 				// built through the factory so that any registered subtype can be used.
 				if (global::haxe.root.Reflect.hasField(value, "restriction")) {
-					this._restriction = ((global::lanvetor.rambo.defData.RestrictionsDef) (global::lanvetor.rambo.defData.ChildClassFactory.create< object >("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
+					this._restriction = ((global::lanvetor.rambo.defData.RestrictionsDef) (global::lanvetor.ChildClassFactory.create< object >("lanvetor.rambo.defData.RestrictionsDef", global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true))) );
 				}
 				
 				this._skillId = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "skillId", 857480140, true))) );
@@ -1276,7 +1276,7 @@ namespace lanvetor.rambo.defData {
 namespace lanvetor.rambo.defData {
 	using System;
 	using System.Collections.Generic;
-	public class RegularStartType : global::lanvetor.rambo.defData.IDispatcher {
+	public class RegularStartType : global::lanvetor.rambo.gameData.IDispatcher {
 		
 		public RegularStartType(object value) {
 			unchecked {
@@ -1588,7 +1588,7 @@ namespace lanvetor.rambo.defData {
 				int length = _g.length;
 				global::lanvetor.rambo.defData.ResGeneratorLevelDef[] res = new lanvetor.rambo.defData.ResGeneratorLevelDef[length];
 				while (( length-- > 0 )) {
-					res[length] = ((global::lanvetor.rambo.defData.ResGeneratorLevelDef) (global::lanvetor.rambo.defData.ChildClassFactory.create< object >("lanvetor.rambo.defData.ResGeneratorLevelDef", _g[length])) );
+					res[length] = ((global::lanvetor.rambo.defData.ResGeneratorLevelDef) (global::lanvetor.ChildClassFactory.create< object >("lanvetor.rambo.defData.ResGeneratorLevelDef", _g[length])) );
 				}
 				
 				return res;
