@@ -15,7 +15,7 @@ using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
-using Tutorial;
+using Rambo.Views.ClanGlobalMap;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
