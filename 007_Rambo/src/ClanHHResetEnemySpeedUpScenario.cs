@@ -144,7 +144,7 @@ public class ClanHHResetEnemySpeedUpScenario : ScenarioBase<ClanHHResetEnemySpee
     private void OpenClan()
     {
         var dialog = Use<IGuiManager>().ShowDialog<ClanInfoDialog>(true, false);
-        dialog.Init(ViewModel.Clan, null, ClanMembersListMode.EnemyMembers);
+        dialog.Init(ViewModel.Clan, null, ClanInfoDialog.Tab.Members);
     }
 
     private void ShowMarket()

@@ -136,7 +136,7 @@ namespace Rambo.Models
         public void StartBattle(int enemyBaseIndex)
         {
             
-            GameStateManager.StartClanHeadhantingBattle(new Battle.Initialization.ClanBattleHHParams
+            GameStateManager.StartClanHeadhantingBattle(new ClanBattleHHParams
             {
                 MapIndex = enemyBaseIndex,
                 MapId = GetMapIdByIndex(enemyBaseIndex),

@@ -380,8 +380,8 @@ namespace Rambo.Gui.Controllers {
             
             _guiManager.CloseAllDialogs();
             var dialog = _guiManager.ShowDialog<ClanInfoDialog>();
-            // Opens the clan info dialog with 3 as its last argument and no second argument.
-            dialog.Init(_logic.Clan, null, 3);
+            // Opens the clan info dialog on its headhunting tab.
+            dialog.Init(_logic.Clan, null, ClanInfoDialog.Tab.HeadHunting);
         }
 
         public void GoToNightmareNpcChain()

@@ -202,7 +202,7 @@ internal class ClanSearchContent : MonoBehaviour, ICarouselFactory<ClanDataBase>
 
   private void OnClanInfoReceived(ClanDataBase clan, bool onlyOpen, bool onlyAvailable) {
     ClanInfoDialog dialog = _guiManager.ShowDialog<ClanInfoDialog>();
-    dialog.Init(clan, () => { dialog.Close(); }, ShowScreens.Search);
+    dialog.Init(clan, () => { dialog.Close(); });
   }
   #endregion
 

@@ -9,7 +9,7 @@ namespace Rambo.Gui.Controllers.Inbox
     {
         protected override void OnBtnClick()
         {
-            GuiManager.ShowDialog<ClanInfoDialog>().Init(currentTab: ModelServices.ClanForm.Ranks);
+            GuiManager.ShowDialog<ClanInfoDialog>().Init(currentTab: ClanInfoDialog.Tab.HeadHunting);
         }
     }
 }

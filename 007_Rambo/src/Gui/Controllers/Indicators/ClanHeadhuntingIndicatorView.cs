@@ -47,7 +47,7 @@ namespace Rambo.Gui.Controllers.Indicators
         {
             // Opens the milestone reward for the first available chest only.
             var milestoneInfo = ViewModel.GetAvailableMilestoneInfo();
-            Use<IGuiManager>().ShowDialog<Clans.Headhunting.CompetitionInfo.MilestoneInfoView>(viewModel: milestoneInfo);
+            Use<IGuiManager>().ShowDialog<Clans.Headhunting.MilestoneInfoView>(viewModel: milestoneInfo);
         }
     }
 }
