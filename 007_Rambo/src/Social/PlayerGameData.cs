@@ -11,13 +11,15 @@ namespace Rambo.Social
     /// the own game data through Init. Levels are computed from experience by the converters the
     /// player info manager sets up.
     /// </summary>
-    public class PlayerGameData
+    public class PlayerGameData : IComparable<PlayerGameData>
     {
         private static Func<int, int> _expToLevelConverter;
         private static Func<int, int> _clanDonateExpToLevelConverter;
 
         private Dictionary<string, PlayerInfoResult.Event> _events;
         private PlayerData _ownData;
+        private string _eventId;
+        private double _eventStartTime;
 
         public PlayerGameData()
         {
@@ -99,6 +101,18 @@ namespace Rambo.Social
         }
 
         /// <summary>
+        /// By rating, then by name in ordinal order; sorting with it puts the lowest first.
+        /// </summary>
+        public virtual int CompareTo(PlayerGameData other)
+        {
+            if (other == null)
+                return 1;
+
+            var ratingComparison = Rating.CompareTo(other.Rating);
+            return ratingComparison != 0 ? ratingComparison : string.CompareOrdinal(Name, other.Name);
+        }
+
+        /// <summary>
         /// Fills the data of the own player; the clan gives the clan's name and logo.
         /// </summary>
         public virtual void Init(PlayerData playerData, ClanData clanData = null)
@@ -115,6 +129,8 @@ namespace Rambo.Social
                 ClanName = clanData.name;
                 ClanLogo = clanData.logo;
             }
+
+            UpdateEventScore();
         }
 
         /// <summary>
@@ -123,12 +139,22 @@ namespace Rambo.Social
         /// </summary>
         public void SetEventParameters(string eventId, double startTime)
         {
+            _eventId = eventId;
+            _eventStartTime = startTime;
+            UpdateEventScore();
+        }
+
+        private void UpdateEventScore()
+        {
             EventScore = 0;
+            if (_eventId == null)
+                return;
+
             if (_ownData != null)
             {
                 EventData eventData;
-                if (_ownData.events != null && _ownData.events.TryGetValue(eventId, out eventData) &&
-                    (eventData.scoreChangeTime ?? 0) >= startTime)
+                if (_ownData.events != null && _ownData.events.TryGetValue(_eventId, out eventData) &&
+                    (eventData.scoreChangeTime ?? 0) >= _eventStartTime)
                 {
                     EventScore = eventData.score;
                 }
@@ -136,7 +162,7 @@ namespace Rambo.Social
             }
 
             PlayerInfoResult.Event info;
-            if (_events != null && _events.TryGetValue(eventId, out info) && info.ScoreChangeTime >= startTime)
+            if (_events != null && _events.TryGetValue(_eventId, out info) && info.ScoreChangeTime >= _eventStartTime)
             {
                 EventScore = info.Score;
             }
