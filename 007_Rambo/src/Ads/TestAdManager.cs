@@ -5,13 +5,9 @@ using Elravan.Common;
 using Elravan.Log;
 using Elravan.SharedLogic;
 using Elravan.Utils;
-using Rambo.EventChannel.Events;
-using Rambo.EventChannel.Services;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Ads.Test;
-using SharedLogic;
-using Lanvetor;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets.Rambo.Utils;
 using EditorShared;
 using UnityEngine;
 using Rambo.Battle.View;

@@ -1,6 +1,5 @@
 using Elravan.Collections.Generic;
 using Elravan.Log;
-using Rambo.Gui.Clan.Components;
 
 namespace Rambo.Clans
 {

@@ -4,7 +4,6 @@ using Elravan.Log;
 using Elravan.Resources;
 using Elravan.SharedLogic;
 using Rambo.Views.Behaviours;
-using Rambo.Utils.MortonCode;
 using Rambo.Gui.Controllers;
 using Rambo.SharedLogic;
 using Rambo.Common;

@@ -19,7 +19,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using Rambo.Utils;
 using Elravan.Common;
-using Rambo.Utils.MortonCode;
 using UnityEngine.EventSystems;
 using Timer = Elravan.Common.Timer;
 using CameraType = Rambo.Common.CameraType;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Elravan.Common;
-using Rambo.Models.GlobalMap;
 using Elravan.Gui;
 using System.Collections.Generic;
 using Rambo.Views.Behaviours;

@@ -14,7 +14,6 @@ using lanvetor.rambo.commands;
 using UnityEngine;
 using Elravan.Common;
 using Elravan.Common.Resources;
-using Rambo.Assets.Scripts.Rambo.Views.GlobalMap.Appearance;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.SharedLogic;
 using lanvetor.rambo.gameData;

@@ -3,7 +3,6 @@ using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Gui.Controllers;
-using Rambo.Assets.Scripts.Rambo.Utils;
 using Rambo.Services.ModelServices;
 using Rambo.Utils;
 using lanvetor.rambo.defData;

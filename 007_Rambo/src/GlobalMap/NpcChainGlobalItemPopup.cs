@@ -1,6 +1,5 @@
 using Rambo.Gui;
 using Rambo.Services.ModelServices;
-using Rambo.UI.Elements;
 using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@ using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Services.ModelServices.Events;
-using Rambo.UI;
 using Rambo.Views.Behaviours;
 using UnityEngine;
 

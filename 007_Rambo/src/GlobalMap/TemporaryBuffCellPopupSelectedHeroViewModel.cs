@@ -3,7 +3,6 @@ using Rambo.Common;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using lanvetor.rambo.healthBarData;
-using BRISATIX.Rambo.Resources.SceneStrings;
 
 namespace Rambo.GlobalMap
 {

@@ -4,7 +4,6 @@ using Elravan.SharedLogic;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.SharedLogic;
 using Rambo.Views.Behaviours;
-using Rambo.Views.Behaviours.Popups;
 using UnityEngine;
 using UnityEngine.Events;
 

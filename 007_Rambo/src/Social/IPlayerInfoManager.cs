@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Rambo.Clans.Data;
 using Rambo.Common;
-using Rambo.Extensions;
 using Rambo.Gui.Controllers;
 using Elravan.Social;
 

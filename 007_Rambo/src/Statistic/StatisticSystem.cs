@@ -23,9 +23,6 @@ using Rambo.Configuration.Ios;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Rambo.Statistic.Events;
-using Rambo.Statistic.Events.Inapp;
-using Rambo.Statistic.Events.Tutorial;
-using Rambo.Statistic.Events.Video;
 using RSG;
 using UnityEngine;
 

@@ -9,8 +9,6 @@ using Elravan.Social;
 using Rambo.Configuration;
 using Rambo.Gui;
 using Rambo.SharedLogic;
-using Rambo.UI;
-using Rambo.Util.Tasks;
 using RSG;
 
 using lanvetor;

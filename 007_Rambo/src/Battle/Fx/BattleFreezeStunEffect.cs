@@ -1,4 +1,3 @@
-using Rambo.Battle.Effect;
 using Rambo.Battle.View;
 
 namespace Rambo.Battle.Fx

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

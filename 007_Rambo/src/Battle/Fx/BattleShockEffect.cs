@@ -3,7 +3,6 @@ using UnityEngine;
 using Elravan.Log;
 using Rambo.Battle.Visualization;
 using Rambo.Battle.View;
-using Rambo.Battle.Effect;
 
 namespace Rambo.Battle.Fx
 {

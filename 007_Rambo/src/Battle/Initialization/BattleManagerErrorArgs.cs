@@ -5,10 +5,6 @@ namespace Rambo.Battle.Initialization
 	using Elravan.Log;
 	using Rambo.Battle;
 	using Rambo.Common;
-	using Rambo.Common.SharedLogic;
-	using Rambo.Common.SharedLogic.Dto;
-	using Rambo.Gui.Hud;
-	using Rambo.Resources;
 	using Rambo.SharedLogic;
 
 	/// <summary>

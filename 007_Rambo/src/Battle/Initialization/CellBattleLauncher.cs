@@ -10,8 +10,6 @@ using Elravan.Log;
 using Elravan.Server;
 using Elravan.SharedLogic.Queries;
 using Rambo.Battle.Initialization;
-using Rambo.Battle.Rewards;
-using Rambo.CampaignProcessing;
 using Rambo.Common;
 using Rambo.GlobalMap;
 using Rambo.Gui.Controllers;

@@ -1,7 +1,6 @@
 using Elravan.Common;
 using Rambo.Battle;
 using Rambo.Battle.Initialization;
-using Rambo.Common.SharedLogic;
 using Rambo.SharedLogic;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;

@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Rambo.Common;
-using Rambo.Common.SharedLogic;
 using Rambo.Models;
 using Rambo.SharedLogic;
 using Rambo.Statistic;

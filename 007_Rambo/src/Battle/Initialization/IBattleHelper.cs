@@ -3,7 +3,6 @@ using Elravan.Server;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Statistic.Events;
-using ServerTasks;
 using System.Collections.Generic;
 
 namespace Rambo.Battle.Initialization

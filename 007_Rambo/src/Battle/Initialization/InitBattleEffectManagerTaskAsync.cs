@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Rambo.Common;
 using Rambo.Battle.Initialization;
-using Rambo.Common.SharedLogic;
 using Rambo.Initialization;
 using Rambo.SharedLogic;
 

@@ -4,7 +4,6 @@ using Elravan.Common.Resources;
 using Elravan.Log;
 using Rambo.Common;
 using Rambo.Initialization;
-using Rambo.Resources;
 using Rambo.SharedLogic;
 using Rambo.Views.Behaviours;
 using Rambo.Utils;

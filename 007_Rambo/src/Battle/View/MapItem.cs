@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Rambo.Fx;
-using Common.Utils.Haxe;
 using Elravan.Audio;
 using Elravan.Log;
 using Elravan.Resources;
@@ -9,7 +8,6 @@ using Rambo.Battle.Fx;
 using Rambo.Common;
 using Rambo.Common.Tasks;
 using Rambo.Fx;
-using Rambo.Future;
 using evtedor.battle;
 using RSG;
 using UnityEngine;

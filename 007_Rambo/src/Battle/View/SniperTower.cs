@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using Common.Utils.Haxe;
 using Elravan.Common.Resources;
 using Elravan.Log;
 using Elravan.Resources;
 using Rambo.Battle.Fx;
-using Rambo.Battle.View.Fx;
 using Rambo.Battle.Visualization;
 using Rambo.Common;
 using Rambo.Views.Behaviours;

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Assets.Rambo.Fx;
-using Common.Utils;
 using Elravan.Configuration;
 using Elravan.Log;
 using Rambo.Battle.Fx;
 using Rambo.Battle.Visualization;
-using Rambo.Battle.Visualization.Animation;
 using Rambo.Common;
 using Rambo.Common.Tasks;
-using Rambo.Future;
 using UnityEngine;
 
 namespace Rambo.Battle.View

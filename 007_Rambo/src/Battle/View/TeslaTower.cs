@@ -1,5 +1,4 @@
 using System.Collections;
-using Assets.Rambo.Utils;
 using Elravan.Log;
 using evtedor.battle;
 using UnityEngine;

@@ -6,7 +6,6 @@ using Elravan.Audio;
 using Elravan.Log;
 using Elravan.Resources;
 using Rambo.Battle.Fx;
-using Rambo.Battle.GameSession;
 using Rambo.Battle.Visualization;
 using Rambo.Common.Tasks;
 using Rambo.Fx;

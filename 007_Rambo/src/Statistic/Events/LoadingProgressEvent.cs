@@ -3,9 +3,6 @@ using System.Linq;
 using DeltaDNA;
 using JsonFx.Json;
 using Rambo.SharedLogic;
-using Rambo.SharedLogic.Extensions;
-using Rambo.Statistic.Models;
-using Rambo.Statistic.Requests;
 
 namespace Rambo.Statistic.Events
 {

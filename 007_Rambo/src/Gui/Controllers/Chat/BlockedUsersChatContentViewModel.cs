@@ -3,10 +3,8 @@ using Elravan.Common;
 using Elravan.Gui;
 using Rambo.Chat;
 using Rambo.Services.ModelServices;
-using Rambo.Gui.Controllers.Rating;
 using Elravan.SharedLogic;
 using Rambo.SharedLogic;
-using Rambo.Gui.User;
 
 
 // ReSharper disable once CheckNamespace

@@ -5,8 +5,6 @@ using System.Linq;
 using Rambo.Chat;
 using Elravan.Common;
 using Elravan.Locale;
-using Rambo.Gui.ChatItems;
-using Rambo.Services.LogicServices;
 using System.Collections.Generic;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Statistic;

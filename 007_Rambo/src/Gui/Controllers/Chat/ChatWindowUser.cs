@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Locale;
 using Rambo.Chat;
 using Rambo.Gui.Data;
-using Rambo.models.GameState;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

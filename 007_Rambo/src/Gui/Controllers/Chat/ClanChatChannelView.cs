@@ -1,9 +1,7 @@
 using Rambo.Chat;
 using Elravan.Common;
-using Rambo.Gui.Dialogs.ModalWindows;
 using UnityEngine;
 using UnityEngine.UI;
-using Rambo.Resources;
 
 namespace Rambo.Gui.Controllers.Chat
 {

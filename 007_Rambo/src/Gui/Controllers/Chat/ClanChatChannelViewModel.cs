@@ -1,7 +1,5 @@
 using Elravan.Locale;
 using Rambo.Chat;
-using Rambo.Common.Math;
-using Rambo.Services.LogicServices;
 using Rambo.Utils;
 using lanvetor.rambo.clanData;
 

@@ -1,5 +1,4 @@
 using Rambo.Chat;
-using Rambo.Resources;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.Chat

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Locale;
 using Rambo.Chat;
-using Rambo.Resources;
 using Rambo.Services.ModelServices;
 
 namespace Rambo.Gui.Controllers.Chat

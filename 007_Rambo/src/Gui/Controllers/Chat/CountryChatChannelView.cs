@@ -1,5 +1,4 @@
 using Rambo.Chat;
-using Rambo.Resources;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Resources;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -10,8 +10,6 @@ using Rambo.Fx.Chest;
 using Rambo.Gui.Controllers.Clans.Headhunting;
 using Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Gui.Controllers.Gacha;
-using Rambo.Gui.GachaIntro;
 using Rambo.Server;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

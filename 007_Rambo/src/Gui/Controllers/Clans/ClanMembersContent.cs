@@ -8,7 +8,6 @@ using Rambo.Clan;
 using Rambo.Clans.Data;
 using Rambo.Common;
 using Rambo.Extension;
-using Rambo.Gui.Controllers.BattleMap;
 using Rambo.Models;
 using static Rambo.Models.ClanInfoManager;
 using Rambo.Server;

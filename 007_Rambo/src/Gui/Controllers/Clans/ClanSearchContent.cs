@@ -6,7 +6,6 @@ using Elravan.Log;
 using Elravan.Server;
 using Rambo.Clans;
 using Rambo.Gui.Carousel;
-using Rambo.Gui.Dialogs.Clan;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Models;
 using static Rambo.Models.ClanInfoManager;

@@ -5,7 +5,6 @@ using Elravan.Common;
 using Elravan.Logger;
 using Rambo.Clan;
 using Rambo.Clans.Data;
-using Rambo.Gui.Card;
 using Rambo.Gui.Carousel;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

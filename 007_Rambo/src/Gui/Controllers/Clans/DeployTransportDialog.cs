@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
+using JetBrains.Annotations;
 using Elravan.Gui;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Data;
-using Rambo.Resources;
 using lanvetor.rambo.defData;
 using UnityEngine;
 using UnityEngine.UI;

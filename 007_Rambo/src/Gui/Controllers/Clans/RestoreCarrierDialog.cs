@@ -11,11 +11,7 @@ using Rambo.Tools;
 using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using Elravan.Common;
-using Rambo.Utils.Extension;
-using Rambo.TimeCounting;
-using Rambo.Rewards;
 using Elravan.Utils.Events;
-using Rambo.Gui.Hints;
 using Elravan.Log;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
@@ -23,7 +19,6 @@ using lanvetor.rambo.clanData;
 using lanvetor;
 using Rambo.SharedLogic;
 using Elravan.SharedLogic;
-using Rambo.Session;
 
 namespace Rambo.Gui.Controllers.Clans
 {

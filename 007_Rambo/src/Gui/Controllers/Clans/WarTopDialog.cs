@@ -4,7 +4,6 @@ namespace Rambo.Gui.Controllers.Clans
     using System.Collections.Generic;
     using Elravan.Auth;
     using Elravan.Common;
-    using Rambo.Banners;
     using Rambo.Clan;
     using Rambo.Clans.Data;
     using Rambo.Gui.Carousel;

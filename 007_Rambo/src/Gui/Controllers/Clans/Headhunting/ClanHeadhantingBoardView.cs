@@ -6,7 +6,6 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.Utils;
 using Rambo.Gui.Controllers.Clans.Headhunting;
-using Rambo.Resources;
 using Elravan.Resources.Atlas;
 using UnityEngine;
 using UnityEngine.UI;

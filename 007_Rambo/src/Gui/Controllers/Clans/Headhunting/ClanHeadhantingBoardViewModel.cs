@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Locale;
 using Elravan.SharedLogic;
 using Rambo.Common;
-using Rambo.Gui.Clans;
 using Rambo.Gui.MvvmTimer;
 using Rambo.Models.Headhunting;
 using Rambo.Services.ModelServices;

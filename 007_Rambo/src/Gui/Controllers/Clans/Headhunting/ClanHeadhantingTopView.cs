@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Clans.Data;
-using Rambo.Gui.Elements;
 using UnityEngine;
 using UnityEngine.UI;
 using Color = UnityEngine.Color;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using assets.scripts.rambo.shared;
 using Assets.Scripts.Rambo.Utils;
 using Elravan.Log;
 using Rambo.Models;

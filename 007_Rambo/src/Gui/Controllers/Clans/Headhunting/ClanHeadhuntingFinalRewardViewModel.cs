@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Locale;
 using Elravan.Log;
-using Rambo.FSM.States;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

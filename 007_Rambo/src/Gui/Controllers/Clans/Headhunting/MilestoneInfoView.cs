@@ -1,4 +1,3 @@
-using Rambo.Resources;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;

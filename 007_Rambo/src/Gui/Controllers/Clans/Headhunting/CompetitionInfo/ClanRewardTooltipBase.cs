@@ -1,4 +1,3 @@
-using Rambo.Gui.Controllers.Chests;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Scenarios;
 using Rambo.SharedLogic;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using lanvetor.rambo.defData;
-using Rambo.Extentions;
 using System.Linq;
 using lanvetor;
 

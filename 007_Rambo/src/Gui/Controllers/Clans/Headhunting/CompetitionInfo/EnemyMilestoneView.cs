@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Gui.Controllers.Chests;
 
 namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 {

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
-using Rambo.Services.ViewServices.Events;
 using lanvetor;
 using lanvetor.rambo.defData;
 using Rambo.SharedLogic;

@@ -2,7 +2,6 @@ using System;
 using Elravan.Common;
 using Rambo.Clans;
 using Rambo.Gui.Tooltips;
-using Rambo.Location.Services.States;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.clanData;

@@ -3,8 +3,6 @@ using Rambo.Models;
 using Rambo.Models.Headhunting;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
-using Rambo.UILogic.Clans;
-using Rambo.UILogic.Profile;
 using lanvetor.rambo.clanData;
 
 namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo

@@ -4,7 +4,6 @@ using Elravan.Locale;
 using Rambo.Fx.Chest;
 using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Models;
-using Rambo.Resource;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

@@ -8,7 +8,6 @@ using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
-using StateMachine;
 
 namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Rambo.Resource;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;
