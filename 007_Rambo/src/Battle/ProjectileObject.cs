@@ -1,3 +1,4 @@
+using Assets.Rambo.Utils;
 using EditorShared;
 using UnityEngine;
 using Rambo.Battle.View;

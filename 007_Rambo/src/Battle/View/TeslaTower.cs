@@ -1,4 +1,5 @@
 using System.Collections;
+using Assets.Rambo.Utils;
 using Elravan.Log;
 using evtedor.battle;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using Elravan.Gui;
 using System;
+using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -104,7 +104,7 @@ namespace Rambo.Gui.Controllers.Clans
             }
             else
             {
-                Tracer.LogError("Carrier preview prefab is not defined", ProjectLogTags.GUI);
+                Tracer.LogError("Carrier preview prefab is not defined", TagType.GUI);
             }
         }
 
