@@ -212,7 +212,7 @@ namespace Rambo.Battle {
                 foreach (var uw in _units.Values) {
                     uw.Select(false);
                 }
-            } else if (action.Name == "deploy" && result == BattleActionClickResult.SUCCESS) {
+            } else if (action.Name == "deploy" && result == BattleActionClickResult.Success) {
                 var squads = State.instance.squads;
                 var allDeployed = true;
                 for (var i = 0; i < squads.length; i++) {
@@ -232,7 +232,7 @@ namespace Rambo.Battle {
             }
 
             // Only successful clicks on touchable actions with coordinates show the touch effect.
-            if (action.Touchable && result == BattleActionClickResult.SUCCESS) {
+            if (action.Touchable && result == BattleActionClickResult.Success) {
                 if (action.Coords != null) {
                     var touchAction = BattleAction.Create("touch");
                     CreateEffect(touchAction.Effect, Converter.Vector2ToVector3(action.Coords.Value), state: State.instance, args: new Array(new object[] { action.BoostRange }));    
@@ -356,7 +356,7 @@ namespace Rambo.Battle {
 			}
 
 			mapItem.ViewData.SetTerrainType(MapDef.terrainType);
-			mapItem.ViewData.LoadTerrain();
+			mapItem.ViewData.LoadTerrain(null);
 
             // Items with a healthbar link get a bar parented to the link's point; others get the
             // short Init.
@@ -555,7 +555,8 @@ namespace Rambo.Battle {
 		public void UnitTargetUnit(int unitId, int targetId) {
             UnitView unit, target;
 			if (_units.TryGetValue(unitId, out unit) && unit != null && _units.TryGetValue(targetId, out target) && target != null) {
-				unit.SetTarget(target.transform);
+				// A unit is a moving target, unlike a map item.
+				unit.SetTarget(target.transform, true);
 			}
 		}
 
@@ -721,7 +722,7 @@ namespace Rambo.Battle {
 		public void StartFX(string actionName, int id, IFxDataProvider battleAction, Vec2f pos, Array args) {
 			if (string.IsNullOrEmpty(actionName)) return;
 			var action = BattleAction.Create(actionName);
-			if (action == null || action.Effect == LocationEffectType.Null) return;
+			if (action == null || action.Effect == LocationEffectType.None) return;
 
             var delay = 0;
             if(battleAction != null) {
@@ -730,7 +731,7 @@ namespace Rambo.Battle {
 			
 			var toPos = ToVector3(pos);
 
-			if (action.Projectile != LocationProjectileType.Null) {
+			if (action.Projectile != LocationProjectileType.None) {
                 // A configured substitution replaces the action's projectile type; otherwise the
                 // action's own type is used.
                 LocationProjectileType projectileType = _projectileTypesSubstitutions.ContainsKey(action.Projectile) ? _projectileTypesSubstitutions[action.Projectile] : action.Projectile;

@@ -16,6 +16,7 @@ using lanvetor.rambo.defData;
 using UnityEngine;
 using evtedor.battle;
 using Array = haxe.root.Array;
+using MapItem = Rambo.Battle.View.MapItem;
 
 namespace Rambo.Battle
 {
@@ -161,7 +162,7 @@ namespace Rambo.Battle
             });
         }
 
-        public void ApplyProjectileAttackEffects(Vector3 startPoint, Vector3 targetPoint, int hitDelay, LocationProjectileType attackType, LocationEffectDamageType damageType, Array damageEffectArgs)
+        public void ApplyProjectileAttackEffects(Vector3 startPoint, Vector3 targetPoint, int hitDelay, LocationProjectileType attackType, LocationEffectDamageType damageType, Array damageEffectArgs = null)
         {
             LaunchProjectile(startPoint, targetPoint, hitDelay, attackType);
             // hitDelay is in milliseconds; for example 250 gives a hit at Time.time + 0.25 s. The
@@ -174,7 +175,7 @@ namespace Rambo.Battle
             // A Null projectile type launches nothing and plays no sound, but
             // ApplyProjectileAttackEffects still queues its hit, and MakeDamageEffect drops that
             // hit.
-            if (attackType == LocationProjectileType.Null) return;
+            if (attackType == LocationProjectileType.None) return;
 
             var projectile = _projectileEffectProvider.GetProjectile(attackType);
             if (projectile != null)
@@ -265,7 +266,7 @@ namespace Rambo.Battle
         {
             // Pulls a hidden pooled object for this attack and damage type. Nothing plays if no
             // collision effect is set up for that pairing.
-            if (effectData == null || effectData._attackType == LocationProjectileType.Null)
+            if (effectData == null || effectData._attackType == LocationProjectileType.None)
             {
                 return;
             }

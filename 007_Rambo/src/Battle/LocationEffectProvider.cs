@@ -300,7 +300,7 @@ namespace Rambo.Battle
         
         private GameObject AddDamageEffect(LocationProjectileType projectileType, LocationEffectDamageType damageType)
         {
-            if (projectileType == LocationProjectileType.Null)
+            if (projectileType == LocationProjectileType.None)
             {
                 return null;
             }

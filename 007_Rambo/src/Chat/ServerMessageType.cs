@@ -17,6 +17,7 @@ namespace Rambo.Chat
         pong,
         post,
         subscribe,
-        unsubscribe
+        unsubscribe,
+        rename
     }
 }

@@ -5,6 +5,7 @@ using Elravan.Resources;
 using Elravan.SharedLogic;
 using Rambo.Views.Behaviours;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Elements.GlobalItemPopups;
 using Rambo.SharedLogic;
 using Rambo.Common;
 using Rambo.Services.ModelServices;

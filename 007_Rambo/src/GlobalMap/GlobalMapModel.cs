@@ -6,6 +6,7 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using Elravan.Common;
 using Rambo.ServcieContainer;
+using evtedor.modules.perks;
 
 namespace Rambo.GlobalMap
 {
@@ -288,6 +289,15 @@ namespace Rambo.GlobalMap
         public bool IsStorageFilledForTribute(string resType, int value)
         {
             return Logic.Queries.IsStorageFilledFor(resType, value);
+        }
+
+        /// <summary>
+        /// The share the player's perks add to a mine's yield of the resource (0.1 for ten per
+        /// cent more).
+        /// </summary>
+        public float GetMineProducePerksValue(string resourceType)
+        {
+            return (float) DataCenter.PerkManager.GetSelfPerkProvider().getValue(PerkProviderBase.getMineProduceEffectId(resourceType));
         }
 
         public int GetResTributeRate(string res)

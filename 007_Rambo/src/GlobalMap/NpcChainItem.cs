@@ -208,7 +208,7 @@ namespace Rambo.GlobalMap
                 // the next call free to retry.
                 _basePrefabId = basePrefabId;
 
-                _base.State = IsComplete ? NpcChainBaseState.Completed : NpcChainBaseState.Normal;
+                _base.State = IsComplete ? NpcChainBaseState.Passed : NpcChainBaseState.Default;
                 // The level-up effect plays once: the upgrade flag is cleared right after so later
                 // rebuilds do not replay it.
                 if (IsCellUpgraded)

@@ -3,6 +3,7 @@ using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Resources;
 using Rambo.Gui;
+using Rambo.Gui.Controllers.Elements.GlobalItemPopups;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Views.Behaviours;

@@ -549,7 +549,7 @@ namespace Rambo.Statistic
             }
             WebRequestBase request =
                 WebRequestFactory.Instance.CreateWebRequest(urlBuilder.ToString(), Encoding.UTF8.GetBytes(condata));
-            var loader = new RawLoader("logs");
+            var loader = new RawLoader("logs", false);
             loader.Load(request);
         }
 

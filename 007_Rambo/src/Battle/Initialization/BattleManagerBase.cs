@@ -35,7 +35,7 @@ using Rambo.Extension;
 
 namespace Rambo.Battle.Initialization
 {
-    public abstract class BattleManagerBase : ContainerDependent, IBattleManager
+    public abstract class BattleManagerBase : ContainerDependent, IBattleManager, IEventSubscriber
     {
         public event System.Action End;
         public event Action<BattleManagerErrorArgs> Error;
@@ -166,7 +166,7 @@ namespace Rambo.Battle.Initialization
             _battleEndHandler = SendEndBattleBatch;
         }
 
-        protected void StartQueue(IBattleDataProvider dataProvider, IEnumerable<ILoadingTask> initialTasks)
+        protected void StartQueue(IBattleDataProvider dataProvider, IEnumerable<ILoadingTask> initialTasks = null)
         {
             // Resource counters are reset so this load starts from zero.
             ResourceStorage.Instance.ClearCounters();

@@ -196,7 +196,7 @@ namespace Rambo.Battle.Initialization
 				}
 				if (result.victory)
 				{
-					dialog.InitClanVictory(losses, _currentSquads, _initialClanBattleData, _resultingClanBattleData);
+					dialog.InitClanVictory(losses, _currentSquads, _initialClanBattleData, _resultingClanBattleData, false);
 				}
 				else
 				{

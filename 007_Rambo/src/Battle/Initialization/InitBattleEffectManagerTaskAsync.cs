@@ -28,7 +28,7 @@ namespace Rambo.Battle.Initialization
 			LoadUnitPrefabsTask loadUnitPrefabsTask,
 			LoadMapItemPrefabsTask loadMapItemPrefabsTask,
 			lanvetor.rambo.defData.DefData defs,
-			Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution)
+			Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution = null)
 		{
 			_logic = logic;
 			_battleDataProvider = dataProvider;

@@ -29,7 +29,7 @@ namespace Rambo.Battle.Initialization {
 		private readonly LoadMapItemPrefabsTask _loadMapItemPrefabsTask;
 		private Dictionary<LocationProjectileType, LocationProjectileType> _projectileTypesSubstitution;
 
-		public InitBattleTask(ISharedLogic logic, IBattleDataProvider battleDataProvider ,LoadMapItemPrefabsTask loadMapItemPrefabsTask, InitLocationEffectManagerTaskAsync initEffectManagerTaskAsync, Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution)
+		public InitBattleTask(ISharedLogic logic, IBattleDataProvider battleDataProvider ,LoadMapItemPrefabsTask loadMapItemPrefabsTask, InitLocationEffectManagerTaskAsync initEffectManagerTaskAsync, Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution = null)
 		{
 			_projectileTypesSubstitution = projectileTypesSubstitution;
 			_logic = logic;

@@ -98,7 +98,7 @@ namespace Rambo.Battle.View
         {
             if (!retreat)
             {
-                _effectManager.CreateEffect(LocationEffectType.DestroyTank, gameObject.transform.position, evtedor.battle.State.instance, null, new Dictionary<int, UnitView> {{UnitId, this}}, new haxe.root.Array(new object[] {UnitId, true})).Then(effect => effect.StartEffect());
+                _effectManager.CreateEffect(LocationEffectType.TankDestroyed, gameObject.transform.position, evtedor.battle.State.instance, null, new Dictionary<int, UnitView> {{UnitId, this}}, new haxe.root.Array(new object[] {UnitId, true})).Then(effect => effect.StartEffect());
             }
             base.Dead(retreat);
         }

@@ -26,5 +26,6 @@ namespace Rambo.Battle.Visualization
         Healing,
         Hide,
         Popup,
+        ArrivalIdle,
     }
 }

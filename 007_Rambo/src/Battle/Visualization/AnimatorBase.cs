@@ -12,6 +12,7 @@ namespace Rambo.Battle.Visualization
     public abstract class AnimatorBase : MonoBehaviour
     {
         private string _loopedSound;
+        private bool _soundMuted;
 
         /// <summary>
         /// The object whose renderer shows the animation.
@@ -54,11 +55,22 @@ namespace Rambo.Battle.Visualization
 
             StopLoopedSound();
             AudioSystem.Instance.PlaySound(sound, AudioTags.Sound, loop);
-            if (mute)
+            if (mute || _soundMuted)
                 AudioSystem.Instance.MuteSound(sound, true);
 
             if (loop)
                 _loopedSound = sound;
+        }
+
+        /// <summary>
+        /// Silences the looping sound under way and the sounds played after (the model is off
+        /// screen), or lets them be heard again.
+        /// </summary>
+        public void SetMuteSound(bool mute)
+        {
+            _soundMuted = mute;
+            if (_loopedSound != null && AudioSystem.Instance != null)
+                AudioSystem.Instance.MuteSound(_loopedSound, mute);
         }
 
         protected void StopLoopedSound()

@@ -37,7 +37,7 @@ namespace Rambo.Fx.Chest
 				obj2.HeroRank = logic.Data.self.heroes[data.heroId.Value].fusionCounter;
 				// The stored level is offset by one for the reported value, so a stored 0 is sent
 				// as 1.
-				obj2.Level = logic.Data.self.heroes[data.heroId.Value].level + 1;
+				obj2.HeroLevel = logic.Data.self.heroes[data.heroId.Value].level + 1;
 				obj2.SourceId = "ContractAccumulation";
 				StatisticSystem.SendEvent(obj2, null);
 			}

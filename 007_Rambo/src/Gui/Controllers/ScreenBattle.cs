@@ -577,7 +577,7 @@ namespace Rambo.Gui.Controllers {
 				HideRetreat();
 			}
 			_anyActionExecuted = true;
-			if (result == BattleActionClickResult.ActionExecuted) {
+			if (result == BattleActionClickResult.Success) {
 				switch (tool.Name) {
 				case "deploy":
 					OnSquadDeploy(arg);

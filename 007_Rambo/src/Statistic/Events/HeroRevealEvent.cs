@@ -6,6 +6,11 @@ namespace Rambo.Statistic.Events
 	[StatisticsEventType(StatisticsEventType.HeroReveal)]
 	public class HeroRevealEvent : HeroEventBase
 	{
+		/// <summary>
+		/// The player had the hero already.
+		/// </summary>
+		public bool Exists { get; set; }
+
 		public bool FromParts { get; set; }
 
 		public string SourceId { get; set; }

@@ -128,9 +128,14 @@ public class ClanRequestFormElement : MonoBehaviour {
     }
   }
 
-  public void InitButton(Action<string> callback, string label, string buttonBack) {
+  /// <summary>
+  /// With no background given the button keeps the one it has.
+  /// </summary>
+  public void InitButton(Action<string> callback, string label, string buttonBack = null) {
     _button.gameObject.SetActive(true);
-    _button.image.sprite = _spritesMap.GetSprite(buttonBack);
+    if (buttonBack != null) {
+      _button.image.sprite = _spritesMap.GetSprite(buttonBack);
+    }
     _buttonCallback      = callback;
     _buttonLabel.text    = label.Localize();
     // A null callback leaves the button visible but greyed out and non-interactable.

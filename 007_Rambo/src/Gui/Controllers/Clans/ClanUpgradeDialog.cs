@@ -205,7 +205,7 @@ namespace Rambo.Gui.Controllers.Clans
 
             if (nextLevelItemsList != null && nextLevelItemsList.Count > 0)
             {
-                _newItemsBlock.Init(nextLevelItemsList);
+                _newItemsBlock.Init(nextLevelItemsList, false);
             }
             else
             {
@@ -235,7 +235,7 @@ namespace Rambo.Gui.Controllers.Clans
         {
             // Only one preview renderer exists at a time. The previous one is destroyed first.
             ClearPreviewRenderer();
-            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>();
+            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(null, false);
             _previewRenderer.Init(prefabId, _imageRect, _previewItemRotation, false, _spinner.SetActive, OnPreviewLoaded);
         }
 
@@ -287,7 +287,7 @@ namespace Rambo.Gui.Controllers.Clans
             var resourceSpendTool = new ResourceSpendTool(cost, _guiManager, ClanResources.Create(_logic.Clan.resources));
             if (resourceSpendTool.Validate(true, _dataCenter.MapModel))
             {
-                _model.Upgrade();
+                _model.Upgrade(false, false, null);
             }
             else
             {

@@ -150,9 +150,9 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
 		protected override void PrepareBindings()
 		{
-			Bind(() => NoResultTextVisible).For(vm => vm.NoResultTextVisible);
-			Bind(() => NoResultText).For(vm => vm.NoResultText);
-			Bind(() => ShowMembers).For(vm => vm.ShowMembers);
+			Bind(() => NoResultTextVisible, vm => vm.NoResultTextVisible);
+			Bind(() => NoResultText, vm => vm.NoResultText);
+			Bind(() => ShowMembers, vm => vm.ShowMembers);
 		}
 	}
 }

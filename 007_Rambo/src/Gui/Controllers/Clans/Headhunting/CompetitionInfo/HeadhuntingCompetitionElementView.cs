@@ -49,18 +49,22 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 		private IResource<Texture> _bgLoader;
 
 
+		// The bound properties are written by the bindings only.
 		private int Milestones
 		{
+			get => throw new NotSupportedException();
 			set => CreateMilestones(value);
 		}
 
 		private float Progress
 		{
+			get => throw new NotSupportedException();
 			set => _progressSlider.value = value;
 		}
 
 		private int Place
 		{
+			get => throw new NotSupportedException();
 			set
 			{
 				// Place is zero-based. Places past the last icon reuse the last icon, while the
@@ -72,11 +76,13 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 
 		private bool PlaceIsVisible
 		{
+			get => throw new NotSupportedException();
 			set => _placeImage.gameObject.SetActive(value);
 		}
 
 		private string BackgroundImage
 		{
+			get => throw new NotSupportedException();
 			set
 			{
 				if (_background == null)
@@ -94,6 +100,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 		
 		private float BackgroundOffset
 		{
+			get => throw new NotSupportedException();
 			set
 			{
 				if (_background == null)
@@ -109,6 +116,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 
 		private ClanLogoData ClanLogoData
 		{
+			get => throw new NotSupportedException();
 			set => _clanLogo.Init(value.Logo, value.ClanDef, true);
 		}
 
