@@ -9,6 +9,7 @@ using Rambo.Clan;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Data;
 using static Rambo.Models.ClanInfoManager;
+using ClanInfo = Rambo.Models.ClanInfoManager.ClanInfo;
 using Rambo.Network;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

@@ -11,7 +11,6 @@ using Rambo.Tools;
 using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using Elravan.Common;
-using Elravan.Utils.Events;
 using Elravan.Log;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
