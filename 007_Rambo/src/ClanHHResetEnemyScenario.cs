@@ -1,3 +1,4 @@
+using System;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Clans.Headhunting;
 using Rambo.Scenarios;
@@ -81,6 +82,7 @@ public class ClanHHResetEnemyScenario : ScenarioBase<ClanHHResetEnemyScenarioVM>
 
     public bool ClanChaned
     {
+        get => throw new NotSupportedException();
         set
         {
             if (value)

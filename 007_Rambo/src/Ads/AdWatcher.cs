@@ -12,7 +12,7 @@ namespace Rambo.Ads
 	/// </summary>
 	public class AdWatcher
 	{
-		public AdWatcher(AdsManager.AdPlacements placement, Action onAdChanged)
+		public AdWatcher(AdsManager.AdPlacements placement, Action onAdChanged = null)
 		{
 			this.onAdChanged = onAdChanged;
 			this.placement = placement;

@@ -1,3 +1,5 @@
+using JsonFx.Json;
+
 namespace Rambo.Statistic
 {
     /// <summary>
@@ -5,5 +7,13 @@ namespace Rambo.Statistic
     /// </summary>
     public abstract class BaseTrackingEvent
     {
+        /// <summary>
+        /// The body of the event's request: its public properties as JSON. Events whose body leaves
+        /// out the properties without a value override it.
+        /// </summary>
+        protected virtual string GetBody()
+        {
+            return JsonWriter.Serialize(this);
+        }
     }
 }

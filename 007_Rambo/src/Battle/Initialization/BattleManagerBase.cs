@@ -147,7 +147,7 @@ namespace Rambo.Battle.Initialization
             GuiManager.TryGet<ScreenGlobal>(screen => screen.Close());
             GuiManager.TryGet<ScreenMain>(screen => screen.Close());
             GuiManager.TryGet<ScreenMine>(screen => screen.Close());
-            GuiManager.TryGet<PreviewScreens.IScreenPreview>(screen => screen.Close());
+            GuiManager.TryGet<Rambo.Gui.Controllers.PreviewScreens.IScreenPreview>(screen => screen.Close());
             GuiManager.TryGet<ScreenReplay>(screen => screen.Close());
             GuiManager.TryGet<ScreenWar>(screen => screen.Close());
             GuiManager.TryGet<ScreenNpcChain>(screen => screen.Close());
@@ -165,7 +165,7 @@ namespace Rambo.Battle.Initialization
             _battleEndHandler = SendEndBattleBatch;
         }
 
-        protected void StartQueue(IBattleDataProvider dataProvider, IEnumerable<ILoadingTask> initialTasks = null)
+        protected void StartQueue(IBattleDataProvider dataProvider, params ILoadingTask[] initialTasks)
         {
             // Resource counters are reset so this load starts from zero.
             ResourceStorage.Instance.ClearCounters();

@@ -11,7 +11,7 @@ namespace Rambo.Battle.Initialization
 		private int _currentSpeedIndx;
 		private readonly float[] _speeds = { 1f };
 
-		public BattleTimeManager(float[] speeds)
+		public BattleTimeManager(params float[] speeds)
 		{
 			_speeds = speeds;
 		}

@@ -21,7 +21,7 @@ namespace Rambo.Battle.Visualization
             RotationPoint.transform.rotation = Quaternion.Euler(0f, angle, 0f);
         }
 
-        public override void LookAt(Vector3 position)
+        public override void LookAt(Vector3 position, bool immediately = false)
         {
             var direction = position - RotationPoint.transform.position;
             direction.y = 0f;
@@ -30,6 +30,11 @@ namespace Rambo.Battle.Visualization
                 return;
 
             _targetRotation = Quaternion.LookRotation(direction);
+            if (immediately)
+            {
+                RotationPoint.transform.rotation = _targetRotation.Value;
+                _targetRotation = null;
+            }
         }
 
         public override void Rotate(float deltaY)
@@ -48,12 +53,7 @@ namespace Rambo.Battle.Visualization
         /// </summary>
         public void LookUpdate(bool isMoving, Vector3 target)
         {
-            LookAt(target);
-            if (isMoving && _targetRotation.HasValue)
-            {
-                RotationPoint.transform.rotation = _targetRotation.Value;
-                _targetRotation = null;
-            }
+            LookAt(target, isMoving);
         }
 
         private void Update()

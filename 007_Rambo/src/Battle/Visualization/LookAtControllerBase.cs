@@ -19,7 +19,11 @@ namespace Rambo.Battle.Visualization
             get { return _rotationPoint; }
         }
 
-        public abstract void LookAt(Vector3 position);
+        /// <summary>
+        /// Turns toward the position; with immediately set it faces it at once instead of turning
+        /// at its speed.
+        /// </summary>
+        public abstract void LookAt(Vector3 position, bool immediately = false);
 
         /// <summary>
         /// Turns by the given degrees from where it faces now.

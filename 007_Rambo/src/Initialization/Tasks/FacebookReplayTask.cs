@@ -297,9 +297,11 @@ namespace Rambo.Initialization.Tasks
 
         private void StartReplay(IReplayDataProvider dataProvider)
         {
-            _replayManager = new ReplayManager(_guiManager, _dataCenterTask.DataCenter, _sharedLogicTask.Logic);
+            // The replay manager takes its services from the data center's container.
+            _replayManager = new ReplayManager();
+            _dataCenterTask.DataCenter.ShareContainer(_replayManager);
             _replayManager.End += OnReplayComplete;
-            _replayManager.Error += UninitReplayManager;
+            _replayManager.Error += OnReplayError;
             _replayManager.Init(dataProvider, Locale.TryGet("exit_dialog_title"), _attackerName);
         }
 
@@ -308,12 +310,17 @@ namespace Rambo.Initialization.Tasks
             UninitReplayManager();
         }
 
+        private void OnReplayError(BattleManagerErrorArgs args)
+        {
+            UninitReplayManager();
+        }
+
         private void UninitReplayManager()
         {
             if (_replayManager != null)
             {
-                _replayManager.Error -= UninitReplayManager;
-                _replayManager.Uninit();
+                _replayManager.Error -= OnReplayError;
+                _replayManager.Dispose();
                 _replayManager = null;
             }
             if (_loadReplayRequest != null)

@@ -1,14 +1,15 @@
 using Rambo.Chat;
+using Rambo.Services.ModelServices.Events;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.Chat
 {
     /// <summary>
     /// The chat window of item rows: the active channel's messages, or for the users channel the
-    /// blocked users. The tabs' clicks call OnTabClicked; a message to the active channel
-    /// refreshes it.
+    /// blocked users. The tabs' clicks call OnTabClicked; a message to the active channel, a
+    /// change of the blocked users or a member removed from the clan refreshes it.
     /// </summary>
-    public class ChatWindow : GuiController
+    public class ChatWindow : GuiController, IEventSubscriber
     {
         [SerializeField] private Transform _content;
         [SerializeField] private ChatWindowMessage _messagePrefab;
@@ -77,6 +78,17 @@ namespace Rambo.Gui.Controllers.Chat
             Chat.SetChannelViewed(ActiveChannel);
         }
 
+        public override void OnContainerSet()
+        {
+            base.OnContainerSet();
+            this.Use<IEventDispatcher>().Subscribe<ClanMemberRemovalCompleted>(this, OnClanMemberRemovalCompleted);
+        }
+
+        private void OnClanMemberRemovalCompleted(ClanMemberRemovalCompleted parameters)
+        {
+            UpdateTab();
+        }
+
         private void OnMessageReceived(ChatChannel channel, ChatMessage message)
         {
             if (channel == ActiveChannel)
@@ -85,6 +97,7 @@ namespace Rambo.Gui.Controllers.Chat
 
         protected override void OnDispose()
         {
+            this.Use<IEventDispatcher>().Release(this);
             if (_subscribed)
             {
                 Chat.OnMessageRecieved -= OnMessageReceived;

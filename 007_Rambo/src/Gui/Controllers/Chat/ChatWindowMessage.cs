@@ -385,7 +385,7 @@ namespace Rambo.Gui.Controllers.Chat
 
 		private void OnComplain()
 		{
-			_dataCenter.Chat.Complain(_chatMessage.UserId, _dataCenter.Chat.CurrentChannel);
+			_dataCenter.Chat.Complain(_chatMessage, _dataCenter.Chat.CurrentChannel);
 		}
 
 		private void OnRemove()
@@ -394,11 +394,8 @@ namespace Rambo.Gui.Controllers.Chat
 
 			Action onRemove = () =>
 			{
-				_dataCenter.ClanManager.RemoveClanMember(_chatMessage.UserId,
-					() =>
-					{
-						_chatWindow.UpdateTab();
-					});
+				// The chat window refreshes when the removal completes.
+				_dataCenter.ClanManager.RemoveClanMember(_chatMessage.UserId);
 			};
 
 			SimpleDialog dlg = _guiManager.ShowDialog<SimpleDialog>();

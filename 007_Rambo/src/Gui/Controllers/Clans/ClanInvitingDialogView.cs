@@ -1,3 +1,4 @@
+using System;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Statistic;
@@ -24,6 +25,7 @@ namespace Rambo.Gui.Controllers.Clans
 
         private bool IsInvitationsEnabled
         {
+            get => throw new NotSupportedException();
             // The flag object is shown when invitations are off, so it shows the opposite of the
             // bound value.
             set { _disableFlag.SetActive(!value); }
@@ -31,16 +33,19 @@ namespace Rambo.Gui.Controllers.Clans
 
         private string ClanName
         {
+            get => throw new NotSupportedException();
             set { _clanNameText.text = value; }
         }
 
         private LocalizedString Description
         {
+            get => throw new NotSupportedException();
             set { _descriptionText.text = value; }
         }
 
         private ClanLogoData Logo
         {
+            get => throw new NotSupportedException();
             set { _logoRenderer.Init(value.Logo, value.ClanDef); }
         }
 

@@ -12,6 +12,7 @@ using Rambo.Models;
 using Rambo.Services.ViewServices;
 using Rambo.Tools;
 using Rambo.Utils;
+using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq.Expressions;
 using Elravan.Common.Resources;
 using Elravan.Locale;
@@ -65,11 +66,13 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool IsActive
         {
+            get => throw new NotSupportedException();
             set => GuiEffect.DesaturateEnable(!value, _rewardDescription, this);
         }
 
         private string StatueIcon
         {
+            get => throw new NotSupportedException();
             // Releases the previous loader before requesting a new sprite, so a rebinding never
             // leaves two loads feeding the same image.
             set
@@ -89,6 +92,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private string PlacesText
         {
+            get => throw new NotSupportedException();
             set => _conditionText.text = $"{"clan_headhunting_final_reward_places".Localize(value)}";
         }
 
@@ -98,6 +102,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool IsClanRewardCollected
         {
+            get => throw new NotSupportedException();
             set => UpdateClanReward();
         }
 
@@ -107,11 +112,13 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool IsRewardReady
         {
+            get => throw new NotSupportedException();
             set => UpdateTakeRewardButton();
         }
 
         private bool IsStatueCollected
         {
+            get => throw new NotSupportedException();
             set => _statueStamp.SetActive(value);
         }
 

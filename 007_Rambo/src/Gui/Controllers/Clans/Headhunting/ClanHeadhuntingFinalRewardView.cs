@@ -1,3 +1,4 @@
+using System;
 using Elravan.Locale;
 using Rambo.Services;
 using Rambo.Services.ViewServices;
@@ -30,11 +31,13 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private string StateMessage
         {
+            get => throw new NotSupportedException();
             set => _stateText.text = value;
         }
         
         private bool ShowStateSpinner
         {
+            get => throw new NotSupportedException();
             set => _stateSpinner.SetActive(value);
         }
 

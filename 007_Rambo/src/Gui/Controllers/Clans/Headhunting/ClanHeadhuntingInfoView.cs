@@ -1,3 +1,4 @@
+using System;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
 using Rambo.Gui.MvvmTimer;
@@ -44,6 +45,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private bool IsResultCalculating
         {
+            get => throw new NotSupportedException();
             set => _calculatingIndicator.SetActive(value);
         }
 
@@ -90,6 +92,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         public bool EventEnabled
         {
+            get => throw new NotSupportedException();
             // The timer is shown only while the event is enabled.
             set => _timerContainer.gameObject.SetActive(value);
         }

@@ -1,3 +1,4 @@
+using System;
 using Rambo.Models.Headhunting;
 using Rambo.Scenarios;
 using Rambo.Services.ModelServices;
@@ -66,11 +67,13 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private bool AttackState
         {
+            get => throw new NotSupportedException();
             set { _attackStateBlock.SetActive(value); }
         }
 
         private bool ResetState
         {
+            get => throw new NotSupportedException();
             set { _resetStateBlock.SetActive(value); }
         }
 
@@ -80,6 +83,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool AttackAvailable
         {
+            get => throw new NotSupportedException();
             set
             {
                 GuiEffect.DesaturateEnable(!value, _attackBtn.gameObject, this);
@@ -90,6 +94,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private bool SpeedupAvailable
         {
+            get => throw new NotSupportedException();
             set
             {
                 GuiEffect.DesaturateEnable(!value, _speedupBtn.gameObject, this);
@@ -104,11 +109,13 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool ResetAvailable
         {
+            get => throw new NotSupportedException();
             set { GuiEffect.DesaturateEnable(!value, _resetBtn.gameObject, this); }
         }
 
         private string PlayerName
         {
+            get => throw new NotSupportedException();
             set { _name.text = value; }
         }
 
@@ -118,6 +125,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private int League
         {
+            get => throw new NotSupportedException();
             set
             {
                 int index = value / 3;
@@ -134,6 +142,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private int Division
         {
+            get => throw new NotSupportedException();
             set
             {
                 int index = value % 3;
@@ -151,21 +160,25 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private int Level
         {
+            get => throw new NotSupportedException();
             set { _level.text = (value + 1).ToString(); }
         }
 
         private int Points
         {
+            get => throw new NotSupportedException();
             set { _points.text = Formatter.SplitNumber(value); }
         }
 
         private int ResetValue
         {
+            get => throw new NotSupportedException();
             set { _resetBtnValue.text = Formatter.SplitNumber(value); }
         }
 
         private int SpeedupValue
         {
+            get => throw new NotSupportedException();
             set { _speedupBtnValue.text = Formatter.SplitNumber(value); }
         }
 
@@ -175,6 +188,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private long ResetTimer
         {
+            get => throw new NotSupportedException();
             set
             {
                 if (value > 0)
@@ -210,6 +224,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         private bool ShowResetButton
         {
+            get => throw new NotSupportedException();
             set { _resetBtn.gameObject.SetActive(value); }
         }
 
@@ -219,6 +234,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private Elravan.Locale.LocalizedString ShowShowAlert
         {
+            get => throw new NotSupportedException();
             set { if(value != null) Use<IGuiManager>().ShowAlert(value); }
         }
 
@@ -227,6 +243,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private string BaseId
         {
+            get => throw new NotSupportedException();
             set { if (value == null) Close(); }
         }
 

@@ -1,3 +1,4 @@
+using Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;
