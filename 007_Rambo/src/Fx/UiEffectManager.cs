@@ -127,9 +127,43 @@ namespace Rambo.Fx
 
             OnControllerInited(_controller);
 
-            // From here on, any other dialog taking the top closes this modal. The handler is not
-            // removed in the code shown.
+            // From here on, any other dialog taking the top closes this modal, until it is closed.
             GuiManager.TopChanged += OnGuiManagerTopChanged;
+        }
+
+        /// <summary>
+        /// Runs once when the modal goes: the effect object, its prefab and the effect camera are
+        /// released, then Complete is raised.
+        /// </summary>
+        private void OnClosed()
+        {
+            if (_closeCalled)
+            {
+                return;
+            }
+
+            _closeCalled = true;
+            GuiManager.TopChanged -= OnGuiManagerTopChanged;
+            CameraManager.Instance.UiEffectCamera.gameObject.SetActive(false);
+
+            if (_controller != null)
+            {
+                GameObject.Destroy(_controller.gameObject);
+                _controller = null;
+            }
+
+            if (_res != null)
+            {
+                _res.Dispose();
+                _res = null;
+            }
+
+            _modal = null;
+
+            if (Complete != null)
+            {
+                Complete();
+            }
         }
 
         private void OnGuiManagerTopChanged(IGuiView newTop)

@@ -16,7 +16,7 @@ using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
-using Tutorial;
+using Rambo.Views.ClanGlobalMap;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -330,7 +330,7 @@ namespace Rambo.GlobalMap {
                     var i = 0;
                     foreach (var district in districts) {
                         var item = _globalMap._level.FirstDayItemPrefab.InstantiateInParent<ClanWarFirstDayItem>(positions[i]);
-                        item.Init(district.Key, district.Value, firstPeriodData.levelIndex, _logic.Defs, _dataCenter, _guiManager);
+                        item.Init(district.Key, district.Value, firstPeriodData.levelIndex, _logic.Defs, _dataCenter);
                         _firstDayItems.Add(item);
                         ++i;
                     }

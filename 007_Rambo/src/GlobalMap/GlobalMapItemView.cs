@@ -312,7 +312,7 @@ namespace Rambo.GlobalMap
                 heroReward = def.heroCellReward.parts != null ? _logic.Defs.heroes[def.heroCellReward.parts.mainHero.defId].smallIcon : _logic.Defs.heroAbilityCards[def.heroCellReward.abilities.mainAbility.defId].icon;
 
                 GlobalItemBubble bubble = _menuManager.GetBubble();
-                bubble.InitHeroPartsCellBubble(def.heroCellReward.parts != null ? GlobalItemBubble.RewardType.Hero : GlobalItemBubble.RewardType.Abilities, heroReward, false, GetCallbacksMap(), true);
+                bubble.InitHeroPartsCellBubble(def.heroCellReward.parts != null ? GlobalItemBubble.RewardType.Parts : GlobalItemBubble.RewardType.Ability, heroReward, false, GetCallbacksMap());
 
                 return;
             }

@@ -5,6 +5,7 @@ using Rambo.Common;
 using Rambo.Gui.Canvases;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Input;
+using Rambo.Services.ModelServices;
 
 using Rambo.Views.Behaviours;
 
@@ -26,7 +27,7 @@ namespace Rambo.Views.ClanGlobalMap
             ClanWarFirstPeriodDistrict districtData,
             int levelIndex,
             DefData defs,
-            DataCenter dataCenter
+            IDataCenter dataCenter
         ) {
             _menuManager.Init(null, DynamicCanvas.Instance, transform);
 

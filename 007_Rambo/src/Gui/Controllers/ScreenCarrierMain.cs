@@ -1,0 +1,61 @@
+using UnityEngine;
+
+namespace Rambo.Gui.Controllers
+{
+    /// <summary>
+    /// The main screen of the own clan's carrier: its info panels and the clan war panel, where a
+    /// war invitation from the chat is answered.
+    /// </summary>
+    [Resource("Gui/Clans/ScreenCarrierMain")]
+    public class ScreenCarrierMain : GuiController
+    {
+        [SerializeField] private ScreenCarrierMainMatchmakingPanel _warPanel;
+        [SerializeField] private GameObject[] _infoPanels;
+
+        /// <summary>
+        /// Opens the war panel with the clan's current invitation and search state.
+        /// </summary>
+        public void OnChatClanWarInvitationClicked()
+        {
+            if (_warPanel == null || _logic.Clan == null)
+            {
+                return;
+            }
+
+            CloseInfoPanels();
+            _warPanel.gameObject.SetActive(true);
+            _warPanel.Init(_logic.Clan, _logic.TimeProvider, _logic.Data.self.userId, _logic.Defs.clanWar, _logic);
+        }
+
+        public void DestroyWarPanel()
+        {
+            if (_warPanel == null)
+            {
+                return;
+            }
+
+            _warPanel.Dispose();
+            Destroy(_warPanel.gameObject);
+            _warPanel = null;
+        }
+
+        public void CloseInfoPanels()
+        {
+            if (_infoPanels == null)
+            {
+                return;
+            }
+
+            foreach (var panel in _infoPanels)
+            {
+                panel.SetActive(false);
+            }
+        }
+
+        protected override void OnDispose()
+        {
+            DestroyWarPanel();
+            base.OnDispose();
+        }
+    }
+}
