@@ -1,6 +1,4 @@
 using System;
-using DynamicBox;
-using DynamicBox.RectTransformScaler;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Tooltips;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Rambo.Gui.Controllers.Elements;
 using Rambo.Services.ModelServices;
 using Rambo.Tutorial;
 using Rambo.Utils;

@@ -333,7 +333,7 @@ namespace Rambo.Gui.Controllers
             PlayerResources price = _model.GetInstantUpgradeCost();
             int real = price.GetResource("real");
             
-            var dialog = _guiManager.Show<SimpleDialog>();
+            var dialog = _guiManager.ShowDialog<SimpleDialog>();
             dialog.InitOkDialogWithArgs("instant_upgrade_label",
                                         "instant_upgrade_dialog_question",
                                         real.ToString(), Elravan.Locale.Locale.TryGet(_model.MapItemDef.name), real);

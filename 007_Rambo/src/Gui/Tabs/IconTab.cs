@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.SharedLogic.Resources;
 using UnityEngine;
 
 namespace Rambo.Gui.Tabs {

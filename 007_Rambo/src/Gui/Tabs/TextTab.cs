@@ -6,7 +6,6 @@ using Rambo.Tutorial;
 using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using Resource = Rambo.ResourceAttribute;
 
 namespace Rambo.Gui.Tabs
 {

@@ -331,7 +331,7 @@ namespace Rambo.Initialization.Tasks
 
             // After the replay the loading screen is brought back and fed from the queue so the
             // remaining tasks show progress.
-            var screenLoading = _guiManager.Show<ScreenLoading>();
+            var screenLoading = _guiManager.ShowScreen<ScreenLoading>();
             screenLoading.SetProgressProvider(_queue);
             
             OnTaskComplete();

@@ -9,7 +9,6 @@ using Rambo.Services.ViewServices;
 using Elravan.Utils;
 
 
-using Carousel = Rambo.Gui.Carousel<Rambo.Chat.ChatUser>;
 using Elements = Rambo.Gui.Controllers.Elements;
 
 
@@ -17,6 +16,8 @@ using Elements = Rambo.Gui.Controllers.Elements;
 
 namespace Rambo.Gui.Controllers.Chat
 {
+  using Carousel = Rambo.Gui.Carousel.Carousel<Rambo.Chat.ChatUser>;
+
   public class BlockedUsersChatContentView : GuiView<BlockedUsersChatContentViewModel>
   {
     private Carousel _carousel;

@@ -18,6 +18,22 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
         [SerializeField] private ClanBankSpeedupLogContent _speedupLogContent;
 
         private GameObjectsGroup _group;
+
+        /// <summary>
+        /// Opens on the donate tab, with the limit's reset time over it.
+        /// </summary>
+        public void Init()
+        {
+            _group = new GameObjectsGroup(new[]
+            {
+                _donateContent.gameObject, _donateLogContent.gameObject, _speedupLogContent.gameObject
+            });
+            _group.SetActive(go => false);
+
+            _resetTimer.gameObject.SetActive(true);
+            _resetTimer.Init(_logic, OnDonateTimerChanged);
+            _tabsManager.SelectTab(0);
+        }
         
         [EventHandler]
         private void OnDonateTab()

@@ -31,7 +31,7 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
         /// <summary>
         /// The _donate carousel
         /// </summary>
-        Carousel<DonateHistoryData> _donateCarousel;
+        Carousel.Carousel<DonateHistoryData> _donateCarousel;
 
         /// <summary>
         /// The initialize
@@ -119,7 +119,7 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
 
                 donateHistory.Add(historyData);
             }
-            _donateCarousel = new Carousel<DonateHistoryData>(_scroller, _donateCarouselFactory);
+            _donateCarousel = new Carousel.Carousel<DonateHistoryData>(_scroller, _donateCarouselFactory);
             _donateCarousel.Init(donateHistory);
         }
 

@@ -21,7 +21,7 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
         SpeedupHistoryElement _historyElementPrefab;
 
         HistoryCarouselFactory _historyCarouselFactory;
-        Carousel<SpeedupLogUserData> _historyCarousel;
+        Carousel.Carousel<SpeedupLogUserData> _historyCarousel;
 
         public override void Init(ISharedLogic sharedLogic, IDataCenter dataCenter, IGuiManager guiManager, IPlayerInfoManager playerInfoManager)
         {
@@ -91,7 +91,7 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
                 speedupLogsHistory.Add(new SpeedupLogUserData(memberData.Name, memberData.MapId, memberData.UserId, log));
             }
 
-            _historyCarousel = new Carousel<SpeedupLogUserData>(_scroller, _historyCarouselFactory);
+            _historyCarousel = new Carousel.Carousel<SpeedupLogUserData>(_scroller, _historyCarouselFactory);
             _historyCarousel.Init(speedupLogsHistory);
         }
 

@@ -13,7 +13,7 @@ using Elravan.Locale;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using static Rambo.Gui.Controllers.Elements.GlobalItemPopups.GlobalItemPopupBase.ButtonEntry;
+using static Rambo.Gui.Controllers.Elements.GlobalItemPopupBase.ButtonEntry;
 
 namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups
 {

@@ -122,7 +122,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
 
 		public override ICarouselItem<HeroBoostConsumableData> Create(RectTransform parent)
 		{
-			HeroBoostConsumableElement item = _itemPrefab.InstantiateInParent(parent);
+			HeroBoostConsumableElement item = _itemPrefab.InstantiateInParent<HeroBoostConsumableElement>(parent);
 			item.SetEnvironment(_logic);
 			item.Clicked += OnItemSelected;
 			return item;
