@@ -5,7 +5,6 @@ namespace Rambo.Gui.Controllers {
     using Elravan.Common;
     using Data.Heroes;
     using Elements;
-    using Gui.Heroes;
     using Heroes;
     using Models;
     using Elravan.Locale;
@@ -96,7 +95,7 @@ namespace Rambo.Gui.Controllers {
             foreach(var heroId in selection) {
                 var action = _dataCenter.HeroesModel.GetHeroAction(heroId);
                 if(action != null && action.Type == HeroActionType.Carrier) {
-                    if(!_dataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes()) {
+                    if(!_dataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes(true)) {
                         var hero = _dataCenter.HeroesModel.GetHero(heroId);
                         _guiManager.ShowDialog<SimpleDialog>().InitOkDialog(
                             "hero_locked_during_war_title".Localize(),
@@ -131,7 +130,7 @@ namespace Rambo.Gui.Controllers {
                     }
                 }
             });
-            return new Pair<Dictionary<string, int>, int[]> { Key = consumables, Value = heroes.ToArray() };
+            return new Pair<Dictionary<string, int>, int[]>(consumables, heroes.ToArray());
         }
 
         public virtual void ShowNotAvailable(string label) {
