@@ -837,24 +837,6 @@ namespace evtedor.client{
 		}
 		
 		
-		public virtual object getCurrentSale(double time)
-		{
-			return this.context.modules.sales.getCurrentSale(time);
-		}
-		
-		
-		public virtual object getCurrentChestSale(string defId, double time)
-		{
-			return this.context.modules.sales.getCurrentChestSale(defId, time);
-		}
-		
-		
-		public virtual object getCurrentIapSale(double time)
-		{
-			return this.context.modules.sales.getCurrentIapSale(time);
-		}
-		
-		
 		public virtual int getRegisterRewardCount()
 		{
 			return this.context.modules.invites.getRegisterRewardCount();
