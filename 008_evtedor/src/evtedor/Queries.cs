@@ -33,6 +33,40 @@ namespace evtedor {
 			}
 
 			
+			/// <summary>
+			/// The event looks for its opponents from its matchmaking start until it finishes.
+			/// </summary>
+			public virtual bool isEventMatchmaking(string eventId, double time) {
+				return time >= this.getEventMatchmakingStartTime(eventId) && time < this.getEventFinishTime(eventId);
+			}
+
+			
+			/// <summary>
+			/// A competition the player takes part in shows its notification until he clears it;
+			/// a cleared one shows it again from its notificationTime, the end of the period it was
+			/// cleared in.
+			/// </summary>
+			public virtual bool hasCompetitionNotification(string competitionId, double time) {
+				object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
+				object competitions = ( (self != null) ) ? (global::haxe.lang.Runtime.getField(self, "competitions", 1796990164, true)) : (null);
+				object competition = ( (competitions != null) ) ? (global::haxe.root.Reflect.field(competitions, competitionId)) : (null);
+				if (competition == null) {
+					return false;
+				}
+				
+				object notificationTime = global::haxe.root.Reflect.field(competition, "notificationTime");
+				return notificationTime == null || time >= global::haxe.lang.Runtime.toDouble(notificationTime);
+			}
+
+			
+			/// <summary>
+			/// The clan headhunting event is on for everyone when the defs hold its settings.
+			/// </summary>
+			public virtual bool isClanHeadhuntingEventAvailable() {
+				return this.context.defs._get(new global::haxe.root.Array(new object[]{"headhunting"})) != null;
+			}
+
+			
 			private global::evtedor.modules.Event lookupEvent(string eventId) {
 				global::evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 				global::haxe.ds.StringMap events = (global::haxe.ds.StringMap) (object) eventsModule.events;

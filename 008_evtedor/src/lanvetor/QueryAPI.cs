@@ -550,12 +550,6 @@ namespace lanvetor
 		}
 		
 		
-		public virtual int GetClanHeadhuntingBasePoints(int enemyBaseIndex, int basesCount)
-		{
-			return this.run(() => this.queries.getClanHeadhuntingBasePoints(enemyBaseIndex, basesCount));
-		}
-		
-		
 		public virtual string GetClanHhConsumableDefId()
 		{
 			return this.run(() => this.queries.getClanHhConsumableDefId());
