@@ -5,12 +5,9 @@ using Elravan.Common;
 using Elravan.Log;
 using Elravan.SharedLogic;
 using Elravan.Utils;
-using Rambo.EventChannel.Events;
-using Rambo.EventChannel.Services;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
-using SharedLogic;
-using Lanvetor;
+using Rambo.Ads.Test;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 

@@ -19,7 +19,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using Rambo.Utils;
 using Elravan.Common;
-using Rambo.Utils.MortonCode;
 using UnityEngine.EventSystems;
 using Timer = Elravan.Common.Timer;
 using CameraType = Rambo.Common.CameraType;
@@ -312,7 +311,7 @@ namespace Rambo.GlobalMap
                 heroReward = def.heroCellReward.parts != null ? _logic.Defs.heroes[def.heroCellReward.parts.mainHero.defId].smallIcon : _logic.Defs.heroAbilityCards[def.heroCellReward.abilities.mainAbility.defId].icon;
 
                 GlobalItemBubble bubble = _menuManager.GetBubble();
-                bubble.InitHeroPartsCellBubble(def.heroCellReward.parts != null ? GlobalItemBubble.RewardType.Hero : GlobalItemBubble.RewardType.Abilities, heroReward, false, GetCallbacksMap(), true);
+                bubble.InitHeroPartsCellBubble(def.heroCellReward.parts != null ? GlobalItemBubble.RewardType.Parts : GlobalItemBubble.RewardType.Ability, heroReward, false, GetCallbacksMap());
 
                 return;
             }

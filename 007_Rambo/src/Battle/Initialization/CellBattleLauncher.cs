@@ -7,8 +7,6 @@ using Elravan.Gui;
 using Elravan.Log;
 using Elravan.Server;
 using Rambo.Battle.Initialization;
-using Rambo.Battle.Rewards;
-using Rambo.CampaignProcessing;
 using Rambo.Common;
 using Rambo.GlobalMap;
 using Rambo.Gui.Controllers;

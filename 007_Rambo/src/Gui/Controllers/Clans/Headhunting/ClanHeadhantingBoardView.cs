@@ -1,4 +1,5 @@
 using System;
+using JetBrains.Annotations;
 using System.Collections.Generic;
 using Rambo.Gui.Data;
 using Elravan.Common;
@@ -6,7 +7,6 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.Utils;
 using Rambo.Gui.Controllers.Clans.Headhunting;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 
