@@ -4,11 +4,8 @@ using haxe.root;
 using Elravan.Common;
 using Elravan.Log;
 using Elravan.Server;
-using Rambo.Battle.Rewards;
-using Rambo.CampaignLevelModel;
 using Rambo.Common;
 using Rambo.Configuration;
-using Rambo.Gui.Arguments;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.PreviewScreens;
 using Rambo.Models;
@@ -198,7 +195,7 @@ namespace Rambo.Battle.Initialization
 				}
 				if (result.victory)
 				{
-					dialog.InitClanVictory(losses, _currentSquads, _initialClanBattleData, _resultingClanBattleData);
+					dialog.InitClanVictory(losses, _currentSquads, _initialClanBattleData, _resultingClanBattleData, false);
 				}
 				else
 				{

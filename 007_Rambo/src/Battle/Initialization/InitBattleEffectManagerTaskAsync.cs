@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Rambo.Common;
 using Rambo.Battle.Initialization;
-using Rambo.Common.SharedLogic;
 using Rambo.Initialization;
 using Rambo.SharedLogic;
 
@@ -29,7 +28,7 @@ namespace Rambo.Battle.Initialization
 			LoadUnitPrefabsTask loadUnitPrefabsTask,
 			LoadMapItemPrefabsTask loadMapItemPrefabsTask,
 			lanvetor.rambo.defData.DefData defs,
-			Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution)
+			Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution = null)
 		{
 			_logic = logic;
 			_battleDataProvider = dataProvider;

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Assets.Rambo.Fx;
-using Common.Utils;
 using Elravan.Configuration;
 using Elravan.Log;
 using Rambo.Battle.Fx;
 using Rambo.Battle.Visualization;
-using Rambo.Battle.Visualization.Animation;
 using Rambo.Common;
 using Rambo.Common.Tasks;
-using Rambo.Future;
 using UnityEngine;
 
 namespace Rambo.Battle.View
@@ -102,7 +98,7 @@ namespace Rambo.Battle.View
         {
             if (!retreat)
             {
-                _effectManager.CreateEffect(LocationEffectType.DestroyTank, gameObject.transform.position, evtedor.battle.State.instance, null, new Dictionary<int, UnitView> {{UnitId, this}}, new haxe.root.Array(new object[] {UnitId, true})).Then(effect => effect.StartEffect());
+                _effectManager.CreateEffect(LocationEffectType.TankDestroyed, gameObject.transform.position, evtedor.battle.State.instance, null, new Dictionary<int, UnitView> {{UnitId, this}}, new haxe.root.Array(new object[] {UnitId, true})).Then(effect => effect.StartEffect());
             }
             base.Dead(retreat);
         }

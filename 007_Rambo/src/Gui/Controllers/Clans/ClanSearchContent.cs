@@ -6,7 +6,6 @@ using Elravan.Log;
 using Elravan.Server;
 using Rambo.Clans;
 using Rambo.Gui.Carousel;
-using Rambo.Gui.Dialogs.Clan;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Models;
 using static Rambo.Models.ClanInfoManager;
@@ -202,7 +201,7 @@ internal class ClanSearchContent : MonoBehaviour, ICarouselFactory<ClanDataBase>
 
   private void OnClanInfoReceived(ClanDataBase clan, bool onlyOpen, bool onlyAvailable) {
     ClanInfoDialog dialog = _guiManager.ShowDialog<ClanInfoDialog>();
-    dialog.Init(clan, () => { dialog.Close(); }, ShowScreens.Search);
+    dialog.Init(clan, () => { dialog.Close(); });
   }
   #endregion
 

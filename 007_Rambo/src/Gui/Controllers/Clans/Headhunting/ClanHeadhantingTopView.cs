@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Clans.Data;
-using Rambo.Gui.Elements;
 using UnityEngine;
 using UnityEngine.UI;
 using Color = UnityEngine.Color;
@@ -151,9 +150,9 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
 		protected override void PrepareBindings()
 		{
-			Bind(() => NoResultTextVisible).For(vm => vm.NoResultTextVisible);
-			Bind(() => NoResultText).For(vm => vm.NoResultText);
-			Bind(() => ShowMembers).For(vm => vm.ShowMembers);
+			Bind(() => NoResultTextVisible, vm => vm.NoResultTextVisible);
+			Bind(() => NoResultText, vm => vm.NoResultText);
+			Bind(() => ShowMembers, vm => vm.ShowMembers);
 		}
 	}
 }
