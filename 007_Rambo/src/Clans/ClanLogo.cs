@@ -1,5 +1,4 @@
 using Elravan.Log;
-using Rambo.Gui.Clan.Components;
 
 namespace Rambo.Clans
 {

@@ -23,9 +23,6 @@ using Rambo.Configuration.Ios;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Rambo.Statistic.Events;
-using Rambo.Statistic.Events.Inapp;
-using Rambo.Statistic.Events.Tutorial;
-using Rambo.Statistic.Events.Video;
 using RSG;
 using UnityEngine;
 
@@ -552,7 +549,7 @@ namespace Rambo.Statistic
             }
             WebRequestBase request =
                 WebRequestFactory.Instance.CreateWebRequest(urlBuilder.ToString(), Encoding.UTF8.GetBytes(condata));
-            var loader = new RawLoader("logs");
+            var loader = new RawLoader("logs", false);
             loader.Load(request);
         }
 
@@ -612,7 +609,7 @@ namespace Rambo.Statistic
             }
         }
 
-        private static T CreateEvent<T>(bool skipLogicdata=false) where T : TrackEventRequest, new()
+        public static T CreateEvent<T>(bool skipLogicdata=false) where T : TrackEventRequest, new()
         {
             return _factory != null ? _factory.CreateEvent<T>(skipLogicdata) : null;
         }

@@ -34,7 +34,7 @@ using Rambo.Extension;
 
 namespace Rambo.Battle.Initialization
 {
-    public abstract class BattleManagerBase : ContainerDependent, IBattleManager
+    public abstract class BattleManagerBase : ContainerDependent, IBattleManager, IEventSubscriber
     {
         public event System.Action End;
         public event Action<BattleManagerErrorArgs> Error;
@@ -147,7 +147,7 @@ namespace Rambo.Battle.Initialization
             GuiManager.TryGet<ScreenGlobal>(screen => screen.Close());
             GuiManager.TryGet<ScreenMain>(screen => screen.Close());
             GuiManager.TryGet<ScreenMine>(screen => screen.Close());
-            GuiManager.TryGet<PreviewScreens.IScreenPreview>(screen => screen.Close());
+            GuiManager.TryGet<Rambo.Gui.Controllers.PreviewScreens.IScreenPreview>(screen => screen.Close());
             GuiManager.TryGet<ScreenReplay>(screen => screen.Close());
             GuiManager.TryGet<ScreenWar>(screen => screen.Close());
             GuiManager.TryGet<ScreenNpcChain>(screen => screen.Close());
@@ -165,7 +165,7 @@ namespace Rambo.Battle.Initialization
             _battleEndHandler = SendEndBattleBatch;
         }
 
-        protected void StartQueue(IBattleDataProvider dataProvider, IEnumerable<ILoadingTask> initialTasks)
+        protected void StartQueue(IBattleDataProvider dataProvider, params ILoadingTask[] initialTasks)
         {
             // Resource counters are reset so this load starts from zero.
             ResourceStorage.Instance.ClearCounters();
@@ -303,7 +303,7 @@ namespace Rambo.Battle.Initialization
             }
         }
 
-        protected void FillSquadsData(BattleEventBase evt, haxe.root.Array squads, bool skipUndeployedSquads)
+        protected void FillSquadsData(BattleEventBase evt, haxe.root.Array squads, bool skipUndeployedSquads = false)
         {
             bool hasHeroBonus = false;
             var heroBonus = new StringBuilder();

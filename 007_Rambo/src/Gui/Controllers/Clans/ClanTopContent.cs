@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Common;
 using Rambo.Clan;
 using Rambo.Clans.Data;
-using Rambo.Gui.Card;
 using Rambo.Gui.Carousel;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -11,9 +11,6 @@ using Rambo.Tools;
 using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using Elravan.Common;
-using Rambo.TimeCounting;
-using Rambo.Rewards;
-using Rambo.Gui.Hints;
 using Elravan.Log;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
@@ -21,7 +18,6 @@ using lanvetor.rambo.clanData;
 using lanvetor;
 using Rambo.SharedLogic;
 using Elravan.SharedLogic;
-using Rambo.Session;
 
 namespace Rambo.Gui.Controllers.Clans
 {

@@ -1,4 +1,4 @@
-using Rambo.Resources;
+using Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
 using Rambo.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.UI;
