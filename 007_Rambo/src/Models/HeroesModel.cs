@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Log;
 using Elravan.SharedLogic;
-using Rambo.Containers;
 using Rambo.ServcieContainer;
 using Rambo.SharedLogic;
 using lanvetor;

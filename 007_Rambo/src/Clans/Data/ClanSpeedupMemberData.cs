@@ -22,7 +22,7 @@ namespace Rambo.Clans.Data
         {
             donateText.text = (_donateLevel + 1).ToString();
             // The amount is in milliseconds and shown without day, hour or minute parts.
-            valueText.text = WeekSpeedupAmount.MsToFormatedString(withDays: false, withHours: false, withMinutes: false);
+            valueText.text = WeekSpeedupAmount.MsToFormatedString(showDays: false, showHours: false, showMinutes: false);
             valueIconKey = "speedup";
             tooltipMessage = "clan_bank_top_donation_total_speedup_time_tooltip".Localize();
         }

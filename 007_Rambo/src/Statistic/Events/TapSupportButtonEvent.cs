@@ -2,7 +2,7 @@ using Rambo.SharedLogic;
 using Rambo.Utils;
 using UnityEngine;
 using JsonFx.Json;
-using PlayerData = Rambo.SharedLogic.PlayerData;
+using PlayerData = lanvetor.rambo.gameData.PlayerData;
 
 namespace Rambo.Statistic.Events
 {

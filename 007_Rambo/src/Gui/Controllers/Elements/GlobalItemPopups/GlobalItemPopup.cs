@@ -5,6 +5,7 @@ using Rambo.Locale;
 using Rambo.Common;
 using Rambo.Models;
 using Rambo.SharedLogic;
+using Rambo.Utils;
 using Rambo.Views.Behaviours;
 using Rambo.Views.Extensions;
 using lanvetor.rambo.gameData;
