@@ -57,6 +57,8 @@ namespace evtedor {
 		/// </summary>
 		public virtual void init(object state, object defs, Array services) {
 			this.storage.setData(state);
+			// The defs carry the registry of their def classes, as StateProcessorBase.setDefs reads it.
+			CastTools.defTypeRegistry = Runtime.getField(defs, "_defIdToDef", 1904399113, true);
 			this.defs.setData(defs);
 			this.transaction.changes = new Array(new object[0]);
 			this.modules = new evtedor.modules.Modules();

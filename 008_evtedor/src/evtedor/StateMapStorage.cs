@@ -249,7 +249,7 @@ namespace evtedor{
 			// is pushed only after the base call returns.
 			this.context.modules.player.addExp(((int) (global::haxe.lang.Runtime.getField_f(def, "buildExp", 1403820559, true)) ), global::evtedor.ResourceChangeReason.MapItemBuildComplete(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(__temp_item18, "defId", 1461859584, true)) ))));
 			base.finishCreateItem(time, ((int) (itemId) ), speedUp);
-			this.context.modules.commandEvents.events.push(global::evtedor.log.Event.BuildMapItem(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(__temp_item18, "defId", 1461859584, true)) ))));
+			this.context.modules.commandEvents.events.push(global::evtedor.Event.BuildMapItem(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(__temp_item18, "defId", 1461859584, true)) ))));
 		}
 		
 		
@@ -278,7 +278,7 @@ namespace evtedor{
 			this.changeItemLevel(((int) (global::haxe.lang.Runtime.getField_f(mapItem, "itemId", 151629774, true)) ), ( ((int) (global::haxe.lang.Runtime.getField_f(mapItem, "level", 1919096196, true)) ) + 1 ));
 			// The level is read after changeItemLevel, so the event carries whatever level the
 			// item has after that call.
-			this.context.modules.commandEvents.events.push(global::evtedor.log.Event.UpgradeMapItem(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true)) )), ((int) (global::haxe.lang.Runtime.getField_f(mapItem, "level", 1919096196, true)) )));
+			this.context.modules.commandEvents.events.push(global::evtedor.Event.UpgradeMapItem(global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true)) )), ((int) (global::haxe.lang.Runtime.getField_f(mapItem, "level", 1919096196, true)) )));
 			// Finishing a headquarters upgrade may also start a triggered resource sale.
 			if (( global::haxe.lang.Runtime.toString(((object) (global::haxe.lang.Runtime.getField(mapItemDef, "type", 1292432058, true)) )) == "headquarters" )) {
 				this.context.modules.sales.tryStartTriggeredResourceSale(time);

@@ -835,35 +835,5 @@ namespace evtedor.client{
 			}
 			return result;
 		}
-		
-		
-		public virtual object getCurrentSale(double time)
-		{
-			return this.context.modules.sales.getCurrentSale(time);
-		}
-		
-		
-		public virtual object getCurrentChestSale(string defId, double time)
-		{
-			return this.context.modules.sales.getCurrentChestSale(defId, time);
-		}
-		
-		
-		public virtual object getCurrentIapSale(double time)
-		{
-			return this.context.modules.sales.getCurrentIapSale(time);
-		}
-		
-		
-		public virtual int getRegisterRewardCount()
-		{
-			return this.context.modules.invites.getRegisterRewardCount();
-		}
-		
-		
-		public virtual int getLevelRewardCount()
-		{
-			return this.context.modules.invites.getLevelRewardCount();
-		}
 	}
 }

@@ -341,6 +341,48 @@ namespace evtedor.modules {
 		public global::evtedor.modules.ActivitiesScheduler scheduler;
 		
 		/// <summary>
+		/// The run of this activity: the one stored under self.activities, else the one its def
+		/// gives ({startTime, stageDurations}, the start from the scheduler or the single start).
+		/// </summary>
+		public virtual object getConfig() {
+			object selfData = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
+			object stored = (( selfData != null ) ? global::haxe.lang.Runtime.getField(selfData, "activities", 1491645421, true) : null);
+			object last = (( stored != null ) ? global::haxe.root.Reflect.@field(stored, this.activityId) : null);
+			if (( last != null )) {
+				return last;
+			}
+			object def = this.defs._get(new global::haxe.root.Array(new object[]{"activities", this.activityId}));
+			if (( def == null )) {
+				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/ActivitiesModule.hx:64: characters 16-47)");
+			}
+			object startType = global::haxe.lang.Runtime.getField(def, "startType", 100428860, true);
+			double startTime = 0;
+			switch (global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.fields(startType).__get(0))) {
+				case "scheduled":
+				{
+					startTime = this.scheduler.getActivityStartTime(this.activityId);
+					break;
+				}
+				
+				
+				case "single":
+				{
+					startTime = global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(startType, "single", 958490248, true), "startTime", 99632527, true);
+					break;
+				}
+				
+				
+				default:
+				{
+					throw global::haxe.lang.HaxeException.wrap("invalid choice");
+				}
+				
+			}
+			return new global::haxe.lang.DynamicObject(new int[]{957253633}, new object[]{global::haxe.lang.Runtime.getField(def, "stageDurations", 957253633, true)}, new int[]{99632527}, new double[]{startTime});
+		}
+		
+		
+		/// <summary>
 		/// The caller must have checked that the state changed, otherwise this throws. A stored run
 		/// that is no longer active is deleted and the activity is re-evaluated from defs, so a
 		/// scheduled activity can start its next run right away. The listener is notified after the

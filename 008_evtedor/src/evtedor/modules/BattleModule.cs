@@ -624,7 +624,7 @@ namespace evtedor.modules {
 				evtedor.modules.perks.PerksQueries perksQueries = context.modules.perks.queries;
 				// Chain battles use the chain's own squads, no owner perks, and the cell's
 				// nightmare modifiers.
-				evtedor.battle.InitState state = BattleConverter.doConvertState(context, time, mapItems, availableActions, convertItemFunc, target, squads, updateRealHp, false, battleHeroesDamageState, new evtedor.modules.perks.SelfPerkProvider(perksQueries.storage, perksQueries.defs, perksQueries.idsProvider), evtedor.modules.perks.EmptyPerkProvider.instance, "defense", ((evtedor.battle.BattleModifiers) (nightmareBattleModifiers) ), new haxe.root.Array(new object[]{}));
+				evtedor.battle.InitState state = BattleConverter.doConvertState(context, time, mapItems, availableActions, convertItemFunc, target, squads, updateRealHp, false, battleHeroesDamageState, new evtedor.modules.perks.SelfPerkProvider(perksQueries.storage, perksQueries.defs, perksQueries.idsProvider), evtedor.modules.perks.EmptyPerkProvider.instance, "defense", nightmareBattleModifiers, new haxe.root.Array(new object[]{}));
 				object energy = haxe.lang.Runtime.getField(cellProgress, "energy", 2067310792, true);
 				if (energy != null) {
 					state.energy = haxe.lang.Runtime.toInt(energy) * 100;

@@ -223,6 +223,70 @@ namespace evtedor.modules {
         
         
         /// <summary>
+        /// The competition's def while its event runs: the event has started (its state holds
+        /// startData) and the event's activity is active at time. Null otherwise.
+        /// </summary>
+        public virtual object getActiveCompetitionDef(double time){
+            object def = this.defs._get(new haxe.root.Array<object>(new object[]{"competitions", this.competitionId}));
+            if (( def == null )) {
+                throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/CompetitionModule.hx:46: characters 17-69)");
+            }
+            
+            object self = haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
+            evtedor.modules.Event @event = this.eventsModule.getEvent(haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(def, "eventId", 110805653, true)));
+            object events = ( ( self != null ) ? haxe.lang.Runtime.getField(self, "events", 376065817, true) : null );
+            object eventData = ( ( events != null ) ? haxe.root.Reflect.field(events, @event.eventId) : null );
+            object startData = ( ( eventData != null ) ? haxe.lang.Runtime.getField(eventData, "startData", 2069286828, true) : null );
+            if (( startData == null )) {
+                return default(object);
+            }
+            
+            string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(startData, "parameters", 1367260842, true), "activityId", 1492434826, true));
+            return ( evtedor.ActivityTools.isActive(@event.activities.getActivity(activityId).getConfig(), time) ? def : default(object) );
+        }
+        
+        
+        /// <summary>
+        /// Starts the competition's run when its event has started a run this competition has not
+        /// seen: the urns of its reward chests are reset when the def asks so, the def's mini game
+        /// gets its data under self.miniGames.&lt;gameId&gt;, and self.competitions.&lt;id&gt; is
+        /// written anew with the event, its start time and no reward collected. The same run
+        /// changes nothing.
+        /// </summary>
+        public virtual void update(double time){
+            object def = this.getActiveCompetitionDef(time);
+            if (( def == null )) {
+                return;
+            }
+            
+            string eventId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(def, "eventId", 110805653, true));
+            evtedor.modules.Event @event = this.eventsModule.getEvent(eventId);
+            object eventData = haxe.root.Reflect.field(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true), "events", 376065817, true), eventId);
+            string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(eventData, "startData", 2069286828, true), "parameters", 1367260842, true), "activityId", 1492434826, true));
+            double eventStartTime = evtedor.ActivityTools.getStartTime(@event.activities.getActivity(activityId).getConfig());
+            object competitions = haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true), "competitions", 1796990164, true);
+            object competition = ( ( competitions != null ) ? haxe.root.Reflect.field(competitions, this.competitionId) : null );
+            bool isIdentical = ( ( competition != null ) && ( haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(competition, "eventId", 110805653, true)) == eventId ) && ( haxe.lang.Runtime.getField_f(competition, "eventStartTime", 246778389, true) == eventStartTime ) );
+            if (isIdentical) {
+                return;
+            }
+            
+            if (haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(def, "flushUrnsOnStart", 1674405533, true))) {
+                this.flushChestUrns(def);
+            }
+            
+            string gameId = default(string);
+            object gameDefId = haxe.lang.Runtime.getField(def, "gameId", 1358533741, true);
+            if (( gameDefId != null )) {
+                gameId = new evtedor.modules.CompetitionMiniGameIdCreator(this.competitionId, eventStartTime).createId();
+                this.storage._set(new haxe.root.Array<object>(new object[]{"self", "miniGames", gameId}), this.miniGames.createGameData(haxe.lang.Runtime.toString(gameDefId), eventId, gameId));
+            }
+            
+            this.storage._set(new haxe.root.Array<object>(new object[]{"self", "competitions", this.competitionId}), new haxe.lang.DynamicObject(new int[]{110805653, 1358533741, 1987884591}, new object[]{eventId, gameId, false}, new int[]{246778389}, new double[]{eventStartTime}));
+        }
+        
+        
+        /// <summary>
         /// Updates the event score for this competition while both an active competition def and
         /// the event's activity are running. Once either has ended, nothing is changed.
         /// </summary>

@@ -48,28 +48,36 @@ namespace evtedor.modules {
             haxe.root.Array competitions = haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(this.context.defs._get(new haxe.root.Array<object>(new object[]{"competitions"})));
             while (( i < competitions.length )) {
                 string competitionId = haxe.lang.Runtime.toString(competitions.__get(i++));
-                evtedor.modules.CompetitionModule competition = null;
-                if (((haxe.ds.StringMap) (((haxe.ds.StringMap) (this.competitions) ))).exists(competitionId)) {
-                    competition = ((evtedor.modules.CompetitionModule) (((haxe.ds.StringMap) (((haxe.ds.StringMap) (this.competitions) ))).get(competitionId)) );
-                }
-                else {
-                    haxe.IMap _g = this.competitions;
-                    // This check can only fail if defs lacks the key that orderedKeys just
-                    // returned, so in practice it guards against defs changing shape between the
-                    // two reads.
-                    if (!haxe.root.Reflect.hasField(this.context.defs._get(new haxe.root.Array<object>(new object[]{"competitions"})), competitionId)) {
-                        throw haxe.lang.HaxeException.wrap(( ( "Can\'t create competition: Undefined competition id \"" + haxe.lang.Runtime.toString(competitionId) ) + "\"" ));
-                    }
-                    // The shared storage and defs are passed to every competition, so each one
-                    // reads its own branch under self.competitions.<id>.
-                    evtedor.modules.CompetitionModule c = new evtedor.modules.CompetitionModule(competitionId, this.context.storage, this.context.defs, this.conditionProcessor, this.context.modules.player, this.context.modules.statuesModule, this.context.modules.events, this.context.modules.miniGames, this.context.modules.chests);
-                    ((haxe.ds.StringMap) (((object) (_g) ))).set(competitionId, c);
-                    competition = c;
-                }
-                competition.processCompetition(time);
+                this.getCompetition(competitionId).processCompetition(time);
             }
         }
         
+        
+        /// <summary>
+        /// The competition of that id, created on first use and cached; an id that defs do not
+        /// hold throws.
+        /// </summary>
+        public virtual evtedor.modules.CompetitionModule getCompetition(string competitionId){
+            evtedor.modules.CompetitionModule competition = null;
+            if (((haxe.ds.StringMap) (((haxe.ds.StringMap) (this.competitions) ))).exists(competitionId)) {
+                competition = ((evtedor.modules.CompetitionModule) (((haxe.ds.StringMap) (((haxe.ds.StringMap) (this.competitions) ))).get(competitionId)) );
+            }
+            else {
+                haxe.IMap _g = this.competitions;
+                // The commands name a competition by the id the client sends, so an id that
+                // defs do not hold fails here.
+                if (!haxe.root.Reflect.hasField(this.context.defs._get(new haxe.root.Array<object>(new object[]{"competitions"})), competitionId)) {
+                    throw haxe.lang.HaxeException.wrap(( ( "Can\'t create competition: Undefined competition id \"" + haxe.lang.Runtime.toString(competitionId) ) + "\"" ));
+                }
+                // The shared storage and defs are passed to every competition, so each one
+                // reads its own branch under self.competitions.<id>.
+                evtedor.modules.CompetitionModule c = new evtedor.modules.CompetitionModule(competitionId, this.context.storage, this.context.defs, this.conditionProcessor, this.context.modules.player, this.context.modules.statuesModule, this.context.modules.events, this.context.modules.miniGames, this.context.modules.chests);
+                ((haxe.ds.StringMap) (((object) (_g) ))).set(competitionId, c);
+                competition = c;
+            }
+            return competition;
+        }
+
         
         /// <summary>
         /// Reflective field access used by the Haxe runtime; the hash values are the field-name

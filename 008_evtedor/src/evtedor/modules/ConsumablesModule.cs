@@ -56,7 +56,7 @@ namespace evtedor.modules {
 			
 			// A fresh stat is created per call, so a batch add reports one stat per item rather
 			// than one shared stat.
-			this.addOneConsumablesWithStat(id, count, this.player.createResourceChangeStat(reason, default(object)));
+			this.addOneConsumablesWithStat(id, count, this.player.createResourceChangeStat(reason, default(global::evtedor.modules.player.CurrentLevelProvider)));
 		}
 		
 		
@@ -117,7 +117,7 @@ namespace evtedor.modules {
 		/// of throwing. All spends share one stat, while each purchase gets its own stat.
 		/// </summary>
 		public virtual void spendConsumables(object consumables, global::evtedor.ResourceChangeReason reason, bool spendReal) {
-			object stat = this.player.createResourceChangeStat(reason, default(object));
+			object stat = this.player.createResourceChangeStat(reason, default(global::evtedor.modules.player.CurrentLevelProvider));
 			int index = 0;
 			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(consumables);
 			while (( index < keys.length )) {
@@ -158,7 +158,7 @@ namespace evtedor.modules {
 						// The purchase is reported under PurchaseByGold(id), separate from the
 						// caller's reason. It records the real spent and the items received, so
 						// the item spend below still balances.
-						object stat1 = this.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(id), default(object));
+						object stat1 = this.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(id), default(global::evtedor.modules.player.CurrentLevelProvider));
 						global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.spendResource(stat1, "real", actual);
 						global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.receiveItem(stat1, id, "consumable", toBuy);
 					}
@@ -189,7 +189,7 @@ namespace evtedor.modules {
 		/// leaves earlier ids already removed.
 		/// </summary>
 		public virtual void removeConsumables(object consumables, global::evtedor.ResourceChangeReason reason) {
-			object stat = this.player.createResourceChangeStat(reason, default(object));
+			object stat = this.player.createResourceChangeStat(reason, default(global::evtedor.modules.player.CurrentLevelProvider));
 			int index = 0;
 			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(consumables);
 			while (( index < keys.length )) {

@@ -1049,7 +1049,7 @@ namespace evtedor.modules
 			if (( cellCost != default(object) )) {
 				// Resources are spent before doOpenCell. An exception later in opening comes after
 				// the charge.
-				this.context.modules.player.spendResources(cellCost, global::evtedor.ResourceChangeReason.CellOpen(cellId), ((object) (spendReal) ), default(object));
+				this.context.modules.player.spendResources(cellCost, global::evtedor.ResourceChangeReason.CellOpen(cellId), ((object) (spendReal) ), default(string));
 			}
 			
 			this.doOpenCell(commandTime, cellId, cellDef);

@@ -100,7 +100,7 @@ namespace evtedor.modules {
 			this._gthis.context.storage._set(new global::haxe.root.Array(new object[]{"self", "actions", this.actionDefId}), a);
 			// The refund is tagged ResearchAbort with the research id, so a Stats event for it
 			// takes its detail from the first reason parameter.
-			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(a, "level", 1919096196, true)) )));
 			return null;
 		}
 		
@@ -197,7 +197,7 @@ namespace evtedor.modules {
 			// The unit state is stored before the refund is added, the same order as the action
 			// abort.
 			this._gthis.context.storage._set(new global::haxe.root.Array(new object[]{"self", "units", this.unitDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(a, "level", 1919096196, true)) )));
 			return null;
 		}
 		
@@ -296,7 +296,7 @@ namespace evtedor.modules {
 			// The mine state is written directly to storage here, while the other mine callbacks
 			// forward to f.
 			this._gthis.context.storage._set(new global::haxe.root.Array(new object[]{"self", "mines", this.mineDefId}), a);
-			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id));
+			this._gthis.context.modules.player.addResources(this.refund1, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(a, "level", 1919096196, true)) )));
 			return null;
 		}
 		
@@ -320,7 +320,7 @@ namespace evtedor.modules {
 		public static readonly global::evtedor.modules.ResourceChangeType Receive = new global::evtedor.modules.ResourceChangeType(1);
 		
 		public override string getTag() {
-			return global::evtedor.modules.ResourceChangeType.__hx_constructs[this.index];
+			return global::evtedor.modules.ResourceChangeType.__hx_constructs[this._hx_index];
 		}
 		
 	}
@@ -343,161 +343,161 @@ namespace evtedor.modules._Stats {
 			object a = null;
 			// Reason index 36 is split into "PvP" or "PvE" by its first parameter. Every other
 			// reason uses its constructor name.
-			string b = ((int) (reason.index) == 36) ? (( global::haxe.lang.Runtime.toBool(reason.@params[0]) ) ? ("PvP") : ("PvE")) : (global::haxe.root.Type.enumConstructor(reason));
+			string b = ((int) (reason._hx_index) == 36) ? (( global::haxe.lang.Runtime.toBool(reason.getParams()[0]) ) ? ("PvP") : ("PvE")) : (global::haxe.root.Type.enumConstructor(reason));
 			string c = default(string);
 			// c is the reason detail. Most reasons use their first parameter as text. An index not
 			// listed here leaves c null.
-			switch (((int) (reason.index) )) {
+			switch (((int) (reason._hx_index) )) {
 				case 0:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 1:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 2:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 3:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 4:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 5:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 6:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 7:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 8:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 9:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 10:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 11:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 12:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 13:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 14:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 15:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 16:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 17:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 18:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 19:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 20:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 21:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
@@ -529,21 +529,21 @@ namespace evtedor.modules._Stats {
 				
 				case 24:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 25:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 26:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
@@ -552,49 +552,49 @@ namespace evtedor.modules._Stats {
 				{
 					// The first parameter is converted to int before formatting, so a value of 3.0
 					// is written as "3".
-					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.@params[0])) )));
+					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.getParams()[0])) )));
 					break;
 				}
 				
 				
 				case 28:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 29:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 30:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 31:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 33:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 34:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
@@ -603,105 +603,105 @@ namespace evtedor.modules._Stats {
 				{
 					// For index 36 the detail is the constructor name of the BattleVictoryType in
 					// the second parameter, not the first.
-					c = global::haxe.root.Type.enumConstructor(((global::evtedor.BattleVictoryType) (reason.@params[1]) ));
+					c = global::haxe.root.Type.enumConstructor(((global::evtedor.BattleVictoryType) (reason.getParams()[1]) ));
 					break;
 				}
 				
 				
 				case 38:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 39:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 40:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 42:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 43:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 44:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 45:
 				{
-					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.@params[0])) )));
+					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.getParams()[0])) )));
 					break;
 				}
 				
 				
 				case 46:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 48:
 				{
-					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.@params[0])) )));
+					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.getParams()[0])) )));
 					break;
 				}
 				
 				
 				case 49:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 50:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 51:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 52:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 53:
 				{
-					c = global::haxe.root.Type.enumConstructor(((global::evtedor.modules.InviteRewardType) (reason.@params[0]) ));
+					c = global::haxe.root.Type.enumConstructor(((global::evtedor.modules.InviteRewardType) (reason.getParams()[0]) ));
 					break;
 				}
 				
@@ -710,35 +710,35 @@ namespace evtedor.modules._Stats {
 				{
 					// For this reason the detail is taken from the second parameter, read as an
 					// int.
-					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.@params[1])) )));
+					c = global::haxe.root.Std.@string((( (int) (global::haxe.lang.Runtime.toInt(reason.getParams()[1])) )));
 					break;
 				}
 				
 				
 				case 61:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 67:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 68:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
 				
 				case 70:
 				{
-					c = global::haxe.lang.Runtime.toString(reason.@params[0]);
+					c = global::haxe.lang.Runtime.toString(reason.getParams()[0]);
 					break;
 				}
 				
@@ -747,7 +747,7 @@ namespace evtedor.modules._Stats {
 			
 			// The chest sale group exists only for reason index 42, taken from its second
 			// parameter. For every other reason d stays null and the field is never set.
-			string d = ((int) (reason.index) == 42) ? (global::haxe.lang.Runtime.toString(reason.@params[1])) : (default(string));
+			string d = ((int) (reason._hx_index) == 42) ? (global::haxe.lang.Runtime.toString(reason.getParams()[1])) : (default(string));
 			object e = context.storage._get(new global::haxe.root.Array(new object[]{"self", "tzOffset"}));
 			// A missing time zone offset is formatted as offset 0.
 			string f = global::evtedor.Utils.formatTimeZone(( (e != null) ? (global::haxe.lang.Runtime.toInt(e)) : (0) ));
@@ -788,7 +788,7 @@ namespace evtedor.modules._Stats {
 			string x = global::haxe.root.Std.@string(j);
 			string y = default(string);
 			// A type other than Spend or Receive leaves y null.
-			switch (((int) (type.index) )) {
+			switch (((int) (type._hx_index) )) {
 				case 0:
 				{
 					y = "spend";

@@ -196,10 +196,10 @@ namespace evtedor.modules
 				}
 				
 				// Real currency is spent with spendReal false, whatever the caller passed.
-				context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", amount), reason, false, ((haxe.root.Array) (default(haxe.root.Array)) ));
+				context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", amount), reason, false, default(string));
 			}
 			else {
-				context.modules.player.spendResources(cost, reason, spendReal, ((haxe.root.Array) (default(haxe.root.Array)) ));
+				context.modules.player.spendResources(cost, reason, spendReal, default(string));
 			}
 		}
 		
@@ -213,10 +213,10 @@ namespace evtedor.modules
 			if (instant) {
 				int total = ((int) (global::haxe.lang.Runtime.getField_f(context.modules.resourceExchange.getResourcesCost(cost, type), "total", 338842564, true)) );
 				int timeCost = context.modules.resourceExchange.exchangeTime(duration, duration, type);
-				context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ( total + timeCost )), reason, false, ((haxe.root.Array) (default(haxe.root.Array)) ));
+				context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ( total + timeCost )), reason, false, default(string));
 			}
 			else {
-				context.modules.player.spendResources(cost, reason, spendReal, ((haxe.root.Array) (default(haxe.root.Array)) ));
+				context.modules.player.spendResources(cost, reason, spendReal, default(string));
 			}
 		}
 		

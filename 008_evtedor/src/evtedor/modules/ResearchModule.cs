@@ -574,9 +574,6 @@ namespace evtedor.modules {
 				((global::haxe.lang.Function) (new global::haxe.lang.Closure(this.context.modules.restrictions, "ensureRestrictionsMet", 607808855)) ).__hx_invoke1_o(0.0, global::haxe.lang.Runtime.getField(upgrade, "restriction", 996864012, true));
 			}
 			
-			// Change id for resource logs is the item id plus the level being reached, e.g.
-			// "unit_tank" at level 2 gives "unit_tank_lvl_3".
-			string changeId = global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(((string) (id) ), ((string) ("_lvl_") )), global::haxe.lang.Runtime.toString(((object) (( level + 1 )) )));
 			if (instantly) {
 				// Instant path: the whole price is paid in the "real" resource. It is the exchange
 				// cost of the upgrade's resources plus the exchange cost of its full duration,
@@ -585,10 +582,10 @@ namespace evtedor.modules {
 				int timeCost = this.context.modules.resourceExchange.exchangeTime(((int) (global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)) ), "upgrades");
 				// Instant upgrades skip the one-at-a-time check and the academy checks, so they
 				// can run while another upgrade is in progress.
-				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (( totalCost + timeCost )) )), ResourceChangeReason.ResearchInstant(changeId), null, null);
+				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (( totalCost + timeCost )) )), ResourceChangeReason.ResearchInstant(id, null, level + 1), null, null);
 				// Experience is granted before the callback writes the new level. If
 				// spendResources throws, no experience is added and nothing is saved.
-				this.context.modules.player.addExp(((int) (global::haxe.lang.Runtime.getField_f(upgrade, "exp", 5049501, true)) ), ResourceChangeReason.ResearchComplete(id));
+				this.context.modules.player.addExp(((int) (global::haxe.lang.Runtime.getField_f(upgrade, "exp", 5049501, true)) ), ResourceChangeReason.ResearchComplete(id, level + 1));
 				// The item is written straight to idle at level + 1, so an instant upgrade never
 				// passes through the "upgrade" state.
 				callback.__hx_invoke1_o(0.0, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{1919096196}, new double[]{( level + 1 )}));
@@ -616,7 +613,7 @@ namespace evtedor.modules {
 				// Resources are spent before the academy is checked. If the academy is missing or
 				// busy the throw comes after the spend, so the spend is only undone if the caller
 				// discards the whole command.
-				this.context.modules.player.spendResources(global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true), ResourceChangeReason.ResearchStart(changeId), ((object) (true) ), null);
+				this.context.modules.player.spendResources(global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true), ResourceChangeReason.ResearchStart(id, null, level + 1), ((object) (true) ), null);
 				object camp = this.context.modules.map.getTrainingCamp();
 				if (( camp == null )) {
 					throw global::haxe.lang.HaxeException.wrap("Чтобы улучшать юниты или способности, нужна академия");
@@ -659,20 +656,20 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Для завершения/отмены улучшения юнитов/способностей, академия должна быть в состоянии researching");
 			}
 			
+			// Reads the item's level before the callback replaces the stored item.
+			int newLevel = ( ((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ) + ((success) ? (1) : (0)) );
 			if (speedUp) {
 				// Only the time still left is charged, as the int of endTime - time, e.g. endTime
 				// 1300 at time 1100 charges for 200. The full duration is also passed to
 				// exchangeTime. Callers pass speedUp only together with a non-null upgrade.
 				int price = this.context.modules.resourceExchange.exchangeTime(((int) (( global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(camp, "state", 67859985, true), "endTime", 790726024, true) - time )) ), ((int) (global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)) ), "upgrades");
-				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (price) )), ResourceChangeReason.ResearchSpeedup(id), null, null);
+				this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (price) )), ResourceChangeReason.ResearchSpeedup(id, newLevel), null, null);
 			}
 			
-			// Reads the item's level before the callback replaces the stored item.
-			int newLevel = ( ((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ) + ((success) ? (1) : (0)) );
 			if (success) {
 				// Experience comes only on success. Abort calls pass upgrade as null and success
 				// as false, so upgrade is never read on that path.
-				this.context.modules.player.addExp(((int) (global::haxe.lang.Runtime.getField_f(upgrade, "exp", 5049501, true)) ), ResourceChangeReason.ResearchComplete(id));
+				this.context.modules.player.addExp(((int) (global::haxe.lang.Runtime.getField_f(upgrade, "exp", 5049501, true)) ), ResourceChangeReason.ResearchComplete(id, newLevel));
 			}
 			
 			callback.__hx_invoke1_o(0.0, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{1919096196}, new double[]{newLevel}));

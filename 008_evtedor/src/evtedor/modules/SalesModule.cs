@@ -662,7 +662,7 @@ namespace evtedor.modules
 				#line 280 "src/evtedor/modules/SalesModule.hx"
 				// Spending happens before granting. If spendResources throws, the player gets
 				// nothing and the offer stays.
-				this.context.modules.player.spendResources(costSet, change, ((object) (false) ), default(haxe.lang.Function));
+				this.context.modules.player.spendResources(costSet, change, ((object) (false) ), default(string));
 				#line 281 "src/evtedor/modules/SalesModule.hx"
 				// The amount returned by addOneResource is the one recorded and returned, not the
 				// offer amount.

@@ -30,8 +30,8 @@ namespace evtedor.services.handlers {
             unchecked {
                 global::evtedor.services.handlers.ClearHeroServiceHandler _gthis = this;
                 // The id arrives as a number but the storage path is keyed by its string form,
-                // e.g. 42 is looked up as ["items", "42"].
-                if ((this.context.mapStorage._get(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("items") )) ), global::haxe.root.Std.@string(((int) (global::haxe.lang.Runtime.getField_f(data, "mapItemToDelId", 2069636348, true)) ))})) != null)) {
+                // e.g. 42 is looked up as ["map", "items", "42"].
+                if ((this.context.storage._get(new global::haxe.root.Array<object>(new object[]{"map", ((string) (((string) ("items") )) ), global::haxe.root.Std.@string(((int) (global::haxe.lang.Runtime.getField_f(data, "mapItemToDelId", 2069636348, true)) ))})) != null)) {
                     global::evtedor.Context d = this.context;
                     global::evtedor.Context e = d;
                     // Storage modification checks are switched off only for this deletion. The

@@ -60,7 +60,7 @@ namespace evtedor.services.handlers {
                         // Resources are spent before the clan is written, so the spend is recorded
                         // under the ClanCreate reason. The server decides through spendReal which
                         // form of spending applies.
-                        this.context.modules.player.spendResources(_g11, global::ResourceChangeReason.ClanCreate, ((bool) (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(result, "spendReal", 1984962012, true))) ), default(global::haxe.root.Array<object>));
+                        this.context.modules.player.spendResources(_g11, global::evtedor.ResourceChangeReason.ClanCreate, ((bool) (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(result, "spendReal", 1984962012, true))) ), default(string));
                         this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanId") )) )}), ((object) (((string) (clanId) )) ));
                         // The creator is always stored as leader.
                         this.context.storage._set(new global::haxe.root.Array<object>(new object[]{((string) (((string) ("self") )) ), ((string) (((string) ("clanRole") )) )}), ((object) (((string) ("leader") )) ));

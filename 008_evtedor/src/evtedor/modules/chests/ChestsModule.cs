@@ -153,7 +153,7 @@ namespace evtedor.modules.chests
 				throw global::haxe.lang.HaxeException.wrap("Невозможно купить сундук. Он уже не активен");
 			}
 			
-			this.player.spendResources(cost, ResourceChangeReason.ChestBuy(defId, saleGroup), default(object), default(object));
+			this.player.spendResources(cost, ResourceChangeReason.ChestBuy(defId, saleGroup), default(object), default(string));
 			this.addChests(defId, time, amount, new global::haxe.lang.DynamicObject(new int[]{4899654}, new object[]{true}, new int[]{}, new double[]{}));
 		}
 		
@@ -443,7 +443,7 @@ namespace evtedor.modules.chests
 		public   virtual   global::haxe.root.Array useOpenChestResults(string chestId, global::haxe.root.Array rewards, double time)
 		{
 			global::haxe.root.Array result = new global::haxe.root.Array(new object[]{});
-			object stat = this.player.createResourceChangeStat(ResourceChangeReason.ChestOpen(chestId), default(object));
+			object stat = this.player.createResourceChangeStat(ResourceChangeReason.ChestOpen(chestId), default(global::evtedor.modules.player.CurrentLevelProvider));
 			
 			{
 				int _g = 0;
