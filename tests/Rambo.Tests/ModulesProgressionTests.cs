@@ -1,3 +1,4 @@
+using evtedor;
 using evtedor.core;
 using evtedor.modules;
 using haxe.lang;
@@ -7,14 +8,52 @@ using Xunit;
 namespace Rambo.Tests
 {
 	/// <summary>
-	/// The rule modules of time, randomness and exchange over a new player's state and the defs shipped
-	/// in 008_evtedor/data.
+	/// The rule modules of time, randomness and exchange, and the progression jobs run through
+	/// Context.execute as the client joins the rules, over a new player's state and the defs shipped in
+	/// 008_evtedor/data.
 	/// </summary>
 	public class ModulesProgressionTests
 	{
 		const double Day = 86400000.0;
 
-		static string Data(string name)
+		/// <summary>
+		/// One session over 008's data, run as the client runs it: Context.init(state, defs, services),
+		/// then Context.execute(commandId, time, name, args) with the ids counting up.
+		/// </summary>
+		internal class Session : Logger
+		{
+			public readonly Context context;
+			public readonly System.Collections.Generic.List<string> traces = new System.Collections.Generic.List<string>();
+			int commandId;
+
+			public Session(params object[] services)
+			{
+				this.context = new Context(this);
+				this.context.init(haxe.Json.parse(Data("state.json")), haxe.Json.parse(Data("defs.json")), new Array<object>(services));
+			}
+
+			public void trace(string message)
+			{
+				this.traces.Add(message);
+			}
+
+			public object Run(double time, string name, params object[] args)
+			{
+				return this.context.execute(++this.commandId, time, name, new Array<object>(args));
+			}
+
+			public object Get(params object[] path)
+			{
+				return this.context.storage._get(new Array<object>(path));
+			}
+
+			public int Resource(string name)
+			{
+				return Runtime.toInt(this.Get("self", "player", "resources", name));
+			}
+		}
+
+		internal static string Data(string name)
 		{
 			string dir = System.AppContext.BaseDirectory;
 			while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir, "008_evtedor")))
@@ -24,7 +63,7 @@ namespace Rambo.Tests
 			return System.IO.File.ReadAllText(System.IO.Path.Combine(dir, "008_evtedor", "data", name));
 		}
 
-		static Array Path(params object[] keys)
+		internal static Array Path(params object[] keys)
 		{
 			return new Array<object>(keys);
 		}
@@ -98,6 +137,47 @@ namespace Rambo.Tests
 			Assert.Equal(6, exchange.exchangeTime(600000, 900000, "recruiting"));
 			Assert.Equal(0, exchange.exchangeTime(0, 900000, "recruiting"));
 			Assert.ThrowsAny<System.Exception>(() => exchange.getResourcesCost(haxe.Json.parse("{\"gems\":5}"), "default"));
+		}
+
+		[Fact]
+		public void SessionStartOnANewPlayerRunsItsModulesAndReturnsItsChanges()
+		{
+			Session session = new Session();
+			double time = 10 * Day + 2 * 3600000;
+			object result = session.Run(time, "sessionStart", 3 * 3600000);
+
+			Array changes = (Array) Reflect.field(result, "changes");
+			string description = Runtime.toString(Reflect.field(result, "changesDescription"));
+			Assert.Equal(changes.length, description.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+			Assert.Equal(evtedor.Utils.hash(description), Runtime.toDouble(Reflect.field(result, "hash")));
+			// The command's id, the session counter, the time zone, the daily session and the free
+			// chest, daily reward and mission modules all wrote their part.
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "options", "lastCommandId")));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "sessionNumber")));
+			Assert.Equal(3 * 3600000, Runtime.toInt(session.Get("self", "tzOffset")));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "dailySession")));
+			Assert.Equal(time, Runtime.toDouble(session.Get("self", "sessionStartTime")));
+			Assert.NotNull(session.Get("self", "freeChest", "regular"));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "dailyRewardsChainData", "streakCount")));
+			Assert.Equal("new", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+		}
+
+		[Fact]
+		public void MissionQuestCountsItsConditionAndGivesItsReward()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "startMissionStageQuest", "clearing", "normal");
+			Assert.Equal("active", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "collectMissionQuestReward", "clearing", false));
+
+			// Clearing the rock is the quest's one obstacle: the pass after the command completes it.
+			session.Run(Day + 3000, "clearObstacle", 1, false);
+			Assert.Equal("completed", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+			int wood = session.Resource("wood");
+			session.Run(Day + 4000, "collectMissionQuestReward", "clearing", false);
+			Assert.Equal(wood + 100, session.Resource("wood"));
+			Assert.Equal("finished", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
 		}
 	}
 }

@@ -117,7 +117,7 @@ namespace evtedor {
 		}
 
 		public virtual void addServices(Array services) {
-			this.serviceProcessor.addServices((Array<object>) services);
+			this.serviceProcessor.addServices(new Array<object>(services.toNative()));
 		}
 
 		/// <summary>
