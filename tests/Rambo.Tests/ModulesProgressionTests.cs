@@ -179,5 +179,80 @@ namespace Rambo.Tests
 			Assert.Equal(wood + 100, session.Resource("wood"));
 			Assert.Equal("finished", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
 		}
+
+		[Fact]
+		public void TutorialStageCompletesWhenItsCommandRunsOrItsOverrideRunsInstead()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "startTutorialStage", "clearRock", false);
+			Assert.Equal("clearRock", Runtime.toString(session.Get("self", "tutorialStage")));
+
+			session.Run(Day + 2000, "clearObstacle", 1, false);
+			Assert.True(Runtime.toBool(session.Get("self", "tutorialStagesDone", "clearRock")));
+			Assert.Equal("dockWoods", Runtime.toString(session.Get("self", "tutorialStage")));
+
+			// The stage's action runs its override in place of the command, and ends the main tutorial.
+			int wood = session.Resource("wood");
+			session.Run(Day + 3000, "collectDockResources");
+			Assert.Equal(wood + 50, session.Resource("wood"));
+			Assert.Null(session.Get("self", "tutorialStage"));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "tutorDoneSessionNumber")));
+			// A stage done does not start again.
+			session.Run(Day + 4000, "startTutorialStage", "clearRock", false);
+			Assert.Null(session.Get("self", "tutorialStage"));
+		}
+
+		[Fact]
+		public void InboxMessageFromTheServerGivesItsRewardOnce()
+		{
+			object service = haxe.Json.parse("{\"id\":\"s1\",\"type\":\"inbox\",\"data\":{\"id\":\"m1\",\"time\":0,\"reward\":{\"resources\":{\"bucks\":100}}}}");
+			Session session = new Session(service);
+			session.Run(Day, "useInitialServices");
+			session.Run(Day + 1000, "sessionStart", 0);
+			int bucks = session.Resource("bucks");
+
+			session.Run(Day + 2000, "claimInboxMessageRewards", "m1");
+			Assert.Equal(bucks + 100, session.Resource("bucks"));
+			Assert.Null(session.Get("self", "inboxMessages", "m1"));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "claimInboxMessageRewards", "m1"));
+		}
+
+		[Fact]
+		public void AchievementLevelIsCollectedOnceItsCountIsReached()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 1000, "collectAchievementReward", "clearer"));
+
+			session.Run(Day + 2000, "clearObstacle", 1, false);
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "achievements", "clearer", "count")));
+			int real = session.Resource("real");
+			session.Run(Day + 3000, "collectAchievementReward", "clearer");
+			Assert.Equal(real + 5, session.Resource("real"));
+			// Its one level is taken.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 4000, "collectAchievementReward", "clearer"));
+		}
+
+		[Fact]
+		public void ContractRunsItsTimeAndGivesItsReward()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			Assert.Equal("available", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+			int bucks = session.Resource("bucks");
+
+			session.Run(Day + 1000, "startContract", 0, false);
+			Assert.Equal(bucks - 10, session.Resource("bucks"));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "finishContract", 0, false));
+			session.Run(Day + 61000, "finishContract", 0, false);
+			Assert.Equal("completed", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+
+			int iron = session.Resource("iron");
+			session.Run(Day + 62000, "collectContractReward", 0);
+			Assert.Equal(iron + 30, session.Resource("iron"));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "airport", "completedCount")));
+			Assert.Equal("available", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+		}
 	}
 }
