@@ -27,5 +27,50 @@ namespace Rambo.Tests
 			// The headquarters is no obstacle.
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "clearObstacle", 0, false));
 		}
+
+		[Fact]
+		public void BlackMarketLotIsDrawnAndBoughtPieceByPiece()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "refreshBlackMarket", false);
+			Assert.Equal(2, Runtime.toInt(session.Get("self", "blackMarketState", "items", "medkit")));
+			int bucks = session.Resource("bucks");
+
+			session.Run(Day + 2000, "buyBlackMarketItem", "medkit", 2, false);
+			Assert.Equal(bucks - 40, session.Resource("bucks"));
+			Assert.Equal(2, Runtime.toInt(session.Get("self", "heroBoostConsumables", "medkit")));
+			Assert.Equal(0, Runtime.toInt(session.Get("self", "blackMarketState", "items", "medkit")));
+			// The lot is used up.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "buyBlackMarketItem", "medkit", 1, false));
+		}
+
+		[Fact]
+		public void ResearchRunsInTheAcademyAndFinishesOrIsAbortedForARefund()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			int iron = session.Resource("iron");
+
+			session.Run(Day + 1000, "startUnitUpgrade", "rifleman", false, false);
+			Assert.Equal(iron - 50, session.Resource("iron"));
+			Assert.Equal("upgrade", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
+			Assert.Equal("researching", Runtime.toString(session.Get("map", "items", "2", "state", "stateId")));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "startUnitUpgrade", "rifleman", false, false));
+
+			session.Run(Day + 61000, "finishUnitUpgrade", "rifleman");
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "units", "rifleman", "level")));
+			Assert.Equal("idle", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "player", "exp")));
+			Assert.Equal("idle", Runtime.toString(session.Get("map", "items", "2", "state", "stateId")));
+
+			// The next level is started and aborted: half its cost comes back and the level stays.
+			iron = session.Resource("iron");
+			session.Run(Day + 62000, "startUnitUpgrade", "rifleman", false, false);
+			session.Run(Day + 63000, "abortUnitUpgrade", "rifleman");
+			Assert.Equal(iron - 100 + 50, session.Resource("iron"));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "units", "rifleman", "level")));
+			Assert.Equal("idle", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
+		}
 	}
 }
