@@ -72,5 +72,27 @@ namespace Rambo.Tests
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "units", "rifleman", "level")));
 			Assert.Equal("idle", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
 		}
+
+		[Fact]
+		public void DeepLinkCampaignGeneratesItsOfferOnceWithinItsLimit()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+
+			object result = session.Run(Day + 1000, "applyDeepLinkCampaign", "spring");
+			Assert.True(Runtime.toBool(Reflect.field(result, "result")));
+			object offer = session.Get("self", "offers", "current", "springPack", "deepLink");
+			Assert.Equal("deepLink", Runtime.toString(Reflect.field(offer, "type")));
+			Assert.Equal(10, Runtime.toInt(Reflect.field(Reflect.field(offer, "rewards"), "realBonus")));
+			Assert.Equal(Day + 1000 + Day, Runtime.toDouble(Reflect.field(offer, "endTime")));
+			// The client hears of the offer through the command's changes.
+			Assert.Contains("OfferGenerated", Runtime.toString(Reflect.field(result, "changesDescription")));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "clientActionCampaignCount", "spring")));
+
+			// Its limit is one application.
+			result = session.Run(Day + 2000, "applyDeepLinkCampaign", "spring");
+			Assert.False(Runtime.toBool(Reflect.field(result, "result")));
+			Assert.DoesNotContain("OfferGenerated", Runtime.toString(Reflect.field(result, "changesDescription")));
+		}
 	}
 }

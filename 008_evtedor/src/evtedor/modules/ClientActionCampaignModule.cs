@@ -5,10 +5,11 @@ namespace evtedor.modules {
 	/// <summary>
 	/// Campaigns that bring a player back (retention, checked at each session start) or that a link
 	/// opens (deepLink): defs.clientActionCampaigns.&lt;id&gt; = {type, conditions: [{offlineTime,
-	/// limitCount, timeLimit}], gift}. A campaign applies when one of its conditions holds: the player
-	/// was away offlineTime (since previousSessionStartTime), it applied fewer than limitCount times
-	/// (self.clientActionCampaignCount) and timeLimit passed since it last did
-	/// (self.clientActionCampaignTimes). Applying it gives its gift.
+	/// limitCount: {limit, cooldown}, timeLimit: {startTime, endTime}}], gift}. A campaign applies when
+	/// one of its conditions holds: the player was away offlineTime (since previousSessionStartTime),
+	/// it applied fewer than limit times (self.clientActionCampaignCount) and cooldown passed since it
+	/// last did (self.clientActionCampaignTimes), and the time is within timeLimit. Applying it gives its gift, and the offer pack it names
+	/// (offer, a key of defs.offerPacks) as the player's deep link offer.
 	/// </summary>
 	public class ClientActionCampaignModule : HxObject {
 		public evtedor.core.DataStorage storage;
@@ -29,11 +30,15 @@ namespace evtedor.modules {
 			object count = this.storage._get(new Array(new object[]{"self", "clientActionCampaignCount", campaignId}));
 			object last = this.storage._get(new Array(new object[]{"self", "clientActionCampaignTimes", campaignId}));
 			object limitCount = Reflect.field(condition, "limitCount");
-			if (limitCount != null && count != null && Runtime.toInt(count) >= Runtime.toInt(limitCount)) {
+			if (limitCount != null && count != null && Runtime.toInt(count) >= Runtime.toInt(Reflect.field(limitCount, "limit"))) {
+				return false;
+			}
+			object cooldown = (limitCount != null) ? Reflect.field(limitCount, "cooldown") : null;
+			if (cooldown != null && last != null && time - Runtime.toDouble(last) < Runtime.toDouble(cooldown)) {
 				return false;
 			}
 			object timeLimit = Reflect.field(condition, "timeLimit");
-			if (timeLimit != null && last != null && time - Runtime.toDouble(last) < Runtime.toDouble(timeLimit)) {
+			if (timeLimit != null && (time < Runtime.toDouble(Reflect.field(timeLimit, "startTime")) || time >= Runtime.toDouble(Reflect.field(timeLimit, "endTime")))) {
 				return false;
 			}
 			object offlineTime = Reflect.field(condition, "offlineTime");
@@ -58,6 +63,11 @@ namespace evtedor.modules {
 			object giftId = Reflect.field(def, "gift");
 			if (giftId != null) {
 				this.gift.tryAddGift(Runtime.toString(giftId), time, campaignId);
+			}
+			object offerId = Reflect.field(def, "offer");
+			if (offerId != null) {
+				this.storage._set(new Array(new object[]{"self", "offers", "deepLinkOfferId"}), offerId);
+				this.offers.applyDeepLinkOffer(time);
 			}
 			object count = this.storage._get(new Array(new object[]{"self", "clientActionCampaignCount", campaignId}));
 			this.storage._set(new Array(new object[]{"self", "clientActionCampaignCount", campaignId}), ((count != null) ? Runtime.toInt(count) : 0) + 1);
