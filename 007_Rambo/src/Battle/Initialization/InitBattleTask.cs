@@ -7,12 +7,8 @@ using Elravan.Resources;
 using Rambo.Battle;
 using evtedor.battle;
 using Rambo.Common;
-using Rambo.Common.SharedLogic;
 using Rambo.Gui.Controllers;
-using Rambo.Gui.Hud;
-using Rambo.Gui.States.TestValues;
 using Rambo.Initialization;
-using Rambo.Resources;
 using Rambo.SharedLogic;
 using Rambo.Social;
 using Rambo.Views;
@@ -32,7 +28,7 @@ namespace Rambo.Battle.Initialization {
 		private readonly LoadMapItemPrefabsTask _loadMapItemPrefabsTask;
 		private Dictionary<LocationProjectileType, LocationProjectileType> _projectileTypesSubstitution;
 
-		public InitBattleTask(ISharedLogic logic, IBattleDataProvider battleDataProvider ,LoadMapItemPrefabsTask loadMapItemPrefabsTask, InitLocationEffectManagerTaskAsync initEffectManagerTaskAsync, Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution)
+		public InitBattleTask(ISharedLogic logic, IBattleDataProvider battleDataProvider ,LoadMapItemPrefabsTask loadMapItemPrefabsTask, InitLocationEffectManagerTaskAsync initEffectManagerTaskAsync, Dictionary<LocationProjectileType, LocationProjectileType> projectileTypesSubstitution = null)
 		{
 			_projectileTypesSubstitution = projectileTypesSubstitution;
 			_logic = logic;

@@ -835,5 +835,17 @@ namespace evtedor.client{
 			}
 			return result;
 		}
+		
+		
+		public virtual int getRegisterRewardCount()
+		{
+			return this.context.modules.invites.getRegisterRewardCount();
+		}
+		
+		
+		public virtual int getLevelRewardCount()
+		{
+			return this.context.modules.invites.getLevelRewardCount();
+		}
 	}
 }
