@@ -94,5 +94,37 @@ namespace Rambo.Tests
 			Assert.False(Runtime.toBool(Reflect.field(result, "result")));
 			Assert.DoesNotContain("OfferGenerated", Runtime.toString(Reflect.field(result, "changesDescription")));
 		}
+
+		[Fact]
+		public void ChestIsBoughtWhileItIsOnSale()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			int bucks = session.Resource("bucks");
+
+			session.Run(Day + 1000, "buyChest", "wooden");
+			Assert.Equal(bucks - 30, session.Resource("bucks"));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "chests", "wooden")));
+			Assert.Equal(Day + 1000, Runtime.toDouble(session.Get("self", "chestRandomSeeds", "wooden")));
+			// The festive chest is sold only while its festival runs, which starts on day 100.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "buyChest", "festive"));
+			Assert.Null(session.Get("self", "chests", "festive"));
+		}
+
+		[Fact]
+		public void BuffIsBoughtForItsDurationAndExtendedWhileItRuns()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			int real = session.Resource("real");
+
+			// Outside the tutorial a free activation is paid for.
+			session.Run(Day + 1000, "activateBuff", "shield", true);
+			Assert.Equal(real - 10, session.Resource("real"));
+			Assert.Equal(Day + 1000 + 3600000, Runtime.toDouble(session.Get("self", "buffs", "shield")));
+			session.Run(Day + 2000, "activateBuff", "shield", false);
+			Assert.Equal(Day + 1000 + 2 * 3600000, Runtime.toDouble(session.Get("self", "buffs", "shield")));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "activateBuff", "cloak", false));
+		}
 	}
 }
