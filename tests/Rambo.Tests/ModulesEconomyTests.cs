@@ -126,5 +126,22 @@ namespace Rambo.Tests
 			Assert.Equal(Day + 1000 + 2 * 3600000, Runtime.toDouble(session.Get("self", "buffs", "shield")));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "activateBuff", "cloak", false));
 		}
+
+		[Fact]
+		public void BaseLayoutIsSavedToASlotAndLoadedBack()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "saveLayout", 0);
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "mapLayouts", "layouts", "0", "items", "2", "x")));
+
+			session.Run(Day + 2000, "moveMapItem", 2, 26, 6);
+			Assert.Equal(26, Runtime.toInt(session.Get("map", "items", "2", "coords", "x")));
+			session.Run(Day + 3000, "loadLayout", 0);
+			Assert.Equal(10, Runtime.toInt(session.Get("map", "items", "2", "coords", "x")));
+			Assert.Equal(18, Runtime.toInt(session.Get("map", "items", "2", "coords", "y")));
+			// A headquarters of level 0 opens one slot.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 4000, "saveLayout", 1));
+		}
 	}
 }
