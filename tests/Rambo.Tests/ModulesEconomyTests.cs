@@ -143,5 +143,21 @@ namespace Rambo.Tests
 			// A headquarters of level 0 opens one slot.
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 4000, "saveLayout", 1));
 		}
+
+		[Fact]
+		public void TutorialAbilityCardOfASlotTypeIsGivenAndSold()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+
+			object result = session.Run(Day + 1000, "addAbilitiesCardsForTutorial", "defend");
+			Assert.Equal("tutorialDefendCard", Runtime.toString(Reflect.field(result, "result")));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "heroAbilityCards", "tutorialDefendCard", "0")));
+			int bucks = session.Resource("bucks");
+			session.Run(Day + 2000, "sellHeroAbilityCard", "tutorialDefendCard", 0, 1);
+			Assert.Equal(bucks + 15, session.Resource("bucks"));
+			Assert.Null(session.Get("self", "heroAbilityCards", "tutorialDefendCard", "0"));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "sellHeroAbilityCard", "tutorialDefendCard", 0, 1));
+		}
 	}
 }

@@ -254,5 +254,21 @@ namespace Rambo.Tests
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "airport", "completedCount")));
 			Assert.Equal("available", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
 		}
+
+		[Fact]
+		public void BaseSkinBecomesAvailableByItsConditionAndIsShown()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 1000, "setActiveBaseSkin", "stone"));
+
+			session.Run(Day + 2000, "clearObstacle", 1, false);
+			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "isNew")));
+			session.Run(Day + 3000, "setActiveBaseSkin", "stone");
+			Assert.Equal("stone", Runtime.toString(session.Get("self", "baseSkin", "activeSkin")));
+			session.Run(Day + 4000, "cleanNewAvailableSkins");
+			Assert.Null(session.Get("self", "baseSkin", "skins", "stone", "isNew"));
+			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "available")));
+		}
 	}
 }
