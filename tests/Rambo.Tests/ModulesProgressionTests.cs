@@ -270,5 +270,26 @@ namespace Rambo.Tests
 			Assert.Null(session.Get("self", "baseSkin", "skins", "stone", "isNew"));
 			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "available")));
 		}
+
+		[Fact]
+		public void CompetitionStartsWithItsEventAndScoresItsConditionUntilItsLastStage()
+		{
+			Session session = new Session();
+			// The cup's event runs from day 2: before it the competition has no state.
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "updateCompetition", "cup");
+			Assert.Null(session.Get("self", "competitions", "cup"));
+
+			session.Run(2 * Day, "updateActivity", "cup");
+			session.Run(2 * Day + 1000, "updateCompetition", "cup");
+			Assert.Equal("cupEvent", Runtime.toString(session.Get("self", "competitions", "cup", "eventId")));
+			Assert.Equal(2 * Day, Runtime.toDouble(session.Get("self", "competitions", "cup", "eventStartTime")));
+			Assert.False(Runtime.toBool(session.Get("self", "competitions", "cup", "commonRewardCollected")));
+
+			// Each obstacle cleared scores the cup's factor for the event.
+			session.Run(3 * Day, "clearObstacle", 1, false);
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "events", "cupEvent", "score")));
+			Assert.Equal(3 * Day, Runtime.toDouble(session.Get("self", "events", "cupEvent", "scoreChangeTime")));
+		}
 	}
 }
