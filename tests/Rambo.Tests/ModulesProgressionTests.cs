@@ -23,18 +23,17 @@ namespace Rambo.Tests
 		internal class Session : Logger
 		{
 			public readonly Context context;
-			public readonly System.Collections.Generic.List<string> traces = new System.Collections.Generic.List<string>();
 			int commandId;
 
 			public Session(params object[] services)
 			{
 				this.context = new Context(this);
-				this.context.init(haxe.Json.parse(Data("state.json")), haxe.Json.parse(Data("defs.json")), new Array<object>(services));
+				// The services come as the client parses them: a plain Array.
+				this.context.init(haxe.Json.parse(Data("state.json")), haxe.Json.parse(Data("defs.json")), new Array(services));
 			}
 
 			public void trace(string message)
 			{
-				this.traces.Add(message);
 			}
 
 			public object Run(double time, string name, params object[] args)
