@@ -1,0 +1,98 @@
+using haxe.lang;
+using haxe.root;
+using Xunit;
+using Session = Rambo.Tests.ModulesProgressionTests.Session;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// The map, hero and economy jobs of the rule modules, run through Context.execute as the client
+	/// joins the rules, over the new player's state and the defs of 008_evtedor/data.
+	/// </summary>
+	public class ModulesEconomyTests
+	{
+		const double Day = 86400000.0;
+
+		[Fact]
+		public void ObstacleIsClearedForItsCostAndGivesItsReward()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			int bucks = session.Resource("bucks"), wood = session.Resource("wood");
+
+			session.Run(Day + 1000, "clearObstacle", 1, false);
+			Assert.Null(session.Get("map", "items", "1"));
+			Assert.Equal(bucks - 50, session.Resource("bucks"));
+			Assert.Equal(wood + 20, session.Resource("wood"));
+			// The headquarters is no obstacle.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "clearObstacle", 0, false));
+		}
+
+		[Fact]
+		public void BlackMarketLotIsDrawnAndBoughtPieceByPiece()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "refreshBlackMarket", false);
+			Assert.Equal(2, Runtime.toInt(session.Get("self", "blackMarketState", "items", "medkit")));
+			int bucks = session.Resource("bucks");
+
+			session.Run(Day + 2000, "buyBlackMarketItem", "medkit", 2, false);
+			Assert.Equal(bucks - 40, session.Resource("bucks"));
+			Assert.Equal(2, Runtime.toInt(session.Get("self", "heroBoostConsumables", "medkit")));
+			Assert.Equal(0, Runtime.toInt(session.Get("self", "blackMarketState", "items", "medkit")));
+			// The lot is used up.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "buyBlackMarketItem", "medkit", 1, false));
+		}
+
+		[Fact]
+		public void ResearchRunsInTheAcademyAndFinishesOrIsAbortedForARefund()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			int iron = session.Resource("iron");
+
+			session.Run(Day + 1000, "startUnitUpgrade", "rifleman", false, false);
+			Assert.Equal(iron - 50, session.Resource("iron"));
+			Assert.Equal("upgrade", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
+			Assert.Equal("researching", Runtime.toString(session.Get("map", "items", "2", "state", "stateId")));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "startUnitUpgrade", "rifleman", false, false));
+
+			session.Run(Day + 61000, "finishUnitUpgrade", "rifleman");
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "units", "rifleman", "level")));
+			Assert.Equal("idle", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "player", "exp")));
+			Assert.Equal("idle", Runtime.toString(session.Get("map", "items", "2", "state", "stateId")));
+
+			// The next level is started and aborted: half its cost comes back and the level stays.
+			iron = session.Resource("iron");
+			session.Run(Day + 62000, "startUnitUpgrade", "rifleman", false, false);
+			session.Run(Day + 63000, "abortUnitUpgrade", "rifleman");
+			Assert.Equal(iron - 100 + 50, session.Resource("iron"));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "units", "rifleman", "level")));
+			Assert.Equal("idle", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
+		}
+
+		[Fact]
+		public void DeepLinkCampaignGeneratesItsOfferOnceWithinItsLimit()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+
+			object result = session.Run(Day + 1000, "applyDeepLinkCampaign", "spring");
+			Assert.True(Runtime.toBool(Reflect.field(result, "result")));
+			object offer = session.Get("self", "offers", "current", "springPack", "deepLink");
+			Assert.Equal("deepLink", Runtime.toString(Reflect.field(offer, "type")));
+			Assert.Equal(10, Runtime.toInt(Reflect.field(Reflect.field(offer, "rewards"), "realBonus")));
+			Assert.Equal(Day + 1000 + Day, Runtime.toDouble(Reflect.field(offer, "endTime")));
+			// The client hears of the offer through the command's changes.
+			Assert.Contains("OfferGenerated", Runtime.toString(Reflect.field(result, "changesDescription")));
+			Assert.Equal(1, Runtime.toInt(session.Get("self", "clientActionCampaignCount", "spring")));
+
+			// Its limit is one application.
+			result = session.Run(Day + 2000, "applyDeepLinkCampaign", "spring");
+			Assert.False(Runtime.toBool(Reflect.field(result, "result")));
+			Assert.DoesNotContain("OfferGenerated", Runtime.toString(Reflect.field(result, "changesDescription")));
+		}
+	}
+}
