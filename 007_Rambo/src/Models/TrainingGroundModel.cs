@@ -3,7 +3,6 @@ namespace Rambo.Models {
     using System.Collections.Generic;
     using MapItemTickStateStrategies;
     using Elravan.Common;
-    using Scripts.ServiceContainer;
     using Services.ModelServices;
     using SharedLogic;
     using lanvetor.rambo.defData;
@@ -57,6 +56,14 @@ namespace Rambo.Models {
         public string IconName => UnitDefId == null
             ? null
             : _sharedLogic.Defs.units[UnitDefId].icon;
+
+        /// <summary>
+        /// The room the ground has at its level, with what the perks add: the same sum the shared
+        /// logic checks hires against.
+        /// </summary>
+        public int CalculateCapacity() {
+            return LevelDef.capacity + (int)GetPerkProvider().getValue("TrainingGroundCapacity");
+        }
 
         public int CalculateUnitCapacity() {
             if( _squad == null ) {
