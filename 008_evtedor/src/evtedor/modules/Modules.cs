@@ -104,6 +104,8 @@ namespace evtedor.modules
 
 		public InboxModule inbox;
 
+		public InvitesModule invites;
+
 		public ConsumablesModule consumables;
 
 		public global::evtedor.modules.clanDonate.ClanLogsModule clanLogs;
@@ -286,6 +288,7 @@ namespace evtedor.modules
 			this.mapLayouts = new global::evtedor.modules.maplayouts.MapLayoutModule(((global::evtedor.MapStorage) (this.mapStorage) ), storage, defs, this.restrictions);
 			this.clanWarFirstPeriod = new global::evtedor.modules.ClanWarFirstPeriodModule(defs, storage, this.random, this.battle);
 			this.inbox = new global::evtedor.modules.InboxModule(storage, defs, this.chests, this.player, this.heroes, this.activities);
+			this.invites = new global::evtedor.modules.InvitesModule(storage, defs);
 			this.gift = new global::evtedor.modules.GiftModule(storage, defs, this.player);
 			this.clientActionCampaigns = new global::evtedor.modules.ClientActionCampaignModule(storage, defs, this.inbox, this.offers, this.gift);
 			this.baseSkins = new global::evtedor.modules.BaseSkinModule(context, conditionProcessor);
