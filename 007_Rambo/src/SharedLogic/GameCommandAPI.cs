@@ -11,7 +11,7 @@ namespace Rambo.SharedLogic
     using Elravan.SharedLogic;
     using Rambo.Gui;
     using Rambo.Gui.Controllers;
-    using Rambo.Gui.Controllers.ReserveServerWindow;
+    using lanvetor;
     using Rambo.Server;
     using Rambo.Services.ModelServices;
     using Rambo.Services.ModelServices.Events;
