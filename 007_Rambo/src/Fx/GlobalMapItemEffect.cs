@@ -1,6 +1,5 @@
 using System;
 using Rambo.GlobalMap;
-using Rambo.Views.Effects.VisitorPointEffect;
 using UnityEngine;
 
 namespace Rambo.Fx

@@ -10,7 +10,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using lanvetor;
-using lanvetor.rambo.configs;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

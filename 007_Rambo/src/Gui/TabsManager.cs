@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Elravan.Audio;
 using Rambo.Common.Tasks;
-using Rambo.Gui.Controllers.AudioControllers;
 using Rambo.Gui.Tabs;
 using UnityEngine;
 

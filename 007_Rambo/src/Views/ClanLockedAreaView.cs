@@ -1,11 +1,9 @@
-using Rambo.Api.Commands;
 using Rambo.Extension;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Views.Common;
-using Server.Rambo.Api.Responses;
 using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Locale;

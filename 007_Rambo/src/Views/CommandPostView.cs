@@ -5,9 +5,7 @@ using Rambo.Services.ViewServices;
 using Rambo.Views.Common;
 using UnityEngine.Events;
 using Elravan.Locale;
-using Rambo.Api.Commands;
 using Rambo.Extension;
-using Server.Rambo.Api.Responses;
 
 namespace Rambo.Views
 {

@@ -6,7 +6,6 @@ using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
-using lanvetor.rambo.battle;
 using UnityEngine;
 using PollProcessingServerModel = Rambo.Models.PollProcessingServerModel;
 using ServerProcessingModel = Rambo.Models.ServerProcessingModel;

@@ -13,7 +13,6 @@ using UnityEngine.Events;
 using Rambo.Common;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Clans;
-using Rambo.Gui.Controllers.LocationGui;
 using Rambo.Gui.Controllers.TroopsTemplates;
 
 namespace Rambo.Views

@@ -12,8 +12,6 @@ using Elravan.Locale;
 using Elravan.Log;
 using Rambo.Common;
 using Rambo.Gui.Canvases;
-using Rambo.Gui.Controllers.Common;
-using Rambo.Gui.Controllers.LocationGui;
 using Rambo.Gui.Controllers.Upgrade;
 
 namespace Rambo.Views

@@ -1,5 +1,4 @@
 using Rambo.Gui.Controllers;
-using Rambo.Gui.Controllers.Win;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;

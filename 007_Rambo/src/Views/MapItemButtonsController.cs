@@ -11,7 +11,6 @@ using Rambo.Gui.Data;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;
 using Elravan.Locale;
-using Server.Rambo.Gui.Data;
 using UnityEngine.Events;
 
 namespace Rambo.Views

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Engine.Tools;
 using Rambo.Extension;
 using Elravan.Locale;
 using Elravan.Log;

@@ -1,5 +1,4 @@
 using System;
-using Rambo.Battle.Units;
 using UnityEngine;
 
 namespace Rambo.Views

@@ -1,7 +1,6 @@
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Common;
-using Rambo.Defs.Impl.UnitDefInfoProviders;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Services.ModelServices;

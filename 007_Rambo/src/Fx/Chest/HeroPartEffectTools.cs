@@ -3,9 +3,6 @@ using Rambo.Fx.Chest;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using Rambo.Views;
-using Rambo.Views.Chest;
-using Rambo.Views.Components;
-using Rambo.Views.Transitions;
 using lanvetor.rambo.gameData;
 
 namespace Rambo.Fx.Chest

@@ -7,7 +7,6 @@ using Elravan.SharedLogic;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;
-using Rambo.Gui.Popups;
 using Rambo.SharedLogic;
 using lanvetor;
 using lanvetor.rambo.defData;

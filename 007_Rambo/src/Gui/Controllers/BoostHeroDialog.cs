@@ -9,7 +9,6 @@ using Rambo.Gui.Controllers.Heroes.Select;
 using Rambo.Gui.Controllers.MapLayouts;
 using Rambo.Gui.Data.Heroes;
 using Rambo.Models;
-using Rambo.Rendering;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Services.ViewServices;

@@ -1,4 +1,3 @@
-using Clans.Type;
 
 namespace Rambo.Gui.Controllers
 {

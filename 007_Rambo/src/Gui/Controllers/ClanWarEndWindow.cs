@@ -5,7 +5,6 @@ namespace Rambo.Gui.Controllers
     using System.Linq;
     using Elravan.Auth;
     using Elravan.Log;
-    using Rambo.Gui.Animation;
     using Rambo.Gui.Controllers.Clans;
     using Rambo.Gui.Controllers.Elements;
     using Rambo.Locales;

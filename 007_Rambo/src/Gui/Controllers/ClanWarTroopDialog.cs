@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Battle.Initialization;
-using Rambo.Gui.Builders;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.HireScenarios;

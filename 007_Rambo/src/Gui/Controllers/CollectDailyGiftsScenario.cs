@@ -1,8 +1,5 @@
-using Rambo.Gui.Controllers.Scenarios;
 using Rambo.Scenarios.ScenarioSteps;
 using evtedor;
-using rambo.errors;
-using rambo.events;
 
 namespace Rambo.Gui.Controllers
 {

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.SubscriptionWindow;
-using Rambo.Resources;
 using Rambo.Tutorial;
 
 using UnityEngine;

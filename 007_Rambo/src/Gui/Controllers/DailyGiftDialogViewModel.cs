@@ -4,7 +4,6 @@ using Rambo.Models;
 using Rambo.Scenarios;
 using Rambo.Scenarios.ScenarioSteps;
 using Rambo.Services.ModelServices.Events;
-using lanvetor.rambo.values;
 using Rambo.Utils;
 using lanvetor.rambo.defData;
 

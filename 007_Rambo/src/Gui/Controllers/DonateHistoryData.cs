@@ -1,6 +1,5 @@
 using UnityEngine;
 using Rambo.Models;
-using Rambo.Locale;
 using Rambo.Clans.Data;
 
 namespace Rambo.Gui.Controllers

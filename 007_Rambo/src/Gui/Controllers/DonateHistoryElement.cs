@@ -2,14 +2,12 @@ using Elravan.Server;
 using Rambo.Clans.Data;
 using Rambo.Gui;
 using Rambo.Gui.Controllers.Clans;
-using Rambo.Gui.Controllers.Helpers;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using Rambo.Gui.Icons;
 
 namespace Rambo.Gui.Controllers
 {

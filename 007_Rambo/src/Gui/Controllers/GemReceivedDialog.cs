@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Resources;
 using lanvetor.rambo.gameData;
 
 namespace Rambo.Gui.Controllers

@@ -3,7 +3,6 @@ using System.Linq;
 using Elravan.Locale;
 using Rambo.Extension;
 using Rambo.Fx.Chest;
-using Rambo.Resources;
 using Rambo.Services.ModelServices;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using lanvetor.rambo.defData;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

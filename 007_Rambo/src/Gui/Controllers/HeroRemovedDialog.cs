@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Locale;
-using Rambo.Resources;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;

@@ -12,7 +12,6 @@ using Rambo.Gui.Controllers.Inbox;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
-using Rambo.Spine;
 using Rambo.Tutorial;
 using Rambo.Utils;
 using UnityEngine;

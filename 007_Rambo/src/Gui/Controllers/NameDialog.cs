@@ -5,7 +5,6 @@ namespace Rambo.Gui.Controllers
     using Elravan.Locale;
     using Elravan.Social;
     using Rambo.Models;
-    using Rambo.Resources;
     using Rambo.SharedLogic;
     using Rambo.Utils;
     using UnityEngine;

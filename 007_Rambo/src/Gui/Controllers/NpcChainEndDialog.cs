@@ -1,11 +1,9 @@
 using Elravan.Locale;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Services.ModelServices.Events;
-using Rambo.Static;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using Rambo.Utils;
-using Rambo.View;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,15 +3,12 @@ using evtedor;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.HireScenarios;
 using Rambo.Gui.Controllers.TroopsTemplates;
-using Rambo.Gui.Data.Costs;
 using Rambo.Gui.Data.Heroes;
-using Rambo.Gui.Data.Units;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using RSG;
 using lanvetor;
-using lanvetor.rambo.configs;
 
 namespace Rambo.Gui.Controllers
 {

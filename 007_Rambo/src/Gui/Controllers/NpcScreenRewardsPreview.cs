@@ -5,7 +5,6 @@ using Elravan.Common.Resources;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.NpcChain;
-using Rambo.Gui.Coordinates;
 using Rambo.Locales;
 using Rambo.Models;
 using Rambo.Services.ModelServices;

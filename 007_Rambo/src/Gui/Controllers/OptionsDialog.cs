@@ -8,7 +8,6 @@ namespace Rambo.Gui.Controllers
     using Elravan.Social;
     using Rambo.Gui.Controllers.Elements;
     using Rambo.Models;
-    using Rambo.Resources;
     using Rambo.Services.ModelServices.Events;
     using Rambo.Social;
     using Rambo.Social.SocialButtonClickHandlers;

@@ -4,7 +4,6 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Gui.Data;
-using Rambo.Gui.Data.Enums;
 using Rambo.Gui.Controllers.Upgrade;
 using Rambo.Models;
 using Rambo.SharedLogic;

@@ -13,10 +13,8 @@ using Rambo.Gui.Controllers.Elements.Market;
 using Rambo.Gui.Data;
 using Rambo.Models;
 using Rambo.Scenarios;
-using lanvetor.rambo.brief;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.warData;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using Elravan.Locale;
-using Rambo.Data.DataCenter;
 using Rambo.Extension;
 using Rambo.Fx.Chest;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;
-using Rambo.Gui.Localization;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -1,7 +1,6 @@
 using System;
 using Rambo.Configuration;
 using Rambo.Gui;
-using Rambo.Resources;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Utils;

@@ -1,4 +1,3 @@
-using Assets.Rambo.Auth;
 using Assets.Rambo.Gui.Controllers;
 using Assets.Scripts.Rambo.Social;
 using Elravan.Log;

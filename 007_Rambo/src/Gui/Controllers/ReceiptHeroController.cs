@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Common;
 using Rambo.Extension;
 using Rambo.Gui.Carousel;
-using Rambo.Gui.Controllers.Constructing;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.Heroes;
 using Rambo.Gui.Controllers.Heroes.Select;

@@ -1,6 +1,5 @@
 using Elravan.Locale;
 using Rambo.Extension;
-using Rambo.Gui.Controllers.Components;
 using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tabs;

@@ -16,7 +16,6 @@ using evtedor.battle;
 using evtedor.battle.entities;
 using UnityEngine;
 using UnityEngine.UI;
-using evtedor.battle.fsm;
 using Rambo.Services.ViewServices;
 using lanvetor.rambo.defData;
 using Rambo.Utils;

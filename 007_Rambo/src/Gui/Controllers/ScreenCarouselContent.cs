@@ -9,8 +9,6 @@ using Elravan.Common;
 using Rambo.Gui.Carousel;
 using Rambo.Gui.Controllers.Heroes.Select;
 using Rambo.Gui.Data;
-using Rambo.Gui.Localization;
-using Rambo.Resources;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

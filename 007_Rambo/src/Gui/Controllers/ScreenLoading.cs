@@ -4,7 +4,6 @@ using Elravan.EditorShared;
 using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Initialization;
-using Rambo.Resources;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Utils;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Rambo.Gui.Controllers.Elements;
-using UI;
 using Rambo.Tools;
 using UnityEngine;
 

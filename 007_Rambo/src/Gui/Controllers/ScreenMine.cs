@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RSG;
-using UI;
 using Rambo.Models;
 using UnityEngine;
 using UnityEngine.UI;

@@ -9,10 +9,7 @@ using lanvetor;
 using lanvetor.rambo.defData;
 
 using Elravan.Locale;
-using Rambo.Configs;
 using Rambo.Gui.Data.Heroes;
-using Rambo.Gui.View.Design;
-using Rambo.Gui.View.Elements;
 
 using Elravan.Gui;
 using Elravan.Common.Resources;

@@ -7,7 +7,6 @@ using Elravan.Log;
 using Elravan.Resources;
 using Elravan.SharedLogic;
 using Rambo.Ads;
-using Rambo.Audio;
 using Rambo.Data;
 using Rambo.Fx.Chest;
 using Rambo.Gui.Data;

@@ -1,6 +1,5 @@
 using Elravan.Common.Resources;
 using Elravan.Resources;
-using Rambo.Resources;
 using Rambo.SharedLogic;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.prizeReward;

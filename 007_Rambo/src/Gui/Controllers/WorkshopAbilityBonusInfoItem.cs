@@ -13,7 +13,6 @@ using Rambo.Gui.Data.Heroes;
 using Rambo.Gui.Controllers.Heroes;
 using Rambo.Gui.Controllers.Heroes.Info;
 using Rambo.Gui.Controllers.Heroes.Select;
-using Rambo.Gui.Controllers.Shop.Chest;
 using Rambo.HeroAbilities;
 using Rambo.Locales;
 using Rambo.Models;
@@ -68,7 +67,7 @@ namespace Rambo.Gui.Controllers
 		/// </summary>
 		void Update()
 		{
-			if (Input.GetMouseButtonDown(0))
+			if (UnityEngine.Input.GetMouseButtonDown(0))
 			{
 				_tooltipOpened = Tutorial.ButtonsController.Instance.FastCheckIfAnyTooltipOpened();
 			}

@@ -1,12 +1,10 @@
 using UnityEngine;
 using Elravan.Gui;
 using Rambo.Gui.Data;
-using Rambo.Gui.Workshop;
 using System.Collections.Generic;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Locales;
 using Elravan.Locale;
-using SharedLogic;
 using Rambo.SharedLogic;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
@@ -14,7 +12,6 @@ using System.Linq;
 using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using lanvetor.rambo.defData;
-using Rambo.Gui.Controllers.Elements.WorkshopElements;
 using UnityEngine.UI;
 
 namespace Rambo.Gui.Controllers

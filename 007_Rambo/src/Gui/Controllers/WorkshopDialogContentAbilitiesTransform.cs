@@ -8,7 +8,6 @@ using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Locales;
 // ReSharper disable once RedundantUsingDirective
-using SharedLogic;
 using Rambo.SharedLogic;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
@@ -16,7 +15,6 @@ using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using lanvetor.rambo.defData;
 using UnityEngine.UI;
-using Rambo.Gui.Controllers.Elements.WorkshopElements;
 
 namespace Rambo.Gui.Controllers
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
-using Rambo.Locale;
 using Rambo.Utils;
 using UnityEngine;
 

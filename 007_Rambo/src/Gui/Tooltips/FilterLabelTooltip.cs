@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using Rambo.Tutorial;
 using Rambo.Utils.GuiEffect;
 using System;

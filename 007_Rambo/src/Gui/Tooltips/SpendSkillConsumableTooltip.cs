@@ -3,7 +3,6 @@ using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Heroes.Info;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tooltips;
-using Rambo.Models.ContentProvider;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;

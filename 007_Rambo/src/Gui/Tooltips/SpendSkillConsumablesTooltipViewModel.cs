@@ -1,7 +1,6 @@
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Heroes.Info;
 using Rambo.Gui.Data;
-using Rambo.Models.ContentProvider;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;

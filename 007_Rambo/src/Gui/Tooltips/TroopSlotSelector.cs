@@ -1,7 +1,7 @@
+using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;
 using Elravan.Log;
-using Rambo.Gui.Data.Enums;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,10 +1,8 @@
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Gui.Controllers.Heroes.BuffHeroes;
 using Rambo.Gui.Controllers.Heroes.Select;
 using Rambo.Gui.Controllers.Indicators;
-using Rambo.Scene;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Elravan.Locale;
-using Rambo.Api.Commands;
 using Rambo.Extension;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
@@ -9,7 +8,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Utils;
 using Rambo.Views.Common;
-using Server.Rambo.Api.Responses;
 using UnityEngine.Events;
 
 namespace Rambo.Views.ClanBase

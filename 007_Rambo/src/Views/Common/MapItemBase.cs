@@ -9,7 +9,6 @@ using Rambo.Common.Tasks;
 using Rambo.Fx;
 using Rambo.Gui;
 using Rambo.Gui.Canvases;
-using Rambo.Gui.Components;
 using Rambo.Input;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;

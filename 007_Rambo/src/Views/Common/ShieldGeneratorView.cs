@@ -1,7 +1,6 @@
 using Elravan.Gui;
 using Elravan.Log;
 using Rambo.Gui.Canvases;
-using Rambo.Gui.Controllers.Campaign;
 using Rambo.Models;
 using Rambo.Services.ViewServices;
 using Rambo.Views.Behaviours;

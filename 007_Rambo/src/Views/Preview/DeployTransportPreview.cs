@@ -7,7 +7,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Views.Behaviours;
 using Rambo.Views.Common;
 using evtedor.battle;
-using rambo.defData;
 using UnityEngine;
 
 namespace Rambo.Views.Preview

@@ -8,7 +8,6 @@ using Rambo.Models.HeroEffectManager.EffectSources;
 using Rambo.Services.ModelServices;
 using Rambo.Views.Behaviours;
 using evtedor.battle;
-using rambo.defData;
 using UnityEngine;
 
 namespace Rambo.Views.Preview

@@ -11,8 +11,6 @@ using System.Collections.Generic;
 using Rambo.Fx;
 using Rambo.Common;
 using Rambo.Battle.Visualization;
-using Rambo.Views.BattleGui.Controllers;
-using Rambo.Views.BattleGui.Controllers.Behaviours;
 
 namespace Rambo.Views.Transport
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Locale;
 using Rambo.Fx;
-using Rambo.Gui.Controllers.Parameters;
 using Rambo.Models;
 
 namespace Rambo.Views.Transport

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rambo.UI;
 using Rambo.Gui.Controllers;
 using Rambo.Services.ViewServices;
 using Rambo.Scenarios;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Locale;
-using Rambo.DailyEvents;
 using Rambo.Fx;
-using Rambo.Gui.Controllers.Parameters;
 using Rambo.Models;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Views.Common;

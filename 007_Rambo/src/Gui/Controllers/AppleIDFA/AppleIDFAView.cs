@@ -1,6 +1,5 @@
 using Elravan.Locale;
 using Rambo.Locales;
-using Rambo.Resources;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using UnityEngine;

@@ -3,7 +3,6 @@ using Rambo.Battle;
 using Rambo.Chat;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Network.ServerConstants;
 using Rambo.Services.ViewServices;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;

@@ -5,7 +5,6 @@ using Elravan.Locale;
 using UnityEngine;
 using UnityEngine.UI;
 using Rambo.Gui.Controllers.Chat;
-using Rambo.Battle.Utils;
 using Rambo.Chat;
 using Rambo.Utils;
 using Elravan.Server;

@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.GameDnD.Data.Structs;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

@@ -1,5 +1,4 @@
 using System;
-using Rambo.GameDnD.Data.Structs;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

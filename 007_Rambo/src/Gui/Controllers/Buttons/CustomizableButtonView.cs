@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Resource;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Rambo.SharedLogic;
-using Rambo.Subscriptions;
 using Elravan.Locale;
 using evtedor;
 using lanvetor.rambo.defData;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Elravan.Locale;
 
-using FMG.Zup;
 using JetBrains.Annotations;
 using Rambo.Gui.Controllers.Elements.Resource;
 using Rambo.Models;

@@ -573,11 +573,11 @@ namespace Rambo.Gui.Controllers.ChestInfo
         protected void Update()
         {
             // Pressing anywhere pauses autoscroll, and releasing resumes it.
-            if (Input.GetMouseButtonDown(0))
+            if (UnityEngine.Input.GetMouseButtonDown(0))
             {
                 _content.StopAutoscroll();
             }
-            else if (Input.GetMouseButtonUp(0))
+            else if (UnityEngine.Input.GetMouseButtonUp(0))
             {
                 _content.StartAutoscroll();
             }

@@ -3,7 +3,6 @@ using System.Linq;
 using Elravan.Common;
 using Rambo.Clans.Data;
 using Rambo.Models;
-using Rambo.Resources;
 using lanvetor;
 using Rambo.SharedLogic;
 using Rambo.Social;

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using Elravan.Locale;
-using Rambo.Attributes;
 using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Elravan.Locale;
-using Rambo.Gui.Controllers.Tooltip;
 using Assets.Scripts.Rambo.Utils;
 using System;
 using System.Collections.Generic;

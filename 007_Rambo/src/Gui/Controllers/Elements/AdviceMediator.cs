@@ -1,5 +1,4 @@
 using Elravan.SharedLogic;
-using Rambo.Gui.Controllers.ClanView;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Utils.GuiEffect;

@@ -1,15 +1,12 @@
 using System;
 using Elravan.Locale;
 using Rambo.Extension;
-using Rambo.Gui.Attachments;
 using Rambo.HeroAbilities;
 using Rambo.Tutorial;
-using Rambo.Tutorial.TooltipActions;
 using Rambo.Utils.GuiEffect;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 
 namespace Rambo.Gui.Controllers.Elements
 {

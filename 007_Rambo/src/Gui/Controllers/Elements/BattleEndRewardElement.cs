@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 
 namespace Rambo.Gui.Controllers.Elements
 {

@@ -1,8 +1,4 @@
-using MoreTailProgress;
 using Elravan.Locale;
-using Rambo.Currency;
-using Rambo.Gui.Dialogs;
-using Rambo.Locale;
 using Rambo.Models;
 using Rambo.Common;
 using Rambo.Utils;

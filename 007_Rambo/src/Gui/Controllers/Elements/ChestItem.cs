@@ -3,7 +3,6 @@ using Elravan.Locale;
 using Elravan.Resources;
 using Rambo.Gui;
 using Rambo.Gui.Data;
-using lanvetor.rambo.types;
 using UnityEngine;
 using UnityEngine.UI;
 using lanvetor.rambo.defData;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Rambo.Gui;
 using Rambo.SharedLogic;
-using Rambo.Currency;
 using Rambo.Utils;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Rambo.Behaviours;
 using Rambo.Common;
 using Rambo.Views.Behaviours;
 using UnityEngine;

@@ -11,7 +11,6 @@ namespace Rambo.Gui.Controllers.Elements
   using Rambo.Services.ModelServices;
   using Rambo.Utils;
   using Rambo.Utils.GuiEffect;
-  using Resources.Stuff;
   using lanvetor.rambo.defData;
   using SharedLogic;
   using lanvetor.rambo.client.queries;

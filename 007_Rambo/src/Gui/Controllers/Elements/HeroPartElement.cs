@@ -9,7 +9,6 @@ namespace Rambo.Gui.Controllers.Elements
   using Rambo.Utils.GuiEffect;
   using SharedLogic;
   using lanvetor.rambo.defData;
-  using SysUtils;
   using System;
   using UnityEngine;
   using UnityEngine.UI;

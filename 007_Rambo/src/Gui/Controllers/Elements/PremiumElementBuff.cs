@@ -4,7 +4,6 @@ using Rambo.Gui.Data;
 using Elravan.Resources;
 using lanvetor;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.deltaData;
 using UnityEngine;
 using UnityEngine.UI;
 

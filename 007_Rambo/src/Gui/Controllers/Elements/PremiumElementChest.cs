@@ -11,7 +11,6 @@ using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using lanvetor;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.deltaData;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.UI;

@@ -7,7 +7,6 @@ using Elravan.Payments;
 using Elravan.Resources;
 using Rambo.Gui.Data;
 using Rambo.SharedLogic;
-using Rambo.Stats;
 using lanvetor;
 using lanvetor.rambo.defData;
 using UnityEngine;

@@ -3,7 +3,6 @@ using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Gui.Data;
 using Elravan.Resources;
-using Rambo.Stats;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using UI;
 using UnityEngine.UI;
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using Elravan.Common.Resources;
 using Elravan.Resources;
 using Rambo.Extension;
 using Rambo.Gui.Data;
-using Rambo.Misc;
-using Rambo.Resources;
 using Rambo.Tutorial;
 using Rambo.Utils;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using InstanceServices;
 using Rambo.Gui.Controllers.PlacingHeroScenarios;
 using Rambo.Models;
 using Rambo.Scenarios;

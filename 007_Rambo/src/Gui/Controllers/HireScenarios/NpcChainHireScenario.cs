@@ -1,4 +1,3 @@
-using InstanceServices;
 using Rambo.Gui.Controllers.PlacingHeroScenarios;
 using Rambo.Scenarios;
 using Rambo.Scenarios.ScenarioSteps;

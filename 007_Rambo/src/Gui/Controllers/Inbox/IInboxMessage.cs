@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using lanvetor.rambo.av;
 
 namespace Rambo.Gui.Controllers.Inbox
 {

@@ -1,4 +1,3 @@
-using Rambo.Resources;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Inbox.ButtonSlot;
 

@@ -1,5 +1,4 @@
 using System;
-using Rambo.Resources;
 using Rambo.Services.ViewServices;
 using lanvetor.rambo.gameData;
 

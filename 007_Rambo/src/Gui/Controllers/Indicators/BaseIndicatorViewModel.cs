@@ -13,7 +13,6 @@ using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Tutorial;
 using lanvetor.rambo.defData;
-using Rambo.Controllers;
 using Rambo.Clan;
 using Elravan.Gui;
 using Elravan.Network;

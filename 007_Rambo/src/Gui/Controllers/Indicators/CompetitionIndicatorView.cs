@@ -3,13 +3,11 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Indicators;
-using Rambo.Gui.Controllers.Battle;
 using Rambo.Scenarios;
 using Rambo.Services;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Services.ViewServices;
 using Rambo.Utils;
-using Rambo.Extentions;
 using System.Linq.Expressions;
 
 namespace Rambo.Gui.Controllers.Indicators

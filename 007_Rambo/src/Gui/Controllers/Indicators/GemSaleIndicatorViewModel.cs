@@ -11,7 +11,6 @@ using Rambo.SharedLogic;
 using Rambo.Utils;
 using Elravan.Rambo.Resources;
 using Rambo.Gui;
-using Rambo.Controllers;
 using Rambo.Configuration;
 using Elravan.Locale;
 using Rambo.Clan;

@@ -1,16 +1,10 @@
 using UnityEngine.UI;
 using lanvetor;
-using Rambo.GUI;
-using Rambo.Inbox;
-using Rambo.SpriteArt;
-using jsmodel;
 using UnityEngine;
 using Rambo.Gui.Controllers.Indicators;
 using Rambo;
-using Rambo.Sound;
 using Elravan.Resources;
 using Elravan.SharedLogic;
-using SharedLogic;
 
 namespace Rambo.Gui.Controllers.Indicators
 {

@@ -5,11 +5,9 @@ using UnityEngine;
 
 using Rambo.Data;
 using Rambo.Gui;
-using Rambo.Inbox;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using System.Linq.Expressions;
-using jsmodel;
 using lanvetor.rambo.gameData;
 using lanvetor.rambo.defData;
 namespace Rambo.Gui.Controllers.Indicators

@@ -1,4 +1,3 @@
-using Rambo.Resources;
 using Rambo.Gui.Controllers.Inbox;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Log;
-using Rambo.Architecture;
 using UnityEngine;
 using UnityEngine.UI;
 

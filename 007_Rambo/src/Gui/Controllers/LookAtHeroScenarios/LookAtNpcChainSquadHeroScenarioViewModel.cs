@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Rambo.ContentService;
-using Rambo.GuiScripts.ScreensScenarios.Common;
 using Rambo.Scenarios.ScenarioSteps;
-using Rambo.GuiScripts.ScreensScenarios.LookAtHeroScenario;
 
 namespace Rambo.Gui.Controllers.LookAtHeroScenarios
 {

@@ -6,7 +6,6 @@ using Elravan.Locale;
 using Elravan.Network;
 using Elravan.SharedLogic;
 using Elravan.Utils;
-using Rambo.ClientLogic.App;
 using Rambo.Fx.Chest;
 using Rambo.Models;
 using Rambo.SharedLogic;

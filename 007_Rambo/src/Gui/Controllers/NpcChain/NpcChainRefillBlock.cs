@@ -7,8 +7,6 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using Rambo.Services.ModelServices;
 using Server;
-using Rambo.Sounds;
-using Rambo.Gui.Dialogs;
 using Random = UnityEngine.Random;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements;

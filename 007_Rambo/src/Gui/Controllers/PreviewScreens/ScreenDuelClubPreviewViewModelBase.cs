@@ -7,7 +7,6 @@ using Rambo.Models;
 using Rambo.Models.Competition;
 using Rambo.Models.Competition.DuelClub;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.modules.duelClub;
 using Rambo.Services.ModelServices.Events;
 using Elravan.Locale;
 using Rambo.SharedLogic;

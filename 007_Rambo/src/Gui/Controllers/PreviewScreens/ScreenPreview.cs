@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Resources;
 using Elravan.Gui;
 using Elravan.Locale;
 using Rambo.Services.ViewServices;
@@ -10,9 +9,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Rambo.GlobalMap;
-using SharedLogic.Views.Elements;
 using Rambo.Models;
-using Rambo.BattleLend.View;
 
 namespace Rambo.Gui.Controllers.PreviewScreens
 {

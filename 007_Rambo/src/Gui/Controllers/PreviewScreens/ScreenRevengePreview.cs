@@ -1,5 +1,3 @@
-using Rambo.Resources;
-using lanvetor.rambo.mapData;
 
 namespace Rambo.Gui.Controllers.PreviewScreens
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using Rambo.Gui.ActivatedFeaturesControllers;
 using UnityEngine;
 using UnityEngine.UI;
 

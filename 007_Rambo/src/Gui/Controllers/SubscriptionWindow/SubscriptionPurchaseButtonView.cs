@@ -2,7 +2,6 @@ using System;
 using Elravan.Locale;
 using Elravan.Payments;
 using Elravan.Resources;
-using Rambo.Resource;
 using Rambo.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;

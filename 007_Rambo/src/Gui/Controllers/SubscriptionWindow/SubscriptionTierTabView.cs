@@ -1,4 +1,3 @@
-using Rambo.Resource;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Rambo.Common.Memento;
 using Rambo.Configuration;
-using Rambo.Resource;
 using Rambo.Scrollers;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;

@@ -1,6 +1,5 @@
 using Elravan.Locale;
 using Rambo.Common.Memento;
-using Rambo.Resource;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Rambo.Locales;
-using Rambo.Resources;
 using Rambo.Tutorial;
 using Rambo.Utils.GuiEffect;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.Common.Scripts;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.SharedLogic;
 using Rambo.Tutorial;

@@ -11,7 +11,6 @@ using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Social;
 using Rambo.Tutorial;
-using Rambo.UI;
 using Rambo.Utils;
 using lanvetor.rambo.defData;
 using System;

@@ -2,7 +2,6 @@ using System;
 using Rambo.Common;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Locale;
 using Rambo.Models;
 
 namespace Rambo.Gui.Controllers.TroopsTemplates

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Elravan.Resources;
 using Rambo.Gui.Data;
-using Rambo.Resources;
-using Rambo.Resources.Pool;
 using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Locale;

@@ -10,9 +10,6 @@ using Rambo.SharedLogic;
 using Rambo.Perks;
 using evtedor.battle;
 using Rambo.Extension;
-using Rambo.UserInterface.ServerAPI;
-using Rambo.Resources.Data;
-using Rambo.Resources;
 using evtedor.modules.perks;
 
 namespace Rambo.Gui.Data.MapItemDetails

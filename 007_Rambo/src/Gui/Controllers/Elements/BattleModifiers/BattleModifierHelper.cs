@@ -6,7 +6,6 @@ using lanvetor.rambo.defData;
 using System;
 using System.Text;
 using UnityEngine;
-using Utils;
 using Locale = Elravan.Locale.Locale;
 using LocalizedString = Elravan.Locale.LocalizedString;
 using LocalizedStringExtensions = Elravan.Locale.LocalizedStringExtensions;

@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
 using Rambo.Gui.Tooltips;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Rambo.Content;
 using Rambo.GlobalMap;
-using Rambo.Gui.Controllers.Elements.BattleSlots;
-using Rambo.Gui.Controllers.Elements.RewardItemViews;
 using Elravan.Resources;
 using Rambo.Server;
 using Rambo.Utils;

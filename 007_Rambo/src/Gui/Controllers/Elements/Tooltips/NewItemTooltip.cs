@@ -58,15 +58,15 @@ namespace Rambo.Gui.Controllers.Elements.Tooltips
         protected override void Update()
         {
             base.Update();
-            _isDown = Input.GetMouseButton(0);
+            _isDown = UnityEngine.Input.GetMouseButton(0);
 
-            if((Input.mousePosition - _prevMousePosition).sqrMagnitude > _dragPrecision && _isDown)
+            if((UnityEngine.Input.mousePosition - _prevMousePosition).sqrMagnitude > _dragPrecision && _isDown)
             {
                 _isDown = false;
                 // Dragging with the button held hides the tooltip.
                 gameObject.SetActive(false);
             }
-            _prevMousePosition = Input.mousePosition;
+            _prevMousePosition = UnityEngine.Input.mousePosition;
         }
 
 

@@ -1,5 +1,3 @@
-using Rambo.UI.ViewModels;
-using UI;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.Elements.Tooltips
@@ -44,11 +42,11 @@ namespace Rambo.Gui.Controllers.Elements.Tooltips
 
 		protected virtual void Update()
 		{
-			if (Input.GetMouseButtonUp(0))
+			if (UnityEngine.Input.GetMouseButtonUp(0))
 			{
 				// The offset compared to the pivot-relative rectangle treats
 				// transform.localPosition as if it were in screen pixels.
-				var localPos = (Vector2)Input.mousePosition - (Vector2)transform.localPosition;
+				var localPos = (Vector2)UnityEngine.Input.mousePosition - (Vector2)transform.localPosition;
 				if (_canDisable)
 				{
 					if (localPos.x < -_rectTransform.sizeDelta.x * _rectTransform.pivot.x ||

@@ -4,7 +4,6 @@ using Elravan.Locale;
 using Elravan.Server;
 using Rambo.Extension;
 using Rambo.Models;
-using Rambo.Resource;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

@@ -2,14 +2,12 @@ using System;
 using System.Linq;
 using Elravan.Server;
 using Rambo.Models;
-using Rambo.Resource;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using lanvetor;
 using lanvetor.rambo.gameData;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.clientData.fb;
 
 namespace Rambo.Gui.Controllers.Elements.Upgrade
 {

@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using Elravan;
 using Rambo.Gui.Data;
 using Rambo.Models;
-using Rambo.Resource;
 using Rambo.Utils;
 using Rambo.Utils.GuiEffect;
 using UnityEngine;

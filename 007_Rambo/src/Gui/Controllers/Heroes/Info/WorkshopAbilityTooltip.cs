@@ -1,7 +1,6 @@
 using System;
 using Elravan.Locale;
 using Rambo.HeroAbilities;
-using Rambo.Models.ContentProvider;
 using Rambo.SharedLogic;
 using Rambo.Tutorial;
 using Rambo.Utils.GuiEffect;

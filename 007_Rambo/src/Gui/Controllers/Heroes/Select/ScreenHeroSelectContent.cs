@@ -1,24 +1,16 @@
 using Elravan.Common;
-using lanvetor.rambo.stateArgs;
 using Elravan.Locale;
-using lanvetor.@base;
 using Elravan.Gui;
-using Rambo.Analytics;
 using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
-using Rambo.Gui.Controllers.Base;
-using Rambo.Gui.Controllers.Bunker;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.Heroes;
 using Rambo.Gui.Controllers.Heroes.Select;
 using Rambo.Gui.Controllers.Lottery;
-using Rambo.Gui.Controllers.PromoCode;
 using Rambo.Gui.Data.Heroes;
-using Rambo.Gui.Popups;
 using Rambo.Models;
-using Rambo.NotificationScheduler;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Elravan.Utils;
@@ -27,7 +19,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Rambo.Loaders;
 
 namespace Rambo.Gui.Controllers.Heroes.Select
 {

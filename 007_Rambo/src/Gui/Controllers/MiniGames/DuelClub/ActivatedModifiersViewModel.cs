@@ -1,13 +1,10 @@
-using Rambo.Observable;
 using Rambo.Services.ModelServices.Events;
 using Elravan.Locale;
-using Rambo.Gui.ViewModels;
 using Elravan.Common;
 using Rambo.Models;
 using evtedor.modules.duelClub;
 using Rambo.Models.Competition.DuelClub;
 using Elravan.Log;
-using Rambo.Store.Actions;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 {

@@ -1,10 +1,7 @@
 using Rambo.Common;
 using Rambo.Models.Competition.DuelClub;
-using Rambo.Resources;
 using Rambo.Services.ModelServices;
 using Elravan.Locale;
-using Rambo.Store.Actions;
-using Rambo.Support;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Gui.ViewModels;
 using Elravan.Common;
 using lanvetor.rambo.defData;
 

@@ -1,8 +1,6 @@
-using Rambo.Gui.ViewModels;
 using Elravan.Common;
 using System.Collections.Generic;
 using System.Linq;
-using Rambo.Gui.Adapters;
 using Rambo.Models;
 using Rambo.Social;
 using Elravan.Locale;

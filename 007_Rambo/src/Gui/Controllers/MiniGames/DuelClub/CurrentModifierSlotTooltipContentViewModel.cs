@@ -1,12 +1,9 @@
 using Rambo.Social;
-using Rambo.Gui.ViewModels;
 using Rambo.Models.Competition.DuelClub;
 using UnityEngine;
 using Elravan.Locale;
 using Elravan.Common;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
-using Rambo.Resources.Animation;
-using Rambo.Store.Actions;
 using evtedor.modules.duelClub;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

@@ -1,13 +1,9 @@
-using Rambo.Gui.ViewModels;
 using Rambo.Models.Competition.DuelClub;
 using Elravan.Common;
 using Elravan.Log;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
-using Rambo.Store.Actions;
-using Rambo.Support;
-using Rambo.Resources;
 using Elravan.Locale;
 using evtedor.modules.duelClub;
 

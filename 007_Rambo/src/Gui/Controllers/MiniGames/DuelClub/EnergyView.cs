@@ -1,5 +1,4 @@
 using Rambo.Gui.Controllers.Elements.Resource;
-using Rambo.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

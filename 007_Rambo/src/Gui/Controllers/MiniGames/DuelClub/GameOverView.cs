@@ -1,4 +1,3 @@
-using Rambo.Resources;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 {

@@ -1,4 +1,3 @@
-using Rambo.Resources;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Database;
 using evtedor.modules.duelClub;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

@@ -1,7 +1,6 @@
 using Rambo.Gui.Controllers.Buttons;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
 using Rambo.Gui.Tooltips;
-using Rambo.Resources;
 using Rambo.Scenarios;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
 using Rambo.Gui.Tooltips;
-using Rambo.Resources;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

@@ -1,4 +1,3 @@
-using Rambo.Gui.Controllers.MiniGames.DuelClub.Map;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using Rambo.Gui.Controllers.MiniGames.DuelClub.Map;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 {

@@ -1,12 +1,9 @@
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
-using Rambo.Observable;
 using Rambo.Services.ModelServices;
-using Rambo.Support;
 using UnityEngine;
 using Elravan.Locale;
 using Rambo.Models.Competition.DuelClub;
 using Elravan.Log;
-using Rambo.Resources;
 using Rambo.Services.ModelServices.Events;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

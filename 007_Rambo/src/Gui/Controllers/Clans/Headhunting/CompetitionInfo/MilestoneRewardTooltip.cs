@@ -10,7 +10,6 @@ using Rambo.SharedLogic;
 using Rambo.Utils.GuiEffect;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
-using lanvetor.rambo.requestData;
 using UnityEngine;
 using UnityEngine.UI;
 
