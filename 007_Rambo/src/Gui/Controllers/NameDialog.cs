@@ -204,7 +204,8 @@ namespace Rambo.Gui.Controllers
 
             if (showAlert)
             {
-                var managerAlert = _guiManager.ShowDialog<SimpleDialog>(isModal: true, isAsync: false);
+                var managerAlert = _guiManager.ShowDialog<SimpleDialog>();
+                managerAlert.IsModal = true;
                 managerAlert.InitYesNoDialog(
                     title: "new_name_alert_title".Localize(),
                     message: "new_name_alert_text".Localize(CurrentName),

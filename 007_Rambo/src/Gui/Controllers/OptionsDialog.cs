@@ -180,7 +180,7 @@ namespace Rambo.Gui.Controllers
         {
             if (!_dataCenter.CustomColorsModel.IsActive)
             {
-                _guiManager.ShowDialog<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView>(isModal: true, isAsync: false);
+                _guiManager.ShowDialog<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView>().IsModal = true;
                 return;
             }
 
@@ -218,7 +218,7 @@ namespace Rambo.Gui.Controllers
 
         public void SendLogs()
         {
-            _guiManager.ShowDialog<SupportRequestDialog>(isModal: true, isAsync: false);
+            _guiManager.ShowDialog<SupportRequestDialog>().IsModal = true;
         }
 
         protected override void OnClose()
@@ -419,7 +419,8 @@ namespace Rambo.Gui.Controllers
             if (info.Name != Locale.Current.Name)
             {
                 var optionsDlg = this;
-                var dlg = _guiManager.ShowDialog<SimpleDialog>(isModal: true, isAsync: false);
+                var dlg = _guiManager.ShowDialog<SimpleDialog>();
+                dlg.IsModal = true;
                 dlg.InitYesNoDialog(
                     "change_language_label".Localize(),
                     "change_language_question".Localize(),

@@ -5,6 +5,7 @@ using Elravan.Log;
 using Elravan.Network.WebRequestBridge;
 using Rambo.Extension;
 using Rambo.Gui.Data;
+using Rambo.Models;
 using Rambo.Utils;
 using lanvetor;
 using lanvetor.rambo.defData;
@@ -50,7 +51,7 @@ namespace Rambo.Gui.Controllers
 			// and the web request factory are all available.
 			_withSendLog = withSendLog && ContainsViewModel && CanSendLog;
 			// A second Init call throws, since each dialog instance takes one type only.
-			if (_type != SimpleDialogType.Undefined)
+			if (_type != SimpleDialogType.None)
 			{
 				throw new Exception($"SimpleDialog already inited like {_type}");
 			}
@@ -80,7 +81,7 @@ namespace Rambo.Gui.Controllers
 
 		public void InitYesNoDialog(LocalizedString title, LocalizedString text, LocalizedString yesText, LocalizedString noText)
 		{
-			if (_type != SimpleDialogType.Undefined)
+			if (_type != SimpleDialogType.None)
 			{
 				throw new Exception($"SimpleDialog already inited like {_type}");
 			}

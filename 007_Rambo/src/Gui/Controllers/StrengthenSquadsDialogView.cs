@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Elravan.Locale;
 using Elravan.Resources;
@@ -29,26 +30,31 @@ namespace Rambo.Gui.Controllers
         /// </summary>
         Dictionary<string, int> RecruitGroups
         {
+            get { throw new NotSupportedException(); }
             set { ShowRecruitGroups(value); }
         }
 
         string TextPrice
         {
+            get { throw new NotSupportedException(); }
             set { _textPrice.text = value; }
         }
 
         string TextPriceSoftInstant
         {
+            get { throw new NotSupportedException(); }
             set { _textSoftInstantPrice.text = value; }
         }
 
         string TextInstantPrice
         {
+            get { throw new NotSupportedException(); }
             set { _textInstantPrice.text = value; }
         }
 
         StrengthenSquadsDialog.InstantSoftHireState SoftInstantState
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _softInstantHireButton.ApplyState(value);

@@ -1,3 +1,4 @@
+using System;
 using Elravan.Locale;
 using Rambo.Gui.Tooltips;
 using Rambo.Gui.Controllers.SubscriptionWindow;
@@ -15,11 +16,13 @@ namespace Rambo.Gui.Controllers
 
         private LocalizedString JoinVipClubText
         {
+            get { throw new NotSupportedException(); }
             set { _text.text = value; }
         }
 
         private LocalizedString JoinVipClubButtonText
         {
+            get { throw new NotSupportedException(); }
             set { _joinVipClubButtonText.text = value; }
         }
 

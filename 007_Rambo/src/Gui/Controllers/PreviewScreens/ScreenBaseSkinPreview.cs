@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
@@ -32,6 +33,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool SkinAvailable
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _applySkinButton.gameObject.SetActive(value);
@@ -39,11 +41,12 @@ namespace Rambo.Gui.Controllers.PreviewScreens
             }
         }
 
-        private string SkinName { set { _skinName.text = value.ToUpperInvariant(); } }
-        private string Requirements { set { _requirementsText.text = value; } }
+        private string SkinName { get { throw new NotSupportedException(); } set { _skinName.text = value.ToUpperInvariant(); } }
+        private string Requirements { get { throw new NotSupportedException(); } set { _requirementsText.text = value; } }
 
         private BackButtonType BackType
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 // The home button's action opens the achievements dialog on its skins tab, in

@@ -14,7 +14,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
     {
         #region Properties
 
-        private BackButtonType BackType { set { _homeButton.Init(value); } }
+        private BackButtonType BackType { get { throw new NotSupportedException(); } set { _homeButton.Init(value); } }
         #endregion Properties
 
         #region Callbacks

@@ -1,3 +1,4 @@
+using System;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Models;
 using Rambo.Tutorial;
@@ -27,10 +28,11 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
 
 
-        private BackButtonType BackType { set { _homeButton.Init(value); } }
+        private BackButtonType BackType { get { throw new NotSupportedException(); } set { _homeButton.Init(value); } }
 
         private LocalizedString AlertMessage
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 // A null message shows nothing, so clearing the property never pops an alert.
@@ -41,6 +43,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private bool ClosePreview
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 // Shows an error dialog; closing it returns home.
@@ -56,6 +59,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private bool ClanExit
         {
+            get { throw new NotSupportedException(); }
             // Returns home directly, with no dialog.
             set { if (value == true) { GameStateManager.ReturnHome(); } }
         }

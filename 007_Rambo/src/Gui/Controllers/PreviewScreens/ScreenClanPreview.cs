@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
@@ -49,10 +50,11 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         #region Properties
 
-        private BackButtonType BackType { set { _homeButton.Init(value); } }
+        private BackButtonType BackType { get { throw new NotSupportedException(); } set { _homeButton.Init(value); } }
 
         private bool UnitsAndAttackVisible
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _unitsContainer.gameObject.SetActive(value);
@@ -62,6 +64,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private bool AttackAvailable
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 // An unavailable attack keeps the button visible but grayed, still clickable for
@@ -75,13 +78,14 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private bool NoAttacksLeft
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _noAttacksLeftLabel.gameObject.SetActive(value);
             }
         }
 
-        private bool AttackUnavailableWarning { set { _attackUnavailableText.SetActive(value); } }
+        private bool AttackUnavailableWarning { get { throw new NotSupportedException(); } set { _attackUnavailableText.SetActive(value); } }
         #endregion Properties
 
         protected override void PrepareBindings()
@@ -98,6 +102,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private int EmptySquadSlots
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 // Old placeholders are destroyed before new ones are made; a value of zero or less

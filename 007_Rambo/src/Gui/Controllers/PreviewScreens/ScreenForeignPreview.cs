@@ -32,6 +32,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool TournamentChecked
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 if (value)
@@ -42,6 +43,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         }
         private BackButtonType BackType
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _homeButton.Init(value);

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using System.Collections;
 using System.Collections.Generic;
@@ -53,6 +54,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool EventStarted
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _unitsContainer.GetChildren<Button>(z => z.gameObject.activeSelf, z => z.interactable = !value);
@@ -64,6 +66,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool AttackAvailable
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _attackButton.gameObject.SetActive(value);
@@ -73,6 +76,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private BackButtonType BackType
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _homeButton.Init(value);
@@ -84,6 +88,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool NeedCloseAll
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 GuiManager.CloseAllDialogs();

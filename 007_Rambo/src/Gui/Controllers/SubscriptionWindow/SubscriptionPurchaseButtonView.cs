@@ -35,11 +35,13 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
         /// </summary>
         private bool IsTopTier
         {
+            get { throw new NotSupportedException(); }
             set => UpdateVisuals(value);
         }
 
         private bool IsDisabled
         {
+            get { throw new NotSupportedException(); }
             set => GuiEffect.DesaturateEnable(value, gameObject, this);
         }
         

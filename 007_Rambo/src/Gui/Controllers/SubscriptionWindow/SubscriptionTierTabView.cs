@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,12 +16,14 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
 
         private string IconName
         {
+            get => throw new NotSupportedException();
             // Every icon image gets the same sprite name.
             set => icons.ForEach(image => image.SetLoadableSprite(value));
         }
 
         private bool CanShowBestOfferIcon
         {
+            get { throw new NotSupportedException(); }
             set => bestOfferIcons.ForEach(icon => icon.SetActive(value));
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Elravan.Gui;
 using Elravan.Locale;
@@ -37,16 +38,19 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
         
         private IEnumerable<SubscriptionFeatureViewModel> FeaturesViewModels
         {
+            get { throw new NotSupportedException(); }
             set => CreateFeaturesViews(value);
         }
 
         private LocalizedString HeaderText
         {
+            get { throw new NotSupportedException(); }
             set => _headerText.text = value;
         }
         
         private LocalizedString InfoText
         {
+            get { throw new NotSupportedException(); }
             set => _infoText.text = value;
         }
         
@@ -55,6 +59,7 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
         /// </summary>
         private string BannerSprite
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _bannerImage.enabled = !string.IsNullOrEmpty(value);
@@ -66,11 +71,13 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
         
         private HighlightedReward[] HighlightedRewards
         {
+            get { throw new NotSupportedException(); }
             set => CreateHighlightedRewards(value);
         }
 
         private SubscriptionButtonsViewModel ButtonsViewModel
         {
+            get { throw new NotSupportedException(); }
             set => CreateButtonsView(value);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using Rambo.Locales;
 using Rambo.Tutorial;
 using Rambo.Utils.GuiEffect;
@@ -25,6 +26,7 @@ namespace Rambo.Gui.Controllers.TermsOfUse
 
         private bool CanProceed
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 // Locking and desaturating use the view as owner, so the button state follows only
@@ -36,31 +38,37 @@ namespace Rambo.Gui.Controllers.TermsOfUse
 
         public bool IsUpdated
         {
+            get { throw new NotSupportedException(); }
             set { _updatedObject.SetActive(value); }
         }
 
         public string TitleText
         {
+            get { throw new NotSupportedException(); }
             set { _titleText.text = value; }
         }
 
         public string TermsText
         {
+            get { throw new NotSupportedException(); }
             set { _termsText.text = value; }
         }
 
 		public string AcceptToggleText
         {
+            get { throw new NotSupportedException(); }
             set { _acceptToggleText.text = value; }
         }
         
         public string AcceptText
         {
+            get { throw new NotSupportedException(); }
             set { _acceptText.text = value; }
         }
 
         public string UpdatedText
         {
+            get { throw new NotSupportedException(); }
             set { _updatedText.text = value; }
         }
 

@@ -32,16 +32,19 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         
         private LocalizedString NoModifiersSelectedText
         {
+            get { throw new NotSupportedException(); }
             set => _noModifiersSelectedText.text = value;
         }
 
         private LocalizedString ModifiersAmountString
         {
+            get { throw new NotSupportedException(); }
             set => _modifiersAmountText.text = value;
         }
 
         private bool NoModifiersSelected
         {
+            get { throw new NotSupportedException(); }
             set => _noModifiersSelectedText.gameObject.SetActive(value);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq.Expressions;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
 using evtedor.modules.duelClub;
@@ -20,6 +21,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private DuelClubModifierState DecorationState
         {
+            get { throw new NotSupportedException(); }
             set => ApplyState(value);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq.Expressions;
 using Elravan.Common;
 using Rambo.Gui.Tabs;
@@ -17,6 +18,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private IViewModel Content
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 DestroyContent();

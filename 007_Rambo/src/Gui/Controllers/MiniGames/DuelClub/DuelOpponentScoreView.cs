@@ -1,3 +1,4 @@
+using System;
 using System.Linq.Expressions;
 using Elravan.Locale;
 using UnityEngine;
@@ -16,11 +17,13 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 
         private LocalizedString Text
         {
+            get { throw new NotSupportedException(); }
             set => _label.text = value;
         }
 
         private string MedalSprite
         {
+            get { throw new NotSupportedException(); }
             set => _medalImage.SetLoadableSprite(value);
         }
         

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Elravan.Common;
@@ -71,21 +72,25 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 
         private string Name
         {
+            get { throw new NotSupportedException(); }
             set => _playerNameText.text = value;
         }
 
         private LocalizedString Power
         {
+            get { throw new NotSupportedException(); }
             set => _playerPower.text = value;
         }
 
         private LocalizedString Level
         {
+            get { throw new NotSupportedException(); }
             set => _playerLevel.text = value;
         }
 
         private string AvatarUrl
         {
+            get { throw new NotSupportedException(); }
             set => _avatar.LoadIcon(value);
         }
 
@@ -95,6 +100,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private string[] ModifierIds
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 HideAllModifiers();
@@ -107,6 +113,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private IEnumerable<IViewModel> InteractableModels
         {
+            get { throw new NotSupportedException(); }
             set => CreateRightPanelViews(value);
         }
 
@@ -116,6 +123,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private bool IsSelf
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _backGround.color = value ? _colorMap.GetColor(PlayerColorKey) : _colorMap.GetColor(RegularColorKey);

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +23,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private BaseViewModel BaseViewModel
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 if (_baseView != null) _baseView.Close();

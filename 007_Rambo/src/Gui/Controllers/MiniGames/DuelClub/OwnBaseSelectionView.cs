@@ -1,3 +1,4 @@
+using System;
 using System.Linq.Expressions;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,6 +20,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private List<OwnBaseCandidateViewModel> CandidateViewModels
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 if (value == null) return;

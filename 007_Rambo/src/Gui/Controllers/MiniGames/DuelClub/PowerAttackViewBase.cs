@@ -1,3 +1,4 @@
+using System;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Buttons;
@@ -28,14 +29,14 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// A new button view model closes the previous ResourceButtonView before a new horizontal
         /// one is shown.
         /// </summary>
-        private ResourceButtonViewModel ButtonViewModel { set { ShowButton(value); } }
-        private LocalizedString DescriptionText { set { _descriptionText.text = value; } }
+        private ResourceButtonViewModel ButtonViewModel { get { throw new NotSupportedException(); } set { ShowButton(value); } }
+        private LocalizedString DescriptionText { get { throw new NotSupportedException(); } set { _descriptionText.text = value; } }
         /// <summary>
         /// The arrows are deactivated rather than disabled, so they disappear at the first and last
         /// entry.
         /// </summary>
-        private bool CanScrollToPrev { set { _prevButton.gameObject.SetActive(value); } }
-        private bool CanScrollToNext { set { _nextButton.gameObject.SetActive(value); } }
+        private bool CanScrollToPrev { get { throw new NotSupportedException(); } set { _prevButton.gameObject.SetActive(value); } }
+        private bool CanScrollToNext { get { throw new NotSupportedException(); } set { _nextButton.gameObject.SetActive(value); } }
 
         public override void OnCreate()
         {
