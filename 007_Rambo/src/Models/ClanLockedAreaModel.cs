@@ -7,7 +7,6 @@ using Elravan.Rambo.Resources;
 using evtedor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using Rambo.Gui.Provides;
 using Rambo.Services.ViewServices;
 using Rambo.Tools;
 
@@ -27,7 +26,7 @@ namespace Rambo.Models
 			_mapItemLocation.ProcessPurchasing(GetUpgradeCost(), true, guiManager,
 				(bool enough, bool builders) =>
 				{
-					Upgrade(false);
+					Upgrade(false, false, null);
 				});
 		}
 

@@ -6,7 +6,6 @@ using Rambo.Common;
 using Rambo.Gui.Controllers;
 using Elravan.Social;
 
-using evtedor.modules.bank.defData;
 
 namespace Rambo.Social
 {
