@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Data.HeadHunterData;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Clans;
@@ -14,7 +13,6 @@ using lanvetor;
 using lanvetor.rambo.clanData;
 using Rambo.Models;
 using System.Linq.Expressions;
-using Rambo.Drivers.ScenarioDrivers;
 
 /// <summary>
 /// Runs a paid speed-up of an enemy base reset. When there is a price, a confirmation dialog comes

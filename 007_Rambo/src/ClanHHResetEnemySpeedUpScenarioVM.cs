@@ -1,5 +1,4 @@
 using Elravan.Locale;
-using Rambo.Data.HeadHunterData;
 using Rambo.Gui;
 using Rambo.Models;
 using Rambo.Scenarios;

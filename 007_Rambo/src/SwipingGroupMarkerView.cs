@@ -1,5 +1,4 @@
 using Rambo;
-using Rambo.Architecture;
 using Rambo.Gui;
 using UnityEngine;
 using UnityEngine.UI;

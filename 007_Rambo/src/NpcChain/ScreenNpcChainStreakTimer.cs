@@ -2,7 +2,6 @@ using System;
 using Elravan.Common;
 using Elravan.Locale;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Gui.Coordinates;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using lanvetor.rambo.gameData;

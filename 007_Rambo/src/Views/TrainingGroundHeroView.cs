@@ -5,7 +5,6 @@ using System.Linq;
 using Effects;
 using Elravan.Locale;
 using Rambo.Common;
-using Rambo.Defs.Impl.UnitDefInfoProviders;
 using Rambo.Fx;
 using Rambo.Gui.Controllers;
 using Rambo.Models;

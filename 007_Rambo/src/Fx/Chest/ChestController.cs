@@ -7,8 +7,6 @@ using Elravan.Log;
 using Elravan.Resources;
 using Rambo.Common;
 using Rambo.Gui.Controllers.Elements;
-using Rambo.Gui.Model;
-using Rambo.Gui.Model.Inventory;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Rambo.Utils;

@@ -1,4 +1,3 @@
-using LocalizationSystem;
 using lanvetor.rambo.clanData;
 using Elravan.Gui;
 using Rambo.Clan;
@@ -6,7 +5,6 @@ using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Chat;
 using Rambo.Gui.Controllers.Elements;
 using lanvetor.rambo.gameData;
-using Rambo.Resources;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -32,7 +32,6 @@ using UnityEngine.UI;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
 using Rambo.Clan;
-using lanvetor.rambo.gameData.actions;
 using Elravan;
 using Elravan.Common;
 using Elravan.EditorShared.Logger;

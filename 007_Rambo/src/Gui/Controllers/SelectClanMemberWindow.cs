@@ -17,14 +17,9 @@ using Rambo.SharedLogic;
 using Elravan.Server;
 using lanvetor.rambo.gameData;
 using lanvetor;
-using Rambo.Session;
 using Elravan.Configuration;
-using Rambo.Base.Local;
 using Elravan.Auth;
 using Elravan.Gui;
-using Rambo.Leaderboards;
-using Rambo.Ratings;
-using Rambo.Animations;
 using lanvetor.rambo.clanData;
 
 namespace Rambo.Gui.Controllers

@@ -22,7 +22,6 @@ using Rambo.Services;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Social;
-using Rambo.Managers;
 
 namespace Rambo.Gui.Controllers
 {

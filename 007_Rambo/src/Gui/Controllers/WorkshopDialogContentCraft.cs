@@ -1,7 +1,6 @@
 using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Extension;
-using Rambo.Gui.Controllers.Common;
 using Rambo.Gui.Data;
 using Rambo.Locales;
 using Rambo.Models;

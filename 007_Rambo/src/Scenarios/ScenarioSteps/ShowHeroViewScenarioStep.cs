@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Rambo.Common;
 using Rambo.Models;
 using Rambo.Views.Common;
-using Rambo.Views.Location;
 using UnityEngine;
 
 namespace Rambo.Scenarios.ScenarioSteps {

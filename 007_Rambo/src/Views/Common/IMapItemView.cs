@@ -2,15 +2,12 @@ using System;
 
 using Rambo.Common;
 using Rambo.Models;
-using Rambo.Views.Transitions;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using Rambo.Models.HeroEffectManager.EffectSources;
-using Views.Behaviours.Utils;
 
 using Elravan.Common;
 
-using Sprites;
 
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -18,7 +15,6 @@ using Rambo.Models.HeroEffectManager;
 using Rambo.Gui.Controllers;
 using Rambo.Views.Behaviours;
 using System.Collections.Generic;
-using Rambo.Views.Behaviours.Dockhouse;
 using lanvetor;
 using Rambo.Battle;
 

@@ -14,7 +14,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;
-using Rambo.Views.Common.Controllers;
 using evtedor.battle;
 using lanvetor.rambo;
 using System;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Rambo.AppDomain;
 using Rambo.Common;
 using Rambo.Data;
 using Rambo.Models;

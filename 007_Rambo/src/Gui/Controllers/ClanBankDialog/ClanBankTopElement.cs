@@ -6,10 +6,8 @@ using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using UnityEngine;
 using UnityEngine.UI;
-using Rambo.Locale;
 using Elravan.Locale;
 using Rambo.Gui;
-using Rambo.Gui.Controllers.Helpers;
 
 namespace Rambo.Gui.Controllers.ClanBankDialog
 {

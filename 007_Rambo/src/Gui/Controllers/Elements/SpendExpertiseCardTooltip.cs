@@ -1,6 +1,5 @@
 using Rambo.Gui.Data;
 using Rambo.Gui.Tooltips;
-using Rambo.Models.ContentProvider;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
 using Rambo.Utils;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Rambo.ContentService;
-using Rambo.GuiScripts.ScreensScenarios.Common;
 using Rambo.Models;
 using Rambo.Scenarios.ScenarioSteps;
 using Rambo.Views.Common;

@@ -5,7 +5,6 @@ using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.GlobalMap;
 using Elravan.Common;
-using Rambo.Scenarios.VeronaScenario;
 using evtedor.battle;
 using Elravan.Server;
 using Rambo.Services;

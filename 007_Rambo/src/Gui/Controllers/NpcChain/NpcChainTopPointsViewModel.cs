@@ -4,7 +4,6 @@ using Elravan.Locale;
 using Rambo.NpcChain.Data;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Social;
-using Rambo.UI.Elements;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 

@@ -1,6 +1,4 @@
 using Elravan.Common;
-using Rambo.Gui.Controllers.Selection;
-using Rambo.Gui.Controllers.TugOfWar;
 using Rambo.Scenarios;
 
 namespace Rambo.Gui.Controllers.PlacingHeroScenarios {

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using Elravan.Locale;
-using Rambo.Behaviours;
-using Rambo.Locale;
 using Rambo.Common;
 using Rambo.Models;
 using Rambo.SharedLogic;
 using Rambo.Views.Behaviours;
-using Rambo.Views.Extensions;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.Events;

@@ -10,7 +10,6 @@ using Elravan.SharedLogic;
 using Rambo.Gui.Data;
 using Rambo.Gui.Data.MapItemDetails;
 using Rambo.Models;
-using Rambo.Resources;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Services.ViewServices;

@@ -5,7 +5,6 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Utils;
-using Rambo.Views.Dialogs.ScreenBoost;
 
 namespace Rambo.Gui.Controllers.Elements.Tooltips
 {

@@ -1,5 +1,4 @@
 using System;
-using Rambo.Observable;
 using UnityEngine;
 using System.Linq.Expressions;
 using Elravan.Common;

@@ -1,18 +1,13 @@
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
-using Rambo.Observable;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Rambo.Gui.Adapters;
 using Elravan.Common;
 using Elravan.Locale;
 using System.Collections.Generic;
 using Rambo.Models.Competition.DuelClub;
 using evtedor.modules.duelClub;
-using Rambo.Gui.Adapters.GridAdapter;
 using Rambo.Utils;
-using Rambo.Gui.Controllers.Layout;
-using Rambo.Gui.Events;
 using Rambo.Services.ModelServices.Events;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

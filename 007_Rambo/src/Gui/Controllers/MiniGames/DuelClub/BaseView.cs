@@ -1,7 +1,4 @@
 using Elravan.Locale;
-using Rambo.Gui.Adapters;
-using Rambo.Gui.Controllers.Elements.Character;
-using Rambo.Observable;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Rambo.Gui.Carousel;
-using Rambo.Observable;
 using System.Collections.Generic;
 using UnityEngine;
 using Rambo.Social;

@@ -1,8 +1,5 @@
-using Rambo.Observable;
 using Rambo.Utils;
 using UnityEngine;
-using Rambo.Gui.ViewModels;
-using Rambo.Scrolls;
 using System.Linq.Expressions;
 using Rambo.Social;
 using Rambo.Gui.Controllers.Elements.BattleModifiers;
@@ -11,8 +8,6 @@ using Elravan.Common;
 using UnityEngine.UI;
 using Rambo.Services.ModelServices.Events;
 using Rambo.Gui.Tooltips;
-using Rambo.Gui.Controllers.Alert;
-using Rambo.Gui.Events;
 using evtedor.modules.duelClub;
 
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub

@@ -1,5 +1,3 @@
-using Rambo.Events.UI.Screen;
-using Rambo.Gui.Data.DuelClub;
 using Rambo.GlobalMap;
 using Elravan.Locale;
 using Rambo.Models;
@@ -7,8 +5,6 @@ using Rambo.Models.Competition.DuelClub;
 using Rambo.Server;
 using Rambo.Services.ModelServices;
 using UnityEngine;
-using Rambo.Data.DuelClub;
-using Rambo.GlobalMap.Selection;
 using lanvetor.rambo.gameData;
 using evtedor.battle;
 

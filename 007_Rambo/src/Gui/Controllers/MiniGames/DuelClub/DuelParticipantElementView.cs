@@ -10,7 +10,6 @@ using Rambo.Gui.Controllers.Buttons;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tabs;
 using Rambo.Social;
-using Rambo.TabControlSystem;
 using UnityEngine;
 using UnityEngine.UI;
 
