@@ -3,10 +3,9 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Network.WebRequestBridge;
-using Rambo.Configs;
 using Rambo.Extension;
 using Rambo.Gui.Data;
-using Rambo.Localization;
+using Rambo.Models;
 using Rambo.Utils;
 using lanvetor;
 using lanvetor.rambo.defData;
@@ -52,7 +51,7 @@ namespace Rambo.Gui.Controllers
 			// and the web request factory are all available.
 			_withSendLog = withSendLog && ContainsViewModel && CanSendLog;
 			// A second Init call throws, since each dialog instance takes one type only.
-			if (_type != SimpleDialogType.Undefined)
+			if (_type != SimpleDialogType.None)
 			{
 				throw new Exception($"SimpleDialog already inited like {_type}");
 			}
@@ -82,7 +81,7 @@ namespace Rambo.Gui.Controllers
 
 		public void InitYesNoDialog(LocalizedString title, LocalizedString text, LocalizedString yesText, LocalizedString noText)
 		{
-			if (_type != SimpleDialogType.Undefined)
+			if (_type != SimpleDialogType.None)
 			{
 				throw new Exception($"SimpleDialog already inited like {_type}");
 			}

@@ -1,11 +1,8 @@
+using JetBrains.Annotations;
 using System;
 using System.Linq;
 using Rambo.Gui.Controllers.NpcChain;
-using Rambo.Helpers;
-using Rambo.Layouts;
 using Rambo.Models;
-using Rambo.Resources;
-using Rambo.Scoreboards;
 using Rambo.Social;
 using Rambo.Utils.GuiEffect;
 using UnityEngine;
@@ -30,6 +27,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool TournamentChecked
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 if (value)
@@ -40,6 +38,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         }
         private BackButtonType BackType
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _homeButton.Init(value);

@@ -1,11 +1,9 @@
+using System;
+using JetBrains.Annotations;
 using System.Collections;
 using System.Collections.Generic;
 using Rambo.Gui.Controllers.NpcChain;
-using Rambo.Helpers;
-using Rambo.Layouts;
 using Rambo.Models;
-using Rambo.Resources;
-using Rambo.Scoreboards;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Rambo.Utils.GuiEffect;
@@ -51,6 +49,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool EventStarted
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _unitsContainer.GetChildren<Button>(z => z.gameObject.activeSelf, z => z.interactable = !value);
@@ -62,6 +61,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool AttackAvailable
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _attackButton.gameObject.SetActive(value);
@@ -71,6 +71,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         private BackButtonType BackType
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _homeButton.Init(value);
@@ -82,6 +83,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool NeedCloseAll
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 GuiManager.CloseAllDialogs();

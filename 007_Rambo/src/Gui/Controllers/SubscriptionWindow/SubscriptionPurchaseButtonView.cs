@@ -2,7 +2,6 @@ using System;
 using Elravan.Locale;
 using Elravan.Payments;
 using Elravan.Resources;
-using Rambo.Resource;
 using Rambo.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,11 +35,13 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
         /// </summary>
         private bool IsTopTier
         {
+            get { throw new NotSupportedException(); }
             set => UpdateVisuals(value);
         }
 
         private bool IsDisabled
         {
+            get { throw new NotSupportedException(); }
             set => GuiEffect.DesaturateEnable(value, gameObject, this);
         }
         

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using Elravan.Locale;
-using Rambo.Behaviours;
-using Rambo.Locale;
 using Rambo.Common;
 using Rambo.Models;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;
-using Rambo.Views.Extensions;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.Events;

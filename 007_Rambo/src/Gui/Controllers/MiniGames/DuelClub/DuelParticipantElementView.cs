@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Elravan.Common;
@@ -9,7 +10,6 @@ using Rambo.Gui.Controllers.Buttons;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tabs;
 using Rambo.Social;
-using Rambo.TabControlSystem;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -70,21 +70,25 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 
         private string Name
         {
+            get { throw new NotSupportedException(); }
             set => _playerNameText.text = value;
         }
 
         private LocalizedString Power
         {
+            get { throw new NotSupportedException(); }
             set => _playerPower.text = value;
         }
 
         private LocalizedString Level
         {
+            get { throw new NotSupportedException(); }
             set => _playerLevel.text = value;
         }
 
         private string AvatarUrl
         {
+            get { throw new NotSupportedException(); }
             set => _avatar.LoadIcon(value);
         }
 
@@ -94,6 +98,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private string[] ModifierIds
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 HideAllModifiers();
@@ -106,6 +111,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private IEnumerable<IViewModel> InteractableModels
         {
+            get { throw new NotSupportedException(); }
             set => CreateRightPanelViews(value);
         }
 
@@ -115,6 +121,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private bool IsSelf
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 _backGround.color = value ? _colorMap.GetColor(PlayerColorKey) : _colorMap.GetColor(RegularColorKey);

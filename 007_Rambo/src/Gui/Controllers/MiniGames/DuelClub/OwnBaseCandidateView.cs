@@ -1,4 +1,4 @@
-using Rambo.Gui.Controllers.MiniGames.DuelClub.Map;
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,6 +23,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private BaseViewModel BaseViewModel
         {
+            get { throw new NotSupportedException(); }
             set
             {
                 if (_baseView != null) _baseView.Close();
