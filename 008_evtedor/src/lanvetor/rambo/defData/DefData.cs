@@ -214,6 +214,11 @@ namespace lanvetor.rambo.defData
 				this._clanDonateLevels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ClanDonateLevelDef>(global::haxe.lang.Runtime.getField(value, "clanDonateLevels", 782466612, true), (v) => new global::lanvetor.rambo.defData.ClanDonateLevelDef(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "clanPerksTrees"))
+			{
+				this._clanPerksTrees = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.model.ClanPerksTreeDef>(global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true), (k) => k, (v) => new global::lanvetor.model.ClanPerksTreeDef(v));
+			}
+			
 		}
 		
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> heroes { get { return this._get_heroes(); } }
@@ -339,6 +344,9 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.ClanDonateLevelDef[] clanDonateLevels { get { return this._get_clanDonateLevels(); } }
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _get_clanDonateLevels() { return this._clanDonateLevels; }
 		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _get_clanPerksTrees() { return this._clanPerksTrees; }
+		
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> _heroes;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapItemDef> _mapItems;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitDef> _units;
@@ -380,5 +388,6 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.TemporaryBuffCellSettingsDef _temporaryBuffCellSettings;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.PerkTypeDef> _perkTypes;
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _clanDonateLevels;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _clanPerksTrees;
 	}
 }

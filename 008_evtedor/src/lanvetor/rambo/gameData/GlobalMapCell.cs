@@ -57,7 +57,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "battleReward"))
 			{
-				this._battleReward = global::haxe.lang.Runtime.getField(value, "battleReward", 2141130439, true);
+				this._battleReward = new global::lanvetor.rambo.gameData.BattleRewardAtStake(global::haxe.lang.Runtime.getField(value, "battleReward", 2141130439, true));
 			}
 			
 		}
@@ -102,9 +102,9 @@ namespace lanvetor.rambo.gameData
 		public int? takenCount { get { return this._get_takenCount(); } }
 		protected int? _get_takenCount() { return this._takenCount; }
 		
-		public event global::System.Action<object> battleRewardChanged;
-		public object battleReward { get { return this._get_battleReward(); } }
-		protected object _get_battleReward() { return this._battleReward; }
+		public event global::System.Action<global::lanvetor.rambo.gameData.BattleRewardAtStake> battleRewardChanged;
+		public global::lanvetor.rambo.gameData.BattleRewardAtStake battleReward { get { return this._get_battleReward(); } }
+		protected global::lanvetor.rambo.gameData.BattleRewardAtStake _get_battleReward() { return this._battleReward; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -276,7 +276,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._battleReward = value;
+						this._battleReward = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.BattleRewardAtStake(value) );
 						if (this.battleRewardChanged != null)
 						{
 							this.battleRewardChanged(this._battleReward);
@@ -284,7 +284,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: battleReward");
+						this.battleReward.Dispatch(path, value);
 					}
 				}
 				break;
@@ -308,6 +308,6 @@ namespace lanvetor.rambo.gameData
 		protected double? _time;
 		protected double? _takeoverTime;
 		protected int? _takenCount;
-		protected object _battleReward;
+		protected global::lanvetor.rambo.gameData.BattleRewardAtStake _battleReward;
 	}
 }
