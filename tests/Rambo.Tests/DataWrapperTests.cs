@@ -49,7 +49,7 @@ namespace Rambo.Tests
 			Assert.Equal("upgrading", stateId);
 			Assert.Equal("upgrading", data.map.items[0].state.stateId);
 
-			int builders = 0;
+			int? builders = 0;
 			data.map.buildersChanged += (value) => builders = value;
 			data.Dispatch(Path("map", "builders"), 2);
 			Assert.Equal(2, builders);

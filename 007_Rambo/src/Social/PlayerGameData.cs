@@ -120,8 +120,8 @@ namespace Rambo.Social
             _ownData = playerData;
             UserId = playerData.userId;
             Name = playerData.player.name;
-            Experience = playerData.player.exp;
-            Rating = playerData.player.rating;
+            Experience = playerData.player.exp ?? 0;
+            Rating = playerData.player.rating ?? 0;
             ClanDonateExp = playerData.player.clanDonateExp ?? 0;
             MapId = playerData.primaryMap;
             if (clanData != null)

@@ -9,7 +9,11 @@ namespace lanvetor.rambo.battleReport
 	{
 		public BattleReport(object value)
 		{
-			this._battleId = ((int) (global::haxe.lang.Runtime.getField_f(value, "battleId", 444777267, true)) );
+			if (global::haxe.root.Reflect.hasField(value, "battleId"))
+			{
+				this._battleId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "battleId", 444777267, true));
+			}
+			
 			if (global::haxe.root.Reflect.hasField(value, "type"))
 			{
 				this._type = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "type", 1292432058, true));
@@ -43,12 +47,12 @@ namespace lanvetor.rambo.battleReport
 			
 			if (global::haxe.root.Reflect.hasField(value, "aggressorLevel"))
 			{
-				this._aggressorLevel = ( (global::haxe.lang.Runtime.getField(value, "aggressorLevel", 515560333, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorLevel", 515560333, true))) );
+				this._aggressorLevel = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorLevel", 515560333, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "aggressorRating"))
 			{
-				this._aggressorRating = ( (global::haxe.lang.Runtime.getField(value, "aggressorRating", 1543028212, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorRating", 1543028212, true))) );
+				this._aggressorRating = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorRating", 1543028212, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "victimName"))
@@ -78,7 +82,7 @@ namespace lanvetor.rambo.battleReport
 			
 			if (global::haxe.root.Reflect.hasField(value, "achieveResourcesOverhead"))
 			{
-				this._achieveResourcesOverhead = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "achieveResourcesOverhead", 160205800, true));
+				this._achieveResourcesOverhead = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>((k) => k, (v) => new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), v), global::haxe.lang.Runtime.getField(value, "achieveResourcesOverhead", 160205800, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanAchieveResources"))
@@ -88,12 +92,12 @@ namespace lanvetor.rambo.battleReport
 			
 			if (global::haxe.root.Reflect.hasField(value, "freeSpeedUps"))
 			{
-				this._freeSpeedUps = ( (global::haxe.lang.Runtime.getField(value, "freeSpeedUps", 881745213, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "freeSpeedUps", 881745213, true))) );
+				this._freeSpeedUps = global::lanvetor.DataConvert.array<int>(global::haxe.lang.Runtime.getField(value, "freeSpeedUps", 881745213, true), (v) => global::haxe.lang.Runtime.toInt(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "canRevenge"))
 			{
-				this._canRevenge = ( (global::haxe.lang.Runtime.getField(value, "canRevenge", 1178368890, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "canRevenge", 1178368890, true))) );
+				this._canRevenge = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "canRevenge", 1178368890, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "successfullRevenge"))
@@ -103,24 +107,109 @@ namespace lanvetor.rambo.battleReport
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanWarInfo1"))
 			{
-				this._clanWarInfo1 = global::haxe.lang.Runtime.getField(value, "clanWarInfo1", 1653125041, true);
+				this._clanWarInfo1 = new global::lanvetor.rambo.battleReport.ClanWarInfo(global::haxe.lang.Runtime.getField(value, "clanWarInfo1", 1653125041, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanWarInfo2"))
 			{
-				this._clanWarInfo2 = global::haxe.lang.Runtime.getField(value, "clanWarInfo2", 1653125042, true);
+				this._clanWarInfo2 = new global::lanvetor.rambo.battleReport.ClanWarInfo(global::haxe.lang.Runtime.getField(value, "clanWarInfo2", 1653125042, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "squads"))
 			{
-				this._squads = global::haxe.lang.Runtime.getField(value, "squads", 1492251769, true);
+				this._squads = global::lanvetor.DataConvert.array<global::lanvetor.rambo.battleReport.SquadReport>(global::haxe.lang.Runtime.getField(value, "squads", 1492251769, true), (v) => new global::lanvetor.rambo.battleReport.SquadReport(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "id"))
+			{
+				this._id = ( (global::haxe.lang.Runtime.getField(value, "id", 23515, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "id", 23515, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "time"))
+			{
+				this._time = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "time", 1291635725, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "viewed"))
+			{
+				this._viewed = ( (global::haxe.lang.Runtime.getField(value, "viewed", 1716301316, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "viewed", 1716301316, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "targetId"))
+			{
+				this._targetId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "targetId", 1384999308, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "targetClanId"))
+			{
+				this._targetClanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "targetClanId", 1100022658, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "targetLevel"))
+			{
+				this._targetLevel = ( (global::haxe.lang.Runtime.getField(value, "targetLevel", 45804659, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "targetLevel", 45804659, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "damage"))
+			{
+				this._damage = ( (global::haxe.lang.Runtime.getField(value, "damage", 501518447, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "damage", 501518447, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "points"))
+			{
+				this._points = ( (global::haxe.lang.Runtime.getField(value, "points", 1999508003, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "points", 1999508003, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "aggressorMapId"))
+			{
+				this._aggressorMapId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "aggressorMapId", 796387232, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "aggressorExp"))
+			{
+				this._aggressorExp = ( (global::haxe.lang.Runtime.getField(value, "aggressorExp", 2140931686, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorExp", 2140931686, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "aggressorLogo"))
+			{
+				this._aggressorLogo = ( (global::haxe.lang.Runtime.getField(value, "aggressorLogo", 763573634, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorLogo", 763573634, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "aggressorMembersCount"))
+			{
+				this._aggressorMembersCount = ( (global::haxe.lang.Runtime.getField(value, "aggressorMembersCount", 1953782349, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "aggressorMembersCount", 1953782349, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "battleReward"))
+			{
+				this._battleReward = new global::lanvetor.rambo.gameData.BattleRewardAtStake(global::haxe.lang.Runtime.getField(value, "battleReward", 2141130439, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "lostResources"))
+			{
+				this._lostResources = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "lostResources", 1348579681, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "lostRating"))
+			{
+				this._lostRating = ( (global::haxe.lang.Runtime.getField(value, "lostRating", 261674273, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "lostRating", 261674273, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "shieldSave"))
+			{
+				this._shieldSave = ( (global::haxe.lang.Runtime.getField(value, "shieldSave", 1794300998, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "shieldSave", 1794300998, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "gainedInsurance"))
+			{
+				this._gainedInsurance = ( (global::haxe.lang.Runtime.getField(value, "gainedInsurance", 444514972, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "gainedInsurance", 444514972, true))) );
 			}
 			
 		}
 		
-		public event global::System.Action<int> battleIdChanged;
-		public int battleId { get { return this._get_battleId(); } }
-		protected int _get_battleId() { return this._battleId; }
+		public event global::System.Action<string> battleIdChanged;
+		public string battleId { get { return this._get_battleId(); } }
+		protected string _get_battleId() { return this._battleId; }
 		
 		public event global::System.Action<string> typeChanged;
 		public string type { get { return this._get_type(); } }
@@ -150,13 +239,13 @@ namespace lanvetor.rambo.battleReport
 		public string aggressorClanId { get { return this._get_aggressorClanId(); } }
 		protected string _get_aggressorClanId() { return this._aggressorClanId; }
 		
-		public event global::System.Action<int?> aggressorLevelChanged;
-		public int? aggressorLevel { get { return this._get_aggressorLevel(); } }
-		protected int? _get_aggressorLevel() { return this._aggressorLevel; }
+		public event global::System.Action<int> aggressorLevelChanged;
+		public int aggressorLevel { get { return this._get_aggressorLevel(); } }
+		protected int _get_aggressorLevel() { return this._aggressorLevel; }
 		
-		public event global::System.Action<int?> aggressorRatingChanged;
-		public int? aggressorRating { get { return this._get_aggressorRating(); } }
-		protected int? _get_aggressorRating() { return this._aggressorRating; }
+		public event global::System.Action<int> aggressorRatingChanged;
+		public int aggressorRating { get { return this._get_aggressorRating(); } }
+		protected int _get_aggressorRating() { return this._aggressorRating; }
 		
 		public event global::System.Action<string> victimNameChanged;
 		public string victimName { get { return this._get_victimName(); } }
@@ -178,37 +267,105 @@ namespace lanvetor.rambo.battleReport
 		public global::lanvetor.DispatchingDictionary<string, int, int?> achieveResources { get { return this._get_achieveResources(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_achieveResources() { return this._achieveResources; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> achieveResourcesOverheadChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> achieveResourcesOverhead { get { return this._get_achieveResourcesOverhead(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_achieveResourcesOverhead() { return this._achieveResourcesOverhead; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>> achieveResourcesOverheadChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> achieveResourcesOverhead { get { return this._get_achieveResourcesOverhead(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> _get_achieveResourcesOverhead() { return this._achieveResourcesOverhead; }
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> clanAchieveResourcesChanged;
 		public global::lanvetor.DispatchingDictionary<string, int, int?> clanAchieveResources { get { return this._get_clanAchieveResources(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_clanAchieveResources() { return this._clanAchieveResources; }
 		
-		public event global::System.Action<int?> freeSpeedUpsChanged;
-		public int? freeSpeedUps { get { return this._get_freeSpeedUps(); } }
-		protected int? _get_freeSpeedUps() { return this._freeSpeedUps; }
+		public event global::System.Action<int[]> freeSpeedUpsChanged;
+		public int[] freeSpeedUps { get { return this._get_freeSpeedUps(); } }
+		protected int[] _get_freeSpeedUps() { return this._freeSpeedUps; }
 		
-		public event global::System.Action<bool?> canRevengeChanged;
-		public bool? canRevenge { get { return this._get_canRevenge(); } }
-		protected bool? _get_canRevenge() { return this._canRevenge; }
+		public event global::System.Action<bool> canRevengeChanged;
+		public bool canRevenge { get { return this._get_canRevenge(); } }
+		protected bool _get_canRevenge() { return this._canRevenge; }
 		
 		public event global::System.Action<bool?> successfullRevengeChanged;
 		public bool? successfullRevenge { get { return this._get_successfullRevenge(); } }
 		protected bool? _get_successfullRevenge() { return this._successfullRevenge; }
 		
-		public event global::System.Action<object> clanWarInfo1Changed;
-		public object clanWarInfo1 { get { return this._get_clanWarInfo1(); } }
-		protected object _get_clanWarInfo1() { return this._clanWarInfo1; }
+		public event global::System.Action<global::lanvetor.rambo.battleReport.ClanWarInfo> clanWarInfo1Changed;
+		public global::lanvetor.rambo.battleReport.ClanWarInfo clanWarInfo1 { get { return this._get_clanWarInfo1(); } }
+		protected global::lanvetor.rambo.battleReport.ClanWarInfo _get_clanWarInfo1() { return this._clanWarInfo1; }
 		
-		public event global::System.Action<object> clanWarInfo2Changed;
-		public object clanWarInfo2 { get { return this._get_clanWarInfo2(); } }
-		protected object _get_clanWarInfo2() { return this._clanWarInfo2; }
+		public event global::System.Action<global::lanvetor.rambo.battleReport.ClanWarInfo> clanWarInfo2Changed;
+		public global::lanvetor.rambo.battleReport.ClanWarInfo clanWarInfo2 { get { return this._get_clanWarInfo2(); } }
+		protected global::lanvetor.rambo.battleReport.ClanWarInfo _get_clanWarInfo2() { return this._clanWarInfo2; }
 		
-		public event global::System.Action<object> squadsChanged;
-		public object squads { get { return this._get_squads(); } }
-		protected object _get_squads() { return this._squads; }
+		public event global::System.Action<global::lanvetor.rambo.battleReport.SquadReport[]> squadsChanged;
+		public global::lanvetor.rambo.battleReport.SquadReport[] squads { get { return this._get_squads(); } }
+		protected global::lanvetor.rambo.battleReport.SquadReport[] _get_squads() { return this._squads; }
+		
+		public event global::System.Action<int?> idChanged;
+		public int? id { get { return this._get_id(); } }
+		protected int? _get_id() { return this._id; }
+		
+		public event global::System.Action<double> timeChanged;
+		public double time { get { return this._get_time(); } }
+		protected double _get_time() { return this._time; }
+		
+		public event global::System.Action<bool?> viewedChanged;
+		public bool? viewed { get { return this._get_viewed(); } }
+		protected bool? _get_viewed() { return this._viewed; }
+		
+		public event global::System.Action<string> targetIdChanged;
+		public string targetId { get { return this._get_targetId(); } }
+		protected string _get_targetId() { return this._targetId; }
+		
+		public event global::System.Action<string> targetClanIdChanged;
+		public string targetClanId { get { return this._get_targetClanId(); } }
+		protected string _get_targetClanId() { return this._targetClanId; }
+		
+		public event global::System.Action<int?> targetLevelChanged;
+		public int? targetLevel { get { return this._get_targetLevel(); } }
+		protected int? _get_targetLevel() { return this._targetLevel; }
+		
+		public event global::System.Action<double?> damageChanged;
+		public double? damage { get { return this._get_damage(); } }
+		protected double? _get_damage() { return this._damage; }
+		
+		public event global::System.Action<double?> pointsChanged;
+		public double? points { get { return this._get_points(); } }
+		protected double? _get_points() { return this._points; }
+		
+		public event global::System.Action<string> aggressorMapIdChanged;
+		public string aggressorMapId { get { return this._get_aggressorMapId(); } }
+		protected string _get_aggressorMapId() { return this._aggressorMapId; }
+		
+		public event global::System.Action<int?> aggressorExpChanged;
+		public int? aggressorExp { get { return this._get_aggressorExp(); } }
+		protected int? _get_aggressorExp() { return this._aggressorExp; }
+		
+		public event global::System.Action<int?> aggressorLogoChanged;
+		public int? aggressorLogo { get { return this._get_aggressorLogo(); } }
+		protected int? _get_aggressorLogo() { return this._aggressorLogo; }
+		
+		public event global::System.Action<int?> aggressorMembersCountChanged;
+		public int? aggressorMembersCount { get { return this._get_aggressorMembersCount(); } }
+		protected int? _get_aggressorMembersCount() { return this._aggressorMembersCount; }
+		
+		public event global::System.Action<global::lanvetor.rambo.gameData.BattleRewardAtStake> battleRewardChanged;
+		public global::lanvetor.rambo.gameData.BattleRewardAtStake battleReward { get { return this._get_battleReward(); } }
+		protected global::lanvetor.rambo.gameData.BattleRewardAtStake _get_battleReward() { return this._battleReward; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> lostResourcesChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> lostResources { get { return this._get_lostResources(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_lostResources() { return this._lostResources; }
+		
+		public event global::System.Action<int?> lostRatingChanged;
+		public int? lostRating { get { return this._get_lostRating(); } }
+		protected int? _get_lostRating() { return this._lostRating; }
+		
+		public event global::System.Action<bool?> shieldSaveChanged;
+		public bool? shieldSave { get { return this._get_shieldSave(); } }
+		protected bool? _get_shieldSave() { return this._shieldSave; }
+		
+		public event global::System.Action<bool?> gainedInsuranceChanged;
+		public bool? gainedInsurance { get { return this._get_gainedInsurance(); } }
+		protected bool? _get_gainedInsurance() { return this._gainedInsurance; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -220,7 +377,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._battleId = global::haxe.lang.Runtime.toInt(value);
+						this._battleId = global::haxe.lang.Runtime.toString(value);
 						if (this.battleIdChanged != null)
 						{
 							this.battleIdChanged(this._battleId);
@@ -348,7 +505,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._aggressorLevel = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._aggressorLevel = global::haxe.lang.Runtime.toInt(value);
 						if (this.aggressorLevelChanged != null)
 						{
 							this.aggressorLevelChanged(this._aggressorLevel);
@@ -364,7 +521,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._aggressorRating = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._aggressorRating = global::haxe.lang.Runtime.toInt(value);
 						if (this.aggressorRatingChanged != null)
 						{
 							this.aggressorRatingChanged(this._aggressorRating);
@@ -460,7 +617,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._achieveResourcesOverhead = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						this._achieveResourcesOverhead = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>((k) => k, (v) => new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), v), value) );
 						if (this.achieveResourcesOverheadChanged != null)
 						{
 							this.achieveResourcesOverheadChanged(this._achieveResourcesOverhead);
@@ -492,7 +649,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._freeSpeedUps = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._freeSpeedUps = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<int>(value, (v) => global::haxe.lang.Runtime.toInt(v)) );
 						if (this.freeSpeedUpsChanged != null)
 						{
 							this.freeSpeedUpsChanged(this._freeSpeedUps);
@@ -508,7 +665,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._canRevenge = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						this._canRevenge = global::haxe.lang.Runtime.toBool(value);
 						if (this.canRevengeChanged != null)
 						{
 							this.canRevengeChanged(this._canRevenge);
@@ -540,7 +697,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._clanWarInfo1 = value;
+						this._clanWarInfo1 = ( (value == default(object)) ? null : new global::lanvetor.rambo.battleReport.ClanWarInfo(value) );
 						if (this.clanWarInfo1Changed != null)
 						{
 							this.clanWarInfo1Changed(this._clanWarInfo1);
@@ -548,7 +705,7 @@ namespace lanvetor.rambo.battleReport
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: clanWarInfo1");
+						this.clanWarInfo1.Dispatch(path, value);
 					}
 				}
 				break;
@@ -556,7 +713,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._clanWarInfo2 = value;
+						this._clanWarInfo2 = ( (value == default(object)) ? null : new global::lanvetor.rambo.battleReport.ClanWarInfo(value) );
 						if (this.clanWarInfo2Changed != null)
 						{
 							this.clanWarInfo2Changed(this._clanWarInfo2);
@@ -564,7 +721,7 @@ namespace lanvetor.rambo.battleReport
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: clanWarInfo2");
+						this.clanWarInfo2.Dispatch(path, value);
 					}
 				}
 				break;
@@ -572,7 +729,7 @@ namespace lanvetor.rambo.battleReport
 				{
 					if (!tmp)
 					{
-						this._squads = value;
+						this._squads = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.battleReport.SquadReport>(value, (v) => new global::lanvetor.rambo.battleReport.SquadReport(v)) );
 						if (this.squadsChanged != null)
 						{
 							this.squadsChanged(this._squads);
@@ -581,6 +738,278 @@ namespace lanvetor.rambo.battleReport
 					else
 					{
 						throw new global::System.Exception("Invalid change dispatch: squads");
+					}
+				}
+				break;
+				case "id":
+				{
+					if (!tmp)
+					{
+						this._id = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.idChanged != null)
+						{
+							this.idChanged(this._id);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: id");
+					}
+				}
+				break;
+				case "time":
+				{
+					if (!tmp)
+					{
+						this._time = global::haxe.lang.Runtime.toDouble(value);
+						if (this.timeChanged != null)
+						{
+							this.timeChanged(this._time);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: time");
+					}
+				}
+				break;
+				case "viewed":
+				{
+					if (!tmp)
+					{
+						this._viewed = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.viewedChanged != null)
+						{
+							this.viewedChanged(this._viewed);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: viewed");
+					}
+				}
+				break;
+				case "targetId":
+				{
+					if (!tmp)
+					{
+						this._targetId = global::haxe.lang.Runtime.toString(value);
+						if (this.targetIdChanged != null)
+						{
+							this.targetIdChanged(this._targetId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: targetId");
+					}
+				}
+				break;
+				case "targetClanId":
+				{
+					if (!tmp)
+					{
+						this._targetClanId = global::haxe.lang.Runtime.toString(value);
+						if (this.targetClanIdChanged != null)
+						{
+							this.targetClanIdChanged(this._targetClanId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: targetClanId");
+					}
+				}
+				break;
+				case "targetLevel":
+				{
+					if (!tmp)
+					{
+						this._targetLevel = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.targetLevelChanged != null)
+						{
+							this.targetLevelChanged(this._targetLevel);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: targetLevel");
+					}
+				}
+				break;
+				case "damage":
+				{
+					if (!tmp)
+					{
+						this._damage = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.damageChanged != null)
+						{
+							this.damageChanged(this._damage);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: damage");
+					}
+				}
+				break;
+				case "points":
+				{
+					if (!tmp)
+					{
+						this._points = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.pointsChanged != null)
+						{
+							this.pointsChanged(this._points);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: points");
+					}
+				}
+				break;
+				case "aggressorMapId":
+				{
+					if (!tmp)
+					{
+						this._aggressorMapId = global::haxe.lang.Runtime.toString(value);
+						if (this.aggressorMapIdChanged != null)
+						{
+							this.aggressorMapIdChanged(this._aggressorMapId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: aggressorMapId");
+					}
+				}
+				break;
+				case "aggressorExp":
+				{
+					if (!tmp)
+					{
+						this._aggressorExp = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.aggressorExpChanged != null)
+						{
+							this.aggressorExpChanged(this._aggressorExp);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: aggressorExp");
+					}
+				}
+				break;
+				case "aggressorLogo":
+				{
+					if (!tmp)
+					{
+						this._aggressorLogo = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.aggressorLogoChanged != null)
+						{
+							this.aggressorLogoChanged(this._aggressorLogo);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: aggressorLogo");
+					}
+				}
+				break;
+				case "aggressorMembersCount":
+				{
+					if (!tmp)
+					{
+						this._aggressorMembersCount = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.aggressorMembersCountChanged != null)
+						{
+							this.aggressorMembersCountChanged(this._aggressorMembersCount);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: aggressorMembersCount");
+					}
+				}
+				break;
+				case "battleReward":
+				{
+					if (!tmp)
+					{
+						this._battleReward = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.BattleRewardAtStake(value) );
+						if (this.battleRewardChanged != null)
+						{
+							this.battleRewardChanged(this._battleReward);
+						}
+					}
+					else
+					{
+						this.battleReward.Dispatch(path, value);
+					}
+				}
+				break;
+				case "lostResources":
+				{
+					if (!tmp)
+					{
+						this._lostResources = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						if (this.lostResourcesChanged != null)
+						{
+							this.lostResourcesChanged(this._lostResources);
+						}
+					}
+					else
+					{
+						this.lostResources.Dispatch(path, value);
+					}
+				}
+				break;
+				case "lostRating":
+				{
+					if (!tmp)
+					{
+						this._lostRating = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.lostRatingChanged != null)
+						{
+							this.lostRatingChanged(this._lostRating);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: lostRating");
+					}
+				}
+				break;
+				case "shieldSave":
+				{
+					if (!tmp)
+					{
+						this._shieldSave = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.shieldSaveChanged != null)
+						{
+							this.shieldSaveChanged(this._shieldSave);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: shieldSave");
+					}
+				}
+				break;
+				case "gainedInsurance":
+				{
+					if (!tmp)
+					{
+						this._gainedInsurance = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.gainedInsuranceChanged != null)
+						{
+							this.gainedInsuranceChanged(this._gainedInsurance);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: gainedInsurance");
 					}
 				}
 				break;
@@ -594,7 +1023,7 @@ namespace lanvetor.rambo.battleReport
 			return true;
 		}
 		
-		protected int _battleId;
+		protected string _battleId;
 		protected string _type;
 		protected int? _version;
 		protected bool _success;
@@ -602,20 +1031,37 @@ namespace lanvetor.rambo.battleReport
 		protected string _aggressorId;
 		protected string _aggressorName;
 		protected string _aggressorClanId;
-		protected int? _aggressorLevel;
-		protected int? _aggressorRating;
+		protected int _aggressorLevel;
+		protected int _aggressorRating;
 		protected string _victimName;
 		protected string _targetType;
 		protected string _targetCellId;
 		protected string _targetMapId;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _achieveResources;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _achieveResourcesOverhead;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> _achieveResourcesOverhead;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _clanAchieveResources;
-		protected int? _freeSpeedUps;
-		protected bool? _canRevenge;
+		protected int[] _freeSpeedUps;
+		protected bool _canRevenge;
 		protected bool? _successfullRevenge;
-		protected object _clanWarInfo1;
-		protected object _clanWarInfo2;
-		protected object _squads;
+		protected global::lanvetor.rambo.battleReport.ClanWarInfo _clanWarInfo1;
+		protected global::lanvetor.rambo.battleReport.ClanWarInfo _clanWarInfo2;
+		protected global::lanvetor.rambo.battleReport.SquadReport[] _squads;
+		protected int? _id;
+		protected double _time;
+		protected bool? _viewed;
+		protected string _targetId;
+		protected string _targetClanId;
+		protected int? _targetLevel;
+		protected double? _damage;
+		protected double? _points;
+		protected string _aggressorMapId;
+		protected int? _aggressorExp;
+		protected int? _aggressorLogo;
+		protected int? _aggressorMembersCount;
+		protected global::lanvetor.rambo.gameData.BattleRewardAtStake _battleReward;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _lostResources;
+		protected int? _lostRating;
+		protected bool? _shieldSave;
+		protected bool? _gainedInsurance;
 	}
 }

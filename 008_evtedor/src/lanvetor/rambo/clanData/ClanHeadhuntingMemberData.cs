@@ -28,7 +28,7 @@ namespace lanvetor.rambo.clanData
 			
 			if (global::haxe.root.Reflect.hasField(value, "currentBattle"))
 			{
-				this._currentBattle = global::haxe.lang.Runtime.getField(value, "currentBattle", 960054865, true);
+				this._currentBattle = new global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData(global::haxe.lang.Runtime.getField(value, "currentBattle", 960054865, true));
 			}
 			
 		}
@@ -53,9 +53,9 @@ namespace lanvetor.rambo.clanData
 		public bool? finalRewardCollected { get { return this._get_finalRewardCollected(); } }
 		protected bool? _get_finalRewardCollected() { return this._finalRewardCollected; }
 		
-		public event global::System.Action<object> currentBattleChanged;
-		public object currentBattle { get { return this._get_currentBattle(); } }
-		protected object _get_currentBattle() { return this._currentBattle; }
+		public event global::System.Action<global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData> currentBattleChanged;
+		public global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData currentBattle { get { return this._get_currentBattle(); } }
+		protected global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData _get_currentBattle() { return this._currentBattle; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -147,7 +147,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._currentBattle = value;
+						this._currentBattle = ( (value == default(object)) ? null : new global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData(value) );
 						if (this.currentBattleChanged != null)
 						{
 							this.currentBattleChanged(this._currentBattle);
@@ -155,7 +155,7 @@ namespace lanvetor.rambo.clanData
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: currentBattle");
+						this.currentBattle.Dispatch(path, value);
 					}
 				}
 				break;
@@ -174,6 +174,6 @@ namespace lanvetor.rambo.clanData
 		protected int? _attacksCount;
 		protected int[] _receivedRewardIdxs;
 		protected bool? _finalRewardCollected;
-		protected object _currentBattle;
+		protected global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData _currentBattle;
 	}
 }

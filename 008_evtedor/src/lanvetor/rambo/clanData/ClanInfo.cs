@@ -20,6 +20,16 @@ namespace lanvetor.rambo.clanData
 				this._memberInfos = global::lanvetor.DataConvert.array<object>(global::haxe.lang.Runtime.getField(value, "memberInfos", 1075376011, true), (v) => v);
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "name"))
+			{
+				this._name = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", 1224700491, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "logo"))
+			{
+				this._logo = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "logo", 1203216235, true));
+			}
+			
 		}
 		
 		public event global::System.Action<string> idChanged;
@@ -33,6 +43,14 @@ namespace lanvetor.rambo.clanData
 		public event global::System.Action<object[]> memberInfosChanged;
 		public object[] memberInfos { get { return this._get_memberInfos(); } }
 		protected object[] _get_memberInfos() { return this._memberInfos; }
+		
+		public event global::System.Action<string> nameChanged;
+		public string name { get { return this._get_name(); } }
+		protected string _get_name() { return this._name; }
+		
+		public event global::System.Action<int> logoChanged;
+		public int logo { get { return this._get_logo(); } }
+		protected int _get_logo() { return this._logo; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -88,6 +106,38 @@ namespace lanvetor.rambo.clanData
 					}
 				}
 				break;
+				case "name":
+				{
+					if (!tmp)
+					{
+						this._name = global::haxe.lang.Runtime.toString(value);
+						if (this.nameChanged != null)
+						{
+							this.nameChanged(this._name);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: name");
+					}
+				}
+				break;
+				case "logo":
+				{
+					if (!tmp)
+					{
+						this._logo = global::haxe.lang.Runtime.toInt(value);
+						if (this.logoChanged != null)
+						{
+							this.logoChanged(this._logo);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: logo");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -101,5 +151,7 @@ namespace lanvetor.rambo.clanData
 		protected string _id;
 		protected object _clanData;
 		protected object[] _memberInfos;
+		protected string _name;
+		protected int _logo;
 	}
 }

@@ -37,12 +37,17 @@ namespace lanvetor.rambo.clanData
 			
 			if (global::haxe.root.Reflect.hasField(value, "skipWarsState"))
 			{
-				this._skipWarsState = ( (global::haxe.lang.Runtime.getField(value, "skipWarsState", 1061410119, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "skipWarsState", 1061410119, true))) );
+				this._skipWarsState = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "skipWarsState", 1061410119, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "skipHeadhunting"))
 			{
 				this._skipHeadhunting = ( (global::haxe.lang.Runtime.getField(value, "skipHeadhunting", 1540681936, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "skipHeadhunting", 1540681936, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "creationTime"))
+			{
+				this._creationTime = ( (global::haxe.lang.Runtime.getField(value, "creationTime", 60652492, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "creationTime", 60652492, true))) );
 			}
 			
 		}
@@ -71,13 +76,17 @@ namespace lanvetor.rambo.clanData
 		public global::lanvetor.DispatchingDictionary<string, int, int?> clanHeroBoostConsumables { get { return this._get_clanHeroBoostConsumables(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_clanHeroBoostConsumables() { return this._clanHeroBoostConsumables; }
 		
-		public event global::System.Action<bool?> skipWarsStateChanged;
-		public bool? skipWarsState { get { return this._get_skipWarsState(); } }
-		protected bool? _get_skipWarsState() { return this._skipWarsState; }
+		public event global::System.Action<string> skipWarsStateChanged;
+		public string skipWarsState { get { return this._get_skipWarsState(); } }
+		protected string _get_skipWarsState() { return this._skipWarsState; }
 		
 		public event global::System.Action<bool?> skipHeadhuntingChanged;
 		public bool? skipHeadhunting { get { return this._get_skipHeadhunting(); } }
 		protected bool? _get_skipHeadhunting() { return this._skipHeadhunting; }
+		
+		public event global::System.Action<double?> creationTimeChanged;
+		public double? creationTime { get { return this._get_creationTime(); } }
+		protected double? _get_creationTime() { return this._creationTime; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -185,7 +194,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._skipWarsState = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						this._skipWarsState = global::haxe.lang.Runtime.toString(value);
 						if (this.skipWarsStateChanged != null)
 						{
 							this.skipWarsStateChanged(this._skipWarsState);
@@ -213,6 +222,22 @@ namespace lanvetor.rambo.clanData
 					}
 				}
 				break;
+				case "creationTime":
+				{
+					if (!tmp)
+					{
+						this._creationTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.creationTimeChanged != null)
+						{
+							this.creationTimeChanged(this._creationTime);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: creationTime");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -229,7 +254,8 @@ namespace lanvetor.rambo.clanData
 		protected int? _speedupCount;
 		protected int? _damageCount;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _clanHeroBoostConsumables;
-		protected bool? _skipWarsState;
+		protected string _skipWarsState;
 		protected bool? _skipHeadhunting;
+		protected double? _creationTime;
 	}
 }

@@ -22,6 +22,36 @@ namespace lanvetor.rambo.clanData
 				this._ownCarrierDestroyed = ( (global::haxe.lang.Runtime.getField(value, "ownCarrierDestroyed", 1579490599, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "ownCarrierDestroyed", 1579490599, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "enemyClanId"))
+			{
+				this._enemyClanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "enemyClanId", 1824470457, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "uniqueId"))
+			{
+				this._uniqueId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "uniqueId", 1537898828, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "multiplier"))
+			{
+				this._multiplier = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "multiplier", 18409345, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "enemyCarrierHealth"))
+			{
+				this._enemyCarrierHealth = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "enemyCarrierHealth", 175390028, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "heroHealth"))
+			{
+				this._heroHealth = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "heroHealth", 157223990, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "deadHeroes"))
+			{
+				this._deadHeroes = new global::lanvetor.DispatchingDictionary<string, object, object>((k) => k, (v) => v, global::haxe.lang.Runtime.getField(value, "deadHeroes", 2108577964, true));
+			}
+			
 		}
 		
 		public event global::System.Action<global::lanvetor.rambo.clanData.ClanWarStage> stageChanged;
@@ -43,6 +73,30 @@ namespace lanvetor.rambo.clanData
 		public event global::System.Action<bool?> ownCarrierDestroyedChanged;
 		public bool? ownCarrierDestroyed { get { return this._get_ownCarrierDestroyed(); } }
 		protected bool? _get_ownCarrierDestroyed() { return this._ownCarrierDestroyed; }
+		
+		public event global::System.Action<string> enemyClanIdChanged;
+		public string enemyClanId { get { return this._get_enemyClanId(); } }
+		protected string _get_enemyClanId() { return this._enemyClanId; }
+		
+		public event global::System.Action<string> uniqueIdChanged;
+		public string uniqueId { get { return this._get_uniqueId(); } }
+		protected string _get_uniqueId() { return this._uniqueId; }
+		
+		public event global::System.Action<double> multiplierChanged;
+		public double multiplier { get { return this._get_multiplier(); } }
+		protected double _get_multiplier() { return this._multiplier; }
+		
+		public event global::System.Action<int> enemyCarrierHealthChanged;
+		public int enemyCarrierHealth { get { return this._get_enemyCarrierHealth(); } }
+		protected int _get_enemyCarrierHealth() { return this._enemyCarrierHealth; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroHealthChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> heroHealth { get { return this._get_heroHealth(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroHealth() { return this._heroHealth; }
+		
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, object, object>> deadHeroesChanged;
+		public global::lanvetor.DispatchingDictionary<string, object, object> deadHeroes { get { return this._get_deadHeroes(); } }
+		protected global::lanvetor.DispatchingDictionary<string, object, object> _get_deadHeroes() { return this._deadHeroes; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -130,6 +184,102 @@ namespace lanvetor.rambo.clanData
 					}
 				}
 				break;
+				case "enemyClanId":
+				{
+					if (!tmp)
+					{
+						this._enemyClanId = global::haxe.lang.Runtime.toString(value);
+						if (this.enemyClanIdChanged != null)
+						{
+							this.enemyClanIdChanged(this._enemyClanId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: enemyClanId");
+					}
+				}
+				break;
+				case "uniqueId":
+				{
+					if (!tmp)
+					{
+						this._uniqueId = global::haxe.lang.Runtime.toString(value);
+						if (this.uniqueIdChanged != null)
+						{
+							this.uniqueIdChanged(this._uniqueId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: uniqueId");
+					}
+				}
+				break;
+				case "multiplier":
+				{
+					if (!tmp)
+					{
+						this._multiplier = global::haxe.lang.Runtime.toDouble(value);
+						if (this.multiplierChanged != null)
+						{
+							this.multiplierChanged(this._multiplier);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: multiplier");
+					}
+				}
+				break;
+				case "enemyCarrierHealth":
+				{
+					if (!tmp)
+					{
+						this._enemyCarrierHealth = global::haxe.lang.Runtime.toInt(value);
+						if (this.enemyCarrierHealthChanged != null)
+						{
+							this.enemyCarrierHealthChanged(this._enemyCarrierHealth);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: enemyCarrierHealth");
+					}
+				}
+				break;
+				case "heroHealth":
+				{
+					if (!tmp)
+					{
+						this._heroHealth = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						if (this.heroHealthChanged != null)
+						{
+							this.heroHealthChanged(this._heroHealth);
+						}
+					}
+					else
+					{
+						this.heroHealth.Dispatch(path, value);
+					}
+				}
+				break;
+				case "deadHeroes":
+				{
+					if (!tmp)
+					{
+						this._deadHeroes = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, object, object>((k) => k, (v) => v, value) );
+						if (this.deadHeroesChanged != null)
+						{
+							this.deadHeroesChanged(this._deadHeroes);
+						}
+					}
+					else
+					{
+						this.deadHeroes.Dispatch(path, value);
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -145,5 +295,11 @@ namespace lanvetor.rambo.clanData
 		protected double _startTime;
 		protected double[] _stageDurations;
 		protected bool? _ownCarrierDestroyed;
+		protected string _enemyClanId;
+		protected string _uniqueId;
+		protected double _multiplier;
+		protected int _enemyCarrierHealth;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroHealth;
+		protected global::lanvetor.DispatchingDictionary<string, object, object> _deadHeroes;
 	}
 }

@@ -584,7 +584,7 @@ namespace lanvetor.rambo.clanData
 			
 			if (global::haxe.root.Reflect.hasField(value, "findingEnemy"))
 			{
-				this._findingEnemy = ( (global::haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true))) );
+				this._findingEnemy = ( (global::haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "findingEnemy", 438350655, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "lastFactoryTime"))
@@ -599,7 +599,7 @@ namespace lanvetor.rambo.clanData
 			
 			if (global::haxe.root.Reflect.hasField(value, "requests"))
 			{
-				this._requests = new global::lanvetor.DispatchingDictionary<string, double, double?>((k) => k, (v) => global::haxe.lang.Runtime.toDouble(v), global::haxe.lang.Runtime.getField(value, "requests", 801015364, true));
+				this._requests = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanJoinRequest, global::lanvetor.rambo.clanData.ClanJoinRequest>((k) => k, (v) => new global::lanvetor.rambo.clanData.ClanJoinRequest(v), global::haxe.lang.Runtime.getField(value, "requests", 801015364, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "unusedReward"))
@@ -615,6 +615,16 @@ namespace lanvetor.rambo.clanData
 			if (global::haxe.root.Reflect.hasField(value, "donateLogs"))
 			{
 				this._donateLogs = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog>((k) => k, (v) => new global::lanvetor.rambo.clanData.DonateLog(v), global::haxe.lang.Runtime.getField(value, "donateLogs", 612475006, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "creationTime"))
+			{
+				this._creationTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "creationTime", 60652492, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "freeSpeedUps"))
+			{
+				this._freeSpeedUps = global::lanvetor.DataConvert.array<int>(global::haxe.lang.Runtime.getField(value, "freeSpeedUps", 881745213, true), (v) => global::haxe.lang.Runtime.toInt(v));
 			}
 			
 		}
@@ -639,9 +649,9 @@ namespace lanvetor.rambo.clanData
 		public global::lanvetor.rambo.clanData.ClanWarInvitation sentWarInvitation { get { return this._get_sentWarInvitation(); } }
 		protected global::lanvetor.rambo.clanData.ClanWarInvitation _get_sentWarInvitation() { return this._sentWarInvitation; }
 		
-		public event global::System.Action<bool?> findingEnemyChanged;
-		public bool? findingEnemy { get { return this._get_findingEnemy(); } }
-		protected bool? _get_findingEnemy() { return this._findingEnemy; }
+		public event global::System.Action<double?> findingEnemyChanged;
+		public double? findingEnemy { get { return this._get_findingEnemy(); } }
+		protected double? _get_findingEnemy() { return this._findingEnemy; }
 		
 		public event global::System.Action<double?> lastFactoryTimeChanged;
 		public double? lastFactoryTime { get { return this._get_lastFactoryTime(); } }
@@ -651,9 +661,9 @@ namespace lanvetor.rambo.clanData
 		public double? factoryTickTimeout { get { return this._get_factoryTickTimeout(); } }
 		protected double? _get_factoryTickTimeout() { return this._factoryTickTimeout; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, double, double?>> requestsChanged;
-		public global::lanvetor.DispatchingDictionary<string, double, double?> requests { get { return this._get_requests(); } }
-		protected global::lanvetor.DispatchingDictionary<string, double, double?> _get_requests() { return this._requests; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanJoinRequest, global::lanvetor.rambo.clanData.ClanJoinRequest>> requestsChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanJoinRequest, global::lanvetor.rambo.clanData.ClanJoinRequest> requests { get { return this._get_requests(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanJoinRequest, global::lanvetor.rambo.clanData.ClanJoinRequest> _get_requests() { return this._requests; }
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> unusedRewardChanged;
 		public global::lanvetor.DispatchingDictionary<string, int, int?> unusedReward { get { return this._get_unusedReward(); } }
@@ -666,6 +676,14 @@ namespace lanvetor.rambo.clanData
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog>> donateLogsChanged;
 		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> donateLogs { get { return this._get_donateLogs(); } }
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> _get_donateLogs() { return this._donateLogs; }
+		
+		public event global::System.Action<double> creationTimeChanged;
+		public double creationTime { get { return this._get_creationTime(); } }
+		protected double _get_creationTime() { return this._creationTime; }
+		
+		public event global::System.Action<int[]> freeSpeedUpsChanged;
+		public int[] freeSpeedUps { get { return this._get_freeSpeedUps(); } }
+		protected int[] _get_freeSpeedUps() { return this._freeSpeedUps; }
 		
 		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -762,7 +780,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._findingEnemy = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						this._findingEnemy = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
 						if (this.findingEnemyChanged != null)
 						{
 							this.findingEnemyChanged(this._findingEnemy);
@@ -810,7 +828,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._requests = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, double, double?>((k) => k, (v) => global::haxe.lang.Runtime.toDouble(v), value) );
+						this._requests = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanJoinRequest, global::lanvetor.rambo.clanData.ClanJoinRequest>((k) => k, (v) => new global::lanvetor.rambo.clanData.ClanJoinRequest(v), value) );
 						if (this.requestsChanged != null)
 						{
 							this.requestsChanged(this._requests);
@@ -870,6 +888,38 @@ namespace lanvetor.rambo.clanData
 					}
 				}
 				break;
+				case "creationTime":
+				{
+					if (!tmp)
+					{
+						this._creationTime = global::haxe.lang.Runtime.toDouble(value);
+						if (this.creationTimeChanged != null)
+						{
+							this.creationTimeChanged(this._creationTime);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: creationTime");
+					}
+				}
+				break;
+				case "freeSpeedUps":
+				{
+					if (!tmp)
+					{
+						this._freeSpeedUps = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<int>(value, (v) => global::haxe.lang.Runtime.toInt(v)) );
+						if (this.freeSpeedUpsChanged != null)
+						{
+							this.freeSpeedUpsChanged(this._freeSpeedUps);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: freeSpeedUps");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -885,12 +935,14 @@ namespace lanvetor.rambo.clanData
 		protected global::lanvetor.rambo.clanData.PerkGradeResearch _perkGradeResearch;
 		protected global::lanvetor.rambo.clanData.ClanWarInvitation _warInvitation;
 		protected global::lanvetor.rambo.clanData.ClanWarInvitation _sentWarInvitation;
-		protected bool? _findingEnemy;
+		protected double? _findingEnemy;
 		protected double? _lastFactoryTime;
 		protected double? _factoryTickTimeout;
-		protected global::lanvetor.DispatchingDictionary<string, double, double?> _requests;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanJoinRequest, global::lanvetor.rambo.clanData.ClanJoinRequest> _requests;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _unusedReward;
 		protected global::lanvetor.rambo.clanData.ClanHeadhuntingBaseData _clanHeadhunting;
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> _donateLogs;
+		protected double _creationTime;
+		protected int[] _freeSpeedUps;
 	}
 }

@@ -15,6 +15,11 @@ namespace lanvetor.rambo.gameData
 				this._kickCount = ( (global::haxe.lang.Runtime.getField(value, "kickCount", 1529147177, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "kickCount", 1529147177, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "time"))
+			{
+				this._time = ( (global::haxe.lang.Runtime.getField(value, "time", 1291635725, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "time", 1291635725, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<double> endTimeChanged;
@@ -24,6 +29,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<int?> kickCountChanged;
 		public int? kickCount { get { return this._get_kickCount(); } }
 		protected int? _get_kickCount() { return this._kickCount; }
+		
+		public event global::System.Action<double?> timeChanged;
+		public double? time { get { return this._get_time(); } }
+		protected double? _get_time() { return this._time; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -63,6 +72,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "time":
+				{
+					if (!tmp)
+					{
+						this._time = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.timeChanged != null)
+						{
+							this.timeChanged(this._time);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: time");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -75,5 +100,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected double _endTime;
 		protected int? _kickCount;
+		protected double? _time;
 	}
 }

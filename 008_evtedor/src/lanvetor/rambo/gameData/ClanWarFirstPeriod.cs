@@ -21,12 +21,17 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "districts"))
 			{
-				this._districts = global::haxe.lang.Runtime.getField(value, "districts", 1424561189, true);
+				this._districts = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict(v), global::haxe.lang.Runtime.getField(value, "districts", 1424561189, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "resources"))
 			{
 				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "levelIndex"))
+			{
+				this._levelIndex = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "levelIndex", 497972974, true));
 			}
 			
 		}
@@ -39,13 +44,17 @@ namespace lanvetor.rambo.gameData
 		public double? endTime { get { return this._get_endTime(); } }
 		protected double? _get_endTime() { return this._endTime; }
 		
-		public event global::System.Action<object> districtsChanged;
-		public object districts { get { return this._get_districts(); } }
-		protected object _get_districts() { return this._districts; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict>> districtsChanged;
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict> districts { get { return this._get_districts(); } }
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict> _get_districts() { return this._districts; }
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
 		public global::lanvetor.DispatchingDictionary<string, int, int?> resources { get { return this._get_resources(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources() { return this._resources; }
+		
+		public event global::System.Action<int> levelIndexChanged;
+		public int levelIndex { get { return this._get_levelIndex(); } }
+		protected int _get_levelIndex() { return this._levelIndex; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -89,7 +98,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._districts = value;
+						this._districts = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict(v), value) );
 						if (this.districtsChanged != null)
 						{
 							this.districtsChanged(this._districts);
@@ -97,7 +106,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: districts");
+						this.districts.Dispatch(path, value);
 					}
 				}
 				break;
@@ -117,6 +126,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "levelIndex":
+				{
+					if (!tmp)
+					{
+						this._levelIndex = global::haxe.lang.Runtime.toInt(value);
+						if (this.levelIndexChanged != null)
+						{
+							this.levelIndexChanged(this._levelIndex);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: levelIndex");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -129,7 +154,8 @@ namespace lanvetor.rambo.gameData
 		
 		protected int? _rating;
 		protected double? _endTime;
-		protected object _districts;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict, global::lanvetor.rambo.defData.ClanWarFirstPeriodDistrict> _districts;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
+		protected int _levelIndex;
 	}
 }

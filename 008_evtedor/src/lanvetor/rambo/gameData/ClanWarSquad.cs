@@ -19,6 +19,16 @@ namespace lanvetor.rambo.gameData
 				this._heroId = ( (global::haxe.lang.Runtime.getField(value, "heroId", 138734197, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "heroId", 138734197, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "deployed"))
+			{
+				this._deployed = ( (global::haxe.lang.Runtime.getField(value, "deployed", 10901062, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "deployed", 10901062, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "unused"))
+			{
+				this._unused = ( (global::haxe.lang.Runtime.getField(value, "unused", 1803720982, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "unused", 1803720982, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> unitsChanged;
@@ -28,6 +38,14 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<int?> heroIdChanged;
 		public int? heroId { get { return this._get_heroId(); } }
 		protected int? _get_heroId() { return this._heroId; }
+		
+		public event global::System.Action<bool?> deployedChanged;
+		public bool? deployed { get { return this._get_deployed(); } }
+		protected bool? _get_deployed() { return this._deployed; }
+		
+		public event global::System.Action<bool?> unusedChanged;
+		public bool? unused { get { return this._get_unused(); } }
+		protected bool? _get_unused() { return this._unused; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -67,6 +85,38 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "deployed":
+				{
+					if (!tmp)
+					{
+						this._deployed = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.deployedChanged != null)
+						{
+							this.deployedChanged(this._deployed);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: deployed");
+					}
+				}
+				break;
+				case "unused":
+				{
+					if (!tmp)
+					{
+						this._unused = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.unusedChanged != null)
+						{
+							this.unusedChanged(this._unused);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: unused");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -79,5 +129,7 @@ namespace lanvetor.rambo.gameData
 		
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _units;
 		protected int? _heroId;
+		protected bool? _deployed;
+		protected bool? _unused;
 	}
 }

@@ -22,7 +22,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "lastSpawnTime"))
 			{
-				this._lastSpawnTime = ( (global::haxe.lang.Runtime.getField(value, "lastSpawnTime", 717269682, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "lastSpawnTime", 717269682, true))) );
+				this._lastSpawnTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "lastSpawnTime", 717269682, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "lastZoneTributeTime"))
@@ -49,9 +49,9 @@ namespace lanvetor.rambo.gameData
 		public int? npcRating { get { return this._get_npcRating(); } }
 		protected int? _get_npcRating() { return this._npcRating; }
 		
-		public event global::System.Action<double?> lastSpawnTimeChanged;
-		public double? lastSpawnTime { get { return this._get_lastSpawnTime(); } }
-		protected double? _get_lastSpawnTime() { return this._lastSpawnTime; }
+		public event global::System.Action<double> lastSpawnTimeChanged;
+		public double lastSpawnTime { get { return this._get_lastSpawnTime(); } }
+		protected double _get_lastSpawnTime() { return this._lastSpawnTime; }
 		
 		public event global::System.Action<double?> lastZoneTributeTimeChanged;
 		public double? lastZoneTributeTime { get { return this._get_lastZoneTributeTime(); } }
@@ -119,7 +119,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._lastSpawnTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						this._lastSpawnTime = global::haxe.lang.Runtime.toDouble(value);
 						if (this.lastSpawnTimeChanged != null)
 						{
 							this.lastSpawnTimeChanged(this._lastSpawnTime);
@@ -176,7 +176,7 @@ namespace lanvetor.rambo.gameData
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.GlobalMapCell, global::lanvetor.rambo.gameData.GlobalMapCell> _openCells;
 		protected int? _capturedZoneCount;
 		protected int? _npcRating;
-		protected double? _lastSpawnTime;
+		protected double _lastSpawnTime;
 		protected double? _lastZoneTributeTime;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _zoneTribute;
 	}

@@ -107,6 +107,11 @@ namespace lanvetor.rambo.gameData
 				this._rent = new global::lanvetor.rambo.gameData.HeroRentData(global::haxe.lang.Runtime.getField(value, "rent", 1269257913, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "activeAbilityBonusesIds"))
+			{
+				this._activeAbilityBonusesIds = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "activeAbilityBonusesIds", 771953423, true), (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
 		}
 		
 		public event global::System.Action<int> heroIdChanged;
@@ -196,6 +201,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<global::lanvetor.rambo.gameData.HeroRentData> rentChanged;
 		public global::lanvetor.rambo.gameData.HeroRentData rent { get { return this._get_rent(); } }
 		protected global::lanvetor.rambo.gameData.HeroRentData _get_rent() { return this._rent; }
+		
+		public event global::System.Action<string[]> activeAbilityBonusesIdsChanged;
+		public string[] activeAbilityBonusesIds { get { return this._get_activeAbilityBonusesIds(); } }
+		protected string[] _get_activeAbilityBonusesIds() { return this._activeAbilityBonusesIds; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -555,6 +564,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "activeAbilityBonusesIds":
+				{
+					if (!tmp)
+					{
+						this._activeAbilityBonusesIds = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<string>(value, (v) => global::haxe.lang.Runtime.toString(v)) );
+						if (this.activeAbilityBonusesIdsChanged != null)
+						{
+							this.activeAbilityBonusesIdsChanged(this._activeAbilityBonusesIds);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: activeAbilityBonusesIds");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -587,5 +612,6 @@ namespace lanvetor.rambo.gameData
 		protected global::lanvetor.DispatchingDictionary<int, string, string> _skillSlots;
 		protected global::lanvetor.DispatchingDictionary<int, string, string> _abilitySlots;
 		protected global::lanvetor.rambo.gameData.HeroRentData _rent;
+		protected string[] _activeAbilityBonusesIds;
 	}
 }

@@ -9,17 +9,21 @@ namespace lanvetor.rambo.gameData
 	{
 		public HeroAbilityData(object value)
 		{
-			this._defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
 			this._level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+			if (global::haxe.root.Reflect.hasField(value, "id"))
+			{
+				this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
+			}
+			
 		}
-		
-		public event global::System.Action<string> defIdChanged;
-		public string defId { get { return this._get_defId(); } }
-		protected string _get_defId() { return this._defId; }
 		
 		public event global::System.Action<int> levelChanged;
 		public int level { get { return this._get_level(); } }
 		protected int _get_level() { return this._level; }
+		
+		public event global::System.Action<string> idChanged;
+		public string id { get { return this._get_id(); } }
+		protected string _get_id() { return this._id; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -27,22 +31,6 @@ namespace lanvetor.rambo.gameData
 			bool tmp = path.Count > 0;
 			switch (field)
 			{
-				case "defId":
-				{
-					if (!tmp)
-					{
-						this._defId = global::haxe.lang.Runtime.toString(value);
-						if (this.defIdChanged != null)
-						{
-							this.defIdChanged(this._defId);
-						}
-					}
-					else
-					{
-						throw new global::System.Exception("Invalid change dispatch: defId");
-					}
-				}
-				break;
 				case "level":
 				{
 					if (!tmp)
@@ -59,6 +47,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "id":
+				{
+					if (!tmp)
+					{
+						this._id = global::haxe.lang.Runtime.toString(value);
+						if (this.idChanged != null)
+						{
+							this.idChanged(this._id);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: id");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -69,7 +73,7 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected string _defId;
 		protected int _level;
+		protected string _id;
 	}
 }

@@ -21,17 +21,17 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "endTime"))
 			{
-				this._endTime = ( (global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true))) );
+				this._endTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "gotReward"))
 			{
-				this._gotReward = ( (global::haxe.lang.Runtime.getField(value, "gotReward", 1130961371, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "gotReward", 1130961371, true))) );
+				this._gotReward = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "gotReward", 1130961371, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "startHeadQuarterLevel"))
 			{
-				this._startHeadQuarterLevel = ( (global::haxe.lang.Runtime.getField(value, "startHeadQuarterLevel", 1648174970, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "startHeadQuarterLevel", 1648174970, true))) );
+				this._startHeadQuarterLevel = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "startHeadQuarterLevel", 1648174970, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "luckyUnit"))
@@ -44,6 +44,16 @@ namespace lanvetor.rambo.gameData
 				this._savedDamage = new global::BattleSavedDamage(global::haxe.lang.Runtime.getField(value, "savedDamage", 489320022, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "eventFirstShown"))
+			{
+				this._eventFirstShown = ( (global::haxe.lang.Runtime.getField(value, "eventFirstShown", 1574732603, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "eventFirstShown", 1574732603, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "baseFirstShown"))
+			{
+				this._baseFirstShown = ( (global::haxe.lang.Runtime.getField(value, "baseFirstShown", 96394738, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "baseFirstShown", 96394738, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<string> baseCellIdChanged;
@@ -54,17 +64,17 @@ namespace lanvetor.rambo.gameData
 		public string optionId { get { return this._get_optionId(); } }
 		protected string _get_optionId() { return this._optionId; }
 		
-		public event global::System.Action<double?> endTimeChanged;
-		public double? endTime { get { return this._get_endTime(); } }
-		protected double? _get_endTime() { return this._endTime; }
+		public event global::System.Action<double> endTimeChanged;
+		public double endTime { get { return this._get_endTime(); } }
+		protected double _get_endTime() { return this._endTime; }
 		
-		public event global::System.Action<bool?> gotRewardChanged;
-		public bool? gotReward { get { return this._get_gotReward(); } }
-		protected bool? _get_gotReward() { return this._gotReward; }
+		public event global::System.Action<bool> gotRewardChanged;
+		public bool gotReward { get { return this._get_gotReward(); } }
+		protected bool _get_gotReward() { return this._gotReward; }
 		
-		public event global::System.Action<int?> startHeadQuarterLevelChanged;
-		public int? startHeadQuarterLevel { get { return this._get_startHeadQuarterLevel(); } }
-		protected int? _get_startHeadQuarterLevel() { return this._startHeadQuarterLevel; }
+		public event global::System.Action<int> startHeadQuarterLevelChanged;
+		public int startHeadQuarterLevel { get { return this._get_startHeadQuarterLevel(); } }
+		protected int _get_startHeadQuarterLevel() { return this._startHeadQuarterLevel; }
 		
 		public event global::System.Action<string> luckyUnitChanged;
 		public string luckyUnit { get { return this._get_luckyUnit(); } }
@@ -73,6 +83,14 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<global::BattleSavedDamage> savedDamageChanged;
 		public global::BattleSavedDamage savedDamage { get { return this._get_savedDamage(); } }
 		protected global::BattleSavedDamage _get_savedDamage() { return this._savedDamage; }
+		
+		public event global::System.Action<bool?> eventFirstShownChanged;
+		public bool? eventFirstShown { get { return this._get_eventFirstShown(); } }
+		protected bool? _get_eventFirstShown() { return this._eventFirstShown; }
+		
+		public event global::System.Action<bool?> baseFirstShownChanged;
+		public bool? baseFirstShown { get { return this._get_baseFirstShown(); } }
+		protected bool? _get_baseFirstShown() { return this._baseFirstShown; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -116,7 +134,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._endTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						this._endTime = global::haxe.lang.Runtime.toDouble(value);
 						if (this.endTimeChanged != null)
 						{
 							this.endTimeChanged(this._endTime);
@@ -132,7 +150,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._gotReward = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						this._gotReward = global::haxe.lang.Runtime.toBool(value);
 						if (this.gotRewardChanged != null)
 						{
 							this.gotRewardChanged(this._gotReward);
@@ -148,7 +166,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._startHeadQuarterLevel = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._startHeadQuarterLevel = global::haxe.lang.Runtime.toInt(value);
 						if (this.startHeadQuarterLevelChanged != null)
 						{
 							this.startHeadQuarterLevelChanged(this._startHeadQuarterLevel);
@@ -192,6 +210,38 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "eventFirstShown":
+				{
+					if (!tmp)
+					{
+						this._eventFirstShown = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.eventFirstShownChanged != null)
+						{
+							this.eventFirstShownChanged(this._eventFirstShown);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: eventFirstShown");
+					}
+				}
+				break;
+				case "baseFirstShown":
+				{
+					if (!tmp)
+					{
+						this._baseFirstShown = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.baseFirstShownChanged != null)
+						{
+							this.baseFirstShownChanged(this._baseFirstShown);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: baseFirstShown");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -204,10 +254,12 @@ namespace lanvetor.rambo.gameData
 		
 		protected string _baseCellId;
 		protected string _optionId;
-		protected double? _endTime;
-		protected bool? _gotReward;
-		protected int? _startHeadQuarterLevel;
+		protected double _endTime;
+		protected bool _gotReward;
+		protected int _startHeadQuarterLevel;
 		protected string _luckyUnit;
 		protected global::BattleSavedDamage _savedDamage;
+		protected bool? _eventFirstShown;
+		protected bool? _baseFirstShown;
 	}
 }

@@ -11,7 +11,11 @@ namespace lanvetor.rambo.gameData
 		{
 			this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
 			this._owner = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "owner", 947296307, true));
-			this._builders = ((int) (global::haxe.lang.Runtime.getField_f(value, "builders", 1405410552, true)) );
+			if (global::haxe.root.Reflect.hasField(value, "builders"))
+			{
+				this._builders = ( (global::haxe.lang.Runtime.getField(value, "builders", 1405410552, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "builders", 1405410552, true))) );
+			}
+			
 			this._lastItemId = ((int) (global::haxe.lang.Runtime.getField_f(value, "lastItemId", 1407488708, true)) );
 			this._items = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => ((global::lanvetor.rambo.gameData.MapItem) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.MapItem", v)) ), global::haxe.lang.Runtime.getField(value, "items", 1108126720, true));
 			if (global::haxe.root.Reflect.hasField(value, "mineUpgrades"))
@@ -34,9 +38,9 @@ namespace lanvetor.rambo.gameData
 		public string owner { get { return this._get_owner(); } }
 		protected string _get_owner() { return this._owner; }
 		
-		public event global::System.Action<int> buildersChanged;
-		public int builders { get { return this._get_builders(); } }
-		protected int _get_builders() { return this._builders; }
+		public event global::System.Action<int?> buildersChanged;
+		public int? builders { get { return this._get_builders(); } }
+		protected int? _get_builders() { return this._builders; }
 		
 		public event global::System.Action<int> lastItemIdChanged;
 		public int lastItemId { get { return this._get_lastItemId(); } }
@@ -96,7 +100,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._builders = global::haxe.lang.Runtime.toInt(value);
+						this._builders = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
 						if (this.buildersChanged != null)
 						{
 							this.buildersChanged(this._builders);
@@ -184,7 +188,7 @@ namespace lanvetor.rambo.gameData
 		
 		protected string _id;
 		protected string _owner;
-		protected int _builders;
+		protected int? _builders;
 		protected int _lastItemId;
 		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem> _items;
 		protected global::lanvetor.rambo.gameData.MineUpgrades _mineUpgrades;

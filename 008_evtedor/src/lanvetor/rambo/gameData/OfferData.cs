@@ -39,6 +39,11 @@ namespace lanvetor.rambo.gameData
 				this._profit = ( (global::haxe.lang.Runtime.getField(value, "profit", 894630852, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "profit", 894630852, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "startSession"))
+			{
+				this._startSession = ( (global::haxe.lang.Runtime.getField(value, "startSession", 88341268, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "startSession", 88341268, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<string> typeChanged;
@@ -64,6 +69,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<double?> profitChanged;
 		public double? profit { get { return this._get_profit(); } }
 		protected double? _get_profit() { return this._profit; }
+		
+		public event global::System.Action<int?> startSessionChanged;
+		public int? startSession { get { return this._get_startSession(); } }
+		protected int? _get_startSession() { return this._startSession; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -167,6 +176,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "startSession":
+				{
+					if (!tmp)
+					{
+						this._startSession = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.startSessionChanged != null)
+						{
+							this.startSessionChanged(this._startSession);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: startSession");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -183,5 +208,6 @@ namespace lanvetor.rambo.gameData
 		protected double? _endTime;
 		protected global::lanvetor.rambo.defData.OfferRewardDef _rewards;
 		protected double? _profit;
+		protected int? _startSession;
 	}
 }

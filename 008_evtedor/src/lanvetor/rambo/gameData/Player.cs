@@ -10,8 +10,16 @@ namespace lanvetor.rambo.gameData
 		public Player(object value)
 		{
 			this._name = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", 1224700491, true));
-			this._exp = ((int) (global::haxe.lang.Runtime.getField_f(value, "exp", 5049501, true)) );
-			this._rating = ((int) (global::haxe.lang.Runtime.getField_f(value, "rating", 998913053, true)) );
+			if (global::haxe.root.Reflect.hasField(value, "exp"))
+			{
+				this._exp = ( (global::haxe.lang.Runtime.getField(value, "exp", 5049501, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "exp", 5049501, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "rating"))
+			{
+				this._rating = ( (global::haxe.lang.Runtime.getField(value, "rating", 998913053, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "rating", 998913053, true))) );
+			}
+			
 			if (global::haxe.root.Reflect.hasField(value, "region"))
 			{
 				this._region = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "region", 9224436, true));
@@ -39,13 +47,13 @@ namespace lanvetor.rambo.gameData
 		public string name { get { return this._get_name(); } }
 		protected string _get_name() { return this._name; }
 		
-		public event global::System.Action<int> expChanged;
-		public int exp { get { return this._get_exp(); } }
-		protected int _get_exp() { return this._exp; }
+		public event global::System.Action<int?> expChanged;
+		public int? exp { get { return this._get_exp(); } }
+		protected int? _get_exp() { return this._exp; }
 		
-		public event global::System.Action<int> ratingChanged;
-		public int rating { get { return this._get_rating(); } }
-		protected int _get_rating() { return this._rating; }
+		public event global::System.Action<int?> ratingChanged;
+		public int? rating { get { return this._get_rating(); } }
+		protected int? _get_rating() { return this._rating; }
 		
 		public event global::System.Action<string> regionChanged;
 		public string region { get { return this._get_region(); } }
@@ -93,7 +101,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._exp = global::haxe.lang.Runtime.toInt(value);
+						this._exp = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
 						if (this.expChanged != null)
 						{
 							this.expChanged(this._exp);
@@ -109,7 +117,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._rating = global::haxe.lang.Runtime.toInt(value);
+						this._rating = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
 						if (this.ratingChanged != null)
 						{
 							this.ratingChanged(this._rating);
@@ -212,8 +220,8 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected string _name;
-		protected int _exp;
-		protected int _rating;
+		protected int? _exp;
+		protected int? _rating;
 		protected string _region;
 		protected int? _renamesCount;
 		protected int? _clanDonateExp;
