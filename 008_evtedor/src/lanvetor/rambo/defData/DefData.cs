@@ -141,7 +141,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "events"))
 			{
-				this._events = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.EventDef>(global::haxe.lang.Runtime.getField(value, "events", 376065817, true), (k) => k, (v) => new global::lanvetor.rambo.defData.EventDef(v));
+				this._events = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.EventParameters>(global::haxe.lang.Runtime.getField(value, "events", 376065817, true), (k) => k, (v) => new global::lanvetor.rambo.defData.EventParameters(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "statues"))
@@ -217,6 +217,146 @@ namespace lanvetor.rambo.defData
 			if (global::haxe.root.Reflect.hasField(value, "clanPerksTrees"))
 			{
 				this._clanPerksTrees = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.model.ClanPerksTreeDef>(global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true), (k) => k, (v) => new global::lanvetor.model.ClanPerksTreeDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "invites"))
+			{
+				this._invites = new global::lanvetor.rambo.defData.InvitesDef(global::haxe.lang.Runtime.getField(value, "invites", 1083678346, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "headhunting"))
+			{
+				this._headhunting = new global::lanvetor.rambo.defData.ClanHeadhuntingSettingsDef(global::haxe.lang.Runtime.getField(value, "headhunting", 1282690319, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "hhBases"))
+			{
+				this._hhBases = global::lanvetor.DataConvert.dictionary<int, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>>(global::haxe.lang.Runtime.getField(value, "hhBases", 985488418, true), (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>(v, (k) => k, (v) => new global::lanvetor.rambo.defData.HhBaseDef(v)));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "clanChest"))
+			{
+				this._clanChest = new global::lanvetor.rambo.defData.ClanChestSettingsDef(global::haxe.lang.Runtime.getField(value, "clanChest", 1248560907, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "clanWar"))
+			{
+				this._clanWar = new global::lanvetor.rambo.clanData.ClanWarDef(global::haxe.lang.Runtime.getField(value, "clanWar", 1714289394, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "rareHeroesSettings"))
+			{
+				this._rareHeroesSettings = new global::lanvetor.rambo.defData.RareHeroesSettings(global::haxe.lang.Runtime.getField(value, "rareHeroesSettings", 1002324141, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "heroAbilitySetBonuses"))
+			{
+				this._heroAbilitySetBonuses = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.HeroAbilitySetBonusDef>(global::haxe.lang.Runtime.getField(value, "heroAbilitySetBonuses", 320984635, true), (k) => k, (v) => new global::lanvetor.rambo.defData.HeroAbilitySetBonusDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "heroAbilityEffects"))
+			{
+				this._heroAbilityEffects = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.HeroAbilityEffectDef>(global::haxe.lang.Runtime.getField(value, "heroAbilityEffects", 1590075858, true), (k) => k, (v) => new global::lanvetor.rambo.defData.HeroAbilityEffectDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "heroBoostLevels"))
+			{
+				this._heroBoostLevels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroBoostDef>(global::haxe.lang.Runtime.getField(value, "heroBoostLevels", 1491641368, true), (v) => new global::lanvetor.rambo.defData.HeroBoostDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "craftBlueprints"))
+			{
+				this._craftBlueprints = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.CraftBlueprintDef>(global::haxe.lang.Runtime.getField(value, "craftBlueprints", 569295488, true), (k) => k, (v) => new global::lanvetor.rambo.defData.CraftBlueprintDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "mapSlots"))
+			{
+				this._mapSlots = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.MapSlotDef>(global::haxe.lang.Runtime.getField(value, "mapSlots", 1980682361, true), (k) => k, (v) => new global::lanvetor.rambo.defData.MapSlotDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "buffs"))
+			{
+				this._buffs = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.BuffDef>(global::haxe.lang.Runtime.getField(value, "buffs", 988319552, true), (k) => k, (v) => new global::lanvetor.rambo.defData.BuffDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "unitMutators"))
+			{
+				this._unitMutators = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.UnitMutatorDef>(global::haxe.lang.Runtime.getField(value, "unitMutators", 499058165, true), (k) => k, (v) => new global::lanvetor.rambo.defData.UnitMutatorDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "missions"))
+			{
+				this._missions = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.MissionDef>(global::haxe.lang.Runtime.getField(value, "missions", 1621328551, true), (k) => k, (v) => new global::lanvetor.rambo.defData.MissionDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "productValues"))
+			{
+				this._productValues = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ProductValueDef>(global::haxe.lang.Runtime.getField(value, "productValues", 735671409, true), (k) => k, (v) => new global::lanvetor.rambo.defData.ProductValueDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "dailyRewardsChain"))
+			{
+				this._dailyRewardsChain = new global::lanvetor.rambo.defData.DailyRewardsChain(global::haxe.lang.Runtime.getField(value, "dailyRewardsChain", 381241782, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "sales"))
+			{
+				this._sales = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.SaleDef>(global::haxe.lang.Runtime.getField(value, "sales", 2005185548, true), (k) => k, (v) => new global::lanvetor.rambo.defData.SaleDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "resourceSales"))
+			{
+				this._resourceSales = new global::lanvetor.rambo.defData.ResourceSalesDef(global::haxe.lang.Runtime.getField(value, "resourceSales", 650681438, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "gifts"))
+			{
+				this._gifts = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.GiftDef>(global::haxe.lang.Runtime.getField(value, "gifts", 335213187, true), (k) => k, (v) => new global::lanvetor.rambo.defData.GiftDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "deploy"))
+			{
+				this._deploy = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef>(global::haxe.lang.Runtime.getField(value, "deploy", 1837295143, true), (k) => k, (v) => new global::lanvetor.rambo.defData.DeployTypeDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "duelPowerAttacks"))
+			{
+				this._duelPowerAttacks = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack>(global::haxe.lang.Runtime.getField(value, "duelPowerAttacks", 490348670, true), (k) => k, (v) => new global::lanvetor.rambo.defData.DuelPowerAttack(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "heroLabels"))
+			{
+				this._heroLabels = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.FilterLabel>(global::haxe.lang.Runtime.getField(value, "heroLabels", 1440091033, true), (k) => k, (v) => new global::lanvetor.rambo.defData.FilterLabel(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "facebookAdCampaignEvents"))
+			{
+				this._facebookAdCampaignEvents = new global::lanvetor.rambo.defData.FacebookAdCampaignEventsDef(global::haxe.lang.Runtime.getField(value, "facebookAdCampaignEvents", 1664530930, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "idleParameters"))
+			{
+				this._idleParameters = new global::lanvetor.rambo.defData.IdleParameters(global::haxe.lang.Runtime.getField(value, "idleParameters", 1962576606, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "links"))
+			{
+				this._links = new global::lanvetor.rambo.defData.LinksDef(global::haxe.lang.Runtime.getField(value, "links", 1963057977, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "statisticsFilter"))
+			{
+				this._statisticsFilter = new global::lanvetor.rambo.defData.StatisticsFilterDef(global::haxe.lang.Runtime.getField(value, "statisticsFilter", 1680664379, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "colors"))
+			{
+				this._colors = global::lanvetor.DataConvert.dictionary<string, string>(global::haxe.lang.Runtime.getField(value, "colors", 1183237552, true), (k) => k, (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "videoOfferPrizePacks"))
+			{
+				this._videoOfferPrizePacks = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "videoOfferPrizePacks", 621567497, true), (v) => global::haxe.lang.Runtime.toString(v));
 			}
 			
 		}
@@ -299,8 +439,8 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.ExpertiseSettings expertiseSettings { get { return this._get_expertiseSettings(); } }
 		protected global::lanvetor.rambo.defData.ExpertiseSettings _get_expertiseSettings() { return this._expertiseSettings; }
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.EventDef> events { get { return this._get_events(); } }
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.EventDef> _get_events() { return this._events; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.EventParameters> events { get { return this._get_events(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.EventParameters> _get_events() { return this._events; }
 		
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.StatueDef> statues { get { return this._get_statues(); } }
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.StatueDef> _get_statues() { return this._statues; }
@@ -347,6 +487,90 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _get_clanPerksTrees() { return this._clanPerksTrees; }
 		
+		public global::lanvetor.rambo.defData.InvitesDef invites { get { return this._get_invites(); } }
+		protected global::lanvetor.rambo.defData.InvitesDef _get_invites() { return this._invites; }
+		
+		public global::lanvetor.rambo.defData.ClanHeadhuntingSettingsDef headhunting { get { return this._get_headhunting(); } }
+		protected global::lanvetor.rambo.defData.ClanHeadhuntingSettingsDef _get_headhunting() { return this._headhunting; }
+		
+		public global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>> hhBases { get { return this._get_hhBases(); } }
+		protected global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>> _get_hhBases() { return this._hhBases; }
+		
+		public global::lanvetor.rambo.defData.ClanChestSettingsDef clanChest { get { return this._get_clanChest(); } }
+		protected global::lanvetor.rambo.defData.ClanChestSettingsDef _get_clanChest() { return this._clanChest; }
+		
+		public global::lanvetor.rambo.clanData.ClanWarDef clanWar { get { return this._get_clanWar(); } }
+		protected global::lanvetor.rambo.clanData.ClanWarDef _get_clanWar() { return this._clanWar; }
+		
+		public global::lanvetor.rambo.defData.RareHeroesSettings rareHeroesSettings { get { return this._get_rareHeroesSettings(); } }
+		protected global::lanvetor.rambo.defData.RareHeroesSettings _get_rareHeroesSettings() { return this._rareHeroesSettings; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroAbilitySetBonusDef> heroAbilitySetBonuses { get { return this._get_heroAbilitySetBonuses(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroAbilitySetBonusDef> _get_heroAbilitySetBonuses() { return this._heroAbilitySetBonuses; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroAbilityEffectDef> heroAbilityEffects { get { return this._get_heroAbilityEffects(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroAbilityEffectDef> _get_heroAbilityEffects() { return this._heroAbilityEffects; }
+		
+		public global::lanvetor.rambo.defData.HeroBoostDef[] heroBoostLevels { get { return this._get_heroBoostLevels(); } }
+		protected global::lanvetor.rambo.defData.HeroBoostDef[] _get_heroBoostLevels() { return this._heroBoostLevels; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.CraftBlueprintDef> craftBlueprints { get { return this._get_craftBlueprints(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.CraftBlueprintDef> _get_craftBlueprints() { return this._craftBlueprints; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapSlotDef> mapSlots { get { return this._get_mapSlots(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapSlotDef> _get_mapSlots() { return this._mapSlots; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BuffDef> buffs { get { return this._get_buffs(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BuffDef> _get_buffs() { return this._buffs; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitMutatorDef> unitMutators { get { return this._get_unitMutators(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitMutatorDef> _get_unitMutators() { return this._unitMutators; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MissionDef> missions { get { return this._get_missions(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MissionDef> _get_missions() { return this._missions; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ProductValueDef> productValues { get { return this._get_productValues(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ProductValueDef> _get_productValues() { return this._productValues; }
+		
+		public global::lanvetor.rambo.defData.DailyRewardsChain dailyRewardsChain { get { return this._get_dailyRewardsChain(); } }
+		protected global::lanvetor.rambo.defData.DailyRewardsChain _get_dailyRewardsChain() { return this._dailyRewardsChain; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.SaleDef> sales { get { return this._get_sales(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.SaleDef> _get_sales() { return this._sales; }
+		
+		public global::lanvetor.rambo.defData.ResourceSalesDef resourceSales { get { return this._get_resourceSales(); } }
+		protected global::lanvetor.rambo.defData.ResourceSalesDef _get_resourceSales() { return this._resourceSales; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.GiftDef> gifts { get { return this._get_gifts(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.GiftDef> _get_gifts() { return this._gifts; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> deploy { get { return this._get_deploy(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> _get_deploy() { return this._deploy; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack> duelPowerAttacks { get { return this._get_duelPowerAttacks(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack> _get_duelPowerAttacks() { return this._duelPowerAttacks; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> heroLabels { get { return this._get_heroLabels(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> _get_heroLabels() { return this._heroLabels; }
+		
+		public global::lanvetor.rambo.defData.FacebookAdCampaignEventsDef facebookAdCampaignEvents { get { return this._get_facebookAdCampaignEvents(); } }
+		protected global::lanvetor.rambo.defData.FacebookAdCampaignEventsDef _get_facebookAdCampaignEvents() { return this._facebookAdCampaignEvents; }
+		
+		public global::lanvetor.rambo.defData.IdleParameters idleParameters { get { return this._get_idleParameters(); } }
+		protected global::lanvetor.rambo.defData.IdleParameters _get_idleParameters() { return this._idleParameters; }
+		
+		public global::lanvetor.rambo.defData.LinksDef links { get { return this._get_links(); } }
+		protected global::lanvetor.rambo.defData.LinksDef _get_links() { return this._links; }
+		
+		public global::lanvetor.rambo.defData.StatisticsFilterDef statisticsFilter { get { return this._get_statisticsFilter(); } }
+		protected global::lanvetor.rambo.defData.StatisticsFilterDef _get_statisticsFilter() { return this._statisticsFilter; }
+		
+		public global::System.Collections.Generic.Dictionary<string, string> colors { get { return this._get_colors(); } }
+		protected global::System.Collections.Generic.Dictionary<string, string> _get_colors() { return this._colors; }
+		
+		public string[] videoOfferPrizePacks { get { return this._get_videoOfferPrizePacks(); } }
+		protected string[] _get_videoOfferPrizePacks() { return this._videoOfferPrizePacks; }
+		
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> _heroes;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapItemDef> _mapItems;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitDef> _units;
@@ -373,7 +597,7 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BattleModifier> _battleModifiers;
 		protected global::lanvetor.rambo.defData.OfferSettingsDef _offerSettings;
 		protected global::lanvetor.rambo.defData.ExpertiseSettings _expertiseSettings;
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.EventDef> _events;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.EventParameters> _events;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.StatueDef> _statues;
 		protected global::lanvetor.rambo.defData.DefData_freeChestSettings _freeChestSettings;
 		protected global::lanvetor.rambo.defData.DefData_renameSettings _renameSettings;
@@ -389,5 +613,33 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.PerkTypeDef> _perkTypes;
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _clanDonateLevels;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _clanPerksTrees;
+		protected global::lanvetor.rambo.defData.InvitesDef _invites;
+		protected global::lanvetor.rambo.defData.ClanHeadhuntingSettingsDef _headhunting;
+		protected global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>> _hhBases;
+		protected global::lanvetor.rambo.defData.ClanChestSettingsDef _clanChest;
+		protected global::lanvetor.rambo.clanData.ClanWarDef _clanWar;
+		protected global::lanvetor.rambo.defData.RareHeroesSettings _rareHeroesSettings;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroAbilitySetBonusDef> _heroAbilitySetBonuses;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroAbilityEffectDef> _heroAbilityEffects;
+		protected global::lanvetor.rambo.defData.HeroBoostDef[] _heroBoostLevels;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.CraftBlueprintDef> _craftBlueprints;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapSlotDef> _mapSlots;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BuffDef> _buffs;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitMutatorDef> _unitMutators;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MissionDef> _missions;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ProductValueDef> _productValues;
+		protected global::lanvetor.rambo.defData.DailyRewardsChain _dailyRewardsChain;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.SaleDef> _sales;
+		protected global::lanvetor.rambo.defData.ResourceSalesDef _resourceSales;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.GiftDef> _gifts;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> _deploy;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack> _duelPowerAttacks;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> _heroLabels;
+		protected global::lanvetor.rambo.defData.FacebookAdCampaignEventsDef _facebookAdCampaignEvents;
+		protected global::lanvetor.rambo.defData.IdleParameters _idleParameters;
+		protected global::lanvetor.rambo.defData.LinksDef _links;
+		protected global::lanvetor.rambo.defData.StatisticsFilterDef _statisticsFilter;
+		protected global::System.Collections.Generic.Dictionary<string, string> _colors;
+		protected string[] _videoOfferPrizePacks;
 	}
 }

@@ -29,6 +29,11 @@ namespace lanvetor.rambo.defData
 				this._restriction = new global::lanvetor.rambo.defData.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "levels"))
+			{
+				this._levels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.UnitLevelDef>(global::haxe.lang.Runtime.getField(value, "levels", 609205871, true), (v) => new global::lanvetor.rambo.defData.UnitLevelDef(v));
+			}
+			
 		}
 		
 		public int? requiredSpace { get { return this._get_requiredSpace(); } }
@@ -43,9 +48,13 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.RestrictionsDef restriction { get { return this._get_restriction(); } }
 		protected global::lanvetor.rambo.defData.RestrictionsDef _get_restriction() { return this._restriction; }
 		
+		public global::lanvetor.rambo.defData.UnitLevelDef[] levels { get { return this._get_levels(); } }
+		protected global::lanvetor.rambo.defData.UnitLevelDef[] _get_levels() { return this._levels; }
+		
 		protected int? _requiredSpace;
 		protected string _battleType;
 		protected string _prefab;
 		protected global::lanvetor.rambo.defData.RestrictionsDef _restriction;
+		protected global::lanvetor.rambo.defData.UnitLevelDef[] _levels;
 	}
 }

@@ -12,7 +12,7 @@ namespace lanvetor.rambo.gameData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "users"))
 			{
-				this._users = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "users", 707948488, true));
+				this._users = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (global::lanvetor.rambo.gameData.InvitesData_new_711__Fun.__hx_current ?? (global::lanvetor.rambo.gameData.InvitesData_new_711__Fun.__hx_current = new global::lanvetor.rambo.gameData.InvitesData_new_711__Fun())).Delegate, global::haxe.lang.Runtime.getField(value, "users", 707948488, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "claimedRewards"))
@@ -49,7 +49,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._users = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						this._users = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (global::lanvetor.rambo.gameData.InvitesData_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.rambo.gameData.InvitesData_Dispatch_711__Fun.__hx_current = new global::lanvetor.rambo.gameData.InvitesData_Dispatch_711__Fun())).Delegate, value) );
 						if (this.usersChanged != null)
 						{
 							this.usersChanged(this._users);

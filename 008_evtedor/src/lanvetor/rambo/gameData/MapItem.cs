@@ -16,7 +16,7 @@ namespace lanvetor.rambo.gameData
 			this._state = new global::lanvetor.rambo.gameData.MapItemState(global::haxe.lang.Runtime.getField(value, "state", 67859985, true));
 			if (global::haxe.root.Reflect.hasField(value, "slotId"))
 			{
-				this._slotId = ( (global::haxe.lang.Runtime.getField(value, "slotId", 1946687865, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "slotId", 1946687865, true))) );
+				this._slotId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "slotId", 1946687865, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "damageState"))
@@ -46,9 +46,9 @@ namespace lanvetor.rambo.gameData
 		public global::lanvetor.rambo.gameData.MapItemState state { get { return this._get_state(); } }
 		protected global::lanvetor.rambo.gameData.MapItemState _get_state() { return this._state; }
 		
-		public event global::System.Action<int?> slotIdChanged;
-		public int? slotId { get { return this._get_slotId(); } }
-		protected int? _get_slotId() { return this._slotId; }
+		public event global::System.Action<string> slotIdChanged;
+		public string slotId { get { return this._get_slotId(); } }
+		protected string _get_slotId() { return this._slotId; }
 		
 		public event global::System.Action<global::lanvetor.rambo.gameData.MapItemDamageState> damageStateChanged;
 		public global::lanvetor.rambo.gameData.MapItemDamageState damageState { get { return this._get_damageState(); } }
@@ -144,7 +144,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._slotId = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._slotId = global::haxe.lang.Runtime.toString(value);
 						if (this.slotIdChanged != null)
 						{
 							this.slotIdChanged(this._slotId);
@@ -187,7 +187,7 @@ namespace lanvetor.rambo.gameData
 		protected int _level;
 		protected global::lanvetor.rambo.vector.Vector _coords;
 		protected global::lanvetor.rambo.gameData.MapItemState _state;
-		protected int? _slotId;
+		protected string _slotId;
 		protected global::lanvetor.rambo.gameData.MapItemDamageState _damageState;
 	}
 }

@@ -284,6 +284,10 @@ namespace lanvetor.rambo.gameData
 		/// </summary>
 		protected InformersData _get_informers () { return _informers; }
 
+		public event System.Action<InvitesData> invitesChanged;
+		public InvitesData invites { get { return _get_invites (); } }
+		protected InvitesData _get_invites () { return _invites; }
+
 		public event System.Action<DispatchingDictionary<string, InboxMessage, InboxMessage> > inboxMessagesChanged;
 		public DispatchingDictionary<string, InboxMessage, InboxMessage> inboxMessages { get { return _get_inboxMessages (); } }
 		protected DispatchingDictionary<string, InboxMessage, InboxMessage> _get_inboxMessages () { return _inboxMessages; }

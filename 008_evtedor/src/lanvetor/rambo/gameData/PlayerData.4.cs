@@ -723,6 +723,18 @@ namespace lanvetor.rambo.gameData {
 						}
 					}
 					break;
+				case "invites":
+                {
+						if (last) {
+							this._invites = ((value == null) ? (null) : (new lanvetor.rambo.gameData.InvitesData(value)));
+							if (this.invitesChanged != null) {
+								this.invitesChanged(this._invites);
+							}
+						} else {
+							this.invites.Dispatch(path, value);
+						}
+					}
+					break;
 				case "isTermsOfUseAccepted":
                 {
 						if (last) {

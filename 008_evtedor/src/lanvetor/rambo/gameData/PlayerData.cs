@@ -115,6 +115,7 @@ namespace lanvetor.rambo.gameData{
 		protected DispatchingDictionary<int, Hero, Hero> _heroes = new DispatchingDictionary<int, Hero, Hero>( gekko.TypedConvert.IntToHero );
 		protected DispatchingDictionary<string, InboxMessage, InboxMessage> _inboxMessages = new DispatchingDictionary<string, InboxMessage, InboxMessage>( gekko.TypedConvert.StringToInboxMessage );
 		protected InformersData _informers;
+		protected InvitesData _invites;
 		protected bool? _isTermsOfUseAccepted = null;
 		protected BattleResult _lastBattleResult;
 		protected int? _lastClanWarId = null;

@@ -1,9 +1,9 @@
 namespace lanvetor.rambo.defData {
 	/// <summary>
-	/// Definition of a timed event, built once from dynamic data; it has no change dispatch, so its
+	/// Definition of a mission, built once from dynamic data; it has no change dispatch, so its
 	/// fields stay as constructed.
 	/// </summary>
-	public class EventDef {
+	public class MissionDef {
 		protected System.Nullable<double> _duration;
 		protected System.Collections.Generic.Dictionary<string, string> _endDialog;
 		protected string _name;
@@ -16,7 +16,7 @@ namespace lanvetor.rambo.defData {
 		/// Optional fields are read only when present, so an absent duration, startTime,
 		/// restriction, endDialog or startConditions stays null.
 		/// </summary>
-		public EventDef(object value) {
+		public MissionDef(object value) {
 			if (haxe.root.Reflect.hasField(value, "duration")) {
 				this._duration = (System.Nullable<double>)haxe.lang.Runtime.toDouble(haxe.lang.Runtime.getField(value, "duration", 344854356, true));
 			}
