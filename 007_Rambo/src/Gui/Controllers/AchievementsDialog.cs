@@ -6,6 +6,7 @@ using Rambo.Gui.Data;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Social;
+using Rambo.Social.SocialButtonClickHandlers;
 using Rambo.Utils.GuiEffect;
 using Elravan.Common;
 using Elravan.Gui;
@@ -270,7 +271,7 @@ namespace Rambo.Gui.Controllers
             }
             else
             {
-                var handler = new SocialButtonClickHandlers.SimpleLoginHandler(
+                var handler = new SimpleLoginHandler(
                     _guiManager,
                     SocialPlatform.Apple);
                 handler.Handle();

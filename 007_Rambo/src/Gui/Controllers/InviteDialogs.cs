@@ -12,6 +12,7 @@ using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Server;
 using Rambo.SharedLogic;
 using Rambo.Social;
+using Rambo.Social.SocialButtonClickHandlers;
 using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
@@ -30,7 +31,7 @@ namespace Rambo.Gui.Controllers
 
 		public void Init()
 		{
-			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _authManager, _guiManager));
+			_button.InitInvite(_logic, new FacebookInviteHandler(_logic, _authManager, _guiManager));
 
 			// The text shows the reward level counted from 1, e.g. rewardLevel 4 is shown as 5.
 			_friendListDesc.text = Locale.TryGet("invite_info_friend_list_desc", _logic.Defs.invites.rewardLevel + 1);
@@ -84,7 +85,7 @@ namespace Rambo.Gui.Controllers
 
 		public void Init()
 		{
-			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _authManager, _guiManager));
+			_button.InitInvite(_logic, new FacebookInviteHandler(_logic, _authManager, _guiManager));
 			// Removing before adding keeps one subscription even if Init runs more than once.
 			SocialManager.Instance.LoggedIn -= OnFbLoginStatusChanged;
 			SocialManager.Instance.LoggedIn += OnFbLoginStatusChanged;
@@ -205,7 +206,7 @@ namespace Rambo.Gui.Controllers
 
 		public void Init()
 		{
-			_button.InitInvite(_logic, new SocialButtonClickHandlers.FacebookInviteHandler(_logic, _authManager, _guiManager));
+			_button.InitInvite(_logic, new FacebookInviteHandler(_logic, _authManager, _guiManager));
 
 			// Clamped so the progress never goes past the cap, e.g. 12 invites with maxCount 10
 			// shows 10/10.

@@ -5,6 +5,7 @@ using Rambo.Fx.Chest;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;
+using Rambo.Locales;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -368,7 +368,7 @@ namespace Rambo.Gui.Controllers
 			}
 
 			// Low quality skips the slide and moves the panel at once, with the same finish steps.
-			if (QualitySettings.GetQualityLevel() != (int) GraphicsQuailty.Low)
+			if (QualitySettings.GetQualityLevel() != (int) QualityLevel.Low)
 			{
 				_battleReportsCoroutine = AnimatePanel(_battleReportsContainer, xTarget, 0.3f, onFinish);
 				StartCoroutine(_battleReportsCoroutine);

@@ -1,4 +1,4 @@
-using Rambo.Gui.Controllers.Elements.AbilitiesSlot;
+using AbilitiesSlotItem = Rambo.Gui.Controllers.Elements.AbilitiesSlot.AbilitiesSlotItem;
 
 namespace Rambo.Gui.Data
 {

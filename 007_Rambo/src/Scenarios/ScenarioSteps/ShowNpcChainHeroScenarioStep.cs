@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Gui;
 using Rambo.Gui;
+using Rambo.Gui.Controllers;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 

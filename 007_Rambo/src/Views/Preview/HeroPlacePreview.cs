@@ -12,6 +12,7 @@ using Rambo.Models.HeroEffectManager.EffectSources;
 using static Rambo.Models.HeroEffectManager.MapHeroEffectManager;
 using Rambo.Services.ModelServices;
 using Rambo.Views.Behaviours;
+using Rambo.Views.Common;
 using evtedor.battle;
 using UnityEngine;
 

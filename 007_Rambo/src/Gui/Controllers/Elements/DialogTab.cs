@@ -8,7 +8,8 @@ namespace Rambo.Gui.Controllers.Elements
 {
     /// <summary>
     /// A tab of a dialog's tab strip, set up in the dialog's prefab: a tap selects it, the tabs
-    /// manager deselects the others; a disabled tab is greyed and takes no taps.
+    /// manager deselects the others; a disabled tab is greyed and takes no taps. Its id names it to
+    /// the dialog.
     /// </summary>
     public class DialogTab : MonoBehaviour, ITab
     {
@@ -16,8 +17,22 @@ namespace Rambo.Gui.Controllers.Elements
         [SerializeField] private GameObject _selectedState;
         [SerializeField] private GameObject _deselectedState;
         [SerializeField] private bool _isReselectable;
+        [SerializeField] private string _id;
 
         public event Action Selected;
+
+        /// <summary>
+        /// The name the dialog knows the tab by (a market type, a reward tab), set in the prefab.
+        /// </summary>
+        public string Id
+        {
+            get { return _id; }
+        }
+
+        protected Button Button
+        {
+            get { return _button; }
+        }
 
         public bool IsReselectable
         {

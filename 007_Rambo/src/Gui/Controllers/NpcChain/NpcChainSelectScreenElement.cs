@@ -52,8 +52,6 @@ namespace Rambo.Gui.Controllers.NpcChain
 
         [SerializeField] private ColorsMap _colorMap;
         
-        private NpcChainsScreenController _controller;
-        
         private GameObjectsGroup _group;
         
         private NpcChainSelectScreenElement.ElementState _elementState;

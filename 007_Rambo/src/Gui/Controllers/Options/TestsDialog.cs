@@ -1,10 +1,9 @@
+using FyberPlugin;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Rambo.Gui.Controllers.Options
 {
-	using Resource = global::Rambo.Resource;
-
 	[Resource("Gui/TestsDialog")]
 	public class TestsView : GuiView<ViewModelBase>
 	{

@@ -18,7 +18,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using static Rambo.Gui.Controllers.TopDialogElements.TopClanPointsDialog;
 
 namespace Rambo.Gui.Controllers.TopDialogElements
 {
@@ -442,7 +441,7 @@ namespace Rambo.Gui.Controllers.TopDialogElements
 			// The end-of-tournament check repeats each second until it reports true, then stops.
 			if (!_tournamentEndTicked && timeSpan <= 0)
 			{
-				_tournamentEndTicked = _dataCenter.Tournament.CheckTournamentEnd();
+				_tournamentEndTicked = _dataCenter.Tournament.CheckTournamentEnd(null);
 			}
 		}
 

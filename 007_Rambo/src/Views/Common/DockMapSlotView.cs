@@ -1,0 +1,11 @@
+namespace Rambo.Views.Common
+{
+    /// <summary>
+    /// The view of the slot with id "dock", where the dock is built. It behaves as any build slot
+    /// (the market at the dock's def while available, the headquarters hint while locked); its own
+    /// type lets the clan screens and the slot factory tell it from the others.
+    /// </summary>
+    public class DockMapSlotView : MapSlotView
+    {
+    }
+}
