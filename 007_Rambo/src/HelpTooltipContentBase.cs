@@ -25,6 +25,14 @@ public class HelpTooltipContentBase : TooltipContentBase<HelpTooltipContentBaseV
     public event Action OnOutsideClick;
 
     /// <summary>
+    /// The content's behaviour of the given kind on the tooltip's object.
+    /// </summary>
+    public T GetTooltipBehaviour<T>() where T : HelpTooltipContentBase
+    {
+        return GetComponent<T>();
+    }
+
+    /// <summary>
     /// Fixes the current size as the minimum size, so the container's layout group cannot shrink
     /// the content.
     /// </summary>

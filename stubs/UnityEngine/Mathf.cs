@@ -23,7 +23,21 @@ namespace UnityEngine
 				if (values[i] < result) result = values[i];
 			return result;
 		}
+		public static float Min(params float[] values)
+		{
+			var result = values.Length > 0 ? values[0] : 0f;
+			for (var i = 1; i < values.Length; i++)
+				if (values[i] < result) result = values[i];
+			return result;
+		}
 		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static float Max(params float[] values)
+		{
+			var result = values.Length > 0 ? values[0] : 0f;
+			for (var i = 1; i < values.Length; i++)
+				if (values[i] > result) result = values[i];
+			return result;
+		}
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }

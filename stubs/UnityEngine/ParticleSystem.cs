@@ -85,7 +85,9 @@ namespace UnityEngine
 		}
 
 		public void Play() { }
+		public void Play(bool withChildren) { }
 		public void Stop() { }
+		public void Stop(bool withChildren) { }
 		public void Clear() { _particles.Clear(); }
 
 		public void Emit(EmitParams emitParams, int count)

@@ -177,11 +177,7 @@ namespace Rambo.Chat
 						var time = recievedValue is int
 							? (int)recievedValue
 							: (long)((float)recievedValue);
-						value = Utils.Converter.MsToFormatedString(time
-								, onlyMinutes: false
-								, includeMilliseconds: false
-								, clockStyle: false
-							);
+						value = Utils.Converter.MsToFormatedString(time);
 						return true;
 					case "warinvitation":
 						long expireTantType = -1;

@@ -8,6 +8,7 @@ using Elravan.Log;
 using Elravan.Resources;
 using Rambo.Common;
 using Rambo.Extension;
+using Rambo.Utils;
 using Rambo.Fx.ClanChestPoints;
 using static Rambo.Models.ClanInfoManager;
 using ClanInfo = Rambo.Models.ClanInfoManager.ClanInfo;
@@ -62,7 +63,7 @@ namespace Rambo.GlobalMap {
             }
             _globalMapContainer = GameObject.Find(_containerName);
             var prefab = Resources.Load<GameObject>(_prefabName);
-            _level = prefab.InstantiateInParent<ClanBattleLevel>(_globalMapContainer);
+            _level = prefab.InstantiateInParent<ClanBattleLevel>(_globalMapContainer.transform);
 
             if (_level == null) {
                 throw new Exception("Error initializing clan global map. Object is null");

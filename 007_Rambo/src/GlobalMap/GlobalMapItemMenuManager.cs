@@ -119,7 +119,7 @@ namespace Rambo.GlobalMap
             _popup.SetCanvasSize(DynamicCanvas.Instance.CanvasRect.size);
 
             _initializer.Init(popupObject, FollowPoint, _topGuiAnchor, _bottomGuiAnchor, _popupEntries, _timer);
-            StartCoroutine(_popup.UpdatePosition());
+            _popup.UpdatePosition();
             // Applies the last known UI scale so the new popup matches the bubble size
             // immediately.
             UpdateTemporaryContainer(_oldScale);
@@ -245,7 +245,7 @@ namespace Rambo.GlobalMap
                 rt.anchoredPosition = _cameraManager.GetCanvasPosition(_camera, FollowPoint);
                 rt.localScale = Vector3.one * scale;
 
-                StartCoroutine(_popup.UpdatePosition());
+                _popup.UpdatePosition();
             }
         }
 

@@ -319,6 +319,17 @@ namespace Rambo.GlobalMap
             _menuManager.SetupBubble(this, level, callbacks);
         }
 
+        /// <summary>
+        /// The bubble lost the selection: the cell lets go of it too.
+        /// </summary>
+        private void OnDeselected(BaseEventData eventData)
+        {
+            if (IsThisSelected)
+            {
+                MapItemBase.ClearSelection();
+            }
+        }
+
         public override void OnPointerClick(BaseEventData eventData)
         {
             // Any click resets the press timer, which stops a pending long press.

@@ -8,7 +8,6 @@ using Rambo.Services.ViewServices;
 using Rambo.Views.Behaviours;
 using lanvetor;
 using lanvetor.rambo;
-using lanvetor.rambo.commands;
 using UnityEngine;
 using Elravan.Common;
 using Elravan.Common.Resources;

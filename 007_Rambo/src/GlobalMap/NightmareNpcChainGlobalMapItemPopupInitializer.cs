@@ -1,5 +1,4 @@
 using Rambo.Services.ModelServices;
-using lanvetor.rambo.commands;
 using lanvetor.rambo.defData;
 using UnityEngine;
 

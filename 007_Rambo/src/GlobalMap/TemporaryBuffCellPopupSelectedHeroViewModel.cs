@@ -2,7 +2,6 @@ using Elravan.Locale;
 using Rambo.Common;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.healthBarData;
 
 namespace Rambo.GlobalMap
 {

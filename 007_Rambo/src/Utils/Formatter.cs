@@ -18,7 +18,7 @@ namespace Rambo.Utils
         /// <summary>
         /// Splits the digits into groups of three: 1234567 gives "1 234 567", -1500 gives "-1 500".
         /// </summary>
-        public static string SplitNumber(long value)
+        public static string SplitNumber(this long value)
         {
             var digits = Math.Abs(value).ToString(CultureInfo.InvariantCulture);
             var builder = new StringBuilder();
@@ -33,10 +33,15 @@ namespace Rambo.Utils
             return value < 0 ? "-" + builder : builder.ToString();
         }
 
+        public static string SplitNumber(this int value)
+        {
+            return SplitNumber((long)value);
+        }
+
         /// <summary>
         /// Rounds to the nearest whole number first: 1499.5 gives "1 500".
         /// </summary>
-        public static string SplitNumber(double value)
+        public static string SplitNumber(this double value)
         {
             return SplitNumber((long)Math.Round(value, MidpointRounding.AwayFromZero));
         }

@@ -78,6 +78,15 @@ namespace Rambo.Utils
             return data.type == "material";
 		}
 
+		/// <summary>
+		/// A blueprint the guerilla facility builds a transient building from; rewards show it
+		/// among the resources.
+		/// </summary>
+		public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef data)
+		{
+			return data.type == "transientBuildingBlueprint";
+		}
+
 		#endregion
 	}
 }

@@ -87,6 +87,14 @@ namespace Rambo.Extension
 		}
 
 		/// <summary>
+		/// The same for a battle hero, whose id is the hero's id as text.
+		/// </summary>
+		public static string StringifyHeroAbilities(this string heroId, ISharedLogic logic)
+		{
+			return StringifyHeroAbilities(int.Parse(heroId), logic);
+		}
+
+		/// <summary>
 		/// The hero's set bonuses for the statistics, "set:rank,set:rank".
 		/// </summary>
 		public static string StringifyHeroSets(int heroId, ISharedLogic logic)
@@ -107,6 +115,11 @@ namespace Rambo.Extension
 
 			return string.Join(",", hero.skillSlots.Where(slot => slot != null && slot.skillId != null)
 				.Select(slot => slot.skillId + ":" + slot.level).ToArray());
+		}
+
+		public static string StringifyHeroTalents(this string heroId, ISharedLogic logic)
+		{
+			return StringifyHeroTalents(int.Parse(heroId), logic);
 		}
 
 		#endregion

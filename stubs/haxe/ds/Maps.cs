@@ -274,6 +274,11 @@ namespace haxe.ds._StringMap
 		public StringMapKeyIterator(haxe.ds.StringMap m) : base(m.keyArray())
 		{
 		}
+
+		public new string next()
+		{
+			return (string)base.next();
+		}
 	}
 
 	public class StringMapValueIterator : haxe.ds._Map.SnapshotIterator
@@ -290,6 +295,11 @@ namespace haxe.ds._IntMap
 	{
 		public IntMapKeyIterator(haxe.ds.IntMap m) : base(m.keyArray())
 		{
+		}
+
+		public new int next()
+		{
+			return (int)base.next();
 		}
 	}
 

@@ -4,11 +4,13 @@ using System.Linq;
 using Elravan.Common;
 using Elravan.Common.Debug;
 using Elravan.Gui;
+using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Server;
 using Rambo.Battle.Initialization;
 using Rambo.Common;
 using Rambo.GlobalMap;
+using Rambo.Models;
 using Rambo.Gui.Controllers;
 using Rambo.SharedLogic;
 using Rambo.Statistic;
@@ -91,7 +93,7 @@ namespace Rambo.Battle.Initialization
                 if ( hero != null && !hero.Dead )
                 {
                     var action = DataCenter.HeroesModel.GetHeroAction( lastHeroPlaceData.heroId );
-                    if ( action.Type == HeroActionType.IDLE )
+                    if ( action.Type == HeroActionType.Free )
                     {
                         var dialog = GuiManager.ShowDialog<SimpleDialog>();
                         dialog.InitYesNoDialog( "return_sicario_title".Localize(), "return_sicario_description".Localize( hero.Def.name.Localize() ), "yes_button".Localize(), "no_button".Localize() );

@@ -12,7 +12,6 @@ using Rambo.Models;
 using Rambo.SharedLogic;
 using Rambo.Statistic;
 using Rambo.Statistic.Events;
-using Event = evtedor.battle.Event;
 using Object = UnityEngine.Object;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.gameData;

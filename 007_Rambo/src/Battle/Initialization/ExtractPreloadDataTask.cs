@@ -123,7 +123,7 @@ namespace Rambo.Battle.Initialization
 				return;
 
       // Throws if the unit has no def for that level.
-      var unitLevel = (UnitLevelDef)unit.levels.get(level);
+      var unitLevel = (UnitLevelDef)unit.levels.get(level.Value);
       if (unitLevel.spawnedUnitsDef == null) 
 				return;
 

@@ -13,7 +13,7 @@ using Rambo.SharedLogic;
 using Rambo.Social;
 using Rambo.Views;
 using UnityEngine;
-using LocationProjectileType = Rambo.Common.LocationProjectileType;
+using LocationProjectileType = Rambo.Battle.LocationProjectileType;
 
 namespace Rambo.Battle.Initialization {
 	/// <summary>

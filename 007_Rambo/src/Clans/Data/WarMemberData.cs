@@ -4,7 +4,6 @@ using Rambo.Gui.Data;
 using Rambo.Social;
 using Rambo.Extension;
 using lanvetor.rambo.clanData;
-using lanvetor.rambo.triggameData;
 using UnityEngine;
 
 namespace Rambo.Clans.Data

@@ -30,6 +30,14 @@ namespace Elravan.Locale
         }
 
         /// <summary>
+        /// The key's text with the value as its format argument.
+        /// </summary>
+        public static LocalizedString THashAutoLocalize<T>(this string key, T value)
+        {
+            return key.Localize(value);
+        }
+
+        /// <summary>
         /// Marks text as already in the player's language.
         /// </summary>
         public static LocalizedString AsLocalized(this string text)

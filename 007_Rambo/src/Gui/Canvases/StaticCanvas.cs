@@ -32,6 +32,15 @@ namespace Rambo.Gui.Canvases
             }
         }
 
+        /// <summary>
+        /// The reference resolution over the screen size on each axis: how many canvas units one
+        /// screen pixel takes.
+        /// </summary>
+        public Vector2 ScaleReference
+        {
+            get { return new Vector2(ReferenceResolution.x / Screen.width, ReferenceResolution.y / Screen.height); }
+        }
+
         protected override void Start()
         {
             base.Start();

@@ -96,6 +96,14 @@ namespace Rambo.Gui.Controllers
 			_inited = true;
 		}
 
+		/// <summary>
+		/// A yes/no dialog from locale keys; the arguments fill the text.
+		/// </summary>
+		public void InitYesNoDialogWithArgs(string titleKey, string textKey, string yesKey, string noKey, params object[] args)
+		{
+			InitYesNoDialog(titleKey.Localize(), textKey.Localize(args), yesKey.Localize(), noKey.Localize());
+		}
+
 		public void InitDelayedYesNoDialog(SimpleDialogControlsBlock.ButtonType delayedButton, LocalizedString title, LocalizedString text,
 				LocalizedString yesText, LocalizedString noText, LocalizedString delayedButtonText)
 		{

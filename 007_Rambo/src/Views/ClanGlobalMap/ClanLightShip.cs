@@ -14,10 +14,20 @@ namespace Rambo.Views.ClanGlobalMap
     /// </summary>
     public class ClanLightShip : ClanShip
     {
+        private static UnityEngine.Vector3 _lastViewedItemPos;
+
         private ClanMemberInfo _memberInfo;
         private bool isSelf;
 
         #region Public methods
+
+        /// <summary>
+        /// Where the ship whose base was last previewed stands; the origin before any preview.
+        /// </summary>
+        public static UnityEngine.Vector3 GetLastViewedItemPos()
+        {
+            return _lastViewedItemPos;
+        }
 
         public void Init(
             PlayerModel playerModel,
@@ -77,6 +87,7 @@ namespace Rambo.Views.ClanGlobalMap
 
         private void PreviewMember()
         {
+            _lastViewedItemPos = transform.position;
             if (isSelf) {
                 GameStateManager.ReturnHome();
             } else {

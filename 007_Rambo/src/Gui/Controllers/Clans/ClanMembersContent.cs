@@ -8,6 +8,7 @@ using Rambo.Clan;
 using Rambo.Clans.Data;
 using Rambo.Common;
 using Rambo.Extension;
+using Rambo.Utils;
 using Rambo.Models;
 using static Rambo.Models.ClanInfoManager;
 using Rambo.Server;
@@ -442,6 +443,29 @@ namespace Rambo.Gui.Controllers.Clans
 			}
 		}
 
+		/// <summary>
+		/// The requesters' player info arrived: the requests group is filled and shown, then the
+		/// members load.
+		/// </summary>
+		private void OnRequestersLoaded(HttpRequest task)
+		{
+			var playerInfos = _infoRequest.PlayerInfos;
+			_infoRequest = null;
+			var clan = (ClanData)_clan;
+			var requesters = new Dictionary<string, ClanRequesterData>();
+			foreach (var pair in playerInfos)
+			{
+				ClanJoinRequest joinRequest;
+				clan.requests.TryGetValue(pair.Key, out joinRequest);
+				requesters[pair.Key] = new ClanRequesterData(new PlayerGameData(pair.Key, pair.Value), joinRequest != null ? joinRequest.message : null);
+			}
+
+			_requestsGroup.Init(requesters, _dataCenter.ClanManager, OnVisitMember);
+			_requestsGroup.CanAcceptRequests = _clan.members.Count < _logic.Defs.clan.maxMembers;
+			_requestsGroup.gameObject.SetActive(true);
+			LoadMembers(!IsOwnClan || _forceUpdateMembers);
+		}
+
 		private void OnRequestersError(HttpRequest task)
 		{
 			_infoRequest = null;
@@ -538,7 +562,7 @@ namespace Rambo.Gui.Controllers.Clans
 					}
 				}
 
-				if (_clan.war != null && !_clan.war.IsFirstPeriod() && _clan.heroes != null && _clan.heroes.ContainsKey(userId) && !newRole.CanMoveCarrierHeroes(forPlayer: true))
+				if (_clan.war != null && !_clan.war.IsFirstPeriod() && _clan.heroes != null && _clan.heroes.ContainsKey(userId) && !newRole.CanMoveCarrierHeroes(isOwnHero: true))
 				{
 					var dialog = _guiManager.ShowDialog<SimpleDialog>();
 					dialog.InitOkDialog("clan_change_role_title".Localize(), "clan_change_role_unavailable_war".Localize(), "close_button".Localize());

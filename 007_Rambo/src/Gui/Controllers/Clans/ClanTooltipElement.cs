@@ -23,6 +23,8 @@ namespace Rambo.Gui.Controllers.Clans
     /// </summary>
     public abstract class ClanTooltipElement : GuiController
     {
+        private static readonly Color Orange = new Color(1f, 0.5f, 0f);
+
         [SerializeField] private ButtonHelpTooltip _tooltip;
         [SerializeField] protected Image _slotImage;
         [SerializeField] protected SpritesMap _spritesMap;
@@ -189,15 +191,15 @@ namespace Rambo.Gui.Controllers.Clans
                                     ? "clan_button_not_warring"
                                     : "clan_button_warring").Localize(),
                                 this.OnChangeSkipWarsState,
-                            color: "orange",
-                            isEnabled: changeSkipWarsState));
+                            color: Orange,
+                            desaturate: !changeSkipWarsState));
 
                         var changeHuntState = !CheckHeadHuntEnabled();
                         tooltipButtons.Add(new ButtonCallbackEntry(
                             (changeHuntState ? "clan_hh_button_not_warring" : "clan_hh_button_warring").Localize(),
                             this.OnChangeHuntState,
-                            color: "orange",
-                            isEnabled: changeHuntState));
+                            color: Orange,
+                            desaturate: !changeHuntState));
                     }
                 }
 
@@ -210,7 +212,7 @@ namespace Rambo.Gui.Controllers.Clans
                         tooltipButtons.Add(new ButtonCallbackEntry(
                             "clan_button_remove_member".Localize(),
                             this.OnRemove,
-                            color: "red"));
+                            color: Color.red));
                     }
                 }
 

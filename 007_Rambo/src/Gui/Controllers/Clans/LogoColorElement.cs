@@ -12,7 +12,7 @@ namespace Rambo.Gui.Controllers.Clans
 		{
 			base.Init(color);
 
-			_image.color = color.HexToColor();
+			_image.color = Converter.HexToColor(color);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Assets.Scripts.Rambo.Clans {
 
         protected override RequestLoader CreateLoader() {
             // The loader is kept so GroupInfo can read its parsed data after the response.
-            _loader = new JsonLoader<Dictionary<string, ClanHhPointsInfo>>(DebugInfo);
+            _loader = new JsonLoader<Dictionary<string, ClanHhPointsInfo>>(DebugInfo, PrintLoadedData);
             return _loader;
         }
     }

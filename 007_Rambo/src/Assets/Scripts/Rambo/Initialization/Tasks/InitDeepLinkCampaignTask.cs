@@ -62,6 +62,8 @@ namespace Assets.Scripts.Rambo.Initialization.Tasks
 
         public string ErrorMsg { get; private set; }
 
+        public bool SendLoadingEvent { get; private set; }
+
         #endregion
 		#endregion
         #region Methods

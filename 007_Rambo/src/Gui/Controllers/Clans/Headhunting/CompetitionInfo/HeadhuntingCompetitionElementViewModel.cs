@@ -224,7 +224,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 		/// </summary>
 		private bool CheckChestInBounds(ClanHeadhuntingChestDef chest)
 		{
-			float cp = Model.ConvertToProgressPoints(chest.points);
+			float cp = (float)Model.ConvertToProgressPoints(chest.points);
 			return (cp >= _currentBounds.Min - _overlappingRange * PointsPerScreen) &&
 			       (cp <= _currentBounds.Max + _overlappingRange * PointsPerScreen);
 		}
