@@ -25,6 +25,11 @@ namespace lanvetor.model
 				this._grades = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ClanPerkGradeDef>(global::haxe.lang.Runtime.getField(value, "grades", 316291004, true), (v) => new global::lanvetor.rambo.defData.ClanPerkGradeDef(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "title"))
+			{
+				this._title = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "title", 272307608, true));
+			}
+			
 		}
 		
 		public string perkEffectId { get { return this._get_perkEffectId(); } }
@@ -36,8 +41,12 @@ namespace lanvetor.model
 		public global::lanvetor.rambo.defData.ClanPerkGradeDef[] grades { get { return this._get_grades(); } }
 		protected global::lanvetor.rambo.defData.ClanPerkGradeDef[] _get_grades() { return this._grades; }
 		
+		public string title { get { return this._get_title(); } }
+		protected string _get_title() { return this._title; }
+		
 		protected string _perkEffectId;
 		protected double _gradeIncValue;
 		protected global::lanvetor.rambo.defData.ClanPerkGradeDef[] _grades;
+		protected string _title;
 	}
 }

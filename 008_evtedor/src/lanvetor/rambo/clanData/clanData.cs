@@ -627,6 +627,11 @@ namespace lanvetor.rambo.clanData
 				this._freeSpeedUps = global::lanvetor.DataConvert.array<int>(global::haxe.lang.Runtime.getField(value, "freeSpeedUps", 881745213, true), (v) => global::haxe.lang.Runtime.toInt(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "lastWarResultInfo"))
+			{
+				this._lastWarResultInfo = new global::lanvetor.rambo.clanData.ClanWarResult(global::haxe.lang.Runtime.getField(value, "lastWarResultInfo", 173649661, true));
+			}
+			
 		}
 		
 		public event global::System.Action<int?> versionChanged;
@@ -684,6 +689,10 @@ namespace lanvetor.rambo.clanData
 		public event global::System.Action<int[]> freeSpeedUpsChanged;
 		public int[] freeSpeedUps { get { return this._get_freeSpeedUps(); } }
 		protected int[] _get_freeSpeedUps() { return this._freeSpeedUps; }
+		
+		public event global::System.Action<global::lanvetor.rambo.clanData.ClanWarResult> lastWarResultInfoChanged;
+		public global::lanvetor.rambo.clanData.ClanWarResult lastWarResultInfo { get { return this._get_lastWarResultInfo(); } }
+		protected global::lanvetor.rambo.clanData.ClanWarResult _get_lastWarResultInfo() { return this._lastWarResultInfo; }
 		
 		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -920,6 +929,22 @@ namespace lanvetor.rambo.clanData
 					}
 				}
 				break;
+				case "lastWarResultInfo":
+				{
+					if (!tmp)
+					{
+						this._lastWarResultInfo = ( (value == default(object)) ? null : new global::lanvetor.rambo.clanData.ClanWarResult(value) );
+						if (this.lastWarResultInfoChanged != null)
+						{
+							this.lastWarResultInfoChanged(this._lastWarResultInfo);
+						}
+					}
+					else
+					{
+						this.lastWarResultInfo.Dispatch(path, value);
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -944,5 +969,6 @@ namespace lanvetor.rambo.clanData
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.DonateLog, global::lanvetor.rambo.clanData.DonateLog> _donateLogs;
 		protected double _creationTime;
 		protected int[] _freeSpeedUps;
+		protected global::lanvetor.rambo.clanData.ClanWarResult _lastWarResultInfo;
 	}
 }

@@ -9,34 +9,25 @@ namespace lanvetor.rambo.defData
 	{
 		public HeroAbilityBonusData(object value)
 		{
-			if (global::haxe.root.Reflect.hasField(value, "abil"))
+			if (global::haxe.root.Reflect.hasField(value, "id"))
 			{
-				this._abil = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "abil", 1080584964, true));
+				this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "stat"))
+			if (global::haxe.root.Reflect.hasField(value, "rank"))
 			{
-				this._stat = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "stat", 1281090516, true));
-			}
-			
-			if (global::haxe.root.Reflect.hasField(value, "values"))
-			{
-				this._values = global::lanvetor.DataConvert.array<double>(global::haxe.lang.Runtime.getField(value, "values", 1337394146, true), (v) => global::haxe.lang.Runtime.toDouble(v));
+				this._rank = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "rank", 1269058988, true));
 			}
 			
 		}
 		
-		public event global::System.Action<string> abilChanged;
-		public string abil { get { return this._get_abil(); } }
-		protected string _get_abil() { return this._abil; }
+		public event global::System.Action<string> idChanged;
+		public string id { get { return this._get_id(); } }
+		protected string _get_id() { return this._id; }
 		
-		public event global::System.Action<string> statChanged;
-		public string stat { get { return this._get_stat(); } }
-		protected string _get_stat() { return this._stat; }
-		
-		public event global::System.Action<double[]> valuesChanged;
-		public double[] values { get { return this._get_values(); } }
-		protected double[] _get_values() { return this._values; }
+		public event global::System.Action<int> rankChanged;
+		public int rank { get { return this._get_rank(); } }
+		protected int _get_rank() { return this._rank; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -44,51 +35,35 @@ namespace lanvetor.rambo.defData
 			bool tmp = path.Count > 0;
 			switch (field)
 			{
-				case "abil":
+				case "id":
 				{
 					if (!tmp)
 					{
-						this._abil = global::haxe.lang.Runtime.toString(value);
-						if (this.abilChanged != null)
+						this._id = global::haxe.lang.Runtime.toString(value);
+						if (this.idChanged != null)
 						{
-							this.abilChanged(this._abil);
+							this.idChanged(this._id);
 						}
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: abil");
+						throw new global::System.Exception("Invalid change dispatch: id");
 					}
 				}
 				break;
-				case "stat":
+				case "rank":
 				{
 					if (!tmp)
 					{
-						this._stat = global::haxe.lang.Runtime.toString(value);
-						if (this.statChanged != null)
+						this._rank = global::haxe.lang.Runtime.toInt(value);
+						if (this.rankChanged != null)
 						{
-							this.statChanged(this._stat);
+							this.rankChanged(this._rank);
 						}
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: stat");
-					}
-				}
-				break;
-				case "values":
-				{
-					if (!tmp)
-					{
-						this._values = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<double>(value, (v) => global::haxe.lang.Runtime.toDouble(v)) );
-						if (this.valuesChanged != null)
-						{
-							this.valuesChanged(this._values);
-						}
-					}
-					else
-					{
-						throw new global::System.Exception("Invalid change dispatch: values");
+						throw new global::System.Exception("Invalid change dispatch: rank");
 					}
 				}
 				break;
@@ -102,8 +77,7 @@ namespace lanvetor.rambo.defData
 			return true;
 		}
 		
-		protected string _abil;
-		protected string _stat;
-		protected double[] _values;
+		protected string _id;
+		protected int _rank;
 	}
 }

@@ -34,6 +34,21 @@ namespace lanvetor.rambo.defData
 				this._ranks = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilitySetBonusLevelDef>(global::haxe.lang.Runtime.getField(value, "ranks", 1679796551, true), (v) => new global::lanvetor.rambo.defData.HeroAbilitySetBonusLevelDef(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "desc"))
+			{
+				this._desc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "desc", 1114005073, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "type"))
+			{
+				this._type = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "type", 1292432058, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "visualEffects"))
+			{
+				this._visualEffects = global::lanvetor.DataConvert.dictionary<string, string>(global::haxe.lang.Runtime.getField(value, "visualEffects", 1854849506, true), (k) => k, (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
 		}
 		
 		public string name { get { return this._get_name(); } }
@@ -51,10 +66,22 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.HeroAbilitySetBonusLevelDef[] ranks { get { return this._get_ranks(); } }
 		protected global::lanvetor.rambo.defData.HeroAbilitySetBonusLevelDef[] _get_ranks() { return this._ranks; }
 		
+		public string desc { get { return this._get_desc(); } }
+		protected string _get_desc() { return this._desc; }
+		
+		public string type { get { return this._get_type(); } }
+		protected string _get_type() { return this._type; }
+		
+		public global::System.Collections.Generic.Dictionary<string, string> visualEffects { get { return this._get_visualEffects(); } }
+		protected global::System.Collections.Generic.Dictionary<string, string> _get_visualEffects() { return this._visualEffects; }
+		
 		protected string _name;
 		protected string _icon;
 		protected string _detailedDesc;
 		protected string[] _abilities;
 		protected global::lanvetor.rambo.defData.HeroAbilitySetBonusLevelDef[] _ranks;
+		protected string _desc;
+		protected string _type;
+		protected global::System.Collections.Generic.Dictionary<string, string> _visualEffects;
 	}
 }

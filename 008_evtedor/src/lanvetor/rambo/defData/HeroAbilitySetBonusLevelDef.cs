@@ -19,6 +19,11 @@ namespace lanvetor.rambo.defData
 				this._effects = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "effects", 776725698, true), (v) => global::haxe.lang.Runtime.toString(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "abilities"))
+			{
+				this._abilities = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "abilities", 1370543240, true), (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
 		}
 		
 		public int abilitiesLevel { get { return this._get_abilitiesLevel(); } }
@@ -27,7 +32,11 @@ namespace lanvetor.rambo.defData
 		public string[] effects { get { return this._get_effects(); } }
 		protected string[] _get_effects() { return this._effects; }
 		
+		public string[] abilities { get { return this._get_abilities(); } }
+		protected string[] _get_abilities() { return this._abilities; }
+		
 		protected int _abilitiesLevel;
 		protected string[] _effects;
+		protected string[] _abilities;
 	}
 }

@@ -9,25 +9,25 @@ namespace lanvetor.rambo.defData
 	{
 		public HeroBoostDef(object value)
 		{
-			if (global::haxe.root.Reflect.hasField(value, "exp"))
-			{
-				this._exp = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "exp", 5049501, true));
-			}
-			
 			if (global::haxe.root.Reflect.hasField(value, "statsMultiplier"))
 			{
 				this._statsMultiplier = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "statsMultiplier", 938729088, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "requiredExp"))
+			{
+				this._requiredExp = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "requiredExp", 231610494, true));
+			}
+			
 		}
-		
-		public int exp { get { return this._get_exp(); } }
-		protected int _get_exp() { return this._exp; }
 		
 		public double statsMultiplier { get { return this._get_statsMultiplier(); } }
 		protected double _get_statsMultiplier() { return this._statsMultiplier; }
 		
-		protected int _exp;
+		public int requiredExp { get { return this._get_requiredExp(); } }
+		protected int _get_requiredExp() { return this._requiredExp; }
+		
 		protected double _statsMultiplier;
+		protected int _requiredExp;
 	}
 }

@@ -19,6 +19,11 @@ namespace lanvetor.rambo.gameData
 				this._score = ( (global::haxe.lang.Runtime.getField(value, "score", 2027516754, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "score", 2027516754, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "eventId"))
+			{
+				this._eventId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "eventId", 110805653, true));
+			}
+			
 		}
 		
 		public event global::System.Action<double?> startTimeChanged;
@@ -28,6 +33,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<int?> scoreChanged;
 		public int? score { get { return this._get_score(); } }
 		protected int? _get_score() { return this._score; }
+		
+		public event global::System.Action<string> eventIdChanged;
+		public string eventId { get { return this._get_eventId(); } }
+		protected string _get_eventId() { return this._eventId; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -67,6 +76,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "eventId":
+				{
+					if (!tmp)
+					{
+						this._eventId = global::haxe.lang.Runtime.toString(value);
+						if (this.eventIdChanged != null)
+						{
+							this.eventIdChanged(this._eventId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: eventId");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -79,5 +104,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected double? _startTime;
 		protected int? _score;
+		protected string _eventId;
 	}
 }

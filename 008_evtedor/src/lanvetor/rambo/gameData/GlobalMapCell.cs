@@ -60,6 +60,16 @@ namespace lanvetor.rambo.gameData
 				this._battleReward = new global::lanvetor.rambo.gameData.BattleRewardAtStake(global::haxe.lang.Runtime.getField(value, "battleReward", 2141130439, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "attackAttemptCounter"))
+			{
+				this._attackAttemptCounter = ( (global::haxe.lang.Runtime.getField(value, "attackAttemptCounter", 18388823, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "attackAttemptCounter", 18388823, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "lastHeroPlaceData"))
+			{
+				this._lastHeroPlaceData = new global::lanvetor.rambo.gameData.LastHeroPlaceData(global::haxe.lang.Runtime.getField(value, "lastHeroPlaceData", 1712506625, true));
+			}
+			
 		}
 		
 		public event global::System.Action<string> cellIdChanged;
@@ -105,6 +115,14 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<global::lanvetor.rambo.gameData.BattleRewardAtStake> battleRewardChanged;
 		public global::lanvetor.rambo.gameData.BattleRewardAtStake battleReward { get { return this._get_battleReward(); } }
 		protected global::lanvetor.rambo.gameData.BattleRewardAtStake _get_battleReward() { return this._battleReward; }
+		
+		public event global::System.Action<int?> attackAttemptCounterChanged;
+		public int? attackAttemptCounter { get { return this._get_attackAttemptCounter(); } }
+		protected int? _get_attackAttemptCounter() { return this._attackAttemptCounter; }
+		
+		public event global::System.Action<global::lanvetor.rambo.gameData.LastHeroPlaceData> lastHeroPlaceDataChanged;
+		public global::lanvetor.rambo.gameData.LastHeroPlaceData lastHeroPlaceData { get { return this._get_lastHeroPlaceData(); } }
+		protected global::lanvetor.rambo.gameData.LastHeroPlaceData _get_lastHeroPlaceData() { return this._lastHeroPlaceData; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -288,6 +306,38 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "attackAttemptCounter":
+				{
+					if (!tmp)
+					{
+						this._attackAttemptCounter = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.attackAttemptCounterChanged != null)
+						{
+							this.attackAttemptCounterChanged(this._attackAttemptCounter);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: attackAttemptCounter");
+					}
+				}
+				break;
+				case "lastHeroPlaceData":
+				{
+					if (!tmp)
+					{
+						this._lastHeroPlaceData = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.LastHeroPlaceData(value) );
+						if (this.lastHeroPlaceDataChanged != null)
+						{
+							this.lastHeroPlaceDataChanged(this._lastHeroPlaceData);
+						}
+					}
+					else
+					{
+						this.lastHeroPlaceData.Dispatch(path, value);
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -309,5 +359,7 @@ namespace lanvetor.rambo.gameData
 		protected double? _takeoverTime;
 		protected int? _takenCount;
 		protected global::lanvetor.rambo.gameData.BattleRewardAtStake _battleReward;
+		protected int? _attackAttemptCounter;
+		protected global::lanvetor.rambo.gameData.LastHeroPlaceData _lastHeroPlaceData;
 	}
 }

@@ -14,12 +14,12 @@ namespace lanvetor.rambo.gameData
 			this._level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
 			if (global::haxe.root.Reflect.hasField(value, "exp"))
 			{
-				this._exp = ( (global::haxe.lang.Runtime.getField(value, "exp", 5049501, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "exp", 5049501, true))) );
+				this._exp = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "exp", 5049501, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "fusionCounter"))
 			{
-				this._fusionCounter = ( (global::haxe.lang.Runtime.getField(value, "fusionCounter", 245947224, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "fusionCounter", 245947224, true))) );
+				this._fusionCounter = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "fusionCounter", 245947224, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "expertiseLevel"))
@@ -94,12 +94,12 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "skillSlots"))
 			{
-				this._skillSlots = new global::lanvetor.DispatchingDictionary<int, string, string>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::haxe.lang.Runtime.toString(v), global::haxe.lang.Runtime.getField(value, "skillSlots", 1302228324, true));
+				this._skillSlots = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.SlotSkillItem>(global::haxe.lang.Runtime.getField(value, "skillSlots", 1302228324, true), (v) => new global::lanvetor.rambo.defData.SlotSkillItem(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "abilitySlots"))
 			{
-				this._abilitySlots = new global::lanvetor.DispatchingDictionary<int, string, string>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::haxe.lang.Runtime.toString(v), global::haxe.lang.Runtime.getField(value, "abilitySlots", 1537484459, true));
+				this._abilitySlots = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.SlotAbilityItem, global::lanvetor.rambo.gameData.SlotAbilityItem>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.gameData.SlotAbilityItem(v), global::haxe.lang.Runtime.getField(value, "abilitySlots", 1537484459, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rent"))
@@ -126,13 +126,13 @@ namespace lanvetor.rambo.gameData
 		public int level { get { return this._get_level(); } }
 		protected int _get_level() { return this._level; }
 		
-		public event global::System.Action<int?> expChanged;
-		public int? exp { get { return this._get_exp(); } }
-		protected int? _get_exp() { return this._exp; }
+		public event global::System.Action<int> expChanged;
+		public int exp { get { return this._get_exp(); } }
+		protected int _get_exp() { return this._exp; }
 		
-		public event global::System.Action<int?> fusionCounterChanged;
-		public int? fusionCounter { get { return this._get_fusionCounter(); } }
-		protected int? _get_fusionCounter() { return this._fusionCounter; }
+		public event global::System.Action<int> fusionCounterChanged;
+		public int fusionCounter { get { return this._get_fusionCounter(); } }
+		protected int _get_fusionCounter() { return this._fusionCounter; }
 		
 		public event global::System.Action<int?> expertiseLevelChanged;
 		public int? expertiseLevel { get { return this._get_expertiseLevel(); } }
@@ -190,13 +190,13 @@ namespace lanvetor.rambo.gameData
 		public int? skillSlotChangeNumber { get { return this._get_skillSlotChangeNumber(); } }
 		protected int? _get_skillSlotChangeNumber() { return this._skillSlotChangeNumber; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, string, string>> skillSlotsChanged;
-		public global::lanvetor.DispatchingDictionary<int, string, string> skillSlots { get { return this._get_skillSlots(); } }
-		protected global::lanvetor.DispatchingDictionary<int, string, string> _get_skillSlots() { return this._skillSlots; }
+		public event global::System.Action<global::lanvetor.rambo.defData.SlotSkillItem[]> skillSlotsChanged;
+		public global::lanvetor.rambo.defData.SlotSkillItem[] skillSlots { get { return this._get_skillSlots(); } }
+		protected global::lanvetor.rambo.defData.SlotSkillItem[] _get_skillSlots() { return this._skillSlots; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, string, string>> abilitySlotsChanged;
-		public global::lanvetor.DispatchingDictionary<int, string, string> abilitySlots { get { return this._get_abilitySlots(); } }
-		protected global::lanvetor.DispatchingDictionary<int, string, string> _get_abilitySlots() { return this._abilitySlots; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.SlotAbilityItem, global::lanvetor.rambo.gameData.SlotAbilityItem>> abilitySlotsChanged;
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.SlotAbilityItem, global::lanvetor.rambo.gameData.SlotAbilityItem> abilitySlots { get { return this._get_abilitySlots(); } }
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.SlotAbilityItem, global::lanvetor.rambo.gameData.SlotAbilityItem> _get_abilitySlots() { return this._abilitySlots; }
 		
 		public event global::System.Action<global::lanvetor.rambo.gameData.HeroRentData> rentChanged;
 		public global::lanvetor.rambo.gameData.HeroRentData rent { get { return this._get_rent(); } }
@@ -264,7 +264,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._exp = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._exp = global::haxe.lang.Runtime.toInt(value);
 						if (this.expChanged != null)
 						{
 							this.expChanged(this._exp);
@@ -280,7 +280,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._fusionCounter = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._fusionCounter = global::haxe.lang.Runtime.toInt(value);
 						if (this.fusionCounterChanged != null)
 						{
 							this.fusionCounterChanged(this._fusionCounter);
@@ -520,7 +520,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._skillSlots = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, string, string>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::haxe.lang.Runtime.toString(v), value) );
+						this._skillSlots = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.SlotSkillItem>(value, (v) => new global::lanvetor.rambo.defData.SlotSkillItem(v)) );
 						if (this.skillSlotsChanged != null)
 						{
 							this.skillSlotsChanged(this._skillSlots);
@@ -528,7 +528,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						this.skillSlots.Dispatch(path, value);
+						throw new global::System.Exception("Invalid change dispatch: skillSlots");
 					}
 				}
 				break;
@@ -536,7 +536,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._abilitySlots = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, string, string>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::haxe.lang.Runtime.toString(v), value) );
+						this._abilitySlots = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.SlotAbilityItem, global::lanvetor.rambo.gameData.SlotAbilityItem>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.gameData.SlotAbilityItem(v), value) );
 						if (this.abilitySlotsChanged != null)
 						{
 							this.abilitySlotsChanged(this._abilitySlots);
@@ -593,8 +593,8 @@ namespace lanvetor.rambo.gameData
 		protected int _heroId;
 		protected string _defId;
 		protected int _level;
-		protected int? _exp;
-		protected int? _fusionCounter;
+		protected int _exp;
+		protected int _fusionCounter;
 		protected int? _expertiseLevel;
 		protected int? _expertisePoints;
 		protected int? _mapItemId;
@@ -609,8 +609,8 @@ namespace lanvetor.rambo.gameData
 		protected string _notAppliedSlotSkill;
 		protected int? _rareSkillChangeNumber;
 		protected int? _skillSlotChangeNumber;
-		protected global::lanvetor.DispatchingDictionary<int, string, string> _skillSlots;
-		protected global::lanvetor.DispatchingDictionary<int, string, string> _abilitySlots;
+		protected global::lanvetor.rambo.defData.SlotSkillItem[] _skillSlots;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.SlotAbilityItem, global::lanvetor.rambo.gameData.SlotAbilityItem> _abilitySlots;
 		protected global::lanvetor.rambo.gameData.HeroRentData _rent;
 		protected string[] _activeAbilityBonusesIds;
 	}

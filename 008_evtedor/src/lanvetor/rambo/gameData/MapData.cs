@@ -28,6 +28,21 @@ namespace lanvetor.rambo.gameData
 				this._clanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "clanId", 84724049, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "cellId"))
+			{
+				this._cellId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "cellId", 75664925, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "npcId"))
+			{
+				this._npcId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "npcId", 543626268, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "mineLevel"))
+			{
+				this._mineLevel = ( (global::haxe.lang.Runtime.getField(value, "mineLevel", 206537201, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "mineLevel", 206537201, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<string> idChanged;
@@ -57,6 +72,18 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<string> clanIdChanged;
 		public string clanId { get { return this._get_clanId(); } }
 		protected string _get_clanId() { return this._clanId; }
+		
+		public event global::System.Action<string> cellIdChanged;
+		public string cellId { get { return this._get_cellId(); } }
+		protected string _get_cellId() { return this._cellId; }
+		
+		public event global::System.Action<string> npcIdChanged;
+		public string npcId { get { return this._get_npcId(); } }
+		protected string _get_npcId() { return this._npcId; }
+		
+		public event global::System.Action<int?> mineLevelChanged;
+		public int? mineLevel { get { return this._get_mineLevel(); } }
+		protected int? _get_mineLevel() { return this._mineLevel; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -176,6 +203,54 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "cellId":
+				{
+					if (!tmp)
+					{
+						this._cellId = global::haxe.lang.Runtime.toString(value);
+						if (this.cellIdChanged != null)
+						{
+							this.cellIdChanged(this._cellId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: cellId");
+					}
+				}
+				break;
+				case "npcId":
+				{
+					if (!tmp)
+					{
+						this._npcId = global::haxe.lang.Runtime.toString(value);
+						if (this.npcIdChanged != null)
+						{
+							this.npcIdChanged(this._npcId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: npcId");
+					}
+				}
+				break;
+				case "mineLevel":
+				{
+					if (!tmp)
+					{
+						this._mineLevel = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.mineLevelChanged != null)
+						{
+							this.mineLevelChanged(this._mineLevel);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: mineLevel");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -193,5 +268,8 @@ namespace lanvetor.rambo.gameData
 		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem> _items;
 		protected global::lanvetor.rambo.gameData.MineUpgrades _mineUpgrades;
 		protected string _clanId;
+		protected string _cellId;
+		protected string _npcId;
+		protected int? _mineLevel;
 	}
 }

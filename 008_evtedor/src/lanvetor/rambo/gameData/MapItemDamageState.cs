@@ -9,21 +9,34 @@ namespace lanvetor.rambo.gameData
 	{
 		public MapItemDamageState(object value)
 		{
-			this._damage = ((int) (global::haxe.lang.Runtime.getField_f(value, "damage", 501518447, true)) );
-			if (global::haxe.root.Reflect.hasField(value, "repairEndTime"))
+			if (global::haxe.root.Reflect.hasField(value, "startPercent"))
 			{
-				this._repairEndTime = ( (global::haxe.lang.Runtime.getField(value, "repairEndTime", 934415291, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "repairEndTime", 934415291, true))) );
+				this._startPercent = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "startPercent", 1787203203, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "startTime"))
+			{
+				this._startTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "startTime", 99632527, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "endTime"))
+			{
+				this._endTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true));
 			}
 			
 		}
 		
-		public event global::System.Action<int> damageChanged;
-		public int damage { get { return this._get_damage(); } }
-		protected int _get_damage() { return this._damage; }
+		public event global::System.Action<int> startPercentChanged;
+		public int startPercent { get { return this._get_startPercent(); } }
+		protected int _get_startPercent() { return this._startPercent; }
 		
-		public event global::System.Action<double?> repairEndTimeChanged;
-		public double? repairEndTime { get { return this._get_repairEndTime(); } }
-		protected double? _get_repairEndTime() { return this._repairEndTime; }
+		public event global::System.Action<double> startTimeChanged;
+		public double startTime { get { return this._get_startTime(); } }
+		protected double _get_startTime() { return this._startTime; }
+		
+		public event global::System.Action<double> endTimeChanged;
+		public double endTime { get { return this._get_endTime(); } }
+		protected double _get_endTime() { return this._endTime; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -31,35 +44,51 @@ namespace lanvetor.rambo.gameData
 			bool tmp = path.Count > 0;
 			switch (field)
 			{
-				case "damage":
+				case "startPercent":
 				{
 					if (!tmp)
 					{
-						this._damage = global::haxe.lang.Runtime.toInt(value);
-						if (this.damageChanged != null)
+						this._startPercent = global::haxe.lang.Runtime.toInt(value);
+						if (this.startPercentChanged != null)
 						{
-							this.damageChanged(this._damage);
+							this.startPercentChanged(this._startPercent);
 						}
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: damage");
+						throw new global::System.Exception("Invalid change dispatch: startPercent");
 					}
 				}
 				break;
-				case "repairEndTime":
+				case "startTime":
 				{
 					if (!tmp)
 					{
-						this._repairEndTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
-						if (this.repairEndTimeChanged != null)
+						this._startTime = global::haxe.lang.Runtime.toDouble(value);
+						if (this.startTimeChanged != null)
 						{
-							this.repairEndTimeChanged(this._repairEndTime);
+							this.startTimeChanged(this._startTime);
 						}
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: repairEndTime");
+						throw new global::System.Exception("Invalid change dispatch: startTime");
+					}
+				}
+				break;
+				case "endTime":
+				{
+					if (!tmp)
+					{
+						this._endTime = global::haxe.lang.Runtime.toDouble(value);
+						if (this.endTimeChanged != null)
+						{
+							this.endTimeChanged(this._endTime);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: endTime");
 					}
 				}
 				break;
@@ -73,7 +102,8 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected int _damage;
-		protected double? _repairEndTime;
+		protected int _startPercent;
+		protected double _startTime;
+		protected double _endTime;
 	}
 }

@@ -41,6 +41,16 @@ namespace lanvetor.rambo.gameData
 				this._energy = ( (global::haxe.lang.Runtime.getField(value, "energy", 2067310792, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "energy", 2067310792, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "isAdmin"))
+			{
+				this._isAdmin = ( (global::haxe.lang.Runtime.getField(value, "isAdmin", 953176133, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "isAdmin", 953176133, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "npcRating"))
+			{
+				this._npcRating = ( (global::haxe.lang.Runtime.getField(value, "npcRating", 783851742, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "npcRating", 783851742, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<string> nameChanged;
@@ -74,6 +84,14 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<int?> energyChanged;
 		public int? energy { get { return this._get_energy(); } }
 		protected int? _get_energy() { return this._energy; }
+		
+		public event global::System.Action<bool?> isAdminChanged;
+		public bool? isAdmin { get { return this._get_isAdmin(); } }
+		protected bool? _get_isAdmin() { return this._isAdmin; }
+		
+		public event global::System.Action<int?> npcRatingChanged;
+		public int? npcRating { get { return this._get_npcRating(); } }
+		protected int? _get_npcRating() { return this._npcRating; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -209,6 +227,38 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "isAdmin":
+				{
+					if (!tmp)
+					{
+						this._isAdmin = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.isAdminChanged != null)
+						{
+							this.isAdminChanged(this._isAdmin);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: isAdmin");
+					}
+				}
+				break;
+				case "npcRating":
+				{
+					if (!tmp)
+					{
+						this._npcRating = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.npcRatingChanged != null)
+						{
+							this.npcRatingChanged(this._npcRating);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: npcRating");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -227,5 +277,7 @@ namespace lanvetor.rambo.gameData
 		protected int? _clanDonateExp;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
 		protected int? _energy;
+		protected bool? _isAdmin;
+		protected int? _npcRating;
 	}
 }

@@ -15,6 +15,11 @@ namespace lanvetor.rambo.gameData
 				this._isNew = ( (global::haxe.lang.Runtime.getField(value, "isNew", 1095891606, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "isNew", 1095891606, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "stateId"))
+			{
+				this._stateId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "stateId", 912399436, true));
+			}
+			
 		}
 		
 		public event global::System.Action<int> levelChanged;
@@ -24,6 +29,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<bool?> isNewChanged;
 		public bool? isNew { get { return this._get_isNew(); } }
 		protected bool? _get_isNew() { return this._isNew; }
+		
+		public event global::System.Action<string> stateIdChanged;
+		public string stateId { get { return this._get_stateId(); } }
+		protected string _get_stateId() { return this._stateId; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -63,6 +72,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "stateId":
+				{
+					if (!tmp)
+					{
+						this._stateId = global::haxe.lang.Runtime.toString(value);
+						if (this.stateIdChanged != null)
+						{
+							this.stateIdChanged(this._stateId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: stateId");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -75,5 +100,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected int _level;
 		protected bool? _isNew;
+		protected string _stateId;
 	}
 }

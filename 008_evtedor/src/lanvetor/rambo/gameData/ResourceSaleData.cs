@@ -35,6 +35,11 @@ namespace lanvetor.rambo.gameData
 			}
 			
 			this._endTime = global::haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
+			if (global::haxe.root.Reflect.hasField(value, "startSession"))
+			{
+				this._startSession = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "startSession", 88341268, true));
+			}
+			
 		}
 		
 		public event global::System.Action<string> resourceTypeChanged;
@@ -60,6 +65,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<double> endTimeChanged;
 		public double endTime { get { return this._get_endTime(); } }
 		protected double _get_endTime() { return this._endTime; }
+		
+		public event global::System.Action<int> startSessionChanged;
+		public int startSession { get { return this._get_startSession(); } }
+		protected int _get_startSession() { return this._startSession; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -163,6 +172,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "startSession":
+				{
+					if (!tmp)
+					{
+						this._startSession = global::haxe.lang.Runtime.toInt(value);
+						if (this.startSessionChanged != null)
+						{
+							this.startSessionChanged(this._startSession);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: startSession");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -179,5 +204,6 @@ namespace lanvetor.rambo.gameData
 		protected double? _discount;
 		protected string _group;
 		protected double _endTime;
+		protected int _startSession;
 	}
 }

@@ -22,6 +22,16 @@ namespace lanvetor.rambo.gameData
 				this._bought = ( (global::haxe.lang.Runtime.getField(value, "bought", 1712863787, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "bought", 1712863787, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "slot"))
+			{
+				this._slot = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "slot", 1280695806, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "group"))
+			{
+				this._group = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "group", 435467071, true));
+			}
+			
 		}
 		
 		public event global::System.Action<string> idChanged;
@@ -43,6 +53,14 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<bool?> boughtChanged;
 		public bool? bought { get { return this._get_bought(); } }
 		protected bool? _get_bought() { return this._bought; }
+		
+		public event global::System.Action<string> slotChanged;
+		public string slot { get { return this._get_slot(); } }
+		protected string _get_slot() { return this._slot; }
+		
+		public event global::System.Action<string> groupChanged;
+		public string group { get { return this._get_group(); } }
+		protected string _get_group() { return this._group; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -130,6 +148,38 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "slot":
+				{
+					if (!tmp)
+					{
+						this._slot = global::haxe.lang.Runtime.toString(value);
+						if (this.slotChanged != null)
+						{
+							this.slotChanged(this._slot);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: slot");
+					}
+				}
+				break;
+				case "group":
+				{
+					if (!tmp)
+					{
+						this._group = global::haxe.lang.Runtime.toString(value);
+						if (this.groupChanged != null)
+						{
+							this.groupChanged(this._group);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: group");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -145,5 +195,7 @@ namespace lanvetor.rambo.gameData
 		protected double _startTime;
 		protected double _duration;
 		protected bool? _bought;
+		protected string _slot;
+		protected string _group;
 	}
 }

@@ -15,6 +15,11 @@ namespace lanvetor.rambo.gameData
 				this._reward = global::haxe.lang.Runtime.getField(value, "reward", 186260335, true);
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "sectorId"))
+			{
+				this._sectorId = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "sectorId", 1126600993, true));
+			}
+			
 		}
 		
 		public event global::System.Action<int> indexChanged;
@@ -24,6 +29,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<object> rewardChanged;
 		public object reward { get { return this._get_reward(); } }
 		protected object _get_reward() { return this._reward; }
+		
+		public event global::System.Action<int> sectorIdChanged;
+		public int sectorId { get { return this._get_sectorId(); } }
+		protected int _get_sectorId() { return this._sectorId; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -63,6 +72,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "sectorId":
+				{
+					if (!tmp)
+					{
+						this._sectorId = global::haxe.lang.Runtime.toInt(value);
+						if (this.sectorIdChanged != null)
+						{
+							this.sectorIdChanged(this._sectorId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: sectorId");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -75,5 +100,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected int _index;
 		protected object _reward;
+		protected int _sectorId;
 	}
 }
