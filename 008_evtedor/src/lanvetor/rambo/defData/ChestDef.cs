@@ -31,7 +31,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "packAmount"))
 			{
-				this._packAmount = ( (global::haxe.lang.Runtime.getField(value, "packAmount", 396330385, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "packAmount", 396330385, true))) );
+				this._packAmount = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "packAmount", 396330385, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "packCost"))
@@ -41,7 +41,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "limited"))
 			{
-				this._limited = ( (global::haxe.lang.Runtime.getField(value, "limited", 250870874, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "limited", 250870874, true))) );
+				this._limited = new global::lanvetor.rambo.brief.ChestLimitedDef(global::haxe.lang.Runtime.getField(value, "limited", 250870874, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "free"))
@@ -61,12 +61,22 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardCategories"))
 			{
-				this._rewardCategories = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ChestRewardCategory>(global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true), (v) => new global::lanvetor.rambo.defData.ChestRewardCategory(v));
+				this._rewardCategories = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory>(global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true), (k) => k, (v) => new global::lanvetor.rambo.defData.ChestRewardCategory(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardLogic"))
 			{
-				this._rewardLogic = global::haxe.lang.Runtime.getField(value, "rewardLogic", 119692143, true);
+				this._rewardLogic = new global::lanvetor.rambo.defData.ChestDef_rewardLogic(global::haxe.lang.Runtime.getField(value, "rewardLogic", 119692143, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "prefabId"))
+			{
+				this._prefabId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "prefabId", 1744026495, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "uiOrder"))
+			{
+				this._uiOrder = ( (global::haxe.lang.Runtime.getField(value, "uiOrder", 1159104922, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "uiOrder", 1159104922, true))) );
 			}
 			
 		}
@@ -83,14 +93,14 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, int> buyCost { get { return this._get_buyCost(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_buyCost() { return this._buyCost; }
 		
-		public int? packAmount { get { return this._get_packAmount(); } }
-		protected int? _get_packAmount() { return this._packAmount; }
+		public int packAmount { get { return this._get_packAmount(); } }
+		protected int _get_packAmount() { return this._packAmount; }
 		
 		public global::System.Collections.Generic.Dictionary<string, int> packCost { get { return this._get_packCost(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_packCost() { return this._packCost; }
 		
-		public bool? limited { get { return this._get_limited(); } }
-		protected bool? _get_limited() { return this._limited; }
+		public global::lanvetor.rambo.brief.ChestLimitedDef limited { get { return this._get_limited(); } }
+		protected global::lanvetor.rambo.brief.ChestLimitedDef _get_limited() { return this._limited; }
 		
 		public bool? free { get { return this._get_free(); } }
 		protected bool? _get_free() { return this._free; }
@@ -101,23 +111,31 @@ namespace lanvetor.rambo.defData
 		public string skillId { get { return this._get_skillId(); } }
 		protected string _get_skillId() { return this._skillId; }
 		
-		public global::lanvetor.rambo.defData.ChestRewardCategory[] rewardCategories { get { return this._get_rewardCategories(); } }
-		protected global::lanvetor.rambo.defData.ChestRewardCategory[] _get_rewardCategories() { return this._rewardCategories; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory> rewardCategories { get { return this._get_rewardCategories(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory> _get_rewardCategories() { return this._rewardCategories; }
 		
-		public object rewardLogic { get { return this._get_rewardLogic(); } }
-		protected object _get_rewardLogic() { return this._rewardLogic; }
+		public global::lanvetor.rambo.defData.ChestDef_rewardLogic rewardLogic { get { return this._get_rewardLogic(); } }
+		protected global::lanvetor.rambo.defData.ChestDef_rewardLogic _get_rewardLogic() { return this._rewardLogic; }
+		
+		public string prefabId { get { return this._get_prefabId(); } }
+		protected string _get_prefabId() { return this._prefabId; }
+		
+		public int? uiOrder { get { return this._get_uiOrder(); } }
+		protected int? _get_uiOrder() { return this._uiOrder; }
 		
 		protected string _name;
 		protected string _desc;
 		protected string _icon;
 		protected global::System.Collections.Generic.Dictionary<string, int> _buyCost;
-		protected int? _packAmount;
+		protected int _packAmount;
 		protected global::System.Collections.Generic.Dictionary<string, int> _packCost;
-		protected bool? _limited;
+		protected global::lanvetor.rambo.brief.ChestLimitedDef _limited;
 		protected bool? _free;
 		protected bool? _tutorial;
 		protected string _skillId;
-		protected global::lanvetor.rambo.defData.ChestRewardCategory[] _rewardCategories;
-		protected object _rewardLogic;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory> _rewardCategories;
+		protected global::lanvetor.rambo.defData.ChestDef_rewardLogic _rewardLogic;
+		protected string _prefabId;
+		protected int? _uiOrder;
 	}
 }

@@ -3,49 +3,59 @@ using haxe.lang;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>
-	/// One reward a chest can give, with its weight.
+	/// The reward of a chest category: a hero, hero parts, a consumable, an ability card or a
+	/// resource.
 	/// </summary>
 	public class ChestReward
 	{
 		public ChestReward(object value)
 		{
-			if (global::haxe.root.Reflect.hasField(value, "type"))
+			if (global::haxe.root.Reflect.hasField(value, "hero"))
 			{
-				this._type = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "type", 1292432058, true));
+				this._hero = new global::lanvetor.rambo.defData.HeroBoostRewardDef(global::haxe.lang.Runtime.getField(value, "hero", 1158363130, true));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "id"))
+			if (global::haxe.root.Reflect.hasField(value, "heroPart"))
 			{
-				this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
+				this._heroPart = new global::lanvetor.rambo.defData.ChestReward_heroPart(global::haxe.lang.Runtime.getField(value, "heroPart", 1472908557, true));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "amount"))
+			if (global::haxe.root.Reflect.hasField(value, "heroBoostConsumable"))
 			{
-				this._amount = ( (global::haxe.lang.Runtime.getField(value, "amount", 1426264536, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "amount", 1426264536, true))) );
+				this._heroBoostConsumable = new global::lanvetor.rambo.defData.ChestReward_heroBoostConsumable(global::haxe.lang.Runtime.getField(value, "heroBoostConsumable", 1380487884, true));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "weight"))
+			if (global::haxe.root.Reflect.hasField(value, "heroAbilityCard"))
 			{
-				this._weight = ( (global::haxe.lang.Runtime.getField(value, "weight", 27685240, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "weight", 27685240, true))) );
+				this._heroAbilityCard = new global::lanvetor.rambo.defData.ChestReward_heroAbilityCard(global::haxe.lang.Runtime.getField(value, "heroAbilityCard", 693999296, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "resource"))
+			{
+				this._resource = new global::lanvetor.rambo.defData.ChestReward_resource(global::haxe.lang.Runtime.getField(value, "resource", 312499406, true));
 			}
 			
 		}
 		
-		public string type { get { return this._get_type(); } }
-		protected string _get_type() { return this._type; }
+		public global::lanvetor.rambo.defData.HeroBoostRewardDef hero { get { return this._get_hero(); } }
+		protected global::lanvetor.rambo.defData.HeroBoostRewardDef _get_hero() { return this._hero; }
 		
-		public string id { get { return this._get_id(); } }
-		protected string _get_id() { return this._id; }
+		public global::lanvetor.rambo.defData.ChestReward_heroPart heroPart { get { return this._get_heroPart(); } }
+		protected global::lanvetor.rambo.defData.ChestReward_heroPart _get_heroPart() { return this._heroPart; }
 		
-		public int? amount { get { return this._get_amount(); } }
-		protected int? _get_amount() { return this._amount; }
+		public global::lanvetor.rambo.defData.ChestReward_heroBoostConsumable heroBoostConsumable { get { return this._get_heroBoostConsumable(); } }
+		protected global::lanvetor.rambo.defData.ChestReward_heroBoostConsumable _get_heroBoostConsumable() { return this._heroBoostConsumable; }
 		
-		public double? weight { get { return this._get_weight(); } }
-		protected double? _get_weight() { return this._weight; }
+		public global::lanvetor.rambo.defData.ChestReward_heroAbilityCard heroAbilityCard { get { return this._get_heroAbilityCard(); } }
+		protected global::lanvetor.rambo.defData.ChestReward_heroAbilityCard _get_heroAbilityCard() { return this._heroAbilityCard; }
 		
-		protected string _type;
-		protected string _id;
-		protected int? _amount;
-		protected double? _weight;
+		public global::lanvetor.rambo.defData.ChestReward_resource resource { get { return this._get_resource(); } }
+		protected global::lanvetor.rambo.defData.ChestReward_resource _get_resource() { return this._resource; }
+		
+		protected global::lanvetor.rambo.defData.HeroBoostRewardDef _hero;
+		protected global::lanvetor.rambo.defData.ChestReward_heroPart _heroPart;
+		protected global::lanvetor.rambo.defData.ChestReward_heroBoostConsumable _heroBoostConsumable;
+		protected global::lanvetor.rambo.defData.ChestReward_heroAbilityCard _heroAbilityCard;
+		protected global::lanvetor.rambo.defData.ChestReward_resource _resource;
 	}
 }

@@ -49,6 +49,26 @@ namespace lanvetor.rambo.defData
 				this._sellCost = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "sellCost", 605071103, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "smallIcon"))
+			{
+				this._smallIcon = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "smallIcon", 1827435488, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "uiOrder"))
+			{
+				this._uiOrder = ( (global::haxe.lang.Runtime.getField(value, "uiOrder", 1159104922, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "uiOrder", 1159104922, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "unsellable"))
+			{
+				this._unsellable = ( (global::haxe.lang.Runtime.getField(value, "unsellable", 1033834885, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "unsellable", 1033834885, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "restriction"))
+			{
+				this._restriction = new global::lanvetor.rambo.defData.RestrictionsDef(global::haxe.lang.Runtime.getField(value, "restriction", 996864012, true));
+			}
+			
 		}
 		
 		public string name { get { return this._get_name(); } }
@@ -75,6 +95,18 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, int> sellCost { get { return this._get_sellCost(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_sellCost() { return this._sellCost; }
 		
+		public string smallIcon { get { return this._get_smallIcon(); } }
+		protected string _get_smallIcon() { return this._smallIcon; }
+		
+		public int? uiOrder { get { return this._get_uiOrder(); } }
+		protected int? _get_uiOrder() { return this._uiOrder; }
+		
+		public bool? unsellable { get { return this._get_unsellable(); } }
+		protected bool? _get_unsellable() { return this._unsellable; }
+		
+		public global::lanvetor.rambo.defData.RestrictionsDef restriction { get { return this._get_restriction(); } }
+		protected global::lanvetor.rambo.defData.RestrictionsDef _get_restriction() { return this._restriction; }
+		
 		protected string _name;
 		protected string _desc;
 		protected string _icon;
@@ -83,5 +115,9 @@ namespace lanvetor.rambo.defData
 		protected int? _exp;
 		protected int? _realCost;
 		protected global::System.Collections.Generic.Dictionary<string, int> _sellCost;
+		protected string _smallIcon;
+		protected int? _uiOrder;
+		protected bool? _unsellable;
+		protected global::lanvetor.rambo.defData.RestrictionsDef _restriction;
 	}
 }

@@ -34,6 +34,21 @@ namespace lanvetor.rambo.defData
 				this._levels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.UnitLevelDef>(global::haxe.lang.Runtime.getField(value, "levels", 609205871, true), (v) => new global::lanvetor.rambo.defData.UnitLevelDef(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "hidden"))
+			{
+				this._hidden = ( (global::haxe.lang.Runtime.getField(value, "hidden", 1284898666, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "hidden", 1284898666, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "placementPrefab"))
+			{
+				this._placementPrefab = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "placementPrefab", 1771170377, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "spawnUnits"))
+			{
+				this._spawnUnits = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "spawnUnits", 1627374900, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+			}
+			
 		}
 		
 		public int? requiredSpace { get { return this._get_requiredSpace(); } }
@@ -51,10 +66,22 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.UnitLevelDef[] levels { get { return this._get_levels(); } }
 		protected global::lanvetor.rambo.defData.UnitLevelDef[] _get_levels() { return this._levels; }
 		
+		public bool? hidden { get { return this._get_hidden(); } }
+		protected bool? _get_hidden() { return this._hidden; }
+		
+		public string placementPrefab { get { return this._get_placementPrefab(); } }
+		protected string _get_placementPrefab() { return this._placementPrefab; }
+		
+		public global::System.Collections.Generic.Dictionary<string, int> spawnUnits { get { return this._get_spawnUnits(); } }
+		protected global::System.Collections.Generic.Dictionary<string, int> _get_spawnUnits() { return this._spawnUnits; }
+		
 		protected int? _requiredSpace;
 		protected string _battleType;
 		protected string _prefab;
 		protected global::lanvetor.rambo.defData.RestrictionsDef _restriction;
 		protected global::lanvetor.rambo.defData.UnitLevelDef[] _levels;
+		protected bool? _hidden;
+		protected string _placementPrefab;
+		protected global::System.Collections.Generic.Dictionary<string, int> _spawnUnits;
 	}
 }

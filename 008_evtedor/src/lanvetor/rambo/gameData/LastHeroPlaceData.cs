@@ -14,11 +14,20 @@ namespace lanvetor.rambo.gameData
 				this._heroId = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "heroId", 138734197, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "coords"))
+			{
+				this._coords = new global::lanvetor.rambo.vector.Vector(global::haxe.lang.Runtime.getField(value, "coords", 1216652318, true));
+			}
+			
 		}
 		
 		public event global::System.Action<int> heroIdChanged;
 		public int heroId { get { return this._get_heroId(); } }
 		protected int _get_heroId() { return this._heroId; }
+		
+		public event global::System.Action<global::lanvetor.rambo.vector.Vector> coordsChanged;
+		public global::lanvetor.rambo.vector.Vector coords { get { return this._get_coords(); } }
+		protected global::lanvetor.rambo.vector.Vector _get_coords() { return this._coords; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -42,6 +51,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "coords":
+				{
+					if (!tmp)
+					{
+						this._coords = ( (value == default(object)) ? null : new global::lanvetor.rambo.vector.Vector(value) );
+						if (this.coordsChanged != null)
+						{
+							this.coordsChanged(this._coords);
+						}
+					}
+					else
+					{
+						this.coords.Dispatch(path, value);
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -53,5 +78,6 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected int _heroId;
+		protected global::lanvetor.rambo.vector.Vector _coords;
 	}
 }

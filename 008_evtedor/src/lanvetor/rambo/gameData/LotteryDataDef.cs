@@ -19,6 +19,11 @@ namespace lanvetor.rambo.gameData
 				this._lastTime = ( (global::haxe.lang.Runtime.getField(value, "lastTime", 1615193475, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "lastTime", 1615193475, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "wheelLottery"))
+			{
+				this._wheelLottery = new global::lanvetor.rambo.gameData.WheelLotteryData(global::haxe.lang.Runtime.getField(value, "wheelLottery", 1940964654, true));
+			}
+			
 		}
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> ticketsChanged;
@@ -28,6 +33,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<double?> lastTimeChanged;
 		public double? lastTime { get { return this._get_lastTime(); } }
 		protected double? _get_lastTime() { return this._lastTime; }
+		
+		public event global::System.Action<global::lanvetor.rambo.gameData.WheelLotteryData> wheelLotteryChanged;
+		public global::lanvetor.rambo.gameData.WheelLotteryData wheelLottery { get { return this._get_wheelLottery(); } }
+		protected global::lanvetor.rambo.gameData.WheelLotteryData _get_wheelLottery() { return this._wheelLottery; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -67,6 +76,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "wheelLottery":
+				{
+					if (!tmp)
+					{
+						this._wheelLottery = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.WheelLotteryData(value) );
+						if (this.wheelLotteryChanged != null)
+						{
+							this.wheelLotteryChanged(this._wheelLottery);
+						}
+					}
+					else
+					{
+						this.wheelLottery.Dispatch(path, value);
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -79,5 +104,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _tickets;
 		protected double? _lastTime;
+		protected global::lanvetor.rambo.gameData.WheelLotteryData _wheelLottery;
 	}
 }

@@ -11,11 +11,20 @@ namespace lanvetor.rambo.gameData
 				this._itemIds = global::lanvetor.DataConvert.array<int>(global::haxe.lang.Runtime.getField(value, "itemIds", 1601184997, true), (v) => global::haxe.lang.Runtime.toInt(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "mapItems"))
+			{
+				this._mapItems = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "mapItems", 961485764, true), (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
 		}
 		
 		public event global::System.Action<int[]> itemIdsChanged;
 		public int[] itemIds { get { return this._get_itemIds(); } }
 		protected int[] _get_itemIds() { return this._itemIds; }
+		
+		public event global::System.Action<string[]> mapItemsChanged;
+		public string[] mapItems { get { return this._get_mapItems(); } }
+		protected string[] _get_mapItems() { return this._mapItems; }
 		
 		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -44,6 +53,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "mapItems":
+				{
+					if (!tmp)
+					{
+						this._mapItems = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<string>(value, (v) => global::haxe.lang.Runtime.toString(v)) );
+						if (this.mapItemsChanged != null)
+						{
+							this.mapItemsChanged(this._mapItems);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: mapItems");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -55,5 +80,6 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected int[] _itemIds;
+		protected string[] _mapItems;
 	}
 }

@@ -34,6 +34,16 @@ namespace lanvetor.rambo.gameData
 				this._reputationReward = ( (global::haxe.lang.Runtime.getField(value, "reputationReward", 940830856, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "reputationReward", 940830856, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "endBlock"))
+			{
+				this._endBlock = ( (global::haxe.lang.Runtime.getField(value, "endBlock", 855246706, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "endBlock", 855246706, true))) );
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "rewardReceived"))
+			{
+				this._rewardReceived = ( (global::haxe.lang.Runtime.getField(value, "rewardReceived", 1586013104, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "rewardReceived", 1586013104, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<string> defIdChanged;
@@ -55,6 +65,14 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<int?> reputationRewardChanged;
 		public int? reputationReward { get { return this._get_reputationReward(); } }
 		protected int? _get_reputationReward() { return this._reputationReward; }
+		
+		public event global::System.Action<bool?> endBlockChanged;
+		public bool? endBlock { get { return this._get_endBlock(); } }
+		protected bool? _get_endBlock() { return this._endBlock; }
+		
+		public event global::System.Action<bool?> rewardReceivedChanged;
+		public bool? rewardReceived { get { return this._get_rewardReceived(); } }
+		protected bool? _get_rewardReceived() { return this._rewardReceived; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -142,6 +160,38 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "endBlock":
+				{
+					if (!tmp)
+					{
+						this._endBlock = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.endBlockChanged != null)
+						{
+							this.endBlockChanged(this._endBlock);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: endBlock");
+					}
+				}
+				break;
+				case "rewardReceived":
+				{
+					if (!tmp)
+					{
+						this._rewardReceived = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.rewardReceivedChanged != null)
+						{
+							this.rewardReceivedChanged(this._rewardReceived);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: rewardReceived");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -157,5 +207,7 @@ namespace lanvetor.rambo.gameData
 		protected int _requiredCount;
 		protected global::lanvetor.rambo.gameData.MissionQuestRewardState _reward;
 		protected int? _reputationReward;
+		protected bool? _endBlock;
+		protected bool? _rewardReceived;
 	}
 }

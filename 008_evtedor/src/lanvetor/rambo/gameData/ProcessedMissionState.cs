@@ -14,11 +14,20 @@ namespace lanvetor.rambo.gameData
 				this._endTime = ( (global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "isCompleted"))
+			{
+				this._isCompleted = ( (global::haxe.lang.Runtime.getField(value, "isCompleted", 767121473, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "isCompleted", 767121473, true))) );
+			}
+			
 		}
 		
 		public event global::System.Action<double?> endTimeChanged;
 		public double? endTime { get { return this._get_endTime(); } }
 		protected double? _get_endTime() { return this._endTime; }
+		
+		public event global::System.Action<bool?> isCompletedChanged;
+		public bool? isCompleted { get { return this._get_isCompleted(); } }
+		protected bool? _get_isCompleted() { return this._isCompleted; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -42,6 +51,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "isCompleted":
+				{
+					if (!tmp)
+					{
+						this._isCompleted = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						if (this.isCompletedChanged != null)
+						{
+							this.isCompletedChanged(this._isCompleted);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: isCompleted");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -53,5 +78,6 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected double? _endTime;
+		protected bool? _isCompleted;
 	}
 }
