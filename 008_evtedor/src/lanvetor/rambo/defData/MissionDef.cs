@@ -7,6 +7,7 @@ namespace lanvetor.rambo.defData {
 		protected System.Nullable<double> _duration;
 		protected System.Collections.Generic.Dictionary<string, string> _endDialog;
 		protected string _name;
+		protected MissionDef_queue_element[] _queue;
 		protected RestrictionsDef _restriction;
 		protected ConditionDef[] _startConditions;
 		protected System.Nullable<double> _startTime;
@@ -35,6 +36,15 @@ namespace lanvetor.rambo.defData {
 				this._endDialog = dialogs;
 			}
 			this._name = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "name", 1224700491, true));
+			if (haxe.root.Reflect.hasField(value, "queue")) {
+				haxe.root.Array queueData = (haxe.root.Array)haxe.lang.Runtime.getField(value, "queue", 1575652753, true);
+				int queueCount = queueData.length;
+				MissionDef_queue_element[] queue = new MissionDef_queue_element[queueCount];
+				while (queueCount-- > 0) {
+					queue[queueCount] = new MissionDef_queue_element(queueData.__get(queueCount));
+				}
+				this._queue = queue;
+			}
 			if (haxe.root.Reflect.hasField(value, "restriction")) {
 				// The restriction is built through ChildClassFactory by type name, so the factory
 				// decides the concrete class.
@@ -79,6 +89,11 @@ namespace lanvetor.rambo.defData {
 				return this._get_startConditions();
 			}
 		}
+		public MissionDef_queue_element[] queue {
+			get {
+				return this._get_queue();
+			}
+		}
 		public RestrictionsDef restriction {
 			get {
 				return this._get_restriction();
@@ -107,6 +122,9 @@ namespace lanvetor.rambo.defData {
 		}
 		protected string _get_name() {
 			return this._name;
+		}
+		protected MissionDef_queue_element[] _get_queue() {
+			return this._queue;
 		}
 		protected RestrictionsDef _get_restriction() {
 			return this._restriction;

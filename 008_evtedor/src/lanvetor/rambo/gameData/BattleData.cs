@@ -13,7 +13,7 @@ namespace lanvetor.rambo.gameData
 			this._state = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "state", 67859985, true));
 			if (global::haxe.root.Reflect.hasField(value, "actions"))
 			{
-				this._actions = global::lanvetor.DataConvert.array<object>(global::haxe.lang.Runtime.getField(value, "actions", 1731068925, true), (v) => v);
+				this._actions = global::lanvetor.DataConvert.array<global::lanvetor.rambo.actionEntry.ActionEntry>(global::haxe.lang.Runtime.getField(value, "actions", 1731068925, true), (v) => new global::lanvetor.rambo.actionEntry.ActionEntry(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "kind"))
@@ -37,9 +37,9 @@ namespace lanvetor.rambo.gameData
 		public string state { get { return this._get_state(); } }
 		protected string _get_state() { return this._state; }
 		
-		public event global::System.Action<object[]> actionsChanged;
-		public object[] actions { get { return this._get_actions(); } }
-		protected object[] _get_actions() { return this._actions; }
+		public event global::System.Action<global::lanvetor.rambo.actionEntry.ActionEntry[]> actionsChanged;
+		public global::lanvetor.rambo.actionEntry.ActionEntry[] actions { get { return this._get_actions(); } }
+		protected global::lanvetor.rambo.actionEntry.ActionEntry[] _get_actions() { return this._actions; }
 		
 		public event global::System.Action<string> kindChanged;
 		public string kind { get { return this._get_kind(); } }
@@ -95,7 +95,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._actions = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<object>(value, (v) => v) );
+						this._actions = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.actionEntry.ActionEntry>(value, (v) => new global::lanvetor.rambo.actionEntry.ActionEntry(v)) );
 						if (this.actionsChanged != null)
 						{
 							this.actionsChanged(this._actions);
@@ -167,7 +167,7 @@ namespace lanvetor.rambo.gameData
 		
 		protected string _defs;
 		protected string _state;
-		protected object[] _actions;
+		protected global::lanvetor.rambo.actionEntry.ActionEntry[] _actions;
 		protected string _kind;
 		protected double _startTime;
 		protected int? _version;
