@@ -31,5 +31,14 @@ namespace lanvetor
 		{
 			return QueryLock.run(this.queries, () => this.subqueries.getExpertiseLevel(points));
 		}
+		
+		
+		/// <summary>
+		/// The boost a rare hero would get from the donor heroes given by id.
+		/// </summary>
+		public virtual global::lanvetor.rambo.defData.HeroBoostData CalculateDonorsRareBoostData(int[] heroIds)
+		{
+			return new global::lanvetor.rambo.defData.HeroBoostData(QueryLock.run(this.queries, () => this.subqueries.calculateDonorsRareBoostData((global::haxe.root.Array) global::lanvetor.SharedLogic.HaxeArgs.convert(heroIds))));
+		}
 	}
 }

@@ -24,9 +24,9 @@ namespace evtedor.modules {
 		public global::evtedor.modules.research.ResearchQueries queries;
 
 		/// <summary>
-		/// The cost of researching the given level of a unit, mine or action: the resources of its
-		/// upgrade entry, or with instantly the real it costs at once (the exchange of those
-		/// resources and of the duration).
+		/// The cost of researching the given level of a unit, mine or action: its upgrade entry (the
+		/// cost and duration the client reads), or with instantly the real it costs at once (the
+		/// exchange of those resources and of the duration).
 		/// </summary>
 		public virtual object getUpgradeUnitCost(string unitDefId, int level, bool instantly) {
 			return this.getUpgradeCost(new global::haxe.root.Array(new object[]{"units", unitDefId, "levels"}), level, instantly);
@@ -48,7 +48,7 @@ namespace evtedor.modules {
 			
 			object upgrade = global::haxe.lang.Runtime.getField(levels.__get(level), "upgrade", 1664201884, true);
 			if (!instantly) {
-				return global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true);
+				return upgrade;
 			}
 			
 			int duration = ((int) (global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)) );

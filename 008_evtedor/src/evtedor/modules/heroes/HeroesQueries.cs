@@ -100,6 +100,47 @@ namespace evtedor.modules.heroes
 		
 		
 		/// <summary>
+		/// The boost a rare hero gets from its donors: their summed exp, fusion counters and
+		/// expertise points, each scaled by its coefficient of rareHeroesSettings.donorSacrificeCoefs
+		/// and rounded down; the level is the highest of heroBoostLevels whose requiredExp, scaled
+		/// by the rare hero boost coefficient, that exp reaches, up to the fusion's maxHeroLevel.
+		/// </summary>
+		public virtual object calculateDonorsRareBoostData(global::haxe.root.Array heroIds)
+		{
+			object coefs = this.defs._get(new global::haxe.root.Array(new object[]{"rareHeroesSettings", "donorSacrificeCoefs"}));
+			double exp = 0.0;
+			double fusionCounter = 0.0;
+			double expertisePoints = 0.0;
+			int i = 0;
+			while (( i < heroIds.length ))
+			{
+				object hero = this.storage._get(new global::haxe.root.Array(new object[]{"self", "heroes", global::haxe.root.Std.@string(heroIds.__get(i++))}));
+				if (( hero == null ))
+				{
+					continue;
+				}
+				
+				exp += global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(hero, "exp", 5049501, false) ?? 0.0);
+				fusionCounter += global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(hero, "fusionCounter", 245947224, false) ?? 0.0);
+				expertisePoints += global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(hero, "expertisePoints", 1282674068, false) ?? 0.0);
+			}
+			
+			int rareFusionCounter = ((int) (global::System.Math.Floor(fusionCounter * global::haxe.lang.Runtime.getField_f(coefs, "fuseCoef", 445231694, true))) );
+			int rareExp = ((int) (global::System.Math.Floor(exp * global::haxe.lang.Runtime.getField_f(coefs, "expCoef", 206175562, true))) );
+			double boostCoef = global::haxe.lang.Runtime.toDouble(this.defs._get(new global::haxe.root.Array(new object[]{"rareHeroesSettings", "rareHeroCoefs", "boostCoef"})));
+			global::haxe.root.Array boostLevels = ((global::haxe.root.Array) (this.defs._get(new global::haxe.root.Array(new object[]{"heroBoostLevels"}))) );
+			int maxLevel = this.getMaxHeroLevel(rareFusionCounter);
+			int level = 0;
+			while (( ( level < maxLevel ) && ( ( level + 1 ) < boostLevels.length ) && ( ( global::haxe.lang.Runtime.getField_f(boostLevels.__get(( level + 1 )), "requiredExp", 231610494, true) * boostCoef ) <= rareExp ) ))
+			{
+				level++;
+			}
+			
+			return new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{245947224, 1282674068, 1919096196}, new double[]{((double) (rareFusionCounter) ), global::System.Math.Floor(expertisePoints * global::haxe.lang.Runtime.getField_f(coefs, "expertiseCoef", 1294483262, true)), ((double) (level) )});
+		}
+		
+		
+		/// <summary>
 		/// The def's baseStats, scaled by the statsMultiplier of the level (heroBoostLevels) and of
 		/// the fusion (heroFuses) where they name one, plus the expertise level's health and damage
 		/// bonus in percent.

@@ -1,7 +1,8 @@
 namespace evtedor.modules.heroes
 {
 	/// <summary>
-	/// Rare heroes: made from the donor heroes their def's rareReceipt names, and given a rare
+	/// Rare heroes: made from the donor heroes their def's rareReceipt names (with the boost the
+	/// donors give, HeroesQueries.calculateDonorsRareBoostData), and given a rare
 	/// skill rolled (by hero, from rareHeroesSettings.hqLevelWeights) for sacrificed heroes; a roll
 	/// is kept as notAppliedRareSkill until it is set or rerolled.
 	/// </summary>
@@ -219,13 +220,14 @@ namespace evtedor.modules.heroes
 			}
 			
 			this.context.modules.player.spendResources(this.context.defs._get(new global::haxe.root.Array(new object[]{"rareHeroesSettings", "rareHeroCost"})), global::evtedor.ResourceChangeReason.CreateRareHero(defId), null, null);
+			object boost = this.context.modules.heroes.queries.calculateDonorsRareBoostData(heroes);
 			i = 0;
 			while (( i < heroes.length ))
 			{
 				this.context.modules.heroes.removeHero(global::haxe.lang.Runtime.toInt(heroes.__get(i++)), time);
 			}
 			
-			this.context.modules.heroes.addHero(defId, new global::haxe.lang.DynamicObject(new int[]{1269059874}, new object[]{true}, new int[]{}, new double[]{}), time, null);
+			this.context.modules.heroes.addHero(defId, new global::haxe.lang.DynamicObject(new int[]{1269059874}, new object[]{true}, new int[]{}, new double[]{}), time, boost);
 		}
 		
 	}
