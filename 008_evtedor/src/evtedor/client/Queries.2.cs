@@ -118,8 +118,8 @@ namespace evtedor.client {
         public virtual bool checkAdviceCondition(int adviceId, string data) {
             // adviceId is used as an index into the advices array, not as a key lookup.
             object advice = ((haxe.root.Array)(this.context.defs._get(new haxe.root.Array(new object[]{"advices"})))).__get(adviceId);
-            // The advice still holds while its condition still asks for something.
-            if (this.context.modules.advices.checkCondition(haxe.lang.Runtime.getField(advice, "condition", 2083776923, true))) {
+            // The advice still holds while its condition still asks for something about data.
+            if (this.context.modules.advices.checkCondition(haxe.lang.Runtime.getField(advice, "condition", 2083776923, true), data)) {
                 return true;
             }
             else {

@@ -3,11 +3,12 @@ using haxe.root;
 
 namespace evtedor.modules {
 	/// <summary>
-	/// Advices tell the player what to do next: defs.advices.&lt;id&gt; = {condition, desc}. An advice is
-	/// due while its condition still asks for something: buildMapItem {defId} (no such item on the
-	/// map), upgradeMapItem {defId, level} and upgradeHq {level} (the item is below the level),
-	/// openCell {id} (the cell is not open), captureStoryCell {id} (not taken over). Advices on the
-	/// map's items need the player's own map.
+	/// Advices tell the player what to do next: defs.advices[id] = {condition, desc, longDesc}, where
+	/// the condition names its kind by a flag or a level: buildMapItem (an item of the map item def
+	/// in data is built), upgradeMapItem (the item of data's def, "defId:level", reaches that
+	/// level), upgradeHq (the headquarters reach the level in data), openCell and captureStoryCell
+	/// (the cell in data is open, taken over). An advice is due while its condition still asks for
+	/// something; advices on the map's items need the player's own map.
 	/// </summary>
 	public class AdvicesModule : HxObject {
 		public evtedor.core.DataStorage storage;
@@ -46,46 +47,94 @@ namespace evtedor.modules {
 			return level;
 		}
 
-		public virtual bool checkCondition(object condition) {
-			if (this.conditionRequiresPrimaryMap(condition) && !this.map.isPrimaryOwnedMap()) {
+		public virtual bool checkCondition(object condition, string data) {
+			if (data == null || (this.conditionRequiresPrimaryMap(condition) && !this.map.isPrimaryOwnedMap())) {
 				return false;
 			}
-			object build = Reflect.field(condition, "buildMapItem");
-			if (build != null) {
-				return this.getItemLevel(Runtime.toString(Reflect.field(build, "defId"))) < 0;
+			if (Reflect.hasField(condition, "buildMapItem")) {
+				return this.getItemLevel(data) < 0;
 			}
-			object upgrade = Reflect.field(condition, "upgradeMapItem");
-			if (upgrade != null) {
-				int level = this.getItemLevel(Runtime.toString(Reflect.field(upgrade, "defId")));
-				return level >= 0 && level < Runtime.toInt(Reflect.field(upgrade, "level"));
+			if (Reflect.hasField(condition, "upgradeMapItem")) {
+				int level = this.getItemLevel(data.Split(':')[0]);
+				return level >= 0 && level < Runtime.toInt(Reflect.field(condition, "upgradeMapItem"));
 			}
-			object hq = Reflect.field(condition, "upgradeHq");
-			if (hq != null) {
-				return this.getItemLevel("headquarters") < Runtime.toInt(Reflect.field(hq, "level"));
+			if (Reflect.hasField(condition, "upgradeHq")) {
+				return this.getItemLevel("headquarters") < Runtime.toInt(Std.parseInt(data));
 			}
-			object openCell = Reflect.field(condition, "openCell");
-			if (openCell != null) {
-				return !this.globalMap.isCellOpen(Runtime.toString(Reflect.field(openCell, "id")));
+			if (Reflect.hasField(condition, "openCell")) {
+				return !this.globalMap.isCellOpen(data);
 			}
-			object story = Reflect.field(condition, "captureStoryCell");
-			if (story != null) {
-				return !this.globalMap.isCellEverTakenOver(Runtime.toString(Reflect.field(story, "id")));
+			if (Reflect.hasField(condition, "captureStoryCell")) {
+				return !this.globalMap.isCellEverTakenOver(data);
 			}
 			return false;
 		}
 
 		/// <summary>
-		/// The first advice of the defs that is due, as {id, advice}; null when none is.
+		/// What an advice of the condition is about now, as its data: a map item def of the
+		/// headquarters' level not built yet, an item below the level, the headquarters' next level,
+		/// a cell beside the open ones, a story cell not taken over; null when there is none.
+		/// </summary>
+		public virtual string findAdviceData(object condition) {
+			if (Reflect.hasField(condition, "buildMapItem")) {
+				int hqLevel = System.Math.Max(this.getItemLevel("headquarters"), 0);
+				Array hqLevels = (Array) this.defs._get(new Array(new object[]{"mapItems", "headquarters", "levels"}));
+				object amounts = (hqLevels != null && hqLevel < hqLevels.length) ? Reflect.field(hqLevels.__get(hqLevel), "mapItemsAmount") : null;
+				Array defIds = (amounts != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(amounts) : new Array(new object[0]);
+				for (int i = 0; i < defIds.length; i++) {
+					string defId = Runtime.toString(defIds.__get(i));
+					if (Runtime.toInt(Reflect.field(amounts, defId)) > 0 && this.getItemLevel(defId) < 0) {
+						return defId;
+					}
+				}
+				return null;
+			}
+			if (Reflect.hasField(condition, "upgradeMapItem")) {
+				int target = Runtime.toInt(Reflect.field(condition, "upgradeMapItem"));
+				object items = this.storage._get(new Array(new object[]{"map", "items"}));
+				Array ids = (items != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(items) : new Array(new object[0]);
+				for (int i = 0; i < ids.length; i++) {
+					object item = Reflect.field(items, Runtime.toString(ids.__get(i)));
+					if (Runtime.toInt(Reflect.field(item, "level")) < target) {
+						return Runtime.toString(Reflect.field(item, "defId")) + ":" + target;
+					}
+				}
+				return null;
+			}
+			if (Reflect.hasField(condition, "upgradeHq")) {
+				Array levels = (Array) this.defs._get(new Array(new object[]{"mapItems", "headquarters", "levels"}));
+				int next = this.getItemLevel("headquarters") + 1;
+				return (levels != null && next < levels.length) ? Std.@string(next) : null;
+			}
+			if (Reflect.hasField(condition, "openCell") || Reflect.hasField(condition, "captureStoryCell")) {
+				object cells = this.defs._get(new Array(new object[]{"globalMap", "cells"}));
+				Array cellIds = (cells != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(cells) : new Array(new object[0]);
+				for (int i = 0; i < cellIds.length; i++) {
+					string cellId = Runtime.toString(cellIds.__get(i));
+					bool due = Reflect.hasField(condition, "openCell")
+						? !this.globalMap.isCellOpen(cellId) && this.globalMap.isNeighbourCellOpen(cellId)
+						: Runtime.toString(Reflect.field(Reflect.field(cells, cellId), "type")) == "story" && !this.globalMap.isCellEverTakenOver(cellId);
+					if (due) {
+						return cellId;
+					}
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The first advice of the defs that is due, as {id, data}: its index and what it is about;
+		/// null when none is.
 		/// </summary>
 		public virtual object chooseAdvice() {
-			object advices = this.defs._get(new Array(new object[]{"advices"}));
-			Array ids = (advices != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(advices) : new Array(new object[0]);
-			for (int i = 0; i < ids.length; i++) {
-				object advice = Reflect.field(advices, Runtime.toString(ids.__get(i)));
-				if (this.checkCondition(Reflect.field(advice, "condition"))) {
+			Array advices = (Array) this.defs._get(new Array(new object[]{"advices"}));
+			for (int i = 0; advices != null && i < advices.length; i++) {
+				object condition = Reflect.field(advices.__get(i), "condition");
+				string data = this.findAdviceData(condition);
+				if (this.checkCondition(condition, data)) {
 					object result = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
-					Reflect.setField(result, "id", ids.__get(i));
-					Reflect.setField(result, "advice", advice);
+					Reflect.setField(result, "id", i);
+					Reflect.setField(result, "data", data);
 					return result;
 				}
 			}

@@ -196,7 +196,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "advices"))
 			{
-				this._advices = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.AdviceDef>(global::haxe.lang.Runtime.getField(value, "advices", 1951229563, true), (k) => k, (v) => new global::lanvetor.rambo.defData.AdviceDef(v));
+				this._advices = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.AdviceDef>(global::haxe.lang.Runtime.getField(value, "advices", 1951229563, true), (v) => new global::lanvetor.rambo.defData.AdviceDef(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "temporaryBuffCellSettings"))
@@ -472,8 +472,8 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.AchievementDef> achievements { get { return this._get_achievements(); } }
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.AchievementDef> _get_achievements() { return this._achievements; }
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.AdviceDef> advices { get { return this._get_advices(); } }
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.AdviceDef> _get_advices() { return this._advices; }
+		public global::lanvetor.rambo.defData.AdviceDef[] advices { get { return this._get_advices(); } }
+		protected global::lanvetor.rambo.defData.AdviceDef[] _get_advices() { return this._advices; }
 		
 		public global::lanvetor.rambo.defData.TemporaryBuffCellSettingsDef temporaryBuffCellSettings { get { return this._get_temporaryBuffCellSettings(); } }
 		protected global::lanvetor.rambo.defData.TemporaryBuffCellSettingsDef _get_temporaryBuffCellSettings() { return this._temporaryBuffCellSettings; }
@@ -608,7 +608,7 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.LotteryDef> _lotteries;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.LocationDef> _locations;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.AchievementDef> _achievements;
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.AdviceDef> _advices;
+		protected global::lanvetor.rambo.defData.AdviceDef[] _advices;
 		protected global::lanvetor.rambo.defData.TemporaryBuffCellSettingsDef _temporaryBuffCellSettings;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.PerkTypeDef> _perkTypes;
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _clanDonateLevels;

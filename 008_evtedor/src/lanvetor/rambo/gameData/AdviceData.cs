@@ -9,21 +9,25 @@ namespace lanvetor.rambo.gameData
 	{
 		public AdviceData(object value)
 		{
-			this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
+			if (global::haxe.root.Reflect.hasField(value, "id"))
+			{
+				this._id = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
+			}
+			
 			if (global::haxe.root.Reflect.hasField(value, "data"))
 			{
-				this._data = global::haxe.lang.Runtime.getField(value, "data", 1113806378, true);
+				this._data = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "data", 1113806378, true));
 			}
 			
 		}
 		
-		public event global::System.Action<string> idChanged;
-		public string id { get { return this._get_id(); } }
-		protected string _get_id() { return this._id; }
+		public event global::System.Action<int> idChanged;
+		public int id { get { return this._get_id(); } }
+		protected int _get_id() { return this._id; }
 		
-		public event global::System.Action<object> dataChanged;
-		public object data { get { return this._get_data(); } }
-		protected object _get_data() { return this._data; }
+		public event global::System.Action<string> dataChanged;
+		public string data { get { return this._get_data(); } }
+		protected string _get_data() { return this._data; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -35,7 +39,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._id = global::haxe.lang.Runtime.toString(value);
+						this._id = global::haxe.lang.Runtime.toInt(value);
 						if (this.idChanged != null)
 						{
 							this.idChanged(this._id);
@@ -51,7 +55,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._data = value;
+						this._data = global::haxe.lang.Runtime.toString(value);
 						if (this.dataChanged != null)
 						{
 							this.dataChanged(this._data);
@@ -73,7 +77,7 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected string _id;
-		protected object _data;
+		protected int _id;
+		protected string _data;
 	}
 }
