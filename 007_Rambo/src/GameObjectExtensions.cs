@@ -14,9 +14,38 @@ public static class GameObjectExtensions
         return instance;
     }
 
-    public static T InstantiateInParent<T>(this GameObject prefab, Transform parent, bool worldPositionStays = true) where T : Component
+    /// <summary>
+    /// With activate off the copy is made inactive (the prefab is switched off for the copy, so
+    /// the copy's Awake waits until it is switched on).
+    /// </summary>
+    public static T InstantiateInParent<T>(this GameObject prefab, Transform parent, bool worldPositionStays = true, bool activate = true) where T : Component
     {
-        return prefab.InstantiateInParent(parent, worldPositionStays).GetComponent<T>();
+        if (activate)
+            return prefab.InstantiateInParent(parent, worldPositionStays).GetComponent<T>();
+
+        var wasActive = prefab.activeSelf;
+        prefab.SetActive(false);
+        try
+        {
+            return prefab.InstantiateInParent(parent, worldPositionStays).GetComponent<T>();
+        }
+        finally
+        {
+            prefab.SetActive(wasActive);
+        }
+    }
+
+    /// <summary>
+    /// The same, under the parent object's transform.
+    /// </summary>
+    public static GameObject InstantiateInParent(this GameObject prefab, GameObject parent, bool worldPositionStays = true)
+    {
+        return prefab.InstantiateInParent(parent != null ? parent.transform : null, worldPositionStays);
+    }
+
+    public static T InstantiateInParent<T>(this GameObject prefab, GameObject parent, bool worldPositionStays = true) where T : Component
+    {
+        return prefab.InstantiateInParent<T>(parent != null ? parent.transform : null, worldPositionStays);
     }
 
     public static T EnsureComponent<T>(this GameObject gameObject) where T : Component

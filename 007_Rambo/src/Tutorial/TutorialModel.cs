@@ -206,14 +206,14 @@ namespace Rambo.Tutorial
 				                           var unitDef = Logic.Defs.units[unitDefId];
 				                           var itemInfo = InfoDialogEntry.Create(unitDef, unitDefId, DataCenter.ResearchModel.GetUnitLevel(unitDefId), -1, this.Logic, DataCenter.PerkManager);
 
-				                           _guiManager.ShowDialog<Gui.Controllers.ResearchItemInfoDialog>().Init(itemInfo, isTutor: true);
+				                           _guiManager.ShowDialog<Gui.Controllers.ResearchItemInfoDialog>().Init(itemInfo, null, false);
 			                           };
 			_dialogManager.GotoAction += (actionId) =>
 			                             {
 				                             var actionDef = Logic.Defs.actions[actionId];
 				                             var itemInfo = InfoDialogEntry.Create(actionDef, actionId, DataCenter.ResearchModel.GetActionLevel(actionId), -1, this.Logic, DataCenter.PerkManager);
 
-				                             _guiManager.ShowDialog<Gui.Controllers.ResearchItemInfoDialog>().Init(itemInfo, isTutor: true);
+				                             _guiManager.ShowDialog<Gui.Controllers.ResearchItemInfoDialog>().Init(itemInfo, null, false);
 			                             };
 		}
 
@@ -222,7 +222,7 @@ namespace Rambo.Tutorial
 			InitializeDialogManager();
 
 			GameObject tutorArrowPrefab = Resources.Load<GameObject>("Gui/Tutorial/TutorialArrow");
-			ButtonsController.Instance.SetArrowPrefab(tutorArrowPrefab, unhighlightingOffset: 0);
+			ButtonsController.Instance.SetArrowPrefab(tutorArrowPrefab);
 			ButtonsController.Instance.SetArrowContainer(UnityEngine.Object.FindObjectOfType<Rambo.Gui.Canvases.TopCanvas>());
 
 			Material selectedButtonMaterial = Resources.Load<Material>("Materials/TutorialButtonGlow");

@@ -119,7 +119,7 @@ namespace Rambo.Gui.Controllers
         {
             // Instantiated without a parent, separate from the dialog hierarchy, so it is
             // destroyed explicitly.
-            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(null);
+            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>((Transform)null);
             _previewRenderer.Init(prefabId, _imageRect, _previewItemRotation, false, _spinner.SetActive, OnPreviewLoaded);
         }
 

@@ -1037,7 +1037,7 @@ namespace Rambo.Gui.Controllers
             DestroyPreview();
             // The preview renderer is created with no parent and is tracked by the dialog. It is
             // destroyed when the dialog closes or disposes, or when a new preview replaces it.
-            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(null, false);
+            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>((Transform)null, false);
             _previewRenderer.Init(prefabId, _imageRect, _previewItemRotation, true, _spinner.SetActive, OnPreviewLoaded);
         }
 

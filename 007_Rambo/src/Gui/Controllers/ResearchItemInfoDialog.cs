@@ -81,7 +81,7 @@ namespace Rambo.Gui.Controllers
     {
       // Created with no parent and inactive, outside the UI hierarchy; it must be destroyed in
       // OnClose or OnDispose.
-      _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>( parent: null, activate: false );
+      _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(parent: (Transform)null, activate: false );
 
       _previewRenderer.Init( entry.PrefabId, _imageRect, _previewItemRotation, entry.Rotatable, _spinner.SetActive, OnPreviewLoaded );
     }

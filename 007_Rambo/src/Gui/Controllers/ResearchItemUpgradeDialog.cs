@@ -158,7 +158,7 @@ namespace Rambo.Gui.Controllers
         {
             // Created with no parent, so it is not cleaned up with the dialog and must be
             // destroyed in OnClose or OnDispose.
-            _previewRenderer = _previewRendererPrefab.gameObject.InstantiateInParent<PreviewRenderer>(null, false);
+            _previewRenderer = _previewRendererPrefab.gameObject.InstantiateInParent<PreviewRenderer>((Transform)null, false);
             _previewRenderer.Init(entry.PrefabId, _imageRect, _previewItemRotation, entry.Rotatable, _spinner.SetActive, OnPreviewLoaded);
         }
 

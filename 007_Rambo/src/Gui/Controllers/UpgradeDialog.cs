@@ -281,7 +281,7 @@ namespace Rambo.Gui.Controllers
         {
             // The renderer is created with no parent and placed against _imageRect; it must be
             // destroyed on its own in ClearPreviewRenderer.
-            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(parent: null, worldPositionStays: false);
+            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(parent: (Transform)null, worldPositionStays: false);
             _previewRenderer.Init(prefabId, 
                                   _imageRect, 
                                   _previewItemRotation, 

@@ -236,7 +236,7 @@ namespace Rambo.Gui.Controllers.Clans
         {
             // Only one preview renderer exists at a time. The previous one is destroyed first.
             ClearPreviewRenderer();
-            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>(null, false);
+            _previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>((Transform)null, false);
             _previewRenderer.Init(prefabId, _imageRect, _previewItemRotation, false, _spinner.SetActive, OnPreviewLoaded);
         }
 

@@ -34,7 +34,7 @@ namespace Rambo.Gui.Controllers.Clans
         {
             DestroyRenderer();
             // Made with no parent, so the 3D model stays out of the GUI hierarchy.
-            _renderer = _rendererPrefab.gameObject.InstantiateInParent<PreviewRenderer>(null, false);
+            _renderer = _rendererPrefab.gameObject.InstantiateInParent<PreviewRenderer>((Transform)null, false);
             _renderer.Init(prefabId, _imageRect, _rotation, _rotatable, _spinner.SetActive, model => SetVisible(_visible));
         }
 
