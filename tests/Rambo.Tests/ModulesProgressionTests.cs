@@ -23,18 +23,17 @@ namespace Rambo.Tests
 		internal class Session : Logger
 		{
 			public readonly Context context;
-			public readonly System.Collections.Generic.List<string> traces = new System.Collections.Generic.List<string>();
 			int commandId;
 
 			public Session(params object[] services)
 			{
 				this.context = new Context(this);
-				this.context.init(haxe.Json.parse(Data("state.json")), haxe.Json.parse(Data("defs.json")), new Array<object>(services));
+				// The services come as the client parses them: a plain Array.
+				this.context.init(haxe.Json.parse(Data("state.json")), haxe.Json.parse(Data("defs.json")), new Array(services));
 			}
 
 			public void trace(string message)
 			{
-				this.traces.Add(message);
 			}
 
 			public object Run(double time, string name, params object[] args)
@@ -253,6 +252,43 @@ namespace Rambo.Tests
 			Assert.Equal(iron + 30, session.Resource("iron"));
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "airport", "completedCount")));
 			Assert.Equal("available", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+		}
+
+		[Fact]
+		public void BaseSkinBecomesAvailableByItsConditionAndIsShown()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 1000, "setActiveBaseSkin", "stone"));
+
+			session.Run(Day + 2000, "clearObstacle", 1, false);
+			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "isNew")));
+			session.Run(Day + 3000, "setActiveBaseSkin", "stone");
+			Assert.Equal("stone", Runtime.toString(session.Get("self", "baseSkin", "activeSkin")));
+			session.Run(Day + 4000, "cleanNewAvailableSkins");
+			Assert.Null(session.Get("self", "baseSkin", "skins", "stone", "isNew"));
+			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "available")));
+		}
+
+		[Fact]
+		public void CompetitionStartsWithItsEventAndScoresItsConditionUntilItsLastStage()
+		{
+			Session session = new Session();
+			// The cup's event runs from day 2: before it the competition has no state.
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "updateCompetition", "cup");
+			Assert.Null(session.Get("self", "competitions", "cup"));
+
+			session.Run(2 * Day, "updateActivity", "cup");
+			session.Run(2 * Day + 1000, "updateCompetition", "cup");
+			Assert.Equal("cupEvent", Runtime.toString(session.Get("self", "competitions", "cup", "eventId")));
+			Assert.Equal(2 * Day, Runtime.toDouble(session.Get("self", "competitions", "cup", "eventStartTime")));
+			Assert.False(Runtime.toBool(session.Get("self", "competitions", "cup", "commonRewardCollected")));
+
+			// Each obstacle cleared scores the cup's factor for the event.
+			session.Run(3 * Day, "clearObstacle", 1, false);
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "events", "cupEvent", "score")));
+			Assert.Equal(3 * Day, Runtime.toDouble(session.Get("self", "events", "cupEvent", "scoreChangeTime")));
 		}
 	}
 }

@@ -3,6 +3,7 @@ using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Models;
 using Rambo.SharedLogic;
+using Rambo.Utils;
 using Rambo.Views.Behaviours;
 using lanvetor.rambo.gameData;
 using UnityEngine;
