@@ -7,8 +7,6 @@ using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using UnityEngine;
-using PollProcessingServerModel = Rambo.Models.PollProcessingServerModel;
-using ServerProcessingModel = Rambo.Models.ServerProcessingModel;
 
 namespace Rambo.Views
 {

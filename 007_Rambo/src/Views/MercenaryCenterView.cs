@@ -10,7 +10,6 @@ using Rambo.Views.Common;
 using UnityEngine;
 using UnityEngine.Events;
 using lanvetor.rambo.gameData;
-using GameState = Rambo.Models.GameState;
 using Elravan.Locale;
 using lanvetor.rambo.defData;
 using Rambo.Extension;

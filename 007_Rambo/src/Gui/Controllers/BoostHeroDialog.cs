@@ -205,11 +205,11 @@ namespace Rambo.Gui.Controllers
       // dialog and shows the prompt instead.
       if (dataCenter.PlayerModel.MercenaryCenterLevel >= 0)
         return false;
-      Action gotoMercCenter = (Action) (() => guiManager.TryGetOrCreate<ScreenPlayerMarket>(Elravan.Gui.DisplayMode.Screen, true, (string[]) null, (IDataController) null).Init(MarketType.Support, "mercenaryCenter"));
+      Action gotoMercCenter = (Action) (() => guiManager.TryGetOrCreate<ScreenPlayerMarket>(Elravan.Gui.DisplayMode.Screen, true).Init(MarketType.Support, "mercenaryCenter"));
       // This is captured when the prompt is shown, not when Yes is pressed. Yes goes straight to
       // the market, or returns home first and then opens it.
       bool onPrimaryMap = dataCenter.MapModel.IsPrimaryOwnedMap() && GameStateTools.IsLocation(GameStateManager.GameState);
-      SimpleDialog simpleDialog = guiManager.ShowDialog<SimpleDialog>(true, false, (string[]) null, (IDataController) null);
+      SimpleDialog simpleDialog = guiManager.ShowDialog<SimpleDialog>(true, false);
       simpleDialog.InitYesNoDialog("boost_hero_dialog_title".Localize(), "boost_hero_dialog_required_merc_center".Localize(), "goto_button".Localize(), "cancel_button".Localize());
       simpleDialog.OnYesCallback += (Action) (() =>
       {
@@ -229,7 +229,7 @@ namespace Rambo.Gui.Controllers
         return (BoostHeroDialog) null;
       IGuiManager guiManager1 = guiManager;
       int num = closeOtherDialogs ? 1 : 0;
-      return guiManager1.ShowDialog<BoostHeroDialog>(true, num != 0, (string[]) null, (IDataController) null);
+      return guiManager1.ShowDialog<BoostHeroDialog>(true, num != 0);
     }
 
     protected override void OnDispose()
@@ -267,7 +267,7 @@ namespace Rambo.Gui.Controllers
 
     private void CreateRareHeroSuggestion()
     {
-      SimpleDialog simpleDialog = this._guiManager.ShowDialog<SimpleDialog>(true, false, (string[]) null, (IDataController) null);
+      SimpleDialog simpleDialog = this._guiManager.ShowDialog<SimpleDialog>(true, false);
       simpleDialog.InitYesNoDialog("rare_hero_needed".Localize(), "create_rare_hero_question".Localize(), "goto_button".Localize(), "cancel_button".Localize());
       simpleDialog.OnYesCallback += (Action) (() =>
       {
@@ -332,7 +332,7 @@ namespace Rambo.Gui.Controllers
           }
         }
         this.Close();
-        ScreenHeroSelect dialog = this._guiManager.TryGetOrCreate<ScreenHeroSelect>(Elravan.Gui.DisplayMode.Screen, true, (string[]) null, (IDataController) null);
+        ScreenHeroSelect dialog = this._guiManager.TryGetOrCreate<ScreenHeroSelect>(Elravan.Gui.DisplayMode.Screen, true);
         dialog.Init(new HeroActionData()
         {
           Type = HeroActionType.Select,
@@ -354,7 +354,7 @@ namespace Rambo.Gui.Controllers
           }),
           HeroComparer = this._content.GetHeroComparer(),
           HeroSelectText = "boost_hero_dialog_choose_hero"
-        }, true, (string[]) null, false, this._content.GetHeroDisabler().GetOldfasionDisabler(), (IDataController) null, 0, true);
+        }, true, null, false, this._content.GetHeroDisabler().GetOldfasionDisabler(), null, 0, true);
         dialog.HeroSelect += (Action<int>) (heroId =>
         {
           dialog.Close();
@@ -364,7 +364,7 @@ namespace Rambo.Gui.Controllers
             return;
           // The hero chosen on the selection screen is reopened on the same tab this dialog had
           // selected.
-          this._guiManager.ShowDialog<BoostHeroDialog>(true, false, (string[]) null, (IDataController) null).Init(new int?(heroId), (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab, (MetaComparer<int>) null);
+          this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(new int?(heroId), (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab, (MetaComparer<int>) null);
         });
       }
     }
@@ -378,9 +378,9 @@ namespace Rambo.Gui.Controllers
 
     private void RequestGoHome(int? heroId, BoostHeroDialog.DialogTab tabIndx = BoostHeroDialog.DialogTab.Boost, MetaComparer<int> tutorialSacrifaceHeroesSorter = null)
     {
-      SimpleDialog simpleDialog = this._guiManager.ShowDialog<SimpleDialog>(true, false, (string[]) null, (IDataController) null);
+      SimpleDialog simpleDialog = this._guiManager.ShowDialog<SimpleDialog>(true, false);
       simpleDialog.InitYesNoDialog("boost_hero_dialog_title".Localize(), "goto_base_question".Localize(), "goto_button".Localize(), "cancel_button".Localize());
-      simpleDialog.OnYesCallback += (Action) (() => GameStateManager.ReturnHome((Action) (() => this._guiManager.ShowDialog<BoostHeroDialog>(true, false, (string[]) null, (IDataController) null).Init(heroId, tabIndx, tutorialSacrifaceHeroesSorter))));
+      simpleDialog.OnYesCallback += (Action) (() => GameStateManager.ReturnHome((Action) (() => this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(heroId, tabIndx, tutorialSacrifaceHeroesSorter))));
     }
 
     private int GetHeroWithNotAppliedSlotSkill()

@@ -433,7 +433,7 @@ namespace Rambo.Gui.Controllers {
 
 			int num = 0;
 			_actionsMap = new Dictionary<BattleActionButton, string>();
-			_StringMap.StringMapKeyIterator i = State.instance.actions.keys() as _StringMap.StringMapKeyIterator;
+			global::haxe.ds._StringMap.StringMapKeyIterator i = State.instance.actions.keys() as global::haxe.ds._StringMap.StringMapKeyIterator;
 			int actionPanelCount = _actionsContainer.constraintCount * _maxActionRows;
 			while (i.hasNext()) {
 				string key = i.next();

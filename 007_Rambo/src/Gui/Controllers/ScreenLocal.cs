@@ -17,9 +17,6 @@ using Rambo.Services.ModelServices.Events;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using Rambo.Views.Common;
-using DataName = Assets.Scripts.Common.DataName;
-using VideoDataRewardType = Rambo.Data.VideoDataRewardType;
-using VideoDataRewardStatus = Rambo.Data.VideoDataRewardStatus;
 using Object = UnityEngine.Object;
 using Type = System.Type;
 using lanvetor;
@@ -28,7 +25,6 @@ using Elravan.SharedLogic;
 using Rambo.Server;
 using UnityEngine;
 using UnityEngine.UI;
-using Link = Rambo.SharedLogic.RuntimeData.Link;
 namespace Rambo.Gui.Controllers
 {
     [Resource("Gui/ScreenLocal")]

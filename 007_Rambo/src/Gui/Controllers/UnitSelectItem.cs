@@ -311,7 +311,7 @@ namespace Rambo.Gui.Controllers
 				}
 				else
 				{
-					Log.Tracer.LogWarning("Animator should be defined to play animation", Log.TagType.Graphics);
+					Elravan.Log.Tracer.LogWarning("Animator should be defined to play animation", Elravan.Log.TagType.Graphics);
 				}
 
 				return;

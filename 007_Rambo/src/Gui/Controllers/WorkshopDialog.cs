@@ -6,6 +6,7 @@ using Rambo.Services.ViewServices;
 using Rambo.Utils.GuiEffect;
 using lanvetor.rambo.defData;
 using UnityEngine;
+using static Rambo.Locales.LocaleDictionary;
 
 namespace Rambo.Gui.Controllers
 {

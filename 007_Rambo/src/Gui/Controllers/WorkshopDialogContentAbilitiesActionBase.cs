@@ -16,9 +16,7 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.UI;
-using UIManager = Rambo.Services.ViewServices.UIManager;
 using Vector2 = UnityEngine.Vector2;
-using Cursor = Rambo.Utils.Cursor;
 
 namespace Rambo.Gui.Controllers
 {

@@ -11,6 +11,7 @@ using Rambo.Views.Common;
 using Elravan.Gui;
 using Elravan.Log;
 using Elravan.SharedLogic;
+using lanvetor;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using System;

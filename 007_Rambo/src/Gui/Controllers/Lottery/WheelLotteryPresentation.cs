@@ -17,7 +17,6 @@ using lanvetor.rambo.gameData;
 using UnityEngine;
 using UnityEngine.UI;
 using Button = UnityEngine.UI.Button;
-using ILogic = Rambo.ClientLogic.App.ILogic;
 
 namespace Rambo.Gui.Controllers.Lottery
 {

@@ -178,7 +178,7 @@ namespace Rambo.Gui.Controllers.Elements.Upgrade
 
             if (anim == null)
             {
-                Log.Tracer.LogWarning("Animator should be defined to play animation", Log.TagType.Graphics);
+                Elravan.Log.Tracer.LogWarning("Animator should be defined to play animation", Elravan.Log.TagType.Graphics);
                 return;
             }
 

@@ -99,7 +99,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
                     // Looking up the ability by an id missing from heroAbilityCards throws.
                     var abilityDef = Logic.Defs.heroAbilityCards[ability.defId];
                     abilityView.SetCommonEnvironment(Logic);
-                    abilityView.Init(new Data.WorkshopAbilitiesCardData(ability.defId, ability.level, ability.count, abilityDef.abilityType, Logic, false, false, false));
+                    abilityView.Init(new global::Rambo.Data.WorkshopAbilitiesCardData(ability.defId, ability.level, ability.count, abilityDef.abilityType, Logic, false, false, false));
                     count++;
                 }
             }
