@@ -88,6 +88,20 @@ namespace Rambo.Views.Behaviours
             };
         }
 
+        /// <summary>
+        /// Releases what the provider holds (OnDispose runs once, here or when the object is
+        /// destroyed) and destroys its object.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_disposed)
+                return;
+
+            _disposed = true;
+            OnDispose();
+            Destroy(gameObject);
+        }
+
         protected virtual void OnDispose()
         {
             if (IsThisSelected)

@@ -5,6 +5,7 @@ using Elravan.Auth;
 using Elravan.Locale;
 using Rambo.Gui.Canvases;
 using Rambo.Services.ModelServices;
+using lanvetor.rambo.defData;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using UnityEngine;

@@ -5,6 +5,7 @@ using Rambo.Gui.Controllers.HireScenarios;
 using Rambo.Gui.Data.Heroes;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
+using lanvetor.rambo.gameData;
 
 namespace Rambo.Gui.Controllers.TroopsTemplates
 {

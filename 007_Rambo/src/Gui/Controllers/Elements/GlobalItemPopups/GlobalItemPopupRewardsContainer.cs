@@ -5,6 +5,7 @@ using Elravan.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 using lanvetor.rambo.gameData;
+using lanvetor.rambo.defData;
 
 namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups
 {
@@ -50,7 +51,7 @@ namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups
         {
             // && binds tighter than ||, so the popup hides when reward is null, or when it has no
             // resources and also no consumables.
-            if (reward == null || (reward.resources == null || reward.resources.Count == 0) && reward.consumables == null)
+            if (reward == null || (reward.resources == null || reward.resources.Count == 0) && (reward.consumables == null || reward.consumables.Length == 0))
             {
                 gameObject.SetActive(false);
                 return;
@@ -98,8 +99,12 @@ namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups
             _hint.gameObject.SetActive(false);
         }
 
-        void SetupConsumablesReward(DataCenter dataCenter, BattleRewardAtStake_consumables consumables)
+        /// <summary>
+        /// The block shows one consumable: the first the reward may give.
+        /// </summary>
+        void SetupConsumablesReward(DataCenter dataCenter, BattleRewardAtStake_consumables_element[] consumablesList)
         {
+            var consumables = consumablesList != null && consumablesList.Length > 0 ? consumablesList[0] : null;
             if (consumables == null)
             {
                 _consumablesRewards.gameObject.SetActive(false);
