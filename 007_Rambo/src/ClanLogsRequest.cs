@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using Network.Model.Json;
 using Elravan.Common;
 using Elravan.Log;
 using Elravan.Network;
 using Elravan.Server;
-using ProjectR;
 using Rambo.Gui.Controllers;
 using Rambo.Utils;
 

@@ -129,7 +129,7 @@ public class ScreenHeroPresentation : GuiController
         _defId = defId;
         _heroDef = _logic.Defs.heroes[defId];
     
-        _stars.Init(fusionCounter);
+        _stars.Init(fusionCounter, TextAnchor.MiddleCenter);
     
         // Level is stored zero-based and shown one-based: stored level 4 with a fuse cap of 20
         // reads "5/20".
@@ -636,7 +636,7 @@ public class ScreenHeroPresentation : GuiController
             tooltipListener.OnTooltipCreated += (t) =>
             {
                 var expertiseTooltip = t as ExpertiseSlotTooltip;
-                expertiseTooltip.Init(_logic, slotIndex, slot.State, slot.SlotType, slot.SlotItem);
+                expertiseTooltip.Init(_logic, slotIndex, slot.State, slot.SlotType, slot.SlotItem, null);
             };
         }
     }

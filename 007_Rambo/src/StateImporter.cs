@@ -3,7 +3,6 @@ using Elravan.Auth;
 using Elravan.Locale;
 using Elravan.Log;
 using Rambo;
-using Rambo.Bidding;
 using Rambo.Configuration;
 using RSG;
 using System;

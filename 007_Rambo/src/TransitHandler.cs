@@ -109,7 +109,7 @@ public static class TransitHandler
 					break;
 				case ModalCallbackType.OpenTargetDialog:
 					// On the camera move the view stays null, so the callback must handle null.
-					view = (TTargetDialog) guiManager.Show(typeof(TTargetDialog), displayMode:mode);
+					view = (TTargetDialog) guiManager.Show(typeof(TTargetDialog), mode: mode);
 					break;
 				default:
 					view = guiManager.ShowScreen<ScreenPlayerMarket>();

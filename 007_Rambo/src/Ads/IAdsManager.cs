@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Elravan.Server;
 using lanvetor.rambo.prizeReward;
 using Rambo.Gui.Controllers;
-using lanvetor.rambo.reward;
 
 namespace Rambo.Ads
 {

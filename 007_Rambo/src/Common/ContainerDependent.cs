@@ -15,7 +15,7 @@ namespace Rambo.Common
 		/// <summary>
 		/// Passes on this object's container, which is null until SetContainer has run.
 		/// </summary>
-		void IContainerDependent.ShareContainer(IContainerDependent to)
+		public void ShareContainer(IContainerDependent to)
 		{
 			to.SetContainer(Container);
 		}

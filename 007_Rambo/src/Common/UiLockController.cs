@@ -58,7 +58,7 @@ namespace Rambo.Common
             ButtonsController.Instance.Reset();
         }
 
-        public static void Lock(object ownerToken, bool locked)
+        public static void Lock(object ownerToken, bool locked = true)
         {
             // ownerToken must not be null, because GetType is called on it.
             Tracer.Log(string.Format("UiLockController.Lock({0}, {1})", ownerToken.GetType().Name, locked),TagType.UiControl);

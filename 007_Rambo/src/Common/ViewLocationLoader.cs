@@ -3,7 +3,6 @@ using Elravan.Common.Resources;
 using Elravan.Resources;
 using Rambo.Locations;
 using Rambo.Models;
-using Rambo.Resources;
 using Rambo.Utils;
 using UnityEngine;
 

@@ -115,6 +115,16 @@ namespace Rambo.Models
             return GetHeroes(data => !data.deployed.GetValueOrDefault());
         }
 
+        public override void SetHero(int squadId, int? heroId, Action callback)
+        {
+            throw new NotSupportedException("Setting single hero for clan war squads is not allowed");
+        }
+
+        public override void SetUnits(int squadId, string unitDefId, bool spendReal, bool instant, Action callback)
+        {
+            throw new NotSupportedException("Setting single unit for clan war squads is not allowed");
+        }
+
         public bool IsHeroUnused(int squadId)
         {
             // A missing unused value reads as false.

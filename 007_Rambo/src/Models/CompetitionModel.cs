@@ -47,7 +47,7 @@ namespace Rambo.Models
 		/// Announced only before the event starts and after StartTime minus the announce duration;
 		/// once started, Period.IsActive takes over.
 		/// </summary>
-		public bool IsAnnounced => Period == EventPeriod.NOT_STARTED && Logic.TimeProvider.GetTime() >= AnnounceTime;
+		public bool IsAnnounced => Period == EventPeriod.Expected && Logic.TimeProvider.GetTime() >= AnnounceTime;
 
 		public bool IsActive => Period.IsActive() || IsAnnounced;
 
@@ -95,7 +95,7 @@ namespace Rambo.Models
 
 		public bool HasMiniGame => MiniGameId != null;
 
-		public bool IsMiniGameActive => HasMiniGame && Period == EventPeriod.STARTED;
+		public bool IsMiniGameActive => HasMiniGame && Period == EventPeriod.Active;
 
 		public bool HasNotification => Logic.Queries.HasCompetitionNotification(Id, Logic.TimeProvider.GetTime());
 

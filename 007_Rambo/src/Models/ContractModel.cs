@@ -9,7 +9,6 @@ using System.Diagnostics;
 using Debug = UnityEngine.Debug;
 using lanvetor.rambo.defData;
 using Rambo.Extension;
-using Rambo.Helpers;
 
 namespace Rambo.Models
 {

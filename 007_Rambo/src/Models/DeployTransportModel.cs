@@ -1,6 +1,5 @@
 using System;
 using Elravan.Log;
-using Rambo.Helpers;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

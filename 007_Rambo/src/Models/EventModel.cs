@@ -144,7 +144,7 @@ namespace Rambo.Models
     {
       // A result is requested only once, after the event has finished, and only if matchmaking
       // gave this player opponents.
-      get { return !IsResultCalculated && HasOpponents && Period == EventPeriod.finished; }
+      get { return !IsResultCalculated && HasOpponents && Period == EventPeriod.Rewarding; }
     }
 
     public bool IsResultCalculated

@@ -4,16 +4,16 @@ using evtedor.modules;
 namespace Rambo.Models
 {
   /// <summary>
-  /// An event is treated as active from start through the finished period, so results and opponents
+  /// An event is treated as active from its active stages through rewarding, so results and opponents
   /// stay available after it ends.
   /// </summary>
   public static class EventPeriodExtensions
   {
     private static readonly HashSet<EventPeriod> ActivePeriods = new HashSet<EventPeriod>
     {
-      EventPeriod.started,
-      EventPeriod.gracePeriod,
-      EventPeriod.finished,
+      EventPeriod.Active,
+      EventPeriod.Calculating,
+      EventPeriod.Rewarding,
     };
       
     public static bool IsActive(this EventPeriod period)

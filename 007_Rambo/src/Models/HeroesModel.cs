@@ -377,7 +377,7 @@ namespace Rambo.Models
             {
                 int heroId = kvp.Key;
                 Hero heroData = kvp.Value;
-                HeroModel heroModel = new HeroModel(heroData, Logic, DataCenter, Dispatcher, isOwnHero: true, heroPlaceId: heroId);
+                HeroModel heroModel = new HeroModel(heroData, Logic, DataCenter, Dispatcher, own: true, collectionId: heroId);
                 Heroes[heroId] = heroModel;
                 UpdateListeners(heroModel, heroData);
             }
@@ -437,7 +437,7 @@ namespace Rambo.Models
                 // Heroes built this way are marked as not owned.
                 ClanHeroes = heroes.ToDictionary(
                     kvp => int.Parse(kvp.Key),
-                    kvp => new HeroModel(kvp.Value, Logic, DataCenter, Dispatcher, isOwnHero: false, heroPlaceId: int.Parse(kvp.Key)));
+                    kvp => new HeroModel(kvp.Value, Logic, DataCenter, Dispatcher, own: false, collectionId: int.Parse(kvp.Key)));
 
                 // Per-item updates are tracked only for the player's own clan. Other clans keep
                 // the snapshot.

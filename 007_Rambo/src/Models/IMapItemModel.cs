@@ -66,7 +66,7 @@ namespace Rambo.Models {
 		bool IsMapItemIgnoredInBattle();
 		void RemoveExpiringMapItem();
 		void Abort();
-		void SpeedUp(Action callback);
+		void SpeedUp(Action callback = null);
         /// <summary>
         /// The time is a long, and freeSpeedup marks a speed-up that costs nothing.
         /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using JetBrains.Annotations;
-using Rambo.ScriptableObject;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;

@@ -332,7 +332,7 @@ namespace Rambo.Models
             _tickingStateStrategy.Abort();
         }
 
-        public void SpeedUp(Action callback)
+        public void SpeedUp(Action callback = null)
         {
             // The callback always runs, whether or not there is an active timer to speed up.
             if (_tickingStateStrategy == null)

@@ -5,7 +5,6 @@ using Rambo.SharedLogic;
 using Rambo.Utils;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
-using lanvetor.rambo.gameData.data;
 
 using System;
 using System.Collections.Generic;

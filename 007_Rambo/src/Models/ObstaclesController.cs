@@ -263,7 +263,7 @@ namespace Rambo.Models
       return IsVacantPlace(map, x, y, size, null);
     }
 
-    public void AddItemToWorldMap(Vector2 point, int size, bool applyBitmap)
+    public void AddItemToWorldMap(Vector2 point, int size, bool applyBitmap = true)
     {
       AddItemToWorldMap(_worldMap, point, size, applyBitmap);
     }

@@ -11,7 +11,7 @@ namespace Rambo.Models
 	{
 		internal readonly int Id;
 
-		public SquadModel(HeroesModel heroes, Squad squad, int id, Action<SquadModel> onChange)
+		public SquadModel(HeroesModel heroes, Squad squad, int id, Action<SquadModel> onChange = null)
 		{
 			_heroes = heroes;
 			Id = id;

@@ -217,7 +217,7 @@ namespace Rambo.Models {
         }
 
         public void RecruitUnits( string unitDefId, bool spendReal, bool instant ) {
-            _dataCenter.SquadsModel.SetUnits(ItemId, unitDefId, spendReal, instant);
+            _dataCenter.SquadsModel.SetUnits(ItemId, unitDefId, spendReal, instant, null);
         }
 
         private void UpdateNextUnitTick() {

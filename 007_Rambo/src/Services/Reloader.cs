@@ -114,7 +114,7 @@ namespace Rambo.Services
 
                 // Everything already in TopCanvas is hidden before the dialog and the last modal
                 // are moved there.
-                foreach (Transform trans in GuiManager.TopCanvas)
+                foreach (Transform trans in GuiManager.TopCanvas.transform)
                 {
                     trans.gameObject.SetActive(false);
                 }

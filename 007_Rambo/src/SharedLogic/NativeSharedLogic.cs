@@ -76,10 +76,10 @@ namespace Rambo.SharedLogic
             // Client commands go through Execute, which routes them via the processing queue
             // before they reach DoExecute. Args are cast to a Haxe array, so callers must pass
             // one.
-            Commands = new GameCommandAPI((name, args, callback) => Execute(name, args as haxe.root.Array, p => callback(p)));
+            Commands = new GameCommandAPI((name, args, callback) => Execute(name, args as haxe.root.Array, callback));
             Queries = new lanvetor.QueryAPI(new evtedor.client.Queries(_context));
             ServerCommands = new ServerCommandAPI<ServerCommandTask>((name, args, callback) =>
-                ServerExecute(name, args as haxe.root.Array, p => callback(p)));
+                ServerExecute(name, args as haxe.root.Array, callback));
         }
 
         public override void OnContainerSet()

@@ -17,7 +17,6 @@ using Elravan.Network.WebRequestBridge;
 using Elravan.Social;
 using evtedor;
 using evtedor.modules.analytics;
-using evtedor.modules.shared;
 using Rambo.Configuration;
 using Rambo.Configuration.Ios;
 using Rambo.Services.ModelServices;

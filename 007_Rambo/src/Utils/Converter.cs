@@ -241,12 +241,12 @@ namespace Rambo.Utils
         /// <summary>
         /// The map lies in the x-z plane of the scene.
         /// </summary>
-        public static Vector2 Vector3ToVector2(Vector3 position)
+        public static Vector2 Vector3ToVector2(this Vector3 position)
         {
             return new Vector2(position.x, position.z);
         }
 
-        public static Vector3 Vector2ToVector3(Vector2 coords)
+        public static Vector3 Vector2ToVector3(this Vector2 coords)
         {
             return new Vector3(coords.x, 0f, coords.y);
         }

@@ -18,7 +18,7 @@ namespace Rambo.Utils
         /// <summary>
         /// Splits the digits into groups of three: 1234567 gives "1 234 567", -1500 gives "-1 500".
         /// </summary>
-        public static string SplitNumber(long value)
+        public static string SplitNumber(this long value)
         {
             var digits = Math.Abs(value).ToString(CultureInfo.InvariantCulture);
             var builder = new StringBuilder();
@@ -31,6 +31,11 @@ namespace Rambo.Utils
             }
 
             return value < 0 ? "-" + builder : builder.ToString();
+        }
+
+        public static string SplitNumber(this int value)
+        {
+            return SplitNumber((long)value);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace Rambo.Utils
         /// An index past the end clamps to the last element, e.g. length 3 with index 5 gives
         /// element 2. A negative index or an empty array throws.
         /// </summary>
-        public static T GetByIndexOrLast<T>(T[] collection, int index)
+        public static T GetByIndexOrLast<T>(this T[] collection, int index)
         {
             return collection[index < collection.Length ? index : collection.Length - 1];
         }
@@ -197,6 +197,14 @@ namespace Rambo.Utils
             }
 
             return query_pairs;
+        }
+
+        /// <summary>
+        /// The first count characters of the string, or the whole string when it is shorter.
+        /// </summary>
+        public static string TakeFirst(this string str, int count)
+        {
+            return str.Length <= count ? str : str.Substring(0, count);
         }
 
         /// <summary>

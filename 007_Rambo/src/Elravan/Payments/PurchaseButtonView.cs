@@ -87,7 +87,7 @@ namespace Elravan.Payments
         {
             // The overlay is hidden before PurchaseCompleted runs, so a handler that opens UI is
             // not covered by it.
-            BlockingOverlay.Hide(GuiManager, removeElement:false);
+            BlockingOverlay.Hide(GuiManager, force: false);
             PurchaseCompleted(success);
             UiLockController.Lock(this, false);
         }
@@ -104,7 +104,7 @@ namespace Elravan.Payments
         /// </summary>
         protected override void OnDispose()
         {
-            BlockingOverlay.Hide(GuiManager, removeElement:false);
+            BlockingOverlay.Hide(GuiManager, force: false);
             UiLockController.Lock(this, false);
             base.OnDispose();
         }

@@ -3,7 +3,6 @@ using System.Linq;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Server;
-using Rambo.ViewModelFactory;
 using lanvetor.rambo.gameData;
 
 namespace Elravan.Payments

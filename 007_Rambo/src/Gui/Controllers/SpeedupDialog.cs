@@ -30,28 +30,28 @@ namespace Rambo.Gui.Controllers
         }
 
         public SpeedupDialogParameters(LocalizedString title, LocalizedString text, PlayerResources cost, 
-            System.Action speedupCallback, ButtonEntry? buttonEntry)
+            System.Action speedupCallback, ButtonEntry? buttonEntry = null)
             : this(cost, speedupCallback, buttonEntry)
         {
             DialogueStrings = new DialogLocalizedStrings(title, text);
         }
 
         public SpeedupDialogParameters(string titleKey, string textKey, PlayerResources cost, 
-            System.Action speedupCallback, ButtonEntry? buttonEntry)
+            System.Action speedupCallback, ButtonEntry? buttonEntry = null)
             : this(cost, speedupCallback, buttonEntry)
         {
             DialogueStrings = new DialogLocalizedStrings(titleKey.Localize(), textKey.Localize(RealCost));
         }
 
         public SpeedupDialogParameters(string titleKey, string textKey, string targetNameKey, PlayerResources cost,  
-            System.Action speedupCallback, ButtonEntry? buttonEntry)
+            System.Action speedupCallback, ButtonEntry? buttonEntry = null)
             : this(cost, speedupCallback, buttonEntry)
         {
             DialogueStrings = new DialogLocalizedStrings(titleKey.Localize(), textKey.Localize(targetNameKey.Localize(), RealCost));
         }
 
         public SpeedupDialogParameters(string titleKey, string textKey, LocalizedString targetName, PlayerResources cost,
-            System.Action speedupCallback, ButtonEntry? buttonEntry)
+            System.Action speedupCallback, ButtonEntry? buttonEntry = null)
             : this(cost, speedupCallback, buttonEntry)
         {
             DialogueStrings = new DialogLocalizedStrings(titleKey.Localize(), textKey.Localize(targetName, RealCost));

@@ -14,7 +14,8 @@ namespace Rambo.Gui.Data
         {
             Available,
             New,
-            Unavailable
+            Unavailable,
+            Plus
         }
 
         public NextLevelItemEntry(string iconId, float iconScale, LocalizedString label, StateType state,

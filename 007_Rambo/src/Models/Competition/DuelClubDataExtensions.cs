@@ -40,8 +40,8 @@ namespace Rambo.Models.Competition
 		}
 
 		/// <summary>
-		/// A passed modifier is Collected, or Activated if it was also activated; any other
-		/// modifier is NotActivated. Add throws if the same id is active in two slots.
+		/// A passed modifier is Passed, or New if it was also activated (as the rules name an
+		/// activated modifier); any other modifier is Unknown. Add throws if the same id is active in two slots.
 		/// </summary>
 		public static Dictionary<string, DuelClubModifierState> GetActiveModifiersStates(this lanvetor.rambo.gameData.DuelClubMapData mapData)
 		{
@@ -54,16 +54,16 @@ namespace Rambo.Models.Competition
 				{
 					if (mapData.activatedModifiers.ContainsValue(modifierId))
 					{
-						state = DuelClubModifierState.Activated;
+						state = DuelClubModifierState.New;
 					}
 					else
 					{
-						state = DuelClubModifierState.Collected;
+						state = DuelClubModifierState.Passed;
 					}
 				}
 				else
 				{
-					state = DuelClubModifierState.NotActivated;
+					state = DuelClubModifierState.Unknown;
 				}
 
 				result.Add(modifierId, state);
@@ -74,7 +74,7 @@ namespace Rambo.Models.Competition
 
 		/// <summary>
 		/// Stage 0 shows the upcoming active modifiers; later stages list only passed modifiers,
-		/// all marked Collected.
+		/// all marked Passed.
 		/// </summary>
 		public static Dictionary<string, DuelClubModifierState> GetRelevantModifierState(this DuelClubMapData mapData, DuelClubGameModel model)
 		{
@@ -86,7 +86,7 @@ namespace Rambo.Models.Competition
 			var result = new Dictionary<string, DuelClubModifierState>();
 			foreach (var modifierId in mapData.passedModifiers.Values)
 			{
-				result.Add(modifierId, DuelClubModifierState.Collected);
+				result.Add(modifierId, DuelClubModifierState.Passed);
 			}
 
 			return result;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using evtedor.battle;
 using evtedor.battle.skills;
 using Rambo.Extension;
+using Rambo.Models.HeroEffectManager.EffectSources;
 using EffectData = Rambo.Views.Behaviours.MapItemMenuLabels.EffectData;
 using Rambo.SharedLogic;
 using Rambo.Utils;

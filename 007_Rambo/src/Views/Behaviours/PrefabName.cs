@@ -14,6 +14,7 @@ namespace Rambo.Views.Behaviours
         public string Name
         {
             get { return _name; }
+            set { _name = value; }
         }
     }
 }

@@ -13,13 +13,16 @@ using RSG;
 namespace Rambo.Views.Common
 {
     /// <summary>
-    /// Base map mode: buying a new item, moving one, or normal.
+    /// Base map mode: buying a new item, moving one, constructing, normal, or an item held where it
+    /// cannot stand.
     /// </summary>
     public enum LocationMode
     {
         Buying,
         Moving,
-        Normal
+        Normal,
+        Constructing,
+        NonValidPos
     }
 
     /// <summary>

@@ -309,7 +309,7 @@ namespace Rambo.Views.Common {
       }
 
       if (IsThisSelected) {
-        SetLocationMode(IsValidPos ? LocationMode.Normal : LocationMode.Invalid);
+        SetLocationMode(IsValidPos ? LocationMode.Normal : LocationMode.NonValidPos);
       }
 
       base.OnPointerUp(eventData);

@@ -18,7 +18,7 @@ namespace Elravan.Payments.Android
 			Signature = purchase.signature;
 		}
 
-		public AndroidPurchaseData (AndroidPaymentReceiptData data, GoogleSkuInfo skuInfo)
+		public AndroidPurchaseData (AndroidPaymentReceiptData data, GoogleSkuInfo skuInfo = null)
 		{
 			OrderId = data.orderId;
 			Receipt = GenerateReceipt (data.data, data.signature, skuInfo);
