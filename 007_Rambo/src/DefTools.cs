@@ -36,12 +36,12 @@ public static class DefTools
         return burstTime > 0 ? (int)(boostedDamage * burst * 1000f / burstTime) : 0;
     }
 
-    public static int CalculateDPS(HeroDef def, int damage)
+    public static int CalculateDPS(this HeroDef def, int damage)
     {
         return CalculateDPS(damage, def.attackTime);
     }
 
-    public static int CalculateDPS(lanvetor.rambo.defData.UnitDef def, int level)
+    public static int CalculateDPS(this lanvetor.rambo.defData.UnitDef def, int level)
     {
         return CalculateDPS(def.levels[level].damage, def.attackTime);
     }
@@ -126,7 +126,7 @@ public static class DefTools
     /// <summary>
     /// "rare" for heroes made by the rare recipe, "common" for the others.
     /// </summary>
-    public static string GetHeroType(HeroDef def)
+    public static string GetHeroType(this HeroDef def)
     {
         return def.rareReceipt != null ? "rare" : "common";
     }

@@ -1,4 +1,5 @@
 using Rambo.Extension;
+using Rambo.Utils;
 using lanvetor.rambo.clanData;
 
 namespace Rambo.Clan

@@ -22,7 +22,7 @@ namespace Rambo.HeroAbilities
         /// For the player's own hero the shared queries answer directly; for any other hero the
         /// effects are rebuilt from the slot data carried on the hero.
         /// </summary>
-        public static string[] GetHeroAbilityEffects(Hero hero, bool isOwnHero, ISharedLogic logic)
+        public static string[] GetHeroAbilityEffects(this Hero hero, bool isOwnHero, ISharedLogic logic)
         {
             if (isOwnHero)
             {
@@ -79,7 +79,7 @@ namespace Rambo.HeroAbilities
         /// Collects id and level of every filled slot as two parallel arrays, index i of one
         /// matching index i of the other, for the shared set bonus query.
         /// </summary>
-        public static HeroAbilityBonusData[] getHeroAbilitySetBonuses(Hero hero, bool isOwnHero, ISharedLogic logic)
+        public static HeroAbilityBonusData[] getHeroAbilitySetBonuses(this Hero hero, bool isOwnHero, ISharedLogic logic)
         {
             if (isOwnHero)
             {

@@ -7,6 +7,7 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using Elravan.Common;
 using Rambo.Extension;
+using Rambo.Utils;
 using Rambo.Models.MapItemTickStateStrategies;
 using lanvetor.rambo.clanData;
 

@@ -8,6 +8,7 @@ using Elravan.Log;
 using Elravan.SharedLogic;
 using Rambo.Common;
 using Rambo.Extension;
+using Rambo.Utils;
 using Rambo.Fx.Chest;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;

@@ -251,7 +251,7 @@ namespace Rambo.Utils
             return new Vector3(coords.x, 0f, coords.y);
         }
 
-        public static Vector2 VectorToVector2(lanvetor.rambo.vector.Vector coords)
+        public static Vector2 VectorToVector2(this lanvetor.rambo.vector.Vector coords)
         {
             return new Vector2(coords.x, coords.y);
         }

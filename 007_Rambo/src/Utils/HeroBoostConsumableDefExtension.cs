@@ -78,6 +78,48 @@ namespace Rambo.Utils
             return data.type == "material";
 		}
 
+		public static bool IsExpertiseCard(this HeroBoostConsumableDef data)
+		{
+			return data.type == "expertiseCard";
+		}
+
+		public static bool IsLotteryToken(this HeroBoostConsumableDef data)
+		{
+			return data.type == "lotteryToken";
+		}
+
+		public static bool IsHeroAbilityCard(this HeroBoostConsumableDef data)
+		{
+			return data.type == "heroAbilityCard";
+		}
+
+		public static bool IsAbilityDice(this HeroBoostConsumableDef data)
+		{
+			return data.type == "abilityDice";
+		}
+
+		public static bool IsSkillUpgradeConsumable(this HeroBoostConsumableDef data)
+		{
+			return data.type == "skillUpgrade";
+		}
+
+		/// <summary>
+		/// A blueprint of a building that stands on the base for a while; the battle end dialog
+		/// lists it with the resources.
+		/// </summary>
+		public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef data)
+		{
+			return data.type == "transientBuildingBlueprint";
+		}
+
+		/// <summary>
+		/// The tooltip key the battle end dialog shows for the consumable: its description.
+		/// </summary>
+		public static string BattleEndDescription(this HeroBoostConsumableDef data)
+		{
+			return data.desc;
+		}
+
 		#endregion
 	}
 }
