@@ -41,7 +41,7 @@ namespace Rambo.Utils
         /// <summary>
         /// Rounds to the nearest whole number first: 1499.5 gives "1 500".
         /// </summary>
-        public static string SplitNumber(double value)
+        public static string SplitNumber(this double value)
         {
             return SplitNumber((long)Math.Round(value, MidpointRounding.AwayFromZero));
         }

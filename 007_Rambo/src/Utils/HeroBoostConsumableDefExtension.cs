@@ -104,8 +104,8 @@ namespace Rambo.Utils
 		}
 
 		/// <summary>
-		/// A blueprint of a building that stands on the base for a while; the battle end dialog
-		/// lists it with the resources.
+		/// A blueprint the guerilla facility builds a transient building from; rewards show it
+		/// among the resources.
 		/// </summary>
 		public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef data)
 		{
