@@ -1,6 +1,5 @@
 using System;
 using Elravan.Log;
-using Rambo.Helpers;
 using Rambo.ServcieContainer;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
@@ -8,6 +7,7 @@ using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
 using Elravan.Common;
 using Rambo.Extension;
+using Rambo.Utils;
 using Rambo.Models.MapItemTickStateStrategies;
 using lanvetor.rambo.clanData;
 

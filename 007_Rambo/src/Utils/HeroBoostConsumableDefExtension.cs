@@ -78,6 +78,31 @@ namespace Rambo.Utils
             return data.type == "material";
 		}
 
+		public static bool IsExpertiseCard(this HeroBoostConsumableDef data)
+		{
+			return data.type == "expertiseCard";
+		}
+
+		public static bool IsLotteryToken(this HeroBoostConsumableDef data)
+		{
+			return data.type == "lotteryToken";
+		}
+
+		public static bool IsHeroAbilityCard(this HeroBoostConsumableDef data)
+		{
+			return data.type == "heroAbilityCard";
+		}
+
+		public static bool IsAbilityDice(this HeroBoostConsumableDef data)
+		{
+			return data.type == "abilityDice";
+		}
+
+		public static bool IsSkillUpgradeConsumable(this HeroBoostConsumableDef data)
+		{
+			return data.type == "skillUpgrade";
+		}
+
 		/// <summary>
 		/// A blueprint the guerilla facility builds a transient building from; rewards show it
 		/// among the resources.
@@ -85,6 +110,14 @@ namespace Rambo.Utils
 		public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef data)
 		{
 			return data.type == "transientBuildingBlueprint";
+		}
+
+		/// <summary>
+		/// The tooltip key the battle end dialog shows for the consumable: its description.
+		/// </summary>
+		public static string BattleEndDescription(this HeroBoostConsumableDef data)
+		{
+			return data.desc;
 		}
 
 		#endregion
