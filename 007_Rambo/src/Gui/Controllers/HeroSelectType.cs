@@ -5,7 +5,7 @@ namespace Rambo.Gui.Controllers;
 /// </summary>
 public enum HeroSelectType
 {
-    Hero,
+    Heroes,
     HeroPart,
     Consumable
 }

@@ -128,6 +128,11 @@ namespace Rambo.Gui.Controllers.Heroes.Select
 			return item;
 		}
 
+		protected override HeroBoostConsumableData GetScrollEntry(string defId)
+		{
+			return _entries.First(entry => entry.DefId == defId);
+		}
+
 		#endregion Overridden Methods
 
 		#region Private Methods

@@ -1,5 +1,3 @@
-using IViewModelFactory = global::IViewModelFactory;
-
 namespace Rambo.Gui.Controllers.MiniGames.DuelClub
 {
 	/// <summary>

@@ -8,8 +8,8 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
     /// <para type="instance">ResId: Gui/MiniGames/DuelClub/EnergyViewMain</para>
     /// <para type="preview">ResId: Gui/MiniGames/DuelClub/EnergyViewPreview</para>
     /// </summary>
-    [Resource("Gui/MiniGames/DuelClub/EnergyViewMain", EnergyViewType.Main)]
-    [Resource("Gui/MiniGames/DuelClub/EnergyViewPreview", EnergyViewType.Preview)]
+    [Resource("Gui/MiniGames/DuelClub/EnergyViewMain", (int) EnergyViewType.Main)]
+    [Resource("Gui/MiniGames/DuelClub/EnergyViewPreview", (int) EnergyViewType.Preview)]
     public class EnergyView : LimitedResourceViewBase<EnergyViewModel>
     {
         [SerializeField]
