@@ -3,6 +3,7 @@ using lanvetor;
 using lanvetor.rambo.commonTypes;
 using lanvetor.rambo.gameData;
 using Xunit;
+using Session = Rambo.Tests.ModulesProgressionTests.Session;
 
 namespace Rambo.Tests
 {
@@ -72,6 +73,34 @@ namespace Rambo.Tests
 			Assert.Equal("updateClanHeadhuntingRivalsData", server.name);
 			Assert.Equal("[true]", server.args);
 			Assert.Null(server.callback);
+		}
+
+		[Fact]
+		public void CommandThroughTheExecutorReachesContextExecuteAndItsCallbackGetsTheTypedResult()
+		{
+			Session session = new Session();
+			session.Run(86400000.0, "sessionStart", 0);
+			// The executor as NativeSharedLogic.DoExecute plays it: Context.execute, then the result's "result" to the callback.
+			CommandAPI commands = new CommandAPI((name, args, callback) =>
+				callback(haxe.root.Reflect.field(session.context.execute(2, 86401000.0, name, args), "result")));
+
+			string card = null;
+			commands.AddAbilitiesCardsForTutorial("defend", r => card = r);
+			Assert.Equal("tutorialDefendCard", card);
+			Assert.Equal(1, haxe.lang.Runtime.toInt(session.Get("self", "heroAbilityCards", "tutorialDefendCard", "0")));
+		}
+
+		[Fact]
+		public void QueryAnswersFromTheStateAndLeavesTheWriteLockClearedAlsoWhenItThrows()
+		{
+			Session session = new Session();
+			// As NativeSharedLogic builds it.
+			QueryAPI queries = new QueryAPI(new evtedor.client.Queries(session.context));
+
+			Assert.Equal(1000, queries.GetPlayerResourceLimit("wood"));
+			Assert.False(session.context.storage.writeLock);
+			Assert.ThrowsAny<Exception>(() => queries.CheckStoryMission("noSuchCell"));
+			Assert.False(session.context.storage.writeLock);
 		}
 	}
 }
