@@ -776,6 +776,10 @@ namespace lanvetor {
 						this._regular = new global::lanvetor.rambo.gameData.FreeChestData_regular(global::haxe.lang.Runtime.getField(value, "regular", 42488412, true));
 					}
 					
+					if (global::haxe.root.Reflect.hasField(value, "unique")) {
+						this._unique = new global::lanvetor.rambo.gameData.FreeChestData_unique(global::haxe.lang.Runtime.getField(value, "unique", 1670550289, true));
+					}
+					
 				}
 				
 				public event global::System.Action<global::lanvetor.rambo.gameData.FreeChestData_regular> regularChanged;
@@ -790,11 +794,23 @@ namespace lanvetor {
 				}
 				
 				
+				public event global::System.Action<global::lanvetor.rambo.gameData.FreeChestData_unique> uniqueChanged;
+				public global::lanvetor.rambo.gameData.FreeChestData_unique unique {
+					get {
+						return this._get_unique();
+					}
+				}
+				
+				protected global::lanvetor.rambo.gameData.FreeChestData_unique _get_unique() {
+					return this._unique;
+				}
+				
+				
 				public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value) {
 					string field = path.Pop();
 					bool tmp = path.Count > 0;
-					// Only the "regular" field is known here. Any other segment is pushed back and
-					// reported as unhandled.
+					// Only the "regular" and "unique" fields are known here. Any other segment is
+					// pushed back and reported as unhandled.
 					if (field == "regular") {
 						if (!tmp) {
 							// A null value removes the chest state. Otherwise a new object
@@ -809,6 +825,17 @@ namespace lanvetor {
 							this.regular.Dispatch(path, value);
 						}
 					}
+					 else if (field == "unique") {
+						if (!tmp) {
+							this._unique = ( (value == default(object)) ? ( ((global::lanvetor.rambo.gameData.FreeChestData_unique) (default(object)) ) ) : ( new global::lanvetor.rambo.gameData.FreeChestData_unique(((object) (value) )) ) );
+							if (this.uniqueChanged != null) {
+								this.uniqueChanged(this._unique);
+							}
+						}
+						 else {
+							this.unique.Dispatch(path, value);
+						}
+					}
 					 else {
 						path.Push(field);
 						return false;
@@ -817,6 +844,7 @@ namespace lanvetor {
 					return true;
 				}
 				
+				protected global::lanvetor.rambo.gameData.FreeChestData_unique _unique;
 				protected global::lanvetor.rambo.gameData.FreeChestData_regular _regular;
 			}
 		}

@@ -41,7 +41,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "limited"))
 			{
-				this._limited = new global::lanvetor.rambo.brief.ChestLimitedDef(global::haxe.lang.Runtime.getField(value, "limited", 250870874, true));
+				this._limited = new global::lanvetor.rambo.defData.ChestLimitedDef(global::haxe.lang.Runtime.getField(value, "limited", 250870874, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "free"))
@@ -99,8 +99,8 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, int> packCost { get { return this._get_packCost(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_packCost() { return this._packCost; }
 		
-		public global::lanvetor.rambo.brief.ChestLimitedDef limited { get { return this._get_limited(); } }
-		protected global::lanvetor.rambo.brief.ChestLimitedDef _get_limited() { return this._limited; }
+		public global::lanvetor.rambo.defData.ChestLimitedDef limited { get { return this._get_limited(); } }
+		protected global::lanvetor.rambo.defData.ChestLimitedDef _get_limited() { return this._limited; }
 		
 		public bool? free { get { return this._get_free(); } }
 		protected bool? _get_free() { return this._free; }
@@ -129,7 +129,7 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, int> _buyCost;
 		protected int _packAmount;
 		protected global::System.Collections.Generic.Dictionary<string, int> _packCost;
-		protected global::lanvetor.rambo.brief.ChestLimitedDef _limited;
+		protected global::lanvetor.rambo.defData.ChestLimitedDef _limited;
 		protected bool? _free;
 		protected bool? _tutorial;
 		protected string _skillId;

@@ -359,6 +359,21 @@ namespace lanvetor.rambo.defData
 				this._videoOfferPrizePacks = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "videoOfferPrizePacks", 621567497, true), (v) => global::haxe.lang.Runtime.toString(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "mapLayouts"))
+			{
+				this._mapLayouts = new global::lanvetor.rambo.defData.MapLayoutsDef(global::haxe.lang.Runtime.getField(value, "mapLayouts", 1769017165, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "duelModifiersGenerationData"))
+			{
+				this._duelModifiersGenerationData = new global::lanvetor.rambo.defData.DuelModifiersGenerationData(global::haxe.lang.Runtime.getField(value, "duelModifiersGenerationData", 2088730086, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "clanInvitingParameters"))
+			{
+				this._clanInvitingParameters = new global::lanvetor.rambo.defData.ClanInvitingParameters(global::haxe.lang.Runtime.getField(value, "clanInvitingParameters", 2037198598, true));
+			}
+			
 		}
 		
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> heroes { get { return this._get_heroes(); } }
@@ -571,6 +586,15 @@ namespace lanvetor.rambo.defData
 		public string[] videoOfferPrizePacks { get { return this._get_videoOfferPrizePacks(); } }
 		protected string[] _get_videoOfferPrizePacks() { return this._videoOfferPrizePacks; }
 		
+		public global::lanvetor.rambo.defData.MapLayoutsDef mapLayouts { get { return this._get_mapLayouts(); } }
+		protected global::lanvetor.rambo.defData.MapLayoutsDef _get_mapLayouts() { return this._mapLayouts; }
+		
+		public global::lanvetor.rambo.defData.DuelModifiersGenerationData duelModifiersGenerationData { get { return this._get_duelModifiersGenerationData(); } }
+		protected global::lanvetor.rambo.defData.DuelModifiersGenerationData _get_duelModifiersGenerationData() { return this._duelModifiersGenerationData; }
+		
+		public global::lanvetor.rambo.defData.ClanInvitingParameters clanInvitingParameters { get { return this._get_clanInvitingParameters(); } }
+		protected global::lanvetor.rambo.defData.ClanInvitingParameters _get_clanInvitingParameters() { return this._clanInvitingParameters; }
+		
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> _heroes;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapItemDef> _mapItems;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitDef> _units;
@@ -641,5 +665,8 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.StatisticsFilterDef _statisticsFilter;
 		protected global::System.Collections.Generic.Dictionary<string, string> _colors;
 		protected string[] _videoOfferPrizePacks;
+		protected global::lanvetor.rambo.defData.MapLayoutsDef _mapLayouts;
+		protected global::lanvetor.rambo.defData.DuelModifiersGenerationData _duelModifiersGenerationData;
+		protected global::lanvetor.rambo.defData.ClanInvitingParameters _clanInvitingParameters;
 	}
 }

@@ -3,9 +3,10 @@ using haxe.lang;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>
-	/// A level of the headquarters: how many map items of each kind it allows.
+	/// A level of the headquarters: a storage level (its capacity) and how many map items of each
+	/// kind it allows.
 	/// </summary>
-	public class HeadquartersLevelDef : global::lanvetor.rambo.defData.MapItemLevelDef
+	public class HeadquartersLevelDef : global::lanvetor.rambo.defData.ResourceStorageLevelDef
 	{
 		public HeadquartersLevelDef(object value) : base(value)
 		{

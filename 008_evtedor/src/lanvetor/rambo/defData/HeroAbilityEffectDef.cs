@@ -21,7 +21,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "effect"))
 			{
-				this._effect = global::haxe.lang.Runtime.getField(value, "effect", 1621318289, true);
+				this._effect = new global::lanvetor.rambo.defData.HeroAbilityEffect(global::haxe.lang.Runtime.getField(value, "effect", 1621318289, true));
 			}
 			
 		}
@@ -32,11 +32,11 @@ namespace lanvetor.rambo.defData
 		public string[] desc { get { return this._get_desc(); } }
 		protected string[] _get_desc() { return this._desc; }
 		
-		public object effect { get { return this._get_effect(); } }
-		protected object _get_effect() { return this._effect; }
+		public global::lanvetor.rambo.defData.HeroAbilityEffect effect { get { return this._get_effect(); } }
+		protected global::lanvetor.rambo.defData.HeroAbilityEffect _get_effect() { return this._effect; }
 		
 		protected string _hint;
 		protected string[] _desc;
-		protected object _effect;
+		protected global::lanvetor.rambo.defData.HeroAbilityEffect _effect;
 	}
 }

@@ -26,7 +26,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "levels"))
 			{
-				this._levels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.UnitLevelDef>(global::haxe.lang.Runtime.getField(value, "levels", 609205871, true), (v) => new global::lanvetor.rambo.defData.UnitLevelDef(v));
+				this._levels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.UnitMutatorLevelDef>(global::haxe.lang.Runtime.getField(value, "levels", 609205871, true), (v) => new global::lanvetor.rambo.defData.UnitMutatorLevelDef(v));
 			}
 			
 		}
@@ -40,12 +40,12 @@ namespace lanvetor.rambo.defData
 		public string[] abilityEffects { get { return this._get_abilityEffects(); } }
 		protected string[] _get_abilityEffects() { return this._abilityEffects; }
 		
-		public global::lanvetor.rambo.defData.UnitLevelDef[] levels { get { return this._get_levels(); } }
-		protected global::lanvetor.rambo.defData.UnitLevelDef[] _get_levels() { return this._levels; }
+		public global::lanvetor.rambo.defData.UnitMutatorLevelDef[] levels { get { return this._get_levels(); } }
+		protected global::lanvetor.rambo.defData.UnitMutatorLevelDef[] _get_levels() { return this._levels; }
 		
 		protected string _unitId;
 		protected string _icon;
 		protected string[] _abilityEffects;
-		protected global::lanvetor.rambo.defData.UnitLevelDef[] _levels;
+		protected global::lanvetor.rambo.defData.UnitMutatorLevelDef[] _levels;
 	}
 }

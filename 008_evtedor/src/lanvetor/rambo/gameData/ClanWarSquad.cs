@@ -3,22 +3,13 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// A squad the player set for a clan war.
+	/// A squad the player set for a clan war: a squad (hero and units) that is also marked when it is
+	/// deployed or left unused.
 	/// </summary>
-	public class ClanWarSquad : global::lanvetor.rambo.gameData.IDispatcher
+	public class ClanWarSquad : global::lanvetor.rambo.gameData.Squad
 	{
-		public ClanWarSquad(object value)
+		public ClanWarSquad(object value) : base(value)
 		{
-			if (global::haxe.root.Reflect.hasField(value, "units"))
-			{
-				this._units = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "units", 652700015, true));
-			}
-			
-			if (global::haxe.root.Reflect.hasField(value, "heroId"))
-			{
-				this._heroId = ( (global::haxe.lang.Runtime.getField(value, "heroId", 138734197, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "heroId", 138734197, true))) );
-			}
-			
 			if (global::haxe.root.Reflect.hasField(value, "deployed"))
 			{
 				this._deployed = ( (global::haxe.lang.Runtime.getField(value, "deployed", 10901062, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "deployed", 10901062, true))) );
@@ -31,14 +22,6 @@ namespace lanvetor.rambo.gameData
 			
 		}
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> unitsChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> units { get { return this._get_units(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_units() { return this._units; }
-		
-		public event global::System.Action<int?> heroIdChanged;
-		public int? heroId { get { return this._get_heroId(); } }
-		protected int? _get_heroId() { return this._heroId; }
-		
 		public event global::System.Action<bool?> deployedChanged;
 		public bool? deployed { get { return this._get_deployed(); } }
 		protected bool? _get_deployed() { return this._deployed; }
@@ -47,44 +30,17 @@ namespace lanvetor.rambo.gameData
 		public bool? unused { get { return this._get_unused(); } }
 		protected bool? _get_unused() { return this._unused; }
 		
-		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
+		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
+			if (base.Dispatch(path, value))
+			{
+				return true;
+			}
+			
 			string field = path.Pop();
 			bool tmp = path.Count > 0;
 			switch (field)
 			{
-				case "units":
-				{
-					if (!tmp)
-					{
-						this._units = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
-						if (this.unitsChanged != null)
-						{
-							this.unitsChanged(this._units);
-						}
-					}
-					else
-					{
-						this.units.Dispatch(path, value);
-					}
-				}
-				break;
-				case "heroId":
-				{
-					if (!tmp)
-					{
-						this._heroId = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
-						if (this.heroIdChanged != null)
-						{
-							this.heroIdChanged(this._heroId);
-						}
-					}
-					else
-					{
-						throw new global::System.Exception("Invalid change dispatch: heroId");
-					}
-				}
-				break;
 				case "deployed":
 				{
 					if (!tmp)
@@ -127,8 +83,6 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _units;
-		protected int? _heroId;
 		protected bool? _deployed;
 		protected bool? _unused;
 	}

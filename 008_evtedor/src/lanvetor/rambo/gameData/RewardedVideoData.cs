@@ -21,7 +21,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "currentRewards"))
 			{
-				this._currentRewards = global::haxe.lang.Runtime.getField(value, "currentRewards", 961698539, true);
+				this._currentRewards = new global::lanvetor.rambo.gameData.VideoAdsRewards(global::haxe.lang.Runtime.getField(value, "currentRewards", 961698539, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "videoOffersViewCounts"))
@@ -59,9 +59,9 @@ namespace lanvetor.rambo.gameData
 		public double? currentAdStartTime { get { return this._get_currentAdStartTime(); } }
 		protected double? _get_currentAdStartTime() { return this._currentAdStartTime; }
 		
-		public event global::System.Action<object> currentRewardsChanged;
-		public object currentRewards { get { return this._get_currentRewards(); } }
-		protected object _get_currentRewards() { return this._currentRewards; }
+		public event global::System.Action<global::lanvetor.rambo.gameData.VideoAdsRewards> currentRewardsChanged;
+		public global::lanvetor.rambo.gameData.VideoAdsRewards currentRewards { get { return this._get_currentRewards(); } }
+		protected global::lanvetor.rambo.gameData.VideoAdsRewards _get_currentRewards() { return this._currentRewards; }
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> videoOffersViewCountsChanged;
 		public global::lanvetor.DispatchingDictionary<string, int, int?> videoOffersViewCounts { get { return this._get_videoOffersViewCounts(); } }
@@ -125,7 +125,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._currentRewards = value;
+						this._currentRewards = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.VideoAdsRewards(value) );
 						if (this.currentRewardsChanged != null)
 						{
 							this.currentRewardsChanged(this._currentRewards);
@@ -133,7 +133,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: currentRewards");
+						this.currentRewards.Dispatch(path, value);
 					}
 				}
 				break;
@@ -229,7 +229,7 @@ namespace lanvetor.rambo.gameData
 		
 		protected string _currentAdContentId;
 		protected double? _currentAdStartTime;
-		protected object _currentRewards;
+		protected global::lanvetor.rambo.gameData.VideoAdsRewards _currentRewards;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _videoOffersViewCounts;
 		protected global::lanvetor.DispatchingDictionary<string, double, double?> _videoOfferSpawnTimes;
 		protected string _lastBattleType;

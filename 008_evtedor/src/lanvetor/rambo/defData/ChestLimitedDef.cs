@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace lanvetor.rambo.brief
+namespace lanvetor.rambo.defData
 {
 	/// <summary>
 	/// The activity a limited chest is sold in.
