@@ -20,6 +20,8 @@ using lanvetor.rambo.battleReport;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;
+using TroopBuffer = Rambo.Models.TroopBuffer;
+using SquadBuffer = Rambo.Models.SquadBuffer;
 
 namespace Rambo.Gui.Controllers
 {

@@ -4,7 +4,6 @@ using Rambo.Gui.Controllers;
 using Rambo.Gui.Data;
 using UnityEngine;
 using UnityEngine.UI;
-using Resource = Rambo.ResourceAttribute;
 
 namespace Rambo.Gui.Tooltips
 {

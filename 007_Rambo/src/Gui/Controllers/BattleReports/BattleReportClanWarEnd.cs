@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rambo.Network.ProgressStages;
 using Rambo.Services.ViewServices;
 using Rambo.Services.ModelServices;
 using Rambo.Utils;
@@ -8,7 +7,6 @@ using UnityEngine.UI;
 using lanvetor.rambo.battleReport;
 using Rambo.SharedLogic;
 using Elravan.Locale;
-using lanvetor.rambo.resources;
 
 namespace Rambo.Gui.Controllers.BattleReports
 {

@@ -1,11 +1,9 @@
 using Elravan.Locale;
 using Rambo.Chat;
-using Rambo.GameDnD.Data.Structs;
 using Rambo.Services.ServerAdapter;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Social;
-using lanvetor.rambo.session;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers.BattleReports
