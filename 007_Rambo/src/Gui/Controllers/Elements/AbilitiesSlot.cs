@@ -137,7 +137,7 @@ namespace Rambo.Gui.Controllers.Elements
       if (level >= 0)
       {
         this._level.SetActive(true);
-        string str = maxLevel > level ? string.Format("{0}/{1}", (object) (level + 1).ToRoman(), (object) (maxLevel + 1).ToRoman()) : (level + 1).ToRoman();
+        string str = maxLevel > level ? string.Format("{0}/{1}", (object) Formatter.ToRoman(level + 1), (object) Formatter.ToRoman(maxLevel + 1)) : Formatter.ToRoman(level + 1);
         this._levelValue.text = str;
       }
       else

@@ -90,7 +90,7 @@ namespace Rambo.Gui.Controllers.Elements
 						tooltip.OnTooltipCreated += delegate (HelpTooltipContentBase t) {
 							var tt = (t as ExpertiseSlotTooltip);
 							var type = AbilitiesSlot.ParseSlotAbilityType(logic.Defs.heroAbilityCards[defId].abilityType);
-							tt.Init(logic, -1, AbilitiesSlot.SlotState.Filled, type, new AbilitiesSlot.AbilitiesSlotItem(defId, level));
+							tt.Init(logic, -1, AbilitiesSlot.SlotState.Filled, type, new AbilitiesSlot.AbilitiesSlotItem(defId, level), null);
 							tt.InitGreenButton(new ButtonCallbackEntry("goto_button".Localize(), goToMarket));
 						};
 					}

@@ -1,3 +1,4 @@
+using Elravan.Locale;
 using Elravan.SharedLogic;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;

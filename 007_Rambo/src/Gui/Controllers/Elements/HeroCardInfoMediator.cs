@@ -438,7 +438,7 @@ namespace Rambo.Gui.Controllers.Elements
       // Level is zero-based; stored level 0 displays as "1".
       _levelText.text = (level + 1).ToString();
 
-      _stars.Init(fusionCount);
+      _stars.Init(fusionCount, TextAnchor.MiddleCenter);
 
       var skill = _logic.Defs.heroSkills[def.skillId];
       _skillDescText.text = def.skillId.GetSkillDescription(prevFusion ? fusionCount - 1 : fusionCount, false, _logic);

@@ -9,5 +9,5 @@ namespace Rambo.Gui.Controllers.Elements;
 /// </summary>
 public interface ITimeProgressBar
 {
-    void StartTick(long totalTime, long elapsed);
+    void StartTick(long totalTime, long elapsed = 0);
 }

@@ -1,3 +1,4 @@
+using Elravan.Locale;
 using Rambo.Gui.Data;
 using Rambo.Gui.Tooltips;
 using Rambo.Statistic;

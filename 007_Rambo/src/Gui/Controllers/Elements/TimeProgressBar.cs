@@ -23,7 +23,7 @@ namespace Rambo.Gui.Controllers.Elements
         /// <summary>
         /// Total must be set first so the elapsed value is clamped against the right capacity.
         /// </summary>
-        public void StartTick(long totalTime, long elapsed)
+        public void StartTick(long totalTime, long elapsed = 0)
         {
             SetTotalTime(totalTime);
             SetElapsedTime(elapsed);

@@ -2,6 +2,7 @@ using Rambo.Extension;
 using Rambo.HeroAbilities;
 using Rambo.SharedLogic;
 using Rambo.Locales;
+using Elravan.Locale;
 using lanvetor.rambo.defData;
 using System;
 using System.Text;

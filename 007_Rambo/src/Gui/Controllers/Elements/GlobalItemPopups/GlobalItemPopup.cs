@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Models;
@@ -62,7 +63,7 @@ namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups {
             _buttonsAndRewardContainer.SetActive(true);
             // The guaranteed consumables count is passed only when guaranteedConsumables is set,
             // otherwise 0.
-            _rewards.Init(dataCenter, reward, guaranteedConsumables ? reward.consumables.count : 0);
+            _rewards.Init(dataCenter, reward, guaranteedConsumables ? reward.consumables.Sum(c => c.count) : 0);
             
             _callbacks = callbacks;
             // A button shows only when callbacks holds an entry for its type.

@@ -41,7 +41,7 @@ namespace Rambo.Gui.Controllers.Heroes.Info
         
         private List<GameObject> _effectObjects = new List<GameObject>();
 
-        public void Init(ISharedLogic logic, string bonusId, int bonusRank, bool isOwnHero, bool withImage, bool showCollectDescription)
+        public void Init(ISharedLogic logic, string bonusId, int bonusRank, bool isOwnHero, bool withImage, bool showCollectDescription = false)
         {
             HeroAbilitySetBonusDef bonusDef = logic.Defs.heroAbilitySetBonuses[bonusId];
 
@@ -49,7 +49,7 @@ namespace Rambo.Gui.Controllers.Heroes.Info
             var rankText = Formatter.ToRoman(bonusRank + 1);
             if (withImage)
             {
-                _imageItem.Init(logic, bonusId, bonusRank);
+                _imageItem.Init(logic, bonusId, bonusRank, null);
                 _rankText.text = "formated_temporary_mapitem_rank".Localize(rankText);
                 _bonusText.gameObject.SetActive(false);
             }

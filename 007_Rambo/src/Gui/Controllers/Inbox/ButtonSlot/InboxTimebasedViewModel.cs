@@ -1,3 +1,4 @@
+using Elravan.Locale;
 using System;
 using System.Linq.Expressions;
 using Elravan.Common;
