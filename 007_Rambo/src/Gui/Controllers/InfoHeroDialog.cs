@@ -409,18 +409,18 @@ namespace Rambo.Gui.Controllers
                 ("+" + Utils.Formatter.FloatToString(d * perkBonus + d * attackAbilityMultiplier)): string.Empty;
             
             LocalizedString dpsTooltip;
-            var dps = stats.damage;
+            var dps = (float) stats.damage;
             if (heroDef.burst.HasValue)
             {
                 // For burst heroes the per-second damage is split across the burst. For example,
                 // 300 damage with a burst of 3 gives 100 per shot in the tooltip. burstReload is
                 // assumed to be set whenever burst is.
                 dps = dps / heroDef.burst.Value;
-                dpsTooltip = "tooltip_damage_per_second_burst".Localize(Utils.Formatter.FloatToString(dps), heroDef.burst.Value, Utils.Formatter.FloatToString(heroDef.burstReload.Value / 1000f), attackBonusText(dps));
+                dpsTooltip = "tooltip_damage_per_second_burst".Localize(Utils.Formatter.FloatToString(dps), heroDef.burst.Value, Utils.Formatter.FloatToString((float) heroDef.burstReload.Value / 1000f), attackBonusText(dps));
             }
             else
             {
-                dpsTooltip = "tooltip_damage_per_second".Localize(Utils.Formatter.FloatToString(dps), Utils.Formatter.FloatToString(heroDef.attackTime / 1000f), attackBonusText(dps));
+                dpsTooltip = "tooltip_damage_per_second".Localize(Utils.Formatter.FloatToString(dps), Utils.Formatter.FloatToString((float) heroDef.attackTime / 1000f), attackBonusText(dps));
             }
             CreateStatsItem("attack".Localize(), _spritesMap.GetSprite("attack"), Utils.Formatter.SplitNumber(damage), dpsTooltip, dmgIncData);
             #endregion
@@ -477,11 +477,11 @@ namespace Rambo.Gui.Controllers
             }
             else
             {
-                CreateStatsItem("movement_speed".Localize(), _spritesMap.GetSprite("speed"), HeroRatingsHelper.GetMoveSpeedDescription(heroDef.moveSpeed), "tooltip_speed".Localize());                
+                CreateStatsItem("movement_speed".Localize(), _spritesMap.GetSprite("speed"), HeroRatingsHelper.GetMoveSpeedDescription((int) heroDef.moveSpeed), "tooltip_speed".Localize());                
             }
             
             // The attack range is formatted with the move-speed description helper.
-            CreateStatsItem("attack_range".Localize(), _spritesMap.GetSprite("range"), HeroRatingsHelper.GetMoveSpeedDescription(heroDef.attackRange), "tooltip_attack_range".Localize());
+            CreateStatsItem("attack_range".Localize(), _spritesMap.GetSprite("range"), HeroRatingsHelper.GetMoveSpeedDescription((int) heroDef.attackRange), "tooltip_attack_range".Localize());
 
             var skillDef = _logic.Defs.heroSkills[heroDef.skillId];
             CreateStatsItem("recommended_for".Localize(), null,("recommended_for_" + skillDef.type).Localize(), "tooltip_hero_recommend".Localize(), HeroSkillType.Create(skillDef.type).TextColor);
@@ -489,7 +489,7 @@ namespace Rambo.Gui.Controllers
             Color skillColor = _colorsMap.GetColor("skill_" + skillDef.type);
             _skill.BackgroundImages.ForEach(image => image.color = skillColor);
             _skill.DescriptionText.text = heroDef.skillId.GetSkillDescription(_generalData.fusion, false, _logic);
-            _skill.StackableText.text = heroDef.skillId.GetAdditionalSkillDescription(_logic);
+            _skill.StackableText.text = Rambo.Extension.HeroSkillsExtension.GetAdditionalSkillDescription(heroDef.skillId, _logic);
 
             // Rare skills exist only on concrete heroes, so the rare skill block stays hidden in
             // definition-only mode.
@@ -499,7 +499,7 @@ namespace Rambo.Gui.Controllers
             {
                 _rareSkill.BackgroundImages.ForEach(image => image.color = skillColor);
                 _rareSkill.DescriptionText.text = this.hero.rareSkillId.GetSkillDescription(_generalData.fusion, false, _logic);
-                _rareSkill.StackableText.text = this.hero.rareSkillId.GetAdditionalSkillDescription(_logic);
+                _rareSkill.StackableText.text = Rambo.Extension.HeroSkillsExtension.GetAdditionalSkillDescription(this.hero.rareSkillId, _logic);
             }
         }
 

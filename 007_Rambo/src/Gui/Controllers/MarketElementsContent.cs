@@ -258,7 +258,7 @@ namespace Rambo.Gui.Controllers
 			if (flag)
 			{
 				RestrictionsDef restriction = this._logic.Defs.mapItems[element].restriction;
-				int num;
+				int num = 0;
 				// The alert shows num + 1 as the headquarters level the player must reach.
 				bool flag2 = restriction != null && restriction.HasHeadquartersRestriction(out num) && num > this.MapModel.HeadquartersModel.Level;
 				if (flag2)

@@ -10,7 +10,7 @@ namespace Rambo.Gui.Controllers.Inbox
     /// </summary>
     class EventMissionSlotParameters
     {
-        public EventMissionSlotParameters(int totlaCount, int completeCount, string text)
+        public EventMissionSlotParameters(int totlaCount, int completeCount, string text = null)
         {
             TotlaCount = totlaCount;
             CompleteCount = completeCount;

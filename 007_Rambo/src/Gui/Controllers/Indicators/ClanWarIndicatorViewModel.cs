@@ -5,6 +5,7 @@ using Elravan.Gui;
 using Elravan.Locale;
 using Rambo.Extension;
 using Rambo.SharedLogic;
+using Rambo.Utils;
 using lanvetor.rambo.clanData;
 using lanvetor.rambo.defData;
 using lanvetor.rambo.gameData;

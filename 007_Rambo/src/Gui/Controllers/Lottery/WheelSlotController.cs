@@ -102,7 +102,7 @@ namespace Rambo.Gui.Controllers.Lottery
             {
                 desc += "\n";
                 string effect = levelDef.effects[i];
-                var effectDescs = Rambo.HeroAbilities.HeroAbilitiesHelper.GetHeroAbilityEffectDescriptions(logic, effect);
+                var effectDescs = Rambo.HeroAbilities.HeroAbilitiesHelper.GetHeroAbilityEffectDescriptions(logic, effect, false);
                 foreach (var descPair in effectDescs)
                 {
                     desc += descPair.Key + " ";

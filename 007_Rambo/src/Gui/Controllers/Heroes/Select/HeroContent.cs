@@ -392,7 +392,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             // A custom title wins; otherwise the default label is formatted with the total hero
             // count.
             SetTitle(!string.IsNullOrEmpty(_targetHeroActionData.HeroSelectTitle) ? _targetHeroActionData.HeroSelectTitle.Localize() : "heroes_label_text".Localize(_dataCenter.HeroesModel.Heroes.Count));
-            var desc = _targetHeroActionData.ShowHeroDefs ? "no_rare_hero_defs".Localize() : string.Empty;
+            var desc = _targetHeroActionData.ShowHeroDefs ? (string) "no_rare_hero_defs".Localize() : string.Empty;
             SetSelectText(_targetHeroActionData.HeroSelectText ?? "heroes_select_text", desc, !_targetHeroActionData.ShowHeroDefs);
             AddListeners();
             base.Init();

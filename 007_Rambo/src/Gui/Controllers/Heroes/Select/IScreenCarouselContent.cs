@@ -7,7 +7,7 @@ internal interface IScreenCarouselContent
 {
     void Clear();
     void Init();
-    void ShowItem(string element,bool highlight, System.Action cb);
+    void ShowItem(string element,bool highlight = true, System.Action cb = null);
     void TryAnimate(bool isDialogOpened);
     void LockScroll(bool value);
 }

@@ -14,6 +14,7 @@ using Rambo.Gui.Data.Heroes;
 using Rambo.Models;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
+using Rambo.Utils;
 using Elravan.Utils;
 using lanvetor.rambo.gameData;
 using System;
@@ -254,7 +255,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
         {
             if (_onPrimaryMap == false)
             {
-                var dialog = _guiManager.ShowDialog<SimpleDialog>(shouldCache: true);
+                var dialog = _guiManager.ShowDialog<SimpleDialog>();
                 dialog.InitYesNoDialog(
                     LocalizedStringExtensions.Localize("goto_base_title"),
                     LocalizedStringExtensions.Localize("goto_base_question"),
@@ -369,7 +370,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             System.Action showScreenMarketHandler = () =>
             {
                 _guiManager
-                    .TryGetOrCreate<ScreenPlayerMarket>(DisplayMode.Screen, shouldHideOtherScreens: true, callback: null, setuper: null)
+                    .TryGetOrCreate<ScreenPlayerMarket>(DisplayMode.Screen)
                     .Init(MarketType.Premium);
             };
             
@@ -377,7 +378,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             // when ConfirmReturningHome already ran its own check.
             if (GameStateTools.IsCarrier(GameStateManager.GameState))
             {
-                var dialog = _guiManager.ShowDialog<SimpleDialog>(shouldCache: true);
+                var dialog = _guiManager.ShowDialog<SimpleDialog>();
                 dialog.InitYesNoDialog(
                     LocalizedStringExtensions.Localize("goto_base_title"),
                     LocalizedStringExtensions.Localize("goto_base_question"),
@@ -470,7 +471,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                     BoostHeroDialog.GotoUnavailableMercCenter(_dataCenter, _guiManager) == false)
                 {
                     _guiManager.TryGet<ScreenHeroSelect>((ScreenHeroSelect screen) => { screen.Close(); });
-                    _guiManager.ShowDialog<BoostHeroDialog>(shouldCache: true).Init(
+                    _guiManager.ShowDialog<BoostHeroDialog>().Init(
                         tab: consumableDef.IsMaterial() ? BoostHeroDialog.DialogTab.Craft : BoostHeroDialog.DialogTab.Boost);
                 }
             };
@@ -570,12 +571,12 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                     {
                         Close();
                         _guiManager
-                            .TryGetOrCreate<WheelLotteryPresentation>(DisplayMode.Screen, shouldHideOtherScreens: true, callback: null, setuper: null)
+                            .TryGetOrCreate<WheelLotteryPresentation>(DisplayMode.Screen)
                             .Init();
                     }
                     else
                     {
-                        var dialog = _guiManager.ShowDialog<SimpleDialog>(shouldCache: true);
+                        var dialog = _guiManager.ShowDialog<SimpleDialog>();
                         dialog.InitYesNoDialog(
                             LocalizedStringExtensions.Localize("wheel_lottery_title"),
                             LocalizedStringExtensions.Localize("wheel_lottery_dialog_required_black_market"),
@@ -585,7 +586,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                         dialog.OnYesCallback += () =>
                         {
                             _guiManager
-                                .TryGetOrCreate<ScreenPlayerMarket>(DisplayMode.Screen, shouldHideOtherScreens: true, callback: null, setuper: null)
+                                .TryGetOrCreate<ScreenPlayerMarket>(DisplayMode.Screen)
                                 .Init(MarketType.Support, "blackMarket");
                         };
                     }
@@ -606,7 +607,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                 callback = () =>
                 {
                     Close();
-                    _guiManager.ShowDialog<ClanInfoDialog>(shouldCache: true).Init(_logic.Clan, currentTab: ClanInfoDialog.Tab.HeadHunting);
+                    _guiManager.ShowDialog<ClanInfoDialog>().Init(_logic.Clan, currentTab: ClanInfoDialog.Tab.HeadHunting);
                 };
             }
 
@@ -635,7 +636,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                 // This type has no action; the Yes button is hidden.
                 animationMode = true;
             }
-                var dialog = _guiManager.ShowDialog<SimpleDialog>(shouldCache: true);
+                var dialog = _guiManager.ShowDialog<SimpleDialog>();
             dialog.InitYesNoDialog(
                 title,
                 text,
@@ -660,7 +661,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             // The No button always offers selling; a sale rebuilds the current content.
             dialog.OnNoCallback += () =>
             {
-                var sellDialog = _guiManager.ShowDialog<SellConsumableDialog>(shouldCache: true);
+                var sellDialog = _guiManager.ShowDialog<SellConsumableDialog>();
                 sellDialog.Init(data);
                 sellDialog.Sold += OnRefreshContent;
             };
