@@ -216,7 +216,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanPerksTrees"))
 			{
-				this._clanPerksTrees = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.model.ClanPerksTreeDef>(global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true), (k) => k, (v) => new global::lanvetor.model.ClanPerksTreeDef(v));
+				this._clanPerksTrees = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef>(global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true), (k) => k, (v) => new global::lanvetor.rambo.defData.ClanPerksTreeDef(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "invites"))
@@ -374,6 +374,21 @@ namespace lanvetor.rambo.defData
 				this._clanInvitingParameters = new global::lanvetor.rambo.defData.ClanInvitingParameters(global::haxe.lang.Runtime.getField(value, "clanInvitingParameters", 2037198598, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "tutorial"))
+			{
+				this._tutorial = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.TutorStage>(global::haxe.lang.Runtime.getField(value, "tutorial", 45453214, true), (k) => k, (v) => new global::lanvetor.rambo.defData.TutorStage(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "activities"))
+			{
+				this._activities = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ActivityParameters>(global::haxe.lang.Runtime.getField(value, "activities", 1491645421, true), (k) => k, (v) => new global::lanvetor.rambo.defData.ActivityParameters(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "blackMarketLots"))
+			{
+				this._blackMarketLots = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef>(global::haxe.lang.Runtime.getField(value, "blackMarketLots", 1581644093, true), (k) => k, (v) => new global::lanvetor.rambo.defData.BlackMarketLotDef(v));
+			}
+			
 		}
 		
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> heroes { get { return this._get_heroes(); } }
@@ -499,8 +514,8 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.ClanDonateLevelDef[] clanDonateLevels { get { return this._get_clanDonateLevels(); } }
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _get_clanDonateLevels() { return this._clanDonateLevels; }
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _get_clanPerksTrees() { return this._clanPerksTrees; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef> _get_clanPerksTrees() { return this._clanPerksTrees; }
 		
 		public global::lanvetor.rambo.defData.InvitesDef invites { get { return this._get_invites(); } }
 		protected global::lanvetor.rambo.defData.InvitesDef _get_invites() { return this._invites; }
@@ -595,6 +610,15 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.ClanInvitingParameters clanInvitingParameters { get { return this._get_clanInvitingParameters(); } }
 		protected global::lanvetor.rambo.defData.ClanInvitingParameters _get_clanInvitingParameters() { return this._clanInvitingParameters; }
 		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.TutorStage> tutorial { get { return this._get_tutorial(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.TutorStage> _get_tutorial() { return this._tutorial; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityParameters> activities { get { return this._get_activities(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityParameters> _get_activities() { return this._activities; }
+		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef> blackMarketLots { get { return this._get_blackMarketLots(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef> _get_blackMarketLots() { return this._blackMarketLots; }
+		
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> _heroes;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapItemDef> _mapItems;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitDef> _units;
@@ -636,7 +660,7 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.TemporaryBuffCellSettingsDef _temporaryBuffCellSettings;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.PerkTypeDef> _perkTypes;
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _clanDonateLevels;
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _clanPerksTrees;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef> _clanPerksTrees;
 		protected global::lanvetor.rambo.defData.InvitesDef _invites;
 		protected global::lanvetor.rambo.defData.ClanHeadhuntingSettingsDef _headhunting;
 		protected global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>> _hhBases;
@@ -668,5 +692,8 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.MapLayoutsDef _mapLayouts;
 		protected global::lanvetor.rambo.defData.DuelModifiersGenerationData _duelModifiersGenerationData;
 		protected global::lanvetor.rambo.defData.ClanInvitingParameters _clanInvitingParameters;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.TutorStage> _tutorial;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityParameters> _activities;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef> _blackMarketLots;
 	}
 }

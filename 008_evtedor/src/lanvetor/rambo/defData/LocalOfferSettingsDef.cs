@@ -6,7 +6,7 @@ public partial class LocalOfferSettingsDef {
 	protected global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BudgetSettingDef>> _budgetSettings;
 	protected global::System.Collections.Generic.Dictionary<string, double> _cooldowns;
 	protected global::System.Collections.Generic.Dictionary<int, int> _defenseOfferMaxHeroCounts;
-	protected global::System.Collections.Generic.Dictionary<string, double[]> _durations;
+	protected global::System.Collections.Generic.Dictionary<string, double> _durations;
 	protected int _forceShowAtSession;
 	protected int _fuseSelectionHeroCount;
 	protected string[] _generatedChests;
@@ -72,23 +72,15 @@ public partial class LocalOfferSettingsDef {
 		}
 		this._defenseOfferMaxHeroCounts = heroCountMap;
 		object @object2 = global::haxe.lang.Runtime.getField(value, "durations", 1740593823, true);
-		 global::System.Collections.Generic.Dictionary<string, double[]> durationMap = new global::System.Collections.Generic.Dictionary<string, double[]>();
+		 global::System.Collections.Generic.Dictionary<string, double> durationMap = new global::System.Collections.Generic.Dictionary<string, double>();
 		 int durationIndex = 0;
 		 global::haxe.root.Array durationKeys = global::haxe.root.Reflect.fields(@object2);
 		while ((durationIndex < durationKeys.length)) {
 			string k1 = global::haxe.lang.Runtime.toString(durationKeys.__get(durationIndex));
 			 durationIndex++;
-			 // Each duration entry is an array of numbers copied into a double[] of the same
-			 // length; an empty array gives an empty double[].
-			 global::haxe.root.Array durationValues = ((global::haxe.root.Array)(global::haxe.root.Reflect.field(@object2, k1)));
-			 int valueCount = durationValues.length;
-			 double[] values = new double[valueCount];
-			// Post-decrement fills the array from the last index down to 0. With length 3 it
-			// writes indices 2, 1, 0 and then stops.
-			while ((valueCount-- > 0)) {
-				values[valueCount] = global::haxe.lang.Runtime.toDouble(durationValues.__get(valueCount));
-			}
-			durationMap.Add(k1, values);
+			// One duration per offer type, as the offer generators read it
+			// (offerSettings.local.durations.<type>).
+			durationMap.Add(k1, global::haxe.lang.Runtime.toDouble(global::haxe.root.Reflect.field(@object2, k1)));
 		}
 		this._durations = durationMap;
 		// getField_f returns a double; the int cast truncates toward zero, so 2.9 becomes 2.
@@ -176,7 +168,7 @@ public partial class LocalOfferSettingsDef {
 	protected global::System.Collections.Generic.Dictionary<int, int> _get_defenseOfferMaxHeroCounts() {
 		return this._defenseOfferMaxHeroCounts;
 	}
-	protected global::System.Collections.Generic.Dictionary<string, double[]> _get_durations() {
+	protected global::System.Collections.Generic.Dictionary<string, double> _get_durations() {
 		return this._durations;
 	}
 	protected int _get_forceShowAtSession() {
@@ -232,7 +224,7 @@ public partial class LocalOfferSettingsDef {
 			return this._get_defenseOfferMaxHeroCounts();
 		}
 	}
-	public global::System.Collections.Generic.Dictionary<string, double[]> durations {
+	public global::System.Collections.Generic.Dictionary<string, double> durations {
 		get {
 			return this._get_durations();
 		}

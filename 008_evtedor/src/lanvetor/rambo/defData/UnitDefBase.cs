@@ -36,7 +36,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "attackTime"))
 			{
-				this._attackTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "attackTime", 119764981, true));
+				this._attackTime = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "attackTime", 119764981, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "attackRange"))
@@ -76,8 +76,8 @@ namespace lanvetor.rambo.defData
 		public string prefabId { get { return this._get_prefabId(); } }
 		protected string _get_prefabId() { return this._prefabId; }
 		
-		public double attackTime { get { return this._get_attackTime(); } }
-		protected double _get_attackTime() { return this._attackTime; }
+		public int attackTime { get { return this._get_attackTime(); } }
+		protected int _get_attackTime() { return this._attackTime; }
 		
 		public double attackRange { get { return this._get_attackRange(); } }
 		protected double _get_attackRange() { return this._attackRange; }
@@ -96,7 +96,7 @@ namespace lanvetor.rambo.defData
 		protected string _desc;
 		protected string _smallIcon;
 		protected string _prefabId;
-		protected double _attackTime;
+		protected int _attackTime;
 		protected double _attackRange;
 		protected double _moveSpeed;
 		protected int? _burst;

@@ -12,27 +12,27 @@ namespace lanvetor.rambo.defData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "health"))
 			{
-				this._health = ( (global::haxe.lang.Runtime.getField(value, "health", 2097555612, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "health", 2097555612, true))) );
+				this._health = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "health", 2097555612, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "damage"))
 			{
-				this._damage = ( (global::haxe.lang.Runtime.getField(value, "damage", 501518447, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "damage", 501518447, true))) );
+				this._damage = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "damage", 501518447, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "heal"))
 			{
-				this._heal = ( (global::haxe.lang.Runtime.getField(value, "heal", 1158359336, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "heal", 1158359336, true))) );
+				this._heal = ( (global::haxe.lang.Runtime.getField(value, "heal", 1158359336, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "heal", 1158359336, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "hitHeal"))
 			{
-				this._hitHeal = ( (global::haxe.lang.Runtime.getField(value, "hitHeal", 1519436059, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "hitHeal", 1519436059, true))) );
+				this._hitHeal = ( (global::haxe.lang.Runtime.getField(value, "hitHeal", 1519436059, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "hitHeal", 1519436059, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "explodeDamage"))
 			{
-				this._explodeDamage = ( (global::haxe.lang.Runtime.getField(value, "explodeDamage", 1614307120, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "explodeDamage", 1614307120, true))) );
+				this._explodeDamage = ( (global::haxe.lang.Runtime.getField(value, "explodeDamage", 1614307120, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "explodeDamage", 1614307120, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "trainDuration"))
@@ -67,20 +67,20 @@ namespace lanvetor.rambo.defData
 			
 		}
 		
-		public int? health { get { return this._get_health(); } }
-		protected int? _get_health() { return this._health; }
+		public int health { get { return this._get_health(); } }
+		protected int _get_health() { return this._health; }
 		
-		public double? damage { get { return this._get_damage(); } }
-		protected double? _get_damage() { return this._damage; }
+		public int damage { get { return this._get_damage(); } }
+		protected int _get_damage() { return this._damage; }
 		
-		public double? heal { get { return this._get_heal(); } }
-		protected double? _get_heal() { return this._heal; }
+		public int? heal { get { return this._get_heal(); } }
+		protected int? _get_heal() { return this._heal; }
 		
-		public double? hitHeal { get { return this._get_hitHeal(); } }
-		protected double? _get_hitHeal() { return this._hitHeal; }
+		public int? hitHeal { get { return this._get_hitHeal(); } }
+		protected int? _get_hitHeal() { return this._hitHeal; }
 		
-		public double? explodeDamage { get { return this._get_explodeDamage(); } }
-		protected double? _get_explodeDamage() { return this._explodeDamage; }
+		public int? explodeDamage { get { return this._get_explodeDamage(); } }
+		protected int? _get_explodeDamage() { return this._explodeDamage; }
 		
 		public double trainDuration { get { return this._get_trainDuration(); } }
 		protected double _get_trainDuration() { return this._trainDuration; }
@@ -100,11 +100,11 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, int> spawnUnits { get { return this._get_spawnUnits(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_spawnUnits() { return this._spawnUnits; }
 		
-		protected int? _health;
-		protected double? _damage;
-		protected double? _heal;
-		protected double? _hitHeal;
-		protected double? _explodeDamage;
+		protected int _health;
+		protected int _damage;
+		protected int? _heal;
+		protected int? _hitHeal;
+		protected int? _explodeDamage;
 		protected double _trainDuration;
 		protected global::System.Collections.Generic.Dictionary<string, int> _cost;
 		protected global::lanvetor.rambo.defData.UpgradeDef _upgrade;
