@@ -25,6 +25,17 @@ namespace lanvetor {
 		/// typePath is split at its last dot into namespace and class. For example,
 		/// "lanvetor.rambo.gameData.MapItem" becomes "lanvetor.rambo.gameData" and "MapItem".
 		/// </summary>
+		/// <summary>
+		/// The class name when the folder holds such a class, else null (the base class is kept).
+		/// </summary>
+		static string existing(string typeFolder, string className) {
+			if (( ( className == default(string) ) || global::haxe.lang.Runtime.typeEq(global::System.Type.GetType(( ( typeFolder + "." ) + className )), null) )) {
+				return null;
+			}
+			
+			return className;
+		}
+		
 		public static T create<T>(string typePath, object value) {
 			unchecked {
 				#line 16 "src/lanvetor/ChildClassFactory.hx"
@@ -47,6 +58,13 @@ namespace lanvetor {
 								#line 88 "src/lanvetor/ChildClassFactory.hx"
 								string overriddenClassName = global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(typeToDef, ( ( className + "." ) + type )));
 								#line 89 "src/lanvetor/ChildClassFactory.hx"
+								if (( overriddenClassName == default(string) )) {
+									// With no table entry, the def class the rules' CastTools names for
+									// the type (the defs' registry, else "mine" -> MineDef, a cell's
+									// "mine" -> GlobalMapCellMineDef), when that class is here.
+									overriddenClassName = global::lanvetor.ChildClassFactory.existing(typeFolder, global::evtedor.CastTools.defClassOf(className, type, ( ( className == "GlobalMapCellDef" ) ? ("GlobalMapCell") : ("") )));
+								}
+								
 								if (( overriddenClassName != default(string) )) {
 									#line 90 "src/lanvetor/ChildClassFactory.hx"
 									// Only the folder is kept from the original path; an override
@@ -80,6 +98,16 @@ namespace lanvetor {
 								string defId = global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(value, ( ( className == "GlobalMapCell" ) ? ("cellId") : ("defId") )));
 								#line 136 "src/lanvetor/ChildClassFactory.hx"
 								string overriddenClassName = global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(defIdToData, ( ( className + "." ) + defId )));
+								if (( ( overriddenClassName == default(string) ) && ( className == "MapItem" ) )) {
+									// With no table entry, a map item's data class is named after its
+									// def class (WorkshopDef -> Workshop), when that class is here.
+									string defClassName = global::evtedor.CastTools.defClassOf("MapItemDef", defId, "");
+									if (( ( defClassName != default(string) ) && defClassName.EndsWith("Def") )) {
+										overriddenClassName = global::lanvetor.ChildClassFactory.existing(typeFolder, defClassName.Substring(0, ( defClassName.Length - 3 )));
+									}
+									
+								}
+								
 								#line 137 "src/lanvetor/ChildClassFactory.hx"
 								if (( overriddenClassName != default(string) )) {
 									#line 138 "src/lanvetor/ChildClassFactory.hx"
