@@ -45,10 +45,80 @@ namespace evtedor.modules.perks {
 		}
 
 		/// <summary>
-		/// The share by which the storages of a resource grow.
+		/// The share by which the storages of a resource grow, from all sources (source null) or from
+		/// one ("Skin", "Clan", "Statues").
 		/// </summary>
-		public virtual double getBuildingStorePerk(string resourceType, string defId) {
-			return this.getValue(PerkProviderBase.getResourceTypeEffectId("Store", resourceType));
+		public virtual double getBuildingStorePerk(string resourceType, string source) {
+			return this.getSourceValue(PerkProviderBase.getResourceTypeEffectId("Store", resourceType), source);
+		}
+
+		public virtual double getBuildingHealthPerk(string mapItemType, string source) {
+			return this.getPerkTypeValue("battleBuilding", "Health", "mapItemType", mapItemType, source);
+		}
+
+		public virtual double getBuildingDamagePerk(string mapItemType, string source) {
+			return this.getPerkTypeValue("battleBuilding", "Damage", "mapItemType", mapItemType, source);
+		}
+
+		public virtual double getAttackerUnitDamagePerk(string unitDefId, string source) {
+			return this.getPerkTypeValue("unit", "Damage", "unit", unitDefId, source);
+		}
+
+		public virtual double getAttackerUnitHealPerk(string unitDefId, string source) {
+			return this.getPerkTypeValue("unit", "Heal", "unit", unitDefId, source);
+		}
+
+		public virtual double getAttackerUnitHealthPerk(string unitDefId, string source) {
+			return this.getPerkTypeValue("unit", "Health", "unit", unitDefId, source);
+		}
+
+		public virtual double getHeroAttackDamagePerk(string source) {
+			return this.getSourceValue(PerkProviderBase.getHeroTypeEffectId("Damage", "Attack"), source);
+		}
+
+		public virtual double getHeroAttackHealthPerk(string source) {
+			return this.getSourceValue(PerkProviderBase.getHeroTypeEffectId("Health", "Attack"), source);
+		}
+
+		public virtual double getHeroDefendDamagePerk(string source) {
+			return this.getSourceValue(PerkProviderBase.getHeroTypeEffectId("Damage", "Defense"), source);
+		}
+
+		public virtual double getHeroDefendHealthPerk(string source) {
+			return this.getSourceValue(PerkProviderBase.getHeroTypeEffectId("Health", "Defense"), source);
+		}
+
+		/// <summary>
+		/// The value of an effect from all sources (source null), or the part of one source.
+		/// </summary>
+		protected double getSourceValue(string effectId, string source) {
+			if (source == null) {
+				return this.getValue(effectId);
+			}
+			object map = this.getSourceValueMap(effectId);
+			return Reflect.hasField(map, source) ? Runtime.toDouble(Reflect.field(map, source)) : 0.0;
+		}
+
+		/// <summary>
+		/// The sum over the perk types of the defs that boost that stat ("Damage", "Health", "Heal")
+		/// of that target in battle: perkTypes.&lt;id&gt; = { battleBuilding: { type, mapItemType } } or
+		/// { unit: { type, unit } }, as BattleConverter.convertPerkToSkill reads them.
+		/// </summary>
+		protected double getPerkTypeValue(string kind, string stat, string targetField, string target, string source) {
+			object perkTypes = (this.idsProvider != null && this.idsProvider.defs != null) ? this.idsProvider.defs._get(new Array(new object[]{"perkTypes"})) : null;
+			if (perkTypes == null) {
+				return 0.0;
+			}
+			double sum = 0.0;
+			Array ids = Reflect.fields(perkTypes);
+			for (int i = 0; i < ids.length; i++) {
+				string effectId = Runtime.toString(ids.__get(i));
+				object perk = Reflect.field(Reflect.field(perkTypes, effectId), kind);
+				if (perk != null && Runtime.toString(Reflect.field(perk, "type")) == stat && Runtime.toString(Reflect.field(perk, targetField)) == target) {
+					sum += this.getSourceValue(effectId, source);
+				}
+			}
+			return sum;
 		}
 	}
 }
