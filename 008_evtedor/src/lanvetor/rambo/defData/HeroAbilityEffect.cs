@@ -3,11 +3,12 @@ using haxe.lang;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>
-	/// The effect of a hero ability: one of its kinds is set, the others are left null.
+	/// The effect of a hero ability: one of its kinds is set, the others are left null. It can be
+	/// any skill effect too (the client asks an ability effect whether it is a range building boost).
 	/// </summary>
-	public class HeroAbilityEffect
+	public class HeroAbilityEffect : global::lanvetor.rambo.defData.HeroSkillEffectDef
 	{
-		public HeroAbilityEffect(object value)
+		public HeroAbilityEffect(object value) : base(value)
 		{
 			if (global::haxe.root.Reflect.hasField(value, "boostAttack"))
 			{
@@ -118,6 +119,16 @@ namespace lanvetor.rambo.defData
 			{
 				this._resurrection = new global::lanvetor.rambo.defData.HeroAbilityEffect_resurrection(global::haxe.lang.Runtime.getField(value, "resurrection", 360798471, true));
 			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "boostEnrage"))
+			{
+				this._boostEnrage = new global::lanvetor.rambo.defData.HeroAbilityEffect_boostEnrage(global::haxe.lang.Runtime.getField(value, "boostEnrage", 1842782201, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "buildingDamageStun"))
+			{
+				this._buildingDamageStun = new global::lanvetor.rambo.defData.HeroAbilityEffect_buildingDamageStun(global::haxe.lang.Runtime.getField(value, "buildingDamageStun", 1556878557, true));
+			}
 		}
 		
 		public double? boostAttack { get { return this._get_boostAttack(); } }
@@ -186,6 +197,12 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.HeroAbilityEffect_resurrection resurrection { get { return this._get_resurrection(); } }
 		protected global::lanvetor.rambo.defData.HeroAbilityEffect_resurrection _get_resurrection() { return this._resurrection; }
 		
+		public global::lanvetor.rambo.defData.HeroAbilityEffect_boostEnrage boostEnrage { get { return this._get_boostEnrage(); } }
+		protected global::lanvetor.rambo.defData.HeroAbilityEffect_boostEnrage _get_boostEnrage() { return this._boostEnrage; }
+		
+		public global::lanvetor.rambo.defData.HeroAbilityEffect_buildingDamageStun buildingDamageStun { get { return this._get_buildingDamageStun(); } }
+		protected global::lanvetor.rambo.defData.HeroAbilityEffect_buildingDamageStun _get_buildingDamageStun() { return this._buildingDamageStun; }
+		
 		protected double? _boostAttack;
 		protected double? _boostHealth;
 		protected global::lanvetor.rambo.defData.HeroAbilityEffect_crit _crit;
@@ -208,5 +225,7 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.HeroAbilityEffect_buildingActionArmor _buildingActionArmor;
 		protected global::lanvetor.rambo.defData.HeroAbilityEffect_militia _militia;
 		protected global::lanvetor.rambo.defData.HeroAbilityEffect_resurrection _resurrection;
+		protected global::lanvetor.rambo.defData.HeroAbilityEffect_boostEnrage _boostEnrage;
+		protected global::lanvetor.rambo.defData.HeroAbilityEffect_buildingDamageStun _buildingDamageStun;
 	}
 }

@@ -20,7 +20,7 @@ namespace lanvetor.rambo.gameData
 			this._items = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => ((global::lanvetor.rambo.gameData.MapItem) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.rambo.gameData.MapItem", v)) ), global::haxe.lang.Runtime.getField(value, "items", 1108126720, true));
 			if (global::haxe.root.Reflect.hasField(value, "mineUpgrades"))
 			{
-				this._mineUpgrades = new global::lanvetor.rambo.gameData.MineUpgrades(global::haxe.lang.Runtime.getField(value, "mineUpgrades", 1962387978, true));
+				this._mineUpgrades = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MineUpgrades, global::lanvetor.rambo.gameData.MineUpgrades>((k) => k, (v) => new global::lanvetor.rambo.gameData.MineUpgrades(v), global::haxe.lang.Runtime.getField(value, "mineUpgrades", 1962387978, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanId"))
@@ -65,9 +65,9 @@ namespace lanvetor.rambo.gameData
 		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem> items { get { return this._get_items(); } }
 		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem> _get_items() { return this._items; }
 		
-		public event global::System.Action<global::lanvetor.rambo.gameData.MineUpgrades> mineUpgradesChanged;
-		public global::lanvetor.rambo.gameData.MineUpgrades mineUpgrades { get { return this._get_mineUpgrades(); } }
-		protected global::lanvetor.rambo.gameData.MineUpgrades _get_mineUpgrades() { return this._mineUpgrades; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MineUpgrades, global::lanvetor.rambo.gameData.MineUpgrades>> mineUpgradesChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MineUpgrades, global::lanvetor.rambo.gameData.MineUpgrades> mineUpgrades { get { return this._get_mineUpgrades(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MineUpgrades, global::lanvetor.rambo.gameData.MineUpgrades> _get_mineUpgrades() { return this._mineUpgrades; }
 		
 		public event global::System.Action<string> clanIdChanged;
 		public string clanId { get { return this._get_clanId(); } }
@@ -175,7 +175,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._mineUpgrades = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.MineUpgrades(value) );
+						this._mineUpgrades = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MineUpgrades, global::lanvetor.rambo.gameData.MineUpgrades>((k) => k, (v) => new global::lanvetor.rambo.gameData.MineUpgrades(v), value) );
 						if (this.mineUpgradesChanged != null)
 						{
 							this.mineUpgradesChanged(this._mineUpgrades);
@@ -266,7 +266,7 @@ namespace lanvetor.rambo.gameData
 		protected int? _builders;
 		protected int _lastItemId;
 		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.MapItem, global::lanvetor.rambo.gameData.MapItem> _items;
-		protected global::lanvetor.rambo.gameData.MineUpgrades _mineUpgrades;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.gameData.MineUpgrades, global::lanvetor.rambo.gameData.MineUpgrades> _mineUpgrades;
 		protected string _clanId;
 		protected string _cellId;
 		protected string _npcId;

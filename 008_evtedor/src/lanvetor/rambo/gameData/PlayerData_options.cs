@@ -11,14 +11,14 @@ namespace lanvetor.rambo.gameData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "lastCommandId"))
 			{
-				this._lastCommandId = ( (global::haxe.lang.Runtime.getField(value, "lastCommandId", 1256043728, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "lastCommandId", 1256043728, true))) );
+				this._lastCommandId = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "lastCommandId", 1256043728, true));
 			}
 			
 		}
 		
-		public event global::System.Action<int?> lastCommandIdChanged;
-		public int? lastCommandId { get { return this._get_lastCommandId(); } }
-		protected int? _get_lastCommandId() { return this._lastCommandId; }
+		public event global::System.Action<int> lastCommandIdChanged;
+		public int lastCommandId { get { return this._get_lastCommandId(); } }
+		protected int _get_lastCommandId() { return this._lastCommandId; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -30,7 +30,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._lastCommandId = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._lastCommandId = global::haxe.lang.Runtime.toInt(value);
 						if (this.lastCommandIdChanged != null)
 						{
 							this.lastCommandIdChanged(this._lastCommandId);
@@ -52,6 +52,6 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected int? _lastCommandId;
+		protected int _lastCommandId;
 	}
 }
