@@ -29,7 +29,7 @@ namespace lanvetor.rambo.clanData
 			this._points = ((int) (global::haxe.lang.Runtime.getField_f(value, "points", 1999508003, true)) );
 			if (global::haxe.root.Reflect.hasField(value, "members"))
 			{
-				this._members = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+				this._members = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value>((k) => k, (v) => new global::lanvetor.rambo.clanData.ClanChestData_members_value(v), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "chests"))
@@ -73,9 +73,9 @@ namespace lanvetor.rambo.clanData
 		public int points { get { return this._get_points(); } }
 		protected int _get_points() { return this._points; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> membersChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> members { get { return this._get_members(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_members() { return this._members; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value>> membersChanged;
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value> members { get { return this._get_members(); } }
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value> _get_members() { return this._members; }
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> chestsChanged;
 		public global::lanvetor.DispatchingDictionary<string, int, int?> chests { get { return this._get_chests(); } }
@@ -195,7 +195,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._members = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						this._members = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value>((k) => k, (v) => new global::lanvetor.rambo.clanData.ClanChestData_members_value(v), value) );
 						if (this.membersChanged != null)
 						{
 							this.membersChanged(this._members);
@@ -271,7 +271,7 @@ namespace lanvetor.rambo.clanData
 		protected double? _period;
 		protected double? _duration;
 		protected int _points;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _members;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value> _members;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _chests;
 		protected int? _rewardIdx;
 		protected object _reward;

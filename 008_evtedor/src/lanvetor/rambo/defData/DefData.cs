@@ -389,6 +389,21 @@ namespace lanvetor.rambo.defData
 				this._blackMarketLots = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef>(global::haxe.lang.Runtime.getField(value, "blackMarketLots", 1581644093, true), (k) => k, (v) => new global::lanvetor.rambo.defData.BlackMarketLotDef(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "clanLevels"))
+			{
+				this._clanLevels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ClanLevelDef>(global::haxe.lang.Runtime.getField(value, "clanLevels", 1038032613, true), (v) => new global::lanvetor.rambo.defData.ClanLevelDef(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "spawnSettings"))
+			{
+				this._spawnSettings = new global::lanvetor.rambo.defData.SpawnEnemyDef(global::haxe.lang.Runtime.getField(value, "spawnSettings", 1489439294, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "globalMapCellIndex"))
+			{
+				this._globalMapCellIndex = global::lanvetor.DataConvert.dictionary<string, string>(global::haxe.lang.Runtime.getField(value, "globalMapCellIndex", 1216865751, true), (k) => k, (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
 		}
 		
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> heroes { get { return this._get_heroes(); } }
@@ -619,6 +634,15 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef> blackMarketLots { get { return this._get_blackMarketLots(); } }
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef> _get_blackMarketLots() { return this._blackMarketLots; }
 		
+		public global::lanvetor.rambo.defData.ClanLevelDef[] clanLevels { get { return this._get_clanLevels(); } }
+		protected global::lanvetor.rambo.defData.ClanLevelDef[] _get_clanLevels() { return this._clanLevels; }
+		
+		public global::lanvetor.rambo.defData.SpawnEnemyDef spawnSettings { get { return this._get_spawnSettings(); } }
+		protected global::lanvetor.rambo.defData.SpawnEnemyDef _get_spawnSettings() { return this._spawnSettings; }
+		
+		public global::System.Collections.Generic.Dictionary<string, string> globalMapCellIndex { get { return this._get_globalMapCellIndex(); } }
+		protected global::System.Collections.Generic.Dictionary<string, string> _get_globalMapCellIndex() { return this._globalMapCellIndex; }
+		
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroDef> _heroes;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MapItemDef> _mapItems;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.UnitDef> _units;
@@ -695,5 +719,8 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.TutorStage> _tutorial;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ActivityParameters> _activities;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.BlackMarketLotDef> _blackMarketLots;
+		protected global::lanvetor.rambo.defData.ClanLevelDef[] _clanLevels;
+		protected global::lanvetor.rambo.defData.SpawnEnemyDef _spawnSettings;
+		protected global::System.Collections.Generic.Dictionary<string, string> _globalMapCellIndex;
 	}
 }
