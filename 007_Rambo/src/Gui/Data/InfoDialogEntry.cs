@@ -15,6 +15,8 @@ using lanvetor.rambo.defData;
 using haxe.ds;
 using evtedor.battle;
 using evtedor.battle.skills;
+using UnitDef = lanvetor.rambo.defData.UnitDef;
+using ActionDef = lanvetor.rambo.defData.ActionDef;
 
 namespace Rambo.Gui.Data
 {
