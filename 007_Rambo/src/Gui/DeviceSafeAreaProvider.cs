@@ -114,7 +114,7 @@ namespace Rambo.Gui
         /// 0) and offsetMin becomes (60, 30). Otherwise the rect is pushed outward by the same
         /// amounts. On other devices the rect is left untouched.
         /// </summary>
-        public static void ResizeRectBySafeArea(this RectTransform rectTransform, bool compressed)
+        public static void ResizeRectBySafeArea(this RectTransform rectTransform, bool compressed = false)
         {
             if (IsSafeArea())
             {

@@ -52,7 +52,8 @@ namespace Rambo.Gui.Tooltips {
                 _offset,
                 _tooltip,
                 _place,
-                place
+                place,
+                false
             );
         }
 

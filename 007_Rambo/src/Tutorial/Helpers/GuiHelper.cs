@@ -159,7 +159,7 @@ namespace Rambo.Tutorial.Helpers
                     displayMode = (DisplayMode)Enum.Parse(typeof(DisplayMode), displayModeName, true);
                 }
 
-                gui = _guiManager.Show(type, displayMode: displayMode);
+                gui = _guiManager.Show(type, mode: displayMode);
                 if (gui != null)
                 {
                     string methodName;
