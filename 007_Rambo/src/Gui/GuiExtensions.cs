@@ -1,4 +1,7 @@
+using System;
+using System.Collections;
 using Elravan.Gui;
+using UnityEngine;
 
 namespace Rambo.Gui
 {
@@ -55,6 +58,21 @@ namespace Rambo.Gui
         {
             // Exact equality checks above would not match combined values, unlike this one.
             return (mode & DisplayMode.OutOfGuiStack) != 0;
+        }
+
+        /// <summary>
+        /// Runs the action on the next frame, as a coroutine of the behaviour: views use it to
+        /// change lists and tooltips after the layout of this frame is done.
+        /// </summary>
+        public static void WaitNextFrame(this MonoBehaviour behaviour, Action action)
+        {
+            behaviour.StartCoroutine(NextFrame(action));
+        }
+
+        private static IEnumerator NextFrame(Action action)
+        {
+            yield return null;
+            action();
         }
     }
 }

@@ -182,6 +182,12 @@ namespace Rambo.Gui.Data
         {
             protected readonly ActionDef _def;
 
+            public InfoDialogActionEntry (ActionDef def, string defId, int level, ISharedLogic logic, PerkManager perkManager)
+                : base (defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
+            {
+                _def = def;
+            }
+
             public static InfoDialogEntry Create (ActionDef def, string defId, int level, ISharedLogic logic, PerkManager perkManager)
             {
                 // Abilities without a special layout fall back to a base entry that shows only
@@ -430,6 +436,12 @@ namespace Rambo.Gui.Data
         private partial class InfoDialogMineEntry: InfoDialogEntry
         {
             private MineDef _def;
+
+            public InfoDialogMineEntry (MineDef def, string defId, int level, ISharedLogic logic, PerkManager perkManager)
+                : base (defId, def.name, level, def.desc, def.preloadPrefabId, logic, perkManager)
+            {
+                _def = def;
+            }
 
             public override List<ItemDetailsEntry> GetDetails (bool showIncrease, bool showBonus)
             {
@@ -1019,6 +1031,18 @@ namespace Rambo.Gui.Data
             protected readonly Dictionary<string, float> _skillDamageIncreases;
             protected readonly Dictionary<string, float> _skillHealthIncreases;
             protected UnitDef _def;
+
+            /// <summary>
+            /// Only the hero leading the given squad adds skill bonuses; the base constructor sets
+            /// DefId first, which the squad check compares against.
+            /// </summary>
+            public InfoDialogUnitEntry (UnitDef def, string defId, int level, int squadId, ISharedLogic logic, PerkManager perkManager)
+                : base (defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
+            {
+                _def = def;
+                _skillDamageIncreases = GetSkillStatIncrease (logic, "damage", squadId);
+                _skillHealthIncreases = GetSkillStatIncrease (logic, "health", squadId);
+            }
             
             public static InfoDialogEntry Create (UnitDef def, string defId, int level, int squadId, ISharedLogic logic, PerkManager perkManager)
             {

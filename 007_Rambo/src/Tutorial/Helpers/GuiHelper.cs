@@ -499,7 +499,7 @@ namespace Rambo.Tutorial.Helpers
         {
             yield return new WaitUntil(() => _carouselScrollEnded);
 
-            int defId = _sharedLogic.Data.self.heroes[targetHeroId].defId;
+            string defId = _sharedLogic.Data.self.heroes[targetHeroId].defId;
 
             // For example, defId 12 and hero id 345 give "HeroFilterButton-12-345". The button is
             // then renamed to a fixed name so the tutorial can highlight it without knowing these
