@@ -619,7 +619,7 @@ namespace Rambo.SharedLogic
 
         private int LastCommandId
         {
-            get { return Data.self.options.lastCommandId; }
+            get { return Data.self.options.lastCommandId ?? 0; }
         }
 
         private void ProcessClientEvent(object data)
