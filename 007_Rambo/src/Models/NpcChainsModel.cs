@@ -699,7 +699,7 @@ namespace Rambo.Models
 
         public IEnumerable<LocalizedString> GetHelpDescriptions(string eventId)
         {
-            return (Logic.Defs.npcChains.events[eventId].descriptions ?? Logic.Defs.npcChains.misc.descriptions).Select(LocalizedStringExtensions.Localize);
+            return (Logic.Defs.npcChains.events[eventId].descriptions ?? Logic.Defs.npcChains.misc.descriptions).Select(description => description.Localize());
         }
 
         public LocalizedString GetTopHelpDescription(string eventId)
