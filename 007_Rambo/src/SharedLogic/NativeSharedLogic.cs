@@ -619,7 +619,7 @@ namespace Rambo.SharedLogic
 
         private int LastCommandId
         {
-            get { return Data.self.options.lastCommandId ?? 0; }
+            get { return Data.self.options.lastCommandId; }
         }
 
         private void ProcessClientEvent(object data)
