@@ -88,7 +88,7 @@ namespace Rambo.Gui.Controllers.Lottery
             _lotteryDef = _logic.Defs.lotteries.Values.First();
 
             HeroBoostConsumableDef token = _logic.Defs.heroBoostConsumables[_lotteryDef.tokenConsumable];
-            _realTokenCost = token.realCost;
+            _realTokenCost = token.realCost.GetValueOrDefault();
             LoadTokenIcons(token);
 
             SetTokensValue(_logic.Queries.GetConsumableCount(_lotteryDef.tokenConsumable));
