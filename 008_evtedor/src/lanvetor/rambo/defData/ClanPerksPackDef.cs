@@ -30,6 +30,11 @@ namespace lanvetor.rambo.defData
 				this._title = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "title", 272307608, true));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "icon"))
+			{
+				this._icon = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "icon", 1169352569, true));
+			}
+			
 		}
 		
 		public string perkEffectId { get { return this._get_perkEffectId(); } }
@@ -44,9 +49,13 @@ namespace lanvetor.rambo.defData
 		public string title { get { return this._get_title(); } }
 		protected string _get_title() { return this._title; }
 		
+		public string icon { get { return this._get_icon(); } }
+		protected string _get_icon() { return this._icon; }
+		
 		protected string _perkEffectId;
 		protected double _gradeIncValue;
 		protected global::lanvetor.rambo.defData.ClanPerkGradeDef[] _grades;
 		protected string _title;
+		protected string _icon;
 	}
 }

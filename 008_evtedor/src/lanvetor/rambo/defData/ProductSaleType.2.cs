@@ -633,6 +633,12 @@ namespace lanvetor.rambo.defData {
 				}
 				
 				this._stat = ((string) (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "stat", 1281090516, true))) );
+				// The boost's radius by the hero's fusion counter, as the client measures the buildings
+				// in reach; absent, it stays null.
+				if (global::haxe.root.Reflect.hasField(value, "fuseRadius")) {
+					this._fuseRadius = global::lanvetor.DataConvert.array<int>(global::haxe.lang.Runtime.getField(value, "fuseRadius", 86844115, true), (v) => global::haxe.lang.Runtime.toInt(v));
+				}
+				
 			}
 		}
 		
@@ -670,6 +676,16 @@ namespace lanvetor.rambo.defData {
 				return this._get_global();
 			}
 		}
+		
+		
+		public int[] fuseRadius {
+			get {
+				return this._fuseRadius;
+			}
+		}
+		
+		
+		protected int[] _fuseRadius;
 		
 		
 		public string stat {

@@ -19,6 +19,11 @@ namespace lanvetor.rambo.defData
 				this._units = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "units", 652700015, true), (v) => global::haxe.lang.Runtime.toString(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "unit"))
+			{
+				this._unit = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "unit", 1302973060, true));
+			}
+			
 		}
 		
 		public string stat { get { return this._get_stat(); } }
@@ -27,7 +32,11 @@ namespace lanvetor.rambo.defData
 		public string[] units { get { return this._get_units(); } }
 		protected string[] _get_units() { return this._units; }
 		
+		public string unit { get { return this._get_unit(); } }
+		protected string _get_unit() { return this._unit; }
+		
 		protected string _stat;
 		protected string[] _units;
+		protected string _unit;
 	}
 }

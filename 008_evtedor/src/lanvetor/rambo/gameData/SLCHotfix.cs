@@ -859,6 +859,8 @@ namespace lanvetor.rambo.gameData
 		
 		protected int _score;
 		
+		protected string _id;
+		
 		public TournamentSeason(object value)
 		{
 			// endTime is kept as a double with no truncation, unlike the int fields.
@@ -882,6 +884,12 @@ namespace lanvetor.rambo.gameData
 			}
 			
 			this._score = ((int) (haxe.lang.Runtime.getField_f(value, "score", 2027516754, true)) );
+			// The id the server gives the season; the client asks the tournament rating by it.
+			if (haxe.root.Reflect.hasField(value, "id"))
+			{
+				this._id = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "id", 23515, true));
+			}
+			
 		}
 		
 		public double endTime { get { return this._get_endTime(); } }
@@ -892,6 +900,8 @@ namespace lanvetor.rambo.gameData
 		
 		public int score { get { return this._get_score(); } }
 		
+		public string id { get { return this._get_id(); } }
+		
 		
 		public event System.Action<double> endTimeChanged;
 		
@@ -900,6 +910,8 @@ namespace lanvetor.rambo.gameData
 		public event System.Action<TournamentSeason_result> resultChanged;
 		
 		public event System.Action<int> scoreChanged;
+		
+		public event System.Action<string> idChanged;
 		
 		protected double _get_endTime()
 		{
@@ -922,6 +934,12 @@ namespace lanvetor.rambo.gameData
 		protected int _get_score()
 		{
 			return this._score;
+		}
+		
+		
+		protected string _get_id()
+		{
+			return this._id;
 		}
 		
 		
@@ -1025,6 +1043,26 @@ namespace lanvetor.rambo.gameData
 					else
 					{
 						throw new System.Exception("Invalid change dispatch: score");
+					}
+					
+					break;
+				}
+				
+				
+				case "id":
+				{
+					if (! ( remainder ))
+					{
+						this._id = haxe.lang.Runtime.toString(value);
+						if (this.idChanged != null)
+						{
+							this.idChanged.Invoke(this._id);
+						}
+						
+					}
+					else
+					{
+						throw new System.Exception("Invalid change dispatch: id");
 					}
 					
 					break;
