@@ -172,11 +172,14 @@ namespace evtedor.battle
 		/// Counts as all dead only when both the regular count (hero included) and the extra-unit
 		/// count are fully used up.
 		/// </summary>
-		public virtual bool get_allDead()
+		public bool allDead
 		{
-			unchecked
+			get
 			{
-				return ( (( this.deadCount >= this.totalCount )) ? ((this.extraDeadUnitsCount >= this.extraUnitsCount)) : (false) );
+				unchecked
+				{
+					return ( (( this.deadCount >= this.totalCount )) ? ((this.extraDeadUnitsCount >= this.extraUnitsCount)) : (false) );
+				}
 			}
 		}
 		
@@ -1413,7 +1416,7 @@ namespace evtedor.battle
 					
 					case 1286805605:
 					{
-						return this.get_allDead();
+						return this.allDead;
 					}
 					
 					
@@ -1856,7 +1859,7 @@ namespace evtedor.battle
 					
 					case 1387100284:
 					{
-						return this.get_allDead();
+						return this.allDead;
 					}
 					
 					

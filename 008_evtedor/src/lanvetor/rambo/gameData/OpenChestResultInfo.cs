@@ -10,16 +10,16 @@ namespace lanvetor.rambo.gameData
 		public OpenChestResultInfo(object value)
 		{
 			this._chest = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "chest", 1169598145, true));
-			this._result = new global::lanvetor.rambo.gameData.OpenChestResult(global::haxe.lang.Runtime.getField(value, "result", 142895325, true));
+			this._result = global::lanvetor.DataConvert.array<global::lanvetor.rambo.gameData.OpenChestResult>(global::haxe.lang.Runtime.getField(value, "result", 142895325, true), (v) => new global::lanvetor.rambo.gameData.OpenChestResult(v));
 		}
 		
 		public event global::System.Action<string> chestChanged;
 		public string chest { get { return this._get_chest(); } }
 		protected string _get_chest() { return this._chest; }
 		
-		public event global::System.Action<global::lanvetor.rambo.gameData.OpenChestResult> resultChanged;
-		public global::lanvetor.rambo.gameData.OpenChestResult result { get { return this._get_result(); } }
-		protected global::lanvetor.rambo.gameData.OpenChestResult _get_result() { return this._result; }
+		public event global::System.Action<global::lanvetor.rambo.gameData.OpenChestResult[]> resultChanged;
+		public global::lanvetor.rambo.gameData.OpenChestResult[] result { get { return this._get_result(); } }
+		protected global::lanvetor.rambo.gameData.OpenChestResult[] _get_result() { return this._result; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -47,7 +47,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._result = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.OpenChestResult(value) );
+						this._result = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.gameData.OpenChestResult>(value, (v) => new global::lanvetor.rambo.gameData.OpenChestResult(v)) );
 						if (this.resultChanged != null)
 						{
 							this.resultChanged(this._result);
@@ -55,7 +55,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						this.result.Dispatch(path, value);
+						throw new global::System.Exception("Invalid change dispatch: result");
 					}
 				}
 				break;
@@ -70,6 +70,6 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected string _chest;
-		protected global::lanvetor.rambo.gameData.OpenChestResult _result;
+		protected global::lanvetor.rambo.gameData.OpenChestResult[] _result;
 	}
 }
