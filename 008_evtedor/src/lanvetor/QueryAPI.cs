@@ -121,9 +121,21 @@ namespace lanvetor
 		}
 		
 		
+		public virtual double CalculateSkillDuration(string skillId, int fusionCounter, int effectIndex)
+		{
+			return this.run(() => this.queries.calculateSkillDuration(skillId, fusionCounter, effectIndex));
+		}
+		
+		
 		public virtual double CalculateSlotSkillPower(string skillId, int level, int effectIndex)
 		{
 			return this.run(() => this.queries.calculateSlotSkillPower(skillId, level, effectIndex));
+		}
+		
+		
+		public virtual double CalculateSlotSkillDuration(string skillId, int level, int effectIndex)
+		{
+			return this.run(() => this.queries.calculateSlotSkillDuration(skillId, level, effectIndex));
 		}
 		
 		

@@ -3,7 +3,8 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// The reward an npc-chain event gave: place, points and multiplier.
+	/// The reward an npc-chain event gave: the id of the reward (npcChains.rewards), place, points and
+	/// multiplier, and the event, chain, difficulty and stage it came from.
 	/// </summary>
 	public class NpcChainEventReward : global::lanvetor.rambo.gameData.IDispatcher
 	{
@@ -11,7 +12,7 @@ namespace lanvetor.rambo.gameData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "reward"))
 			{
-				this._reward = new global::lanvetor.rambo.defData.ChainEventRewardDef(global::haxe.lang.Runtime.getField(value, "reward", 186260335, true));
+				this._reward = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "reward", 186260335, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardMultiplier"))
@@ -39,11 +40,30 @@ namespace lanvetor.rambo.gameData
 				this._totalCellCount = ( (global::haxe.lang.Runtime.getField(value, "totalCellCount", 279862121, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "totalCellCount", 279862121, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "eventId"))
+			{
+				this._eventId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "eventId", 110805653, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "chainId"))
+			{
+				this._chainId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "chainId", 1233377084, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "difficulty"))
+			{
+				this._difficulty = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "difficulty", 1200508475, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "stage"))
+			{
+				this._stage = ( (global::haxe.lang.Runtime.getField(value, "stage", 67857086, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "stage", 67857086, true))) );
+			}
 		}
 		
-		public event global::System.Action<global::lanvetor.rambo.defData.ChainEventRewardDef> rewardChanged;
-		public global::lanvetor.rambo.defData.ChainEventRewardDef reward { get { return this._get_reward(); } }
-		protected global::lanvetor.rambo.defData.ChainEventRewardDef _get_reward() { return this._reward; }
+		public event global::System.Action<string> rewardChanged;
+		public string reward { get { return this._get_reward(); } }
+		protected string _get_reward() { return this._reward; }
 		
 		public event global::System.Action<double?> rewardMultiplierChanged;
 		public double? rewardMultiplier { get { return this._get_rewardMultiplier(); } }
@@ -65,6 +85,22 @@ namespace lanvetor.rambo.gameData
 		public int? totalCellCount { get { return this._get_totalCellCount(); } }
 		protected int? _get_totalCellCount() { return this._totalCellCount; }
 		
+		public event global::System.Action<string> eventIdChanged;
+		public string eventId { get { return this._get_eventId(); } }
+		protected string _get_eventId() { return this._eventId; }
+		
+		public event global::System.Action<string> chainIdChanged;
+		public string chainId { get { return this._get_chainId(); } }
+		protected string _get_chainId() { return this._chainId; }
+		
+		public event global::System.Action<string> difficultyChanged;
+		public string difficulty { get { return this._get_difficulty(); } }
+		protected string _get_difficulty() { return this._difficulty; }
+		
+		public event global::System.Action<int?> stageChanged;
+		public int? stage { get { return this._get_stage(); } }
+		protected int? _get_stage() { return this._stage; }
+		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
 			string field = path.Pop();
@@ -75,7 +111,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._reward = ( (value == default(object)) ? null : new global::lanvetor.rambo.defData.ChainEventRewardDef(value) );
+						this._reward = global::haxe.lang.Runtime.toString(value);
 						if (this.rewardChanged != null)
 						{
 							this.rewardChanged(this._reward);
@@ -83,7 +119,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						this.reward.Dispatch(path, value);
+						throw new global::System.Exception("Invalid change dispatch: reward");
 					}
 				}
 				break;
@@ -167,6 +203,70 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "eventId":
+				{
+					if (!tmp)
+					{
+						this._eventId = global::haxe.lang.Runtime.toString(value);
+						if (this.eventIdChanged != null)
+						{
+							this.eventIdChanged(this._eventId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: eventId");
+					}
+				}
+				break;
+				case "chainId":
+				{
+					if (!tmp)
+					{
+						this._chainId = global::haxe.lang.Runtime.toString(value);
+						if (this.chainIdChanged != null)
+						{
+							this.chainIdChanged(this._chainId);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: chainId");
+					}
+				}
+				break;
+				case "difficulty":
+				{
+					if (!tmp)
+					{
+						this._difficulty = global::haxe.lang.Runtime.toString(value);
+						if (this.difficultyChanged != null)
+						{
+							this.difficultyChanged(this._difficulty);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: difficulty");
+					}
+				}
+				break;
+				case "stage":
+				{
+					if (!tmp)
+					{
+						this._stage = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						if (this.stageChanged != null)
+						{
+							this.stageChanged(this._stage);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: stage");
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -177,11 +277,15 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected global::lanvetor.rambo.defData.ChainEventRewardDef _reward;
+		protected string _reward;
 		protected double? _rewardMultiplier;
 		protected int? _position;
 		protected int? _points;
 		protected int? _completedCellCount;
 		protected int? _totalCellCount;
+		protected string _eventId;
+		protected string _chainId;
+		protected string _difficulty;
+		protected int? _stage;
 	}
 }
