@@ -5,9 +5,9 @@ namespace lanvetor.rambo.defData
 	/// <summary>
 	/// A hero boost consumable an offer gives.
 	/// </summary>
-	public class HeroBoostConsumableOfferRewardDef
+	public class HeroBoostConsumableOfferRewardDef : global::lanvetor.rambo.defData.CommonOfferRewardDef
 	{
-		public HeroBoostConsumableOfferRewardDef(object value)
+		public HeroBoostConsumableOfferRewardDef(object value) : base(value)
 		{
 			this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
 			this._count = ((int) (global::haxe.lang.Runtime.getField_f(value, "count", 1248019663, true)) );
