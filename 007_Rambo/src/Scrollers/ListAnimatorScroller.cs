@@ -144,6 +144,20 @@ namespace Rambo.Scrollers
 			}
 		}
 
+		/// <summary>
+		/// Unsubscribes from the animator's state events the constructor subscribed to.
+		/// </summary>
+		public void Dispose()
+		{
+			var stateEventProviders = _animator.GetBehaviours<StateMachineEventProvider>();
+			for (var i = 0; i < stateEventProviders.Length; ++i)
+			{
+				stateEventProviders[i].StateExited -= OnForwardStateExited;
+				stateEventProviders[i].StateEntered -= OnBackwardStateEntered;
+				stateEventProviders[i].StateEntered -= OnIdleStateEntered;
+			}
+		}
+
 		public ScrollerMemento CreateMemento()
 		{
 			return new ScrollerMemento(CurrentScrollValue);

@@ -9,6 +9,8 @@ using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using RSG;
 using lanvetor;
+using SquadBuffer = Rambo.Models.SquadBuffer;
+using TroopBuffer = Rambo.Models.TroopBuffer;
 
 namespace Rambo.Gui.Controllers
 {

@@ -104,6 +104,16 @@ namespace Rambo.Gui.Controllers
 			OnMapItemContentSelected(MarketType.GuerillaDefense, "guerilla_defence_market_type_label");
 		}
 
+		protected override Models.PlayerResources ResourceCostHandler(Models.PlayerResources res)
+		{
+			return _dataCenter.PlayerModel.GetResourcesCost(res);
+		}
+
+		protected override Models.PlayerResources ResourcesHandler()
+		{
+			return _dataCenter.PlayerModel.Resources;
+		}
+
 		public void OnGoToClicked()
 		{
 			if (_logic.Data.self.npcChains == null || _logic.Data.self.npcChains.Count <= 0) {

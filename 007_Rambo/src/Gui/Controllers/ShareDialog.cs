@@ -34,11 +34,11 @@ namespace Rambo.Gui.Controllers
             _title.SetText(Locale.TryGet("share_dialog_title"));
         }
 
-        public override void Dispose()
+        protected override void OnDispose()
         {
             _shareButton.Dispose();
 
-            base.Dispose();
+            base.OnDispose();
         }
 
         private void TryShare()

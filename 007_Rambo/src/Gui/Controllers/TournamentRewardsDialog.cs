@@ -84,9 +84,9 @@ namespace Rambo.Gui.Controllers
             }
         }
 
-        public override void Close()
+        protected override void OnClose()
         {
-            base.Close();
+            base.OnClose();
 
             if (_closeCallback != null)
             {

@@ -1,6 +1,5 @@
 using Elravan.Locale;
 using Rambo.Gui.Data;
-using Rambo.Locales.LocaleDictionary;
 using Rambo.Models;
 using Rambo.Services.ViewServices;
 using Rambo.Utils.GuiEffect;

@@ -43,7 +43,7 @@ namespace Rambo.Views.Preview
 		public event Action<IMapItemView> ObjectSelected;
 
 		public Vector3 Coords => transform.position;
-		public Vector2 CurrentPosition => Converter.Vector3ToVector2(transform.position);
+		public Vector2 CurrentPosition { get => Converter.Vector3ToVector2(transform.position); set => transform.position = Converter.Vector2ToVector3(value); }
 
 		public bool IsBuilding => _model.IsBuilding;
 		public string SlotId => _model.SlotId;

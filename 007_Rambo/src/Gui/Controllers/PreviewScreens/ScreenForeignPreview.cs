@@ -100,8 +100,16 @@ namespace Rambo.Gui.Controllers.PreviewScreens
                 }
             }
 
-            Init(name, Logic.Queries.GetLevel(Logic.Data.owner.player.exp ?? 0), Logic.Data.owner.player.rating);
+            Init(name, Logic.Queries.GetLevel(Logic.Data.owner.player.exp ?? 0), Logic.Data.owner.player.rating, null);
             PropertyChanged(() => BackType);
+        }
+
+        /// <summary>
+        /// A foreign base is only viewed, its attack button stays hidden, so TryAttack throws.
+        /// </summary>
+        public override void TryAttack()
+        {
+            throw new InvalidOperationException("Can't attack foreign base");
         }
 
         public void CheckTournamentEnd()
