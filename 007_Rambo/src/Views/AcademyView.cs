@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Elravan.Common;
+using Elravan.Locale;
 using Rambo.Gui.Controllers;
 using Rambo.Models;
 using Rambo.Services.ModelServices;

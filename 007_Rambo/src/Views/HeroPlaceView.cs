@@ -275,7 +275,7 @@ namespace Rambo.Views
             // otherwise Education.
             if (!_model.Hero.CanBoost(out levelData))
             {
-                tab = _model.Hero.CanFuse() ? BoostHeroDialog.DialogTab.Fuse : BoostHeroDialog.DialogTab.Education;
+                tab = _model.Hero.CanFuse() ? BoostHeroDialog.DialogTab.Fuse : BoostHeroDialog.DialogTab.SkillSlots;
             }
             BoostHeroDialog heroUpgradeDialog = BoostHeroDialog.TryCreate(DataCenter, _guiManager);
             if (heroUpgradeDialog != null)

@@ -192,7 +192,7 @@ namespace Rambo.Views
 
             void OnSpeedUpClicked(int speedUpIdx)
             {
-                _dataCenter.ClanManager.SpeedupPerk(speedUpIdx);
+                _dataCenter.ClanManager.SpeedupPerk(speedUpIdx, null);
             }
         }
 
@@ -413,7 +413,7 @@ namespace Rambo.Views
 
                     if (isFreeButton)
                     {
-                        var dialog = _guiManager.ShowDialog<SimpleDialog>(clean: false);
+                        var dialog = _guiManager.ShowDialog<SimpleDialog>(clearSelection: false);
                         dialog.InitYesNoDialog(Elravan.Locale.LocalizedStringExtensions.Localize("speedup_dialog_title"), Elravan.Locale.LocalizedStringExtensions.Localize("free_speedup_dialog_text", Converter.MsToFormatedString(speedUpTimeValue)),
                                                Elravan.Locale.LocalizedStringExtensions.Localize("yes_button"), Elravan.Locale.LocalizedStringExtensions.Localize("no_button"));
                         dialog.OnYesCallback += () =>

@@ -199,7 +199,7 @@ namespace Rambo.Views
 					// already has units.
 					if (heroSkillEffectDef == null || string.IsNullOrEmpty(heroSkillEffectDef.unitBoost.unitId) || heroSkillEffectDef.unitBoost.unitId == this.DataCenter.Data.self.squads[this._trainingGroundId].units.defId)
 					{
-						list.Add(hero.GetSkillDescription(keyValuePair.Value, true, new int?(keyValuePair.Key)));
+						list.Add(hero.GetSkillDescription(keyValuePair.Value, true, keyValuePair.Key));
 					}
 				}
 			}

@@ -7,6 +7,7 @@ using Rambo.Views.Behaviours;
 using Rambo.Views.Common;
 using System;
 using System.Collections.Generic;
+using Elravan.Locale;
 using UnityEngine.Events;
 
 namespace Rambo.Views

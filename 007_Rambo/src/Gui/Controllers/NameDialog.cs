@@ -208,9 +208,9 @@ namespace Rambo.Gui.Controllers
                 managerAlert.IsModal = true;
                 managerAlert.InitYesNoDialog(
                     title: "new_name_alert_title".Localize(),
-                    message: "new_name_alert_text".Localize(CurrentName),
-                    yesTitle: "new_name_alert_confirm_button".Localize(),
-                    noTitle: "cancel_button".Localize());
+                    text: "new_name_alert_text".Localize(CurrentName),
+                    yesText: "new_name_alert_confirm_button".Localize(),
+                    noText: "cancel_button".Localize());
 
                 var renameCost = _logic.Queries.Player.NextRenameCost();
                 // The cost check is only attached for paid renames, so a free rename never reaches
@@ -250,7 +250,7 @@ namespace Rambo.Gui.Controllers
         {
             // Leading whitespace and characters removed by RemoveNonCharacters are stripped while
             // typing; trailing spaces survive until Done.
-            CurrentName = _nameField.text.RemoveNonCharacters().TrimStart();
+            CurrentName = CharsValidator.RemoveNonCharacters(_nameField.text).TrimStart();
 
             //Update dirty Text
             var lineType = _nameField.lineType;

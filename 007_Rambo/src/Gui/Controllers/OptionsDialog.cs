@@ -304,7 +304,7 @@ namespace Rambo.Gui.Controllers
             var loggedIn = SocialManager.Instance.IsLoggedIn(SocialPlatform.GameCenter);
             if (loggedIn)
             {
-                SocialManager.Instance.ShowAchievementsUi(SocialPlatform.GameCenter);
+                SocialManager.Instance.ShowAchievementsUi(SocialPlatform.GameCenter, null);
             }
         }
 

@@ -73,7 +73,7 @@ namespace Rambo.Gui.Controllers
             {
                 Hero hero = _logic.Data.self.heroes[_heroId];
 
-                if (!_logic.Queries.Heroes.CheckRareHero(hero.defId, debugLog: false))
+                if (!_logic.Queries.Heroes.CheckRareHero(hero.defId))
                 {
                     _state = ControllerState.InvalidHero;
                     return;

@@ -196,7 +196,7 @@ namespace Rambo.Gui.Controllers
     /// A null list leaves the current contents as they are, while an empty list clears them. Ranks
     /// are 1-based, so entry 0 is shown as rank 1.
     /// </summary>
-    public void InitRatingList(List<PlayerGameData> ratingData, bool showRatingChanges)
+    public void InitRatingList(List<PlayerGameData> ratingData, bool showRatingChanges = false)
     {
       if ( ratingData == null )
       {

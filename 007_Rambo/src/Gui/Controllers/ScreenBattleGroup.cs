@@ -129,7 +129,7 @@ namespace Rambo.Gui.Controllers
                 _heroOnCooldown = true;
             }
 
-            _healthBar.fillAmount = _squad.getHeroRelativeHealth();
+            _healthBar.fillAmount = (float)_squad.getHeroRelativeHealth();
 
             // Inactive children are included so images shown later still get the pulsing or
             // desaturated material.
@@ -217,7 +217,7 @@ namespace Rambo.Gui.Controllers
 
             if (_squad.containSpawnUnits())
             {
-                _progressBar.fillAmount = _squad.getSpawnStorageLevel();
+                _progressBar.fillAmount = (float)_squad.getSpawnStorageLevel();
             }
 
             // The unit count and images change only when this sum changes, not on every frame.
@@ -233,7 +233,7 @@ namespace Rambo.Gui.Controllers
                     UpdateHeroImage();
                 }
 
-                if (_squad.allDead)
+                if (_squad.get_allDead())
                 {//SquadDead
                     Disable();
                     _unitsCountText.gameObject.SetActive(false);
@@ -250,7 +250,7 @@ namespace Rambo.Gui.Controllers
             if (_squad.deadCount <= _squad.deadUnitsCount && _squad.leader != null && _squad.hero != null && _squad.hero.health > 0
                 && _prevHeroHealth != _squad.leader.health)
             {
-                _healthBar.fillAmount = _squad.leader.getRelativeHealth();
+                _healthBar.fillAmount = (float)_squad.leader.getRelativeHealth();
                 _prevHeroHealth = _squad.leader.health;
             }
         }

@@ -44,7 +44,7 @@ namespace Rambo.Gui.Controllers
             var member = ClanMemberRole.Create(self);
             _restriction = new WarMapRestriction(member, _logic.Clan.war);
             _chatButton.gameObject.SetActive(self != null);
-            _heroesButton.gameObject.SetActive(_restriction.CanMoveCarrierHeroes());
+            _heroesButton.gameObject.SetActive(_restriction.CanMoveCarrierHeroes(true));
             _marketButton.gameObject.SetActive(member.CanEditCarrierItems());
 
             // This subscription is removed in OnDispose, which stops the handler running after the

@@ -65,7 +65,7 @@ namespace Rambo.Gui.Controllers
             _loadingText.text = Elravan.Locale.Locale.ContainsKey(_loadingLabel) ? _loadingLabel.Localize() : string.Empty;
             _isFirstSession = Preferences.IsFirstSession;
 
-            DeviceSafeAreaProvider.ResizeRectBySafeArea(_backgroundImage.rectTransform);
+            DeviceSafeAreaProvider.ResizeRectBySafeArea(_backgroundImage.rectTransform, false);
             // Falls back to the "default" sprite when the stored loading-screen id has no sprite.
             _backgroundImage.sprite = _bgSprites.GetSprite(Preferences.LoadingScreenId)
                                       ?? _bgSprites.GetSprite("default");

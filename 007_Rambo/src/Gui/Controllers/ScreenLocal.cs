@@ -22,6 +22,7 @@ using Type = System.Type;
 using lanvetor;
 using lanvetor.rambo;
 using Elravan.SharedLogic;
+using Elravan.Locale;
 using Rambo.Server;
 using UnityEngine;
 using UnityEngine.UI;

@@ -171,7 +171,7 @@ public class ScreenMine : GuiController
         data.MapId = _id;
         data.ReplacingHeroId = heroId;
         data.ShowAddHero = false;
-        var screen = _guiManager.ShowScreen<Heroes.Select.ScreenHeroSelect>(canBeClosedByBackAndroidKey: true);
+        var screen = _guiManager.ShowScreen<Heroes.Select.ScreenHeroSelect>();
         screen.Init(data,
             heroDisabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler
         );

@@ -286,7 +286,7 @@ namespace Rambo.Gui.Controllers
             );
             dialog.OnYesCallback += () =>
             {
-                _overlay = BlockingOverlay.Show(_guiManager);
+                _overlay = BlockingOverlay.ShowConnecting(_guiManager);
                 _logic.Commands.StartChainEvent(_eventId);
                 // The overlay blocks input until the batch completes; the completion handler hides
                 // it and clears the reference.
@@ -308,7 +308,7 @@ namespace Rambo.Gui.Controllers
             // throws FormatException.
             var targetPos = _dataCenter.NpcChainGlobalMapView.GetItemPosition(int.Parse(cellId));
             CameraManager.Instance.SetLookPoint(targetPos);
-            _dataCenter.NpcChainGlobalMapView.HighlightItem(int.Parse(cellId));
+            _dataCenter.NpcChainGlobalMapView.HighlightItem(int.Parse(cellId), true);
 
             _hintsController.UpdateHints(_dataCenter, _logic);
         }
@@ -368,14 +368,14 @@ namespace Rambo.Gui.Controllers
 
         public IEnumerator HighlightSquads()
         {
-            _squadsContainer.GetChildren<GameObject>(z => z.activeSelf, z =>
+            _squadsContainer.GetChildren(z => z.activeSelf, z =>
             {
                 z.SetCustomMaterial(this, _refillGlowMaterial, true);
             });
             // Glow stays on for _glowTime seconds (3 by default); only children active at each
             // moment are affected, so ones toggled in between may keep or miss the material.
             yield return new WaitForSeconds(_glowTime);
-            _squadsContainer.GetChildren<GameObject>(z => z.activeSelf, z =>
+            _squadsContainer.GetChildren(z => z.activeSelf, z =>
             {
                 z.Reset(this);
             });

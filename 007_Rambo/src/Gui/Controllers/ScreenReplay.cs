@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Elravan.Locale;
 using Rambo.Battle.Initialization;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;

@@ -63,7 +63,7 @@ namespace Rambo.Gui.Controllers
         private void UpdateContent()
         {
             CleanUp();
-            _scroller.Clear(null);
+            _scroller.Clear();
 
             _carousel = new Carousel<ClanMemberData>(_scroller, this);
 

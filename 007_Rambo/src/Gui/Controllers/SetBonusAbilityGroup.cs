@@ -82,8 +82,8 @@ namespace Rambo.Gui.Controllers
             // Ranks are stored from 0, so rank 0 shows as I; an equal min and max shows a single
             // numeral.
             _ranksText.text = (minRank == maxRank)
-                ? (minRank + 1).ToRoman()
-                : LocaleDictionary.WorkshopLocale.RankRangeFormat.Key.Localize((minRank + 1).ToRoman(), (maxRank + 1).ToRoman());
+                ? Formatter.ToRoman(minRank + 1)
+                : LocaleDictionary.WorkshopLocale.RankRangeFormat.Key.Localize(Formatter.ToRoman(minRank + 1), Formatter.ToRoman(maxRank + 1));
         }
     }
 }

@@ -159,7 +159,7 @@ namespace Rambo.Gui.Controllers
         protected override void PrepareBindings()
         {
             base.PrepareBindings();
-            BindList<IViewModel>(vm => vm.Tabs, TabAdded, TabRemoved);
+            BindList<IViewModel>(vm => vm.Tabs, TabAdded, TabRemoved, null);
             Bind(() => TabsVisible, vm => vm.TabsVisible);
             Bind(() => SelectedTab, vm => vm.SelectedTab);
             Bind(() => SelectedBody, vm => vm.SelectedBody);

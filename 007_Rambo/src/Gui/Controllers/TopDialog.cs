@@ -250,7 +250,7 @@ namespace Rambo.Gui.Controllers
 			var facebookIsAvailable = !_socialManager.IsLoggedIn(SocialPlatform.Facebook);
 
 			if (facebookIsAvailable) {
-				_socialManager.Login(SocialPlatform.Facebook);
+				_socialManager.Login(SocialPlatform.Facebook, true);
 				return;
 			}
 
@@ -262,7 +262,7 @@ namespace Rambo.Gui.Controllers
 			var gcIsAvailable = _socialManager.IsLoggedIn(SocialPlatform.GameCenter);
 
 			if (gcIsAvailable) {
-				_socialManager.ShowAchievementsUi(SocialPlatform.GameCenter);
+				_socialManager.ShowAchievementsUi(SocialPlatform.GameCenter, null);
 			}
 		}
 
@@ -271,7 +271,7 @@ namespace Rambo.Gui.Controllers
 			var ggsAvailable = _socialManager.IsLoggedIn(SocialPlatform.Google);
 
 			if (!ggsAvailable) {
-			    _socialManager.Login(SocialPlatform.Google);
+			    _socialManager.Login(SocialPlatform.Google, true);
 				return;
 			}
 

@@ -46,7 +46,7 @@ namespace Rambo.Gui.Controllers
             Data = data;
 
             // Level is stored from 0, so level 0 shows as I.
-            _levelValue.text = (Data.Level + 1).ToRoman();
+            _levelValue.text = Formatter.ToRoman(Data.Level + 1);
             SetQuantity(Data.Quantity);
 
             Init(_logic, data.DefId, data.Level);

@@ -94,7 +94,7 @@ namespace Rambo.Views.ClanBase
                 dialog.InitOkDialog(
                         Elravan.Locale.LocalizedStringExtensions.Localize("speedup_factory_dialog_title"),
                         Elravan.Locale.LocalizedStringExtensions.Localize("speedup_factory_full_dialog_part_desc"),
-                        Elravan.Locale.LocalizedStringExtensions.Localize("ok_button"), buttonColors: false);
+                        Elravan.Locale.LocalizedStringExtensions.Localize("ok_button"));
  
                 return;
             }

@@ -471,7 +471,7 @@ namespace Rambo.Views.Common
         /// </summary>
         public Vector3 GetMapItemPosition(int id)
         {
-            return _mapItems[id].transform.position;
+            return ((Component)_mapItems[id]).transform.position;
         }
 
         void CreateMapItemView(IMapItemModel model, bool autoSelect)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Elravan.Locale;
 using Rambo.Fx;
 using lanvetor.rambo.defData;
 

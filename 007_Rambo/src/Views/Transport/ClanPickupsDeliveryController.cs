@@ -38,7 +38,7 @@ namespace Rambo.Views.Transport
 		{
 			var tribute = TributeResources;
 
-			return tribute.OrderBy(l => l.First(), new PlayerResources());
+			return tribute.OrderBy(l => l.First(), new PlayerResources().ResourceComparer);
 		}
 
 		protected override TransportPath GetPath()

@@ -19,7 +19,7 @@ namespace Rambo.Gui.Controllers.PlacingHeroScenarios
 		/// A carrier hero is locked only while the clan map restriction forbids removing carriers;
 		/// otherwise it falls through to the reassign path.
 		/// </summary>
-		public bool IsHeroLockedByClanWar { get { return CurrentHeroActionData.Type == HeroActionType.Carrier && !DataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes(); } }
+		public bool IsHeroLockedByClanWar { get { return CurrentHeroActionData.Type == HeroActionType.Carrier && !DataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes(true); } }
 
 		public bool IsHeroLockedByNpcChain
 		{

@@ -84,7 +84,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         {
             _initParams = initParams;
             _miniGameId = initParams.MiniGameId;
-            Init(GetEnemyName(initParams), GetEnemyLevel(initParams));
+            Init(GetEnemyName(initParams), GetEnemyLevel(initParams), null, null);
             _mapData = GetMapData(initParams);
 
             ChangeProperty(() => BackType, BackButtonType.Home);

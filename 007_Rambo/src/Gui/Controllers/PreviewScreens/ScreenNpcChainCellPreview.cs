@@ -2,6 +2,7 @@ using System;
 using JetBrains.Annotations;
 using System.Collections;
 using System.Collections.Generic;
+using Elravan.Locale;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
@@ -139,7 +140,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
             // the redraw removes it.
             dialog.OnYesCallback += () =>
                                     {
-                                        _overlay = BlockingOverlay.Show(GuiManager);
+                                        _overlay = BlockingOverlay.ShowConnecting(GuiManager);
                                         ViewModel.StartChainEvent();
                                     };
         }

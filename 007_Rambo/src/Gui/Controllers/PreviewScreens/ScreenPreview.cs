@@ -172,7 +172,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 		    // view model reports it is inited.
 		    if (enabled)
 		    {
-				GuiManager.TryGet<ScreenMain>(screen => screen.SetPreviewMode(false));
+				GuiManager.TryGet<ScreenMain>(screen => screen.SetPreviewMode(false, null, null, null));
 			}
 		    
 			base.OnDispose();

@@ -124,7 +124,7 @@ namespace Rambo.Gui.Controllers.Upgrade
 			if (mapItemLevelDef.upgrade != null)
 			{
 				restriction = mapItemLevelDef.upgrade.restriction;
-                duration = mapItemLevelDef.upgrade.duration;
+                duration = (long)mapItemLevelDef.upgrade.duration;
 			}
 
 			var isRestrictedWithPlayerLevel = _model.IsUpgrageRestrictedWithPlayerLevel();
@@ -278,7 +278,7 @@ namespace Rambo.Gui.Controllers.Upgrade
 			buffer.AddRange(details);			
 			if (_model.MapItemLevelDef.upgrade != null && _model.MapItemLevelDef.upgrade.exp > 0)
 			{
-				buffer.Add(new ItemDetailsEntry("experience".Localize(), "experience", null, "tooltip_experience".Localize(), Formatter.SplitNumber(_model.MapItemLevelDef.upgrade.exp)));
+				buffer.Add(new ItemDetailsEntry("experience".Localize(), "experience", null, "tooltip_experience".Localize(), Formatter.SplitNumber(_model.MapItemLevelDef.upgrade.exp.Value)));
 			}
 
 			foreach (var detail in buffer)
@@ -290,7 +290,7 @@ namespace Rambo.Gui.Controllers.Upgrade
 
 		private void InitializePreview(string prefabId)
 		{
-			_previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>();
+			_previewRenderer = _previewRendererPrefab.InstantiateInParent<PreviewRenderer>((Transform)null);
 			// The spinner follows load state through the callback; OnPreviewLoaded runs once the
 			// model is ready.
 			_previewRenderer.Init(prefabId, _imageRect, _previewItemRotation, false, _spinner.SetActive, OnPreviewLoaded);
