@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using lanvetor.rambo.gameData;
 using Elravan.Locale;
+using Rambo.Utils;
 using lanvetor.rambo.defData;
 using Rambo.Extension;
 

@@ -22,7 +22,7 @@ namespace Rambo.Fx.Chest
 
 		protected override void OnControllerInited(ChestController controller)
 		{
-			controller.Init(Logic, DataCenter, 0f, _modal.SetText, _modal.SetHeroName, _modal.ShowShareButtons,
+			controller.Init(Logic, DataCenter, GuiManager, 0f, _modal.SetText, _modal.SetHeroName, _modal.ShowShareButtons,
 				SetModalClickClose, false);
 			controller.ShowNewRareHero(_heroId);
 		}

@@ -8,6 +8,7 @@ using Elravan.Resources;
 using Rambo.Common;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Utils;
 using RSG;
@@ -38,6 +39,7 @@ namespace Rambo.Fx.Chest
         
         private ISharedLogic _sharedLogic;
         private IDataCenter _dataCenter;
+        private IGuiManager _guiManager;
         private float _delayTime;
         private Timer _delayTimer;
         private Animator _chestAnimator;
@@ -62,13 +64,14 @@ namespace Rambo.Fx.Chest
         /// Stores the callbacks that drive the hosting window's texts and buttons. When results are
         /// given, the reveal starts at once.
         /// </summary>
-        public void Init(ISharedLogic sharedLogic, IDataCenter dataCenter, float delayTime, Action<string> setText, 
+        public void Init(ISharedLogic sharedLogic, IDataCenter dataCenter, IGuiManager guiManager, float delayTime, Action<string> setText, 
             Action<string> setHeroName, Action<bool> showShareButtons, Action<bool> setModalClickClose, bool withDrum = true,
             OpenChestResult[] results = null)
         {
             _chestAnimator = GetComponent<Animator>();
             _sharedLogic = sharedLogic;
             _dataCenter = dataCenter;
+            _guiManager = guiManager;
             _delayTime = delayTime;
             _setText = setText;
             _setHeroName = setHeroName;
@@ -170,7 +173,7 @@ namespace Rambo.Fx.Chest
             var cardPrefab = ResourceStorage.Instance.Get<GameObject>(_heroCardPath).Asset;
             // Always slot 0. ChestFolder ignores the index and has a single container.
             var card = CreateObject<HeroCardElement>(cardPrefab, _folder.GetContainer(0));
-            card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId});
+            card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId}, _guiManager);
             _folder.AnimationEnded += () =>
             {
                 // Reads the hero from player data when the animation ends, so the hero must
@@ -234,7 +237,7 @@ namespace Rambo.Fx.Chest
                 AudioSystem.Instance.PlaySound(defaultSound, AudioTags.Chest | AudioTags.Sound);
         }
 
-        private void ShowHeroPart(string defId, int count)
+        internal void ShowHeroPart(string defId, int count)
         {
             _setModalClickClose.Invoke(true);
                 
@@ -263,7 +266,7 @@ namespace Rambo.Fx.Chest
             };
         }
 
-        private void ShowHeroPartAddedHero(int heroId)
+        internal void ShowHeroPartAddedHero(int heroId)
         {
             _setModalClickClose.Invoke(false);
 
@@ -282,7 +285,7 @@ namespace Rambo.Fx.Chest
                     
                     var cardPrefab = ResourceStorage.Instance.Get<GameObject>(_heroCardPath).Asset;
                     var card = CreateObject<HeroCardElement>(cardPrefab, folder.Container2);
-                    card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned{HeroId = heroId});
+                    card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned{HeroId = heroId}, _guiManager);
                     
                     folder.AnimationEnded += () =>
                     {
@@ -304,7 +307,7 @@ namespace Rambo.Fx.Chest
                     var heroDef = _sharedLogic.Defs.heroes[hero.defId];
                     var cardPrefab = ResourceStorage.Instance.Get<GameObject>(_heroCardPath).Asset;
                     var card = CreateObject<HeroCardElement>(cardPrefab, folder.GetContainer(0));
-                    card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId});
+                    card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId}, _guiManager);
                     
                     folder.AnimationEnded += () =>
                     {
@@ -328,7 +331,7 @@ namespace Rambo.Fx.Chest
                     var hero = _sharedLogic.Data.self.heroes[heroId];
                     var cardPrefab = ResourceStorage.Instance.Get<GameObject>(_heroCardPath).Asset;
                     var card = CreateObject<HeroCardElement>(cardPrefab, folder.GetContainer(0));
-                    card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId, AnimateStars = true});
+                    card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId, AnimateStars = true}, _guiManager);
                     
                     folder.AnimationEnded += () =>
                     {
@@ -352,7 +355,7 @@ namespace Rambo.Fx.Chest
                     var hero = _sharedLogic.Data.self.heroes[heroId];
                     var cardPrefab = ResourceStorage.Instance.Get<GameObject>(_heroCardPath).Asset;
                     var card = CreateObject<HeroCardElement>(cardPrefab, folder.Container1);
-                    card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId});
+                    card.Init(_dataCenter,_sharedLogic, new HeroCardElement.Data.Owned {HeroId = heroId}, _guiManager);
 
                     var skillPrefab = ResourceStorage.Instance.Get<GameObject>(_heroSlotSkillPath).Asset;
                     var skill = CreateObject<SkillDescriptionMediator>(skillPrefab, folder.Container2);
@@ -380,7 +383,7 @@ namespace Rambo.Fx.Chest
                     var hero = _sharedLogic.Data.self.heroes[heroId];
                     var cardPrefab = ResourceStorage.Instance.Get<GameObject>(_heroCardPath).Asset;
                     var card = CreateObject<HeroCardElement>(cardPrefab, folder.Container1);
-                    card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned { HeroId = heroId, PrevRareSkill = prevRareSkill});
+                    card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned { HeroId = heroId, PrevRareSkill = prevRareSkill}, _guiManager);
 
                     var skillPrefab = ResourceStorage.Instance.Get<GameObject>(_heroSkillPath).Asset;
                     var skill = CreateObject<SkillDescriptionMediator>(skillPrefab, folder.Container2);
@@ -392,12 +395,12 @@ namespace Rambo.Fx.Chest
                     // rebuilds it again in case the switch was skipped.
                     folder.ChangeCard += () =>
                     {
-                        card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned { HeroId = heroId });
+                        card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned { HeroId = heroId }, _guiManager);
                     };
 
                     folder.AnimationEnded += () =>
                     {
-                        card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned { HeroId = heroId});
+                        card.Init(_dataCenter, _sharedLogic, new HeroCardElement.Data.Owned { HeroId = heroId}, _guiManager);
                         _setHeroName.Invoke(_sharedLogic.Defs.heroes[hero.defId].name.Localize());
                         _setText.Invoke("got_new_rare_skill".Localize());
                         _showShareButtons.Invoke(true);

@@ -47,11 +47,11 @@ namespace Rambo.Fx.Chest
 			// are reported.
 			if (result.addedParts.HasValue)
 			{
-				controller.ShowHeroPart(data.defId, data.amount, data.wholeHero);
+				controller.ShowHeroPart(data.defId, data.amount);
 			}
 			else if (result.addedHero.HasValue)
 			{
-				controller.ShowHeroPartAddedHero(data.heroId.Value, data.wholeHero);
+				controller.ShowHeroPartAddedHero(data.heroId.Value);
 			}
 			else
 			{

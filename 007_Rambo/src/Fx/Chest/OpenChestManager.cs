@@ -245,6 +245,7 @@ namespace Rambo.Fx.Chest
 
 			controller.Init(Logic,
 				this.DataCenter,
+				GuiManager,
 				drumDelaySec,
 				heroPartsAction,
 				_modal.SetHeroName, 

@@ -51,7 +51,7 @@ namespace Rambo.Gui.Controllers
 
     private Action _prevDialogCallback;
 
-    public void Init( InfoDialogEntry entry, Action backCallback, bool showBonus )
+    public void Init( InfoDialogEntry entry, Action backCallback = null, bool showBonus = true )
     {
       // Unsubscribed in OnDispose; the subscription is added on every Init call.
       _guiManager.TopChanged += OnTopChanged;

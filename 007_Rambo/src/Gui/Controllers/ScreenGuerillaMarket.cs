@@ -4,6 +4,7 @@ using Elravan.Common;
 using Elravan.Common.Resources;
 using Elravan.Locale;
 using Elravan.Resources;
+using Rambo.Utils;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.NpcChain;

@@ -12,6 +12,7 @@ using Rambo.Gui.Data;
 using Rambo.Models;
 using Rambo.Server;
 using Elravan.Locale;
+using Rambo.Utils;
 using lanvetor.rambo.battleReport;
 using lanvetor.rambo.clanData;
 using UnityEngine;

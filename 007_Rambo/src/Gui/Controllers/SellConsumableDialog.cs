@@ -15,6 +15,7 @@ using Elravan.Gui;
 using Elravan.Common.Resources;
 using Elravan.Resources;
 using Elravan.Utils;
+using Rambo.Utils;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Data;

@@ -79,7 +79,7 @@ namespace Rambo.Gui.Controllers
             // Elapsed time is current time minus the log time, both in milliseconds; e.g. 90000
             // minus 30000 gives a one-minute age.
             _time.text = Converter.MsToFormatedStringShort(_timeProvider.GetTime() - speedupLog.time);
-            _amount.text = Converter.MsToFormatedString(speedupLog.amount);
+            _amount.text = Converter.MsToFormatedString(speedupLog.amount ?? 0);
 
             SetColorScheme(data.UserId);
 

@@ -102,7 +102,7 @@ namespace Rambo.Gui.Controllers
         /// </summary>
         public long FreeRecruitFeatureCooldown
         {
-            get { return DataCenter.FreeRecruiting.FeatureAttemptsResetTime - Logic.TimeProvider.GetTime(); }
+            get { return (long)(DataCenter.FreeRecruiting.FeatureAttemptsResetTime - Logic.TimeProvider.GetTime()); }
         }
 
         public LocalizedString FreeRecruitFeatureDescription

@@ -372,7 +372,7 @@ namespace Rambo.Gui.Controllers
 
             // Close is passed as the last callback, likely so the dialog closes if the spend flow
             // leaves for the shop.
-            ResourceSpendTool.Process(_trainingGround.CalculateUnitRecruitCost(_unitDefId), _guiManager, _dataCenter.PlayerModel.GetResourcesCost, _dataCenter.PlayerModel.Resources, (enough, builders) =>
+            ResourceSpendTool.Process(_trainingGround.CalculateUnitRecruitCost(_unitDefId, false), _guiManager, _dataCenter.PlayerModel.GetResourcesCost, _dataCenter.PlayerModel.Resources, (enough, builders) =>
             {
                 _trainingGround.RecruitUnits(_unitDefId, !enough, false);
             }, Close

@@ -52,7 +52,7 @@ namespace Rambo.Gui.Controllers
 							);
 							dialog.OnYesCallback += () =>
 							{
-								trainingGround.RecruitUnits(unitDefId, !enough);
+								trainingGround.RecruitUnits(unitDefId, !enough, false);
 								Back();
 							};
 						}
@@ -63,7 +63,7 @@ namespace Rambo.Gui.Controllers
 					}
 					else
 					{
-						trainingGround.RecruitUnits(unitDefId, !enough);
+						trainingGround.RecruitUnits(unitDefId, !enough, false);
 						Back();
 					}
 				};

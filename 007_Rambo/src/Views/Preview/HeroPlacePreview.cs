@@ -145,10 +145,10 @@ namespace Rambo.Views.Preview
 
             var heroStats = new Dictionary<Behaviours.MapItemMenuLabels.StatKey, float>()
             {
-                {Behaviours.MapItemMenuLabels.StatKey.Health, baseHealthDamage},
-                {Behaviours.MapItemMenuLabels.StatKey.HealthBonus, healthBonus},
+                {Behaviours.MapItemMenuLabels.StatKey.Health, (float)baseHealthDamage},
+                {Behaviours.MapItemMenuLabels.StatKey.HealthBonus, (float)healthBonus},
                 {Behaviours.MapItemMenuLabels.StatKey.Damage, baseDamage},
-                {Behaviours.MapItemMenuLabels.StatKey.DamageBonus, damageBonus}
+                {Behaviours.MapItemMenuLabels.StatKey.DamageBonus, (float)damageBonus}
             };
 
             return new MapItemViewBattleStats

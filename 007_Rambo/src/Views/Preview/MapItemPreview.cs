@@ -259,7 +259,7 @@ namespace Rambo.Views.Preview
 
 		public void RefreshMapZoneEffects()
 		{
-			LocationEffectType[] effectTypes = _model.GetAffectedMapZoneEffects().GetEffectTypes();
+			IEnumerable<LocationEffectType> effectTypes = _model.GetAffectedMapZoneEffects().GetEffectTypes();
 			foreach (LocationEffectType type in effectTypes)
 			{
 				// Effects arrive through a promise; only those implementing IAttachableEffect are

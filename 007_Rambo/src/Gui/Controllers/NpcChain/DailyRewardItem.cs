@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common.Resources;
 using Elravan.Locale;
+using Rambo.Utils;
 using Rambo.Common;
 using Rambo.Extension;
 using Rambo.Fx;

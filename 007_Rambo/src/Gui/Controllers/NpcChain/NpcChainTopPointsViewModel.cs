@@ -129,7 +129,7 @@ namespace Rambo.Gui.Controllers.NpcChain
             {
                 // Without opponents, matching is requested; OpponentsChanged then triggers
                 // RefreshTop when they arrive.
-                ChangeProperty(() => ThrobberHint, MatchingThrobberHint.Localize());
+                ChangeProperty(() => ThrobberHint, (string)MatchingThrobberHint.Localize());
                 DataCenter.NpcChainsModel.TryUpdateOpponents(_eventId);
             }
         }

@@ -160,7 +160,7 @@ namespace Rambo.Gui.Controllers.SubscriptionWindow
 
             _highlightedRewardsScroller =
                 new ListAnimatorScroller<HighlightedReward, SubscriptionHighlightedRewardView>(
-                    rewards, _scrollerAnimator, _scrollerItems);
+                    rewards, _scrollerAnimator, _scrollerItems, 0);
             var autoScroller =
                 new AutoScroller(_highlightedRewardsScroller, _autoScrollerDelay, Use<ITickingService>().Global);
             autoScroller.StartAutoScroll();
