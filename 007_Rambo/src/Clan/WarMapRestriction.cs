@@ -37,7 +37,7 @@ namespace Rambo.Clan
         {
             // Edits are allowed with no war, in the first period, or once the clan's own carrier
             // is destroyed.
-            return _war == null || _war.IsFirstPeriod() || _war.ownCarrierDestroyed;
+            return _war == null || _war.IsFirstPeriod() || _war.ownCarrierDestroyed == true;
         }
     }
 }
