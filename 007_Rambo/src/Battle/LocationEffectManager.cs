@@ -230,7 +230,7 @@ namespace Rambo.Battle
                     continue;
 
                 for (int j = 0; j < hero.activeAbilityBonusesIds.length; j++)
-                    heroBonusesIds.Add(hero.activeAbilityBonusesIds[j]);
+                    heroBonusesIds.Add((string)hero.activeAbilityBonusesIds[j]);
             }
 
             var bonuses = logic.Defs.heroAbilitySetBonuses;

@@ -98,7 +98,7 @@ namespace Rambo.GlobalMap
 
         private bool IsFirstShow()
         {
-            return !_logic.Data.self.informers.baseFirstShown && IsBaseUnlocked();
+            return _logic.Data.self.informers.baseFirstShown != true && IsBaseUnlocked();
         }
 
         private bool IsBaseUnlocked()

@@ -105,7 +105,7 @@ namespace Rambo.Battle.View
             get
             {
                 Vec2f d = GetUnit().moveDirection;
-                return new Vector3(d.x, 0, d.y);
+                return new Vector3((float)d.x, 0, (float)d.y);
             }
         }
 
