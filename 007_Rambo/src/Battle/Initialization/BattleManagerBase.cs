@@ -858,7 +858,7 @@ namespace Rambo.Battle.Initialization
                 if (squad == null)
                     continue;
 
-                unitMaxHealths[squadId] = Logic.Defs.units[squad.unitsDef.defId].levels[squad.unitsLevel].health ?? 0;
+                unitMaxHealths[squadId] = Logic.Defs.units[squad.unitsDef.defId].levels[squad.unitsLevel].health;
 
                 foreach (var unit in units[squadId])
                 {
