@@ -16,6 +16,10 @@ namespace Rambo.Gui
             _gameObjects = gameObjects;
         }
 
+        public GameObjectsGroup(params GameObject[] gameObjects) : this((IEnumerable<GameObject>) gameObjects)
+        {
+        }
+
         public void SetActive(Func<GameObject, bool> predicate)
         {
             // Every object is set active or inactive according to the predicate. None are skipped.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Elravan.Gui;
 using UnityEngine;
 
@@ -73,6 +74,32 @@ namespace Rambo.Gui
         {
             yield return null;
             action();
+        }
+
+        /// <summary>
+        /// The element whose key is smallest; the first one on a tie. An empty sequence throws.
+        /// </summary>
+        public static T SelectMinArg<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector) where TKey : IComparable<TKey>
+        {
+            using (var e = source.GetEnumerator())
+            {
+                if (!e.MoveNext())
+                    throw new InvalidOperationException("Sequence contains no elements");
+
+                T min = e.Current;
+                TKey minKey = keySelector(min);
+                while (e.MoveNext())
+                {
+                    TKey key = keySelector(e.Current);
+                    if (key.CompareTo(minKey) < 0)
+                    {
+                        min = e.Current;
+                        minKey = key;
+                    }
+                }
+
+                return min;
+            }
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Rambo.Gui.Controllers
       var transform = (RectTransform)Content.ContainerTooltip.gameObject.transform;
       // Placed on top only when the button's y plus the tooltip container's anchored y exceeds the
       // canvas height; e.g. 900 + 200 against a 1080 canvas gives Top, otherwise it goes under.
-      return  pos.y + transform.anchoredPosition.y > CanvasRect.size.y ? TooltipPlace.Top : TooltipPlace.Under;
+      return  pos.y + transform.anchoredPosition.y > CanvasRect.size.y ? TooltipPlace.Top : TooltipPlace.Bottom;
     }
   }
 }

@@ -14,6 +14,7 @@ using Rambo.Gui.Controllers.TroopsTemplates;
 using Rambo.Gui.Data;
 using Rambo.Gui.Data.Heroes;
 using Rambo.Models;
+using Rambo.Services.ModelServices;
 using Rambo.Utils;
 using lanvetor;
 using lanvetor.rambo.battleReport;
@@ -419,7 +420,7 @@ namespace Rambo.Gui.Controllers
 		{
 			if (!IsAttackUsed(attackIndex))
 			{
-				return attackIndex < TotalAttackCount ? ClanDeployState.NotDeployed : ClanDeployState.Locked;
+				return attackIndex < TotalAttackCount ? ClanDeployState.Available : ClanDeployState.Unavailable;
 			}
 
 			BattleReport battleReport;

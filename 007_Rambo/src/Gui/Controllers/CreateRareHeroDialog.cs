@@ -232,7 +232,7 @@ namespace Rambo.Gui.Controllers {
             var diasbler = new RareHeroDisabler(_dataCenter);
             _sortedDefs = new List<string>();
             foreach(var defId in _dataCenter.Defs.heroes.Keys) {
-                if(!diasbler.IsDisabled(defId) && _dataCenter.HeroesModel.CheckRareHero(defId)) {
+                if(!diasbler.IsDisabled(defId) && _dataCenter.HeroesModel.CheckRareHero(defId, true)) {
                     _sortedDefs.Add(defId);
                 }
             }
