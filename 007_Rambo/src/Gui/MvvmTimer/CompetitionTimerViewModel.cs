@@ -34,14 +34,14 @@ namespace Rambo.Gui.MvvmTimer
                 EventPeriod period = Model.Period;
                 switch (period)
                 {
-                    case EventPeriod.NotStarted:
+                    case EventPeriod.Expected:
                         return _expectedLocale.Localize();
                     case EventPeriod.Started:
                         // Stage is shown one-based; e.g. StageIndex 0 of 3 stages shows 1 and 3.
                         return _startedLocale.Localize(CurrentPeriod + 1, PeriodsCount);
-                    case EventPeriod.Finished:
+                    case EventPeriod.Rewarding:
                         return _finishedLocale.Localize();
-                    case EventPeriod.WaitingForNewWeek:
+                    case EventPeriod.Calculating:
                         return _calculatingLocale.Localize();
                     default:
                         Tracer.LogWarning($"Unexpected model period : {period}", TagType.GUI);

@@ -28,10 +28,10 @@ namespace Rambo.Gui.Controllers.Competition
 			{
 				switch (Model.Period)
 				{
-					case EventPeriod.Race:
-					case EventPeriod.Finish:
+					case EventPeriod.Active:
+					case EventPeriod.Calculating:
 						return false;
-					case EventPeriod.GrandFinish:
+					case EventPeriod.Rewarding:
 						return !Model.IsRewardCollected && Model.IsRewardsAvailable;
 					default:
 						return true;

@@ -69,9 +69,9 @@ namespace Rambo.Gui.Controllers.Competition
                         // for the reward progress panel. This is why score changes re-evaluate
                         // Overview.
                         return Model.IsQualified ? OverviewType.Progress : OverviewType.Qualification;
-                    case evtedor.modules.EventPeriod.Result:
+                    case evtedor.modules.EventPeriod.Calculating:
                         return OverviewType.RewardCalculating;
-                    case evtedor.modules.EventPeriod.PostActive:
+                    case evtedor.modules.EventPeriod.Rewarding:
                         return OverviewType.Result;
                     default:
                         return OverviewType.None;
