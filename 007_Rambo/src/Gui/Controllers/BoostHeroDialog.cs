@@ -235,7 +235,7 @@ namespace Rambo.Gui.Controllers
     protected override void OnDispose()
     {
       // Releases the ActivatedFeaturesChanged subscription made in OnContainerSet.
-      this.Use<IEventDispatcher>().Release((object) this);
+      this.Use<IEventDispatcher>().Release(this);
       if (this._sortedHeroes != null)
       {
         this._sortedHeroes.Clear();
@@ -532,7 +532,7 @@ namespace Rambo.Gui.Controllers
     private void ShowNoHeroHint()
     {
       bool rare = this._tabsManager.SelectedTab == 3;
-      this._heroCard.Init(this._dataCenter, this._logic, (Hero) null, this._guiManager, true, false, rare, true);
+      this._heroCard.Init(this._dataCenter, this._logic, (HeroCardElement.Data) null, this._guiManager, true, false, rare, true);
       this._heroCard.ShowHint((string) (rare ? "choose_rare_hero_short".Localize().ToUpperInvariant() : "choose_hero".Localize()), (string) (rare ? "boost_hero_dialog_choose_rare_hero".Localize() : "boost_hero_dialog_choose_hero".Localize()));
     }
 

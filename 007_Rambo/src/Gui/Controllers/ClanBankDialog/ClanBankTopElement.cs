@@ -133,7 +133,7 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
             Data = data;
             // Place is zero-based, so it is shown plus one: place 0 displays "1".
             _placeText.text = (Data.Place+1).ToString();
-            _placeChange.Init(Data.TopPlacementChange, checkNewInTop: Data.NewInTop);
+            _placeChange.Init(Data.TopPlacementChange, isNew: Data.NewInTop);
             // Places past the last icon reuse the last one. With three icons, place 7 uses index
             // 2.
             _placeImage.sprite = _placeIcons[Mathf.Clamp(Data.Place, 0, _placeIcons.Length-1)];
