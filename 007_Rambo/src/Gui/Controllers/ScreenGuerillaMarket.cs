@@ -4,6 +4,7 @@ using Elravan.Common;
 using Elravan.Common.Resources;
 using Elravan.Locale;
 using Elravan.Resources;
+using Rambo.Utils;
 using Rambo.Extension;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.NpcChain;
@@ -102,6 +103,16 @@ namespace Rambo.Gui.Controllers
 		public void OnGuerillaDefenseClicked()
 		{
 			OnMapItemContentSelected(MarketType.GuerillaDefense, "guerilla_defence_market_type_label");
+		}
+
+		protected override Models.PlayerResources ResourceCostHandler(Models.PlayerResources res)
+		{
+			return _dataCenter.PlayerModel.GetResourcesCost(res);
+		}
+
+		protected override Models.PlayerResources ResourcesHandler()
+		{
+			return _dataCenter.PlayerModel.Resources;
 		}
 
 		public void OnGoToClicked()
