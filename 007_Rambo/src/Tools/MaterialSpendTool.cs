@@ -77,7 +77,7 @@ namespace Rambo.Tools
 
             // Every deficit key must exist in Defs.heroBoostConsumables. For example, 3 missing
             // units at realCost 5 add 15.
-            return deficit.Sum(z => _logic.Defs.heroBoostConsumables[z.Key].realCost * z.Value);
+            return deficit.Sum(z => _logic.Defs.heroBoostConsumables[z.Key].realCost.Value * z.Value);
         }
     }
 }

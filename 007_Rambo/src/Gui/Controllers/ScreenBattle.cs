@@ -440,7 +440,7 @@ namespace Rambo.Gui.Controllers {
 				if (string.IsNullOrEmpty(key) || _excludedActions.Contains(key)) {
 					continue;
 				}
-				ActionDef actionDef = State.instance.defs.actions.get(key) as ActionDef;
+				evtedor.battle.ActionDef actionDef = State.instance.defs.actions.get(key) as evtedor.battle.ActionDef;
 				if (actionDef == null) {
 					continue;
 				}

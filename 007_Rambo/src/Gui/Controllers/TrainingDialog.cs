@@ -474,7 +474,7 @@ namespace Rambo.Gui.Controllers
         {
             // Remaining milliseconds are rounded up to a whole second so the timer never shows
             // zero while training is still running. 1200 ms left becomes 2000 ms.
-            var realTimeLeft = Mathf.CeilToInt((_trainingGround.State.endTime - _logic.TimeProvider.GetTime()) / 1000f) * 1000;
+            var realTimeLeft = Mathf.CeilToInt((float)(_trainingGround.State.endTime - _logic.TimeProvider.GetTime()) / 1000f) * 1000;
             _trainingTimer.Init(_spriteMap.GetSprite("time"), realTimeLeft.MsToFormatedString());
             return _trainingGround.GetTrainingSpeedUpCost();
         }

@@ -67,7 +67,7 @@ namespace Rambo.Gui.Controllers
 			UnitDef unitDef = logic.Defs.units[unitDefId];
 			// Capacity counts whole units that fit: 20 space for a unit needing 3 gives 6. Integer
 			// division drops the remainder.
-			int availableCapacity = trainingGround.CalculateCapacity() / unitDef.requiredSpace;
+			int availableCapacity = trainingGround.CalculateCapacity() / unitDef.requiredSpace.Value;
 			// Units of this type already in the ground use part of that room, so they are
 			// subtracted. Other types are not, so a ground holding another type is still measured
 			// by its full size.

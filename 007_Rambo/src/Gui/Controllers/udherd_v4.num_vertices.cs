@@ -50,7 +50,7 @@ namespace Rambo.Gui.Controllers
             var defs = _logic.Defs.resourceSales;
 
             _resType = s.resourceType;
-            _resAmt = s.resourceAmount;
+            _resAmt = s.resourceAmount.Value;
 
             var resDef = defs.resources[_resType];
             // Tiers are keyed by amount thresholds. The last threshold strictly below the amount
@@ -76,7 +76,7 @@ namespace Rambo.Gui.Controllers
 
             _name.text = name.Localize();
             _resAmount.text = _resAmt.SplitNumber();
-            _oldPrice.text = s.goldCost.SplitNumber();
+            _oldPrice.text = s.goldCost.Value.SplitNumber();
             // Rounds down. Example: goldCost 250 with a discount of 30 gives 175, and a 33%
             // discount on 100 gives 67.
             _cost = (int)((100 - s.discount) * s.goldCost / 100d);

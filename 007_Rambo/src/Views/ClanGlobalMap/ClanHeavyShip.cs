@@ -43,7 +43,7 @@ namespace Rambo.Views.ClanGlobalMap
 
             // A destroyed carrier shows empty health. Otherwise map item 1's damage startPercent
             // is scaled by 10000, e.g. 7500 gives 0.75. With no damage state, health stays full.
-            if (_clanData.war.ownCarrierDestroyed) {
+            if (_clanData.war.ownCarrierDestroyed == true) {
                 healthPercent = 0f;
             } else if (_clanData.map.items[1].damageState != null) {
                 healthPercent = _clanData.map.items[1].damageState.startPercent / 10000f;

@@ -242,7 +242,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
             var eventNameKey = Logic.Defs.npcChains.events[eventDefId].name;
             // Cell ids are zero-based but shown one-based, so cell 0 appears as 1. The rating
             // shown is 0.
-            Init(eventNameKey.Localize(_chainMapCellId + 1), baseDef.level, 0);
+            Init(eventNameKey.Localize(_chainMapCellId + 1), baseDef.level, 0, null);
 
             foreach (var kvp in DataCenter.NpcChainsModel.Squads)
             {
