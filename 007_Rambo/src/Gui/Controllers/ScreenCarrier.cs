@@ -83,7 +83,7 @@ namespace Rambo.Gui.Controllers
                 Type = HeroActionType.Carrier,
                 MapId = _logic.Clan.map.id
             };
-            _guiManager.ShowScreen<ScreenHeroSelect>().Init(action, true, disabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
+            _guiManager.ShowScreen<ScreenHeroSelect>().Init(action, true, null, false, _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
         }
 
         public void OnClansClicked()

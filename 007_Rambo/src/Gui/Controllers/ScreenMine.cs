@@ -172,7 +172,7 @@ public class ScreenMine : GuiController
         data.ReplacingHeroId = heroId;
         data.ShowAddHero = false;
         var screen = _guiManager.ShowScreen<Heroes.Select.ScreenHeroSelect>();
-        screen.Init(data,
+        screen.Init(data, true, null, _dataCenter.MapModel.IsPrimaryOwnedMap(),
             heroDisabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler
         );
     }

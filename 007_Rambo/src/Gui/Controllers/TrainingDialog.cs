@@ -330,8 +330,8 @@ namespace Rambo.Gui.Controllers
                 CurrentHeroData
                 , true
                 , OnHeroChanged
-                , isCanPutOffNotDie: true
-                , disabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
+                , true
+                , _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
 
             screenHeroSelect.LockTabs(new List<HeroSelectType> { HeroSelectType.HeroPart, HeroSelectType.Consumable });
         }

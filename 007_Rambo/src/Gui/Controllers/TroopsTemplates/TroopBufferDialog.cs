@@ -184,7 +184,7 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
             var screen = GuiManager.ShowScreen<ScreenHeroSelect>();
             screen.Init(ViewModel.CreateSelectHeroActionData(bufferView.ViewModel.HeroId), true, null, true,
                 ViewModel.CreateHeroSelectDisabler(bufferView.ViewModel.HeroId), null);
-            screen.LockTabs(HeroSelectType.HeroPart, HeroSelectType.Consumable);
+            screen.LockTabs(new List<HeroSelectType> { HeroSelectType.HeroPart, HeroSelectType.Consumable });
             screen.HeroSelect += heroId =>
             {
                 wasHeroSelected = true;
