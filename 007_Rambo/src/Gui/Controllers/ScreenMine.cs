@@ -171,8 +171,8 @@ public class ScreenMine : GuiController
         data.MapId = _id;
         data.ReplacingHeroId = heroId;
         data.ShowAddHero = false;
-        var screen = _guiManager.ShowScreen<Heroes.Select.ScreenHeroSelect>(canBeClosedByBackAndroidKey: true);
-        screen.Init(data,
+        var screen = _guiManager.ShowScreen<Heroes.Select.ScreenHeroSelect>();
+        screen.Init(data, true, null, _dataCenter.MapModel.IsPrimaryOwnedMap(),
             heroDisabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler
         );
     }

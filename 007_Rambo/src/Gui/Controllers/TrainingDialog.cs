@@ -330,8 +330,8 @@ namespace Rambo.Gui.Controllers
                 CurrentHeroData
                 , true
                 , OnHeroChanged
-                , isCanPutOffNotDie: true
-                , disabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
+                , true
+                , _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
 
             screenHeroSelect.LockTabs(new List<HeroSelectType> { HeroSelectType.HeroPart, HeroSelectType.Consumable });
         }
@@ -372,7 +372,7 @@ namespace Rambo.Gui.Controllers
 
             // Close is passed as the last callback, likely so the dialog closes if the spend flow
             // leaves for the shop.
-            ResourceSpendTool.Process(_trainingGround.CalculateUnitRecruitCost(_unitDefId), _guiManager, _dataCenter.PlayerModel.GetResourcesCost, _dataCenter.PlayerModel.Resources, (enough, builders) =>
+            ResourceSpendTool.Process(_trainingGround.CalculateUnitRecruitCost(_unitDefId, false), _guiManager, _dataCenter.PlayerModel.GetResourcesCost, _dataCenter.PlayerModel.Resources, (enough, builders) =>
             {
                 _trainingGround.RecruitUnits(_unitDefId, !enough, false);
             }, Close
@@ -474,7 +474,7 @@ namespace Rambo.Gui.Controllers
         {
             // Remaining milliseconds are rounded up to a whole second so the timer never shows
             // zero while training is still running. 1200 ms left becomes 2000 ms.
-            var realTimeLeft = Mathf.CeilToInt((_trainingGround.State.endTime - _logic.TimeProvider.GetTime()) / 1000f) * 1000;
+            var realTimeLeft = Mathf.CeilToInt((float)(_trainingGround.State.endTime - _logic.TimeProvider.GetTime()) / 1000f) * 1000;
             _trainingTimer.Init(_spriteMap.GetSprite("time"), realTimeLeft.MsToFormatedString());
             return _trainingGround.GetTrainingSpeedUpCost();
         }

@@ -2,6 +2,7 @@ using System;
 using JetBrains.Annotations;
 using System.Collections;
 using System.Collections.Generic;
+using Elravan.Locale;
 using Rambo.Gui.Controllers.NpcChain;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
@@ -139,7 +140,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
             // the redraw removes it.
             dialog.OnYesCallback += () =>
                                     {
-                                        _overlay = BlockingOverlay.Show(GuiManager);
+                                        _overlay = BlockingOverlay.ShowConnecting(GuiManager);
                                         ViewModel.StartChainEvent();
                                     };
         }
@@ -241,7 +242,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
             var eventNameKey = Logic.Defs.npcChains.events[eventDefId].name;
             // Cell ids are zero-based but shown one-based, so cell 0 appears as 1. The rating
             // shown is 0.
-            Init(eventNameKey.Localize(_chainMapCellId + 1), baseDef.level, 0);
+            Init(eventNameKey.Localize(_chainMapCellId + 1), baseDef.level, 0, null);
 
             foreach (var kvp in DataCenter.NpcChainsModel.Squads)
             {
