@@ -87,7 +87,7 @@ namespace Rambo.Gui.Controllers.HireScenarios
         {
             var guiManager = Use<IGuiManager>();
             var vm = ViewModel.UnitsDialogViewModel;
-            var dialog = guiManager.ShowDialog<StrengthenSquadsDialogView>(vm);
+            var dialog = guiManager.ShowDialog<StrengthenSquadsDialogView>(viewModel: vm);
             yield return new WaitForViewDisposalStep(dialog);
         }
 

@@ -288,7 +288,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, false);
             if (dialog != null) 
             {
-                dialog.Init(tab: BoostHeroDialog.DialogTab.Boost, closeCallback: null);
+                dialog.Init(null, BoostHeroDialog.DialogTab.Boost);
                 Close();
             }
         }
