@@ -26,7 +26,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroes"))
 			{
-				this._heroes = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+				this._heroes = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroBoostRewardDef>(global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true), (v) => new global::lanvetor.rambo.defData.HeroBoostRewardDef(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroParts"))
@@ -36,12 +36,12 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroAbilities"))
 			{
-				this._heroAbilities = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "heroAbilities", 2106764590, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+				this._heroAbilities = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilityReward>(global::haxe.lang.Runtime.getField(value, "heroAbilities", 2106764590, true), (v) => new global::lanvetor.rambo.defData.HeroAbilityReward(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "refill"))
 			{
-				this._refill = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "refill", 2145617846, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+				this._refill = ( (global::haxe.lang.Runtime.getField(value, "refill", 2145617846, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "refill", 2145617846, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "points"))
@@ -68,21 +68,21 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, int> chests { get { return this._get_chests(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_chests() { return this._chests; }
 		
-		public event global::System.Action<global::System.Collections.Generic.Dictionary<string, int>> heroesChanged;
-		public global::System.Collections.Generic.Dictionary<string, int> heroes { get { return this._get_heroes(); } }
-		protected global::System.Collections.Generic.Dictionary<string, int> _get_heroes() { return this._heroes; }
+		public event global::System.Action<global::lanvetor.rambo.defData.HeroBoostRewardDef[]> heroesChanged;
+		public global::lanvetor.rambo.defData.HeroBoostRewardDef[] heroes { get { return this._get_heroes(); } }
+		protected global::lanvetor.rambo.defData.HeroBoostRewardDef[] _get_heroes() { return this._heroes; }
 		
 		public event global::System.Action<global::System.Collections.Generic.Dictionary<string, int>> heroPartsChanged;
 		public global::System.Collections.Generic.Dictionary<string, int> heroParts { get { return this._get_heroParts(); } }
 		protected global::System.Collections.Generic.Dictionary<string, int> _get_heroParts() { return this._heroParts; }
 		
-		public event global::System.Action<global::System.Collections.Generic.Dictionary<string, int>> heroAbilitiesChanged;
-		public global::System.Collections.Generic.Dictionary<string, int> heroAbilities { get { return this._get_heroAbilities(); } }
-		protected global::System.Collections.Generic.Dictionary<string, int> _get_heroAbilities() { return this._heroAbilities; }
+		public event global::System.Action<global::lanvetor.rambo.defData.HeroAbilityReward[]> heroAbilitiesChanged;
+		public global::lanvetor.rambo.defData.HeroAbilityReward[] heroAbilities { get { return this._get_heroAbilities(); } }
+		protected global::lanvetor.rambo.defData.HeroAbilityReward[] _get_heroAbilities() { return this._heroAbilities; }
 		
-		public event global::System.Action<global::System.Collections.Generic.Dictionary<string, int>> refillChanged;
-		public global::System.Collections.Generic.Dictionary<string, int> refill { get { return this._get_refill(); } }
-		protected global::System.Collections.Generic.Dictionary<string, int> _get_refill() { return this._refill; }
+		public event global::System.Action<int?> refillChanged;
+		public int? refill { get { return this._get_refill(); } }
+		protected int? _get_refill() { return this._refill; }
 		
 		public event global::System.Action<int?> pointsChanged;
 		public int? points { get { return this._get_points(); } }
@@ -150,7 +150,7 @@ namespace lanvetor.rambo.defData
 				{
 					if (!tmp)
 					{
-						this._heroes = ( (value == default(object)) ? null : global::lanvetor.DataConvert.dictionary<string, int>(value, (k) => k, (v) => global::haxe.lang.Runtime.toInt(v)) );
+						this._heroes = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroBoostRewardDef>(value, (v) => new global::lanvetor.rambo.defData.HeroBoostRewardDef(v)) );
 						if (this.heroesChanged != null)
 						{
 							this.heroesChanged(this._heroes);
@@ -182,7 +182,7 @@ namespace lanvetor.rambo.defData
 				{
 					if (!tmp)
 					{
-						this._heroAbilities = ( (value == default(object)) ? null : global::lanvetor.DataConvert.dictionary<string, int>(value, (k) => k, (v) => global::haxe.lang.Runtime.toInt(v)) );
+						this._heroAbilities = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilityReward>(value, (v) => new global::lanvetor.rambo.defData.HeroAbilityReward(v)) );
 						if (this.heroAbilitiesChanged != null)
 						{
 							this.heroAbilitiesChanged(this._heroAbilities);
@@ -198,7 +198,7 @@ namespace lanvetor.rambo.defData
 				{
 					if (!tmp)
 					{
-						this._refill = ( (value == default(object)) ? null : global::lanvetor.DataConvert.dictionary<string, int>(value, (k) => k, (v) => global::haxe.lang.Runtime.toInt(v)) );
+						this._refill = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
 						if (this.refillChanged != null)
 						{
 							this.refillChanged(this._refill);
@@ -255,10 +255,10 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, int> _resources;
 		protected global::System.Collections.Generic.Dictionary<string, int> _consumables;
 		protected global::System.Collections.Generic.Dictionary<string, int> _chests;
-		protected global::System.Collections.Generic.Dictionary<string, int> _heroes;
+		protected global::lanvetor.rambo.defData.HeroBoostRewardDef[] _heroes;
 		protected global::System.Collections.Generic.Dictionary<string, int> _heroParts;
-		protected global::System.Collections.Generic.Dictionary<string, int> _heroAbilities;
-		protected global::System.Collections.Generic.Dictionary<string, int> _refill;
+		protected global::lanvetor.rambo.defData.HeroAbilityReward[] _heroAbilities;
+		protected int? _refill;
 		protected int? _points;
 		protected global::lanvetor.rambo.defData.AdditionalRewardDef[] _additionalRewards;
 	}
