@@ -203,7 +203,7 @@ namespace lanvetor.rambo.defData {
 				// Both reward parts are optional, so a product may have only instant rewards, only
 				// a subscription, both, or neither. An absent part leaves its property null.
 				if (global::haxe.root.Reflect.hasField(value, "instant")) {
-					this._instant = new global::lanvetor.rambo.defData.ProductValueDef_reward_instant(global::haxe.lang.Runtime.getField(value, "instant", 228251361, true));
+					this._instant = new global::lanvetor.rambo.defData.ProductValueRewardDef_instant(global::haxe.lang.Runtime.getField(value, "instant", 228251361, true));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "subscription")) {
@@ -214,7 +214,7 @@ namespace lanvetor.rambo.defData {
 		}
 		
 		
-		protected   global::lanvetor.rambo.defData.ProductValueDef_reward_instant _get_instant() {
+		protected   global::lanvetor.rambo.defData.ProductValueRewardDef_instant _get_instant() {
 			unchecked {
 				return this._instant;
 			}
@@ -228,7 +228,7 @@ namespace lanvetor.rambo.defData {
 		}
 		
 		
-		public global::lanvetor.rambo.defData.ProductValueDef_reward_instant instant {
+		public global::lanvetor.rambo.defData.ProductValueRewardDef_instant instant {
 			get {
 				return this._get_instant();
 			}
@@ -242,7 +242,7 @@ namespace lanvetor.rambo.defData {
 		}
 		
 		
-		protected global::lanvetor.rambo.defData.ProductValueDef_reward_instant _instant;
+		protected global::lanvetor.rambo.defData.ProductValueRewardDef_instant _instant;
 		
 		protected global::lanvetor.rambo.defData.ProductValueRewardDef_subscription _subscription;
 		
