@@ -216,7 +216,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanPerksTrees"))
 			{
-				this._clanPerksTrees = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef>(global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true), (k) => k, (v) => new global::lanvetor.rambo.defData.ClanPerksTreeDef(v));
+				this._clanPerksTrees = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.model.ClanPerksTreeDef>(global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true), (k) => k, (v) => new global::lanvetor.model.ClanPerksTreeDef(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "invites"))
@@ -529,8 +529,8 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.ClanDonateLevelDef[] clanDonateLevels { get { return this._get_clanDonateLevels(); } }
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _get_clanDonateLevels() { return this._clanDonateLevels; }
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef> _get_clanPerksTrees() { return this._clanPerksTrees; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> clanPerksTrees { get { return this._get_clanPerksTrees(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _get_clanPerksTrees() { return this._clanPerksTrees; }
 		
 		public global::lanvetor.rambo.defData.InvitesDef invites { get { return this._get_invites(); } }
 		protected global::lanvetor.rambo.defData.InvitesDef _get_invites() { return this._invites; }
@@ -684,7 +684,7 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.TemporaryBuffCellSettingsDef _temporaryBuffCellSettings;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.PerkTypeDef> _perkTypes;
 		protected global::lanvetor.rambo.defData.ClanDonateLevelDef[] _clanDonateLevels;
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ClanPerksTreeDef> _clanPerksTrees;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.model.ClanPerksTreeDef> _clanPerksTrees;
 		protected global::lanvetor.rambo.defData.InvitesDef _invites;
 		protected global::lanvetor.rambo.defData.ClanHeadhuntingSettingsDef _headhunting;
 		protected global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HhBaseDef>> _hhBases;

@@ -1,6 +1,6 @@
 using haxe.lang;
 
-namespace lanvetor.rambo.defData
+namespace lanvetor.model
 {
 	/// <summary>
 	/// A pack of a clan perk tree: the perk effect it raises, by how much each grade raises it, and
