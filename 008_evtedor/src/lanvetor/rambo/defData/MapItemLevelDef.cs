@@ -16,7 +16,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "health"))
 			{
-				this._health = ( (global::haxe.lang.Runtime.getField(value, "health", 2097555612, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "health", 2097555612, true))) );
+				this._health = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "health", 2097555612, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "exp"))
@@ -39,8 +39,8 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.UpgradeDef upgrade { get { return this._get_upgrade(); } }
 		protected global::lanvetor.rambo.defData.UpgradeDef _get_upgrade() { return this._upgrade; }
 		
-		public int? health { get { return this._get_health(); } }
-		protected int? _get_health() { return this._health; }
+		public int health { get { return this._get_health(); } }
+		protected int _get_health() { return this._health; }
 		
 		public int? exp { get { return this._get_exp(); } }
 		protected int? _get_exp() { return this._exp; }
@@ -52,7 +52,7 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.gameData.MapItemStateDef> _get_states() { return this._states; }
 		
 		protected global::lanvetor.rambo.defData.UpgradeDef _upgrade;
-		protected int? _health;
+		protected int _health;
 		protected int? _exp;
 		protected int? _defensePower;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.gameData.MapItemStateDef> _states;
