@@ -46,7 +46,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "eventFirstShown"))
 			{
-				this._eventFirstShown = ( (global::haxe.lang.Runtime.getField(value, "eventFirstShown", 1574732603, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "eventFirstShown", 1574732603, true))) );
+				this._eventFirstShown = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "eventFirstShown", 1574732603, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "baseFirstShown"))
@@ -84,9 +84,9 @@ namespace lanvetor.rambo.gameData
 		public global::BattleSavedDamage savedDamage { get { return this._get_savedDamage(); } }
 		protected global::BattleSavedDamage _get_savedDamage() { return this._savedDamage; }
 		
-		public event global::System.Action<bool?> eventFirstShownChanged;
-		public bool? eventFirstShown { get { return this._get_eventFirstShown(); } }
-		protected bool? _get_eventFirstShown() { return this._eventFirstShown; }
+		public event global::System.Action<bool> eventFirstShownChanged;
+		public bool eventFirstShown { get { return this._get_eventFirstShown(); } }
+		protected bool _get_eventFirstShown() { return this._eventFirstShown; }
 		
 		public event global::System.Action<bool?> baseFirstShownChanged;
 		public bool? baseFirstShown { get { return this._get_baseFirstShown(); } }
@@ -214,7 +214,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._eventFirstShown = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						this._eventFirstShown = global::haxe.lang.Runtime.toBool(value);
 						if (this.eventFirstShownChanged != null)
 						{
 							this.eventFirstShownChanged(this._eventFirstShown);
@@ -259,7 +259,7 @@ namespace lanvetor.rambo.gameData
 		protected int _startHeadQuarterLevel;
 		protected string _luckyUnit;
 		protected global::BattleSavedDamage _savedDamage;
-		protected bool? _eventFirstShown;
+		protected bool _eventFirstShown;
 		protected bool? _baseFirstShown;
 	}
 }
