@@ -26,7 +26,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "endTime"))
 			{
-				this._endTime = ( (global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true))) );
+				this._endTime = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewards"))
@@ -58,9 +58,9 @@ namespace lanvetor.rambo.gameData
 		public string offerSlot { get { return this._get_offerSlot(); } }
 		protected string _get_offerSlot() { return this._offerSlot; }
 		
-		public event global::System.Action<double?> endTimeChanged;
-		public double? endTime { get { return this._get_endTime(); } }
-		protected double? _get_endTime() { return this._endTime; }
+		public event global::System.Action<double> endTimeChanged;
+		public double endTime { get { return this._get_endTime(); } }
+		protected double _get_endTime() { return this._endTime; }
 		
 		public event global::System.Action<global::lanvetor.rambo.defData.OfferRewardDef> rewardsChanged;
 		public global::lanvetor.rambo.defData.OfferRewardDef rewards { get { return this._get_rewards(); } }
@@ -132,7 +132,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._endTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						this._endTime = global::haxe.lang.Runtime.toDouble(value);
 						if (this.endTimeChanged != null)
 						{
 							this.endTimeChanged(this._endTime);
@@ -205,7 +205,7 @@ namespace lanvetor.rambo.gameData
 		protected string _type;
 		protected int? _tier;
 		protected string _offerSlot;
-		protected double? _endTime;
+		protected double _endTime;
 		protected global::lanvetor.rambo.defData.OfferRewardDef _rewards;
 		protected double? _profit;
 		protected int? _startSession;
