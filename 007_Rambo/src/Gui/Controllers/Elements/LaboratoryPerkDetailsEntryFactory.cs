@@ -4,6 +4,7 @@ using Rambo.Extension;
 using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
+using lanvetor.model;
 using lanvetor.rambo.defData;
 using UnityEngine;
 
