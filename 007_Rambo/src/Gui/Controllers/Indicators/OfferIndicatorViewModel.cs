@@ -28,7 +28,7 @@ namespace Rambo.Gui.Controllers.Indicators
 		public void Setup(OfferData offerData, string iconName, int weight)
 		{
 			_offerData = offerData;
-			EndTime = offerData.endTime.Value;
+			EndTime = offerData.endTime;
 
 			if (!string.IsNullOrEmpty(iconName))
 			{
@@ -74,7 +74,7 @@ namespace Rambo.Gui.Controllers.Indicators
             DisposeTick(ref offerTick);
             // Fires UpdateOffer at the offer end, which re-checks Visible; that call schedules a
             // fresh tick again.
-            offerTick = Logic.GlobalTicks.AddAt(_offerData.endTime.Value, UpdateOffer);
+            offerTick = Logic.GlobalTicks.AddAt(_offerData.endTime, UpdateOffer);
         }
 
         private void UpdateOffer()
