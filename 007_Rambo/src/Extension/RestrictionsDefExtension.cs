@@ -3,12 +3,13 @@ using lanvetor.rambo.defData;
 namespace Rambo.Extension
 {
     /// <summary>
-    /// The headquarters, clan headquarters, player level and clan level a restriction asks for.
+    /// The headquarters, academy, clan headquarters, player level and clan level a restriction asks for.
     /// </summary>
     public static class RestrictionsDefExtension
     {
         private const string _headquartersDefId = "headquarters";
         private const string _clanHeadquartersDefId = "clanHeadquarters";
+        private const string _trainingCampDefId = "trainingCamp";
 
         /// <summary>
         /// The headquarters level the restriction asks for, zero-based as the levels are kept.
@@ -16,6 +17,14 @@ namespace Rambo.Extension
         public static bool HasHeadquartersRestriction(this RestrictionsDef restiction, out int level)
         {
             return TryGetMapItemLevel(restiction, _headquartersDefId, out level);
+        }
+
+        /// <summary>
+        /// The academy level the restriction asks for; academy limits are keyed by the training camp def id.
+        /// </summary>
+        public static bool HasAcademyRestriction(this RestrictionsDef restiction, out int level)
+        {
+            return TryGetMapItemLevel(restiction, _trainingCampDefId, out level);
         }
 
         public static bool HasClanHeadquartersRestriction(this RestrictionsDef restiction, out int level)

@@ -69,6 +69,17 @@ namespace Rambo.Extension
 		}
 
 		/// <summary>
+		/// The description of a hero's own skill after the next fuse, its values in the colour;
+		/// at the last fuse level, the description at that level.
+		/// </summary>
+		public static string GetUpgradeSkillDescription(this string skillId, int fusionCounter, Color valueColor,
+			ISharedLogic logic)
+		{
+			int level = fusionCounter + 1 < logic.Defs.heroFuses.Length ? fusionCounter + 1 : fusionCounter;
+			return skillId.GetSkillDescription(level, false, logic, false, valueColor);
+		}
+
+		/// <summary>
 		/// The skill's additional text; empty when it has none.
 		/// </summary>
 		public static string GetAdditionalSkillDescription(string skillId, ISharedLogic logic)

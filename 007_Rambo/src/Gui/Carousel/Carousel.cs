@@ -54,6 +54,39 @@ namespace Rambo.Gui.Carousel
         }
 
         /// <summary>
+        /// Makes the items anew, then scrolls to the entry at the start index, if there is one,
+        /// and then runs the callback (which may set the scroll position itself).
+        /// </summary>
+        public void Init(IEnumerable<TData> data, Action onInit, int? startIndex)
+        {
+            Init(data);
+
+            if (startIndex.HasValue && startIndex.Value >= 0 && startIndex.Value < _items.Count)
+                _scroller.ScrollToItem(_items[startIndex.Value].Rect);
+
+            if (onInit != null)
+                onInit();
+        }
+
+        /// <summary>
+        /// Takes the new data: with as many entries as items, the items are bound to them again;
+        /// else the items are made anew.
+        /// </summary>
+        public void Update(IEnumerable<TData> data)
+        {
+            var entries = data.ToList();
+            if (entries.Count != _items.Count)
+            {
+                Init(entries);
+                return;
+            }
+
+            _data.Clear();
+            _data.AddRange(entries);
+            Update();
+        }
+
+        /// <summary>
         /// Binds each item to its entry again, for data that changed in place.
         /// </summary>
         public void Update()

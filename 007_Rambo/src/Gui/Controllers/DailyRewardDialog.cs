@@ -127,7 +127,7 @@ namespace Rambo.Gui.Controllers
                 if (item.RewardDef.heroes != null)
                 {
                     var heroDefData = item.RewardDef.heroes.First();
-                    _guiManager.TryGetOrCreate<ScreenHeroPresentation>(DisplayMode.Screen).Init(heroDefData.Key);
+                    _guiManager.TryGetOrCreate<ScreenHeroPresentation>(DisplayMode.Screen).Init(heroDefData.defId);
                 }
                 return;
             }

@@ -393,9 +393,9 @@ namespace Rambo.Gui.Controllers
 
                             var heroSelect = _guiManager.TryGetOrCreate<ScreenHeroSelect>(DisplayMode.Screen);
                             heroSelect.Init(heroActionData, true, 
-                                filter: null, 
-                                needRequireHeroAlive: false, 
-                                heroSelectAllowFilter: HeroDisablerAdapterUtils.GetOldfasionDisabler(GetHeroDisabler()));
+                                null, 
+                                false, 
+                                HeroDisablerAdapterUtils.GetOldfasionDisabler(GetHeroDisabler()));
                             heroSelect.ShowItem("medalChest");
                         })
                         : new Action(() =>

@@ -361,7 +361,7 @@ namespace Rambo.Gui.Controllers
             else
             {
                 _guiManager.CloseAllDialogs();
-                _guiManager.ShowDialog<InfoHeroDialog>().Init(_heroId, Logic.Data.self.heroes.Values, onlyInfoAction: true);
+                _guiManager.ShowDialog<InfoHeroDialog>().Init(_heroId, Logic.Data.self.heroes.Values);
             }
 
             // Unsubscribes and drops the manager so a finished effect cannot trigger another

@@ -20,8 +20,8 @@ namespace Rambo.Gui.Controllers.Indicators
         /// set the id.
         /// </summary>
         private CompetitionModel Model => DataCenter.CompetitionsModel[CompetitionId];
-        private bool IsStarted => Model.Period == EventPeriod.BEFORE_FINISH;
-        private bool IsFinished => Model.Period == EventPeriod.AFTER_FINISH;
+        private bool IsStarted => Model.Period == EventPeriod.Active;
+        private bool IsFinished => Model.Period == EventPeriod.Rewarding;
 
         public CompetitionIndicatorViewModel(IViewModelFactory factory) : base(factory)
         {

@@ -2,9 +2,12 @@ using haxe.lang;
 
 namespace lanvetor.rambo.gameData
 {
-	public class ChestSaleCachedData : global::lanvetor.rambo.gameData.ProductSaleCachedData, global::lanvetor.rambo.gameData.IDispatcher
+	/// <summary>
+	/// The chests a running chest sale offers and their sale values, cached when the sale starts.
+	/// </summary>
+	public class ChestSaleCachedData : global::lanvetor.rambo.gameData.IDispatcher
 	{
-		public ChestSaleCachedData(object value) : base(value)
+		public ChestSaleCachedData(object value)
 		{
 			if (global::haxe.root.Reflect.hasField(value, "chests"))
 			{
@@ -26,13 +29,8 @@ namespace lanvetor.rambo.gameData
 		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.defData.ChestSaleDef, global::lanvetor.rambo.defData.ChestSaleDef> values { get { return this._get_values(); } }
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.defData.ChestSaleDef, global::lanvetor.rambo.defData.ChestSaleDef> _get_values() { return this._values; }
 		
-		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
+		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
-			if (base.Dispatch(path, value))
-			{
-				return true;
-			}
-			
 			string field = path.Pop();
 			bool tmp = path.Count > 0;
 			switch (field)

@@ -79,7 +79,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "notAppliedSlotSkill"))
 			{
-				this._notAppliedSlotSkill = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "notAppliedSlotSkill", 1110497513, true));
+				this._notAppliedSlotSkill = new global::lanvetor.rambo.defData.SlotSkillItem(global::haxe.lang.Runtime.getField(value, "notAppliedSlotSkill", 1110497513, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rareSkillChangeNumber"))
@@ -178,9 +178,9 @@ namespace lanvetor.rambo.gameData
 		public string notAppliedRareSkill { get { return this._get_notAppliedRareSkill(); } }
 		protected string _get_notAppliedRareSkill() { return this._notAppliedRareSkill; }
 		
-		public event global::System.Action<string> notAppliedSlotSkillChanged;
-		public string notAppliedSlotSkill { get { return this._get_notAppliedSlotSkill(); } }
-		protected string _get_notAppliedSlotSkill() { return this._notAppliedSlotSkill; }
+		public event global::System.Action<global::lanvetor.rambo.defData.SlotSkillItem> notAppliedSlotSkillChanged;
+		public global::lanvetor.rambo.defData.SlotSkillItem notAppliedSlotSkill { get { return this._get_notAppliedSlotSkill(); } }
+		protected global::lanvetor.rambo.defData.SlotSkillItem _get_notAppliedSlotSkill() { return this._notAppliedSlotSkill; }
 		
 		public event global::System.Action<int?> rareSkillChangeNumberChanged;
 		public int? rareSkillChangeNumber { get { return this._get_rareSkillChangeNumber(); } }
@@ -472,7 +472,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._notAppliedSlotSkill = global::haxe.lang.Runtime.toString(value);
+						this._notAppliedSlotSkill = ( (value == default(object)) ? null : new global::lanvetor.rambo.defData.SlotSkillItem(value) );
 						if (this.notAppliedSlotSkillChanged != null)
 						{
 							this.notAppliedSlotSkillChanged(this._notAppliedSlotSkill);
@@ -606,7 +606,7 @@ namespace lanvetor.rambo.gameData
 		protected string _label;
 		protected string _rareSkillId;
 		protected string _notAppliedRareSkill;
-		protected string _notAppliedSlotSkill;
+		protected global::lanvetor.rambo.defData.SlotSkillItem _notAppliedSlotSkill;
 		protected int? _rareSkillChangeNumber;
 		protected int? _skillSlotChangeNumber;
 		protected global::lanvetor.rambo.defData.SlotSkillItem[] _skillSlots;

@@ -3,7 +3,8 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// The products a running sale offers, cached when the sale starts.
+	/// The products a running sale offers and its values (bonus or discount tables), cached when
+	/// the sale starts.
 	/// </summary>
 	public class ProductSaleCachedData : global::lanvetor.rambo.gameData.IDispatcher
 	{
@@ -12,6 +13,11 @@ namespace lanvetor.rambo.gameData
 			if (global::haxe.root.Reflect.hasField(value, "products"))
 			{
 				this._products = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "products", 1307662948, true), (v) => global::haxe.lang.Runtime.toString(v));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "values"))
+			{
+				this._values = new global::lanvetor.rambo.defData.ProductSaleType(global::haxe.lang.Runtime.getField(value, "values", 1337394146, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "endTime"))
@@ -28,6 +34,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<double?> endTimeChanged;
 		public double? endTime { get { return this._get_endTime(); } }
 		protected double? _get_endTime() { return this._endTime; }
+		
+		public event global::System.Action<global::lanvetor.rambo.defData.ProductSaleType> valuesChanged;
+		public global::lanvetor.rambo.defData.ProductSaleType values { get { return this._get_values(); } }
+		protected global::lanvetor.rambo.defData.ProductSaleType _get_values() { return this._values; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -48,6 +58,22 @@ namespace lanvetor.rambo.gameData
 					else
 					{
 						throw new global::System.Exception("Invalid change dispatch: products");
+					}
+				}
+				break;
+				case "values":
+				{
+					if (!tmp)
+					{
+						this._values = ( (value == default(object)) ? null : new global::lanvetor.rambo.defData.ProductSaleType(value) );
+						if (this.valuesChanged != null)
+						{
+							this.valuesChanged(this._values);
+						}
+					}
+					else
+					{
+						this.values.Dispatch(path, value);
 					}
 				}
 				break;
@@ -79,5 +105,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected string[] _products;
 		protected double? _endTime;
+		protected global::lanvetor.rambo.defData.ProductSaleType _values;
 	}
 }

@@ -3,7 +3,7 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// The sector a wheel lottery stopped at.
+	/// The sector a wheel lottery stopped at and what it gave, in the shape of an opened chest.
 	/// </summary>
 	public class WheelLotteryChestResult : global::lanvetor.rambo.gameData.IDispatcher
 	{
@@ -12,7 +12,7 @@ namespace lanvetor.rambo.gameData
 			this._index = ((int) (global::haxe.lang.Runtime.getField_f(value, "index", 1041537810, true)) );
 			if (global::haxe.root.Reflect.hasField(value, "reward"))
 			{
-				this._reward = global::haxe.lang.Runtime.getField(value, "reward", 186260335, true);
+				this._reward = new global::lanvetor.rambo.gameData.OpenChestResult(global::haxe.lang.Runtime.getField(value, "reward", 186260335, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "sectorId"))
@@ -26,9 +26,9 @@ namespace lanvetor.rambo.gameData
 		public int index { get { return this._get_index(); } }
 		protected int _get_index() { return this._index; }
 		
-		public event global::System.Action<object> rewardChanged;
-		public object reward { get { return this._get_reward(); } }
-		protected object _get_reward() { return this._reward; }
+		public event global::System.Action<global::lanvetor.rambo.gameData.OpenChestResult> rewardChanged;
+		public global::lanvetor.rambo.gameData.OpenChestResult reward { get { return this._get_reward(); } }
+		protected global::lanvetor.rambo.gameData.OpenChestResult _get_reward() { return this._reward; }
 		
 		public event global::System.Action<int> sectorIdChanged;
 		public int sectorId { get { return this._get_sectorId(); } }
@@ -60,7 +60,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._reward = value;
+						this._reward = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.OpenChestResult(value) );
 						if (this.rewardChanged != null)
 						{
 							this.rewardChanged(this._reward);
@@ -99,7 +99,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected int _index;
-		protected object _reward;
+		protected global::lanvetor.rambo.gameData.OpenChestResult _reward;
 		protected int _sectorId;
 	}
 }

@@ -465,14 +465,14 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             var consumableDef = data.GetConsumableDef(_logic.Defs);
             Action callback = () =>
             {
-                // Default action opens the boost dialog, on the craft tab for materials; clan
+                // Default action opens the boost dialog, on the fuse tab for materials; clan
                 // materials, and cases where the merc center redirect handled it, do nothing.
                 if (consumableDef.IsClanMaterial() == false &&
                     BoostHeroDialog.GotoUnavailableMercCenter(_dataCenter, _guiManager) == false)
                 {
                     _guiManager.TryGet<ScreenHeroSelect>((ScreenHeroSelect screen) => { screen.Close(); });
                     _guiManager.ShowDialog<BoostHeroDialog>().Init(
-                        tab: consumableDef.IsMaterial() ? BoostHeroDialog.DialogTab.Craft : BoostHeroDialog.DialogTab.Boost);
+                        null, consumableDef.IsMaterial() ? BoostHeroDialog.DialogTab.Fuse : BoostHeroDialog.DialogTab.Boost);
                 }
             };
 

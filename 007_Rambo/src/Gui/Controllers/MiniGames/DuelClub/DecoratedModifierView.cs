@@ -39,7 +39,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         private void ApplyState(DuelClubModifierState state)
         {
             SwitchDecorations(_changedDecorations, state == DuelClubModifierState.Changed);
-            SwitchDecorations(_newDecorations, state == DuelClubModifierState.Added);
+            SwitchDecorations(_newDecorations, state == DuelClubModifierState.New);
             SwitchDecorations(_passedDecorations, state == DuelClubModifierState.Passed);
         }
 
