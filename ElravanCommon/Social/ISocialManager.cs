@@ -48,6 +48,6 @@ namespace Elravan.Social
         void GetAccessToken(SocialPlatform platform, Action<object> onComplete);
 
         void ReportAchievement(string id, uint level, float progress);
-        void ShowAchievementsUi(SocialPlatform platform, Action cb);
+        void ShowAchievementsUi(SocialPlatform platform, Action onCompletion = null);
     }
 }

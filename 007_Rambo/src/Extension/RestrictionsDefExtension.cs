@@ -9,6 +9,7 @@ namespace Rambo.Extension
     {
         private const string _headquartersDefId = "headquarters";
         private const string _clanHeadquartersDefId = "clanHeadquarters";
+        private const string _academyDefId = "trainingCamp";
 
         /// <summary>
         /// The headquarters level the restriction asks for, zero-based as the levels are kept.
@@ -21,6 +22,14 @@ namespace Rambo.Extension
         public static bool HasClanHeadquartersRestriction(this RestrictionsDef restiction, out int level)
         {
             return TryGetMapItemLevel(restiction, _clanHeadquartersDefId, out level);
+        }
+
+        /// <summary>
+        /// The academy (training camp) level the restriction asks for, zero-based.
+        /// </summary>
+        public static bool HasAcademyRestriction(this RestrictionsDef restiction, out int level)
+        {
+            return TryGetMapItemLevel(restiction, _academyDefId, out level);
         }
 
         /// <summary>

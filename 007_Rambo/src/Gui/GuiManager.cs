@@ -175,7 +175,8 @@ namespace Rambo.Gui
             return ShowUi(screen);
         }
 
-        public T ShowDialog<T>(bool clearSelection, bool closeOthers, IViewModel viewModel, Enum condition)
+        public T ShowDialog<T>(bool clearSelection, bool closeOthers, IViewModel viewModel, Enum condition,
+            bool canGoToShop = false, bool cacheInGuiManager = false)
             where T : IGuiView
         {
             return (T)ShowDialogInner(typeof(T), clearSelection,

@@ -783,9 +783,10 @@ namespace lanvetor
 		}
 		
 		
-		public virtual object GetFakeAddHeroPartsClientResult(string defId, int amount, bool addedHero)
+		public virtual global::lanvetor.rambo.gameData.AddHeroPartsClientResult GetFakeAddHeroPartsClientResult(string defId, int amount, bool addedHero)
 		{
-			return this.run(() => this.queries.GetFakeAddHeroPartsClientResult(defId, amount, addedHero));
+			object result = this.run(() => this.queries.GetFakeAddHeroPartsClientResult(defId, amount, addedHero));
+			return new global::lanvetor.rambo.gameData.AddHeroPartsClientResult(result);
 		}
 		
 		

@@ -1,7 +1,7 @@
 namespace Elravan.Common
 {
     /// <summary>
-    /// Two values kept together.
+    /// Two values kept together; either can be changed in place.
     /// </summary>
     public class Pair<TKey, TValue>
     {
@@ -11,8 +11,8 @@ namespace Elravan.Common
             Value = value;
         }
 
-        public TKey Key { get; private set; }
+        public TKey Key { get; set; }
 
-        public TValue Value { get; private set; }
+        public TValue Value { get; set; }
     }
 }

@@ -12,6 +12,7 @@ using Rambo.Gui.Controllers.Elements;
 using Rambo.Locales;
 using Rambo.Models;
 using Rambo.SharedLogic;
+using Rambo.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using Rambo.Ads;
@@ -405,8 +406,8 @@ namespace Rambo.Gui.Controllers
             _selfDuelLayout.SetActive(true);
 
             ExtractRelevantModifiers(data, out var changedModifiers, out var newModifiers);
-            PopulateModifiersWithState(newModifiers, DuelClubModifierState.NEW);
-            PopulateModifiersWithState(changedModifiers, DuelClubModifierState.CHANGED);
+            PopulateModifiersWithState(newModifiers, DuelClubModifierState.New);
+            PopulateModifiersWithState(changedModifiers, DuelClubModifierState.Changed);
         }
 
         private void ExtractRelevantModifiers(DuelClubOwnBaseBattleData data, out List<string> changedModifiers, out List<string> newModifiers)
@@ -534,7 +535,7 @@ namespace Rambo.Gui.Controllers
             {
                 // The timer shows the time left until the streak expires, measured against the
                 // logic's clock.
-                battleEndDialogNpcChainRightPopupRewardElement.ShowTimer(_dataCenter.NpcChainsModel.ChainData[_dataCenter.NpcChainsModel.LastOpenedNpcChainEventId].streakExpires - _logic.TimeProvider.GetTime());
+                battleEndDialogNpcChainRightPopupRewardElement.ShowTimer((long)(_dataCenter.NpcChainsModel.ChainData[_dataCenter.NpcChainsModel.LastOpenedNpcChainEventId].streakExpires - _logic.TimeProvider.GetTime()));
             }
         }
 

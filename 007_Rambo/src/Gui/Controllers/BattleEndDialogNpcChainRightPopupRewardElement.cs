@@ -228,7 +228,7 @@ namespace Rambo.Gui.Controllers
         /// <summary>
         /// Both values are passed through to the progress bar, which counts down from them.
         /// </summary>
-        public void ShowTimer(long total, long elapsed)
+        public void ShowTimer(long total, long elapsed = 0)
         {
             _timerContainer.gameObject.SetActive(true);
             _timeLeftValue.StartTick(total, elapsed);

@@ -494,8 +494,8 @@ namespace Rambo.Gui.Controllers
             // Time left is the last donate time plus the cooldown, minus now. For example, 1000 +
             // 3600000 - 1800000 leaves 1801000 ms. The value is passed to
             // Converter.MsToFormatedString as milliseconds.
-            long timeToReset = _logic.Data.self.clanDonateTime ?? 0;
-            timeToReset += _logic.Defs.clan.clanDonateCooldown;
+            long timeToReset = (long)(_logic.Data.self.clanDonateTime ?? 0);
+            timeToReset += (long)_logic.Defs.clan.clanDonateCooldown;
             timeToReset -= _logic.TimeProvider.GetTime();
 
             if (timeToReset > 0)
@@ -733,7 +733,7 @@ namespace Rambo.Gui.Controllers
                 // Each result is copied into a local before it is captured, so every queued action
                 // keeps its own result.
                 OpenChestResultInfo infoLink = info;
-                _openChestActions.Add(() => _openChestManager.ShowChestResult(infoLink.chest, infoLink.result));
+                _openChestActions.Add(() => _openChestManager.ShowChestResult(infoLink.chest, infoLink.result, true));
             }
 
             if (isNewActions)

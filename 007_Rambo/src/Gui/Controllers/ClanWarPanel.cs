@@ -74,7 +74,7 @@ namespace Rambo.Gui.Controllers
             if (clan == null || clan.war == null || clan.war.members == null)
                 return 0;
 
-            return clan.war.members.Sum(member => (long)(member.Value.warDamage ?? 0));
+            return clan.war.members.Sum(member => (long)member.Value.warDamage);
         }
 
         private void UpdateTimeLeft()

@@ -303,7 +303,7 @@ namespace Rambo.Gui.Controllers
 				return 0;
 			}
 
-			return Defs.stageDurations[clanWar.stage.id];
+			return (long)Defs.stageDurations[clanWar.stage.id];
 		}
 
 		/// <summary>

@@ -647,13 +647,13 @@ namespace Rambo.Gui.Data
                     details.Add (new ItemDetailsEntry (
                         "movement_speed".Localize(),
                         "speed",
-                        Converter.SpeedToString (_def.moveSpeed).Localize(),
+                        Converter.SpeedToString ((int)_def.moveSpeed).Localize(),
                         "tooltip_speed".Localize()));
 
                     details.Add (new ItemDetailsEntry (
                         "attack_range".Localize(),
                         "range",
-                        Converter.AttackRangeToString (_def.attackRange).Localize(),
+                        Converter.AttackRangeToString ((int)_def.attackRange).Localize(),
                         "tooltip_attack_range".Localize()));
                 }
                 
@@ -1170,7 +1170,7 @@ namespace Rambo.Gui.Data
                     // combined fraction; below 0.001 nothing is shown, which avoids a "+0" from
                     // float noise.
                     var bonusFunction = totalIncrease > 0.001f ? 
-                                            "+" + Formatter.FloatToString(infoProvider.Damage * totalIncrease) 
+                                            "+" + Formatter.FloatToString((infoProvider.Damage ?? 0) * totalIncrease) 
                                             : string.Empty;
                     
                     LocalizedString damageTooltip;
@@ -1284,13 +1284,13 @@ namespace Rambo.Gui.Data
                     entries.Add (new ItemDetailsEntry (
                         "movement_speed".Localize(),
                         "speed",
-                        Converter.SpeedToString (_def.moveSpeed).Localize(),
+                        Converter.SpeedToString ((int)_def.moveSpeed).Localize(),
                         "tooltip_speed".Localize()));
 
                     entries.Add (new ItemDetailsEntry (
                         "attack_range".Localize(),
                         "range",
-                        Converter.AttackRangeToString (_def.attackRange).Localize(),
+                        Converter.AttackRangeToString ((int)_def.attackRange).Localize(),
                         "tooltip_attack_range".Localize()));
                 }
 

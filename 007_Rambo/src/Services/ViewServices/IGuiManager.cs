@@ -45,9 +45,13 @@ namespace Rambo.Services.ViewServices
             where T : IGuiView;
 
         /// <summary>
-        /// With closeOthers set, other dialogs are closed before this one is shown.
+        /// With closeOthers set, other dialogs are closed before this one is shown. canGoToShop
+        /// and cacheInGuiManager are what some callers state about the dialog; the manager keeps
+        /// every dialog it shows on its lists (TryGet finds it until it closes), and a dialog's
+        /// way to the shop is its own cost check (SimpleDialog.InitCostCheck).
         /// </summary>
-        T ShowDialog<T>(bool clearSelection = true, bool closeOthers = false, IViewModel viewModel = null, Enum condition = null)
+        T ShowDialog<T>(bool clearSelection = true, bool closeOthers = false, IViewModel viewModel = null, Enum condition = null,
+            bool canGoToShop = false, bool cacheInGuiManager = false)
             where T : IGuiView;
 
         T ShowPersistent<T>(bool clearSelection = true, IViewModel viewModel = null, Enum condition = null, Transform parent = null)

@@ -134,7 +134,7 @@ internal class ClanSearchContent : MonoBehaviour, ICarouselFactory<ClanDataBase>
     // Level and rating go to the server only with the available filter on; null leaves that
     // criterion unset.
     if (_onlyAvailableToggle.isOn) {
-      playerLevel  = _logic.Queries.GetLevel(_logic.Data.self.player.exp);
+      playerLevel  = _logic.Queries.GetLevel(_logic.Data.self.player.exp ?? 0);
       playerRating = _logic.Data.self.player.rating;
     }
 

@@ -340,7 +340,7 @@ namespace Rambo.Gui.Controllers.Competition
 				// "real" is listed with the consumables rather than the resources, so Resources
 				// leaves it out to avoid showing it twice.
 				return _rewardsFactory.CreateResources("real")
-					.Concat(_rewardsFactory.CreateAllExcept(RewardCategory.Resource));
+					.Concat(_rewardsFactory.CreateAllExcept(RewardCategory.Resources));
 			}
 		}
 

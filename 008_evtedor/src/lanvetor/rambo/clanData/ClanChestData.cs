@@ -44,7 +44,7 @@ namespace lanvetor.rambo.clanData
 			
 			if (global::haxe.root.Reflect.hasField(value, "reward"))
 			{
-				this._reward = global::haxe.lang.Runtime.getField(value, "reward", 186260335, true);
+				this._reward = ( (global::haxe.lang.Runtime.getField(value, "reward", 186260335, true) == default(object)) ? null : new global::lanvetor.rambo.defData.CommonRewardDef(global::haxe.lang.Runtime.getField(value, "reward", 186260335, true)) );
 			}
 			
 		}
@@ -85,9 +85,9 @@ namespace lanvetor.rambo.clanData
 		public int? rewardIdx { get { return this._get_rewardIdx(); } }
 		protected int? _get_rewardIdx() { return this._rewardIdx; }
 		
-		public event global::System.Action<object> rewardChanged;
-		public object reward { get { return this._get_reward(); } }
-		protected object _get_reward() { return this._reward; }
+		public event global::System.Action<global::lanvetor.rambo.defData.CommonRewardDef> rewardChanged;
+		public global::lanvetor.rambo.defData.CommonRewardDef reward { get { return this._get_reward(); } }
+		protected global::lanvetor.rambo.defData.CommonRewardDef _get_reward() { return this._reward; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -243,7 +243,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._reward = value;
+						this._reward = ( (value == default(object)) ? null : new global::lanvetor.rambo.defData.CommonRewardDef(value) );
 						if (this.rewardChanged != null)
 						{
 							this.rewardChanged(this._reward);
@@ -274,6 +274,6 @@ namespace lanvetor.rambo.clanData
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.rambo.clanData.ClanChestData_members_value, global::lanvetor.rambo.clanData.ClanChestData_members_value> _members;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _chests;
 		protected int? _rewardIdx;
-		protected object _reward;
+		protected global::lanvetor.rambo.defData.CommonRewardDef _reward;
 	}
 }

@@ -10,16 +10,16 @@ namespace lanvetor.rambo.clanData
 		public ClanLogBase(object value)
 		{
 			this._userId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "userId", 1106197254, true));
-			this._time = global::haxe.lang.Runtime.getField_f(value, "time", 1291635725, true);
+			this._time = (long)global::haxe.lang.Runtime.getField_f(value, "time", 1291635725, true);
 		}
 		
 		public event global::System.Action<string> userIdChanged;
 		public string userId { get { return this._get_userId(); } }
 		protected string _get_userId() { return this._userId; }
 		
-		public event global::System.Action<double> timeChanged;
-		public double time { get { return this._get_time(); } }
-		protected double _get_time() { return this._time; }
+		public event global::System.Action<long> timeChanged;
+		public long time { get { return this._get_time(); } }
+		protected long _get_time() { return this._time; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -47,7 +47,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._time = global::haxe.lang.Runtime.toDouble(value);
+						this._time = (long)global::haxe.lang.Runtime.toDouble(value);
 						if (this.timeChanged != null)
 						{
 							this.timeChanged(this._time);
@@ -70,6 +70,6 @@ namespace lanvetor.rambo.clanData
 		}
 		
 		protected string _userId;
-		protected double _time;
+		protected long _time;
 	}
 }

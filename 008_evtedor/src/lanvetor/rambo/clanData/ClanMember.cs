@@ -17,7 +17,7 @@ namespace lanvetor.rambo.clanData
 			
 			if (global::haxe.root.Reflect.hasField(value, "donateCount"))
 			{
-				this._donateCount = ( (global::haxe.lang.Runtime.getField(value, "donateCount", 509227232, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "donateCount", 509227232, true))) );
+				this._donateCount = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "donateCount", 509227232, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "speedupCount"))
@@ -60,9 +60,9 @@ namespace lanvetor.rambo.clanData
 		public string role { get { return this._get_role(); } }
 		protected string _get_role() { return this._role; }
 		
-		public event global::System.Action<int?> donateCountChanged;
-		public int? donateCount { get { return this._get_donateCount(); } }
-		protected int? _get_donateCount() { return this._donateCount; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> donateCountChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> donateCount { get { return this._get_donateCount(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_donateCount() { return this._donateCount; }
 		
 		public event global::System.Action<int?> speedupCountChanged;
 		public int? speedupCount { get { return this._get_speedupCount(); } }
@@ -130,7 +130,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._donateCount = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._donateCount = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
 						if (this.donateCountChanged != null)
 						{
 							this.donateCountChanged(this._donateCount);
@@ -138,7 +138,7 @@ namespace lanvetor.rambo.clanData
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: donateCount");
+						this.donateCount.Dispatch(path, value);
 					}
 				}
 				break;
@@ -250,7 +250,7 @@ namespace lanvetor.rambo.clanData
 		
 		protected string _userId;
 		protected string _role;
-		protected int? _donateCount;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _donateCount;
 		protected int? _speedupCount;
 		protected int? _damageCount;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _clanHeroBoostConsumables;

@@ -31,7 +31,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroAbilities"))
 			{
-				this._heroAbilities = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "heroAbilities", 2106764590, true));
+				this._heroAbilities = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilityReward>(global::haxe.lang.Runtime.getField(value, "heroAbilities", 2106764590, true), (v) => new global::lanvetor.rambo.defData.HeroAbilityReward(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "statue"))
@@ -82,9 +82,9 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.DispatchingDictionary<string, int, int?> heroPart { get { return this._get_heroPart(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroPart() { return this._heroPart; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroAbilitiesChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> heroAbilities { get { return this._get_heroAbilities(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroAbilities() { return this._heroAbilities; }
+		public event global::System.Action<global::lanvetor.rambo.defData.HeroAbilityReward[]> heroAbilitiesChanged;
+		public global::lanvetor.rambo.defData.HeroAbilityReward[] heroAbilities { get { return this._get_heroAbilities(); } }
+		protected global::lanvetor.rambo.defData.HeroAbilityReward[] _get_heroAbilities() { return this._heroAbilities; }
 		
 		public event global::System.Action<string> statueChanged;
 		public string statue { get { return this._get_statue(); } }
@@ -184,7 +184,7 @@ namespace lanvetor.rambo.defData
 				{
 					if (!tmp)
 					{
-						this._heroAbilities = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
+						this._heroAbilities = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilityReward>(value, (v) => new global::lanvetor.rambo.defData.HeroAbilityReward(v)) );
 						if (this.heroAbilitiesChanged != null)
 						{
 							this.heroAbilitiesChanged(this._heroAbilities);
@@ -192,7 +192,7 @@ namespace lanvetor.rambo.defData
 					}
 					else
 					{
-						this.heroAbilities.Dispatch(path, value);
+						throw new global::System.Exception("Invalid change dispatch: heroAbilities");
 					}
 				}
 				break;
@@ -306,7 +306,7 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _chests;
 		protected string _hero;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroPart;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroAbilities;
+		protected global::lanvetor.rambo.defData.HeroAbilityReward[] _heroAbilities;
 		protected string _statue;
 		protected int? _requiredTierLevel;
 		protected global::lanvetor.rambo.defData.AdditionalRewardDef[] _additionalRewards;

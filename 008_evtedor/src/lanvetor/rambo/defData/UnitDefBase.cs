@@ -56,7 +56,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "burstReload"))
 			{
-				this._burstReload = ( (global::haxe.lang.Runtime.getField(value, "burstReload", 1753576729, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "burstReload", 1753576729, true))) );
+				this._burstReload = ( (global::haxe.lang.Runtime.getField(value, "burstReload", 1753576729, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "burstReload", 1753576729, true))) );
 			}
 			
 		}
@@ -88,8 +88,8 @@ namespace lanvetor.rambo.defData
 		public int? burst { get { return this._get_burst(); } }
 		protected int? _get_burst() { return this._burst; }
 		
-		public double? burstReload { get { return this._get_burstReload(); } }
-		protected double? _get_burstReload() { return this._burstReload; }
+		public int? burstReload { get { return this._get_burstReload(); } }
+		protected int? _get_burstReload() { return this._burstReload; }
 		
 		protected string _name;
 		protected string _icon;
@@ -100,6 +100,6 @@ namespace lanvetor.rambo.defData
 		protected double _attackRange;
 		protected double _moveSpeed;
 		protected int? _burst;
-		protected double? _burstReload;
+		protected int? _burstReload;
 	}
 }
