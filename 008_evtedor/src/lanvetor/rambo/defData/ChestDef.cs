@@ -61,7 +61,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardCategories"))
 			{
-				this._rewardCategories = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory[]>(global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true), (k) => k, (v) => global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ChestRewardCategory>(v, (c) => new global::lanvetor.rambo.defData.ChestRewardCategory(c)));
+				this._rewardCategories = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory[]>(global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true), (k) => k, (v) => global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ChestRewardCategory>(v, (e) => new global::lanvetor.rambo.defData.ChestRewardCategory(e)));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardLogic"))
