@@ -122,8 +122,8 @@ namespace Rambo.Gui.Controllers.Elements
             // moved to the end.
             values.Sort(delegate(ProductValueDef v1, ProductValueDef v2)
             {
-                ProductValueDef_reward_instant reward1 = v1.reward.instant;
-                ProductValueDef_reward_instant reward2 = v2.reward.instant;
+                ProductValueRewardDef_instant reward1 = v1.reward.instant;
+                ProductValueRewardDef_instant reward2 = v2.reward.instant;
                 if (reward1 == null || reward2 == null)
                     return (reward1 == reward2) ? 0 : (reward1 == null) ? 1 : -1;
                 return (reward1.resources["real"].CompareTo(reward2.resources["real"]));
