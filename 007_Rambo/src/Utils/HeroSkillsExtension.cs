@@ -69,6 +69,33 @@ namespace Rambo.Extension
 		}
 
 		/// <summary>
+		/// A slot skill above the highest level a random roll gives (commonVariables.maxRandomSkillLevel)
+		/// is shown in the superior look.
+		/// </summary>
+		public static bool NeedSuperiorView(this int slotLevel, ISharedLogic logic)
+		{
+			return slotLevel > logic.Defs.commonVariables.maxRandomSkillLevel;
+		}
+
+		/// <summary>
+		/// The stars a hero needs for the slot at this index: the number of fuse levels before the
+		/// first one that gives index + 1 slots.
+		/// </summary>
+		public static int GetRequiredStars(this int slotIndex, ISharedLogic logic)
+		{
+			var stars = 0;
+			foreach (var fuseLevelDef in logic.Defs.heroFuses)
+			{
+				if (fuseLevelDef.skillSlots == slotIndex + 1)
+				{
+					break;
+				}
+				stars++;
+			}
+			return stars;
+		}
+
+		/// <summary>
 		/// The skill's additional text; empty when it has none.
 		/// </summary>
 		public static string GetAdditionalSkillDescription(string skillId, ISharedLogic logic)

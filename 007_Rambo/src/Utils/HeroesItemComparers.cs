@@ -158,7 +158,7 @@ namespace Rambo.Utils
         private int GetFusionCounter(int heroId)
         {
             var hero = _dataCenter.HeroesModel.GetHero(heroId);
-            return hero != null ? hero.Data.fusionCounter ?? 0 : 0;
+            return hero != null ? hero.Data.fusionCounter : 0;
         }
     }
 

@@ -900,7 +900,7 @@ namespace Rambo.Views.Common {
           }
         }
 
-        var maxHealth = _model.MapItemLevelDef.health ?? 0;
+        var maxHealth = _model.MapItemLevelDef.health;
         // The start percent is scaled down by 10000 to get the health fraction. An undamaged item
         // counts as full health.
         var healthInPercent = _model.IsDamaged ? _model.DamageState.startPercent / 10000f : 1f;

@@ -5,9 +5,9 @@ namespace lanvetor.rambo.defData
 	/// <summary>
 	/// A reward: resources, chests, heroes, hero parts and abilities, and any extra rewards.
 	/// </summary>
-	public class CommonRewardDef : global::lanvetor.rambo.gameData.IDispatcher
+	public class CommonRewardDef : global::lanvetor.rambo.defData.RewardDef
 	{
-		public CommonRewardDef(object value)
+		public CommonRewardDef(object value) : base()
 		{
 			if (global::haxe.root.Reflect.hasField(value, "resources"))
 			{
@@ -66,13 +66,9 @@ namespace lanvetor.rambo.defData
 			
 		}
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> resources { get { return this._get_resources(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources() { return this._resources; }
+		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> chestsChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> chests { get { return this._get_chests(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_chests() { return this._chests; }
+		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> chestsChanged;
 		
 		public event global::System.Action<string> heroChanged;
 		public string hero { get { return this._get_hero(); } }
@@ -82,9 +78,9 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.DispatchingDictionary<string, int, int?> heroPart { get { return this._get_heroPart(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroPart() { return this._heroPart; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroAbilitiesChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> heroAbilities { get { return this._get_heroAbilities(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroAbilities() { return this._heroAbilities; }
+		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroAbilitiesChanged;
+		public new global::lanvetor.DispatchingDictionary<string, int, int?> heroAbilities { get { return this._get_heroAbilities(); } }
+		protected new global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroAbilities() { return this._heroAbilities; }
 		
 		public event global::System.Action<string> statueChanged;
 		public string statue { get { return this._get_statue(); } }
@@ -98,19 +94,13 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.AdditionalRewardDef[] additionalRewards { get { return this._get_additionalRewards(); } }
 		protected global::lanvetor.rambo.defData.AdditionalRewardDef[] _get_additionalRewards() { return this._additionalRewards; }
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> consumablesChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> consumables { get { return this._get_consumables(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_consumables() { return this._consumables; }
+		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> consumablesChanged;
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroPartsChanged;
-		public global::lanvetor.DispatchingDictionary<string, int, int?> heroParts { get { return this._get_heroParts(); } }
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroParts() { return this._heroParts; }
+		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroPartsChanged;
 		
-		public event global::System.Action<global::lanvetor.rambo.defData.HeroBoostRewardDef[]> heroesChanged;
-		public global::lanvetor.rambo.defData.HeroBoostRewardDef[] heroes { get { return this._get_heroes(); } }
-		protected global::lanvetor.rambo.defData.HeroBoostRewardDef[] _get_heroes() { return this._heroes; }
+		public new event global::System.Action<global::lanvetor.rambo.defData.HeroBoostRewardDef[]> heroesChanged;
 		
-		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
+		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
 			string field = path.Pop();
 			bool tmp = path.Count > 0;
@@ -302,16 +292,11 @@ namespace lanvetor.rambo.defData
 			return true;
 		}
 		
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _chests;
 		protected string _hero;
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroPart;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroAbilities;
+		protected new global::lanvetor.DispatchingDictionary<string, int, int?> _heroAbilities;
 		protected string _statue;
 		protected int? _requiredTierLevel;
 		protected global::lanvetor.rambo.defData.AdditionalRewardDef[] _additionalRewards;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _consumables;
-		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroParts;
-		protected global::lanvetor.rambo.defData.HeroBoostRewardDef[] _heroes;
 	}
 }

@@ -3,7 +3,7 @@ using haxe.lang;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>
-	/// Hero ability cards a hero cell gives.
+	/// Hero ability cards a hero cell gives: the main card and packs (one per reward group) of cards by id.
 	/// </summary>
 	public class HeroCellHeroAbilitiesReward
 	{
@@ -11,23 +11,53 @@ namespace lanvetor.rambo.defData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "mainAbility"))
 			{
-				this._mainAbility = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "mainAbility", 1313782385, true));
+				this._mainAbility = new global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_mainAbility(global::haxe.lang.Runtime.getField(value, "mainAbility", 1313782385, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroAbilitiesPack"))
 			{
-				this._heroAbilitiesPack = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "heroAbilitiesPack", 847699751, true));
+				this._heroAbilitiesPack = global::lanvetor.DataConvert.array<global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_heroAbilitiesPack>>(global::haxe.lang.Runtime.getField(value, "heroAbilitiesPack", 847699751, true), (p) => global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_heroAbilitiesPack>(p, (k) => k, (v) => new global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_heroAbilitiesPack(v)));
 			}
 			
 		}
 		
-		public string mainAbility { get { return this._get_mainAbility(); } }
-		protected string _get_mainAbility() { return this._mainAbility; }
+		public global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_mainAbility mainAbility { get { return this._get_mainAbility(); } }
+		protected global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_mainAbility _get_mainAbility() { return this._mainAbility; }
 		
-		public string heroAbilitiesPack { get { return this._get_heroAbilitiesPack(); } }
-		protected string _get_heroAbilitiesPack() { return this._heroAbilitiesPack; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_heroAbilitiesPack>[] heroAbilitiesPack { get { return this._get_heroAbilitiesPack(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_heroAbilitiesPack>[] _get_heroAbilitiesPack() { return this._heroAbilitiesPack; }
 		
-		protected string _mainAbility;
-		protected string _heroAbilitiesPack;
+		protected global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_mainAbility _mainAbility;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroAbilitiesReward_heroAbilitiesPack>[] _heroAbilitiesPack;
+	}
+	
+	/// <summary>
+	/// The main ability card of a hero cell and its level.
+	/// </summary>
+	public class HeroCellHeroAbilitiesReward_mainAbility
+	{
+		public HeroCellHeroAbilitiesReward_mainAbility(object value)
+		{
+			this.defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
+			this.level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+		}
+		
+		public readonly string defId;
+		public readonly int level;
+	}
+	
+	/// <summary>
+	/// One card of a pack: its weight in the draw and its level.
+	/// </summary>
+	public class HeroCellHeroAbilitiesReward_heroAbilitiesPack
+	{
+		public HeroCellHeroAbilitiesReward_heroAbilitiesPack(object value)
+		{
+			this.weight = ((int) (global::haxe.lang.Runtime.getField_f(value, "weight", 27685240, true)) );
+			this.level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+		}
+		
+		public readonly int weight;
+		public readonly int level;
 	}
 }

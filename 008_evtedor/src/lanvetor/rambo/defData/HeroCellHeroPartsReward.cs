@@ -3,7 +3,7 @@ using haxe.lang;
 namespace lanvetor.rambo.defData
 {
 	/// <summary>
-	/// Hero parts a hero cell gives.
+	/// Hero parts a hero cell gives: the main hero's parts and a pack of other heroes' parts by hero id.
 	/// </summary>
 	public class HeroCellHeroPartsReward
 	{
@@ -11,23 +11,57 @@ namespace lanvetor.rambo.defData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "mainHero"))
 			{
-				this._mainHero = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "mainHero", 495824083, true));
+				this._mainHero = new global::lanvetor.rambo.defData.HeroCellHeroPartsReward_mainHero(global::haxe.lang.Runtime.getField(value, "mainHero", 495824083, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroPartsPack"))
 			{
-				this._heroPartsPack = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "heroPartsPack", 1943108799, true));
+				this._heroPartsPack = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroPartsReward_heroPartsPack>(global::haxe.lang.Runtime.getField(value, "heroPartsPack", 1943108799, true), (k) => k, (v) => new global::lanvetor.rambo.defData.HeroCellHeroPartsReward_heroPartsPack(v));
 			}
 			
 		}
 		
-		public string mainHero { get { return this._get_mainHero(); } }
-		protected string _get_mainHero() { return this._mainHero; }
+		public global::lanvetor.rambo.defData.HeroCellHeroPartsReward_mainHero mainHero { get { return this._get_mainHero(); } }
+		protected global::lanvetor.rambo.defData.HeroCellHeroPartsReward_mainHero _get_mainHero() { return this._mainHero; }
 		
-		public string heroPartsPack { get { return this._get_heroPartsPack(); } }
-		protected string _get_heroPartsPack() { return this._heroPartsPack; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroPartsReward_heroPartsPack> heroPartsPack { get { return this._get_heroPartsPack(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroPartsReward_heroPartsPack> _get_heroPartsPack() { return this._heroPartsPack; }
 		
-		protected string _mainHero;
-		protected string _heroPartsPack;
+		protected global::lanvetor.rambo.defData.HeroCellHeroPartsReward_mainHero _mainHero;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.HeroCellHeroPartsReward_heroPartsPack> _heroPartsPack;
+	}
+	
+	/// <summary>
+	/// The main hero of a hero cell and how many of its parts it gives.
+	/// </summary>
+	public class HeroCellHeroPartsReward_mainHero
+	{
+		public HeroCellHeroPartsReward_mainHero(object value)
+		{
+			this.defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
+			this.min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", 5443986, true)) );
+			this.max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", 5442212, true)) );
+		}
+		
+		public readonly string defId;
+		public readonly int min;
+		public readonly int max;
+	}
+	
+	/// <summary>
+	/// One hero of a hero cell's pack: its weight in the draw and how many parts it gives.
+	/// </summary>
+	public class HeroCellHeroPartsReward_heroPartsPack
+	{
+		public HeroCellHeroPartsReward_heroPartsPack(object value)
+		{
+			this.weight = ((int) (global::haxe.lang.Runtime.getField_f(value, "weight", 27685240, true)) );
+			this.min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", 5443986, true)) );
+			this.max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", 5442212, true)) );
+		}
+		
+		public readonly int weight;
+		public readonly int min;
+		public readonly int max;
 	}
 }

@@ -18,7 +18,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "kind"))
 			{
-				this._kind = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "kind", 1191829844, true));
+				this._kind = new global::lanvetor.rambo.gameData.BattleKind(global::haxe.lang.Runtime.getField(value, "kind", 1191829844, true));
 			}
 			
 			this._startTime = global::haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
@@ -41,9 +41,9 @@ namespace lanvetor.rambo.gameData
 		public global::lanvetor.rambo.actionEntry.ActionEntry[] actions { get { return this._get_actions(); } }
 		protected global::lanvetor.rambo.actionEntry.ActionEntry[] _get_actions() { return this._actions; }
 		
-		public event global::System.Action<string> kindChanged;
-		public string kind { get { return this._get_kind(); } }
-		protected string _get_kind() { return this._kind; }
+		public event global::System.Action<global::lanvetor.rambo.gameData.BattleKind> kindChanged;
+		public global::lanvetor.rambo.gameData.BattleKind kind { get { return this._get_kind(); } }
+		protected global::lanvetor.rambo.gameData.BattleKind _get_kind() { return this._kind; }
 		
 		public event global::System.Action<double> startTimeChanged;
 		public double startTime { get { return this._get_startTime(); } }
@@ -111,7 +111,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._kind = global::haxe.lang.Runtime.toString(value);
+						this._kind = ( (value == default(object)) ? null : new global::lanvetor.rambo.gameData.BattleKind(value) );
 						if (this.kindChanged != null)
 						{
 							this.kindChanged(this._kind);
@@ -168,7 +168,7 @@ namespace lanvetor.rambo.gameData
 		protected string _defs;
 		protected string _state;
 		protected global::lanvetor.rambo.actionEntry.ActionEntry[] _actions;
-		protected string _kind;
+		protected global::lanvetor.rambo.gameData.BattleKind _kind;
 		protected double _startTime;
 		protected int? _version;
 	}
