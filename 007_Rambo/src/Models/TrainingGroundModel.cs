@@ -78,7 +78,7 @@ namespace Rambo.Models {
         public int CalculateUnitCapacity(string unitDefId) {
             var unitDef = _sharedLogic.Defs.units[unitDefId];
             var capacity = CalculateCapacity();
-            return capacity / unitDef.requiredSpace;
+            return capacity / unitDef.requiredSpace.Value;
         }
 
         public int CalculateUnitCount() {

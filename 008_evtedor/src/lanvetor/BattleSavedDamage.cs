@@ -1,7 +1,8 @@
 using haxe.lang;
 
 /// <summary>
-/// Damage kept from an unfinished battle, in ten-thousandths of health: by map item id and by hero id.
+/// Damage kept from an unfinished battle, in ten-thousandths of health: by map item id and by hero id (the battle's id text);
+/// also the energy left and the action cast counts (hero id, then action index).
 /// </summary>
 public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 {
@@ -14,18 +15,44 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 		
 		if (global::haxe.root.Reflect.hasField(value, "heroDamage"))
 		{
-			this._heroDamage = new global::lanvetor.DispatchingDictionary<int, int, int?>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "heroDamage", 708670473, true));
+			this._heroDamage = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "heroDamage", 708670473, true));
 		}
 		
+		if (global::haxe.root.Reflect.hasField(value, "energy"))
+		{
+			this._energy = convertEnergy(global::haxe.lang.Runtime.getField(value, "energy", 2067310792, true));
+		}
+		
+		if (global::haxe.root.Reflect.hasField(value, "actionCastCount"))
+		{
+			this._actionCastCount = convertActionCastCount(global::haxe.lang.Runtime.getField(value, "actionCastCount", 502415098, true));
+		}
+		
+	}
+	
+	private static int? convertEnergy(object value)
+	{
+		return ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+	}
+	
+	private static global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> convertActionCastCount(object value)
+	{
+		return ( (value == default(object)) ? null : global::lanvetor.DataConvert.dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>(value, (k) => k, (v) => global::lanvetor.DataConvert.dictionary<int, int>(v, (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (c) => global::haxe.lang.Runtime.toInt(c))) );
 	}
 	
 	public event global::System.Action<global::lanvetor.DispatchingDictionary<int, int, int?>> mapItemDamageChanged;
 	public global::lanvetor.DispatchingDictionary<int, int, int?> mapItemDamage { get { return this._get_mapItemDamage(); } }
 	protected global::lanvetor.DispatchingDictionary<int, int, int?> _get_mapItemDamage() { return this._mapItemDamage; }
 	
-	public event global::System.Action<global::lanvetor.DispatchingDictionary<int, int, int?>> heroDamageChanged;
-	public global::lanvetor.DispatchingDictionary<int, int, int?> heroDamage { get { return this._get_heroDamage(); } }
-	protected global::lanvetor.DispatchingDictionary<int, int, int?> _get_heroDamage() { return this._heroDamage; }
+	public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroDamageChanged;
+	public global::lanvetor.DispatchingDictionary<string, int, int?> heroDamage { get { return this._get_heroDamage(); } }
+	protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroDamage() { return this._heroDamage; }
+	
+	public event global::System.Action<int?> energyChanged;
+	public int? energy { get { return this._energy; } }
+	
+	public event global::System.Action<global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>> actionCastCountChanged;
+	public global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> actionCastCount { get { return this._actionCastCount; } }
 	
 	public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 	{
@@ -53,7 +80,7 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 			{
 				if (!tmp)
 				{
-					this._heroDamage = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, int, int?>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => global::haxe.lang.Runtime.toInt(v), value) );
+					this._heroDamage = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
 					if (this.heroDamageChanged != null)
 					{
 						this.heroDamageChanged(this._heroDamage);
@@ -62,6 +89,38 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 				else
 				{
 					this.heroDamage.Dispatch(path, value);
+				}
+			}
+			break;
+			case "energy":
+			{
+				if (!tmp)
+				{
+					this._energy = convertEnergy(value);
+					if (this.energyChanged != null)
+					{
+						this.energyChanged(this._energy);
+					}
+				}
+				else
+				{
+					throw new global::System.Exception("Invalid change dispatch: energy");
+				}
+			}
+			break;
+			case "actionCastCount":
+			{
+				if (!tmp)
+				{
+					this._actionCastCount = convertActionCastCount(value);
+					if (this.actionCastCountChanged != null)
+					{
+						this.actionCastCountChanged(this._actionCastCount);
+					}
+				}
+				else
+				{
+					throw new global::System.Exception("Invalid change dispatch: actionCastCount");
 				}
 			}
 			break;
@@ -76,5 +135,7 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 	}
 	
 	protected global::lanvetor.DispatchingDictionary<int, int, int?> _mapItemDamage;
-	protected global::lanvetor.DispatchingDictionary<int, int, int?> _heroDamage;
+	protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroDamage;
+	protected int? _energy;
+	protected global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> _actionCastCount;
 }

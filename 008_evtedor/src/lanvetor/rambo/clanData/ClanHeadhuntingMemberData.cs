@@ -13,7 +13,7 @@ namespace lanvetor.rambo.clanData
 			this._points = ((int) (global::haxe.lang.Runtime.getField_f(value, "points", 1999508003, true)) );
 			if (global::haxe.root.Reflect.hasField(value, "attacksCount"))
 			{
-				this._attacksCount = ( (global::haxe.lang.Runtime.getField(value, "attacksCount", 907949348, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "attacksCount", 907949348, true))) );
+				this._attacksCount = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "attacksCount", 907949348, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "receivedRewardIdxs"))
@@ -41,9 +41,9 @@ namespace lanvetor.rambo.clanData
 		public int points { get { return this._get_points(); } }
 		protected int _get_points() { return this._points; }
 		
-		public event global::System.Action<int?> attacksCountChanged;
-		public int? attacksCount { get { return this._get_attacksCount(); } }
-		protected int? _get_attacksCount() { return this._attacksCount; }
+		public event global::System.Action<int> attacksCountChanged;
+		public int attacksCount { get { return this._get_attacksCount(); } }
+		protected int _get_attacksCount() { return this._attacksCount; }
 		
 		public event global::System.Action<int[]> receivedRewardIdxsChanged;
 		public int[] receivedRewardIdxs { get { return this._get_receivedRewardIdxs(); } }
@@ -99,7 +99,7 @@ namespace lanvetor.rambo.clanData
 				{
 					if (!tmp)
 					{
-						this._attacksCount = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._attacksCount = global::haxe.lang.Runtime.toInt(value);
 						if (this.attacksCountChanged != null)
 						{
 							this.attacksCountChanged(this._attacksCount);
@@ -171,7 +171,7 @@ namespace lanvetor.rambo.clanData
 		
 		protected string _userId;
 		protected int _points;
-		protected int? _attacksCount;
+		protected int _attacksCount;
 		protected int[] _receivedRewardIdxs;
 		protected bool? _finalRewardCollected;
 		protected global::lanvetor.rambo.clanData.ClanWarMemberCurrentBattleData _currentBattle;

@@ -321,7 +321,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "duelPowerAttacks"))
 			{
-				this._duelPowerAttacks = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack>(global::haxe.lang.Runtime.getField(value, "duelPowerAttacks", 490348670, true), (k) => k, (v) => new global::lanvetor.rambo.defData.DuelPowerAttack(v));
+				this._duelPowerAttacks = global::lanvetor.DataConvert.dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack>(global::haxe.lang.Runtime.getField(value, "duelPowerAttacks", 490348670, true), (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.defData.DuelPowerAttack(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroLabels"))
@@ -592,8 +592,8 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> deploy { get { return this._get_deploy(); } }
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> _get_deploy() { return this._deploy; }
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack> duelPowerAttacks { get { return this._get_duelPowerAttacks(); } }
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack> _get_duelPowerAttacks() { return this._duelPowerAttacks; }
+		public global::System.Collections.Generic.Dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack> duelPowerAttacks { get { return this._get_duelPowerAttacks(); } }
+		protected global::System.Collections.Generic.Dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack> _get_duelPowerAttacks() { return this._duelPowerAttacks; }
 		
 		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> heroLabels { get { return this._get_heroLabels(); } }
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> _get_heroLabels() { return this._heroLabels; }
@@ -705,7 +705,7 @@ namespace lanvetor.rambo.defData
 		protected global::lanvetor.rambo.defData.ResourceSalesDef _resourceSales;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.GiftDef> _gifts;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> _deploy;
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DuelPowerAttack> _duelPowerAttacks;
+		protected global::System.Collections.Generic.Dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack> _duelPowerAttacks;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> _heroLabels;
 		protected global::lanvetor.rambo.defData.FacebookAdCampaignEventsDef _facebookAdCampaignEvents;
 		protected global::lanvetor.rambo.defData.IdleParameters _idleParameters;

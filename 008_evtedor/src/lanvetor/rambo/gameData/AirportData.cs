@@ -22,7 +22,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>> slotsChanged;
-		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> slots { get { return this._get_slots(); } }
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> contractSlots { get { return this._get_slots(); } }
 		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> _get_slots() { return this._slots; }
 		
 		public event global::System.Action<double?> lastOverheadTimeChanged;
@@ -47,7 +47,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						this.slots.Dispatch(path, value);
+						this.contractSlots.Dispatch(path, value);
 					}
 				}
 				break;
