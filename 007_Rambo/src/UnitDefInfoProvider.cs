@@ -102,7 +102,7 @@ namespace Rambo
 
         public int TrainDuration
         {
-            get { return _levelDef.trainDuration; }
+            get { return (int)_levelDef.trainDuration; }
         }
 
         public PlayerResources BuyCost

@@ -61,7 +61,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardCategories"))
 			{
-				this._rewardCategories = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory>(global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true), (k) => k, (v) => new global::lanvetor.rambo.defData.ChestRewardCategory(v));
+				this._rewardCategories = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory[]>(global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true), (k) => k, (v) => global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ChestRewardCategory>(v, (e) => new global::lanvetor.rambo.defData.ChestRewardCategory(e)));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "rewardLogic"))
@@ -111,8 +111,8 @@ namespace lanvetor.rambo.defData
 		public string skillId { get { return this._get_skillId(); } }
 		protected string _get_skillId() { return this._skillId; }
 		
-		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory> rewardCategories { get { return this._get_rewardCategories(); } }
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory> _get_rewardCategories() { return this._rewardCategories; }
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory[]> rewardCategories { get { return this._get_rewardCategories(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory[]> _get_rewardCategories() { return this._rewardCategories; }
 		
 		public global::lanvetor.rambo.defData.ChestDef_rewardLogic rewardLogic { get { return this._get_rewardLogic(); } }
 		protected global::lanvetor.rambo.defData.ChestDef_rewardLogic _get_rewardLogic() { return this._rewardLogic; }
@@ -133,7 +133,7 @@ namespace lanvetor.rambo.defData
 		protected bool? _free;
 		protected bool? _tutorial;
 		protected string _skillId;
-		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory> _rewardCategories;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.ChestRewardCategory[]> _rewardCategories;
 		protected global::lanvetor.rambo.defData.ChestDef_rewardLogic _rewardLogic;
 		protected string _prefabId;
 		protected int? _uiOrder;

@@ -52,7 +52,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "upgradeExp"))
 			{
-				this._upgradeExp = ( (global::haxe.lang.Runtime.getField(value, "upgradeExp", 1395186017, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "upgradeExp", 1395186017, true))) );
+				this._upgradeExp = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "upgradeExp", 1395186017, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "abilityEffects"))
@@ -62,7 +62,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "spawnUnits"))
 			{
-				this._spawnUnits = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "spawnUnits", 1627374900, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+				this._spawnUnits = new global::lanvetor.rambo.defData.SpawnUnitsDef(global::haxe.lang.Runtime.getField(value, "spawnUnits", 1627374900, true));
 			}
 			
 		}
@@ -91,14 +91,14 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.UpgradeDef upgrade { get { return this._get_upgrade(); } }
 		protected global::lanvetor.rambo.defData.UpgradeDef _get_upgrade() { return this._upgrade; }
 		
-		public int? upgradeExp { get { return this._get_upgradeExp(); } }
-		protected int? _get_upgradeExp() { return this._upgradeExp; }
+		public int upgradeExp { get { return this._get_upgradeExp(); } }
+		protected int _get_upgradeExp() { return this._upgradeExp; }
 		
 		public string[] abilityEffects { get { return this._get_abilityEffects(); } }
 		protected string[] _get_abilityEffects() { return this._abilityEffects; }
 		
-		public global::System.Collections.Generic.Dictionary<string, int> spawnUnits { get { return this._get_spawnUnits(); } }
-		protected global::System.Collections.Generic.Dictionary<string, int> _get_spawnUnits() { return this._spawnUnits; }
+		public global::lanvetor.rambo.defData.SpawnUnitsDef spawnUnits { get { return this._get_spawnUnits(); } }
+		protected global::lanvetor.rambo.defData.SpawnUnitsDef _get_spawnUnits() { return this._spawnUnits; }
 		
 		protected int _health;
 		protected int _damage;
@@ -108,8 +108,8 @@ namespace lanvetor.rambo.defData
 		protected double _trainDuration;
 		protected global::System.Collections.Generic.Dictionary<string, int> _cost;
 		protected global::lanvetor.rambo.defData.UpgradeDef _upgrade;
-		protected int? _upgradeExp;
+		protected int _upgradeExp;
 		protected string[] _abilityEffects;
-		protected global::System.Collections.Generic.Dictionary<string, int> _spawnUnits;
+		protected global::lanvetor.rambo.defData.SpawnUnitsDef _spawnUnits;
 	}
 }

@@ -16,7 +16,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "isCompleted"))
 			{
-				this._isCompleted = ( (global::haxe.lang.Runtime.getField(value, "isCompleted", 767121473, true) == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "isCompleted", 767121473, true))) );
+				this._isCompleted = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "isCompleted", 767121473, true));
 			}
 			
 		}
@@ -25,9 +25,9 @@ namespace lanvetor.rambo.gameData
 		public double? endTime { get { return this._get_endTime(); } }
 		protected double? _get_endTime() { return this._endTime; }
 		
-		public event global::System.Action<bool?> isCompletedChanged;
-		public bool? isCompleted { get { return this._get_isCompleted(); } }
-		protected bool? _get_isCompleted() { return this._isCompleted; }
+		public event global::System.Action<bool> isCompletedChanged;
+		public bool isCompleted { get { return this._get_isCompleted(); } }
+		protected bool _get_isCompleted() { return this._isCompleted; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -55,7 +55,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._isCompleted = ( (value == default(object)) ? default(bool?) : ((bool?) global::haxe.lang.Runtime.toBool(value)) );
+						this._isCompleted = ( (value == default(object)) ? false : global::haxe.lang.Runtime.toBool(value) );
 						if (this.isCompletedChanged != null)
 						{
 							this.isCompletedChanged(this._isCompleted);
@@ -78,6 +78,6 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected double? _endTime;
-		protected bool? _isCompleted;
+		protected bool _isCompleted;
 	}
 }
