@@ -67,6 +67,18 @@ namespace UnityEngine
 				_pixels[i] = colors[i];
 		}
 
+		/// <summary>Fills the block at (x, y) of blockWidth by blockHeight, row by row from the colors; pixels outside the texture are skipped.</summary>
+		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+		{
+			for (var row = 0; row < blockHeight; row++)
+				for (var col = 0; col < blockWidth; col++)
+				{
+					var i = row * blockWidth + col;
+					if (i < colors.Length)
+						SetPixel(x + col, y + row, colors[i]);
+				}
+		}
+
 		public void SetPixels32(Color32[] colors)
 		{
 			for (var i = 0; i < _pixels.Length && i < colors.Length; i++)
@@ -340,6 +352,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>Fog and ambient settings of the scene, kept as set.</summary>
+	/// <summary>Static batching: the stand-in has no meshes to merge, so Combine leaves the objects as they are.</summary>
+	public static class StaticBatchingUtility
+	{
+		public static void Combine(GameObject staticBatchRoot)
+		{
+		}
+	}
+
 	public static class RenderSettings
 	{
 		public static bool fog { get; set; }

@@ -11,7 +11,7 @@ namespace lanvetor.rambo.gameData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "items"))
 			{
-				this._items = global::lanvetor.DataConvert.array<object>(global::haxe.lang.Runtime.getField(value, "items", 1108126720, true), (v) => v);
+				this._items = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "items", 1108126720, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "autoRefreshTime"))
@@ -21,9 +21,9 @@ namespace lanvetor.rambo.gameData
 			
 		}
 		
-		public event global::System.Action<object[]> itemsChanged;
-		public object[] items { get { return this._get_items(); } }
-		protected object[] _get_items() { return this._items; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> itemsChanged;
+		public global::lanvetor.DispatchingDictionary<string, int, int?> items { get { return this._get_items(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_items() { return this._items; }
 		
 		public event global::System.Action<double?> autoRefreshTimeChanged;
 		public double? autoRefreshTime { get { return this._get_autoRefreshTime(); } }
@@ -39,7 +39,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._items = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<object>(value, (v) => v) );
+						this._items = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
 						if (this.itemsChanged != null)
 						{
 							this.itemsChanged(this._items);
@@ -47,7 +47,7 @@ namespace lanvetor.rambo.gameData
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: items");
+						this.items.Dispatch(path, value);
 					}
 				}
 				break;
@@ -77,7 +77,7 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected object[] _items;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _items;
 		protected double? _autoRefreshTime;
 	}
 }
