@@ -118,6 +118,16 @@ namespace Rambo.Tutorial
 			RaiseShow();
 		}
 
+		/// <summary>
+		/// A mission dialog's choice between its two reputation branches; the callback gets the
+		/// option index.
+		/// </summary>
+		public void ShowChoice(MissionDialogDef_dialogs_element_choice dialogChoice, lanvetor.rambo.gameData.MissionState missionState, Action<int> callback)
+		{
+			Dialog.ShowChoice(_defs, dialogChoice, missionState, callback);
+			RaiseShow();
+		}
+
 		public void HideSpeech()
 		{
 			if (_dialog != null)

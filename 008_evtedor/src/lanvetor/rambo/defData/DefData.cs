@@ -324,6 +324,11 @@ namespace lanvetor.rambo.defData
 				this._duelPowerAttacks = global::lanvetor.DataConvert.dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack>(global::haxe.lang.Runtime.getField(value, "duelPowerAttacks", 490348670, true), (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.defData.DuelPowerAttack(v));
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "missionDialogs"))
+			{
+				this._missionDialogs = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.MissionDialogDef>(global::haxe.lang.Runtime.getField(value, "missionDialogs", global::haxe.lang.FieldLookup.hash("missionDialogs"), true), (k) => k, (v) => new global::lanvetor.rambo.defData.MissionDialogDef(v));
+			}
+			
 			if (global::haxe.root.Reflect.hasField(value, "clanWarFirstPeriodBases"))
 			{
 				this._clanWarFirstPeriodBases = new global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef(global::haxe.lang.Runtime.getField(value, "clanWarFirstPeriodBases", global::haxe.lang.FieldLookup.hash("clanWarFirstPeriodBases"), true));
@@ -600,6 +605,9 @@ namespace lanvetor.rambo.defData
 		public global::System.Collections.Generic.Dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack> duelPowerAttacks { get { return this._get_duelPowerAttacks(); } }
 		protected global::System.Collections.Generic.Dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack> _get_duelPowerAttacks() { return this._duelPowerAttacks; }
 		
+		public global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MissionDialogDef> missionDialogs { get { return this._get_missionDialogs(); } }
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MissionDialogDef> _get_missionDialogs() { return this._missionDialogs; }
+		
 		public global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef clanWarFirstPeriodBases { get { return this._get_clanWarFirstPeriodBases(); } }
 		protected global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef _get_clanWarFirstPeriodBases() { return this._clanWarFirstPeriodBases; }
 		
@@ -715,6 +723,7 @@ namespace lanvetor.rambo.defData
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.DeployTypeDef> _deploy;
 		protected global::System.Collections.Generic.Dictionary<int, global::lanvetor.rambo.defData.DuelPowerAttack> _duelPowerAttacks;
 		protected global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef _clanWarFirstPeriodBases;
+		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.MissionDialogDef> _missionDialogs;
 		protected global::System.Collections.Generic.Dictionary<string, global::lanvetor.rambo.defData.FilterLabel> _heroLabels;
 		protected global::lanvetor.rambo.defData.FacebookAdCampaignEventsDef _facebookAdCampaignEvents;
 		protected global::lanvetor.rambo.defData.IdleParameters _idleParameters;
