@@ -4,6 +4,8 @@ using Elravan.Locale;
 using Rambo.Common;
 using Rambo.Models;
 using Rambo.SharedLogic;
+using Rambo.Services.ViewServices;
+using Elravan.Common;
 using Rambo.Utils;
 using Rambo.Views.Behaviours;
 using lanvetor.rambo.gameData;
@@ -12,7 +14,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups {
-    public class GlobalItemPopup : GlobalItemPopupBase {
+    public class GlobalItemPopup : GlobalItemPopupBase, IContainerDependent {
         [SerializeField]
         private Text _title;
 
@@ -73,6 +75,33 @@ namespace Rambo.Gui.Controllers.Elements.GlobalItemPopups {
             }
 
             _text.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The form the map cells' popup initializers call: the data center comes from the GUI manager's
+        /// container. The popup has no timer element, so the cooldown's end time is not shown.
+        /// </summary>
+        public void Init(string name,
+            BattleRewardAtStake reward,
+            IGuiManager guiManager,
+            Dictionary<CanvasButtonType, UnityAction> callbacks,
+            double timer,
+            bool guaranteedConsumables) {
+            guiManager.ShareContainer(this);
+            Init(name, reward, (DataCenter)_container.Use<Rambo.Services.ModelServices.IDataCenter>(), callbacks, guaranteedConsumables);
+        }
+
+        private IServiceContainer _container;
+
+        public void SetContainer(IServiceContainer container) {
+            _container = container;
+        }
+
+        public void ShareContainer(IContainerDependent to) {
+            to.SetContainer(_container);
+        }
+
+        public void OnContainerSet() {
         }
 
         public override void Destroy() {
