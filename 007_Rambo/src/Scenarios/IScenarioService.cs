@@ -16,6 +16,18 @@ namespace Rambo.Scenarios
         T StartScenario<T>(IViewModel viewModel = null, Action<T> onFinish = null) where T : class, IScenario;
 
         /// <summary>
+        /// Creates the scenario with the view model (a new one of its own type when null) without
+        /// starting it, so the caller can hand it what it needs first.
+        /// </summary>
+        T CreateScenario<T>(IViewModel viewModel = null) where T : class, IScenario;
+
+        /// <summary>
+        /// Starts a scenario made by CreateScenario; onFinish is called with it once its last step
+        /// is done.
+        /// </summary>
+        void StartScenario(IScenario scenario, Action<IScenario> onFinish = null);
+
+        /// <summary>
         /// Drops the running scenario of that type without finishing it.
         /// </summary>
         void StopScenario(Type scenarioType);

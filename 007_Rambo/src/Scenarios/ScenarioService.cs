@@ -36,18 +36,28 @@ namespace Rambo.Scenarios
 
         public T StartScenario<T>(IViewModel viewModel = null, Action<T> onFinish = null) where T : class, IScenario
         {
-            var scenario = (T) Use<IViewFactory>().CreateView(typeof(T), viewModel, null, false);
+            var scenario = CreateScenario<T>(viewModel);
+            StartScenario(scenario, onFinish == null ? (Action<IScenario>) null : s => onFinish((T) s));
+            return scenario;
+        }
+
+        public T CreateScenario<T>(IViewModel viewModel = null) where T : class, IScenario
+        {
+            return (T) Use<IViewFactory>().CreateView(typeof(T), viewModel, null, false);
+        }
+
+        public void StartScenario(IScenario scenario, Action<IScenario> onFinish = null)
+        {
             var running = new RunningScenario
             {
                 Scenario = scenario,
                 Steps = scenario.Scenario().GetEnumerator(),
-                OnFinish = onFinish == null ? (Action<IScenario>) null : s => onFinish((T) s)
+                OnFinish = onFinish
             };
 
             _running.Add(running);
             Tracer.Log("Scenario started: " + scenario.ScenarioName, TagType.Gui);
             MoveNext(running);
-            return scenario;
         }
 
         public void StopScenario(Type scenarioType)

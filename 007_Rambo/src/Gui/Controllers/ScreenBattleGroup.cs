@@ -233,7 +233,7 @@ namespace Rambo.Gui.Controllers
                     UpdateHeroImage();
                 }
 
-                if (_squad.get_allDead())
+                if (_squad.allDead)
                 {//SquadDead
                     Disable();
                     _unitsCountText.gameObject.SetActive(false);

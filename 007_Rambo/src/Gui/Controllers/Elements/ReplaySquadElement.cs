@@ -67,7 +67,7 @@ namespace Rambo.Gui.Controllers.Elements
                 // from the one watched above.
                 SetUnitsCount(_squad.unitsCount - _squad.deadUnitsCount);
 
-                if (_squad.get_allDead())
+                if (_squad.allDead)
                 {
                     // When all are dead the count is hidden and the whole card is greyed.
                     _coundField.gameObject.SetActive(false);

@@ -117,7 +117,7 @@ namespace Rambo.Gui.Controllers.NpcChain
         private void SetupItem(int streakCount, int pointsValue)
         {
             _winsCountValue.text = "npcchain_streak_item_wins_count".THashAutoLocalize(streakCount);
-            _pointsValue.text = string.Format("+{0}", pointsValue.ToString().FormatFractionalNumber());
+            _pointsValue.text = string.Format("+{0}", pointsValue.SplitNumber());
         }
 
         private void OnDestroy()

@@ -3,7 +3,8 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// The airport's contract slots and when its overhead resources were last collected.
+	/// The airport's contract slots (stored under slots), how many contracts were completed today
+	/// (completedCount) and when its overhead resources were last collected.
 	/// </summary>
 	public class AirportData : global::lanvetor.rambo.gameData.IDispatcher
 	{
@@ -11,7 +12,12 @@ namespace lanvetor.rambo.gameData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "slots"))
 			{
-				this._slots = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.gameData.ContractSlotData(v), global::haxe.lang.Runtime.getField(value, "slots", 2127323317, true));
+				this._contractSlots = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.gameData.ContractSlotData(v), global::haxe.lang.Runtime.getField(value, "slots", 2127323317, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "completedCount"))
+			{
+				this._completedContractsCount = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "completedCount", 1812699972, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "lastOverheadTime"))
@@ -21,9 +27,13 @@ namespace lanvetor.rambo.gameData
 			
 		}
 		
-		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>> slotsChanged;
-		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> slots { get { return this._get_slots(); } }
-		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> _get_slots() { return this._slots; }
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>> contractSlotsChanged;
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> contractSlots { get { return this._get_contractSlots(); } }
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> _get_contractSlots() { return this._contractSlots; }
+		
+		public event global::System.Action<int> completedContractsCountChanged;
+		public int completedContractsCount { get { return this._get_completedContractsCount(); } }
+		protected int _get_completedContractsCount() { return this._completedContractsCount; }
 		
 		public event global::System.Action<double?> lastOverheadTimeChanged;
 		public double? lastOverheadTime { get { return this._get_lastOverheadTime(); } }
@@ -39,15 +49,31 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._slots = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.gameData.ContractSlotData(v), value) );
-						if (this.slotsChanged != null)
+						this._contractSlots = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData>((k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (v) => new global::lanvetor.rambo.gameData.ContractSlotData(v), value) );
+						if (this.contractSlotsChanged != null)
 						{
-							this.slotsChanged(this._slots);
+							this.contractSlotsChanged(this._contractSlots);
 						}
 					}
 					else
 					{
-						this.slots.Dispatch(path, value);
+						this.contractSlots.Dispatch(path, value);
+					}
+				}
+				break;
+				case "completedCount":
+				{
+					if (!tmp)
+					{
+						this._completedContractsCount = global::haxe.lang.Runtime.toInt(value);
+						if (this.completedContractsCountChanged != null)
+						{
+							this.completedContractsCountChanged(this._completedContractsCount);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: completedCount");
 					}
 				}
 				break;
@@ -77,7 +103,8 @@ namespace lanvetor.rambo.gameData
 			return true;
 		}
 		
-		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> _slots;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.rambo.gameData.ContractSlotData, global::lanvetor.rambo.gameData.ContractSlotData> _contractSlots;
+		protected int _completedContractsCount;
 		protected double? _lastOverheadTime;
 	}
 }

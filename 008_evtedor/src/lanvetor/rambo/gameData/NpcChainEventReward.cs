@@ -22,22 +22,22 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "position"))
 			{
-				this._position = ( (global::haxe.lang.Runtime.getField(value, "position", 1257939113, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "position", 1257939113, true))) );
+				this._position = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "position", 1257939113, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "points"))
 			{
-				this._points = ( (global::haxe.lang.Runtime.getField(value, "points", 1999508003, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "points", 1999508003, true))) );
+				this._points = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "points", 1999508003, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "completedCellCount"))
 			{
-				this._completedCellCount = ( (global::haxe.lang.Runtime.getField(value, "completedCellCount", 618241218, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "completedCellCount", 618241218, true))) );
+				this._completedCellCount = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "completedCellCount", 618241218, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "totalCellCount"))
 			{
-				this._totalCellCount = ( (global::haxe.lang.Runtime.getField(value, "totalCellCount", 279862121, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "totalCellCount", 279862121, true))) );
+				this._totalCellCount = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "totalCellCount", 279862121, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "eventId"))
@@ -69,21 +69,21 @@ namespace lanvetor.rambo.gameData
 		public double? rewardMultiplier { get { return this._get_rewardMultiplier(); } }
 		protected double? _get_rewardMultiplier() { return this._rewardMultiplier; }
 		
-		public event global::System.Action<int?> positionChanged;
-		public int? position { get { return this._get_position(); } }
-		protected int? _get_position() { return this._position; }
+		public event global::System.Action<int> positionChanged;
+		public int position { get { return this._get_position(); } }
+		protected int _get_position() { return this._position; }
 		
-		public event global::System.Action<int?> pointsChanged;
-		public int? points { get { return this._get_points(); } }
-		protected int? _get_points() { return this._points; }
+		public event global::System.Action<int> pointsChanged;
+		public int points { get { return this._get_points(); } }
+		protected int _get_points() { return this._points; }
 		
-		public event global::System.Action<int?> completedCellCountChanged;
-		public int? completedCellCount { get { return this._get_completedCellCount(); } }
-		protected int? _get_completedCellCount() { return this._completedCellCount; }
+		public event global::System.Action<int> completedCellCountChanged;
+		public int completedCellCount { get { return this._get_completedCellCount(); } }
+		protected int _get_completedCellCount() { return this._completedCellCount; }
 		
-		public event global::System.Action<int?> totalCellCountChanged;
-		public int? totalCellCount { get { return this._get_totalCellCount(); } }
-		protected int? _get_totalCellCount() { return this._totalCellCount; }
+		public event global::System.Action<int> totalCellCountChanged;
+		public int totalCellCount { get { return this._get_totalCellCount(); } }
+		protected int _get_totalCellCount() { return this._totalCellCount; }
 		
 		public event global::System.Action<string> eventIdChanged;
 		public string eventId { get { return this._get_eventId(); } }
@@ -143,7 +143,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._position = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._position = global::haxe.lang.Runtime.toInt(value);
 						if (this.positionChanged != null)
 						{
 							this.positionChanged(this._position);
@@ -159,7 +159,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._points = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._points = global::haxe.lang.Runtime.toInt(value);
 						if (this.pointsChanged != null)
 						{
 							this.pointsChanged(this._points);
@@ -175,7 +175,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._completedCellCount = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._completedCellCount = global::haxe.lang.Runtime.toInt(value);
 						if (this.completedCellCountChanged != null)
 						{
 							this.completedCellCountChanged(this._completedCellCount);
@@ -191,7 +191,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._totalCellCount = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._totalCellCount = global::haxe.lang.Runtime.toInt(value);
 						if (this.totalCellCountChanged != null)
 						{
 							this.totalCellCountChanged(this._totalCellCount);
@@ -279,10 +279,10 @@ namespace lanvetor.rambo.gameData
 		
 		protected string _reward;
 		protected double? _rewardMultiplier;
-		protected int? _position;
-		protected int? _points;
-		protected int? _completedCellCount;
-		protected int? _totalCellCount;
+		protected int _position;
+		protected int _points;
+		protected int _completedCellCount;
+		protected int _totalCellCount;
 		protected string _eventId;
 		protected string _chainId;
 		protected string _difficulty;

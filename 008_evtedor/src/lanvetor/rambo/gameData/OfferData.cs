@@ -16,7 +16,7 @@ namespace lanvetor.rambo.gameData
 			
 			if (global::haxe.root.Reflect.hasField(value, "tier"))
 			{
-				this._tier = ( (global::haxe.lang.Runtime.getField(value, "tier", 1291633954, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "tier", 1291633954, true))) );
+				this._tier = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "tier", 1291633954, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "offerSlot"))
@@ -50,9 +50,9 @@ namespace lanvetor.rambo.gameData
 		public string type { get { return this._get_type(); } }
 		protected string _get_type() { return this._type; }
 		
-		public event global::System.Action<int?> tierChanged;
-		public int? tier { get { return this._get_tier(); } }
-		protected int? _get_tier() { return this._tier; }
+		public event global::System.Action<string> tierChanged;
+		public string tier { get { return this._get_tier(); } }
+		protected string _get_tier() { return this._tier; }
 		
 		public event global::System.Action<string> offerSlotChanged;
 		public string offerSlot { get { return this._get_offerSlot(); } }
@@ -100,7 +100,7 @@ namespace lanvetor.rambo.gameData
 				{
 					if (!tmp)
 					{
-						this._tier = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
+						this._tier = global::haxe.lang.Runtime.toString(value);
 						if (this.tierChanged != null)
 						{
 							this.tierChanged(this._tier);
@@ -203,7 +203,7 @@ namespace lanvetor.rambo.gameData
 		}
 		
 		protected string _type;
-		protected int? _tier;
+		protected string _tier;
 		protected string _offerSlot;
 		protected double _endTime;
 		protected global::lanvetor.rambo.defData.OfferRewardDef _rewards;

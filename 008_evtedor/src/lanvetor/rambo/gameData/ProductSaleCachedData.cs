@@ -3,7 +3,8 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// The products a running sale offers, cached when the sale starts.
+	/// The products a running sale offers, cached when the sale starts, and the sale's values (the
+	/// bonus and discount tables the rules copy from the sale def).
 	/// </summary>
 	public class ProductSaleCachedData : global::lanvetor.rambo.gameData.IDispatcher
 	{
@@ -19,6 +20,11 @@ namespace lanvetor.rambo.gameData
 				this._endTime = ( (global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true))) );
 			}
 			
+			if (global::haxe.root.Reflect.hasField(value, "values"))
+			{
+				this._values = new global::lanvetor.rambo.defData.ProductSaleType(global::haxe.lang.Runtime.getField(value, "values", 1337394146, true));
+			}
+			
 		}
 		
 		public event global::System.Action<string[]> productsChanged;
@@ -28,6 +34,10 @@ namespace lanvetor.rambo.gameData
 		public event global::System.Action<double?> endTimeChanged;
 		public double? endTime { get { return this._get_endTime(); } }
 		protected double? _get_endTime() { return this._endTime; }
+		
+		public event global::System.Action<global::lanvetor.rambo.defData.ProductSaleType> valuesChanged;
+		public global::lanvetor.rambo.defData.ProductSaleType values { get { return this._get_values(); } }
+		protected global::lanvetor.rambo.defData.ProductSaleType _get_values() { return this._values; }
 		
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
@@ -67,6 +77,22 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
+				case "values":
+				{
+					if (!tmp)
+					{
+						this._values = ( (value == default(object)) ? null : new global::lanvetor.rambo.defData.ProductSaleType(value) );
+						if (this.valuesChanged != null)
+						{
+							this.valuesChanged(this._values);
+						}
+					}
+					else
+					{
+						this.values.Dispatch(path, value);
+					}
+				}
+				break;
 				default:
 				{
 					path.Push(field);
@@ -79,5 +105,6 @@ namespace lanvetor.rambo.gameData
 		
 		protected string[] _products;
 		protected double? _endTime;
+		protected global::lanvetor.rambo.defData.ProductSaleType _values;
 	}
 }
