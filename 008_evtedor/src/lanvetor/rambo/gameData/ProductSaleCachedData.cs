@@ -3,8 +3,8 @@ using haxe.lang;
 namespace lanvetor.rambo.gameData
 {
 	/// <summary>
-	/// The products a running sale offers, cached when the sale starts, and the sale's values (the
-	/// bonus and discount tables the rules copy from the sale def).
+	/// The products a running sale offers and its values (bonus or discount tables), cached when
+	/// the sale starts.
 	/// </summary>
 	public class ProductSaleCachedData : global::lanvetor.rambo.gameData.IDispatcher
 	{
@@ -15,14 +15,14 @@ namespace lanvetor.rambo.gameData
 				this._products = global::lanvetor.DataConvert.array<string>(global::haxe.lang.Runtime.getField(value, "products", 1307662948, true), (v) => global::haxe.lang.Runtime.toString(v));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "endTime"))
-			{
-				this._endTime = ( (global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true))) );
-			}
-			
 			if (global::haxe.root.Reflect.hasField(value, "values"))
 			{
 				this._values = new global::lanvetor.rambo.defData.ProductSaleType(global::haxe.lang.Runtime.getField(value, "values", 1337394146, true));
+			}
+			
+			if (global::haxe.root.Reflect.hasField(value, "endTime"))
+			{
+				this._endTime = ( (global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "endTime", 790726024, true))) );
 			}
 			
 		}
@@ -61,22 +61,6 @@ namespace lanvetor.rambo.gameData
 					}
 				}
 				break;
-				case "endTime":
-				{
-					if (!tmp)
-					{
-						this._endTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
-						if (this.endTimeChanged != null)
-						{
-							this.endTimeChanged(this._endTime);
-						}
-					}
-					else
-					{
-						throw new global::System.Exception("Invalid change dispatch: endTime");
-					}
-				}
-				break;
 				case "values":
 				{
 					if (!tmp)
@@ -90,6 +74,22 @@ namespace lanvetor.rambo.gameData
 					else
 					{
 						this.values.Dispatch(path, value);
+					}
+				}
+				break;
+				case "endTime":
+				{
+					if (!tmp)
+					{
+						this._endTime = ( (value == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(value)) );
+						if (this.endTimeChanged != null)
+						{
+							this.endTimeChanged(this._endTime);
+						}
+					}
+					else
+					{
+						throw new global::System.Exception("Invalid change dispatch: endTime");
 					}
 				}
 				break;
