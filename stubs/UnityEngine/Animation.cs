@@ -90,6 +90,7 @@ namespace UnityEngine
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset) { Play(stateName, layer, normalizedTimeOffset); }
+		public void CrossFade(int stateHashName, float normalizedTransitionDuration) { Play(stateHashName); }
 
 		public void SetTrigger(string name) { Play(name); }
 		public void SetTrigger(int id) { Play(id); }

@@ -50,6 +50,14 @@ namespace FyberPlugin
 		}
 	}
 
+	public static class IntegrationAnalyzer
+	{
+		public static void ShowTestSuite()
+		{
+			SdkLog.Info("Fyber", "ShowTestSuite");
+		}
+	}
+
 	public static class User
 	{
 		public static void SetGdprConsent(bool consent)

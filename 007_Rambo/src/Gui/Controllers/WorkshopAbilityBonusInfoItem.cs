@@ -217,7 +217,7 @@ namespace Rambo.Gui.Controllers
 						ShowHeroBoostConsumables = false,
 						HeroSelectText = "workshop_bonus_hero_screen_desc".Localize(),
 						HeroComparer = new HeroBonusSetComparer(_dataCenter, bonusFilter),
-					}, extraSelectionCondition:bonusFilter.GetOldfasionDisabler(), onSelect: (item, hero) =>
+					}, true, null, true, bonusFilter.GetOldfasionDisabler(), clickDisabledHeroCallback: (item, hero) =>
 					{
 						ShowChangeHeroAbilitiesModalDialog(item, hero, availableBonusInfo.Abilities.Count);
 					});
