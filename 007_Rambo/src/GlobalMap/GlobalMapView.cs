@@ -59,8 +59,8 @@ namespace Rambo.GlobalMap
         }
 
         /// <summary>
-        /// Builds the views once the model has the open cells; Initialized follows the last view.
-        /// The map starts hidden.
+        /// Takes the scene's map, hidden at first, and raises Initialized; the cells' views are built when
+        /// the model has the open cells (the world's state comes later in the start).
         /// </summary>
         public void Init(GameObject globalMap)
         {
@@ -77,6 +77,10 @@ namespace Rambo.GlobalMap
             Model.GlobalMapInitialized += OnModelInitialized;
             if (Model.Initialized)
                 OnModelInitialized();
+
+            _globalMap.SetActive(false);
+            if (Initialized != null)
+                Initialized();
         }
 
         private void OnModelInitialized()
@@ -92,10 +96,6 @@ namespace Rambo.GlobalMap
             Clear();
             foreach (var cellId in Logic.Defs.globalMap.cells.Keys)
                 CreateView(cellId);
-
-            _globalMap.SetActive(false);
-            if (Initialized != null)
-                Initialized();
         }
 
         private void OnMapItemCreated(GlobalMapItem item)

@@ -21,7 +21,7 @@ namespace evtedor {
 		public CommandExecutor commands;
 
 		/// <summary>
-		/// Builds an empty session; init loads the state into it. The logic's traces go to logger.
+		/// Builds an empty session with its modules; init loads the state into it. The logic's traces go to logger.
 		/// </summary>
 		public Context(Logger logger) {
 			Trace.setupTrace(logger);
@@ -30,6 +30,10 @@ namespace evtedor {
 			this.storage = new DataStorage(this.transaction);
 			this.defs = new DefStorage();
 			this.serviceProcessor = new evtedor.services.ServiceProcessor(this.transaction);
+			// The modules stand from the start over the empty storages, since the client's queries take
+			// their sub-queries from them before the state arrives; init builds them anew over the state.
+			this.modules = new evtedor.modules.Modules();
+			this.modules.init(this, this.serviceProcessor);
 		}
 
 		/// <summary>

@@ -37,7 +37,9 @@ namespace evtedor.core {
 		public override void _set(Array path, object value) {
 			this.checkModification(path);
 			base._set(path, value);
-			this.transaction.changes.push(Change.Set(path.copy(), value));
+			// The change keeps a copy of the value as it was set, in the form parsed JSON has (Array<object>,
+			// DynamicObject), as the client's data wrappers read the state.
+			this.transaction.changes.push(Change.Set(path.copy(), CopyObject.copyObjectDynamic(value)));
 		}
 
 		public override void _delete(Array path) {
