@@ -1,19 +1,20 @@
 using UnityEngine;
 
-namespace Rambo;
-
-/// <summary>
-/// Hands a listener to the StateMachineObserver behaviours of an animator's state machine, so it
-/// hears when the observed states start and complete; a listener that is no
-/// IAnimationStateListener hears nothing.
-/// </summary>
-public static class AnimatorExtensions
+namespace Rambo
 {
-    public static void SetListener(this Animator animator, IAnimatorListener listener)
+    /// <summary>
+    /// Hands a listener to the StateMachineObserver behaviours of an animator's state machine, so it
+    /// hears when the observed states start and complete; a listener that is no
+    /// IAnimationStateListener hears nothing.
+    /// </summary>
+    public static class AnimatorExtensions
     {
-        foreach (var observer in animator.GetBehaviours<StateMachineObserver>())
+        public static void SetListener(this Animator animator, IAnimatorListener listener)
         {
-            observer.SetListener(listener as MonoBehaviour);
+            foreach (var observer in animator.GetBehaviours<StateMachineObserver>())
+            {
+                observer.SetListener(listener as MonoBehaviour);
+            }
         }
     }
 }
