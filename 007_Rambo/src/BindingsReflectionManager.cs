@@ -134,7 +134,9 @@ public class BindingsReflectionManager
             return TryGetPropFromInterface(type, name);
         }
 
-        var prop = type.GetProperty(name, _getPropertyFlags);
+        // Each class is asked only for its own properties, so the property comes from the class
+        // that declares it, with that class's private setter.
+        var prop = type.GetProperty(name, _getPropertyFlags | BindingFlags.DeclaredOnly);
         if (prop != null)
             return prop;
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -805,7 +806,9 @@ namespace UnityEngine
 				return PlaceholderChild(name, go, depth);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters)
+				if (type.IsAbstract)
+					type = ConcreteComponent(type);
+				if (type == null || type.IsInterface || type.ContainsGenericParameters)
 					return null;
 				var child = PlaceholderChild(name, go, depth);
 				return typeof(Transform).IsAssignableFrom(type) ? (object)(type.IsInstanceOfType(child._transform) ? child._transform : null) : AddComponent(child, type);
@@ -824,6 +827,20 @@ namespace UnityEngine
 			}
 			return null;
 		}
+
+		/// <summary>The prefab holds some concrete kind of an abstract component: the first, by name, of its assembly.</summary>
+		private static Type ConcreteComponent(Type type)
+		{
+			Type found;
+			lock (Concrete)
+				if (!Concrete.TryGetValue(type, out found))
+					Concrete[type] = found = type.Assembly.GetTypes()
+						.Where(t => !t.IsAbstract && !t.ContainsGenericParameters && type.IsAssignableFrom(t))
+						.OrderBy(t => t.FullName, StringComparer.Ordinal).FirstOrDefault();
+			return found;
+		}
+
+		private static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>();
 
 		private static GameObject PlaceholderChild(string name, GameObject parent, int depth)
 		{

@@ -6,11 +6,12 @@ namespace Rambo.Utils
     public static class ChestLimitedDefExtension
     {
         /// <summary>
-        /// A limited chest is on sale while the activity it is sold in is active.
+        /// A limited chest is on sale while the activity it is sold in is active; a chest with no
+        /// limit (null) always is.
         /// </summary>
         public static bool IsAvailable(this ChestLimitedDef limited, ActivitiesModel activities)
         {
-            return activities[limited.activityId].IsActive;
+            return limited == null || activities[limited.activityId].IsActive;
         }
     }
 }

@@ -161,6 +161,7 @@ namespace Rambo.Initialization.Abstract
 
         private void Resolve()
         {
+            UpdateProvider.Instance.UnSubscribeUpdate(Resolve);
             if (Promise.CurState != PromiseState.Pending)
             {
                 Tracer.LogWarning(string.Format("Try to resolve promise in node {0}, that is already in state {1}"
