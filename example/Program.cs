@@ -19,13 +19,7 @@ namespace Example
 		{
 			int framesAfterStart = args.Length > 0 ? int.Parse(args[0]) : 0;
 
-			HeadlessPlayer.LoadScene("Main", () =>
-			{
-				HeadlessPlayer.AddSceneObject<StaticCanvas>("StaticCanvas");
-				HeadlessPlayer.AddSceneObject<DynamicCanvas>("DynamicCanvas");
-				AddCameraManager();
-				HeadlessPlayer.AddSceneObject<Core>("Core");
-			});
+			LoadScene();
 
 			GameStateManager.GameStateChanged += state => Console.WriteLine("game state: " + state);
 			if (!HeadlessPlayer.RunUntil(() => AcceptTerms() && (GameStateManager.GameState == GameState.Location || HeadlessPlayer.QuitRequested), TimeSpan.FromMinutes(5))
@@ -41,6 +35,18 @@ namespace Example
 			else
 				HeadlessPlayer.RunUntil(() => HeadlessPlayer.QuitRequested, TimeSpan.MaxValue);
 			return 0;
+		}
+
+		/// <summary>Loads the scene: its objects are made, Core's Awake starts the game.</summary>
+		public static void LoadScene()
+		{
+			HeadlessPlayer.LoadScene("Main", () =>
+			{
+				HeadlessPlayer.AddSceneObject<StaticCanvas>("StaticCanvas");
+				HeadlessPlayer.AddSceneObject<DynamicCanvas>("DynamicCanvas");
+				AddCameraManager();
+				HeadlessPlayer.AddSceneObject<Core>("Core");
+			});
 		}
 
 		/// <summary>
@@ -68,7 +74,8 @@ namespace Example
 
 		private static bool _termsAccepted;
 
-		private static bool AcceptTerms()
+		/// <summary>Accepts the terms of use once, when their view shows; always true (a step of RunUntil's condition).</summary>
+		public static bool AcceptTerms()
 		{
 			foreach (var view in UnityEngine.Object.FindObjectsOfType<TermsOfUseView>())
 			{
