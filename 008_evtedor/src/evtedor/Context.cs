@@ -30,8 +30,8 @@ namespace evtedor {
 			this.storage = new DataStorage(this.transaction);
 			this.defs = new DefStorage();
 			this.serviceProcessor = new evtedor.services.ServiceProcessor(this.transaction);
-			// The modules stand from the start over the empty storages, since the client's queries take
-			// their sub-queries from them before the state arrives; init builds them anew over the state.
+			// The modules stand from the start over the storages, since the client's queries take their
+			// sub-queries from them before the state arrives; they read the storages when they run.
 			this.modules = new evtedor.modules.Modules();
 			this.modules.init(this, this.serviceProcessor);
 		}
@@ -55,9 +55,8 @@ namespace evtedor {
 		public static readonly string BUILD_ID = "evtedor-1";
 
 		/// <summary>
-		/// Loads the state and the defs, builds the modules over them and queues the services that
-		/// arrived with the state. The modules are built after the storages are set, because some of
-		/// them read the state while they are built.
+		/// Loads the state and the defs into the storages the modules run on, and queues the services
+		/// that arrived with the state.
 		/// </summary>
 		public virtual void init(object state, object defs, Array services) {
 			this.storage.setData(state);
@@ -65,8 +64,6 @@ namespace evtedor {
 			CastTools.defTypeRegistry = Runtime.getField(defs, "_defIdToDef", 1904399113, true);
 			this.defs.setData(defs);
 			this.transaction.changes = new Array(new object[0]);
-			this.modules = new evtedor.modules.Modules();
-			this.modules.init(this, this.serviceProcessor);
 			this.mapStorage = this.modules.mapStorage;
 			this.commandEvents = this.modules.commandEvents;
 			this.commands = new Commands(this);
