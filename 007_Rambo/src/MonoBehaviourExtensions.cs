@@ -53,4 +53,19 @@ public static class MonoBehaviourExtensions
         }
         while (repeat);
     }
+
+    /// <summary>
+    /// Runs the action on the next frame, as a coroutine of the behaviour: views use it to
+    /// change lists and tooltips after the layout of this frame is done.
+    /// </summary>
+    public static void WaitNextFrame(this MonoBehaviour behaviour, Action action)
+    {
+        behaviour.StartCoroutine(NextFrame(action));
+    }
+
+    private static IEnumerator NextFrame(Action action)
+    {
+        yield return null;
+        action();
+    }
 }

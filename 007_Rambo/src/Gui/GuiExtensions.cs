@@ -1,8 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Elravan.Gui;
-using UnityEngine;
 
 namespace Rambo.Gui
 {
@@ -62,44 +61,11 @@ namespace Rambo.Gui
         }
 
         /// <summary>
-        /// Runs the action on the next frame, as a coroutine of the behaviour: views use it to
-        /// change lists and tooltips after the layout of this frame is done.
-        /// </summary>
-        public static void WaitNextFrame(this MonoBehaviour behaviour, Action action)
-        {
-            behaviour.StartCoroutine(NextFrame(action));
-        }
-
-        private static IEnumerator NextFrame(Action action)
-        {
-            yield return null;
-            action();
-        }
-
-        /// <summary>
         /// The element whose key is smallest; the first one on a tie. An empty sequence throws.
         /// </summary>
         public static T SelectMinArg<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector) where TKey : IComparable<TKey>
         {
-            using (var e = source.GetEnumerator())
-            {
-                if (!e.MoveNext())
-                    throw new InvalidOperationException("Sequence contains no elements");
-
-                T min = e.Current;
-                TKey minKey = keySelector(min);
-                while (e.MoveNext())
-                {
-                    TKey key = keySelector(e.Current);
-                    if (key.CompareTo(minKey) < 0)
-                    {
-                        min = e.Current;
-                        minKey = key;
-                    }
-                }
-
-                return min;
-            }
+            return source.OrderBy(keySelector).First();
         }
     }
 }

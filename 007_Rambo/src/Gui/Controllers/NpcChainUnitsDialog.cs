@@ -87,7 +87,7 @@ namespace Rambo.Gui.Controllers
 
         protected override void ShowUnitSelectDialog(int squadId, string currentUnitDefId, Action<string> backAction)
         {
-            var dialog = GuiManager.ShowDialog<UnitSelectDialog>();
+            var dialog = GuiManager.ShowDialog<UnitSelectDialog>(canGoToShop: true);
             dialog.InitNpcChain(squadId, currentUnitDefId, ViewModel.ChainId, backAction);
             // This dialog closes while the unit selector is open; backAction is how the selector
             // returns to it.

@@ -80,7 +80,7 @@ namespace Rambo.Gui.Controllers
 
             // The group must exist before UpdateView runs, because every mode switch goes through
             // it.
-            _group = new GameObjectsGroup(new[] { _watchBlock, _watchedBlock, _notAvailableBlock });
+            _group = new GameObjectsGroup(_watchBlock, _watchedBlock, _notAvailableBlock);
 
             // Each subscription here is removed in OnDispose; keep the two lists matched or the
             // singleton will keep calling into a destroyed dialog.

@@ -275,14 +275,14 @@ namespace Rambo.Gui.Controllers {
 		{
 			_specialMatirial = specialMatirial;
 			_craftButton.GetComponent<SpecialButton>().TutorialName = "Craft" + defId;
-			_group = new GameObjectsGroup(new[] {
+			_group = new GameObjectsGroup(
 				_price.gameObject,
 				_speedupButtonsSlot.gameObject,
 				_craftButtonsSlot.gameObject,
 				_speedupPriceContainer.gameObject,
 				_timeProgressBar.gameObject,
 				_notAvailableLabel.gameObject
-			});
+			);
 			_resultTooltip.SetText(result.desc.Localize());
 			_isRecipeAvailable = isRecipeAvailable;
 			_blueprintId = defId;

@@ -19,8 +19,8 @@ namespace Rambo.Gui.Controllers.Competition
 		}
 
 		/// <summary>
-		/// Hidden during the race and finish periods; in grand finish it shows only while rewards
-		/// are available and not yet collected.
+		/// Hidden during the active and calculating periods; while rewarding it shows only while
+		/// rewards are available and not yet collected.
 		/// </summary>
 		public virtual bool IsTimerVisible
 		{

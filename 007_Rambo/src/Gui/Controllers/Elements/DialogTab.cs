@@ -29,11 +29,6 @@ namespace Rambo.Gui.Controllers.Elements
             get { return _id; }
         }
 
-        protected Button Button
-        {
-            get { return _button; }
-        }
-
         public bool IsReselectable
         {
             get { return _isReselectable; }
@@ -54,6 +49,11 @@ namespace Rambo.Gui.Controllers.Elements
         {
             _button.interactable = false;
             GuiEffect.Desaturate(gameObject, this);
+        }
+
+        public void SetInteractable(bool interactable)
+        {
+            _button.interactable = interactable;
         }
 
         public void Select()

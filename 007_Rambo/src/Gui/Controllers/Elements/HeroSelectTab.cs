@@ -30,11 +30,6 @@ namespace Rambo.Gui.Controllers.Elements
 			UpdateCounter();
 		}
 
-		public void SetInteractable(bool interactable)
-		{
-			Button.interactable = interactable;
-		}
-
 		/// <summary>
 		/// Init must run first, because this method reads _settings and _dataCenter.
 		/// </summary>

@@ -11,11 +11,6 @@ namespace Rambo.Gui.Controllers.Elements
     {
         [SerializeField] private StretchCounter _counter;
 
-        public void SetInteractable(bool interactable)
-        {
-            Button.interactable = interactable;
-        }
-
         public void SetCounterValue(int value)
         {
             if (_counter == null)

@@ -56,7 +56,7 @@ namespace Rambo.Gui.Controllers.NpcChain
 
         public void Init(string eventSlotId, string eventDefId)
         {
-            _contentsGroup = new GameObjectsGroup(new[] { _milestoneRewardsContent.gameObject, _topRewardsContent.gameObject, _streakRewardsContent.gameObject });
+            _contentsGroup = new GameObjectsGroup(_milestoneRewardsContent.gameObject, _topRewardsContent.gameObject, _streakRewardsContent.gameObject);
             _eventSlotId = eventSlotId;
             _eventData = _logic.Data.self.npcChains[_eventSlotId];
             _buttonHelpTooltip.SetText(_dataCenter.NpcChainsModel.GetRewardHelpDescription(_eventSlotId));

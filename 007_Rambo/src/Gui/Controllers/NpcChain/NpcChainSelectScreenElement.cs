@@ -99,7 +99,7 @@ namespace Rambo.Gui.Controllers.NpcChain
             
             // All four panels are grouped so that each view below can switch exactly one of them
             // on.
-            this._group = new GameObjectsGroup(new[] { _availablePanel.gameObject, _lockedPanel.gameObject, _inProgressPanel.gameObject, _previewSetPanel.gameObject });
+            this._group = new GameObjectsGroup(_availablePanel.gameObject, _lockedPanel.gameObject, _inProgressPanel.gameObject, _previewSetPanel.gameObject);
 
             if (_lockedElementBlockingOverlay != null)
                 _lockedElementBlockingOverlay.gameObject.SetActive(false);

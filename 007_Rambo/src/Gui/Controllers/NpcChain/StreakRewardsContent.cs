@@ -52,7 +52,7 @@ namespace Rambo.Gui.Controllers.NpcChain
             if (EventData.streakExpires > currentTime)
             {
                 _streakTimer.gameObject.SetActive(true);
-                _streakTimer.StartTick((long)(EventData.streakExpires - currentTime), 0);
+                _streakTimer.StartTick((long)(EventData.streakExpires - currentTime));
                 _tick = _logic.GlobalTicks.AddAt(EventData.streakExpires, OnStreakExpires);
             }
             else

@@ -201,7 +201,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 			// Materialised once so the carousel and the count check see the same snapshot of the
 			// lazy query.
 			var list = value.ToList();
-			_enemyClansCarousel.Init(list);
+			_enemyClansCarousel.Update(list);
 			_enemyClansCarousel.ResetScroller();
 
 			// The state overlay shows only when there are no rivals; with rivals the list replaces
