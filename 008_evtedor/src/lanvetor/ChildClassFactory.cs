@@ -22,10 +22,6 @@ namespace lanvetor {
 		}
 		
 		/// <summary>
-		/// typePath is split at its last dot into namespace and class. For example,
-		/// "lanvetor.rambo.gameData.MapItem" becomes "lanvetor.rambo.gameData" and "MapItem".
-		/// </summary>
-		/// <summary>
 		/// The class name when the folder holds such a class, else null (the base class is kept).
 		/// </summary>
 		static string existing(string typeFolder, string className) {
@@ -36,6 +32,10 @@ namespace lanvetor {
 			return className;
 		}
 		
+		/// <summary>
+		/// typePath is split at its last dot into namespace and class. For example,
+		/// "lanvetor.rambo.gameData.MapItem" becomes "lanvetor.rambo.gameData" and "MapItem".
+		/// </summary>
 		public static T create<T>(string typePath, object value) {
 			unchecked {
 				#line 16 "src/lanvetor/ChildClassFactory.hx"

@@ -11,7 +11,7 @@ namespace lanvetor.rambo.defData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "levels"))
 			{
-				this._levels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef_levels_element>(global::haxe.lang.Runtime.getField(value, "levels", global::haxe.lang.FieldLookup.hash("levels"), true), (v) => new global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef_levels_element(v));
+				this._levels = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef_levels_element>(global::haxe.lang.Runtime.getField(value, "levels", 609205871, true), (v) => new global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef_levels_element(v));
 			}
 			
 		}
@@ -49,7 +49,7 @@ namespace lanvetor.rambo.defData
 	{
 		public ClanWarFirstPeriodBasesDef_difficulty(object value)
 		{
-			this._numBases = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "numBases", global::haxe.lang.FieldLookup.hash("numBases"), true));
+			this._numBases = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "numBases", 1791638300, true));
 		}
 		
 		public int numBases { get { return this._get_numBases(); } }

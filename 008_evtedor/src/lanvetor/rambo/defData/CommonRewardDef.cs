@@ -7,18 +7,8 @@ namespace lanvetor.rambo.defData
 	/// </summary>
 	public class CommonRewardDef : global::lanvetor.rambo.defData.RewardDef
 	{
-		public CommonRewardDef(object value) : base()
+		public CommonRewardDef(object value) : base(value)
 		{
-			if (global::haxe.root.Reflect.hasField(value, "resources"))
-			{
-				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
-			}
-			
-			if (global::haxe.root.Reflect.hasField(value, "chests"))
-			{
-				this._chests = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
-			}
-			
 			if (global::haxe.root.Reflect.hasField(value, "hero"))
 			{
 				this._hero = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "hero", 1158363130, true));
@@ -27,11 +17,6 @@ namespace lanvetor.rambo.defData
 			if (global::haxe.root.Reflect.hasField(value, "heroPart"))
 			{
 				this._heroPart = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "heroPart", 1472908557, true));
-			}
-			
-			if (global::haxe.root.Reflect.hasField(value, "heroAbilities"))
-			{
-				this._heroAbilities = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilityReward>(global::haxe.lang.Runtime.getField(value, "heroAbilities", 2106764590, true), (v) => new global::lanvetor.rambo.defData.HeroAbilityReward(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "statue"))
@@ -49,26 +34,7 @@ namespace lanvetor.rambo.defData
 				this._additionalRewards = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.AdditionalRewardDef>(global::haxe.lang.Runtime.getField(value, "additionalRewards", 328273917, true), (v) => new global::lanvetor.rambo.defData.AdditionalRewardDef(v));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "consumables"))
-			{
-				this._consumables = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "consumables", 1021241968, true));
-			}
-			
-			if (global::haxe.root.Reflect.hasField(value, "heroParts"))
-			{
-				this._heroParts = new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "heroParts", 2041093830, true));
-			}
-			
-			if (global::haxe.root.Reflect.hasField(value, "heroes"))
-			{
-				this._heroes = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroBoostRewardDef>(global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true), (v) => new global::lanvetor.rambo.defData.HeroBoostRewardDef(v));
-			}
-			
 		}
-		
-		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
-		
-		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> chestsChanged;
 		
 		public event global::System.Action<string> heroChanged;
 		public string hero { get { return this._get_hero(); } }
@@ -77,8 +43,6 @@ namespace lanvetor.rambo.defData
 		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroPartChanged;
 		public global::lanvetor.DispatchingDictionary<string, int, int?> heroPart { get { return this._get_heroPart(); } }
 		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroPart() { return this._heroPart; }
-		
-		public new event global::System.Action<global::lanvetor.rambo.defData.HeroAbilityReward[]> heroAbilitiesChanged;
 		
 		public event global::System.Action<string> statueChanged;
 		public string statue { get { return this._get_statue(); } }
@@ -92,50 +56,17 @@ namespace lanvetor.rambo.defData
 		public global::lanvetor.rambo.defData.AdditionalRewardDef[] additionalRewards { get { return this._get_additionalRewards(); } }
 		protected global::lanvetor.rambo.defData.AdditionalRewardDef[] _get_additionalRewards() { return this._additionalRewards; }
 		
-		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> consumablesChanged;
-		
-		public new event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroPartsChanged;
-		
-		public new event global::System.Action<global::lanvetor.rambo.defData.HeroBoostRewardDef[]> heroesChanged;
-		
 		public override bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 		{
+			if (base.Dispatch(path, value))
+			{
+				return true;
+			}
+			
 			string field = path.Pop();
 			bool tmp = path.Count > 0;
 			switch (field)
 			{
-				case "resources":
-				{
-					if (!tmp)
-					{
-						this._resources = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
-						if (this.resourcesChanged != null)
-						{
-							this.resourcesChanged(this._resources);
-						}
-					}
-					else
-					{
-						this.resources.Dispatch(path, value);
-					}
-				}
-				break;
-				case "chests":
-				{
-					if (!tmp)
-					{
-						this._chests = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
-						if (this.chestsChanged != null)
-						{
-							this.chestsChanged(this._chests);
-						}
-					}
-					else
-					{
-						this.chests.Dispatch(path, value);
-					}
-				}
-				break;
 				case "hero":
 				{
 					if (!tmp)
@@ -165,22 +96,6 @@ namespace lanvetor.rambo.defData
 					else
 					{
 						this.heroPart.Dispatch(path, value);
-					}
-				}
-				break;
-				case "heroAbilities":
-				{
-					if (!tmp)
-					{
-						this._heroAbilities = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroAbilityReward>(value, (v) => new global::lanvetor.rambo.defData.HeroAbilityReward(v)) );
-						if (this.heroAbilitiesChanged != null)
-						{
-							this.heroAbilitiesChanged(this._heroAbilities);
-						}
-					}
-					else
-					{
-						throw new global::System.Exception("Invalid change dispatch: heroAbilities");
 					}
 				}
 				break;
@@ -229,54 +144,6 @@ namespace lanvetor.rambo.defData
 					else
 					{
 						throw new global::System.Exception("Invalid change dispatch: additionalRewards");
-					}
-				}
-				break;
-				case "consumables":
-				{
-					if (!tmp)
-					{
-						this._consumables = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
-						if (this.consumablesChanged != null)
-						{
-							this.consumablesChanged(this._consumables);
-						}
-					}
-					else
-					{
-						this.consumables.Dispatch(path, value);
-					}
-				}
-				break;
-				case "heroParts":
-				{
-					if (!tmp)
-					{
-						this._heroParts = ( (value == default(object)) ? null : new global::lanvetor.DispatchingDictionary<string, int, int?>((k) => k, (v) => global::haxe.lang.Runtime.toInt(v), value) );
-						if (this.heroPartsChanged != null)
-						{
-							this.heroPartsChanged(this._heroParts);
-						}
-					}
-					else
-					{
-						this.heroParts.Dispatch(path, value);
-					}
-				}
-				break;
-				case "heroes":
-				{
-					if (!tmp)
-					{
-						this._heroes = ( (value == default(object)) ? null : global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.HeroBoostRewardDef>(value, (v) => new global::lanvetor.rambo.defData.HeroBoostRewardDef(v)) );
-						if (this.heroesChanged != null)
-						{
-							this.heroesChanged(this._heroes);
-						}
-					}
-					else
-					{
-						throw new global::System.Exception("Invalid change dispatch: heroes");
 					}
 				}
 				break;

@@ -326,12 +326,12 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "missionDialogs"))
 			{
-				this._missionDialogs = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.MissionDialogDef>(global::haxe.lang.Runtime.getField(value, "missionDialogs", global::haxe.lang.FieldLookup.hash("missionDialogs"), true), (k) => k, (v) => new global::lanvetor.rambo.defData.MissionDialogDef(v));
+				this._missionDialogs = global::lanvetor.DataConvert.dictionary<string, global::lanvetor.rambo.defData.MissionDialogDef>(global::haxe.lang.Runtime.getField(value, "missionDialogs", 2119136191, true), (k) => k, (v) => new global::lanvetor.rambo.defData.MissionDialogDef(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "clanWarFirstPeriodBases"))
 			{
-				this._clanWarFirstPeriodBases = new global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef(global::haxe.lang.Runtime.getField(value, "clanWarFirstPeriodBases", global::haxe.lang.FieldLookup.hash("clanWarFirstPeriodBases"), true));
+				this._clanWarFirstPeriodBases = new global::lanvetor.rambo.defData.ClanWarFirstPeriodBasesDef(global::haxe.lang.Runtime.getField(value, "clanWarFirstPeriodBases", 1711143747, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "heroLabels"))

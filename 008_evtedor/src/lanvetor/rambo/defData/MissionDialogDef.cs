@@ -12,7 +12,7 @@ namespace lanvetor.rambo.defData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "dialogs"))
 			{
-				this._dialogs = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.MissionDialogDef_dialogs_element>(global::haxe.lang.Runtime.getField(value, "dialogs", global::haxe.lang.FieldLookup.hash("dialogs"), true), (v) => new global::lanvetor.rambo.defData.MissionDialogDef_dialogs_element(v));
+				this._dialogs = global::lanvetor.DataConvert.array<global::lanvetor.rambo.defData.MissionDialogDef_dialogs_element>(global::haxe.lang.Runtime.getField(value, "dialogs", 1534143147, true), (v) => new global::lanvetor.rambo.defData.MissionDialogDef_dialogs_element(v));
 			}
 			
 		}
@@ -33,22 +33,22 @@ namespace lanvetor.rambo.defData
 		{
 			if (global::haxe.root.Reflect.hasField(value, "npc"))
 			{
-				this._npc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "npc", global::haxe.lang.FieldLookup.hash("npc"), true));
+				this._npc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "npc", 5495265, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "position"))
 			{
-				this._position = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "position", global::haxe.lang.FieldLookup.hash("position"), true));
+				this._position = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "position", 1257939113, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "text"))
 			{
-				this._text = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "text", global::haxe.lang.FieldLookup.hash("text"), true));
+				this._text = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "text", 1291439277, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "choice"))
 			{
-				this._choice = new global::lanvetor.rambo.defData.MissionDialogDef_dialogs_element_choice(global::haxe.lang.Runtime.getField(value, "choice", global::haxe.lang.FieldLookup.hash("choice"), true));
+				this._choice = new global::lanvetor.rambo.defData.MissionDialogDef_dialogs_element_choice(global::haxe.lang.Runtime.getField(value, "choice", 1085259617, true));
 			}
 			
 		}

@@ -7,10 +7,6 @@ namespace lanvetor.rambo.defData
 	/// </summary>
 	public class RewardDef : global::lanvetor.rambo.gameData.IDispatcher
 	{
-		protected RewardDef()
-		{
-		}
-		
 		public RewardDef(object value)
 		{
 			if (global::haxe.root.Reflect.hasField(value, "resources"))

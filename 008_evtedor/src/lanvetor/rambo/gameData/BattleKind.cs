@@ -39,7 +39,7 @@ namespace lanvetor.rambo.gameData
 		{
 			this.clanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "clanId", 84724049, true));
 			this.level = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "level", 1919096196, true));
-			this.attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", global::haxe.lang.FieldLookup.hash("attackStage"), true));
+			this.attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", 733686230, true));
 		}
 		
 		public readonly string clanId;
@@ -58,7 +58,7 @@ namespace lanvetor.rambo.gameData
 		public BattleKind_clanMember(object value)
 		{
 			this.enemyId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "enemyId", 1394242627, true));
-			this.attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", global::haxe.lang.FieldLookup.hash("attackStage"), true));
+			this.attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", 733686230, true));
 		}
 		
 		public readonly string enemyId;
