@@ -34,6 +34,8 @@ namespace evtedor {
 			// sub-queries from them before the state arrives; they read the storages when they run.
 			this.modules = new evtedor.modules.Modules();
 			this.modules.init(this, this.serviceProcessor);
+			this.mapStorage = this.modules.mapStorage;
+			this.commandEvents = this.modules.commandEvents;
 		}
 
 		/// <summary>
@@ -64,8 +66,6 @@ namespace evtedor {
 			CastTools.defTypeRegistry = Runtime.getField(defs, "_defIdToDef", 1904399113, true);
 			this.defs.setData(defs);
 			this.transaction.changes = new Array(new object[0]);
-			this.mapStorage = this.modules.mapStorage;
-			this.commandEvents = this.modules.commandEvents;
 			this.commands = new Commands(this);
 			this.addServices(services);
 		}

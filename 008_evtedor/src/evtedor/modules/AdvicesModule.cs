@@ -71,19 +71,19 @@ namespace evtedor.modules {
 		}
 
 		/// <summary>
-		/// What an advice of the condition is about now, as its data: a map item def of the
-		/// headquarters' level not built yet, an item below the level, the headquarters' next level,
-		/// a cell beside the open ones, a story cell not taken over; null when there is none.
+		/// What an advice of the condition is about now, as its data: a map item def whose type the
+		/// headquarters' level allows, not built yet; an item below the level that its def reaches;
+		/// the headquarters' next level; a cell beside the open ones; a story cell not taken over;
+		/// null when there is none.
 		/// </summary>
 		public virtual string findAdviceData(object condition) {
 			if (Reflect.hasField(condition, "buildMapItem")) {
-				int hqLevel = System.Math.Max(this.getItemLevel("headquarters"), 0);
-				Array hqLevels = (Array) this.defs._get(new Array(new object[]{"mapItems", "headquarters", "levels"}));
-				object amounts = (hqLevels != null && hqLevel < hqLevels.length) ? Reflect.field(hqLevels.__get(hqLevel), "mapItemsAmount") : null;
-				Array defIds = (amounts != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(amounts) : new Array(new object[0]);
+				object mapItems = this.defs._get(new Array(new object[]{"mapItems"}));
+				Array defIds = (mapItems != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(mapItems) : new Array(new object[0]);
 				for (int i = 0; i < defIds.length; i++) {
 					string defId = Runtime.toString(defIds.__get(i));
-					if (Runtime.toInt(Reflect.field(amounts, defId)) > 0 && this.getItemLevel(defId) < 0) {
+					string type = Runtime.toString(Reflect.field(Reflect.field(mapItems, defId), "type"));
+					if (this.mapStorage.getMapItemLimit(type) > 0 && this.getItemLevel(defId) < 0) {
 						return defId;
 					}
 				}
@@ -95,7 +95,8 @@ namespace evtedor.modules {
 				Array ids = (items != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(items) : new Array(new object[0]);
 				for (int i = 0; i < ids.length; i++) {
 					object item = Reflect.field(items, Runtime.toString(ids.__get(i)));
-					if (Runtime.toInt(Reflect.field(item, "level")) < target) {
+					Array levels = (Array) this.defs._get(new Array(new object[]{"mapItems", Runtime.toString(Reflect.field(item, "defId")), "levels"}));
+					if (levels != null && target < levels.length && Runtime.toInt(Reflect.field(item, "level")) < target) {
 						return Runtime.toString(Reflect.field(item, "defId")) + ":" + target;
 					}
 				}

@@ -8,8 +8,9 @@ namespace evtedor.modules {
 	/// limitCount: {limit, cooldown}, timeLimit: {startTime, endTime}}], gift}. A campaign applies when
 	/// one of its conditions holds: the player was away offlineTime (since previousSessionStartTime),
 	/// it applied fewer than limit times (self.clientActionCampaignCount) and cooldown passed since it
-	/// last did (self.clientActionCampaignTimes), and the time is within timeLimit. Applying it gives its gift, and the offer pack it names
-	/// (offer, a key of defs.offerPacks) as the player's deep link offer.
+	/// last did (self.clientActionCampaignTimes), and the time is within timeLimit. Applying it gives
+	/// its gift, and the offer pack it names (offer, a key of defs.offerPacks) as the player's deep
+	/// link offer.
 	/// </summary>
 	public class ClientActionCampaignModule : HxObject {
 		public evtedor.core.DataStorage storage;

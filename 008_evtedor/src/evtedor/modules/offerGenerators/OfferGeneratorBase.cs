@@ -143,9 +143,7 @@ namespace evtedor.modules.offerGenerators
 			object sessionNumber = ( (( self != null )) ? (global::haxe.lang.Runtime.getField(self, "sessionNumber", 294139583, false)) : (null) );
 			string offerTier = ( (( tier != null )) ? (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(tier, "tier", 1291633954, true))) : (null) );
 			double bonusPct = ( (( budgetData != null )) ? (global::haxe.lang.Runtime.getField_f(budgetData, "bonusPct", 310530498, true)) : (0.0) );
-			object offer = new global::haxe.lang.DynamicObject(new int[]{255585722, 733865508, 958456280, 1291633954, 1292432058}, new object[]{slot, rewards, this.getTypeSlot(), offerTier, this.getType()}, new int[]{99632527, 790726024, 894630852}, new double[]{time, ( time + this.getPackDuration() ), bonusPct});
-			global::haxe.lang.Runtime.setField_f(offer, "startSession", 88341268, ( (( sessionNumber != null )) ? (global::haxe.lang.Runtime.toDouble(sessionNumber)) : (0.0) ));
-			return offer;
+			return new global::haxe.lang.DynamicObject(new int[]{255585722, 733865508, 958456280, 1291633954, 1292432058}, new object[]{slot, rewards, this.getTypeSlot(), offerTier, this.getType()}, new int[]{88341268, 99632527, 790726024, 894630852}, new double[]{( (( sessionNumber != null )) ? (global::haxe.lang.Runtime.toDouble(sessionNumber)) : (0.0) ), time, ( time + this.getPackDuration() ), bonusPct});
 		}
 		
 		
