@@ -351,7 +351,6 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Fog and ambient settings of the scene, kept as set.</summary>
 	/// <summary>Static batching: the stand-in has no meshes to merge, so Combine leaves the objects as they are.</summary>
 	public static class StaticBatchingUtility
 	{
@@ -360,6 +359,7 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Fog and ambient settings of the scene, kept as set.</summary>
 	public static class RenderSettings
 	{
 		public static bool fog { get; set; }

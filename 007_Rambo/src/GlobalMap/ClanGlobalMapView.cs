@@ -63,7 +63,7 @@ namespace Rambo.GlobalMap {
             }
             _globalMapContainer = GameObject.Find(_containerName);
             var prefab = Resources.Load<GameObject>(_prefabName);
-            _level = prefab.InstantiateInParent<ClanBattleLevel>(_globalMapContainer.transform);
+            _level = prefab.InstantiateInParent<ClanBattleLevel>(_globalMapContainer);
 
             if (_level == null) {
                 throw new Exception("Error initializing clan global map. Object is null");

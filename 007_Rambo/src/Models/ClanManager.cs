@@ -1285,16 +1285,10 @@ namespace Rambo.Models
         }
 
         /// <summary>
-        /// What the clan factory makes per hour at its level, by resource; empty without a clan
-        /// factory.
+        /// What the clan factory makes per hour at its level, by resource.
         /// </summary>
         public Dictionary<string, int> GetFactoryAmmoRate()
         {
-            if (ClanFactoryLevel < 0)
-            {
-                return new Dictionary<string, int>();
-            }
-
             var levelDef = (ClanFactoryLevelDef)_sharedLogic.Defs.mapItems[FactoryDefId].levels[ClanFactoryLevel];
             return new Dictionary<string, int>(levelDef.rate);
         }

@@ -94,7 +94,7 @@ namespace Rambo.NpcChain
             _globalMapContainer = GameObject.Find(_containerName);
 
             var prefab = Resources.Load<GameObject>(_prefabName);
-            _level = prefab.InstantiateInParent<NpcChainLevel>(_globalMapContainer.transform, false);
+            _level = prefab.InstantiateInParent<NpcChainLevel>(_globalMapContainer, false);
             
             if (_level == null)
                 throw new Exception("Error initializing clan global map. Object is null");

@@ -75,7 +75,7 @@ namespace Rambo.Server
                 }
             }
 
-            if (UnityEngine.Input.touchCount > 0 || UnityEngine.Input.GetMouseButtonUp(0))
+            if (Input.touchCount > 0 || Input.GetMouseButtonUp(0))
             {
                 _lastAction = Environment.TickCount;
             }

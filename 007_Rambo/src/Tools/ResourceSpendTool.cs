@@ -176,7 +176,7 @@ namespace Rambo.Tools
         // The speed-up runs only if a speed-up cost was found during Validate; otherwise the
         // callback does nothing.
         if (!HasFreeBuilders && _cheapestSpeedUpCost != null)
-          _cheapestSpeedUpModel.SpeedUp(null);
+          _cheapestSpeedUpModel.SpeedUp();
       };
 
       // A missing builder takes priority: the builder dialog is shown even when resources are also

@@ -1,4 +1,7 @@
+using Elravan.Common;
 using Rambo.Models;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
 using Rambo.Views.Common;
 
 namespace Rambo.Views
@@ -9,7 +12,7 @@ namespace Rambo.Views
     /// </summary>
     public class BuildersBaseView : MapItemView<BuildersBaseModel>
     {
-        public override void Init(IMapItemModel model, Elravan.Common.ITickScheduler tickScheduler, Services.ModelServices.IDataCenter dataCenter, Services.ViewServices.IGuiManager guiManager, bool swappable)
+        public override void Init(IMapItemModel model, ITickScheduler tickScheduler, IDataCenter dataCenter, IGuiManager guiManager, bool swappable)
         {
             base.Init(model, tickScheduler, dataCenter, guiManager, swappable);
             _model.HeadquartersLevelChanged += OnHeadquartersLevelChanged;

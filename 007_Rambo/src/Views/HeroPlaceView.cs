@@ -272,7 +272,7 @@ namespace Rambo.Views
             lanvetor.rambo.client.queries.ReturnType_getMaxHeroLevel levelData;
             var tab = BoostHeroDialog.DialogTab.Boost;
             // Opens the dialog on the first tab that applies: Boost if possible, otherwise Fuse,
-            // otherwise Education.
+            // otherwise SkillSlots.
             if (!_model.Hero.CanBoost(out levelData))
             {
                 tab = _model.Hero.CanFuse() ? BoostHeroDialog.DialogTab.Fuse : BoostHeroDialog.DialogTab.SkillSlots;

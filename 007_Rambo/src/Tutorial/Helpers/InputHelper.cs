@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using Elravan.Common;
-using Rambo.Input;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using UnityEngine;
@@ -10,8 +9,7 @@ namespace Rambo.Tutorial.Helpers
 {
     /// <summary>
     /// The tutorial's waits on the player's input and on time: any tap on the screen, or a delay
-    /// in seconds. It also limits the taps the map takes to one object, for the helpers that lead
-    /// the player to it.
+    /// in seconds.
     /// </summary>
     public class InputHelper : BaseHelper
     {
@@ -23,23 +21,11 @@ namespace Rambo.Tutorial.Helpers
             _tickScheduler = tickScheduler;
         }
 
-        /// <summary>
-        /// Only this object takes taps (null lets every object take them again).
-        /// </summary>
-        public void SetClickableObject(GameObject clickable)
-        {
-            var inputModule = EventSystemManager.ExtendedInputModule;
-            if (inputModule != null)
-            {
-                inputModule.SetClickableObject(clickable);
-            }
-        }
-
         [SkipHandler(TutorSkipActionType.AnyTap)]
         protected void WaitAnyTap(string value, Dictionary<string, string> additionalParams)
         {
             DisposeWait();
-            // Checked every frame; a tap already down when the wait starts doesn't count.
+            // Checked every frame: a press that starts, or a finger on the screen, ends the wait.
             _wait = _tickScheduler.AddPeriodical(0, false, () =>
             {
                 if (UnityEngine.Input.GetMouseButtonDown(0) || UnityEngine.Input.touchCount > 0)

@@ -1,32 +1,25 @@
 namespace Rambo.Tutorial.Utilites
 {
     /// <summary>
-    /// Names for the ability tutorial's buttons: the hero the abilities tutorial works on and the
-    /// ability card it has the player put in a slot, picked when the stage runs (by the hero
-    /// abilities helper) and named by alias in the stage script.
+    /// Names for the ability tutorial's buttons: the hero the abilities tutorial works on, picked
+    /// when the stage runs (by the hero abilities helper) and named by alias in the stage script.
     /// </summary>
     public class AbilityTutorialButtonProcessor : ButtonNameProcessor
     {
         public const string AbilityHeroAlias = "{abilityHero}";
-        public const string AbilityCardAlias = "{abilityCard}";
 
         public int? HeroId { get; set; }
-
-        public string CardButtonName { get; set; }
 
         public string GetName(string alias)
         {
             if (alias == AbilityHeroAlias && HeroId.HasValue)
                 return SkillTutorialButtonProcessor.HeroButtonName(HeroId.Value);
-            if (alias == AbilityCardAlias && CardButtonName != null)
-                return CardButtonName;
             return alias;
         }
 
         public bool HasOverride(string alias)
         {
-            return alias == AbilityHeroAlias && HeroId.HasValue ||
-                   alias == AbilityCardAlias && CardButtonName != null;
+            return alias == AbilityHeroAlias && HeroId.HasValue;
         }
     }
 }

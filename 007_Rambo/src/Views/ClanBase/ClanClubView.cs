@@ -1,4 +1,8 @@
+using Elravan.Common;
+using Rambo.Models;
 using Rambo.Models.ClanBase;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
 using Rambo.Views.Common;
 
 namespace Rambo.Views.ClanBase
@@ -10,7 +14,7 @@ namespace Rambo.Views.ClanBase
     /// </summary>
     public class ClanClubView : MapItemView<ClanClubModel>
     {
-        public override void Init(Models.IMapItemModel model, Elravan.Common.ITickScheduler tickScheduler, Services.ModelServices.IDataCenter dataCenter, Services.ViewServices.IGuiManager guiManager, bool swappable)
+        public override void Init(IMapItemModel model, ITickScheduler tickScheduler, IDataCenter dataCenter, IGuiManager guiManager, bool swappable)
         {
             base.Init(model, tickScheduler, dataCenter, guiManager, swappable);
             _model.OnResearchStateChanged += OnResearchStateChanged;

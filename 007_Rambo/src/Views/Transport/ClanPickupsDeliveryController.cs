@@ -38,7 +38,7 @@ namespace Rambo.Views.Transport
 		{
 			var tribute = TributeResources;
 
-			return tribute.OrderBy(l => l.First(), new PlayerResources().ResourceComparer);
+			return tribute.OrderBy(l => l.First(), Comparers.PlayerResources);
 		}
 
 		protected override TransportPath GetPath()

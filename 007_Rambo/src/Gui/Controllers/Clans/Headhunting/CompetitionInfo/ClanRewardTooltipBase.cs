@@ -95,7 +95,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
             {
                 foreach (var ability in rewardsDef.heroAbilities)
                 {
-                    var abilityView = _abilityItemPrefab.gameObject.InstantiateInParent<WorkshopAbilitiesCardElement>(_secondRewardRow.transform, false);
+                    var abilityView = _abilityItemPrefab.gameObject.InstantiateInParent<WorkshopAbilitiesCardElement>(_secondRewardRow, false);
                     // Looking up the ability by an id missing from heroAbilityCards throws.
                     var abilityDef = Logic.Defs.heroAbilityCards[ability.defId];
                     abilityView.SetCommonEnvironment(Logic);
