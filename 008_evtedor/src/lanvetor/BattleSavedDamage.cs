@@ -20,24 +20,14 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 		
 		if (global::haxe.root.Reflect.hasField(value, "energy"))
 		{
-			this._energy = convertEnergy(global::haxe.lang.Runtime.getField(value, "energy", 2067310792, true));
+			this._energy = ( (global::haxe.lang.Runtime.getField(value, "energy", 2067310792, true) == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "energy", 2067310792, true))) );
 		}
 		
 		if (global::haxe.root.Reflect.hasField(value, "actionCastCount"))
 		{
-			this._actionCastCount = convertActionCastCount(global::haxe.lang.Runtime.getField(value, "actionCastCount", 502415098, true));
+			this._actionCastCount = global::lanvetor.DataConvert.dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>(global::haxe.lang.Runtime.getField(value, "actionCastCount", 502415098, true), (k) => k, (v) => global::lanvetor.DataConvert.dictionary<int, int>(v, (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (c) => global::haxe.lang.Runtime.toInt(c)));
 		}
 		
-	}
-	
-	private static int? convertEnergy(object value)
-	{
-		return ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
-	}
-	
-	private static global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> convertActionCastCount(object value)
-	{
-		return ( (value == default(object)) ? null : global::lanvetor.DataConvert.dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>(value, (k) => k, (v) => global::lanvetor.DataConvert.dictionary<int, int>(v, (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (c) => global::haxe.lang.Runtime.toInt(c))) );
 	}
 	
 	public event global::System.Action<global::lanvetor.DispatchingDictionary<int, int, int?>> mapItemDamageChanged;
@@ -49,10 +39,12 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 	protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroDamage() { return this._heroDamage; }
 	
 	public event global::System.Action<int?> energyChanged;
-	public int? energy { get { return this._energy; } }
+	public int? energy { get { return this._get_energy(); } }
+	protected int? _get_energy() { return this._energy; }
 	
 	public event global::System.Action<global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>> actionCastCountChanged;
-	public global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> actionCastCount { get { return this._actionCastCount; } }
+	public global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> actionCastCount { get { return this._get_actionCastCount(); } }
+	protected global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> _get_actionCastCount() { return this._actionCastCount; }
 	
 	public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value)
 	{
@@ -96,7 +88,7 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 			{
 				if (!tmp)
 				{
-					this._energy = convertEnergy(value);
+					this._energy = ( (value == default(object)) ? default(int?) : ((int?) global::haxe.lang.Runtime.toInt(value)) );
 					if (this.energyChanged != null)
 					{
 						this.energyChanged(this._energy);
@@ -112,7 +104,7 @@ public class BattleSavedDamage : global::lanvetor.rambo.gameData.IDispatcher
 			{
 				if (!tmp)
 				{
-					this._actionCastCount = convertActionCastCount(value);
+					this._actionCastCount = ( (value == default(object)) ? null : global::lanvetor.DataConvert.dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>(value, (k) => k, (v) => global::lanvetor.DataConvert.dictionary<int, int>(v, (k) => global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k)), (c) => global::haxe.lang.Runtime.toInt(c))) );
 					if (this.actionCastCountChanged != null)
 					{
 						this.actionCastCountChanged(this._actionCastCount);

@@ -38,12 +38,18 @@ namespace lanvetor.rambo.defData
 	{
 		public HeroCellHeroAbilitiesReward_mainAbility(object value)
 		{
-			this.defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
-			this.level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+			this._defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
+			this._level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
 		}
 		
-		public readonly string defId;
-		public readonly int level;
+		public string defId { get { return this._get_defId(); } }
+		protected string _get_defId() { return this._defId; }
+		
+		public int level { get { return this._get_level(); } }
+		protected int _get_level() { return this._level; }
+		
+		protected string _defId;
+		protected int _level;
 	}
 	
 	/// <summary>
@@ -53,11 +59,17 @@ namespace lanvetor.rambo.defData
 	{
 		public HeroCellHeroAbilitiesReward_heroAbilitiesPack(object value)
 		{
-			this.weight = ((int) (global::haxe.lang.Runtime.getField_f(value, "weight", 27685240, true)) );
-			this.level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+			this._weight = ((int) (global::haxe.lang.Runtime.getField_f(value, "weight", 27685240, true)) );
+			this._level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
 		}
 		
-		public readonly int weight;
-		public readonly int level;
+		public int weight { get { return this._get_weight(); } }
+		protected int _get_weight() { return this._weight; }
+		
+		public int level { get { return this._get_level(); } }
+		protected int _get_level() { return this._level; }
+		
+		protected int _weight;
+		protected int _level;
 	}
 }

@@ -38,14 +38,23 @@ namespace lanvetor.rambo.defData
 	{
 		public HeroCellHeroPartsReward_mainHero(object value)
 		{
-			this.defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
-			this.min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", 5443986, true)) );
-			this.max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", 5442212, true)) );
+			this._defId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "defId", 1461859584, true));
+			this._min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", 5443986, true)) );
+			this._max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", 5442212, true)) );
 		}
 		
-		public readonly string defId;
-		public readonly int min;
-		public readonly int max;
+		public string defId { get { return this._get_defId(); } }
+		protected string _get_defId() { return this._defId; }
+		
+		public int min { get { return this._get_min(); } }
+		protected int _get_min() { return this._min; }
+		
+		public int max { get { return this._get_max(); } }
+		protected int _get_max() { return this._max; }
+		
+		protected string _defId;
+		protected int _min;
+		protected int _max;
 	}
 	
 	/// <summary>
@@ -55,13 +64,22 @@ namespace lanvetor.rambo.defData
 	{
 		public HeroCellHeroPartsReward_heroPartsPack(object value)
 		{
-			this.weight = ((int) (global::haxe.lang.Runtime.getField_f(value, "weight", 27685240, true)) );
-			this.min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", 5443986, true)) );
-			this.max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", 5442212, true)) );
+			this._weight = ((int) (global::haxe.lang.Runtime.getField_f(value, "weight", 27685240, true)) );
+			this._min = ((int) (global::haxe.lang.Runtime.getField_f(value, "min", 5443986, true)) );
+			this._max = ((int) (global::haxe.lang.Runtime.getField_f(value, "max", 5442212, true)) );
 		}
 		
-		public readonly int weight;
-		public readonly int min;
-		public readonly int max;
+		public int weight { get { return this._get_weight(); } }
+		protected int _get_weight() { return this._weight; }
+		
+		public int min { get { return this._get_min(); } }
+		protected int _get_min() { return this._min; }
+		
+		public int max { get { return this._get_max(); } }
+		protected int _get_max() { return this._max; }
+		
+		protected int _weight;
+		protected int _min;
+		protected int _max;
 	}
 }

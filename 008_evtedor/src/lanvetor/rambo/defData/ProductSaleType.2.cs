@@ -664,6 +664,13 @@ namespace lanvetor.rambo.defData {
 		}
 		
 		
+		protected   int[] _get_fuseRadius() {
+			unchecked {
+				return this._fuseRadius;
+			}
+		}
+		
+		
 		public bool affectTemporary {
 			get {
 				return this._get_affectTemporary();
@@ -680,12 +687,9 @@ namespace lanvetor.rambo.defData {
 		
 		public int[] fuseRadius {
 			get {
-				return this._fuseRadius;
+				return this._get_fuseRadius();
 			}
 		}
-		
-		
-		protected int[] _fuseRadius;
 		
 		
 		public string stat {
@@ -700,6 +704,8 @@ namespace lanvetor.rambo.defData {
 		protected global::System.Nullable< bool > _global;
 		
 		protected string _stat;
+		
+		protected int[] _fuseRadius;
 		
 	}
 }

@@ -20,14 +20,14 @@ namespace lanvetor.rambo.gameData
 			
 		}
 		
-		public global::lanvetor.rambo.gameData.BattleKind_carrier carrier { get { return this._carrier; } }
+		public global::lanvetor.rambo.gameData.BattleKind_carrier carrier { get { return this._get_carrier(); } }
+		protected global::lanvetor.rambo.gameData.BattleKind_carrier _get_carrier() { return this._carrier; }
 		
-		public global::lanvetor.rambo.gameData.BattleKind_clanMember clanMember { get { return this._clanMember; } }
+		public global::lanvetor.rambo.gameData.BattleKind_clanMember clanMember { get { return this._get_clanMember(); } }
+		protected global::lanvetor.rambo.gameData.BattleKind_clanMember _get_clanMember() { return this._clanMember; }
 		
 		protected global::lanvetor.rambo.gameData.BattleKind_carrier _carrier;
-		
 		protected global::lanvetor.rambo.gameData.BattleKind_clanMember _clanMember;
-		
 	}
 	
 	/// <summary>
@@ -37,17 +37,23 @@ namespace lanvetor.rambo.gameData
 	{
 		public BattleKind_carrier(object value)
 		{
-			this.clanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "clanId", 84724049, true));
-			this.level = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "level", 1919096196, true));
-			this.attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", 733686230, true));
+			this._clanId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "clanId", 84724049, true));
+			this._level = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "level", 1919096196, true));
+			this._attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", 733686230, true));
 		}
 		
-		public readonly string clanId;
+		public string clanId { get { return this._get_clanId(); } }
+		protected string _get_clanId() { return this._clanId; }
 		
-		public readonly int level;
+		public int level { get { return this._get_level(); } }
+		protected int _get_level() { return this._level; }
 		
-		public readonly string attackStage;
+		public string attackStage { get { return this._get_attackStage(); } }
+		protected string _get_attackStage() { return this._attackStage; }
 		
+		protected string _clanId;
+		protected int _level;
+		protected string _attackStage;
 	}
 	
 	/// <summary>
@@ -57,13 +63,17 @@ namespace lanvetor.rambo.gameData
 	{
 		public BattleKind_clanMember(object value)
 		{
-			this.enemyId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "enemyId", 1394242627, true));
-			this.attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", 733686230, true));
+			this._enemyId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "enemyId", 1394242627, true));
+			this._attackStage = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "attackStage", 733686230, true));
 		}
 		
-		public readonly string enemyId;
+		public string enemyId { get { return this._get_enemyId(); } }
+		protected string _get_enemyId() { return this._enemyId; }
 		
-		public readonly string attackStage;
+		public string attackStage { get { return this._get_attackStage(); } }
+		protected string _get_attackStage() { return this._attackStage; }
 		
+		protected string _enemyId;
+		protected string _attackStage;
 	}
 }
