@@ -40,6 +40,7 @@ namespace Example
 		/// <summary>Loads the scene: its objects are made, Core's Awake starts the game.</summary>
 		public static void LoadScene()
 		{
+			_termsAccepted = false;
 			HeadlessPlayer.LoadScene("Main", () =>
 			{
 				HeadlessPlayer.AddSceneObject<StaticCanvas>("StaticCanvas");
