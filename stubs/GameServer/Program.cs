@@ -1,4 +1,4 @@
-// The game server's stand-in, entry point: `GameServer <port> [dataFolder]` serves on 127.0.0.1:<port> until stopped.
+// The game server's stand-in, entry point: `GameServer <port> [dataFolder]` serves on 127.0.0.1:<port> (its chat on <port>+1) until stopped.
 using System;
 using System.Threading;
 

@@ -26,7 +26,8 @@ namespace GameServer
 
 	/// <summary>
 	/// Serves the client's GETs (terms manifest, loading manifest, defs and locale on the CDN paths)
-	/// and POSTs (status, accounts and links, init, batch, execute, switch, player and clan lookups).
+	/// and POSTs (status, accounts and links, init, batch, execute, switch, player and clan lookups),
+	/// with the chat stand-in on the next port.
 	/// Users, their links and states live in memory, and in dataFolder/users.json when a data folder
 	/// is given. Start(0) picks a free port.
 	/// </summary>
@@ -50,6 +51,7 @@ namespace GameServer
 		private readonly Store _store;
 		private readonly string _dataDir;
 		private readonly string _resourcesDir;
+		private readonly ChatStandIn _chat = new ChatStandIn();
 		private HttpListener _listener;
 		private Task _loop;
 
@@ -126,12 +128,14 @@ namespace GameServer
 			_listener.Prefixes.Add(BaseUrl);
 			_listener.Start();
 			_loop = Task.Run(Serve);
+			_chat.Start(Port + 1);
 		}
 
 		public void Stop()
 		{
 			if (_listener == null)
 				return;
+			_chat.Stop();
 			_listener.Close();
 			_listener = null;
 			try
@@ -159,6 +163,8 @@ namespace GameServer
 				["cdnUrl"] = BaseUrl + CdnPath,
 				["cdnUrlReserve"] = BaseUrl + CdnPath,
 				["termsManifestUrl "] = BaseUrl + TermsPath,
+				["chatHosts"] = new JsonArray("127.0.0.1"),
+				["chatPort"] = Port + 1,
 			};
 			return config.ToJsonString();
 		}
@@ -388,13 +394,29 @@ namespace GameServer
 			response.Close();
 		}
 
+		/// <summary>A free port whose next one (the chat's) is free too.</summary>
 		private static int FreePort()
 		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
+			while (true)
+			{
+				var probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				var next = new TcpListener(IPAddress.Loopback, port + 1);
+				try
+				{
+					next.Start();
+					next.Stop();
+					return port;
+				}
+				catch (SocketException)
+				{
+				}
+				finally
+				{
+					probe.Stop();
+				}
+			}
 		}
 
 		private static string FindRepositoryRoot()
