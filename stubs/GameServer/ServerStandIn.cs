@@ -49,6 +49,7 @@ namespace GameServer
 		private readonly List<ReceivedRequest> _received = new List<ReceivedRequest>();
 		private readonly Dictionary<string, Queue<string>> _replies = new Dictionary<string, Queue<string>>();
 		private readonly Store _store;
+		private readonly Rules _rules;
 		private readonly string _dataDir;
 		private readonly string _resourcesDir;
 		private readonly ChatStandIn _chat = new ChatStandIn();
@@ -64,6 +65,7 @@ namespace GameServer
 			_dataDir = Path.Combine(root, "008_evtedor", "data");
 			_resourcesDir = Path.Combine(root, "007_Rambo", "Resources");
 			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")), dataFolder);
+			_rules = new Rules(File.ReadAllText(Path.Combine(_dataDir, "defs.json")));
 		}
 
 		public int Port { get; private set; }
@@ -73,8 +75,12 @@ namespace GameServer
 			get { return "http://127.0.0.1:" + Port + "/"; }
 		}
 
-		/// <summary>Gets a line for each request handled, when set.</summary>
-		public Action<string> Log { get; set; }
+		/// <summary>Gets a line for each request handled, and for each command the rules refuse, when set.</summary>
+		public Action<string> Log
+		{
+			get { return _rules.Log; }
+			set { _rules.Log = value; }
+		}
 
 		public IReadOnlyList<ReceivedRequest> Received
 		{
@@ -272,8 +278,15 @@ namespace GameServer
 				case "batch":
 				{
 					var user = _store.BySession(Field(f, "sessionId"));
+					var context = ContextOf(user);
 					foreach (var item in JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray())
-						_store.Reported(user, (int)item["id"]);
+					{
+						if (context != null)
+							_rules.Execute(context, item);
+						else
+							_store.Reported(user, (int)item["id"]);
+					}
+					Keep(user);
 					return "{}";
 				}
 				case "execute":
@@ -284,7 +297,20 @@ namespace GameServer
 					return new JsonObject { ["result"] = Commands.Result(_store, user, (string)command["name"], command["params"].AsArray()) }.ToJsonString();
 				}
 				case "switch":
-					return new JsonObject { ["state"] = _store.MapState(_store.BySession(Field(f, "sessionId")), Field(f, "mapId")) }.ToJsonString();
+				{
+					var user = _store.BySession(Field(f, "sessionId"));
+					var state = _store.MapState(user, Field(f, "mapId"));
+					var context = ContextOf(user);
+					if (context != null)
+					{
+						var haxeState = haxe.Json.parse(state.ToJsonString());
+						if (state.ContainsKey("owner"))
+							context.switchToOther(haxeState);
+						else
+							context.switchToSelf(haxeState);
+					}
+					return new JsonObject { ["state"] = state }.ToJsonString();
+				}
 				case "checkVersion":
 					return "{\"status\":\"ok\"}";
 				case "playerInfo":
@@ -359,9 +385,36 @@ namespace GameServer
 			return new JsonObject { ["userId"] = user.Id, ["authKey"] = user.AuthKey }.ToJsonString();
 		}
 
+		/// <summary>The rules on the user's state, opened on first use after an init.</summary>
+		private evtedor.Context ContextOf(Store.User user)
+		{
+			if (user == null || user.State == null)
+				return null;
+			if (user.Context == null)
+				user.Context = _rules.Open(user.State);
+			return user.Context;
+		}
+
+		/// <summary>Stores the state the rules hold: all of it on the player's own map, the player's own roots
+		/// (not the map and owner shown) on another's.</summary>
+		private void Keep(Store.User user)
+		{
+			if (user == null || user.Context == null)
+				return;
+			var state = Rules.State(user.Context);
+			if (state.ContainsKey("owner"))
+			{
+				state.Remove("owner");
+				state["map"] = user.State["map"]?.DeepClone();
+			}
+			user.State = state;
+			_store.Save();
+		}
+
 		private string Init(Store.User user)
 		{
 			var sessionId = _store.StartSession(user);
+			user.Context = null;
 			return new JsonObject
 			{
 				["sessionId"] = sessionId,

@@ -15,6 +15,8 @@ namespace GameServer
 			public string AuthKey;
 			public Dictionary<string, string> Links = new Dictionary<string, string>();
 			public JsonObject State;
+			/// <summary>The rules run on State, opened at the user's first batch after an init (not saved).</summary>
+			public evtedor.Context Context;
 		}
 
 		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
