@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Elravan.Common;
+using Elravan.Gui;
+using Rambo.Common;
+using Rambo.Services.ViewServices;
+using Rambo.Services.ModelServices;
+using Rambo.SharedLogic;
+using UnityEngine;
+using Xunit;
+
+namespace Rambo.Tests
+{
+	[Collection("Engine")]
+	public class DataJobsTests : IClassFixture<GameServerHost>
+	{
+		private readonly GameServerHost _host;
+
+		public DataJobsTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		/// <summary>
+		/// GameStart.ToHomeBase after another test of the process: the game state kept from the last
+		/// game (Location) is set back to None first, so that the wait is for this start's home base.
+		/// </summary>
+		private void StartGame()
+		{
+			typeof(GameStateManager).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, GameState.None);
+			GameStart.ToHomeBase(_host);
+		}
+
+		private static IServiceContainer Container
+		{
+			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+		}
+
+		private static Type ClientType(string name)
+		{
+			return typeof(GameStateManager).Assembly.GetTypes().First(t => t.Name == name || t.FullName == name);
+		}
+
+		private static object Call(object o, string method, params object[] args)
+		{
+			var m = o.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+				.First(x => x.Name == method && x.GetParameters().Length == args.Length
+					&& x.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(b => b));
+			return m.Invoke(o, args);
+		}
+
+		/// <summary>
+		/// The market's Economy tab lists the buyable producer and storage; buying the producer (the tab's
+		/// handler's call, then the buy tool's accept) starts building it; a second one while the only builder
+		/// is busy is refused.
+		/// </summary>
+		[Fact]
+		public void TheEconomyTabListsBuyableItemsAndBuyingOnePlacesIt()
+		{
+			StartGame();
+			var gui = Container.Use<IGuiManager>();
+			var market = gui.Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
+			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Economy"));
+			Call(market, "OnEconomyClicked");
+			var content = Field(market, "_curContent");
+			var listed = ((System.Collections.IEnumerable)Field(content, "_entries")).Cast<object>().Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
+			Assert.Contains("resGenerator", listed);
+			Assert.Contains("resourceStorage", listed);
+
+			var items = Container.Use<ISharedLogic>().Data.map.items;
+			Assert.Equal("building", Buy("resGenerator").state.stateId);
+			Assert.False(Container.Use<IDataCenter>().MapModel.HasFreeBuilders);
+			Assert.Null(Buy("resGenerator"));
+			Assert.Single(items.Values, i => i.defId == "resGenerator");
+		}
+
+		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
+		{
+			var items = Container.Use<ISharedLogic>().Data.map.items;
+			var before = items.Keys.ToList();
+			Container.Use<IBuyToolService>().BuyMapItem(defId, null);
+			HeadlessPlayer.RunFrames(5);
+			UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			return items.Where(p => !before.Contains(p.Key)).Select(p => p.Value).FirstOrDefault();
+		}
+
+		private static object Field(object o, string name)
+		{
+			for (var t = o.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (f != null)
+					return f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+	}
+}
