@@ -4,7 +4,6 @@
 // stops after the number of frames given as the first argument. The one tap of the player's it makes: accepting the
 // terms of use when their view shows (ticking both boxes and pressing accept), as a first start asks.
 using System;
-using System.Reflection;
 using Rambo;
 using Rambo.Common;
 using Rambo.Gui.Canvases;
@@ -45,32 +44,9 @@ namespace Example
 			{
 				HeadlessPlayer.AddSceneObject<StaticCanvas>("StaticCanvas");
 				HeadlessPlayer.AddSceneObject<DynamicCanvas>("DynamicCanvas");
-				AddCameraManager();
+				HeadlessPlayer.AddSceneObject<CameraManager>("CameraManager");
 				HeadlessPlayer.AddSceneObject<Core>("Core");
 			});
-		}
-
-		/// <summary>
-		/// The scene's camera manager with its game cameras, one for each camera type, as the scene holds them
-		/// (serialized data the manager reads in Awake, so the list is filled before the object is activated);
-		/// the cameras are blank placeholders, as the scene's art is not written.
-		/// </summary>
-		private static void AddCameraManager()
-		{
-			var go = new GameObject("CameraManager");
-			go.SetActive(false);
-			var manager = go.AddComponent<CameraManager>();
-			var list = (System.Collections.IList)typeof(CameraManager).GetField("_cameraList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-			var pairType = typeof(CameraManager).GetNestedType("CameraPair", BindingFlags.NonPublic);
-			foreach (CameraType type in Enum.GetValues(typeof(CameraType)))
-			{
-				var pair = Activator.CreateInstance(pairType, true);
-				var camera = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scene/" + type + "Camera"));
-				pairType.GetField("GameCamera").SetValue(pair, camera.GetComponent<GameCamera>());
-				pairType.GetField("CameraType").SetValue(pair, type);
-				list.Add(pair);
-			}
-			go.SetActive(true);
 		}
 
 		private static bool _termsAccepted;

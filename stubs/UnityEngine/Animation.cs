@@ -178,7 +178,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Legacy animation: clips by name; a clip played counts as playing for its length.</summary>
+	/// <summary>
+	/// Legacy animation: clips by name; a clip played counts as playing for its length. On a placeholder (a prefab
+	/// that is not written) every clip asked for by name is there, blank.
+	/// </summary>
 	public sealed class Animation : Behaviour, IEnumerable
 	{
 		[SerializeField] private AnimationClip _clip;
@@ -206,7 +209,7 @@ namespace UnityEngine
 		private AnimationState State(string name, bool create)
 		{
 			var s = _states.Find(x => x.name == name);
-			if (s == null && create)
+			if (s == null && (create || (!string.IsNullOrEmpty(name) && !ReferenceEquals(_gameObject, null) && _gameObject._placeholder)))
 			{
 				s = new AnimationState(this, new AnimationClip { name = name }, name);
 				_states.Add(s);

@@ -776,12 +776,12 @@ namespace UnityEngine
 		/// <summary>
 		/// Fills the serialized fields the component left empty, as the scene or prefab would have: objects and
 		/// components with blank placeholders (children of go), assets with blank assets, arrays and lists with
-		/// empty ones, strings with "" and serializable classes with new instances.
+		/// empty ones (a list keyed by an enum with an entry for each value, in place of an empty one the code
+		/// starts with), strings with "" and serializable classes with new instances. The engine's own components
+		/// get their parts the same way (a toggle's graphic, an input field's text, a scroll view's content).
 		/// </summary>
 		internal static void FillPlaceholders(Component c, GameObject go, int depth)
 		{
-			if (c.GetType().Assembly == typeof(Runtime).Assembly)
-				return;
 			FillFields(c, go, depth, 0);
 		}
 
@@ -790,9 +790,11 @@ namespace UnityEngine
 			foreach (var f in SerializedFields(target.GetType()))
 			{
 				var current = f.GetValue(target);
-				if (current != null && !(current is Object && (Object)current == null))
+				if (current != null && !(current is Object && (Object)current == null) && !(current is ICollection && ((ICollection)current).Count == 0))
 					continue;
 				var value = Blank(f.FieldType, f.Name, go, depth, nesting);
+				if (current != null && !(value is ICollection && ((ICollection)value).Count > 0))
+					continue;
 				if (value != null)
 					f.SetValue(target, value);
 			}
@@ -816,9 +818,20 @@ namespace UnityEngine
 			if (typeof(Object).IsAssignableFrom(type))
 				return BlankAsset(type, name);
 			if (type.IsArray)
-				return Array.CreateInstance(type.GetElementType(), 0);
+			{
+				var entries = KeyedEntries(type.GetElementType(), go, depth, nesting);
+				var array = Array.CreateInstance(type.GetElementType(), entries.Count);
+				for (var i = 0; i < entries.Count; i++)
+					array.SetValue(entries[i], i);
+				return array;
+			}
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-				return Activator.CreateInstance(type);
+			{
+				var list = (IList)Activator.CreateInstance(type);
+				foreach (var entry in KeyedEntries(type.GetGenericArguments()[0], go, depth, nesting))
+					list.Add(entry);
+				return list;
+			}
 			if (nesting < 4 && IsSerializableClass(type))
 			{
 				var value = Activator.CreateInstance(type, true);
@@ -826,6 +839,28 @@ namespace UnityEngine
 				return value;
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The entries of a list whose entry names a value of an enum (its first enum field): one for each value, as
+		/// the prefab's list keyed by that enum holds, the rest of each entry blank. Any other list is empty.
+		/// </summary>
+		private static List<object> KeyedEntries(Type type, GameObject go, int depth, int nesting)
+		{
+			var entries = new List<object>();
+			if (nesting >= 4 || !(IsSerializableClass(type) || (type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable)))
+				return entries;
+			var key = SerializedFields(type).FirstOrDefault(f => f.FieldType.IsEnum);
+			if (key == null)
+				return entries;
+			foreach (var value in Enum.GetValues(key.FieldType))
+			{
+				var entry = Activator.CreateInstance(type, true);
+				key.SetValue(entry, value);
+				FillFields(entry, go, depth, nesting + 1);
+				entries.Add(entry);
+			}
+			return entries;
 		}
 
 		/// <summary>The prefab holds some concrete kind of an abstract component: the first, by name, of its assembly.</summary>

@@ -1,0 +1,111 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Elravan.Audio;
+using Rambo.Auth;
+using Rambo.Common;
+using Rambo.Gui.Controllers;
+using Rambo.Services.ViewServices;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// The screens of the home base, opened from the start as the client opens them, under the engine stand-in:
+	/// the placeholders of their prefabs hold what the screens read, so each opens and acts headless.
+	/// </summary>
+	[Collection("Engine")]
+	public class ScreenTests : IClassFixture<GameServerHost>
+	{
+		private readonly GameServerHost _host;
+
+		public ScreenTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		[Fact]
+		public void TheHomeBaseScreensOpenAndActFromTheStart()
+		{
+			GameStart.ToHomeBase(_host);
+			// this start's own home base: a start before this test leaves the game state at Location
+			GameStart.RunUntil(() => Example.Program.AcceptTerms() && GameStateManager.GameState == GameState.Location && _host.Server.CommandNames.Contains("sessionStart"), "home base");
+			var thrown = new List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type == LogType.Exception)
+					thrown.Add(condition + "\n" + stack);
+			};
+			Application.logMessageReceived += log;
+			try
+			{
+				var services = new Services();
+				GameStateManager.ShareContainer(services);
+				var gui = services.Use<IGuiManager>();
+
+				// The options dialog: a tap on the sound toggle mutes the sound.
+				gui.TryGet<ScreenLocal>().OpenOptionsButton();
+				var options = gui.TryGet<OptionsDialog>();
+				var sound = (Toggle)Field(options, "_soundToggle");
+				Assert.True(sound.isOn);
+				sound.isOn = false;
+				options.OnSoundChange();
+				Assert.True(AudioSystem.Instance.IsMuteByTags(AudioTags.Sound));
+				options.OnBackButton();
+
+				// The name dialog refuses a blank name and takes a new one once confirmed.
+				var dialog = gui.ShowDialog<NameDialog>();
+				dialog.InitRename(null);
+				var field = (InputField)Field(dialog, "_nameField");
+				field.text = "   ";
+				dialog.OnChanged();
+				dialog.OnDoneClicked();
+				Assert.Null(gui.TryGet<SimpleDialog>());
+				field.text = "Ramboo";
+				dialog.OnChanged();
+				dialog.OnDoneClicked();
+				gui.TryGet<SimpleDialog>().OnYes();
+				var player = services.Use<Rambo.Services.ModelServices.IDataCenter>().PlayerModel;
+				GameStart.RunUntil(() => player.Name == "Ramboo", "the player takes the new name");
+
+				// A progress conflict shows both records, each with its platform's label.
+				gui.ShowDialog<ChooseProgressDialog>().Init(new ConflictResolverPlayerData(), new ConflictResolverPlayerData());
+				HeadlessPlayer.RunFrames(10);
+			}
+			finally
+			{
+				Application.logMessageReceived -= log;
+			}
+			Assert.Empty(thrown);
+		}
+
+		private static object Field(object target, string name)
+		{
+			for (var t = target.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return f.GetValue(target);
+			}
+			throw new MissingFieldException(target.GetType().Name, name);
+		}
+
+		private static void Invoke(object target, string method)
+		{
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
+		}
+
+		/// <summary>Takes the game's service container, as the client's own objects do.</summary>
+		private sealed class Services : ContainerDependent
+		{
+			public new T Use<T>() where T : Elravan.Common.IServiceBase
+			{
+				return base.Use<T>();
+			}
+		}
+	}
+}
