@@ -56,13 +56,14 @@ namespace Elravan.Server
         }
 
         /// <summary>
-        /// Runs when the last autosend block is released; a ping requested while blocked is sent
-        /// here instead of being dropped.
+        /// Runs when the last autosend block is released: the timer starts again, or a ping
+        /// requested while blocked is sent here instead of being dropped.
         /// </summary>
         private void OnAutoSendReset()
         {
             if (!_delayedPing)
             {
+                StartAutoBatchTimer();
                 return;
             }
 
@@ -385,7 +386,7 @@ namespace Elravan.Server
 
         /// <summary>
         /// Restarts the countdown from now; nothing starts while blocked, since the release of the
-        /// last block leads back here through a task completion.
+        /// last block leads back here.
         /// </summary>
         private void StartAutoBatchTimer()
         {
