@@ -76,6 +76,26 @@ namespace Rambo.Tests
 			Assert.Single(items.Values, i => i.defId == "resGenerator");
 		}
 
+		/// <summary>
+		/// A new player has a training ground and its squad: its dialog opens, and recruiting riflemen
+		/// (what the dialog's strengthen tap calls) starts training them.
+		/// </summary>
+		[Fact]
+		public void TheTrainingGroundRecruitsItsSquad()
+		{
+			StartGame();
+			var ground = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
+			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
+			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));
+			var dialog = Container.Use<IGuiManager>().Show(ClientType("TrainingDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			Call(dialog, "Init", ground.ItemId);
+
+			ground.RecruitUnits("rifleman", false, false);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("training", ground.State.stateId);
+			Assert.Equal("rifleman", Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
