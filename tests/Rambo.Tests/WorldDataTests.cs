@@ -1,4 +1,8 @@
+using System.Linq;
+using Elravan.Common;
 using haxe.lang;
+using Rambo.Common;
+using Rambo.Services.ModelServices;
 using Xunit;
 using Session = Rambo.Tests.ModulesProgressionTests.Session;
 
@@ -35,6 +39,59 @@ namespace Rambo.Tests
 			Assert.Equal(1, player.clanDonateExpToLevel(100));
 			Assert.Equal(2, player.clanDonateExpToLevel(200));
 			Assert.ThrowsAny<System.Exception>(() => player.clanDonateExpToLevel(-1));
+		}
+	}
+
+	/// <summary>
+	/// The world's jobs from the start: competitions and the duel club run.
+	/// </summary>
+	[Collection("Engine")]
+	public class WorldStartTests : IClassFixture<GameServerHost>
+	{
+		private readonly GameServerHost _host;
+
+		public WorldStartTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		private sealed class Services : IContainerDependent
+		{
+			public IServiceContainer Container;
+
+			public void SetContainer(IServiceContainer container)
+			{
+				Container = container;
+			}
+
+			public void ShareContainer(IContainerDependent to)
+			{
+			}
+
+			public void OnContainerSet()
+			{
+			}
+		}
+
+		private static IDataCenter DataCenter()
+		{
+			var services = new Services();
+			GameStateManager.ShareContainer(services);
+			return services.Container.Use<IDataCenter>();
+		}
+
+		[Fact]
+		public void CompetitionsRunAndTheDuelClubHasItsEnergyFromTheStart()
+		{
+			GameStart.ToHomeBase(_host);
+			var dataCenter = DataCenter();
+			Assert.True(dataCenter.CompetitionsModel["cup"].IsActive);
+			Assert.True(dataCenter.CompetitionsModel["duel"].IsMiniGameActive);
+			var duel = dataCenter.DuelClubGamesModel.Single();
+			Assert.Equal(5, duel.EnergyAmount);
+			// No own base is chosen yet: asking for its def is refused.
+			Assert.False(duel.HasOwnBase);
+			Assert.ThrowsAny<System.Exception>(() => duel.OwnBaseDef);
 		}
 	}
 }
