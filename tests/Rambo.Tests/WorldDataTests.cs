@@ -46,13 +46,21 @@ namespace Rambo.Tests
 	/// The world's jobs from the start: competitions and the duel club run.
 	/// </summary>
 	[Collection("Engine")]
-	public class WorldStartTests : IClassFixture<GameServerHost>
+	public class WorldStartTests : IClassFixture<GameServerHost>, System.IDisposable
 	{
 		private readonly GameServerHost _host;
+		// GameStart points the engine at a fresh persistentDataPath; the next test of the collection gets
+		// back the one it had.
+		private readonly string _persistentDataPath = System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
 
 		public WorldStartTests(GameServerHost host)
 		{
 			_host = host;
+		}
+
+		public void Dispose()
+		{
+			System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _persistentDataPath);
 		}
 
 		private sealed class Services : IContainerDependent
