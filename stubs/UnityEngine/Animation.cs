@@ -209,7 +209,7 @@ namespace UnityEngine
 		private AnimationState State(string name, bool create)
 		{
 			var s = _states.Find(x => x.name == name);
-			if (s == null && (create || (!string.IsNullOrEmpty(name) && !ReferenceEquals(_gameObject, null) && _gameObject._placeholder)))
+			if (s == null && (create || (name != null && !ReferenceEquals(_gameObject, null) && _gameObject._placeholder)))
 			{
 				s = new AnimationState(this, new AnimationClip { name = name }, name);
 				_states.Add(s);

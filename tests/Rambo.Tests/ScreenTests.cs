@@ -47,6 +47,17 @@ namespace Rambo.Tests
 				GameStateManager.ShareContainer(services);
 				var gui = services.Use<IGuiManager>();
 
+				// The shop button opens the market; a tap on its Economy tab lists the economy items.
+				gui.TryGet<ScreenLocal>().OpenShopButton();
+				var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+				Invoke(market, "OnEconomyClicked");
+				HeadlessPlayer.RunFrames(10);
+				var content = Field(market, "_marketElementsContent");
+				Assert.Same(content, Field(market, "_curContent"));
+				var listed = ((IEnumerable)Field(content, "_entries")).Cast<object>().Select(e => e.GetType().GetField("DefId").GetValue(e));
+				Assert.Contains("resGenerator", listed);
+				((Rambo.Gui.GuiController)market).Close();
+
 				// The options dialog: a tap on the sound toggle mutes the sound.
 				gui.TryGet<ScreenLocal>().OpenOptionsButton();
 				var options = gui.TryGet<OptionsDialog>();
