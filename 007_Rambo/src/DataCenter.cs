@@ -40,6 +40,7 @@ namespace Rambo {
       // Construction order matters. Models that receive this DataCenter or other models must come
       // after their dependencies; for example, RestrictionManager needs PlayerModel, MapModel,
       // GlobalMapModel and ClanManager, and GameplayHelper needs GlobalMapView.
+      OpenChestQueue.Init(1, TaskQueueMode.ReturnToWaitAfterFinish);
       HeroesModel = CreateModel<HeroesModel>();
       SquadsModel = CreateModel<PlayerSquadsModel>();
       MapModel = CreateModel<MapModel>();

@@ -8,6 +8,7 @@ namespace Rambo
     /// <summary>
     /// The development video ad: watching it to the end rewards, closing ends it either way.
     /// </summary>
+    [Resource("Gui/TestAdDialog")]
     public class TestAdDialog : GuiController
     {
         [SerializeField] private Button _watchButton;

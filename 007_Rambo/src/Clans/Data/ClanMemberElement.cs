@@ -22,6 +22,7 @@ namespace Rambo.Clans.Data
     /// tooltip offers a visit, the role change the viewer may make, the removal the viewer may do,
     /// and the list's own button.
     /// </summary>
+    [Resource("Gui/Clans/ClanMemberElement")]
     public class ClanMemberElement : GuiController, ICarouselItem<ClanMemberData>
     {
         [SerializeField] private Text _placeText;

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Elravan.Social
 {
     /// <summary>
-    /// The auth factory of this build (Android): Google Play Games as the one social provider,
-    /// with the auth config of the Android build.
+    /// The auth factory of this build (Android): Google Play Games and Facebook as the social
+    /// providers, with the auth config of the Android build.
     /// </summary>
     public static class AuthFactoryCreator
     {
@@ -18,6 +18,7 @@ namespace Elravan.Social
         private class AndroidAuthFactory : IAuthFactory, ISocialProviders
         {
             private static ISocialProvider _google;
+            private static ISocialProvider _facebook;
 
             public AuthConfig CreateAuthConfig()
             {
@@ -35,7 +36,7 @@ namespace Elravan.Social
             }
 
             /// <summary>
-            /// The Google provider lives on a GameObject of its own, made once.
+            /// Each provider is made once; the Google one lives on a GameObject of its own.
             /// </summary>
             public Dictionary<SocialPlatform, ISocialProvider> Providers
             {
@@ -48,7 +49,12 @@ namespace Elravan.Social
                         _google = gameObject.AddComponent<GoogleServicesProvider>();
                     }
 
-                    return new Dictionary<SocialPlatform, ISocialProvider> { { SocialPlatform.Google, _google } };
+                    if (_facebook == null)
+                    {
+                        _facebook = new FacebookProvider();
+                    }
+
+                    return new Dictionary<SocialPlatform, ISocialProvider> { { SocialPlatform.Google, _google }, { SocialPlatform.Facebook, _facebook } };
                 }
             }
         }

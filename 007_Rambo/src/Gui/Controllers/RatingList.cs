@@ -53,7 +53,7 @@ namespace Rambo.Gui.Controllers
     private IAuthManager _authManager;
     private ISocialManager _socialManager;
     private bool _showRatingChanges;
-    private List<Assets.Rambo.Gui.Controllers.TopPlayerFrame> _frames;
+    private List<Assets.Rambo.Gui.Controllers.TopPlayerFrame> _frames = new List<Assets.Rambo.Gui.Controllers.TopPlayerFrame>();
 
     private Carousel<TopPlayerGameData> _carousel;
 

@@ -62,6 +62,25 @@ namespace Rambo.Gui.Data
         }
 
         /// <summary>
+        /// Takes the research's price, duration and restriction from the level's upgrade def; a top
+        /// level has none and cannot be started.
+        /// </summary>
+        protected void SetUpgrade (UpgradeDef upgrade, Action<string, bool, bool, Action> startUpgradeFunc)
+        {
+            if (upgrade == null)
+                return;
+
+            StartUpgradeFunc = startUpgradeFunc;
+            UpgradeCost = upgrade.cost;
+            UpgradeDuration = (int) upgrade.duration;
+            UpgradeRestriction = upgrade.restriction;
+            // Priced as the rules price an instant research: the resources' exchange cost plus the
+            // whole duration's.
+            InstantUpgradeCost = OldInstantUpgradeCost = _logic.Queries.GetResourcesCost (upgrade.cost, "upgrades")["real"]
+                + _logic.Queries.GetSpeedUpCost (upgrade.duration, upgrade.duration, "upgrades")["real"];
+        }
+
+        /// <summary>
         /// Picks the entry by def type; a def that is not a unit, action or mine gives null.
         /// </summary>
         public static InfoDialogEntry Create (object def, string defId , int level, int squadId, ISharedLogic logic, PerkManager perkManager)
@@ -186,6 +205,7 @@ namespace Rambo.Gui.Data
                 : base (defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
             {
                 _def = def;
+                SetUpgrade (def.levels[level].upgrade, logic.Commands.StartActionUpgrade);
             }
 
             public static InfoDialogEntry Create (ActionDef def, string defId, int level, ISharedLogic logic, PerkManager perkManager)
@@ -441,6 +461,7 @@ namespace Rambo.Gui.Data
                 : base (defId, def.name, level, def.desc, def.preloadPrefabId, logic, perkManager)
             {
                 _def = def;
+                SetUpgrade (def.levels[level].upgrade, logic.Commands.StartMineUpgrade);
             }
 
             public override List<ItemDetailsEntry> GetDetails (bool showIncrease, bool showBonus)
@@ -1040,6 +1061,7 @@ namespace Rambo.Gui.Data
                 : base (defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
             {
                 _def = def;
+                SetUpgrade (def.levels[level].upgrade, logic.Commands.StartUnitUpgrade);
                 _skillDamageIncreases = GetSkillStatIncrease (logic, "damage", squadId);
                 _skillHealthIncreases = GetSkillStatIncrease (logic, "health", squadId);
             }

@@ -9,6 +9,7 @@ namespace Rambo.Gui.Controllers.Chat
     /// blocked users. The tabs' clicks call OnTabClicked; a message to the active channel, a
     /// change of the blocked users or a member removed from the clan refreshes it.
     /// </summary>
+    [Resource("Gui/Chat/ChatWindow")]
     public class ChatWindow : GuiController, IEventSubscriber
     {
         [SerializeField] private Transform _content;

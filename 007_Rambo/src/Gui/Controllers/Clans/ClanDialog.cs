@@ -6,6 +6,7 @@ namespace Rambo.Gui.Controllers.Clans
     /// The clans window of a player with no clan: a tab to find a clan to join and a tab with the
     /// clans' top. The tab manager's entries call the tabs' click handlers.
     /// </summary>
+    [Resource("Gui/Clans/ClanDialog")]
     public class ClanDialog : GuiController
     {
         [SerializeField] private DialogTabsManager _tabsManager;

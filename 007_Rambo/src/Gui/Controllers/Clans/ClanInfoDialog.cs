@@ -10,6 +10,7 @@ namespace Rambo.Gui.Controllers.Clans
     /// headhunting. The tab manager's entries call the tabs' click handlers, so a tab fills its
     /// content when it is chosen. With no clan given it shows the player's own.
     /// </summary>
+    [Resource("Gui/Clans/ClanInfoDialog")]
     public class ClanInfoDialog : GuiController
     {
         public enum Tab

@@ -9,6 +9,7 @@ namespace Rambo.Gui.Controllers.Clans
     /// The help of a war (or an NPC chain event): a title, then each entry's sections, a subtitle
     /// followed by its hint.
     /// </summary>
+    [Resource("Gui/ClanWar/WarHelpDialog")]
     internal class WarHelpDialog : GuiController
     {
         [SerializeField] private Text _title;

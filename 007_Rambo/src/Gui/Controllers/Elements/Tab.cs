@@ -11,7 +11,7 @@ namespace Rambo.Gui.Controllers.Elements
     /// A tab bound to its view model: a tap selects it, the tabs manager deselects the others, and
     /// the subclass draws the two states.
     /// </summary>
-    public abstract class Tab<T> : View<T>, ITab where T : class, IViewModel
+    public abstract class Tab<T> : GuiView<T>, ITab where T : class, IViewModel
     {
         [SerializeField] private Button _button;
         [SerializeField] private GameObject _selectedState;

@@ -160,17 +160,22 @@ namespace Rambo.Gui.Controllers.Inbox
 
 		public void ClaimReward(string id)
 		{
-			_logic.Commands.ClaimInboxMessageRewards(id, results =>
+			// The claim drops the message, and the window closes when it was the last one: the
+			// answer is handled with the services taken before.
+			var logic = _logic;
+			var guiManager = _guiManager;
+			var dataCenter = _dataCenter;
+			logic.Commands.ClaimInboxMessageRewards(id, results =>
 			{
 				var tasks = new List<OpenChestTask>();
 				foreach (var result in results)
 				{
-					var task = new OpenChestTask(_logic, _guiManager, _dataCenter);
+					var task = new OpenChestTask(logic, guiManager, dataCenter);
 					task.InitShowChestResult(result.chest, result.result);
 					tasks.Add(task);
 				}
-				_dataCenter.InboxModel.UpdateMessages();
-				_dataCenter.OpenChestQueue.Start(tasks);
+				dataCenter.InboxModel.UpdateMessages();
+				dataCenter.OpenChestQueue.Start(tasks);
 			});
 		}
 
