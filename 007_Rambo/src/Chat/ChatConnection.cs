@@ -91,6 +91,7 @@ namespace Rambo.Chat
 			// Only these types are sent by callers; ping is sent internally through
 			// SendMessageToServer.
 			if (message.Type != ServerMessageType.post
+				&& message.Type != ServerMessageType.auth
 				&& message.Type != ServerMessageType.rename
 				&& message.Type != ServerMessageType.complaint
 				&& message.Type != ServerMessageType.subscribe
