@@ -85,6 +85,14 @@ namespace Rambo.GlobalMap
 
         private void OnModelInitialized()
         {
+            // The cells' views take the home map's terrain; at the start the home map gets its
+            // location after the global map's data, so the views wait for its items.
+            if (_dataCenter.MapModel.GetLocation() == null)
+            {
+                _dataCenter.MapModel.OnMapItemsInited += OnHomeMapItemsInited;
+                return;
+            }
+
             // Removing before adding keeps one subscription across rebuilds.
             Model.MapItemCreated -= OnMapItemCreated;
             Model.MapItemCreated += OnMapItemCreated;
@@ -96,6 +104,12 @@ namespace Rambo.GlobalMap
             Clear();
             foreach (var cellId in Logic.Defs.globalMap.cells.Keys)
                 CreateView(cellId);
+        }
+
+        private void OnHomeMapItemsInited()
+        {
+            _dataCenter.MapModel.OnMapItemsInited -= OnHomeMapItemsInited;
+            OnModelInitialized();
         }
 
         private void OnMapItemCreated(GlobalMapItem item)
