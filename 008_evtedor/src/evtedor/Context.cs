@@ -137,10 +137,12 @@ namespace evtedor {
 
 		Array replaceRoots(object state) {
 			this.transaction.changes = new Array(new object[0]);
-			Array<object> roots = Reflect.fields(state);
-			for (int i = 0; i < roots.length; i++) {
-				string root = Runtime.toString(roots.__get(i));
-				this.applyUnchecked(new Array(new object[]{root}), Reflect.field(state, root), true);
+			// In the order the client reads them: the map's change reads its owner and the player.
+			string[] roots = new string[]{"owner", "self", "map"};
+			for (int i = 0; i < roots.Length; i++) {
+				if (Reflect.hasField(state, roots[i])) {
+					this.applyUnchecked(new Array(new object[]{roots[i]}), Reflect.field(state, roots[i]), true);
+				}
 			}
 			return this.transaction.changes;
 		}

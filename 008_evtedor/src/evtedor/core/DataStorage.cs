@@ -36,14 +36,25 @@ namespace evtedor.core {
 
 		public override void _set(Array path, object value) {
 			this.checkModification(path);
+			// The wrappers dispatch a change only into keys that exist: where parents are missing, the change
+			// is recorded at the first missing level, with the new subtree.
+			int level = 1;
+			while (level < path.length && GenericDataStorage.getPath(this.data, path.slice(0, level)) != null) {
+				level++;
+			}
 			base._set(path, value);
 			// The change keeps a copy of the value as it was set, in the form parsed JSON has (Array<object>,
 			// DynamicObject), as the client's data wrappers read the state.
-			this.transaction.changes.push(Change.Set(path.copy(), CopyObject.copyObjectDynamic(value)));
+			Array changed = path.slice(0, level);
+			this.transaction.changes.push(Change.Set(changed, CopyObject.copyObjectDynamic(GenericDataStorage.getPath(this.data, changed))));
 		}
 
 		public override void _delete(Array path) {
 			this.checkModification(path);
+			// Under a parent that does not exist nothing is removed, and no change is recorded.
+			if (GenericDataStorage.getPath(this.data, path.slice(0, path.length - 1)) == null) {
+				return;
+			}
 			base._delete(path);
 			this.transaction.changes.push(Change.Delete(path.copy()));
 		}

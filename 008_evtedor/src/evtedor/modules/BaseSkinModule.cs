@@ -4,9 +4,10 @@ using haxe.root;
 namespace evtedor.modules {
 	/// <summary>
 	/// Base skins: defs.baseSkins.&lt;id&gt; = {condition, count, perk, ...}. A skin with no condition is
-	/// available at once; another becomes available when its condition has counted count (in
-	/// self.baseSkin.skins.&lt;id&gt; = {count, available, isNew}). The player shows one skin (activeSkin)
-	/// and takes the perk of one (activeSkinBonus).
+	/// available at once; another becomes available when its condition has counted count (the count in
+	/// self.baseSkin.skinsProgress.&lt;id&gt;, then self.baseSkin.skins.&lt;id&gt; = true and the id in
+	/// newAvailableSkins until seen). The player shows one skin (activeSkin) and takes the perk of one
+	/// (activeSkinBonus).
 	/// </summary>
 	public class BaseSkinModule : HxObject {
 		public evtedor.Context context;
@@ -17,8 +18,8 @@ namespace evtedor.modules {
 			this.conditionProcessor = conditionProcessor;
 		}
 
-		object getSkinState(string skinId) {
-			return this.context.storage._get(new Array(new object[]{"self", "baseSkin", "skins", skinId}));
+		bool isAvailable(string skinId) {
+			return Runtime.toBool(this.context.storage._get(new Array(new object[]{"self", "baseSkin", "skins", skinId})));
 		}
 
 		public virtual void processBaseSkins(double time) {
@@ -31,21 +32,23 @@ namespace evtedor.modules {
 				string id = Runtime.toString(ids.__get(i));
 				object def = Reflect.field(skins, id);
 				object condition = Reflect.field(def, "condition");
-				object state = this.getSkinState(id);
-				if (condition == null || (state != null && Runtime.toBool(Reflect.field(state, "available")))) {
+				if (condition == null || this.isAvailable(id)) {
 					continue;
 				}
-				object stored = (state != null) ? Reflect.field(state, "count") : null;
+				object stored = this.context.storage._get(new Array(new object[]{"self", "baseSkin", "skinsProgress", id}));
 				int old = (stored != null) ? Runtime.toInt(stored) : 0;
 				int[] count = new int[]{old};
 				this.conditionProcessor.processCondition(condition, new MissionsModule_processQuestsCompleteConditions_668__Fun(count));
-				if (count[0] != old) {
-					this.context.storage._set(new Array(new object[]{"self", "baseSkin", "skins", id, "count"}), count[0]);
+				if (stored == null || count[0] != old) {
+					this.context.storage._set(new Array(new object[]{"self", "baseSkin", "skinsProgress", id}), count[0]);
 				}
 				object needed = Reflect.field(def, "count");
 				if (count[0] >= ((needed != null) ? Runtime.toInt(needed) : 1)) {
-					this.context.storage._set(new Array(new object[]{"self", "baseSkin", "skins", id, "available"}), true);
-					this.context.storage._set(new Array(new object[]{"self", "baseSkin", "skins", id, "isNew"}), true);
+					this.context.storage._set(new Array(new object[]{"self", "baseSkin", "skins", id}), true);
+					Array newSkins = (Array) this.context.storage._get(new Array(new object[]{"self", "baseSkin", "newAvailableSkins"}));
+					Array added = (newSkins != null) ? newSkins.copy() : new Array(new object[0]);
+					added.push(id);
+					this.context.storage._set(new Array(new object[]{"self", "baseSkin", "newAvailableSkins"}), added);
 				}
 			}
 		}
@@ -55,8 +58,7 @@ namespace evtedor.modules {
 			if (def == null) {
 				return false;
 			}
-			object state = this.getSkinState(baseSkinId);
-			return Reflect.field(def, "condition") == null || (state != null && Runtime.toBool(Reflect.field(state, "available")));
+			return Reflect.field(def, "condition") == null || this.isAvailable(baseSkinId);
 		}
 
 		void ensureAvailable(string baseSkinId) {
@@ -76,14 +78,7 @@ namespace evtedor.modules {
 		}
 
 		public virtual void cleanNewAvailableSkins() {
-			object skins = this.context.storage._get(new Array(new object[]{"self", "baseSkin", "skins"}));
-			Array ids = (skins != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(skins) : new Array(new object[0]);
-			for (int i = 0; i < ids.length; i++) {
-				string id = Runtime.toString(ids.__get(i));
-				if (Runtime.toBool(Reflect.field(Reflect.field(skins, id), "isNew"))) {
-					this.context.storage._delete(new Array(new object[]{"self", "baseSkin", "skins", id, "isNew"}));
-				}
-			}
+			this.context.storage._delete(new Array(new object[]{"self", "baseSkin", "newAvailableSkins"}));
 		}
 	}
 }

@@ -6,8 +6,8 @@ namespace evtedor.modules {
 	/// Contracts of the airport: slots (self.airport.slots.&lt;slotId&gt; = {data, state}) offer a contract
 	/// each, picked by weight among defs.contracts.types (data = {contractType, icon, levelInfo:
 	/// {cost, duration, baseReward, totalValue}}). A contract is started for its cost, runs its
-	/// duration (state = {stateId: "running", startTime, endTime}), and its reward is collected when it
-	/// is over ("completed"); the slot is then offered a new contract. defs.contracts.slots is the
+	/// duration (state = {stateId: "Processing", startTime, endTime}), and its reward is collected when it
+	/// is over ("Finished"); the slot is then offered a new contract. defs.contracts.slots is the
 	/// number of slots; replaceSpeedUpCost prices replacing an offer and speedUpCost.time (real per
 	/// second) finishing one early.
 	/// </summary>
@@ -66,7 +66,7 @@ namespace evtedor.modules {
 			Reflect.setField(data, "levelInfo", Reflect.field(chosen, "levelInfo"));
 			object slot = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
 			Reflect.setField(slot, "data", data);
-			Reflect.setField(slot, "state", new DynamicObject(new int[]{912399436}, new object[]{"available"}, new int[]{99632527, 790726024}, new double[]{time, time}));
+			Reflect.setField(slot, "state", new DynamicObject(new int[]{912399436}, new object[]{"Ready"}, new int[]{99632527, 790726024}, new double[]{time, time}));
 			this.context.storage._set(new Array(new object[]{"self", "airport", "slots", slotId}), slot);
 		}
 
@@ -94,8 +94,8 @@ namespace evtedor.modules {
 				return;
 			}
 			object state = Reflect.field(slot, "state");
-			if (this.getStateId(slot) == "running" && (speedUp || Runtime.toDouble(Reflect.field(state, "endTime")) <= time)) {
-				this.setState(slotId, "completed", Runtime.toDouble(Reflect.field(state, "startTime")), time);
+			if (this.getStateId(slot) == "Processing" && (speedUp || Runtime.toDouble(Reflect.field(state, "endTime")) <= time)) {
+				this.setState(slotId, "Finished", Runtime.toDouble(Reflect.field(state, "startTime")), time);
 				this.context.modules.commandEvents.events.push(evtedor.Event.CompleteContract(Runtime.toInt(Reflect.field(Reflect.field(Reflect.field(slot, "data"), "levelInfo"), "totalValue"))));
 			}
 		}
@@ -112,7 +112,7 @@ namespace evtedor.modules {
 			object slots = this.context.storage._get(new Array(new object[]{"self", "airport", "slots"}));
 			Array ids = (slots != null) ? Reflect.fields(slots) : new Array(new object[0]);
 			for (int i = 0; i < ids.length; i++) {
-				if (this.getStateId(Reflect.field(slots, Runtime.toString(ids.__get(i)))) == "running") {
+				if (this.getStateId(Reflect.field(slots, Runtime.toString(ids.__get(i)))) == "Processing") {
 					running++;
 				}
 			}
@@ -121,7 +121,7 @@ namespace evtedor.modules {
 
 		public virtual void startContract(string slotId, bool spendReal, double time) {
 			object slot = this.getExistingSlot(slotId);
-			if (this.getStateId(slot) != "available") {
+			if (this.getStateId(slot) != "Ready") {
 				throw HaxeException.wrap("Контракт в слоте " + slotId + " уже начат");
 			}
 			object levelInfo = Reflect.field(Reflect.field(slot, "data"), "levelInfo");
@@ -129,7 +129,7 @@ namespace evtedor.modules {
 			if (cost != null) {
 				this.context.modules.player.spendResources(cost, ResourceChangeReason.StartContract(Runtime.toString(Reflect.field(Reflect.field(slot, "data"), "contractType"))), spendReal, null);
 			}
-			this.setState(slotId, "running", time, time + Runtime.toDouble(Reflect.field(levelInfo, "duration")));
+			this.setState(slotId, "Processing", time, time + Runtime.toDouble(Reflect.field(levelInfo, "duration")));
 		}
 
 		/// <summary>
@@ -137,7 +137,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public virtual void finishContract(string slotId, bool speedUp, double time) {
 			object slot = this.getExistingSlot(slotId);
-			if (this.getStateId(slot) != "running") {
+			if (this.getStateId(slot) != "Processing") {
 				throw HaxeException.wrap("Контракт в слоте " + slotId + " не идет");
 			}
 			double endTime = Runtime.toDouble(Reflect.field(Reflect.field(slot, "state"), "endTime"));
@@ -157,7 +157,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public virtual object collectContractReward(string slotId, double time) {
 			object slot = this.getExistingSlot(slotId);
-			if (this.getStateId(slot) != "completed") {
+			if (this.getStateId(slot) != "Finished") {
 				throw HaxeException.wrap("Контракт в слоте " + slotId + " не выполнен");
 			}
 			object data = Reflect.field(slot, "data");
@@ -175,7 +175,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public virtual void replaceContract(string slotId, double time) {
 			object slot = this.getExistingSlot(slotId);
-			if (this.getStateId(slot) != "available") {
+			if (this.getStateId(slot) != "Ready") {
 				throw HaxeException.wrap("Контракт в слоте " + slotId + " нельзя заменить");
 			}
 			object cost = Reflect.field(this.getDefs(), "replaceSpeedUpCost");

@@ -1,0 +1,159 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using evtedor;
+using evtedor.core;
+using haxe.root;
+using lanvetor;
+using lanvetor.rambo.gameData;
+using Xunit;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// The rules as the client joins them, over the project's new player's state and defs (008_evtedor/data):
+	/// the commands called through CommandAPI, each run's Set and Delete changes dispatched into the client's
+	/// wrappers (GameData) as NativeSharedLogic.DispatchChanges does.
+	/// </summary>
+	public class RulesJobsTests
+	{
+		const double Day = 86400000.0;
+
+		internal sealed class Client : Logger
+		{
+			public readonly Context context;
+			public readonly GameData data;
+			public readonly CommandAPI commands;
+			public double time = Day;
+			int commandId;
+
+			public Client(string state = null)
+			{
+				this.context = new Context(this);
+				object stateHaxe = haxe.Json.parse(state ?? ModulesProgressionTests.Data("state.json"));
+				this.context.init(stateHaxe, haxe.Json.parse(ModulesProgressionTests.Data("defs.json")), new Array(new object[0]));
+				this.data = new GameData(stateHaxe);
+				this.commands = new CommandAPI((name, args, callback) =>
+				{
+					object run = this.context.execute(++this.commandId, this.time, name, args);
+					this.Dispatch((Array) haxe.lang.Runtime.getField(run, "changes", 1288483075, true));
+					callback(haxe.lang.Runtime.getField(run, "result", 142895325, true));
+				});
+			}
+
+			public void trace(string message)
+			{
+			}
+
+			public void Dispatch(Array changes)
+			{
+				for (int i = 0; i < changes.length; i++)
+				{
+					Change change = (Change) changes.__get(i);
+					Array path = change is Change_Set ? ((Change_Set) change).path : change is Change_Delete ? ((Change_Delete) change).path : null;
+					if (path == null)
+					{
+						continue;
+					}
+					Stack<string> keys = new Stack<string>();
+					for (int k = path.length; k-- > 0; )
+					{
+						keys.Push(haxe.lang.Runtime.toString(path.__get(k)));
+					}
+					this.data.Dispatch(keys, change is Change_Set ? ((Change_Set) change).newValue : null);
+				}
+			}
+		}
+
+		[Fact]
+		public void ChangeIntoKeysTheStateLacksReachesTheWrapperAndARemovalThereChangesNothing()
+		{
+			Client client = new Client();
+			Assert.Null(client.data.self.baseSkin.skinsProgress);
+
+			// A new player's base skin holds no progress: the session start records it whole.
+			client.commands.SessionStart(0);
+			Assert.Equal(0, client.data.self.baseSkin.skinsProgress["stone"]);
+
+			// The stone skin's condition: an obstacle cleared makes it available and new.
+			client.time += 1000;
+			client.commands.ClearObstacle(1, false);
+			Assert.Equal(1, client.data.self.baseSkin.skinsProgress["stone"]);
+			Assert.True(client.data.self.baseSkin.skins["stone"]);
+			Assert.Equal(new[]{"stone"}, client.data.self.baseSkin.newAvailableSkins);
+			client.commands.CleanNewAvailableSkins();
+			Assert.Null(client.data.self.baseSkin.newAvailableSkins);
+
+			// The battle end's removal of the last battle's reward, where the player has no rewarded video data.
+			Assert.Null(client.data.self.rewardedVideoData);
+			Array changes = client.context.applyChanges(new Array(new object[]{haxe.Json.parse("{\"path\": [\"self\", \"rewardedVideoData\", \"lastBattleReward\"]}")}));
+			Assert.Equal(0, changes.length);
+			client.Dispatch(changes);
+		}
+
+		[Fact]
+		public void AirportContractRunsToFinishedAndIsCollected()
+		{
+			Client client = new Client();
+			client.commands.SessionStart(0);
+			ContractSlotData slot = client.data.self.airport.contractSlots[0];
+			Assert.Equal("Ready", slot.state.stateId);
+			Assert.Equal("cargo", slot.data.contractType);
+			int bucks = client.data.self.player.resources["bucks"], iron = client.data.self.player.resources["iron"];
+
+			client.time += 1000;
+			client.commands.StartContract(0, false);
+			Assert.Equal("Processing", client.data.self.airport.contractSlots[0].state.stateId);
+			Assert.Equal(bucks - 10, client.data.self.player.resources["bucks"]);
+			// Not over yet, and not sped up: refused.
+			Assert.ThrowsAny<System.Exception>(() => client.commands.FinishContract(0, false));
+
+			client.time += 60000;
+			client.commands.FinishContract(0, false);
+			Assert.Equal("Finished", client.data.self.airport.contractSlots[0].state.stateId);
+			client.commands.CollectContractReward(0);
+			Assert.Equal(iron + 30, client.data.self.player.resources["iron"]);
+			Assert.Equal(1, client.data.self.airport.completedContractsCount);
+			Assert.Equal("Ready", client.data.self.airport.contractSlots[0].state.stateId);
+		}
+
+		static JsonNode Post(HttpClient http, GameServerHost host, string name, params string[] fields)
+		{
+			Dictionary<string, string> form = new Dictionary<string, string>();
+			for (int i = 0; i < fields.Length; i += 2)
+			{
+				form[fields[i]] = fields[i + 1];
+			}
+			HttpResponseMessage reply = http.PostAsync(host.BaseUrl + name, new FormUrlEncodedContent(form)).Result;
+			return JsonNode.Parse(reply.Content.ReadAsStringAsync().Result);
+		}
+
+		[Fact]
+		public void AnotherPlayersMapIsShownWithItsOwnerAndTheOwnerGoesBackHome()
+		{
+			using (GameServerHost host = new GameServerHost())
+			using (HttpClient http = new HttpClient())
+			{
+				string other = (string) Post(http, host, "register")["userId"];
+				string otherMap = (string) Post(http, host, "init", "userId", other)["state"]["self"]["primaryMap"];
+				string me = (string) Post(http, host, "register")["userId"];
+				JsonNode init = Post(http, host, "init", "userId", me);
+				Client client = new Client(init["state"].ToJsonString());
+				string sessionId = (string) init["sessionId"];
+
+				// The client's map model reads the map's owner when the map changes.
+				OwnerData ownerAtMap = null;
+				client.data.mapChanged += (map) => ownerAtMap = client.data.owner;
+				JsonNode visit = Post(http, host, "switch", "sessionId", sessionId, "mapId", otherMap, "isNpc", "false");
+				client.Dispatch(client.context.switchToOther(haxe.Json.parse(visit["state"].ToJsonString())));
+				Assert.Equal(other, client.data.map.owner);
+				Assert.NotNull(ownerAtMap.heroes);
+
+				JsonNode home = Post(http, host, "switch", "sessionId", sessionId, "mapId", "-1", "isNpc", "false");
+				client.Dispatch(client.context.switchToSelf(haxe.Json.parse(home["state"].ToJsonString())));
+				Assert.Equal(me, client.data.map.owner);
+				Assert.Null(client.data.owner);
+			}
+		}
+	}
+}
