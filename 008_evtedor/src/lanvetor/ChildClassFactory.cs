@@ -108,6 +108,12 @@ namespace lanvetor {
 									
 								}
 								
+								if (( ( overriddenClassName == default(string) ) && ( className == "GlobalMapCell" ) && ( global::evtedor.CastTools.as_MineMapCell(value) != default(object) ) )) {
+									// With no table entry, a cell the rules' registry names a mine
+									// (GlobalMapCellDef.<cellId> -> GlobalMapCellMineDef) is a MineMapCell.
+									overriddenClassName = "MineMapCell";
+								}
+								
 								#line 137 "src/lanvetor/ChildClassFactory.hx"
 								if (( overriddenClassName != default(string) )) {
 									#line 138 "src/lanvetor/ChildClassFactory.hx"

@@ -45,8 +45,15 @@ namespace haxe.root
 			return true;
 		}
 
+		/// <summary>
+		/// An enum without parameters is a C# enum: its index is its place among the enum's values.
+		/// </summary>
 		public static int enumIndex(object e)
 		{
+			if (e is System.Enum)
+			{
+				return global::System.Array.IndexOf(System.Enum.GetValues(e.GetType()), e);
+			}
 			return ((haxe.lang.Enum) e)._hx_index;
 		}
 

@@ -230,7 +230,7 @@ namespace evtedor.modules.npcChains
             object eventDefIdChecked = eventId;
             object squads = ((object) (new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[0], new double[0])) );
             object consumables = ((object) (new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[]{568375930, 717269682, 955131365, 1651828922}, new double[]{((double) (0) ), ((double) (0) ), ((double) (0) ), ((double) (0) )})) );
-            object theEvent = ((object) (new global::haxe.lang.DynamicObject(new int[]{110805653, 1021241968, 1400716934, 1492251769, 1701356294}, new object[]{eventDefIdChecked, consumables, eventDefId, squads, new global::haxe.root.Array(new object[]{})}, new int[]{67859985, 494233073, 686628566, 790726024, 854071362, 1836226417}, new double[]{((double) (0) ), ((double) (minLevel) ), ((double) (0) ), endTime, spoilTime, ((double) (0) )})) );
+            object theEvent = ((object) (new global::haxe.lang.DynamicObject(new int[]{110805653, 1021241968, 1400716934, 1492251769, 1701356294}, new object[]{eventDefIdChecked, consumables, eventDefId, squads, new global::haxe.root.Array<object>(new object[]{})}, new int[]{67859985, 494233073, 686628566, 790726024, 854071362, 1836226417}, new double[]{((double) (0) ), ((double) (minLevel) ), ((double) (0) ), endTime, spoilTime, ((double) (0) )})) );
             if (((maxLevel != null)))
             {
                 // maxPlayerLevel is written only when a maximum is supplied, so readers must cope
