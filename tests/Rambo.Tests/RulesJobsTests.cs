@@ -84,6 +84,15 @@ namespace Rambo.Tests
 			client.commands.CleanNewAvailableSkins();
 			Assert.Null(client.data.self.baseSkin.newAvailableSkins);
 
+			// A deep link's campaign offer: the state holds no current offers.
+			bool applied = false;
+			client.commands.ApplyDeepLinkCampaign("spring", (result) => applied = result);
+			Assert.True(applied);
+			Assert.Equal("springPack", client.data.self.offers.current["springPack"]["deepLink"].tier);
+			// Once only.
+			client.commands.ApplyDeepLinkCampaign("spring", (result) => applied = result);
+			Assert.False(applied);
+
 			// The battle end's removal of the last battle's reward, where the player has no rewarded video data.
 			Assert.Null(client.data.self.rewardedVideoData);
 			Array changes = client.context.applyChanges(new Array(new object[]{haxe.Json.parse("{\"path\": [\"self\", \"rewardedVideoData\", \"lastBattleReward\"]}")}));
