@@ -93,9 +93,9 @@ namespace Rambo.Tests
 			client.commands.ApplyDeepLinkCampaign("spring", (result) => applied = result);
 			Assert.False(applied);
 
-			// The battle end's removal of the last battle's reward, where the player has no rewarded video data.
-			Assert.Null(client.data.self.rewardedVideoData);
-			Array changes = client.context.applyChanges(new Array(new object[]{haxe.Json.parse("{\"path\": [\"self\", \"rewardedVideoData\", \"lastBattleReward\"]}")}));
+			// A removal under a parent the player lacks (a battle end's of an ad reward bonus), as the server sends it.
+			Assert.Null(client.data.self.rewardedVideoData.currentRewards);
+			Array changes = client.context.applyChanges(new Array(new object[]{haxe.Json.parse("{\"path\": [\"self\", \"rewardedVideoData\", \"currentRewards\", \"adRewardBonus\"]}")}));
 			Assert.Equal(0, changes.length);
 			client.Dispatch(changes);
 		}
