@@ -1,15 +1,58 @@
-// The game server's stand-in: results of the server commands (execute), plainly from what the request carries.
+// The game server's stand-in: the server commands (execute), run by the rules on the player's state where the rules compute them, else plainly from what the request carries.
+using System;
 using System.Text.Json.Nodes;
+using Array = haxe.root.Array;
 
 namespace GameServer
 {
 	internal static class Commands
 	{
 		/// <summary>
-		/// The "result" of the command: what the client's callback reads where it reads one, null
-		/// for every other command. Receipts are never valid here (unpaid).
+		/// The answer to a server command: its "result" (what the client's callback reads) and the
+		/// "changes" the rules made to the player's state for it, as {path, value} (none: a delete),
+		/// which the client applies; {error, message} when the rules refuse it.
 		/// </summary>
-		public static JsonNode Result(Store store, Store.User user, string name, JsonArray args)
+		public static JsonObject Run(Store store, Store.User user, evtedor.Context context, JsonObject command)
+		{
+			if (context == null)
+				return new JsonObject { ["result"] = Result(store, user, null, (string)command["name"], command["params"].AsArray(), 0) };
+
+			context.transaction.changes = new Array(new object[0]);
+			context.storage._set(new Array(new object[] { "self", "options", "lastCommandId" }), (int)command["id"]);
+			JsonNode result;
+			try
+			{
+				result = Result(store, user, context, (string)command["name"], command["params"].AsArray(), (double)command["time"]);
+			}
+			catch (Exception e)
+			{
+				user.Context = null;
+				return new JsonObject { ["error"] = "dataError", ["message"] = e.Message };
+			}
+
+			var changes = new JsonArray();
+			var made = context.transaction.changes;
+			for (var i = 0; i < made.length; i++)
+			{
+				if (made.__get(i) is evtedor.core.Change_Set set)
+					changes.Add(new JsonObject { ["path"] = Node(set.path), ["value"] = Node(set.newValue) });
+				else if (made.__get(i) is evtedor.core.Change_Delete delete)
+					changes.Add(new JsonObject { ["path"] = Node(delete.path) });
+			}
+			return new JsonObject { ["result"] = result, ["changes"] = changes };
+		}
+
+		private static JsonNode Node(object haxeValue)
+		{
+			return JsonNode.Parse(haxe.Json.stringify(haxeValue));
+		}
+
+		/// <summary>
+		/// The "result" of the command: what the rules compute where they hold it, what the client's
+		/// callback reads where it reads one, null for every other command. Receipts are never valid
+		/// here (unpaid).
+		/// </summary>
+		private static JsonNode Result(Store store, Store.User user, evtedor.Context context, string name, JsonArray args, double time)
 		{
 			switch (name)
 			{
@@ -19,6 +62,8 @@ namespace GameServer
 				case "registerSubscription":
 					return new JsonObject { ["success"] = false };
 				case "openChest":
+					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
+					return context == null ? new JsonArray() : Node(context.modules.chests.openChest((string)args[0], time));
 				case "collectClanChest":
 				case "collectHeadhuntingChest":
 				case "collectCompetitionReward":

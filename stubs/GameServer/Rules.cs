@@ -1,5 +1,6 @@
 // The game server's stand-in: runs the project's own rules (008_evtedor, evtedor.Context) on each user's stored state.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using Array = haxe.root.Array;
 using Reflect = haxe.root.Reflect;
@@ -34,18 +35,18 @@ namespace GameServer
 
 		/// <summary>A context over state. Its logger is the stand-in's; the trace of the rules that ran before (the
 		/// client's, when both run in one process) stays as it was.</summary>
-		public evtedor.Context Open(JsonObject state)
+		public evtedor.Context Open(JsonObject state, JsonArray services)
 		{
 			var trace = haxe.Log.trace;
 			var context = new evtedor.Context(new Logger { Log = Log });
 			haxe.Log.trace = trace;
-			context.init(haxe.Json.parse(state.ToJsonString()), haxe.Json.parse(_defs), new Array(new object[0]));
+			context.init(haxe.Json.parse(state.ToJsonString()), haxe.Json.parse(_defs), (Array)haxe.Json.parse(services.ToJsonString()));
 			return context;
 		}
 
-		/// <summary>Runs one command the client ran; false (and a log line) when the rules refuse it or give
-		/// other changes than the client's (its hash).</summary>
-		public bool Execute(evtedor.Context context, JsonNode item)
+		/// <summary>Runs one command the client ran and gives the ids of the services it used; null (and a log
+		/// line) when the rules refuse it; a log line when its changes differ from the client's (its hash).</summary>
+		public List<string> Execute(evtedor.Context context, JsonNode item)
 		{
 			var name = (string)item["name"];
 			try
@@ -55,13 +56,20 @@ namespace GameServer
 				var hash = Convert.ToInt32(Reflect.field(result, "hash"));
 				if (item["hash"] != null && (int)item["hash"] != hash && Log != null)
 					Log("rules: " + name + " gave hash " + hash + ", the client's " + item["hash"]);
-				return true;
+				var used = new List<string>();
+				var changes = (Array)Reflect.field(result, "changes");
+				for (var i = 0; i < changes.length; i++)
+				{
+					if (changes.__get(i) is evtedor.core.Change_UseService service)
+						used.Add(service.id);
+				}
+				return used;
 			}
 			catch (Exception e)
 			{
 				if (Log != null)
 					Log("rules: " + name + " refused: " + e.Message);
-				return false;
+				return null;
 			}
 		}
 

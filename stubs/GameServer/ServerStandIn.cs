@@ -50,6 +50,7 @@ namespace GameServer
 		private readonly Dictionary<string, Queue<string>> _replies = new Dictionary<string, Queue<string>>();
 		private readonly Store _store;
 		private readonly Rules _rules;
+		private readonly JsonObject _defs;
 		private readonly string _dataDir;
 		private readonly string _resourcesDir;
 		private readonly ChatStandIn _chat = new ChatStandIn();
@@ -64,8 +65,11 @@ namespace GameServer
 			var root = repositoryRoot ?? FindRepositoryRoot();
 			_dataDir = Path.Combine(root, "008_evtedor", "data");
 			_resourcesDir = Path.Combine(root, "007_Rambo", "Resources");
-			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")), dataFolder);
-			_rules = new Rules(File.ReadAllText(Path.Combine(_dataDir, "defs.json")));
+			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")),
+				File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "data", "inbox.json")), dataFolder);
+			var defs = File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
+			_rules = new Rules(defs);
+			_defs = JsonNode.Parse(defs).AsObject();
 		}
 
 		public int Port { get; private set; }
@@ -282,7 +286,14 @@ namespace GameServer
 					foreach (var item in JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray())
 					{
 						if (context != null)
-							_rules.Execute(context, item);
+						{
+							foreach (var id in _rules.Execute(context, item) ?? new List<string>())
+							{
+								var used = user.Services.FirstOrDefault(x => (string)x["id"] == id);
+								if (used != null)
+									user.Services.Remove(used);
+							}
+						}
 						else
 							_store.Reported(user, (int)item["id"]);
 					}
@@ -293,13 +304,17 @@ namespace GameServer
 				{
 					var command = JsonNode.Parse(Field(f, "command")).AsObject();
 					var user = _store.BySession(Field(f, "sessionId"));
-					_store.Reported(user, (int)command["id"]);
-					return new JsonObject { ["result"] = Commands.Result(_store, user, (string)command["name"], command["params"].AsArray()) }.ToJsonString();
+					var context = ContextOf(user);
+					if (context == null)
+						_store.Reported(user, (int)command["id"]);
+					var answer = Commands.Run(_store, user, context, command);
+					Keep(user);
+					return answer.ToJsonString();
 				}
 				case "switch":
 				{
 					var user = _store.BySession(Field(f, "sessionId"));
-					var state = _store.MapState(user, Field(f, "mapId"));
+					var state = _store.MapState(user, Field(f, "mapId"), _defs);
 					var context = ContextOf(user);
 					if (context != null)
 					{
@@ -391,7 +406,7 @@ namespace GameServer
 			if (user == null || user.State == null)
 				return null;
 			if (user.Context == null)
-				user.Context = _rules.Open(user.State);
+				user.Context = _rules.Open(user.State, user.Services);
 			return user.Context;
 		}
 
@@ -419,6 +434,7 @@ namespace GameServer
 			{
 				["sessionId"] = sessionId,
 				["state"] = user.State.DeepClone(),
+				["services"] = user.Services.DeepClone(),
 				["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
 			}.ToJsonString();
 		}

@@ -17,6 +17,8 @@ namespace GameServer
 			public JsonObject State;
 			/// <summary>The rules run on State, opened at the user's first batch after an init (not saved).</summary>
 			public evtedor.Context Context;
+			/// <summary>The service results waiting for the client (each {id, type, data}), sent with init.</summary>
+			public JsonArray Services = new JsonArray();
 		}
 
 		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
@@ -27,9 +29,12 @@ namespace GameServer
 
 		public readonly Dictionary<string, JsonObject> Clans = new Dictionary<string, JsonObject>();
 
-		public Store(string newPlayerState, string dataFolder)
+		private readonly string _welcomeMessage;
+
+		public Store(string newPlayerState, string welcomeMessage, string dataFolder)
 		{
 			_newPlayerState = newPlayerState;
+			_welcomeMessage = welcomeMessage;
 			if (dataFolder == null)
 				return;
 
@@ -43,6 +48,8 @@ namespace GameServer
 			foreach (var u in saved["users"].AsArray())
 			{
 				var user = new User { Id = (string)u["id"], AuthKey = (string)u["authKey"], State = (JsonObject)u["state"]?.DeepClone() };
+				if (u["services"] is JsonArray services)
+					user.Services = (JsonArray)services.DeepClone();
 				foreach (var link in u["links"].AsObject())
 					user.Links[link.Key] = (string)link.Value;
 				_users[user.Id] = user;
@@ -100,7 +107,8 @@ namespace GameServer
 			Save();
 		}
 
-		/// <summary>A new session for the user, who gets a new player's state the first time.</summary>
+		/// <summary>A new session for the user, who gets a new player's state the first time, and the
+		/// welcome message (with its reward) through the inbox service.</summary>
 		public string StartSession(User user)
 		{
 			if (user.State == null)
@@ -113,6 +121,9 @@ namespace GameServer
 				state["map"]["id"] = mapId;
 				state["map"]["owner"] = user.Id;
 				user.State = state;
+				var message = JsonNode.Parse(_welcomeMessage).AsObject();
+				message["time"] = state["self"]["registerDate"].DeepClone();
+				user.Services.Add(new JsonObject { ["id"] = "inbox-" + user.Id, ["type"] = "inbox", ["data"] = message });
 				Save();
 			}
 
@@ -139,9 +150,10 @@ namespace GameServer
 
 		/// <summary>
 		/// The state for a switch to mapId: the user's own ("-1" or the primary map), another user's
-		/// map with its owner, or an empty map of that id.
+		/// map with its owner, an NPC base's map from the defs (maps, with its npcId; the owner named
+		/// by npcBases), or an empty map of that id.
 		/// </summary>
-		public JsonObject MapState(User user, string mapId)
+		public JsonObject MapState(User user, string mapId, JsonObject defs)
 		{
 			if (user != null && user.State != null && (mapId == "-1" || mapId == (string)Node(user.State, "self", "primaryMap")))
 				return (JsonObject)user.State.DeepClone();
@@ -158,6 +170,13 @@ namespace GameServer
 					if (value != null)
 						owner[field] = value.DeepClone();
 				}
+			}
+			else if (Node(defs, "maps", mapId) is JsonObject npcMap)
+			{
+				map = (JsonObject)npcMap.DeepClone();
+				map["id"] = mapId;
+				var npcBase = Node(defs, "npcBases", (string)map["npcId"] ?? mapId);
+				owner["player"] = new JsonObject { ["name"] = npcBase?["name"]?.DeepClone() ?? mapId, ["level"] = npcBase?["level"]?.DeepClone() };
 			}
 			else
 			{
@@ -203,7 +222,7 @@ namespace GameServer
 				var links = new JsonObject();
 				foreach (var link in user.Links)
 					links[link.Key] = link.Value;
-				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone() });
+				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone(), ["services"] = user.Services.DeepClone() });
 			}
 			var clans = new JsonObject();
 			foreach (var clan in Clans)
