@@ -238,20 +238,20 @@ namespace Rambo.Tests
 		{
 			Session session = new Session();
 			session.Run(Day, "sessionStart", 0);
-			Assert.Equal("available", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+			Assert.Equal("Ready", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
 			int bucks = session.Resource("bucks");
 
 			session.Run(Day + 1000, "startContract", 0, false);
 			Assert.Equal(bucks - 10, session.Resource("bucks"));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "finishContract", 0, false));
 			session.Run(Day + 61000, "finishContract", 0, false);
-			Assert.Equal("completed", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+			Assert.Equal("Finished", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
 
 			int iron = session.Resource("iron");
 			session.Run(Day + 62000, "collectContractReward", 0);
 			Assert.Equal(iron + 30, session.Resource("iron"));
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "airport", "completedCount")));
-			Assert.Equal("available", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
+			Assert.Equal("Ready", Runtime.toString(session.Get("self", "airport", "slots", "0", "state", "stateId")));
 		}
 
 		[Fact]
@@ -262,12 +262,13 @@ namespace Rambo.Tests
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 1000, "setActiveBaseSkin", "stone"));
 
 			session.Run(Day + 2000, "clearObstacle", 1, false);
-			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "isNew")));
+			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone")));
+			Assert.Equal("stone", Runtime.toString(((Array)session.Get("self", "baseSkin", "newAvailableSkins")).__get(0)));
 			session.Run(Day + 3000, "setActiveBaseSkin", "stone");
 			Assert.Equal("stone", Runtime.toString(session.Get("self", "baseSkin", "activeSkin")));
 			session.Run(Day + 4000, "cleanNewAvailableSkins");
-			Assert.Null(session.Get("self", "baseSkin", "skins", "stone", "isNew"));
-			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone", "available")));
+			Assert.Null(session.Get("self", "baseSkin", "newAvailableSkins"));
+			Assert.True(Runtime.toBool(session.Get("self", "baseSkin", "skins", "stone")));
 		}
 
 		[Fact]
