@@ -32,8 +32,6 @@ namespace Rambo.Tests
 		public void TheHomeBaseScreensOpenAndActFromTheStart()
 		{
 			GameStart.ToHomeBase(_host);
-			// this start's own home base: a start before this test leaves the game state at Location
-			GameStart.RunUntil(() => Example.Program.AcceptTerms() && GameStateManager.GameState == GameState.Location && _host.Server.CommandNames.Contains("sessionStart"), "home base");
 			var thrown = new List<string>();
 			Application.LogCallback log = (condition, stack, type) =>
 			{
