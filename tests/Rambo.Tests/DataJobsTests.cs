@@ -96,6 +96,21 @@ namespace Rambo.Tests
 			Assert.Equal("rifleman", Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
 		}
 
+		/// <summary>
+		/// A new player owns a hero whose skill's power grows with its fuse level (what the hero dialogs
+		/// show), and the rare hero names the heroes it is fused from.
+		/// </summary>
+		[Fact]
+		public void HeroesSkillsGrowWithTheirFuseLevel()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			var sniper = logic.Defs.heroes[logic.Data.self.heroes.Values.Single().defId];
+			Assert.Equal(0.1, logic.Queries.CalculateSkillPower(sniper.skillId, 0, 0), 3);
+			Assert.Equal(0.15, logic.Queries.CalculateSkillPower(sniper.skillId, 1, 0), 3);
+			Assert.Equal(new[] { "sniper", "commando" }, logic.Defs.heroes["ghost"].rareReceipt.Select(r => r.defId));
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
