@@ -111,6 +111,31 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "sniper", "commando" }, logic.Defs.heroes["ghost"].rareReceipt.Select(r => r.defId));
 		}
 
+		/// <summary>
+		/// The market's Premium tab lists the chests; a chest bought for gems waits to be opened; the
+		/// festive chest, whose activity is not running, is refused.
+		/// </summary>
+		[Fact]
+		public void ThePremiumTabListsChestsAndAChestIsBoughtForGems()
+		{
+			StartGame();
+			var market = Container.Use<IGuiManager>().Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
+			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Premium"));
+			Call(market, "OnPremiumClicked");
+			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
+			Assert.Contains(listed, e => (bool)Call(e, "Equals", "wooden"));
+
+			var self = Container.Use<ISharedLogic>().Data.self;
+			Container.Use<ISharedLogic>().Commands.BuyChest("wooden", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(45, self.player.resources["real"]);
+			Assert.Equal(1, self.chests["wooden"]);
+			Container.Use<ISharedLogic>().Commands.BuyChest("festive", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(45, self.player.resources["real"]);
+			Assert.False(self.chests.ContainsKey("festive"));
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
