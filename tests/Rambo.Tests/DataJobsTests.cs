@@ -123,16 +123,16 @@ namespace Rambo.Tests
 			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Premium"));
 			Call(market, "OnPremiumClicked");
 			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
-			Assert.Contains(listed, e => (bool)Call(e, "Equals", "wooden"));
+			Assert.Contains(listed, e => (bool)Call(e, "Equals", "heroChest"));
 
 			var self = Container.Use<ISharedLogic>().Data.self;
-			Container.Use<ISharedLogic>().Commands.BuyChest("wooden", null);
+			Container.Use<ISharedLogic>().Commands.BuyChest("heroChest", null);
 			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(45, self.player.resources["real"]);
-			Assert.Equal(1, self.chests["wooden"]);
+			Assert.Equal(35, self.player.resources["real"]);
+			Assert.Equal(1, self.chests["heroChest"]);
 			Container.Use<ISharedLogic>().Commands.BuyChest("festive", null);
 			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(45, self.player.resources["real"]);
+			Assert.Equal(35, self.player.resources["real"]);
 			Assert.False(self.chests.ContainsKey("festive"));
 		}
 
