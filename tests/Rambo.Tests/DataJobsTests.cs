@@ -136,6 +136,24 @@ namespace Rambo.Tests
 			Assert.False(self.chests.ContainsKey("festive"));
 		}
 
+		/// <summary>
+		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level),
+		/// and the skins tab of the achievements dialog lists the base skins with their progress.
+		/// </summary>
+		[Fact]
+		public void TheLayoutsAndSkinsDialogsOpen()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			Assert.Equal(1, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(0));
+			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
+			var gui = Container.Use<IGuiManager>();
+			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
+			var achievements = gui.Show(ClientType("AchievementsDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			achievements.GetType().GetMethod("Init").Invoke(achievements, new[] { Enum.Parse(achievements.GetType().GetNestedType("DialogTab"), "Skins") });
+			Assert.Equal(0, logic.Data.self.baseSkin.skinsProgress["desert"]);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
