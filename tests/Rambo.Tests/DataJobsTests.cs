@@ -96,6 +96,64 @@ namespace Rambo.Tests
 			Assert.Equal("rifleman", Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
 		}
 
+		/// <summary>
+		/// A new player owns a hero whose skill's power grows with its fuse level (what the hero dialogs
+		/// show), and the rare hero names the heroes it is fused from.
+		/// </summary>
+		[Fact]
+		public void HeroesSkillsGrowWithTheirFuseLevel()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			var sniper = logic.Defs.heroes[logic.Data.self.heroes.Values.Single().defId];
+			Assert.Equal(0.1, logic.Queries.CalculateSkillPower(sniper.skillId, 0, 0), 3);
+			Assert.Equal(0.15, logic.Queries.CalculateSkillPower(sniper.skillId, 1, 0), 3);
+			Assert.Equal(new[] { "sniper", "commando" }, logic.Defs.heroes["ghost"].rareReceipt.Select(r => r.defId));
+		}
+
+		/// <summary>
+		/// The market's Premium tab lists the chests; a chest bought for gems waits to be opened; the
+		/// festive chest, whose activity is not running, is refused.
+		/// </summary>
+		[Fact]
+		public void ThePremiumTabListsChestsAndAChestIsBoughtForGems()
+		{
+			StartGame();
+			var market = Container.Use<IGuiManager>().Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
+			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Premium"));
+			Call(market, "OnPremiumClicked");
+			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
+			Assert.Contains(listed, e => (bool)Call(e, "Equals", "heroChest"));
+
+			var self = Container.Use<ISharedLogic>().Data.self;
+			Container.Use<ISharedLogic>().Commands.BuyChest("heroChest", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(35, self.player.resources["real"]);
+			Assert.Equal(1, self.chests["heroChest"]);
+			Container.Use<ISharedLogic>().Commands.BuyChest("festive", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(35, self.player.resources["real"]);
+			Assert.False(self.chests.ContainsKey("festive"));
+		}
+
+		/// <summary>
+		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level),
+		/// and the skins tab of the achievements dialog lists the base skins with their progress.
+		/// </summary>
+		[Fact]
+		public void TheLayoutsAndSkinsDialogsOpen()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			Assert.Equal(1, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(0));
+			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
+			var gui = Container.Use<IGuiManager>();
+			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
+			var achievements = gui.Show(ClientType("AchievementsDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			achievements.GetType().GetMethod("Init").Invoke(achievements, new[] { Enum.Parse(achievements.GetType().GetNestedType("DialogTab"), "Skins") });
+			Assert.Equal(0, logic.Data.self.baseSkin.skinsProgress["desert"]);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
