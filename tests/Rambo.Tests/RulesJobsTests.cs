@@ -123,7 +123,9 @@ namespace Rambo.Tests
 			client.commands.CollectContractReward(0);
 			Assert.Equal(iron + 30, client.data.self.player.resources["iron"]);
 			Assert.Equal(1, client.data.self.airport.completedContractsCount);
-			Assert.Equal("Ready", client.data.self.airport.contractSlots[0].state.stateId);
+			// The next offer in the same slot, which the client's contract model keeps.
+			Assert.Same(slot, client.data.self.airport.contractSlots[0]);
+			Assert.Equal("Ready", slot.state.stateId);
 		}
 
 		static JsonNode Post(HttpClient http, GameServerHost host, string name, params string[] fields)

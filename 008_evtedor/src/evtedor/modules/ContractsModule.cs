@@ -64,10 +64,9 @@ namespace evtedor.modules {
 			Reflect.setField(data, "contractType", Reflect.field(chosen, "contractType"));
 			Reflect.setField(data, "icon", Reflect.field(chosen, "icon"));
 			Reflect.setField(data, "levelInfo", Reflect.field(chosen, "levelInfo"));
-			object slot = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
-			Reflect.setField(slot, "data", data);
-			Reflect.setField(slot, "state", new DynamicObject(new int[]{912399436}, new object[]{"Ready"}, new int[]{99632527, 790726024}, new double[]{time, time}));
-			this.context.storage._set(new Array(new object[]{"self", "airport", "slots", slotId}), slot);
+			// The slot's data and state are set in place: the client's contract model keeps its slot.
+			this.context.storage._set(new Array(new object[]{"self", "airport", "slots", slotId, "data"}), data);
+			this.setState(slotId, "Ready", time, time);
 		}
 
 		/// <summary>
