@@ -1,5 +1,6 @@
-// The game server's stand-in: the server commands (execute), run by the rules on the player's state where the rules compute them, else plainly from what the request carries.
+// The game server's stand-in: the server commands (execute), run by the rules on the player's state where the rules compute them, and on the clans it keeps.
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Array = haxe.root.Array;
 
@@ -7,27 +8,43 @@ namespace GameServer
 {
 	internal static class Commands
 	{
-		/// <summary>
-		/// The answer to a server command: its "result" (what the client's callback reads) and the
-		/// "changes" the rules made to the player's state for it, as {path, value} (none: a delete),
-		/// which the client applies; {error, message} when the rules refuse it.
-		/// </summary>
-		public static JsonObject Run(Store store, Store.User user, evtedor.Context context, JsonObject command)
+		/// <summary>A refusal as the client reads it: {error, message}.</summary>
+		private sealed class Refused : Exception
 		{
+			public readonly string Error;
+
+			public Refused(string error, string message) : base(message)
+			{
+				Error = error;
+			}
+		}
+
+		/// <summary>
+		/// The answer to a server command: its "result" (what the client's callback reads), the
+		/// "changes" the rules made to the player's state for it, as {path, value} (none: a delete),
+		/// which the client applies, and the "services" and "clanChanges" it gives; {error, message}
+		/// when the rules or the clan refuse it.
+		/// </summary>
+		public static JsonObject Run(Store store, Rules rules, Store.User user, evtedor.Context context, JsonObject command)
+		{
+			var answer = new JsonObject();
 			if (context == null)
-				return new JsonObject { ["result"] = Result(store, user, null, (string)command["name"], command["params"].AsArray(), 0) };
+			{
+				answer["result"] = null;
+				return answer;
+			}
 
 			context.transaction.changes = new Array(new object[0]);
 			context.storage._set(new Array(new object[] { "self", "options", "lastCommandId" }), (int)command["id"]);
-			JsonNode result;
 			try
 			{
-				result = Result(store, user, context, (string)command["name"], command["params"].AsArray(), (double)command["time"]);
+				answer["result"] = Result(store, rules, user, context, answer, (string)command["name"], command["params"].AsArray(), (double)command["time"]);
 			}
 			catch (Exception e)
 			{
 				user.Context = null;
-				return new JsonObject { ["error"] = "dataError", ["message"] = e.Message };
+				var refused = e as Refused;
+				return new JsonObject { ["error"] = refused != null ? refused.Error : "dataError", ["message"] = e.Message };
 			}
 
 			var changes = new JsonArray();
@@ -39,7 +56,9 @@ namespace GameServer
 				else if (made.__get(i) is evtedor.core.Change_Delete delete)
 					changes.Add(new JsonObject { ["path"] = Node(delete.path) });
 			}
-			return new JsonObject { ["result"] = result, ["changes"] = changes };
+			answer["changes"] = changes;
+			store.Save();
+			return answer;
 		}
 
 		private static JsonNode Node(object haxeValue)
@@ -48,58 +67,164 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The "result" of the command: what the rules compute where they hold it, what the client's
-		/// callback reads where it reads one, null for every other command. Receipts are never valid
-		/// here (unpaid).
+		/// The "result" of the command: what the rules compute where they hold it, the clan where
+		/// the client reads one, null for every other command. Receipts are never valid here (unpaid).
 		/// </summary>
-		private static JsonNode Result(Store store, Store.User user, evtedor.Context context, string name, JsonArray args, double time)
+		private static JsonNode Result(Store store, Rules rules, Store.User user, evtedor.Context context, JsonObject answer, string name, JsonArray args, double time)
 		{
 			switch (name)
 			{
 				case "createClan":
-					return CreateClan(store, user, args);
+					return CreateClan(store, rules, user, context, answer, args, time);
+				case "joinClan":
+				{
+					var clan = Find(store, (string)args[0]);
+					if (ClanOf(store, user) != null)
+						throw new Refused("dataError", "PermissionDenied");
+					if (!(bool)clan["open"])
+						throw new Refused("dataError", "PermissionDenied");
+					if (((int?)Store.Node(user.State, "self", "player", "rating") ?? 0) < (int)clan["minRating"])
+						throw new Refused("dataError", "MinRating");
+					if (clan["members"].AsObject().Count >= ((int?)context.defs._get(new Array(new object[] { "clan", "maxMembers" })) ?? 0))
+						throw new Refused("dataError", "MaxMembers");
+					Clans.Member(clan, user.Id, "soldier", time);
+					clan["version"] = (int)clan["version"] + 1;
+					Deliver(store, user, context, answer, Clans.Service("joinClanSuccess", new JsonObject { ["clanId"] = (string)clan["id"] }));
+					return null;
+				}
+				case "leaveClan":
+				{
+					var clan = Member(store, user);
+					Leave(store, clan, user.Id);
+					Deliver(store, user, context, answer, Clans.Service("leaveClan", new JsonObject { ["clanId"] = (string)clan["id"] }));
+					return null;
+				}
+				case "changeClanMemberRole":
+				{
+					var clan = Officer(store, user);
+					var member = (string)args[0];
+					if (clan["members"][member] == null)
+						throw new Refused("dataError", "NotAMember");
+					answer["clanChanges"] = new JsonArray(Clans.Change(clan, (new[] { "members", member, "role" }, (JsonNode)(string)args[1])));
+					Deliver(store, store.Find(member), null, null, Clans.Service("clanRoleChanged", new JsonObject { ["clanId"] = (string)clan["id"], ["role"] = (string)args[1] }));
+					return null;
+				}
+				case "removeClanMember":
+				{
+					var clan = Officer(store, user);
+					var member = (string)args[0];
+					if (clan["members"][member] == null || member == user.Id)
+						throw new Refused("dataError", "NotAMember");
+					answer["clanChanges"] = new JsonArray(Clans.Change(clan, (new[] { "members", member }, (JsonNode)null)));
+					Deliver(store, store.Find(member), null, null, Clans.Service("leaveClan", new JsonObject { ["clanId"] = (string)clan["id"], ["kicked"] = true }));
+					return null;
+				}
+				case "donateResources":
+				{
+					// The player pays by the rules (resources, donate exp, the day's donations); the clan gets the resources.
+					var clan = Member(store, user);
+					var resources = args[0].AsObject();
+					Clans.Donate(context, resources, (bool)args[1]);
+					var changes = resources.Select(pair => (new[] { "resources", pair.Key }, (JsonNode)(((int?)clan["resources"][pair.Key] ?? 0) + (int)pair.Value))).ToList();
+					var log = (Store.Node(clan, "donateLogs", user.Id) as JsonObject)?.DeepClone().AsObject() ?? new JsonObject { ["resources"] = new JsonObject() };
+					foreach (var pair in resources)
+						log["resources"][pair.Key] = ((int?)log["resources"][pair.Key] ?? 0) + (int)pair.Value;
+					changes.Add((new[] { "donateLogs", user.Id }, log));
+					answer["clanChanges"] = new JsonArray(Clans.Change(clan, changes.ToArray()));
+					store.Log(clan, new JsonObject { ["type"] = 3, ["userId"] = user.Id, ["time"] = time, ["resources"] = resources.DeepClone() });
+					return null;
+				}
 				case "registerIap":
 				case "registerSubscription":
 					return new JsonObject { ["success"] = false };
 				case "openChest":
 					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
-					return context == null ? new JsonArray() : Node(context.modules.chests.openChest((string)args[0], time));
-				case "collectClanChest":
-				case "collectHeadhuntingChest":
-				case "collectCompetitionReward":
-				case "resetLotteryWheel":
-					return new JsonArray();
+					return Node(context.modules.chests.openChest((string)args[0], time));
 				default:
 					return null;
 			}
 		}
 
 		/// <summary>createClan(name, desc, announcement, open, minLevel, minRating, logo, spendReal): a new
-		/// clan with the sender as its leader, which the clan lists then hold.</summary>
-		private static JsonNode CreateClan(Store store, Store.User user, JsonArray args)
+		/// clan with the sender as its leader, which the clan lists then hold; refused when the name is
+		/// taken or the player cannot pay the defs' creationCost (tried by the rules on a copy of the
+		/// state). The createClan service gives it to the player (the rules spend the cost there).</summary>
+		private static JsonNode CreateClan(Store store, Rules rules, Store.User user, evtedor.Context context, JsonObject answer, JsonArray args, double time)
 		{
-			var userId = user != null ? user.Id : "";
-			var clan = new JsonObject
-			{
-				["id"] = store.NewClanId(),
-				["name"] = args[0]?.DeepClone(),
-				["description"] = args[1]?.DeepClone(),
-				["announcement"] = args[2]?.DeepClone(),
-				["open"] = args[3]?.DeepClone(),
-				["minLevel"] = args[4]?.DeepClone(),
-				["minRating"] = args[5]?.DeepClone(),
-				["logo"] = args[6]?.DeepClone(),
-				["exp"] = 0,
-				["rating"] = 0,
-				["isActive"] = true,
-				["warsTotal"] = 0,
-				["warsWon"] = 0,
-				["version"] = 0,
-				["members"] = new JsonObject { [userId] = new JsonObject { ["userId"] = userId, ["role"] = "leader" } },
-			};
+			var name = (string)args[0];
+			if (store.Clans.Values.Any(c => string.Equals((string)c["name"], name, StringComparison.OrdinalIgnoreCase)))
+				throw new Refused("invalidClanInformation", "clan name exists");
+			if (ClanOf(store, user) != null)
+				throw new Refused("dataError", "PermissionDenied");
+			var trial = rules.Open(Rules.State(context), new JsonArray());
+			trial.modules.player.spendResources(trial.defs._get(new Array(new object[] { "clan", "creationCost" })), evtedor.ResourceChangeReason.ClanCreate, (bool)args[7], null);
+
+			var clan = Clans.New(store.NewClanId(), name, (string)args[1], (string)args[2], (bool)args[3], (int)args[4], (int)args[5], (int)args[6], user.Id, time);
 			store.Clans[(string)clan["id"]] = clan;
-			store.Save();
-			return clan.DeepClone();
+			Deliver(store, user, context, answer, Clans.Service("createClan", new JsonObject { ["result"] = new JsonObject { ["clan"] = Store.View(clan), ["spendReal"] = (bool)args[7] } }));
+			return Store.View(clan);
+		}
+
+		/// <summary>A service for the user: in the answer (when it goes to the user now), kept until the rules use
+		/// it, and queued in the rules' context that will use it.</summary>
+		public static void Deliver(Store store, Store.User user, evtedor.Context context, JsonObject answer, JsonObject service)
+		{
+			if (user == null)
+				return;
+			if (answer != null)
+			{
+				if (answer["services"] == null)
+					answer["services"] = new JsonArray();
+				answer["services"].AsArray().Add(service.DeepClone());
+			}
+			user.Services.Add(service.DeepClone());
+			if (context != null)
+				context.addServices((Array)haxe.Json.parse(new JsonArray(service.DeepClone()).ToJsonString()));
+		}
+
+		private static JsonObject Find(Store store, string clanId)
+		{
+			JsonObject clan;
+			if (clanId == null || !store.Clans.TryGetValue(clanId, out clan))
+				throw new Refused("dataError", "no clan " + clanId);
+			return clan;
+		}
+
+		private static JsonObject ClanOf(Store store, Store.User user)
+		{
+			JsonObject clan;
+			var clanId = (string)Store.Node(user.State, "self", "clanId");
+			return clanId != null && store.Clans.TryGetValue(clanId, out clan) && clan["members"][user.Id] != null ? clan : null;
+		}
+
+		private static JsonObject Member(Store store, Store.User user)
+		{
+			var clan = ClanOf(store, user);
+			if (clan == null)
+				throw new Refused("dataError", "NotAMember");
+			return clan;
+		}
+
+		/// <summary>The clan of a leader or officer.</summary>
+		private static JsonObject Officer(Store store, Store.User user)
+		{
+			var clan = Member(store, user);
+			var role = (string)clan["members"][user.Id]["role"];
+			if (role != "leader" && role != "officer")
+				throw new Refused("dataError", "PermissionDenied");
+			return clan;
+		}
+
+		/// <summary>The member goes; a leader's clan passes to the member longest in it, and a clan left empty goes.</summary>
+		private static void Leave(Store store, JsonObject clan, string userId)
+		{
+			var wasLeader = (string)clan["members"][userId]["role"] == "leader";
+			Clans.Change(clan, (new[] { "members", userId }, (JsonNode)null));
+			var next = clan["members"].AsObject().OrderBy(m => (double?)m.Value["creationTime"] ?? 0).Select(m => m.Key).FirstOrDefault();
+			if (next == null)
+				store.Clans.Remove((string)clan["id"]);
+			else if (wasLeader)
+				Clans.Change(clan, (new[] { "members", next, "role" }, (JsonNode)"leader"));
 		}
 	}
 }

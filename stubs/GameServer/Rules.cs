@@ -1,6 +1,5 @@
 // The game server's stand-in: runs the project's own rules (008_evtedor, evtedor.Context) on each user's stored state.
 using System;
-using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using Array = haxe.root.Array;
 using Reflect = haxe.root.Reflect;
@@ -44,9 +43,10 @@ namespace GameServer
 			return context;
 		}
 
-		/// <summary>Runs one command the client ran and gives the ids of the services it used; null (and a log
-		/// line) when the rules refuse it; a log line when its changes differ from the client's (its hash).</summary>
-		public List<string> Execute(evtedor.Context context, JsonNode item)
+		/// <summary>Runs one command the client ran and gives its changes (the services it used and asked for among
+		/// them); null (and a log line) when the rules refuse it; a log line when its changes differ from the
+		/// client's (its hash).</summary>
+		public Array Execute(evtedor.Context context, JsonNode item)
 		{
 			var name = (string)item["name"];
 			try
@@ -56,14 +56,7 @@ namespace GameServer
 				var hash = Convert.ToInt32(Reflect.field(result, "hash"));
 				if (item["hash"] != null && (int)item["hash"] != hash && Log != null)
 					Log("rules: " + name + " gave hash " + hash + ", the client's " + item["hash"]);
-				var used = new List<string>();
-				var changes = (Array)Reflect.field(result, "changes");
-				for (var i = 0; i < changes.length; i++)
-				{
-					if (changes.__get(i) is evtedor.core.Change_UseService service)
-						used.Add(service.id);
-				}
-				return used;
+				return (Array)Reflect.field(result, "changes");
 			}
 			catch (Exception e)
 			{

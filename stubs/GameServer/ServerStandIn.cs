@@ -37,12 +37,14 @@ namespace GameServer
 		private const string DefsPath = "defs.1.json";
 		private const string LocalePath = "locale.1.json";
 		private const string TermsPath = "terms_manifest.json";
+		private const string InboxLocalePath = "inbox_locale.json";
 
 		/// <summary>The POST routes, each under the config key of the same name.</summary>
 		private static readonly string[] Routes =
 		{
 			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
 			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
+			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs",
 		};
 
 		private readonly object _sync = new object();
@@ -53,6 +55,7 @@ namespace GameServer
 		private readonly JsonObject _defs;
 		private readonly string _dataDir;
 		private readonly string _resourcesDir;
+		private readonly string _standInDataDir;
 		private readonly ChatStandIn _chat = new ChatStandIn();
 		private HttpListener _listener;
 		private Task _loop;
@@ -65,8 +68,9 @@ namespace GameServer
 			var root = repositoryRoot ?? FindRepositoryRoot();
 			_dataDir = Path.Combine(root, "008_evtedor", "data");
 			_resourcesDir = Path.Combine(root, "007_Rambo", "Resources");
-			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")),
-				File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "data", "inbox.json")), dataFolder);
+			_standInDataDir = Path.Combine(root, "stubs", "GameServer", "data");
+			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")), File.ReadAllText(Path.Combine(_standInDataDir, "inbox.json")),
+				File.ReadAllText(Path.Combine(_standInDataDir, "clans.json")), dataFolder);
 			var defs = File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
 			_rules = new Rules(defs);
 			_defs = JsonNode.Parse(defs).AsObject();
@@ -128,6 +132,16 @@ namespace GameServer
 			{
 				var user = _store.Find(userId);
 				return user == null || user.State == null ? null : (JsonObject)user.State.DeepClone();
+			}
+		}
+
+		/// <summary>A copy of the clan the stand-in keeps under that id, or null.</summary>
+		public JsonObject ClanOf(string clanId)
+		{
+			lock (_sync)
+			{
+				JsonObject clan;
+				return clanId != null && _store.Clans.TryGetValue(clanId, out clan) ? (JsonObject)clan.DeepClone() : null;
 			}
 		}
 
@@ -210,7 +224,7 @@ namespace GameServer
 			var request = context.Request;
 			var path = request.Url.AbsolutePath.TrimStart('/');
 			var fields = request.HttpMethod == "POST" ? Form.Read(request) : new Dictionary<string, string>();
-			var name = request.HttpMethod == "GET" ? GetName(path) : path;
+			var name = request.HttpMethod == "GET" ? GetName(path.Replace("//", "/")) : path;
 
 			string reply;
 			lock (_sync)
@@ -238,6 +252,7 @@ namespace GameServer
 				case "get_loading_manifest": return "loadingManifest";
 				case CdnPath + DefsPath: return "defs";
 				case CdnPath + LocalePath: return "locale";
+				case CdnPath + InboxLocalePath: return "inboxLocale";
 				default: return path;
 			}
 		}
@@ -254,6 +269,9 @@ namespace GameServer
 					return File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
 				case "locale":
 					return File.ReadAllText(Path.Combine(_resourcesDir, "Locales", "en.json"));
+				case "inboxLocale":
+					// The welcome message's own texts (its localeUrl), by language.
+					return File.ReadAllText(Path.Combine(_standInDataDir, InboxLocalePath));
 				default:
 					return null;
 			}
@@ -283,22 +301,39 @@ namespace GameServer
 				{
 					var user = _store.BySession(Field(f, "sessionId"));
 					var context = ContextOf(user);
+					var answer = new JsonObject();
 					foreach (var item in JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray())
 					{
-						if (context != null)
+						if (context == null)
 						{
-							foreach (var id in _rules.Execute(context, item) ?? new List<string>())
+							_store.Reported(user, (int)item["id"]);
+							continue;
+						}
+						var changes = _rules.Execute(context, item);
+						for (var i = 0; changes != null && i < changes.length; i++)
+						{
+							if (changes.__get(i) is evtedor.core.Change_UseService use)
 							{
-								var used = user.Services.FirstOrDefault(x => (string)x["id"] == id);
+								var used = user.Services.FirstOrDefault(x => (string)x["id"] == use.id);
 								if (used != null)
 									user.Services.Remove(used);
 							}
+							else if (changes.__get(i) is evtedor.core.Change_CreateService create && create.type == "getClan")
+							{
+								// The clan the player joined, for the purpose the rules asked it.
+								JsonObject clan;
+								var clanId = haxe.lang.Runtime.toString(haxe.root.Reflect.field(create.data, "clanId"));
+								var data = clanId != null && _store.Clans.TryGetValue(clanId, out clan) ? (JsonNode)Store.View(clan) : new JsonObject { ["removed"] = true };
+								Commands.Deliver(_store, user, context, answer, Clans.Service("getClan", new JsonObject
+								{
+									["purpose"] = JsonNode.Parse(haxe.Json.stringify(haxe.root.Reflect.field(create.data, "purpose"))),
+									["data"] = data,
+								}));
+							}
 						}
-						else
-							_store.Reported(user, (int)item["id"]);
 					}
 					Keep(user);
-					return "{}";
+					return answer.ToJsonString();
 				}
 				case "execute":
 				{
@@ -307,7 +342,7 @@ namespace GameServer
 					var context = ContextOf(user);
 					if (context == null)
 						_store.Reported(user, (int)command["id"]);
-					var answer = Commands.Run(_store, user, context, command);
+					var answer = Commands.Run(_store, _rules, user, context, command);
 					Keep(user);
 					return answer.ToJsonString();
 				}
@@ -368,15 +403,73 @@ namespace GameServer
 				}
 				case "getClans":
 				case "clansTop":
-					return new JsonArray(_store.Clans.Values.OrderByDescending(c => (int)c["rating"]).Select(c => c.DeepClone()).ToArray()).ToJsonString();
+					return new JsonArray(_store.Clans.Values.OrderByDescending(c => (int)c["rating"]).Select(c => (JsonNode)Store.View(c)).ToArray()).ToJsonString();
 				case "clanInfo":
 				{
 					JsonObject clan;
-					return _store.Clans.TryGetValue(Field(f, "clanId") ?? "", out clan) ? clan.ToJsonString() : "null";
+					return _store.Clans.TryGetValue(Field(f, "clanId") ?? "", out clan) ? Store.View(clan).ToJsonString() : "null";
+				}
+				case "getClanLogs":
+				{
+					// The log entries of the player's clan of that type (3 donations), as the clan keeps them.
+					var user = _store.BySession(Field(f, "sessionId"));
+					JsonObject clan;
+					if (user == null || !_store.Clans.TryGetValue((string)Store.Node(user.State, "self", "clanId") ?? "", out clan))
+						return "[]";
+					var type = Field(f, "type");
+					return new JsonArray(((clan["logs"] as JsonArray) ?? new JsonArray()).Where(l => type == null || l["type"].ToJsonString() == type)
+						.Select(l => l.DeepClone()).ToArray()).ToJsonString();
+				}
+				case "npcChainsTop":
+				{
+					// The stored players among users with that chain: their cells taken (points and progress) and nightmare cells.
+					var top = new JsonArray();
+					foreach (var id in JsonNode.Parse(Field(f, "users") ?? "[]").AsArray().Select(i => (string)i))
+					{
+						var user = _store.Find(id);
+						var chain = user == null ? null : Store.Node(user.State, "self", "npcChains", Field(f, "slot") ?? "") as JsonObject;
+						if (chain == null)
+							continue;
+						var entry = _store.Info(user);
+						var progress = (chain["completedCells"] as JsonObject)?.Count ?? (chain["completedCells"] as JsonArray)?.Count ?? 0;
+						entry["userId"] = id;
+						entry["points"] = progress;
+						entry["progress"] = progress;
+						entry["nightmareProgress"] = (chain["nightmareCells"] as JsonObject)?.Count ?? (chain["nightmareCells"] as JsonArray)?.Count ?? 0;
+						entry["time"] = chain["beginTime"]?.DeepClone() ?? 0;
+						top.Add(entry);
+					}
+					return new JsonArray(top.OrderByDescending(e => (int)e["points"]).Select(e => e.DeepClone()).ToArray()).ToJsonString();
+				}
+				case "getClansHhPoints":
+				{
+					// The stored clans in that headhunting: their points and when they last changed.
+					var points = new JsonObject();
+					foreach (var clan in _store.Clans.Values.Where(c => HeadhuntingOf(c, Field(f, "hhStartTime")) != null))
+					{
+						var hh = HeadhuntingOf(clan, Field(f, "hhStartTime"));
+						points[(string)clan["id"]] = new JsonObject { ["points"] = hh["points"]?.DeepClone() ?? 0, ["updated"] = hh["lastPointsChangeTime"]?.DeepClone() ?? 0 };
+					}
+					return points.ToJsonString();
+				}
+				case "hhGroupsStatus":
+				{
+					// Finished once the player's clan has its rivals in that headhunting.
+					var user = _store.BySession(Field(f, "sessionId"));
+					JsonObject clan;
+					var hh = user == null || !_store.Clans.TryGetValue((string)Store.Node(user.State, "self", "clanId") ?? "", out clan) ? null : HeadhuntingOf(clan, Field(f, "hhStartTime"));
+					return new JsonObject { ["status"] = hh?["rivalClansData"] != null ? "finished" : "matching" }.ToJsonString();
 				}
 				default:
 					return null;
 			}
+		}
+
+		/// <summary>The clan's headhunting that started at hhStartTime (ms), or null.</summary>
+		private static JsonObject HeadhuntingOf(JsonObject clan, string hhStartTime)
+		{
+			var hh = clan["headhunting"] as JsonObject;
+			return hh != null && hh["startTime"] != null && ((long)(double)hh["startTime"]).ToString() == hhStartTime ? hh : null;
 		}
 
 		private string Status()
@@ -398,6 +491,13 @@ namespace GameServer
 		private static string Auth(Store.User user)
 		{
 			return new JsonObject { ["userId"] = user.Id, ["authKey"] = user.AuthKey }.ToJsonString();
+		}
+
+		/// <summary>The clan the user is a member of, as the client reads it, or null.</summary>
+		private JsonNode ClanView(Store.User user)
+		{
+			JsonObject clan;
+			return _store.Clans.TryGetValue((string)Store.Node(user.State, "self", "clanId") ?? "", out clan) && clan["members"][user.Id] != null ? Store.View(clan) : null;
 		}
 
 		/// <summary>The rules on the user's state, opened on first use after an init.</summary>
@@ -435,6 +535,7 @@ namespace GameServer
 				["sessionId"] = sessionId,
 				["state"] = user.State.DeepClone(),
 				["services"] = user.Services.DeepClone(),
+				["clan"] = ClanView(user),
 				["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
 			}.ToJsonString();
 		}

@@ -31,17 +31,35 @@ namespace GameServer
 
 		private readonly string _welcomeMessage;
 
-		public Store(string newPlayerState, string welcomeMessage, string dataFolder)
+		/// <param name="clans">Other players' clans, each with its leader's name: the stand-in makes the leader a user
+		/// and the clan theirs, unless the saved users hold them already.</param>
+		public Store(string newPlayerState, string welcomeMessage, string clans, string dataFolder)
 		{
 			_newPlayerState = newPlayerState;
 			_welcomeMessage = welcomeMessage;
-			if (dataFolder == null)
+			if (dataFolder != null)
+			{
+				Directory.CreateDirectory(dataFolder);
+				_file = Path.Combine(dataFolder, "users.json");
+			}
+			if (_file == null || !File.Exists(_file))
+			{
+				foreach (var c in JsonNode.Parse(clans).AsArray())
+				{
+					var leader = Register();
+					StartSession(leader);
+					leader.Services.Clear();
+					var clan = GameServer.Clans.New(NewClanId(), (string)c["name"], (string)c["description"], (string)c["announcement"], (bool)c["open"],
+						(int)c["minLevel"], (int)c["minRating"], (int)c["logo"], leader.Id, (long)leader.State["self"]["registerDate"]);
+					Clans[(string)clan["id"]] = clan;
+					leader.State["self"]["player"]["name"] = (string)c["leader"];
+					leader.State["self"]["clanId"] = (string)clan["id"];
+					leader.State["self"]["clanRole"] = "leader";
+				}
+				_sessions.Clear();
+				Save();
 				return;
-
-			Directory.CreateDirectory(dataFolder);
-			_file = Path.Combine(dataFolder, "users.json");
-			if (!File.Exists(_file))
-				return;
+			}
 
 			var saved = JsonNode.Parse(File.ReadAllText(_file)).AsObject();
 			_lastId = (int)saved["lastId"];
@@ -209,7 +227,26 @@ namespace GameServer
 
 		public string NewClanId()
 		{
-			return "c" + (Clans.Count + 1);
+			var n = Clans.Count + 1;
+			while (Clans.ContainsKey("c" + n))
+				n++;
+			return "c" + n;
+		}
+
+		/// <summary>The clan as the client reads it (without the logs kept with it).</summary>
+		public static JsonObject View(JsonObject clan)
+		{
+			var view = (JsonObject)clan.DeepClone();
+			view.Remove("logs");
+			return view;
+		}
+
+		/// <summary>Keeps a log entry ({type, userId, time, ...}) with the clan, for the clan log route.</summary>
+		public void Log(JsonObject clan, JsonObject entry)
+		{
+			if (clan["logs"] == null)
+				clan["logs"] = new JsonArray();
+			clan["logs"].AsArray().Add(entry);
 		}
 
 		public void Save()

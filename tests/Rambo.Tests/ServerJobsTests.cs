@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Elravan.Common;
+using Rambo.Services.ViewServices;
+using Rambo.Gui.Controllers.Inbox;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Rambo.Tools;
@@ -16,13 +19,19 @@ namespace Rambo.Tests
 	/// (computed by the rules on the player's state, or from what it stores) come back into the game.
 	/// </summary>
 	[Collection("Engine")]
-	public class ServerJobsTests : IClassFixture<GameServerHost>
+	public class ServerJobsTests : IClassFixture<GameServerHost>, IDisposable
 	{
 		private readonly GameServerHost _host;
+		private readonly string _deviceId = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID");
 
 		public ServerJobsTests(GameServerHost host)
 		{
 			_host = host;
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", _deviceId);
 		}
 
 		private static IServiceContainer Container
@@ -40,13 +49,20 @@ namespace Rambo.Tests
 			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
 		}
 
-		/// <summary>GameStart.ToHomeBase, then until this stand-in has the new player's first batch (an earlier test's
-		/// game state reads Location until the new start's terms are accepted).</summary>
+		/// <summary>A new player (a new device) by GameStart.ToHomeBase, then until this start's home base (an earlier test's game state reads Location
+		/// until the new start's terms are accepted) and its first batch.</summary>
 		private void Start()
 		{
+			// A device of its own, so that the stand-in registers a new player.
+			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", Guid.NewGuid().ToString("N"));
+			var loading = false;
+			Action<GameState> changed = state => loading |= state == GameState.LocationLoading;
+			GameStateManager.GameStateChanged += changed;
+			var batches = _host.Server.Received.Count(r => r.Name == "batch");
 			GameStart.ToHomeBase(_host);
-			GameStart.RunUntil(() => Example.Program.AcceptTerms() && _host.Server.CommandNames.Contains("sessionStart")
-				&& GameStateManager.GameState == GameState.Location, "the new player at the home base", 120);
+			GameStart.RunUntil(() => Example.Program.AcceptTerms() && loading && GameStateManager.GameState == GameState.Location
+				&& _host.Server.Received.Count(r => r.Name == "batch") > batches, "the new player at the home base", 120);
+			GameStateManager.GameStateChanged -= changed;
 		}
 
 		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
@@ -85,6 +101,78 @@ namespace Rambo.Tests
 			Restart();
 			Assert.Equal(1, Count("resGenerator"));
 			Assert.Equal("building", Logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId);
+		}
+
+		[Fact]
+		public void TheWelcomeMessageInTheInboxIsClaimedOnceForItsReward()
+		{
+			Start();
+			var userId = Logic.Data.self.userId;
+			Assert.True(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			int bucks = Logic.Data.self.player.resources["bucks"];
+
+			// The inbox as the task list's button opens it, and its claim.
+			var inbox = Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
+			inbox.Init(null);
+			inbox.ClaimReward("welcome");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+			Assert.False(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+
+			// The window closed with its last message; the claim sent again: the rules refuse it, nothing more is given.
+			Assert.False(inbox.ContainsViewModel);
+			string refused = null;
+			Logic.CommandFailed += message => refused = message;
+			Logic.Commands.ClaimInboxMessageRewards("welcome", null);
+			HeadlessPlayer.RunFrames(5);
+			Assert.NotNull(refused);
+			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+
+			// The stand-in ran the claim on its copy: after a restart the message stays claimed.
+			Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["player"]["resources"]["bucks"] == bucks + 100, "the stand-in gave the reward");
+			Restart();
+			Assert.False(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+		}
+
+		[Fact]
+		public void AClanIsCreatedJoinedByASecondPlayerDonatedToAndLeft()
+		{
+			// The first player: a clan under a name the stand-in's clans hold is refused; one under a new name is made.
+			Start();
+			var leader = Logic.Data.self.userId;
+			var clans = Container.Use<IDataCenter>().ClanManager;
+			var executed = _host.Server.Received.Count(r => r.Name == "execute");
+			clans.CreateClan("Iron Wolves", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "createClan sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Null(Logic.Clan);
+			clans.CreateClan("Alpha", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => Logic.Clan != null && Logic.Data.self.clanRole == "leader", "the clan made");
+			var clanId = Logic.Clan.id;
+
+			// The second player finds it open, joins, donates and leaves.
+			Start();
+			clans = Container.Use<IDataCenter>().ClanManager;
+			clans.JoinClan(clanId, "", null);
+			GameStart.RunUntil(() => Logic.Clan != null && Logic.Data.self.clanId == clanId, "joined");
+			var member = Logic.Data.self.userId;
+			Assert.Equal(new[] { leader, member }.OrderBy(i => i), Logic.Clan.members.Keys.OrderBy(i => i));
+			int bucks = Logic.Data.self.player.resources["bucks"];
+
+			var donated = false;
+			clans.DonateResources(new Dictionary<string, int> { { "bucks", 100 } }, false, () => donated = true);
+			GameStart.RunUntil(() => donated, "donated");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks - 100, Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(100, Logic.Clan.resources["bucks"]);
+			Assert.Equal(100, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
+
+			clans.LeaveClan(null);
+			GameStart.RunUntil(() => Logic.Clan == null && Logic.Data.self.clanId == null, "left");
+			Assert.Null(_host.Server.ClanOf(clanId)["members"][member]);
+			Assert.NotNull(_host.Server.ClanOf(clanId)["members"][leader]);
 		}
 	}
 }
