@@ -44,7 +44,7 @@ namespace GameServer
 		{
 			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
 			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
-			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs",
+			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs", "getReplay",
 		};
 
 		private readonly object _sync = new object();
@@ -318,6 +318,14 @@ namespace GameServer
 								if (used != null)
 									user.Services.Remove(used);
 							}
+							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand store && store.name.StartsWith("storeReplay"))
+							{
+								// storeReplay(reportId, replay, startTime), storeReplayAndSendBattleResult(..., replay, revengeId, startTime):
+								// the replay the rules made at the battle's end, under its battleId (userId_startTime).
+								var replay = store.args.__get(store.name == "storeReplay" ? 1 : 6);
+								var startTime = store.args.__get(store.args.length - 1);
+								_store.Replays[user.Id + "_" + haxe.lang.Runtime.toString(startTime)] = haxe.lang.Runtime.toString(replay);
+							}
 							else if (changes.__get(i) is evtedor.core.Change_CreateService create && create.type == "getClan")
 							{
 								// The clan the player joined, for the purpose the rules asked it.
@@ -408,6 +416,11 @@ namespace GameServer
 				{
 					JsonObject clan;
 					return _store.Clans.TryGetValue(Field(f, "clanId") ?? "", out clan) ? Store.View(clan).ToJsonString() : "null";
+				}
+				case "getReplay":
+				{
+					string replay;
+					return _store.Replays.TryGetValue(Field(f, "battleId") ?? "", out replay) ? replay : null;
 				}
 				case "getClanLogs":
 				{

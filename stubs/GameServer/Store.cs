@@ -29,6 +29,9 @@ namespace GameServer
 
 		public readonly Dictionary<string, JsonObject> Clans = new Dictionary<string, JsonObject>();
 
+		/// <summary>The battles' replays by battle id (userId_startTime), as the rules wrote them.</summary>
+		public readonly Dictionary<string, string> Replays = new Dictionary<string, string>();
+
 		private readonly string _welcomeMessage;
 
 		/// <param name="clans">Other players' clans, each with its leader's name: the stand-in makes the leader a user
@@ -74,6 +77,11 @@ namespace GameServer
 			}
 			foreach (var clan in saved["clans"].AsObject())
 				Clans[clan.Key] = (JsonObject)clan.Value.DeepClone();
+			if (saved["replays"] is JsonObject replays)
+			{
+				foreach (var replay in replays)
+					Replays[replay.Key] = (string)replay.Value;
+			}
 		}
 
 		public IEnumerable<User> Users
@@ -264,7 +272,10 @@ namespace GameServer
 			var clans = new JsonObject();
 			foreach (var clan in Clans)
 				clans[clan.Key] = clan.Value.DeepClone();
-			File.WriteAllText(_file, new JsonObject { ["lastId"] = _lastId, ["users"] = users, ["clans"] = clans }.ToJsonString());
+			var replays = new JsonObject();
+			foreach (var replay in Replays)
+				replays[replay.Key] = replay.Value;
+			File.WriteAllText(_file, new JsonObject { ["lastId"] = _lastId, ["users"] = users, ["clans"] = clans, ["replays"] = replays }.ToJsonString());
 		}
 
 		public static JsonNode Node(JsonNode node, params string[] path)
