@@ -140,6 +140,13 @@ namespace GameServer
 				case "openChest":
 					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
 					return Node(context.modules.chests.openChest((string)args[0], time));
+				case "collectClanChest":
+				case "collectHeadhuntingChest":
+				case "collectCompetitionReward":
+				case "resetLotteryWheel":
+					// Not computed here (the rules hold no lottery wheel, and the stand-in keeps no clan chest,
+					// headhunting or competition): nothing given.
+					return new JsonArray();
 				default:
 					return null;
 			}

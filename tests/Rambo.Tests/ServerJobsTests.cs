@@ -111,7 +111,8 @@ namespace Rambo.Tests
 			Assert.True(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 			int bucks = Logic.Data.self.player.resources["bucks"];
 
-			// The inbox as the task list's button opens it, and its claim.
+			// The inbox as the task list's button opens it, once the message shows (its texts loaded), and its claim.
+			GameStart.RunUntil(() => Container.Use<IDataCenter>().InboxModel.GetItems().Any(m => m.id == "welcome"), "the message shows");
 			var inbox = Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
 			inbox.Init(null);
 			inbox.ClaimReward("welcome");
