@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Rambo.Common;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Controllers.SubscriptionWindow;
+using Rambo.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -45,9 +48,60 @@ namespace Rambo.Tests
 			return Object.FindObjectsOfType<T>().FirstOrDefault();
 		}
 
+		private static void Call(object target, string method, params object[] args)
+		{
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+		}
+
 		private static T Field<T>(object target, string name)
 		{
 			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		/// <summary>The units tab of the research dialog, as its tap selects it; the rows run a frame to take their taps.</summary>
+		private static ResearchElementView ResearchRow(string defId)
+		{
+			var research = Find<ResearchDialog>();
+			research.OnUnitsSelected();
+			HeadlessPlayer.RunFrames(1);
+			return Field<List<ResearchElementView>>(research, "_upgradeItems").Single(i => i.ViewModel.DefId == defId);
+		}
+
+		[Fact]
+		public void TheLaboratoryResearchesTwoUnitsAndLocksTheRunningOne()
+		{
+			ToHomeBase();
+
+			// The academy's research button, the rifleman's upgrade button, then the upgrade dialog's.
+			Call(Find<AcademyView>(), "OnResearchClicked");
+			Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
+			var upgrade = Find<ResearchItemUpgradeDialog>();
+			var logic = upgrade.ViewModel.Logic;
+			var resources = logic.Data.self.player.resources;
+			int iron = resources["iron"];
+			upgrade.OnUpgradeClicked(false);
+
+			Assert.Equal("upgrade", logic.Data.self.units["rifleman"].stateId);
+			Assert.Equal(iron - 50, resources["iron"]);
+
+			// Back in the research dialog the running research's row is locked: its tap opens no upgrade dialog.
+			HeadlessPlayer.RunFrames(1);
+			var row = ResearchRow("rifleman");
+			Assert.True(row.ViewModel.IsDisabled);
+			Field<Button>(row, "_upgradeButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			Assert.Null(Find<ResearchItemUpgradeDialog>());
+
+			// The machine gunner's research meanwhile, instantly, at the real price the dialog shows.
+			Field<Button>(ResearchRow("machineGunner"), "_upgradeButton").onClick.Invoke();
+			upgrade = Find<ResearchItemUpgradeDialog>();
+			int price = int.Parse(Field<Text>(upgrade, "_instantUpgradePrice").text);
+			int real = resources["real"];
+			upgrade.OnInstantUpgradeClicked();
+			Find<SimpleDialog>().OnOk();
+
+			Assert.Equal(1, logic.Data.self.units["machineGunner"].level);
+			Assert.Equal(real - price, resources["real"]);
 		}
 
 		[Fact]
