@@ -102,6 +102,8 @@ namespace Rambo.Tests
 
 			Assert.Equal(1, logic.Data.self.units["machineGunner"].level);
 			Assert.Equal(real - price, resources["real"]);
+			// Both go to the server in a batch.
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startUnitUpgrade") == 2, "the researches sent");
 		}
 
 		[Fact]
