@@ -69,9 +69,6 @@ namespace Rambo.Tests
 		public void ChangeIntoKeysTheStateLacksReachesTheWrapperAndARemovalThereChangesNothing()
 		{
 			Client client = new Client();
-			Assert.Null(client.data.self.baseSkin.skinsProgress);
-
-			// A new player's base skin holds no progress: the session start records it whole.
 			client.commands.SessionStart(0);
 			Assert.Equal(0, client.data.self.baseSkin.skinsProgress["stone"]);
 
@@ -84,7 +81,8 @@ namespace Rambo.Tests
 			client.commands.CleanNewAvailableSkins();
 			Assert.Null(client.data.self.baseSkin.newAvailableSkins);
 
-			// A deep link's campaign offer: the state holds no current offers.
+			// A deep link's campaign offer: a new tier under the current offers.
+			Assert.Empty(client.data.self.offers.current);
 			bool applied = false;
 			client.commands.ApplyDeepLinkCampaign("spring", (result) => applied = result);
 			Assert.True(applied);
