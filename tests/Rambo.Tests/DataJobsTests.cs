@@ -154,6 +154,24 @@ namespace Rambo.Tests
 			Assert.Equal(0, logic.Data.self.baseSkin.skinsProgress["desert"]);
 		}
 
+		/// <summary>
+		/// The clearing mission continues from its queue's dialog, and the tutorial's first stage, started
+		/// as the rules start a stage, loads its script and waits for the rock to be tapped.
+		/// </summary>
+		[Fact]
+		public void TheMissionAndTheTutorialsFirstStageStart()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			Assert.True(logic.Data.self.missions.currentMissions.ContainsKey("clearing"));
+			Container.Use<IDataCenter>().Missions.TryContinueMission("clearing");
+
+			logic.Commands.StartTutorialStage("clearRock", true, null);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("clearRock", logic.Data.self.tutorialStage);
+			Assert.Equal("clearRock", (string)Field(Container.Use<IDataCenter>().Tutorial, "_currentStageName"));
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
