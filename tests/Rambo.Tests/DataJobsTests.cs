@@ -172,6 +172,22 @@ namespace Rambo.Tests
 			Assert.Equal("clearRock", (string)Field(Container.Use<IDataCenter>().Tutorial, "_currentStageName"));
 		}
 
+		/// <summary>
+		/// The dock is built in its slot (what the market's tap on a slot item does); the airport, which the
+		/// first headquarters level does not allow, is refused.
+		/// </summary>
+		[Fact]
+		public void TheDockIsBuiltInItsSlotAndTheAirportWaitsForTheHeadquarters()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			Assert.Equal("dock", Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
+			logic.Commands.BuyMapItemInSlot("dock", "dock", false, null);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("building", logic.Data.map.items.Values.Single(i => i.defId == "dock").state.stateId);
+			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
