@@ -188,6 +188,24 @@ namespace Rambo.Tests
 			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
 		}
 
+		/// <summary>
+		/// A new player's workshop opens on its craft tab; the medal is crafted from a blueprint and the
+		/// tutorial's ability cards carry their effects.
+		/// </summary>
+		[Fact]
+		public void TheWorkshopOpensWithItsBlueprints()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			var workshop = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
+			var dialog = Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			dialog.GetType().GetMethods().Single(m => m.Name == "Init" && m.GetParameters().Length == 3)
+				.Invoke(dialog, new[] { workshop, null, Enum.Parse(dialog.GetType().GetNestedType("WorkshopTabs"), "Craft") });
+			Assert.True(logic.Queries.IsCraftable("medal"));
+			Assert.False(logic.Queries.IsCraftable("lotteryToken"));
+			Assert.Equal("critSmall", logic.Defs.heroAbilityCards["tutorialAttackCard"].levels[0].effects[0]);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
