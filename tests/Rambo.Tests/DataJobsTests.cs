@@ -154,6 +154,58 @@ namespace Rambo.Tests
 			Assert.Equal(0, logic.Data.self.baseSkin.skinsProgress["desert"]);
 		}
 
+		/// <summary>
+		/// The clearing mission continues from its queue's dialog, and the tutorial's first stage, started
+		/// as the rules start a stage, loads its script and waits for the rock to be tapped.
+		/// </summary>
+		[Fact]
+		public void TheMissionAndTheTutorialsFirstStageStart()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			Assert.True(logic.Data.self.missions.currentMissions.ContainsKey("clearing"));
+			Container.Use<IDataCenter>().Missions.TryContinueMission("clearing");
+
+			logic.Commands.StartTutorialStage("clearRock", true, null);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("clearRock", logic.Data.self.tutorialStage);
+			Assert.Equal("clearRock", (string)Field(Container.Use<IDataCenter>().Tutorial, "_currentStageName"));
+		}
+
+		/// <summary>
+		/// The dock is built in its slot (what the market's tap on a slot item does); the airport, which the
+		/// first headquarters level does not allow, is refused.
+		/// </summary>
+		[Fact]
+		public void TheDockIsBuiltInItsSlotAndTheAirportWaitsForTheHeadquarters()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			Assert.Equal("dock", Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
+			logic.Commands.BuyMapItemInSlot("dock", "dock", false, null);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("building", logic.Data.map.items.Values.Single(i => i.defId == "dock").state.stateId);
+			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
+		}
+
+		/// <summary>
+		/// A new player's workshop opens on its craft tab; the medal is crafted from a blueprint and the
+		/// tutorial's ability cards carry their effects.
+		/// </summary>
+		[Fact]
+		public void TheWorkshopOpensWithItsBlueprints()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			var workshop = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
+			var dialog = Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			dialog.GetType().GetMethods().Single(m => m.Name == "Init" && m.GetParameters().Length == 3)
+				.Invoke(dialog, new[] { workshop, null, Enum.Parse(dialog.GetType().GetNestedType("WorkshopTabs"), "Craft") });
+			Assert.True(logic.Queries.IsCraftable("medal"));
+			Assert.False(logic.Queries.IsCraftable("lotteryToken"));
+			Assert.Equal("critSmall", logic.Defs.heroAbilityCards["tutorialAttackCard"].levels[0].effects[0]);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
