@@ -42,10 +42,16 @@ namespace GameServer
 			return clan;
 		}
 
-		/// <summary>Adds the member (at its version: the caller answers the change).</summary>
+		/// <summary>A member's entry as the clan keeps it.</summary>
+		public static JsonObject MemberEntry(string userId, string role, double time)
+		{
+			return new JsonObject { ["userId"] = userId, ["role"] = role, ["creationTime"] = time, ["donateCount"] = 0, ["speedupCount"] = 0, ["damageCount"] = 0 };
+		}
+
+		/// <summary>Adds the member to a clan being made.</summary>
 		public static void Member(JsonObject clan, string userId, string role, double time)
 		{
-			clan["members"][userId] = new JsonObject { ["userId"] = userId, ["role"] = role, ["creationTime"] = time, ["donateCount"] = 0, ["speedupCount"] = 0, ["damageCount"] = 0 };
+			clan["members"][userId] = MemberEntry(userId, role, time);
 			clan["memberCount"] = clan["members"].AsObject().Count;
 		}
 

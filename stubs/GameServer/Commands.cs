@@ -87,8 +87,7 @@ namespace GameServer
 						throw new Refused("dataError", "MinRating");
 					if (clan["members"].AsObject().Count >= ((int?)context.defs._get(new Array(new object[] { "clan", "maxMembers" })) ?? 0))
 						throw new Refused("dataError", "MaxMembers");
-					Clans.Member(clan, user.Id, "soldier", time);
-					clan["version"] = (int)clan["version"] + 1;
+					store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", user.Id }, (JsonNode)Clans.MemberEntry(user.Id, "soldier", time))), user.Id);
 					Deliver(store, user, context, answer, Clans.Service("joinClanSuccess", new JsonObject { ["clanId"] = (string)clan["id"] }));
 					return null;
 				}
@@ -105,7 +104,7 @@ namespace GameServer
 					var member = (string)args[0];
 					if (clan["members"][member] == null)
 						throw new Refused("dataError", "NotAMember");
-					answer["clanChanges"] = new JsonArray(Clans.Change(clan, (new[] { "members", member, "role" }, (JsonNode)(string)args[1])));
+					answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", member, "role" }, (JsonNode)(string)args[1])), user.Id));
 					Deliver(store, store.Find(member), null, null, Clans.Service("clanRoleChanged", new JsonObject { ["clanId"] = (string)clan["id"], ["role"] = (string)args[1] }));
 					return null;
 				}
@@ -115,7 +114,7 @@ namespace GameServer
 					var member = (string)args[0];
 					if (clan["members"][member] == null || member == user.Id)
 						throw new Refused("dataError", "NotAMember");
-					answer["clanChanges"] = new JsonArray(Clans.Change(clan, (new[] { "members", member }, (JsonNode)null)));
+					answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", member }, (JsonNode)null)), user.Id));
 					Deliver(store, store.Find(member), null, null, Clans.Service("leaveClan", new JsonObject { ["clanId"] = (string)clan["id"], ["kicked"] = true }));
 					return null;
 				}
@@ -130,7 +129,7 @@ namespace GameServer
 					foreach (var pair in resources)
 						log["resources"][pair.Key] = ((int?)log["resources"][pair.Key] ?? 0) + (int)pair.Value;
 					changes.Add((new[] { "donateLogs", user.Id }, log));
-					answer["clanChanges"] = new JsonArray(Clans.Change(clan, changes.ToArray()));
+					answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, changes.ToArray()), user.Id));
 					store.Log(clan, new JsonObject { ["type"] = 3, ["userId"] = user.Id, ["time"] = time, ["resources"] = resources.DeepClone() });
 					return null;
 				}
@@ -226,12 +225,12 @@ namespace GameServer
 		private static void Leave(Store store, JsonObject clan, string userId)
 		{
 			var wasLeader = (string)clan["members"][userId]["role"] == "leader";
-			Clans.Change(clan, (new[] { "members", userId }, (JsonNode)null));
+			store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", userId }, (JsonNode)null)), userId);
 			var next = clan["members"].AsObject().OrderBy(m => (double?)m.Value["creationTime"] ?? 0).Select(m => m.Key).FirstOrDefault();
 			if (next == null)
 				store.Clans.Remove((string)clan["id"]);
 			else if (wasLeader)
-				Clans.Change(clan, (new[] { "members", next, "role" }, (JsonNode)"leader"));
+				store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", next, "role" }, (JsonNode)"leader")), userId);
 		}
 	}
 }

@@ -341,6 +341,7 @@ namespace GameServer
 						}
 					}
 					Keep(user);
+					ClanChangesTo(user, answer);
 					return answer.ToJsonString();
 				}
 				case "execute":
@@ -352,6 +353,7 @@ namespace GameServer
 						_store.Reported(user, (int)command["id"]);
 					var answer = Commands.Run(_store, _rules, user, context, command);
 					Keep(user);
+					ClanChangesTo(user, answer);
 					return answer.ToJsonString();
 				}
 				case "switch":
@@ -506,6 +508,18 @@ namespace GameServer
 			return new JsonObject { ["userId"] = user.Id, ["authKey"] = user.AuthKey }.ToJsonString();
 		}
 
+		/// <summary>Sends the user the changes other members made to the user's clan.</summary>
+		private static void ClanChangesTo(Store.User user, JsonObject answer)
+		{
+			if (user == null || user.ClanChanges.Count == 0 || answer["error"] != null)
+				return;
+			if (answer["clanChanges"] == null)
+				answer["clanChanges"] = new JsonArray();
+			foreach (var change in user.ClanChanges)
+				answer["clanChanges"].AsArray().Add(change.DeepClone());
+			user.ClanChanges.Clear();
+		}
+
 		/// <summary>The clan the user is a member of, as the client reads it, or null.</summary>
 		private JsonNode ClanView(Store.User user)
 		{
@@ -543,6 +557,7 @@ namespace GameServer
 		{
 			var sessionId = _store.StartSession(user);
 			user.Context = null;
+			user.ClanChanges.Clear();
 			return new JsonObject
 			{
 				["sessionId"] = sessionId,

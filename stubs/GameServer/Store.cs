@@ -19,6 +19,8 @@ namespace GameServer
 			public evtedor.Context Context;
 			/// <summary>The service results waiting for the client (each {id, type, data}), sent with init.</summary>
 			public JsonArray Services = new JsonArray();
+			/// <summary>Changes of the user's clan made by other members since the user's init, sent with the next answer (not saved).</summary>
+			public JsonArray ClanChanges = new JsonArray();
 		}
 
 		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
@@ -239,6 +241,14 @@ namespace GameServer
 			while (Clans.ContainsKey("c" + n))
 				n++;
 			return "c" + n;
+		}
+
+		/// <summary>Queues a change of the clan for its members other than the one who made it; gives it back.</summary>
+		public JsonObject ClanChanged(JsonObject clan, JsonObject change, string except)
+		{
+			foreach (var member in clan["members"].AsObject().Select(m => m.Key).Where(id => id != except))
+				Find(member)?.ClanChanges.Add(change.DeepClone());
+			return change;
 		}
 
 		/// <summary>The clan as the client reads it (without the logs kept with it).</summary>
