@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using Elravan.Common;
 using Rambo.Services.ViewServices;
+using Rambo.Gui;
+using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Gui.Controllers.Inbox;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
@@ -174,6 +176,43 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => Logic.Clan == null && Logic.Data.self.clanId == null, "left");
 			Assert.Null(_host.Server.ClanOf(clanId)["members"][member]);
 			Assert.NotNull(_host.Server.ClanOf(clanId)["members"][leader]);
+		}
+
+		[Fact]
+		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
+		{
+			Start();
+			var userId = Logic.Data.self.userId;
+			int bucks = Logic.Data.self.player.resources["bucks"];
+			int wood = Logic.Data.self.player.resources["wood"];
+
+			// What the chest dialog's buy does (the dialog's carousel does not build on the placeholder prefabs yet): the chest
+			// bought for its bucks, then the open sequence, whose opening the stand-in's rules compute.
+			Logic.Commands.BuyChest("wooden", () =>
+			{
+				var open = new OpenChestTask(Logic, Container.Use<IGuiManager>(), Container.Use<IDataCenter>());
+				open.InitOpenChest("wooden");
+				Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
+			});
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest") && !Logic.Data.self.chests.ContainsKey("wooden"), "opened");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(bucks - 30, Logic.Data.self.player.resources["bucks"]);
+
+			// What the rules gave on the stand-in is what the player now holds: the wood, or the commando's parts.
+			var kept = _host.Server.StateOf(userId)["self"];
+			Assert.Equal((int)kept["player"]["resources"]["wood"], Logic.Data.self.player.resources["wood"]);
+			Assert.Equal(kept["heroes"].AsObject().Count, Logic.Data.self.heroes.Count);
+			Assert.True(Logic.Data.self.player.resources["wood"] > wood || kept["heroes"].AsObject().Count > 0 || kept["heroParts"] != null,
+				"a reward given");
+
+			// A chest the player no longer holds: the rules refuse to open it, nothing is given.
+			wood = Logic.Data.self.player.resources["wood"];
+			var executed = _host.Server.Received.Count(r => r.Name == "execute");
+			Logic.ServerCommands.OpenChest("wooden");
+			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(wood, Logic.Data.self.player.resources["wood"]);
+			Assert.False(Logic.Data.self.chests.ContainsKey("wooden"));
 		}
 	}
 }
