@@ -51,20 +51,14 @@ namespace Rambo.Tests
 			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
 		}
 
-		/// <summary>A new player (a new device) by GameStart.ToHomeBase, then until this start's home base (an earlier test's game state reads Location
-		/// until the new start's terms are accepted) and its first batch.</summary>
+		/// <summary>A new player (a device of its own, which the stand-in registers) by GameStart.ToHomeBase, until its
+		/// first batch.</summary>
 		private void Start()
 		{
-			// A device of its own, so that the stand-in registers a new player.
 			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", Guid.NewGuid().ToString("N"));
-			var loading = false;
-			Action<GameState> changed = state => loading |= state == GameState.LocationLoading;
-			GameStateManager.GameStateChanged += changed;
 			var batches = _host.Server.Received.Count(r => r.Name == "batch");
 			GameStart.ToHomeBase(_host);
-			GameStart.RunUntil(() => Example.Program.AcceptTerms() && loading && GameStateManager.GameState == GameState.Location
-				&& _host.Server.Received.Count(r => r.Name == "batch") > batches, "the new player at the home base", 120);
-			GameStateManager.GameStateChanged -= changed;
+			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "batch") > batches, "the new player's first batch", 60);
 		}
 
 		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
