@@ -26,7 +26,8 @@ namespace GameServer
 
 	/// <summary>
 	/// Serves the client's GETs (terms manifest, loading manifest, defs and locale on the CDN paths)
-	/// and POSTs (status, accounts and links, init, batch, execute, switch, player and clan lookups).
+	/// and POSTs (status, accounts and links, init, batch, execute, switch, player and clan lookups),
+	/// with the chat stand-in on the next port.
 	/// Users, their links and states live in memory, and in dataFolder/users.json when a data folder
 	/// is given. Start(0) picks a free port.
 	/// </summary>
@@ -36,20 +37,26 @@ namespace GameServer
 		private const string DefsPath = "defs.1.json";
 		private const string LocalePath = "locale.1.json";
 		private const string TermsPath = "terms_manifest.json";
+		private const string InboxLocalePath = "inbox_locale.json";
 
 		/// <summary>The POST routes, each under the config key of the same name.</summary>
 		private static readonly string[] Routes =
 		{
 			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
 			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
+			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs", "getReplay",
 		};
 
 		private readonly object _sync = new object();
 		private readonly List<ReceivedRequest> _received = new List<ReceivedRequest>();
 		private readonly Dictionary<string, Queue<string>> _replies = new Dictionary<string, Queue<string>>();
 		private readonly Store _store;
+		private readonly Rules _rules;
+		private readonly JsonObject _defs;
 		private readonly string _dataDir;
 		private readonly string _resourcesDir;
+		private readonly string _standInDataDir;
+		private readonly ChatStandIn _chat = new ChatStandIn();
 		private HttpListener _listener;
 		private Task _loop;
 
@@ -61,7 +68,12 @@ namespace GameServer
 			var root = repositoryRoot ?? FindRepositoryRoot();
 			_dataDir = Path.Combine(root, "008_evtedor", "data");
 			_resourcesDir = Path.Combine(root, "007_Rambo", "Resources");
-			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")), dataFolder);
+			_standInDataDir = Path.Combine(root, "stubs", "GameServer", "data");
+			_store = new Store(File.ReadAllText(Path.Combine(_dataDir, "state.json")), File.ReadAllText(Path.Combine(_standInDataDir, "inbox.json")),
+				File.ReadAllText(Path.Combine(_standInDataDir, "clans.json")), dataFolder);
+			var defs = File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
+			_rules = new Rules(defs);
+			_defs = JsonNode.Parse(defs).AsObject();
 		}
 
 		public int Port { get; private set; }
@@ -71,8 +83,12 @@ namespace GameServer
 			get { return "http://127.0.0.1:" + Port + "/"; }
 		}
 
-		/// <summary>Gets a line for each request handled, when set.</summary>
-		public Action<string> Log { get; set; }
+		/// <summary>Gets a line for each request handled, and for each command the rules refuse, when set.</summary>
+		public Action<string> Log
+		{
+			get { return _rules.Log; }
+			set { _rules.Log = value; }
+		}
 
 		public IReadOnlyList<ReceivedRequest> Received
 		{
@@ -119,6 +135,16 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>A copy of the clan the stand-in keeps under that id, or null.</summary>
+		public JsonObject ClanOf(string clanId)
+		{
+			lock (_sync)
+			{
+				JsonObject clan;
+				return clanId != null && _store.Clans.TryGetValue(clanId, out clan) ? (JsonObject)clan.DeepClone() : null;
+			}
+		}
+
 		public void Start(int port = 0)
 		{
 			Port = port != 0 ? port : FreePort();
@@ -126,12 +152,14 @@ namespace GameServer
 			_listener.Prefixes.Add(BaseUrl);
 			_listener.Start();
 			_loop = Task.Run(Serve);
+			_chat.Start(Port + 1);
 		}
 
 		public void Stop()
 		{
 			if (_listener == null)
 				return;
+			_chat.Stop();
 			_listener.Close();
 			_listener = null;
 			try
@@ -159,6 +187,8 @@ namespace GameServer
 				["cdnUrl"] = BaseUrl + CdnPath,
 				["cdnUrlReserve"] = BaseUrl + CdnPath,
 				["termsManifestUrl "] = BaseUrl + TermsPath,
+				["chatHosts"] = new JsonArray("127.0.0.1"),
+				["chatPort"] = Port + 1,
 			};
 			return config.ToJsonString();
 		}
@@ -194,7 +224,7 @@ namespace GameServer
 			var request = context.Request;
 			var path = request.Url.AbsolutePath.TrimStart('/');
 			var fields = request.HttpMethod == "POST" ? Form.Read(request) : new Dictionary<string, string>();
-			var name = request.HttpMethod == "GET" ? GetName(path) : path;
+			var name = request.HttpMethod == "GET" ? GetName(path.Replace("//", "/")) : path;
 
 			string reply;
 			lock (_sync)
@@ -222,6 +252,7 @@ namespace GameServer
 				case "get_loading_manifest": return "loadingManifest";
 				case CdnPath + DefsPath: return "defs";
 				case CdnPath + LocalePath: return "locale";
+				case CdnPath + InboxLocalePath: return "inboxLocale";
 				default: return path;
 			}
 		}
@@ -238,6 +269,9 @@ namespace GameServer
 					return File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
 				case "locale":
 					return File.ReadAllText(Path.Combine(_resourcesDir, "Locales", "en.json"));
+				case "inboxLocale":
+					// The welcome message's own texts (its localeUrl), by language.
+					return File.ReadAllText(Path.Combine(_standInDataDir, InboxLocalePath));
 				default:
 					return null;
 			}
@@ -266,19 +300,75 @@ namespace GameServer
 				case "batch":
 				{
 					var user = _store.BySession(Field(f, "sessionId"));
+					var context = ContextOf(user);
+					var answer = new JsonObject();
 					foreach (var item in JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray())
-						_store.Reported(user, (int)item["id"]);
-					return "{}";
+					{
+						if (context == null)
+						{
+							_store.Reported(user, (int)item["id"]);
+							continue;
+						}
+						var changes = _rules.Execute(context, item);
+						for (var i = 0; changes != null && i < changes.length; i++)
+						{
+							if (changes.__get(i) is evtedor.core.Change_UseService use)
+							{
+								var used = user.Services.FirstOrDefault(x => (string)x["id"] == use.id);
+								if (used != null)
+									user.Services.Remove(used);
+							}
+							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand store && store.name.StartsWith("storeReplay"))
+							{
+								// storeReplay(reportId, replay, startTime), storeReplayAndSendBattleResult(..., replay, revengeId, startTime):
+								// the replay the rules made at the battle's end, under its battleId (userId_startTime).
+								var replay = store.args.__get(store.name == "storeReplay" ? 1 : 6);
+								var startTime = store.args.__get(store.args.length - 1);
+								_store.Replays[user.Id + "_" + haxe.lang.Runtime.toString(startTime)] = haxe.lang.Runtime.toString(replay);
+							}
+							else if (changes.__get(i) is evtedor.core.Change_CreateService create && create.type == "getClan")
+							{
+								// The clan the player joined, for the purpose the rules asked it.
+								JsonObject clan;
+								var clanId = haxe.lang.Runtime.toString(haxe.root.Reflect.field(create.data, "clanId"));
+								var data = clanId != null && _store.Clans.TryGetValue(clanId, out clan) ? (JsonNode)Store.View(clan) : new JsonObject { ["removed"] = true };
+								Commands.Deliver(_store, user, context, answer, Clans.Service("getClan", new JsonObject
+								{
+									["purpose"] = JsonNode.Parse(haxe.Json.stringify(haxe.root.Reflect.field(create.data, "purpose"))),
+									["data"] = data,
+								}));
+							}
+						}
+					}
+					Keep(user);
+					return answer.ToJsonString();
 				}
 				case "execute":
 				{
 					var command = JsonNode.Parse(Field(f, "command")).AsObject();
 					var user = _store.BySession(Field(f, "sessionId"));
-					_store.Reported(user, (int)command["id"]);
-					return new JsonObject { ["result"] = Commands.Result(_store, user, (string)command["name"], command["params"].AsArray()) }.ToJsonString();
+					var context = ContextOf(user);
+					if (context == null)
+						_store.Reported(user, (int)command["id"]);
+					var answer = Commands.Run(_store, _rules, user, context, command);
+					Keep(user);
+					return answer.ToJsonString();
 				}
 				case "switch":
-					return new JsonObject { ["state"] = _store.MapState(_store.BySession(Field(f, "sessionId")), Field(f, "mapId")) }.ToJsonString();
+				{
+					var user = _store.BySession(Field(f, "sessionId"));
+					var state = _store.MapState(user, Field(f, "mapId"), _defs);
+					var context = ContextOf(user);
+					if (context != null)
+					{
+						var haxeState = haxe.Json.parse(state.ToJsonString());
+						if (state.ContainsKey("owner"))
+							context.switchToOther(haxeState);
+						else
+							context.switchToSelf(haxeState);
+					}
+					return new JsonObject { ["state"] = state }.ToJsonString();
+				}
 				case "checkVersion":
 					return "{\"status\":\"ok\"}";
 				case "playerInfo":
@@ -321,15 +411,78 @@ namespace GameServer
 				}
 				case "getClans":
 				case "clansTop":
-					return new JsonArray(_store.Clans.Values.OrderByDescending(c => (int)c["rating"]).Select(c => c.DeepClone()).ToArray()).ToJsonString();
+					return new JsonArray(_store.Clans.Values.OrderByDescending(c => (int)c["rating"]).Select(c => (JsonNode)Store.View(c)).ToArray()).ToJsonString();
 				case "clanInfo":
 				{
 					JsonObject clan;
-					return _store.Clans.TryGetValue(Field(f, "clanId") ?? "", out clan) ? clan.ToJsonString() : "null";
+					return _store.Clans.TryGetValue(Field(f, "clanId") ?? "", out clan) ? Store.View(clan).ToJsonString() : "null";
+				}
+				case "getReplay":
+				{
+					string replay;
+					return _store.Replays.TryGetValue(Field(f, "battleId") ?? "", out replay) ? replay : null;
+				}
+				case "getClanLogs":
+				{
+					// The log entries of the player's clan of that type (3 donations), as the clan keeps them.
+					var user = _store.BySession(Field(f, "sessionId"));
+					JsonObject clan;
+					if (user == null || !_store.Clans.TryGetValue((string)Store.Node(user.State, "self", "clanId") ?? "", out clan))
+						return "[]";
+					var type = Field(f, "type");
+					return new JsonArray(((clan["logs"] as JsonArray) ?? new JsonArray()).Where(l => type == null || l["type"].ToJsonString() == type)
+						.Select(l => l.DeepClone()).ToArray()).ToJsonString();
+				}
+				case "npcChainsTop":
+				{
+					// The stored players among users with that chain: their cells taken (points and progress) and nightmare cells.
+					var top = new JsonArray();
+					foreach (var id in JsonNode.Parse(Field(f, "users") ?? "[]").AsArray().Select(i => (string)i))
+					{
+						var user = _store.Find(id);
+						var chain = user == null ? null : Store.Node(user.State, "self", "npcChains", Field(f, "slot") ?? "") as JsonObject;
+						if (chain == null)
+							continue;
+						var entry = _store.Info(user);
+						var progress = (chain["completedCells"] as JsonObject)?.Count ?? (chain["completedCells"] as JsonArray)?.Count ?? 0;
+						entry["userId"] = id;
+						entry["points"] = progress;
+						entry["progress"] = progress;
+						entry["nightmareProgress"] = (chain["nightmareCells"] as JsonObject)?.Count ?? (chain["nightmareCells"] as JsonArray)?.Count ?? 0;
+						entry["time"] = chain["beginTime"]?.DeepClone() ?? 0;
+						top.Add(entry);
+					}
+					return new JsonArray(top.OrderByDescending(e => (int)e["points"]).Select(e => e.DeepClone()).ToArray()).ToJsonString();
+				}
+				case "getClansHhPoints":
+				{
+					// The stored clans in that headhunting: their points and when they last changed.
+					var points = new JsonObject();
+					foreach (var clan in _store.Clans.Values.Where(c => HeadhuntingOf(c, Field(f, "hhStartTime")) != null))
+					{
+						var hh = HeadhuntingOf(clan, Field(f, "hhStartTime"));
+						points[(string)clan["id"]] = new JsonObject { ["points"] = hh["points"]?.DeepClone() ?? 0, ["updated"] = hh["lastPointsChangeTime"]?.DeepClone() ?? 0 };
+					}
+					return points.ToJsonString();
+				}
+				case "hhGroupsStatus":
+				{
+					// Finished once the player's clan has its rivals in that headhunting.
+					var user = _store.BySession(Field(f, "sessionId"));
+					JsonObject clan;
+					var hh = user == null || !_store.Clans.TryGetValue((string)Store.Node(user.State, "self", "clanId") ?? "", out clan) ? null : HeadhuntingOf(clan, Field(f, "hhStartTime"));
+					return new JsonObject { ["status"] = hh?["rivalClansData"] != null ? "finished" : "matching" }.ToJsonString();
 				}
 				default:
 					return null;
 			}
+		}
+
+		/// <summary>The clan's headhunting that started at hhStartTime (ms), or null.</summary>
+		private static JsonObject HeadhuntingOf(JsonObject clan, string hhStartTime)
+		{
+			var hh = clan["headhunting"] as JsonObject;
+			return hh != null && hh["startTime"] != null && ((long)(double)hh["startTime"]).ToString() == hhStartTime ? hh : null;
 		}
 
 		private string Status()
@@ -353,13 +506,49 @@ namespace GameServer
 			return new JsonObject { ["userId"] = user.Id, ["authKey"] = user.AuthKey }.ToJsonString();
 		}
 
+		/// <summary>The clan the user is a member of, as the client reads it, or null.</summary>
+		private JsonNode ClanView(Store.User user)
+		{
+			JsonObject clan;
+			return _store.Clans.TryGetValue((string)Store.Node(user.State, "self", "clanId") ?? "", out clan) && clan["members"][user.Id] != null ? Store.View(clan) : null;
+		}
+
+		/// <summary>The rules on the user's state, opened on first use after an init.</summary>
+		private evtedor.Context ContextOf(Store.User user)
+		{
+			if (user == null || user.State == null)
+				return null;
+			if (user.Context == null)
+				user.Context = _rules.Open(user.State, user.Services);
+			return user.Context;
+		}
+
+		/// <summary>Stores the state the rules hold: all of it on the player's own map, the player's own roots
+		/// (not the map and owner shown) on another's.</summary>
+		private void Keep(Store.User user)
+		{
+			if (user == null || user.Context == null)
+				return;
+			var state = Rules.State(user.Context);
+			if (state.ContainsKey("owner"))
+			{
+				state.Remove("owner");
+				state["map"] = user.State["map"]?.DeepClone();
+			}
+			user.State = state;
+			_store.Save();
+		}
+
 		private string Init(Store.User user)
 		{
 			var sessionId = _store.StartSession(user);
+			user.Context = null;
 			return new JsonObject
 			{
 				["sessionId"] = sessionId,
 				["state"] = user.State.DeepClone(),
+				["services"] = user.Services.DeepClone(),
+				["clan"] = ClanView(user),
 				["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
 			}.ToJsonString();
 		}
@@ -388,13 +577,29 @@ namespace GameServer
 			response.Close();
 		}
 
+		/// <summary>A free port whose next one (the chat's) is free too.</summary>
 		private static int FreePort()
 		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
+			while (true)
+			{
+				var probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				var next = new TcpListener(IPAddress.Loopback, port + 1);
+				try
+				{
+					next.Start();
+					next.Stop();
+					return port;
+				}
+				catch (SocketException)
+				{
+				}
+				finally
+				{
+					probe.Stop();
+				}
+			}
 		}
 
 		private static string FindRepositoryRoot()

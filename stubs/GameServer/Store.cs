@@ -15,6 +15,10 @@ namespace GameServer
 			public string AuthKey;
 			public Dictionary<string, string> Links = new Dictionary<string, string>();
 			public JsonObject State;
+			/// <summary>The rules run on State, opened at the user's first batch after an init (not saved).</summary>
+			public evtedor.Context Context;
+			/// <summary>The service results waiting for the client (each {id, type, data}), sent with init.</summary>
+			public JsonArray Services = new JsonArray();
 		}
 
 		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
@@ -25,28 +29,59 @@ namespace GameServer
 
 		public readonly Dictionary<string, JsonObject> Clans = new Dictionary<string, JsonObject>();
 
-		public Store(string newPlayerState, string dataFolder)
+		/// <summary>The battles' replays by battle id (userId_startTime), as the rules wrote them.</summary>
+		public readonly Dictionary<string, string> Replays = new Dictionary<string, string>();
+
+		private readonly string _welcomeMessage;
+
+		/// <param name="clans">Other players' clans, each with its leader's name: the stand-in makes the leader a user
+		/// and the clan theirs, unless the saved users hold them already.</param>
+		public Store(string newPlayerState, string welcomeMessage, string clans, string dataFolder)
 		{
 			_newPlayerState = newPlayerState;
-			if (dataFolder == null)
+			_welcomeMessage = welcomeMessage;
+			if (dataFolder != null)
+			{
+				Directory.CreateDirectory(dataFolder);
+				_file = Path.Combine(dataFolder, "users.json");
+			}
+			if (_file == null || !File.Exists(_file))
+			{
+				foreach (var c in JsonNode.Parse(clans).AsArray())
+				{
+					var leader = Register();
+					StartSession(leader);
+					leader.Services.Clear();
+					var clan = GameServer.Clans.New(NewClanId(), (string)c["name"], (string)c["description"], (string)c["announcement"], (bool)c["open"],
+						(int)c["minLevel"], (int)c["minRating"], (int)c["logo"], leader.Id, (long)leader.State["self"]["registerDate"]);
+					Clans[(string)clan["id"]] = clan;
+					leader.State["self"]["player"]["name"] = (string)c["leader"];
+					leader.State["self"]["clanId"] = (string)clan["id"];
+					leader.State["self"]["clanRole"] = "leader";
+				}
+				_sessions.Clear();
+				Save();
 				return;
-
-			Directory.CreateDirectory(dataFolder);
-			_file = Path.Combine(dataFolder, "users.json");
-			if (!File.Exists(_file))
-				return;
+			}
 
 			var saved = JsonNode.Parse(File.ReadAllText(_file)).AsObject();
 			_lastId = (int)saved["lastId"];
 			foreach (var u in saved["users"].AsArray())
 			{
 				var user = new User { Id = (string)u["id"], AuthKey = (string)u["authKey"], State = (JsonObject)u["state"]?.DeepClone() };
+				if (u["services"] is JsonArray services)
+					user.Services = (JsonArray)services.DeepClone();
 				foreach (var link in u["links"].AsObject())
 					user.Links[link.Key] = (string)link.Value;
 				_users[user.Id] = user;
 			}
 			foreach (var clan in saved["clans"].AsObject())
 				Clans[clan.Key] = (JsonObject)clan.Value.DeepClone();
+			if (saved["replays"] is JsonObject replays)
+			{
+				foreach (var replay in replays)
+					Replays[replay.Key] = (string)replay.Value;
+			}
 		}
 
 		public IEnumerable<User> Users
@@ -98,7 +133,8 @@ namespace GameServer
 			Save();
 		}
 
-		/// <summary>A new session for the user, who gets a new player's state the first time.</summary>
+		/// <summary>A new session for the user, who gets a new player's state the first time, and the
+		/// welcome message (with its reward) through the inbox service.</summary>
 		public string StartSession(User user)
 		{
 			if (user.State == null)
@@ -111,6 +147,9 @@ namespace GameServer
 				state["map"]["id"] = mapId;
 				state["map"]["owner"] = user.Id;
 				user.State = state;
+				var message = JsonNode.Parse(_welcomeMessage).AsObject();
+				message["time"] = state["self"]["registerDate"].DeepClone();
+				user.Services.Add(new JsonObject { ["id"] = "inbox-" + user.Id, ["type"] = "inbox", ["data"] = message });
 				Save();
 			}
 
@@ -137,9 +176,10 @@ namespace GameServer
 
 		/// <summary>
 		/// The state for a switch to mapId: the user's own ("-1" or the primary map), another user's
-		/// map with its owner, or an empty map of that id.
+		/// map with its owner, an NPC base's map from the defs (maps, with its npcId; the owner named
+		/// by npcBases), or an empty map of that id.
 		/// </summary>
-		public JsonObject MapState(User user, string mapId)
+		public JsonObject MapState(User user, string mapId, JsonObject defs)
 		{
 			if (user != null && user.State != null && (mapId == "-1" || mapId == (string)Node(user.State, "self", "primaryMap")))
 				return (JsonObject)user.State.DeepClone();
@@ -156,6 +196,13 @@ namespace GameServer
 					if (value != null)
 						owner[field] = value.DeepClone();
 				}
+			}
+			else if (Node(defs, "maps", mapId) is JsonObject npcMap)
+			{
+				map = (JsonObject)npcMap.DeepClone();
+				map["id"] = mapId;
+				var npcBase = Node(defs, "npcBases", (string)map["npcId"] ?? mapId);
+				owner["player"] = new JsonObject { ["name"] = npcBase?["name"]?.DeepClone() ?? mapId, ["level"] = npcBase?["level"]?.DeepClone() };
 			}
 			else
 			{
@@ -188,7 +235,26 @@ namespace GameServer
 
 		public string NewClanId()
 		{
-			return "c" + (Clans.Count + 1);
+			var n = Clans.Count + 1;
+			while (Clans.ContainsKey("c" + n))
+				n++;
+			return "c" + n;
+		}
+
+		/// <summary>The clan as the client reads it (without the logs kept with it).</summary>
+		public static JsonObject View(JsonObject clan)
+		{
+			var view = (JsonObject)clan.DeepClone();
+			view.Remove("logs");
+			return view;
+		}
+
+		/// <summary>Keeps a log entry ({type, userId, time, ...}) with the clan, for the clan log route.</summary>
+		public void Log(JsonObject clan, JsonObject entry)
+		{
+			if (clan["logs"] == null)
+				clan["logs"] = new JsonArray();
+			clan["logs"].AsArray().Add(entry);
 		}
 
 		public void Save()
@@ -201,12 +267,15 @@ namespace GameServer
 				var links = new JsonObject();
 				foreach (var link in user.Links)
 					links[link.Key] = link.Value;
-				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone() });
+				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone(), ["services"] = user.Services.DeepClone() });
 			}
 			var clans = new JsonObject();
 			foreach (var clan in Clans)
 				clans[clan.Key] = clan.Value.DeepClone();
-			File.WriteAllText(_file, new JsonObject { ["lastId"] = _lastId, ["users"] = users, ["clans"] = clans }.ToJsonString());
+			var replays = new JsonObject();
+			foreach (var replay in Replays)
+				replays[replay.Key] = replay.Value;
+			File.WriteAllText(_file, new JsonObject { ["lastId"] = _lastId, ["users"] = users, ["clans"] = clans, ["replays"] = replays }.ToJsonString());
 		}
 
 		public static JsonNode Node(JsonNode node, params string[] path)

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Elravan.Common;
+using Rambo.Services.ViewServices;
+using Rambo.Gui.Controllers.Inbox;
+using Rambo.Services.ModelServices;
+using Rambo.SharedLogic;
+using Rambo.Tools;
+using UnityEngine;
+using Xunit;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// The jobs that rest on what the server stand-in keeps and answers, driven from the start: a fresh player
+	/// reaches the home base against it, acts as the client lets a user act, and the stand-in's answers
+	/// (computed by the rules on the player's state, or from what it stores) come back into the game.
+	/// </summary>
+	[Collection("Engine")]
+	public class ServerJobsTests : IClassFixture<GameServerHost>, IDisposable
+	{
+		private readonly GameServerHost _host;
+		private readonly string _deviceId = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID");
+
+		public ServerJobsTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", _deviceId);
+		}
+
+		private static IServiceContainer Container
+		{
+			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+		}
+
+		private static ISharedLogic Logic
+		{
+			get { return Container.Use<ISharedLogic>(); }
+		}
+
+		private static int Count(string defId)
+		{
+			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
+		}
+
+		/// <summary>A new player (a new device) by GameStart.ToHomeBase, then until this start's home base (an earlier test's game state reads Location
+		/// until the new start's terms are accepted) and its first batch.</summary>
+		private void Start()
+		{
+			// A device of its own, so that the stand-in registers a new player.
+			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", Guid.NewGuid().ToString("N"));
+			var loading = false;
+			Action<GameState> changed = state => loading |= state == GameState.LocationLoading;
+			GameStateManager.GameStateChanged += changed;
+			var batches = _host.Server.Received.Count(r => r.Name == "batch");
+			GameStart.ToHomeBase(_host);
+			GameStart.RunUntil(() => Example.Program.AcceptTerms() && loading && GameStateManager.GameState == GameState.Location
+				&& _host.Server.Received.Count(r => r.Name == "batch") > batches, "the new player at the home base", 120);
+			GameStateManager.GameStateChanged -= changed;
+		}
+
+		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
+		private static void Restart()
+		{
+			GameStateManager.ReloadApp("restart");
+			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
+		}
+
+		[Fact]
+		public void ABuildingStartedStaysAfterARestartAndASecondWaitsForTheBuilder()
+		{
+			Start();
+			var userId = Logic.Data.self.userId;
+
+			// The market's buy tool places a sawmill and its accept starts the build.
+			Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(1, Count("resGenerator"));
+
+			// A second while the one builder works: the build is refused.
+			Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(1, Count("resGenerator"));
+
+			// The stand-in ran the build on its copy of the state once the batch came.
+			Logic.SendBatchForce();
+			GameStart.RunUntil(() => _host.Server.StateOf(userId)["map"]["items"].AsObject().Any(i => (string)i.Value["defId"] == "resGenerator"),
+				"the stand-in keeps the sawmill");
+
+			Restart();
+			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal("building", Logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId);
+		}
+
+		[Fact]
+		public void TheWelcomeMessageInTheInboxIsClaimedOnceForItsReward()
+		{
+			Start();
+			var userId = Logic.Data.self.userId;
+			Assert.True(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			int bucks = Logic.Data.self.player.resources["bucks"];
+
+			// The inbox as the task list's button opens it, and its claim.
+			var inbox = Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
+			inbox.Init(null);
+			inbox.ClaimReward("welcome");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+			Assert.False(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+
+			// The window closed with its last message; the claim sent again: the rules refuse it, nothing more is given.
+			Assert.False(inbox.ContainsViewModel);
+			string refused = null;
+			Logic.CommandFailed += message => refused = message;
+			Logic.Commands.ClaimInboxMessageRewards("welcome", null);
+			HeadlessPlayer.RunFrames(5);
+			Assert.NotNull(refused);
+			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+
+			// The stand-in ran the claim on its copy: after a restart the message stays claimed.
+			Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["player"]["resources"]["bucks"] == bucks + 100, "the stand-in gave the reward");
+			Restart();
+			Assert.False(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+		}
+
+		[Fact]
+		public void AClanIsCreatedJoinedByASecondPlayerDonatedToAndLeft()
+		{
+			// The first player: a clan under a name the stand-in's clans hold is refused; one under a new name is made.
+			Start();
+			var leader = Logic.Data.self.userId;
+			var clans = Container.Use<IDataCenter>().ClanManager;
+			var executed = _host.Server.Received.Count(r => r.Name == "execute");
+			clans.CreateClan("Iron Wolves", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "createClan sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Null(Logic.Clan);
+			clans.CreateClan("Alpha", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => Logic.Clan != null && Logic.Data.self.clanRole == "leader", "the clan made");
+			var clanId = Logic.Clan.id;
+
+			// The second player finds it open, joins, donates and leaves.
+			Start();
+			clans = Container.Use<IDataCenter>().ClanManager;
+			clans.JoinClan(clanId, "", null);
+			GameStart.RunUntil(() => Logic.Clan != null && Logic.Data.self.clanId == clanId, "joined");
+			var member = Logic.Data.self.userId;
+			Assert.Equal(new[] { leader, member }.OrderBy(i => i), Logic.Clan.members.Keys.OrderBy(i => i));
+			int bucks = Logic.Data.self.player.resources["bucks"];
+
+			var donated = false;
+			clans.DonateResources(new Dictionary<string, int> { { "bucks", 100 } }, false, () => donated = true);
+			GameStart.RunUntil(() => donated, "donated");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks - 100, Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(100, Logic.Clan.resources["bucks"]);
+			Assert.Equal(100, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
+
+			clans.LeaveClan(null);
+			GameStart.RunUntil(() => Logic.Clan == null && Logic.Data.self.clanId == null, "left");
+			Assert.Null(_host.Server.ClanOf(clanId)["members"][member]);
+			Assert.NotNull(_host.Server.ClanOf(clanId)["members"][leader]);
+		}
+	}
+}

@@ -1,0 +1,105 @@
+using System.Linq;
+using Elravan.Common;
+using haxe.lang;
+using Rambo.Common;
+using Rambo.Services.ModelServices;
+using Xunit;
+using Session = Rambo.Tests.ModulesProgressionTests.Session;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// The world's data (008_evtedor/data): competitions, the duel club and clan levels, run through
+	/// Context.execute as the client joins the rules, today.
+	/// </summary>
+	public class WorldDataTests
+	{
+		/// <summary>2026-12-14 00:00 UTC.</summary>
+		const double Today = 1797206400000.0;
+
+		[Fact]
+		public void CompetitionsAndTheDuelClubRunTodayAndClanDonateExpGivesLevels()
+		{
+			Session session = new Session();
+			session.Run(Today, "sessionStart", 0);
+			Assert.Equal("cupEvent", Runtime.toString(session.Get("self", "competitions", "cup", "eventId")));
+			session.Run(Today + 1000, "clearObstacle", 1, false);
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "events", "cupEvent", "score")));
+
+			// The duel club is the duel competition's mini game: it starts with its energy.
+			string gameId = Runtime.toString(session.Get("self", "competitions", "duel", "gameId"));
+			session.Run(Today + 2000, "updateDuelClub", gameId);
+			Assert.Equal(5, Runtime.toInt(session.Get("self", "miniGames", gameId, "duelClub", "energy", "amount")));
+			session.Run(Today + 3000, "buyDuelEnergy", gameId, 1);
+			Assert.Equal(6, Runtime.toInt(session.Get("self", "miniGames", gameId, "duelClub", "energy", "amount")));
+
+			// Donate levels at 0 and 100 exp, then one a 100 more; below the first there is none.
+			evtedor.modules.PlayerModule player = session.context.modules.player;
+			Assert.Equal(0, player.clanDonateExpToLevel(50));
+			Assert.Equal(1, player.clanDonateExpToLevel(100));
+			Assert.Equal(2, player.clanDonateExpToLevel(200));
+			Assert.ThrowsAny<System.Exception>(() => player.clanDonateExpToLevel(-1));
+		}
+	}
+
+	/// <summary>
+	/// The world's jobs from the start: competitions and the duel club run.
+	/// </summary>
+	[Collection("Engine")]
+	public class WorldStartTests : IClassFixture<GameServerHost>, System.IDisposable
+	{
+		private readonly GameServerHost _host;
+		// GameStart points the engine at a fresh persistentDataPath; the next test of the collection gets
+		// back the one it had.
+		private readonly string _persistentDataPath = System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+
+		public WorldStartTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		public void Dispose()
+		{
+			System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _persistentDataPath);
+		}
+
+		private sealed class Services : IContainerDependent
+		{
+			public IServiceContainer Container;
+
+			public void SetContainer(IServiceContainer container)
+			{
+				Container = container;
+			}
+
+			public void ShareContainer(IContainerDependent to)
+			{
+			}
+
+			public void OnContainerSet()
+			{
+			}
+		}
+
+		private static IDataCenter DataCenter()
+		{
+			var services = new Services();
+			GameStateManager.ShareContainer(services);
+			return services.Container.Use<IDataCenter>();
+		}
+
+		[Fact]
+		public void CompetitionsRunAndTheDuelClubHasItsEnergyFromTheStart()
+		{
+			GameStart.ToHomeBase(_host);
+			var dataCenter = DataCenter();
+			Assert.True(dataCenter.CompetitionsModel["cup"].IsActive);
+			Assert.True(dataCenter.CompetitionsModel["duel"].IsMiniGameActive);
+			var duel = dataCenter.DuelClubGamesModel.Single();
+			Assert.Equal(5, duel.EnergyAmount);
+			// No own base is chosen yet: asking for its def is refused.
+			Assert.False(duel.HasOwnBase);
+			Assert.ThrowsAny<System.Exception>(() => duel.OwnBaseDef);
+		}
+	}
+}
