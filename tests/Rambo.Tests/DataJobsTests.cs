@@ -206,6 +206,29 @@ namespace Rambo.Tests
 			Assert.Equal("critSmall", logic.Defs.heroAbilityCards["tutorialAttackCard"].levels[0].effects[0]);
 		}
 
+		/// <summary>
+		/// The academy's research dialog lists the units and the command post's action on its tabs; the
+		/// rifleman's next level is researched in the academy, and the artillery's meanwhile is refused.
+		/// </summary>
+		[Fact]
+		public void TheAcademyResearchesUnitsAndActions()
+		{
+			StartGame();
+			var logic = Container.Use<ISharedLogic>();
+			var dialog = Container.Use<IGuiManager>().Show(ClientType("ResearchDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			Call(dialog, "Init", 0);
+			Call(dialog, "OnUnitsSelected");
+			Call(dialog, "OnActionsSelected");
+
+			logic.Commands.StartUnitUpgrade("rifleman", false, false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal("researching", logic.Data.map.items[2].state.stateId);
+			Assert.Equal(250, logic.Data.self.player.resources["iron"]);
+			logic.Commands.StartActionUpgrade("artillery", false, false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(250, logic.Data.self.player.resources["iron"]);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = Container.Use<ISharedLogic>().Data.map.items;
