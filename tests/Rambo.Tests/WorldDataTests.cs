@@ -9,13 +9,26 @@ using Session = Rambo.Tests.ModulesProgressionTests.Session;
 namespace Rambo.Tests
 {
 	/// <summary>
-	/// The world's data (008_evtedor/data): competitions, the duel club and clan levels, run through
-	/// Context.execute as the client joins the rules, today.
+	/// The world's data (008_evtedor/data): cells, competitions, the duel club and clan levels, run
+	/// through Context.execute as the client joins the rules, today.
 	/// </summary>
 	public class WorldDataTests
 	{
 		/// <summary>2026-12-14 00:00 UTC.</summary>
 		const double Today = 1797206400000.0;
+
+		[Fact]
+		public void ACellOpensForItsCostAndTheInformersBaseWaitsForItsEvent()
+		{
+			Session session = new Session();
+			session.Run(Today, "sessionStart", 0);
+			int bucks = session.Resource("bucks");
+			session.Run(Today + 1000, "openGlobalMapCell", "zone2", false);
+			Assert.Equal(bucks - 100, session.Resource("bucks"));
+			Assert.Equal("npcOutpost", Runtime.toString(session.Get("self", "globalMap", "openCells", "zone2", "npcMapId")));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 2000, "openGlobalMapCell", "zone2", false));
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 3000, "startCellBattle", "informers1", false, new haxe.root.Array<object>()));
+		}
 
 		[Fact]
 		public void CompetitionsAndTheDuelClubRunTodayAndClanDonateExpGivesLevels()
@@ -43,7 +56,8 @@ namespace Rambo.Tests
 	}
 
 	/// <summary>
-	/// The world's jobs from the start: competitions and the duel club run.
+	/// The world's jobs from the start: competitions and the duel club run; the global map shows its
+	/// cells and a closed one opens.
 	/// </summary>
 	[Collection("Engine")]
 	public class WorldStartTests : IClassFixture<GameServerHost>, System.IDisposable
@@ -100,6 +114,20 @@ namespace Rambo.Tests
 			// No own base is chosen yet: asking for its def is refused.
 			Assert.False(duel.HasOwnBase);
 			Assert.ThrowsAny<System.Exception>(() => duel.OwnBaseDef);
+		}
+
+		[Fact]
+		public void TheGlobalMapShowsItsCellsAndAClosedOneOpens()
+		{
+			GameStart.ToHomeBase(_host);
+			var map = DataCenter().GlobalMapModel;
+			Assert.Equal(new[] { "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
+			Assert.Equal("npcOutpost", map.GetOpenCell("zone1").NpcMapId);
+
+			Assert.False(map.IsCellBuyable("informers1"));
+			Assert.True(map.IsCellBuyable("zone2"));
+			map.OpenCell("zone2", false);
+			GameStart.RunUntil(() => map.GetOpenCell("zone2") != null, "zone2 opens");
 		}
 	}
 }
