@@ -21,19 +21,13 @@ namespace Rambo.Tests
 	/// (computed by the rules on the player's state, or from what it stores) come back into the game.
 	/// </summary>
 	[Collection("Engine")]
-	public class ServerJobsTests : IClassFixture<GameServerHost>, IDisposable
+	public class ServerJobsTests : IClassFixture<GameServerHost>
 	{
 		private readonly GameServerHost _host;
-		private readonly string _deviceId = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID");
 
 		public ServerJobsTests(GameServerHost host)
 		{
 			_host = host;
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", _deviceId);
 		}
 
 		private static IServiceContainer Container
@@ -51,11 +45,9 @@ namespace Rambo.Tests
 			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
 		}
 
-		/// <summary>A new player (a device of its own, which the stand-in registers) by GameStart.ToHomeBase, until its
-		/// first batch.</summary>
+		/// <summary>A new player by GameStart.ToHomeBase, until its first batch.</summary>
 		private void Start()
 		{
-			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", Guid.NewGuid().ToString("N"));
 			var batches = _host.Server.Received.Count(r => r.Name == "batch");
 			GameStart.ToHomeBase(_host);
 			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "batch") > batches, "the new player's first batch", 60);
