@@ -22,12 +22,8 @@ namespace Rambo.Tests
 		[Fact]
 		public void CoreReachesTheHomeBaseAndTheNextStartReusesTheStoredAuthData()
 		{
-			_host.WriteClientConfig(Application.persistentDataPath);
-			HeadlessPlayer.MinFrameSeconds = 0;
-
-			Example.Program.LoadScene();
-			Assert.True(HeadlessPlayer.RunUntil(() => Example.Program.AcceptTerms() && GameStateManager.GameState == GameState.Location
-				&& _host.Server.CommandNames.Contains("sessionStart"), TimeSpan.FromMinutes(2)), "first start: " + GameStateManager.GameState);
+			GameStart.ToHomeBase(_host);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("sessionStart"), "sessionStart in a batch");
 
 			var names = _host.Server.Received.Select(r => r.Name).ToList();
 			Assert.Contains("register", names);

@@ -60,21 +60,13 @@ namespace Rambo.Tests
 	/// cells and a closed one opens.
 	/// </summary>
 	[Collection("Engine")]
-	public class WorldStartTests : IClassFixture<GameServerHost>, System.IDisposable
+	public class WorldStartTests : IClassFixture<GameServerHost>
 	{
 		private readonly GameServerHost _host;
-		// GameStart points the engine at a fresh persistentDataPath; the next test of the collection gets
-		// back the one it had.
-		private readonly string _persistentDataPath = System.Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
 
 		public WorldStartTests(GameServerHost host)
 		{
 			_host = host;
-		}
-
-		public void Dispose()
-		{
-			System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _persistentDataPath);
 		}
 
 		private sealed class Services : IContainerDependent
