@@ -9,8 +9,8 @@ using Session = Rambo.Tests.ModulesProgressionTests.Session;
 namespace Rambo.Tests
 {
 	/// <summary>
-	/// The world's data (008_evtedor/data): cells, competitions, the duel club and clan levels, run
-	/// through Context.execute as the client joins the rules, today.
+	/// The world's data (008_evtedor/data): cells and their battles, the NPC chain, competitions, the
+	/// duel club and clan levels, run through Context.execute as the client joins the rules, today.
 	/// </summary>
 	public class WorldDataTests
 	{
@@ -28,6 +28,30 @@ namespace Rambo.Tests
 			Assert.Equal("npcOutpost", Runtime.toString(session.Get("self", "globalMap", "openCells", "zone2", "npcMapId")));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 2000, "openGlobalMapCell", "zone2", false));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 3000, "startCellBattle", "informers1", false, new haxe.root.Array<object>()));
+		}
+
+		[Fact]
+		public void ABattleStartsOnAnNpcCellOnItsBasesMap()
+		{
+			Session session = new Session();
+			session.Run(Today, "sessionStart", 0);
+			// The switch to the cell's NPC base brings its map from the defs, as the server answers it.
+			session.context.storage._set(ModulesProgressionTests.Path("map"), session.context.defs._get(ModulesProgressionTests.Path("maps", "npcOutpost")));
+			session.Run(Today + 1000, "startCellBattle", "zone1", false, new haxe.root.Array<object>());
+			Assert.Equal("zone1", Runtime.toString(session.Get("self", "currentBattle", "kind", "cellId")));
+			// The story cell's base is another map.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 2000, "startCellBattle", "story1", false, new haxe.root.Array<object>()));
+		}
+
+		[Fact]
+		public void TheChainSpawnsOnItsCellAndNeedsAHeroToStart()
+		{
+			Session session = new Session();
+			session.Run(Today, "sessionStart", 0);
+			Assert.Equal("chain1", Runtime.toString(session.Get("self", "globalMap", "openCells", "chain1", "cellId")));
+			Assert.Equal("chainEvent", Runtime.toString(session.Get("self", "npcChains", "raidChain", "eventId")));
+			// The new player's squads have no hero to lead the raid.
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 1000, "startChainEvent", "raidChain"));
 		}
 
 		[Fact]
@@ -57,7 +81,7 @@ namespace Rambo.Tests
 
 	/// <summary>
 	/// The world's jobs from the start: competitions and the duel club run; the global map shows its
-	/// cells and a closed one opens.
+	/// cells, a closed one opens, a battle on an NPC cell starts.
 	/// </summary>
 	[Collection("Engine")]
 	public class WorldStartTests : IClassFixture<GameServerHost>, System.IDisposable
@@ -121,13 +145,21 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var map = DataCenter().GlobalMapModel;
-			Assert.Equal(new[] { "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
+			Assert.Equal(new[] { "chain1", "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
 			Assert.Equal("npcOutpost", map.GetOpenCell("zone1").NpcMapId);
 
 			Assert.False(map.IsCellBuyable("informers1"));
 			Assert.True(map.IsCellBuyable("zone2"));
 			map.OpenCell("zone2", false);
 			GameStart.RunUntil(() => map.GetOpenCell("zone2") != null, "zone2 opens");
+		}
+
+		[Fact]
+		public void ABattleOnAnNpcCellStartsFromTheStart()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "battle: " + GameStateManager.GameState);
 		}
 	}
 }
