@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Rambo.Common;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Controllers.SubscriptionWindow;
@@ -32,17 +31,6 @@ namespace Rambo.Tests
 			HeadlessPlayer.Reset();
 		}
 
-		/// <summary>
-		/// GameStart.ToHomeBase, then the home base's screen of this start: GameStateManager.GameState is static and
-		/// still reads Location after an earlier test's start, until the terms are accepted again.
-		/// </summary>
-		private void ToHomeBase()
-		{
-			GameStart.ToHomeBase(_host);
-			GameStart.RunUntil(() => Example.Program.AcceptTerms() && Find<ScreenLocal>() != null
-				&& GameStateManager.GameState == GameState.Location, "home base", 120);
-		}
-
 		private static T Find<T>() where T : Object
 		{
 			return Object.FindObjectsOfType<T>().FirstOrDefault();
@@ -70,7 +58,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheLaboratoryResearchesTwoUnitsAndLocksTheRunningOne()
 		{
-			ToHomeBase();
+			GameStart.ToHomeBase(_host);
 
 			// The academy's research button, the rifleman's upgrade button, then the upgrade dialog's.
 			Call(Find<AcademyView>(), "OnResearchClicked");
@@ -109,7 +97,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void ThePromotionsButtonOpensTheSubscriptionWindowWithItsTierTab()
 		{
-			ToHomeBase();
+			GameStart.ToHomeBase(_host);
 
 			// The subscription promotion the start shows, then its subscription button.
 			GameStart.RunUntil(() => Find<SubscriptionPromotionWindow>() != null, "the subscription promotion shown");
