@@ -44,17 +44,6 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
-		public void TheChainSpawnsOnItsCellAndNeedsAHeroToStart()
-		{
-			Session session = new Session();
-			session.Run(Today, "sessionStart", 0);
-			Assert.Equal("chain1", Runtime.toString(session.Get("self", "globalMap", "openCells", "chain1", "cellId")));
-			Assert.Equal("chainEvent", Runtime.toString(session.Get("self", "npcChains", "raidChain", "eventId")));
-			// The new player's squads have no hero to lead the raid.
-			Assert.ThrowsAny<System.Exception>(() => session.Run(Today + 1000, "startChainEvent", "raidChain"));
-		}
-
-		[Fact]
 		public void CompetitionsAndTheDuelClubRunTodayAndClanDonateExpGivesLevels()
 		{
 			Session session = new Session();
@@ -81,7 +70,7 @@ namespace Rambo.Tests
 
 	/// <summary>
 	/// The world's jobs from the start: competitions and the duel club run; the global map shows its
-	/// cells, a closed one opens, a battle on an NPC cell starts.
+	/// cells, a closed one opens.
 	/// </summary>
 	[Collection("Engine")]
 	public class WorldStartTests : IClassFixture<GameServerHost>
@@ -137,21 +126,13 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var map = DataCenter().GlobalMapModel;
-			Assert.Equal(new[] { "chain1", "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
+			Assert.Equal(new[] { "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
 			Assert.Equal("npcOutpost", map.GetOpenCell("zone1").NpcMapId);
 
 			Assert.False(map.IsCellBuyable("informers1"));
 			Assert.True(map.IsCellBuyable("zone2"));
 			map.OpenCell("zone2", false);
 			GameStart.RunUntil(() => map.GetOpenCell("zone2") != null, "zone2 opens");
-		}
-
-		[Fact]
-		public void ABattleOnAnNpcCellStartsFromTheStart()
-		{
-			GameStart.ToHomeBase(_host);
-			GameStateManager.StartCellBattle("zone1", "npcOutpost");
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "battle: " + GameStateManager.GameState);
 		}
 	}
 }

@@ -1,0 +1,87 @@
+using System.Linq;
+using System.Reflection;
+using Elravan.Common;
+using Rambo.Gui.Controllers;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
+using Rambo.SharedLogic;
+using Rambo.Tools;
+using UnityEngine;
+using Xunit;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// A battle on a global map NPC cell from the start, as a user runs it: the cell's battle launch, the battle in
+	/// the local simulation to its end, the battle end dialog and back home, with the result kept by the server stand-in.
+	/// </summary>
+	[Collection("Engine")]
+	public class BattleJobsTests : IClassFixture<GameServerHost>
+	{
+		private readonly GameServerHost _host;
+
+		public BattleJobsTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		private static IServiceContainer Container
+		{
+			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+		}
+
+		private static ISharedLogic Logic
+		{
+			get { return Container.Use<ISharedLogic>(); }
+		}
+
+		private static int Count(string defId)
+		{
+			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
+		}
+
+		[Fact]
+		public void ABattleOnAnNpcCellRunsToItsEndAndThePlayerComesHome()
+		{
+			GameStart.ToHomeBase(_host);
+			var userId = Logic.Data.self.userId;
+
+			// A building bought before the battle.
+			Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(1, Count("resGenerator"));
+
+			// The informers' base without its event is refused: no battle starts.
+			GameStateManager.StartCellBattle("informers1", "npcOutpost");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(GameState.Location, GameStateManager.GameState);
+
+			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "battle: " + GameStateManager.GameState, 60);
+
+			// No squad is deployed: the battle's clock starts after its start delay and the attacker loses at its
+			// end. The engine's time scale runs the simulation's own time faster.
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => Container.Use<IGuiManager>().TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			Container.Use<IGuiManager>().TryGet<BattleEndDialog>().OnCloseButtonClick();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle: " + GameStateManager.GameState, 60);
+			GameStateManager.ReturnHome();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home: " + GameStateManager.GameState, 60);
+
+			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "startCellBattle"));
+			var kept = _host.Server.StateOf(userId);
+			Assert.Equal(1, (int)kept["self"]["globalMap"]["openCells"]["zone1"]["attackAttemptCounter"]);
+			Assert.Null(kept["self"]["currentBattle"]);
+		}
+	}
+}
