@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using Elravan.Common;
+using Rambo.Battle.Initialization;
 using Rambo.Gui.Controllers;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
@@ -13,7 +14,8 @@ namespace Rambo.Tests
 {
 	/// <summary>
 	/// A battle on a global map NPC cell from the start, as a user runs it: the cell's battle launch, the battle in
-	/// the local simulation to its end, the battle end dialog and back home, with the result kept by the server stand-in.
+	/// the local simulation to its end, the battle end dialog and back home, with the result kept by the server stand-in
+	/// (a restart too), and the replay the stand-in kept plays.
 	/// </summary>
 	[Collection("Engine")]
 	public class BattleJobsTests : IClassFixture<GameServerHost>
@@ -60,6 +62,9 @@ namespace Rambo.Tests
 
 			GameStateManager.StartCellBattle("zone1", "npcOutpost");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "battle: " + GameStateManager.GameState, 60);
+			// The stand-in keeps the replay the rules make at the battle's end under its battle id.
+			GameStart.RunUntil(() => Logic.Data.self.currentBattle != null, "the battle's start command");
+			var battleId = userId + "_" + haxe.lang.Runtime.toString(Logic.Data.self.currentBattle.startTime);
 
 			// No squad is deployed: the battle's clock starts after its start delay and the attacker loses at its
 			// end. The engine's time scale runs the simulation's own time faster.
@@ -82,6 +87,34 @@ namespace Rambo.Tests
 			var kept = _host.Server.StateOf(userId);
 			Assert.Equal(1, (int)kept["self"]["globalMap"]["openCells"]["zone1"]["attackAttemptCounter"]);
 			Assert.Null(kept["self"]["currentBattle"]);
+
+			// After a restart the building is still there.
+			GameStateManager.ReloadApp("restart");
+			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the restart", 120);
+			Assert.Equal(1, Count("resGenerator"));
+
+			// The replay plays as a battle report's replay button plays it, and its end leads home.
+			var request = new LoadReplayRequest(battleId);
+			request.Complete += r =>
+			{
+				IReplayDataProvider replay;
+				Assert.Null(Container.Use<IGuiManager>().DeserializeReplayOrShowDialog(r.ResponseBody, out replay));
+				GameStateManager.WatchReplay("npcOutpost_name", replay);
+			};
+			request.Start();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "the replay: " + GameStateManager.GameState, 60);
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => Container.Use<IGuiManager>().TryGet<ReplayEndDialog>() != null, "the replay's end", 60);
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			Container.Use<IGuiManager>().TryGet<ScreenReplay>().OnBackButtonClicked();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the replay: " + GameStateManager.GameState, 60);
 		}
 	}
 }
