@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
+using Rambo.Chat;
 using Rambo.Common;
+using Rambo.GlobalMap;
+using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using UnityEngine;
 using Xunit;
@@ -48,24 +52,10 @@ namespace Rambo.Tests
 			return services.Container.Use<T>();
 		}
 
-		/// <summary>
-		/// GameStart.ToHomeBase, waiting for this start's home base: the game state of an earlier test's start stays
-		/// Location until the new start's terms are accepted.
-		/// </summary>
-		private void ToHomeBase()
-		{
-			var loading = false;
-			Action<GameState> changed = state => loading |= state == GameState.LocationLoading;
-			GameStateManager.GameStateChanged += changed;
-			GameStart.ToHomeBase(_host);
-			GameStart.RunUntil(() => Example.Program.AcceptTerms() && loading && GameStateManager.GameState == GameState.Location, "start", 120);
-			GameStateManager.GameStateChanged -= changed;
-		}
-
 		[Fact]
 		public void CommandsQueuedAtTheHomeBaseGoOutInABatchOnTheTimerAtTheFirstStart()
 		{
-			ToHomeBase();
+			GameStart.ToHomeBase(_host);
 			var logic = Use<ISharedLogic>();
 			string refused = null;
 			logic.CommandFailed += message => refused = message;
@@ -77,6 +67,81 @@ namespace Rambo.Tests
 
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setTrackingId"), "no batch on the timer", 20);
 			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "setPlayerName"));
+		}
+
+		[Fact]
+		public void TheChatAuthorizesOnceThePlayerHasANameAndTwoUsersSeeEachOthersPost()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = Use<ISharedLogic>();
+			var chat = Use<IDataCenter>().Chat;
+			Assert.False(chat.Send("too early", ChatChannel.Country));
+
+			logic.Commands.SetPlayerName("Alpha");
+			GameStart.RunUntil(() => chat.IsAuthorized, "the chat did not authorize");
+
+			// The other user: a second client of the chat, who joins the same country channel and posts.
+			var region = logic.Data.self.player.region;
+			var other = new ChatConnection();
+			var received = new List<ChatMessage>();
+			other.MessageReceived += message =>
+			{
+				if (message.Type == ServerMessageType.connected)
+				{
+					var auth = new ServerMessage(ServerMessageType.auth);
+					auth.SessionId = "other";
+					other.Send(auth);
+				}
+				if (message.Type == ServerMessageType.authComplete)
+				{
+					var subscribe = new ServerMessage(ServerMessageType.subscribe);
+					subscribe.Init(ChatChannel.Country, region);
+					other.Send(subscribe);
+					var post = new ServerMessage(ServerMessageType.post);
+					post.Init(ChatChannel.Country, region);
+					post.Message = new ChatMessage { Name = "Bravo", UserId = "other", Text = "hello from Bravo" };
+					other.Send(post);
+				}
+				if (message.Type == ServerMessageType.message)
+					received.Add(message.Message);
+			};
+			other.ConnectToChat("127.0.0.1", _host.Server.Port + 1);
+			try
+			{
+				GameStart.RunUntil(() =>
+				{
+					other.RecieveMessages();
+					return chat.GetFilteredMessages(ChatChannel.Country).Any(m => m.Text == "hello from Bravo");
+				}, "the player did not see the other user's post");
+
+				Assert.True(chat.Send("hello from Alpha", ChatChannel.Country));
+				GameStart.RunUntil(() =>
+				{
+					other.RecieveMessages();
+					return received.Any(m => m.Text == "hello from Alpha" && m.Name == "Alpha");
+				}, "the other user did not see the player's post");
+			}
+			finally
+			{
+				other.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void TheStartBuildsAViewForEachCellOfTheGlobalMap()
+		{
+			GameStart.ToHomeBase(_host);
+			var cells = Use<ISharedLogic>().Defs.globalMap.cells.Keys.ToList();
+			Assert.NotEmpty(cells);
+
+			// An open cell gets the view of its kind over its model; a closed one (to buy) the plain view of its def.
+			var dataCenter = Use<IDataCenter>();
+			dataCenter.GlobalMapView.SetEnabled(true);
+			var open = cells.ToLookup(cellId => dataCenter.GlobalMapModel.GetOpenCell(cellId) != null);
+			Assert.NotEmpty(open[true]);
+			Assert.NotEmpty(open[false]);
+			Assert.All(open[true], cellId => Assert.NotEqual(typeof(GlobalMapItemView), GameObject.Find(cellId).GetComponent<GlobalMapItemView>().GetType()));
+			Assert.All(open[false], cellId => Assert.Equal(typeof(GlobalMapItemView), GameObject.Find(cellId).GetComponent<GlobalMapItemView>().GetType()));
 		}
 	}
 }
