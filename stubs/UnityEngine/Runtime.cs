@@ -120,7 +120,10 @@ namespace UnityEngine
 		{
 			if (type == typeof(RectTransform) || type == typeof(Transform))
 				return go._transform;
-			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || type.ContainsGenericParameters)
+			// An abstract kind or an interface: the prefab holds some concrete component of it.
+			if (type.IsAbstract || type.IsInterface)
+				type = ConcreteComponent(type);
+			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.ContainsGenericParameters)
 				return null;
 			return AddComponent(go, type);
 		}
@@ -863,14 +866,14 @@ namespace UnityEngine
 			return entries;
 		}
 
-		/// <summary>The prefab holds some concrete kind of an abstract component: the first, by name, of its assembly.</summary>
+		/// <summary>The prefab holds some concrete kind of an abstract component or an interface: the first component, by name, of its assembly.</summary>
 		private static Type ConcreteComponent(Type type)
 		{
 			Type found;
 			lock (Concrete)
 				if (!Concrete.TryGetValue(type, out found))
 					Concrete[type] = found = type.Assembly.GetTypes()
-						.Where(t => !t.IsAbstract && !t.ContainsGenericParameters && type.IsAssignableFrom(t))
+						.Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(Component).IsAssignableFrom(t) && type.IsAssignableFrom(t))
 						.OrderBy(t => t.FullName, StringComparer.Ordinal).FirstOrDefault();
 			return found;
 		}
