@@ -23,16 +23,6 @@ namespace Rambo.Tests
 			_host = host;
 		}
 
-		/// <summary>
-		/// GameStart.ToHomeBase after another test of the process: the game state kept from the last
-		/// game (Location) is set back to None first, so that the wait is for this start's home base.
-		/// </summary>
-		private void StartGame()
-		{
-			typeof(GameStateManager).GetField("_gameState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, GameState.None);
-			GameStart.ToHomeBase(_host);
-		}
-
 		private static IServiceContainer Container
 		{
 			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
@@ -59,7 +49,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheEconomyTabListsBuyableItemsAndBuyingOnePlacesIt()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var gui = Container.Use<IGuiManager>();
 			var market = gui.Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
 			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Economy"));
@@ -83,7 +73,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var ground = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
 			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
 			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));
@@ -103,7 +93,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void HeroesSkillsGrowWithTheirFuseLevel()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var logic = Container.Use<ISharedLogic>();
 			var sniper = logic.Defs.heroes[logic.Data.self.heroes.Values.Single().defId];
 			Assert.Equal(0.1, logic.Queries.CalculateSkillPower(sniper.skillId, 0, 0), 3);
@@ -118,7 +108,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void ThePremiumTabListsChestsAndAChestIsBoughtForGems()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var market = Container.Use<IGuiManager>().Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
 			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Premium"));
 			Call(market, "OnPremiumClicked");
@@ -143,7 +133,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var logic = Container.Use<ISharedLogic>();
 			Assert.Equal(1, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(0));
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
@@ -161,7 +151,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheMissionAndTheTutorialsFirstStageStart()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var logic = Container.Use<ISharedLogic>();
 			Assert.True(logic.Data.self.missions.currentMissions.ContainsKey("clearing"));
 			Container.Use<IDataCenter>().Missions.TryContinueMission("clearing");
@@ -179,7 +169,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheDockIsBuiltInItsSlotAndTheAirportWaitsForTheHeadquarters()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var logic = Container.Use<ISharedLogic>();
 			Assert.Equal("dock", Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
 			logic.Commands.BuyMapItemInSlot("dock", "dock", false, null);
@@ -195,7 +185,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheWorkshopOpensWithItsBlueprints()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var logic = Container.Use<ISharedLogic>();
 			var workshop = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
 			var dialog = Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
@@ -213,7 +203,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void TheAcademyResearchesUnitsAndActions()
 		{
-			StartGame();
+			GameStart.ToHomeBase(_host);
 			var logic = Container.Use<ISharedLogic>();
 			var dialog = Container.Use<IGuiManager>().Show(ClientType("ResearchDialog"), null, DisplayMode.DialogAddFront, true, null, null);
 			Call(dialog, "Init", 0);
