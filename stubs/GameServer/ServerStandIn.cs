@@ -500,7 +500,12 @@ namespace GameServer
 			};
 			foreach (var route in Routes)
 				routes[route == "status" ? "statusUrl" : route] = route;
-			return new JsonObject { ["version"] = "1", ["routes"] = routes, ["locales"] = new JsonArray("en") }.ToJsonString();
+			// The languages of the client's list whose strings the stand-in holds.
+			var locales = new JsonArray();
+			foreach (var language in JsonNode.Parse(File.ReadAllText(Path.Combine(_resourcesDir, "Locales", "languagesAll.json"))).AsArray())
+				if (File.Exists(Path.Combine(_resourcesDir, "Locales", (string)language["shortcut"] + ".json")))
+					locales.Add((string)language["shortcut"]);
+			return new JsonObject { ["version"] = "1", ["routes"] = routes, ["locales"] = locales }.ToJsonString();
 		}
 
 		private static string Auth(Store.User user)
