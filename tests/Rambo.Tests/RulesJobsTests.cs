@@ -164,5 +164,18 @@ namespace Rambo.Tests
 				Assert.Null(client.data.owner);
 			}
 		}
+
+		[Fact]
+		public void EachCellIsBuiltAsItsDefsKindAndAZoneIsAPlainCell()
+		{
+			Client client = new Client();
+			client.time = 1797206400000.0;
+			client.commands.SessionStart(0);
+			Assert.IsType<MineMapCell>(client.data.self.globalMap.openCells["mine1"]);
+			Assert.NotNull(CastTools.as_MineMapCell(client.context.storage._get(new Array(new object[]{"self", "globalMap", "openCells", "mine1"}))));
+			// The NPC chain spawns on its cell (the defs' chain1, an "npcChain") at the session's start.
+			Assert.IsType<NpcChainMapCell>(client.data.self.globalMap.openCells["chain1"]);
+			Assert.IsType<GlobalMapCell>(client.data.self.globalMap.openCells["zone1"]);
+		}
 	}
 }

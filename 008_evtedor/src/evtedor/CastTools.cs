@@ -13,6 +13,11 @@ namespace evtedor {
 		public static object defTypeRegistry;
 
 		/// <summary>
+		/// The defs' global map cells (globalMap.cells), set with the registry.
+		/// </summary>
+		public static object cellDefs;
+
+		/// <summary>
 		/// The def classes that stand for a group of others.
 		/// </summary>
 		static readonly System.Collections.Generic.Dictionary<string, string> parents = new System.Collections.Generic.Dictionary<string, string> {
@@ -57,12 +62,22 @@ namespace evtedor {
 			return isA(defClassOf("MapItemDef", Runtime.toString(Reflect.field(value, "defId")), ""), expected) ? value : null;
 		}
 
-		static object asCell(object value, string expected) {
-			if (value == null) {
-				return null;
+		/// <summary>
+		/// The def class of a global map cell: the registry's "GlobalMapCellDef.&lt;cellId&gt;", else the
+		/// one its def's type names ("npcChain" is GlobalMapCellNpcChainDef).
+		/// </summary>
+		public static string cellDefClassOf(object cell) {
+			string cellId = Runtime.toString(Reflect.field(cell, "cellId"));
+			object registered = (defTypeRegistry != null) ? Reflect.field(defTypeRegistry, "GlobalMapCellDef." + cellId) : null;
+			if (registered != null) {
+				return Runtime.toString(registered);
 			}
-			object registered = (defTypeRegistry != null) ? Reflect.field(defTypeRegistry, "GlobalMapCellDef." + Runtime.toString(Reflect.field(value, "cellId"))) : null;
-			return (registered != null && Runtime.toString(registered) == expected) ? value : null;
+			object def = (cellDefs != null) ? Reflect.field(cellDefs, cellId) : null;
+			return (def != null) ? defClassOf("GlobalMapCellDef", Runtime.toString(Reflect.field(def, "type")), "GlobalMapCell") : null;
+		}
+
+		static object asCell(object value, string expected) {
+			return (value != null && cellDefClassOf(value) == expected) ? value : null;
 		}
 
 		public static object as_BlackMarketDef(object value) { return asDef(value, "MapItemDef", "", "BlackMarketDef"); }

@@ -65,6 +65,7 @@ namespace evtedor {
 			// The defs carry the registry of their def classes, as StateProcessorBase.setDefs reads it.
 			CastTools.defTypeRegistry = Runtime.getField(defs, "_defIdToDef", 1904399113, true);
 			this.defs.setData(defs);
+			CastTools.cellDefs = this.defs._get(new Array(new object[]{"globalMap", "cells"}));
 			this.transaction.changes = new Array(new object[0]);
 			this.commands = new Commands(this);
 			this.addServices(services);

@@ -18,6 +18,14 @@ namespace lanvetor {
 		/// </summary>
 		public static object defIdToData;
 		
+		/// <summary>
+		/// The data classes of the cells whose def class has one of its own.
+		/// </summary>
+		static readonly global::System.Collections.Generic.Dictionary<string, string> cellDataClasses = new global::System.Collections.Generic.Dictionary<string, string> {
+			{"GlobalMapCellMineDef", "MineMapCell"}, {"GlobalMapCellNpcChainDef", "NpcChainMapCell"}, {"GlobalMapCellInformersBaseDef", "InformersMapCell"},
+			{"GlobalMapCellClanBaseDef", "CarrierMapCell"}, {"GlobalMapCellTemporaryBuffDef", "TemporaryBuffCell"},
+		};
+		
 		public ChildClassFactory() {
 		}
 		
@@ -108,10 +116,10 @@ namespace lanvetor {
 									
 								}
 								
-								if (( ( overriddenClassName == default(string) ) && ( className == "GlobalMapCell" ) && ( global::evtedor.CastTools.as_MineMapCell(value) != default(object) ) )) {
-									// With no table entry, a cell the rules' registry names a mine
-									// (GlobalMapCellDef.<cellId> -> GlobalMapCellMineDef) is a MineMapCell.
-									overriddenClassName = "MineMapCell";
+								if (( ( overriddenClassName == default(string) ) && ( className == "GlobalMapCell" ) )) {
+									// With no table entry, a cell's data class is the one its def class
+									// (as the rules' CastTools names it) stands for.
+									cellDataClasses.TryGetValue(( global::evtedor.CastTools.cellDefClassOf(value) ?? "" ), out overriddenClassName);
 								}
 								
 								#line 137 "src/lanvetor/ChildClassFactory.hx"

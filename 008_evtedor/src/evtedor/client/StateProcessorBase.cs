@@ -54,6 +54,7 @@ namespace evtedor.client {
 			// every user of CastTools, and it is set before the defs data.
 			global::evtedor.CastTools.defTypeRegistry = global::haxe.lang.Runtime.getField(defsobject, "_defIdToDef", 1904399113, true);
 			this.defs.setData(defsobject);
+			global::evtedor.CastTools.cellDefs = this.defs._get(new global::haxe.root.Array(new object[]{"globalMap", "cells"}));
 			this.clanProcessor.useDefs(this.defs);
 		}
 		
