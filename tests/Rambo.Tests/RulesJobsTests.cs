@@ -166,6 +166,29 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void TheWelcomeMessagesRewardIsGivenOnce()
+		{
+			using (GameServerHost host = new GameServerHost())
+			using (HttpClient http = new HttpClient())
+			{
+				JsonNode init = Post(http, host, "init", "userId", (string) Post(http, host, "register")["userId"]);
+				Client client = new Client(init["state"].ToJsonString());
+				client.commands.SessionStart(0);
+				// The init's services, as NativeSharedLogic.UseServices runs them.
+				client.context.addServices((Array) haxe.Json.parse(init["services"].ToJsonString()));
+				client.commands.UseServices();
+				Assert.Equal(100, client.data.self.inboxMessages["welcome"].reward.reward.resources["bucks"]);
+				int bucks = client.data.self.player.resources["bucks"];
+				client.commands.ClaimInboxMessageRewards("welcome");
+				Assert.Equal(bucks + 100, client.data.self.player.resources["bucks"]);
+				Assert.False(client.data.self.inboxMessages.ContainsKey("welcome"));
+				// Claimed again: refused, nothing more is given.
+				Assert.ThrowsAny<System.Exception>(() => client.commands.ClaimInboxMessageRewards("welcome"));
+				Assert.Equal(bucks + 100, client.data.self.player.resources["bucks"]);
+			}
+		}
+
+		[Fact]
 		public void EachCellIsBuiltAsItsDefsKindAndAZoneIsAPlainCell()
 		{
 			Client client = new Client();

@@ -5,8 +5,8 @@ namespace evtedor.modules {
 	/// <summary>
 	/// The inbox: messages the server sends (the inbox service writes them into
 	/// self.inboxMessages.&lt;id&gt;), each with its time, an optional duration after which it goes, and an
-	/// optional reward the player claims once. News (defs.inbox.&lt;id&gt; = {activityId, message}) show
-	/// while their activity runs.
+	/// optional reward ({reward, collected}) the player claims once. News (defs.inbox.&lt;id&gt; =
+	/// {activityId, message}) show while their activity runs.
 	/// </summary>
 	public class InboxModule : HxObject {
 		public evtedor.core.DataStorage storage;
@@ -61,8 +61,10 @@ namespace evtedor.modules {
 		public virtual Array claimInboxMessageRewards(string id, double time) {
 			object messages = this.getMessages();
 			object message = (messages != null) ? Reflect.field(messages, id) : null;
-			object reward = (message != null) ? Reflect.field(message, "reward") : null;
-			if (reward == null) {
+			// The message's reward is {reward, collected}, as the client's InboxReward reads it.
+			object inboxReward = (message != null) ? Reflect.field(message, "reward") : null;
+			object reward = (inboxReward != null) ? Reflect.field(inboxReward, "reward") : null;
+			if (reward == null || Runtime.toBool(Reflect.field(inboxReward, "collected"))) {
 				throw HaxeException.wrap("В сообщении " + id + " нет награды");
 			}
 			object reason = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
