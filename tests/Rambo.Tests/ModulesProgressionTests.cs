@@ -205,7 +205,7 @@ namespace Rambo.Tests
 		[Fact]
 		public void InboxMessageFromTheServerGivesItsRewardOnce()
 		{
-			object service = haxe.Json.parse("{\"id\":\"s1\",\"type\":\"inbox\",\"data\":{\"id\":\"m1\",\"time\":0,\"reward\":{\"resources\":{\"bucks\":100}}}}");
+			object service = haxe.Json.parse("{\"id\":\"s1\",\"type\":\"inbox\",\"data\":{\"id\":\"m1\",\"time\":0,\"reward\":{\"reward\":{\"resources\":{\"bucks\":100}}}}}");
 			Session session = new Session(service);
 			session.Run(Day, "useInitialServices");
 			session.Run(Day + 1000, "sessionStart", 0);

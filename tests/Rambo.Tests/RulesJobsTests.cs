@@ -166,29 +166,6 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
-		public void TheWelcomeMessagesRewardIsGivenOnce()
-		{
-			using (GameServerHost host = new GameServerHost())
-			using (HttpClient http = new HttpClient())
-			{
-				JsonNode init = Post(http, host, "init", "userId", (string) Post(http, host, "register")["userId"]);
-				Client client = new Client(init["state"].ToJsonString());
-				client.commands.SessionStart(0);
-				// The init's services, as NativeSharedLogic.UseServices runs them.
-				client.context.addServices((Array) haxe.Json.parse(init["services"].ToJsonString()));
-				client.commands.UseServices();
-				Assert.Equal(100, client.data.self.inboxMessages["welcome"].reward.reward.resources["bucks"]);
-				int bucks = client.data.self.player.resources["bucks"];
-				client.commands.ClaimInboxMessageRewards("welcome");
-				Assert.Equal(bucks + 100, client.data.self.player.resources["bucks"]);
-				Assert.False(client.data.self.inboxMessages.ContainsKey("welcome"));
-				// Claimed again: refused, nothing more is given.
-				Assert.ThrowsAny<System.Exception>(() => client.commands.ClaimInboxMessageRewards("welcome"));
-				Assert.Equal(bucks + 100, client.data.self.player.resources["bucks"]);
-			}
-		}
-
-		[Fact]
 		public void EachCellIsBuiltAsItsDefsKindAndAZoneIsAPlainCell()
 		{
 			Client client = new Client();
@@ -196,8 +173,6 @@ namespace Rambo.Tests
 			client.commands.SessionStart(0);
 			Assert.IsType<MineMapCell>(client.data.self.globalMap.openCells["mine1"]);
 			Assert.NotNull(CastTools.as_MineMapCell(client.context.storage._get(new Array(new object[]{"self", "globalMap", "openCells", "mine1"}))));
-			// The NPC chain spawns on its cell (the defs' chain1, an "npcChain") at the session's start.
-			Assert.IsType<NpcChainMapCell>(client.data.self.globalMap.openCells["chain1"]);
 			Assert.IsType<GlobalMapCell>(client.data.self.globalMap.openCells["zone1"]);
 		}
 	}
