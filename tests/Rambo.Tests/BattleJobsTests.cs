@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Elravan.Common;
 using Rambo.Battle.Initialization;
 using Rambo.Gui.Controllers;
@@ -27,33 +26,18 @@ namespace Rambo.Tests
 			_host = host;
 		}
 
-		private static IServiceContainer Container
-		{
-			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-		}
-
-		private static ISharedLogic Logic
-		{
-			get { return Container.Use<ISharedLogic>(); }
-		}
-
-		private static int Count(string defId)
-		{
-			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
-		}
-
 		[Fact]
 		public void ABattleOnAnNpcCellRunsToItsEndAndThePlayerComesHome()
 		{
 			GameStart.ToHomeBase(_host);
-			var userId = Logic.Data.self.userId;
+			var userId = GameStart.Logic.Data.self.userId;
 
 			// A building bought before the battle.
-			Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
 			Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal(1, GameStart.Count("resGenerator"));
 
 			// The informers' base without its event is refused: no battle starts.
 			GameStateManager.StartCellBattle("informers1", "npcOutpost");
@@ -63,26 +47,26 @@ namespace Rambo.Tests
 			GameStateManager.StartCellBattle("zone1", "npcOutpost");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "battle: " + GameStateManager.GameState, 60);
 			// The stand-in keeps the replay the rules make at the battle's end under its battle id.
-			GameStart.RunUntil(() => Logic.Data.self.currentBattle != null, "the battle's start command");
-			var battleId = userId + "_" + haxe.lang.Runtime.toString(Logic.Data.self.currentBattle.startTime);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.currentBattle != null, "the battle's start command");
+			var battleId = userId + "_" + haxe.lang.Runtime.toString(GameStart.Logic.Data.self.currentBattle.startTime);
 
 			// No squad is deployed: the battle's clock starts after its start delay and the attacker loses at its
 			// end. The engine's time scale runs the simulation's own time faster.
 			Time.timeScale = 100;
 			try
 			{
-				GameStart.RunUntil(() => Container.Use<IGuiManager>().TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
+				GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
 			}
 			finally
 			{
 				Time.timeScale = 1;
 			}
-			Container.Use<IGuiManager>().TryGet<BattleEndDialog>().OnCloseButtonClick();
+			GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>().OnCloseButtonClick();
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle: " + GameStateManager.GameState, 60);
 			GameStateManager.ReturnHome();
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home: " + GameStateManager.GameState, 60);
 
-			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal(1, GameStart.Count("resGenerator"));
 			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "startCellBattle"));
 			var kept = _host.Server.StateOf(userId);
 			Assert.Equal(1, (int)kept["self"]["globalMap"]["openCells"]["zone1"]["attackAttemptCounter"]);
@@ -92,14 +76,14 @@ namespace Rambo.Tests
 			GameStateManager.ReloadApp("restart");
 			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the restart", 120);
-			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal(1, GameStart.Count("resGenerator"));
 
 			// The replay plays as a battle report's replay button plays it, and its end leads home.
 			var request = new LoadReplayRequest(battleId);
 			request.Complete += r =>
 			{
 				IReplayDataProvider replay;
-				Assert.Null(Container.Use<IGuiManager>().DeserializeReplayOrShowDialog(r.ResponseBody, out replay));
+				Assert.Null(GameStart.Container.Use<IGuiManager>().DeserializeReplayOrShowDialog(r.ResponseBody, out replay));
 				GameStateManager.WatchReplay("npcOutpost_name", replay);
 			};
 			request.Start();
@@ -107,13 +91,13 @@ namespace Rambo.Tests
 			Time.timeScale = 100;
 			try
 			{
-				GameStart.RunUntil(() => Container.Use<IGuiManager>().TryGet<ReplayEndDialog>() != null, "the replay's end", 60);
+				GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<ReplayEndDialog>() != null, "the replay's end", 60);
 			}
 			finally
 			{
 				Time.timeScale = 1;
 			}
-			Container.Use<IGuiManager>().TryGet<ScreenReplay>().OnBackButtonClicked();
+			GameStart.Container.Use<IGuiManager>().TryGet<ScreenReplay>().OnBackButtonClicked();
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the replay: " + GameStateManager.GameState, 60);
 		}
 	}

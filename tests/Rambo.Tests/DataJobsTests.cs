@@ -23,11 +23,6 @@ namespace Rambo.Tests
 			_host = host;
 		}
 
-		private static IServiceContainer Container
-		{
-			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-		}
-
 		private static Type ClientType(string name)
 		{
 			return typeof(GameStateManager).Assembly.GetTypes().First(t => t.Name == name || t.FullName == name);
@@ -50,7 +45,7 @@ namespace Rambo.Tests
 		public void TheEconomyTabListsBuyableItemsAndBuyingOnePlacesIt()
 		{
 			GameStart.ToHomeBase(_host);
-			var gui = Container.Use<IGuiManager>();
+			var gui = GameStart.Container.Use<IGuiManager>();
 			var market = gui.Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
 			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Economy"));
 			Call(market, "OnEconomyClicked");
@@ -59,9 +54,9 @@ namespace Rambo.Tests
 			Assert.Contains("resGenerator", listed);
 			Assert.Contains("resourceStorage", listed);
 
-			var items = Container.Use<ISharedLogic>().Data.map.items;
+			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;
 			Assert.Equal("building", Buy("resGenerator").state.stateId);
-			Assert.False(Container.Use<IDataCenter>().MapModel.HasFreeBuilders);
+			Assert.False(GameStart.Container.Use<IDataCenter>().MapModel.HasFreeBuilders);
 			Assert.Null(Buy("resGenerator"));
 			Assert.Single(items.Values, i => i.defId == "resGenerator");
 		}
@@ -74,16 +69,16 @@ namespace Rambo.Tests
 		public void TheTrainingGroundRecruitsItsSquad()
 		{
 			GameStart.ToHomeBase(_host);
-			var ground = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
+			var ground = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
 			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
 			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));
-			var dialog = Container.Use<IGuiManager>().Show(ClientType("TrainingDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("TrainingDialog"), null, DisplayMode.DialogAddFront, true, null, null);
 			Call(dialog, "Init", ground.ItemId);
 
 			ground.RecruitUnits("rifleman", false, false);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("training", ground.State.stateId);
-			Assert.Equal("rifleman", Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
+			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
 		}
 
 		/// <summary>
@@ -94,7 +89,7 @@ namespace Rambo.Tests
 		public void HeroesSkillsGrowWithTheirFuseLevel()
 		{
 			GameStart.ToHomeBase(_host);
-			var logic = Container.Use<ISharedLogic>();
+			var logic = GameStart.Container.Use<ISharedLogic>();
 			var sniper = logic.Defs.heroes[logic.Data.self.heroes.Values.Single().defId];
 			Assert.Equal(0.1, logic.Queries.CalculateSkillPower(sniper.skillId, 0, 0), 3);
 			Assert.Equal(0.15, logic.Queries.CalculateSkillPower(sniper.skillId, 1, 0), 3);
@@ -109,18 +104,18 @@ namespace Rambo.Tests
 		public void ThePremiumTabListsChestsAndAChestIsBoughtForGems()
 		{
 			GameStart.ToHomeBase(_host);
-			var market = Container.Use<IGuiManager>().Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
+			var market = GameStart.Container.Use<IGuiManager>().Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
 			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Premium"));
 			Call(market, "OnPremiumClicked");
 			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
 			Assert.Contains(listed, e => (bool)Call(e, "Equals", "heroChest"));
 
-			var self = Container.Use<ISharedLogic>().Data.self;
-			Container.Use<ISharedLogic>().Commands.BuyChest("heroChest", null);
+			var self = GameStart.Container.Use<ISharedLogic>().Data.self;
+			GameStart.Container.Use<ISharedLogic>().Commands.BuyChest("heroChest", null);
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(35, self.player.resources["real"]);
 			Assert.Equal(1, self.chests["heroChest"]);
-			Container.Use<ISharedLogic>().Commands.BuyChest("festive", null);
+			GameStart.Container.Use<ISharedLogic>().Commands.BuyChest("festive", null);
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(35, self.player.resources["real"]);
 			Assert.False(self.chests.ContainsKey("festive"));
@@ -134,10 +129,10 @@ namespace Rambo.Tests
 		public void TheLayoutsAndSkinsDialogsOpen()
 		{
 			GameStart.ToHomeBase(_host);
-			var logic = Container.Use<ISharedLogic>();
+			var logic = GameStart.Container.Use<ISharedLogic>();
 			Assert.Equal(1, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(0));
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
-			var gui = Container.Use<IGuiManager>();
+			var gui = GameStart.Container.Use<IGuiManager>();
 			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
 			var achievements = gui.Show(ClientType("AchievementsDialog"), null, DisplayMode.DialogAddFront, true, null, null);
 			achievements.GetType().GetMethod("Init").Invoke(achievements, new[] { Enum.Parse(achievements.GetType().GetNestedType("DialogTab"), "Skins") });
@@ -152,14 +147,14 @@ namespace Rambo.Tests
 		public void TheMissionAndTheTutorialsFirstStageStart()
 		{
 			GameStart.ToHomeBase(_host);
-			var logic = Container.Use<ISharedLogic>();
+			var logic = GameStart.Container.Use<ISharedLogic>();
 			Assert.True(logic.Data.self.missions.currentMissions.ContainsKey("clearing"));
-			Container.Use<IDataCenter>().Missions.TryContinueMission("clearing");
+			GameStart.Container.Use<IDataCenter>().Missions.TryContinueMission("clearing");
 
 			logic.Commands.StartTutorialStage("clearRock", true, null);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("clearRock", logic.Data.self.tutorialStage);
-			Assert.Equal("clearRock", (string)Field(Container.Use<IDataCenter>().Tutorial, "_currentStageName"));
+			Assert.Equal("clearRock", (string)Field(GameStart.Container.Use<IDataCenter>().Tutorial, "_currentStageName"));
 		}
 
 		/// <summary>
@@ -170,8 +165,8 @@ namespace Rambo.Tests
 		public void TheDockIsBuiltInItsSlotAndTheAirportWaitsForTheHeadquarters()
 		{
 			GameStart.ToHomeBase(_host);
-			var logic = Container.Use<ISharedLogic>();
-			Assert.Equal("dock", Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
+			var logic = GameStart.Container.Use<ISharedLogic>();
+			Assert.Equal("dock", GameStart.Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
 			logic.Commands.BuyMapItemInSlot("dock", "dock", false, null);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("building", logic.Data.map.items.Values.Single(i => i.defId == "dock").state.stateId);
@@ -186,9 +181,9 @@ namespace Rambo.Tests
 		public void TheWorkshopOpensWithItsBlueprints()
 		{
 			GameStart.ToHomeBase(_host);
-			var logic = Container.Use<ISharedLogic>();
-			var workshop = Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
-			var dialog = Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			var logic = GameStart.Container.Use<ISharedLogic>();
+			var workshop = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
+			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
 			dialog.GetType().GetMethods().Single(m => m.Name == "Init" && m.GetParameters().Length == 3)
 				.Invoke(dialog, new[] { workshop, null, Enum.Parse(dialog.GetType().GetNestedType("WorkshopTabs"), "Craft") });
 			Assert.True(logic.Queries.IsCraftable("medal"));
@@ -204,8 +199,8 @@ namespace Rambo.Tests
 		public void TheAcademyResearchesUnitsAndActions()
 		{
 			GameStart.ToHomeBase(_host);
-			var logic = Container.Use<ISharedLogic>();
-			var dialog = Container.Use<IGuiManager>().Show(ClientType("ResearchDialog"), null, DisplayMode.DialogAddFront, true, null, null);
+			var logic = GameStart.Container.Use<ISharedLogic>();
+			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("ResearchDialog"), null, DisplayMode.DialogAddFront, true, null, null);
 			Call(dialog, "Init", 0);
 			Call(dialog, "OnUnitsSelected");
 			Call(dialog, "OnActionsSelected");
@@ -221,9 +216,9 @@ namespace Rambo.Tests
 
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
-			var items = Container.Use<ISharedLogic>().Data.map.items;
+			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;
 			var before = items.Keys.ToList();
-			Container.Use<IBuyToolService>().BuyMapItem(defId, null);
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem(defId, null);
 			HeadlessPlayer.RunFrames(5);
 			UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single().OnAccepted();
 			HeadlessPlayer.RunFrames(5);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Elravan.Common;
 using Rambo.Services.ViewServices;
 using Rambo.Gui;
@@ -30,21 +29,6 @@ namespace Rambo.Tests
 			_host = host;
 		}
 
-		private static IServiceContainer Container
-		{
-			get { return (IServiceContainer)typeof(GameStateManager).GetField("_container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-		}
-
-		private static ISharedLogic Logic
-		{
-			get { return Container.Use<ISharedLogic>(); }
-		}
-
-		private static int Count(string defId)
-		{
-			return Logic.Data.map.items.Values.Count(i => i.defId == defId);
-		}
-
 		/// <summary>A new player by GameStart.ToHomeBase, until its first batch.</summary>
 		private void Start()
 		{
@@ -65,64 +49,64 @@ namespace Rambo.Tests
 		public void ABuildingStartedStaysAfterARestartAndASecondWaitsForTheBuilder()
 		{
 			Start();
-			var userId = Logic.Data.self.userId;
+			var userId = GameStart.Logic.Data.self.userId;
 
 			// The market's buy tool places a sawmill and its accept starts the build.
-			Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
 			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal(1, GameStart.Count("resGenerator"));
 
 			// A second while the one builder works: the build is refused.
-			Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
 			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(1, Count("resGenerator"));
+			Assert.Equal(1, GameStart.Count("resGenerator"));
 
 			// The stand-in ran the build on its copy of the state once the batch came.
-			Logic.SendBatchForce();
+			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => _host.Server.StateOf(userId)["map"]["items"].AsObject().Any(i => (string)i.Value["defId"] == "resGenerator"),
 				"the stand-in keeps the sawmill");
 
 			Restart();
-			Assert.Equal(1, Count("resGenerator"));
-			Assert.Equal("building", Logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId);
+			Assert.Equal(1, GameStart.Count("resGenerator"));
+			Assert.Equal("building", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId);
 		}
 
 		[Fact]
 		public void TheWelcomeMessageInTheInboxIsClaimedOnceForItsReward()
 		{
 			Start();
-			var userId = Logic.Data.self.userId;
-			Assert.True(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
-			int bucks = Logic.Data.self.player.resources["bucks"];
+			var userId = GameStart.Logic.Data.self.userId;
+			Assert.True(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 
 			// The inbox as the task list's button opens it, once the message shows (its texts loaded), and its claim.
-			GameStart.RunUntil(() => Container.Use<IDataCenter>().InboxModel.GetItems().Any(m => m.id == "welcome"), "the message shows");
-			var inbox = Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
+			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().InboxModel.GetItems().Any(m => m.id == "welcome"), "the message shows");
+			var inbox = GameStart.Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
 			inbox.Init(null);
 			inbox.ClaimReward("welcome");
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
-			Assert.False(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
+			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 
 			// The window closed with its last message; the claim sent again: the rules refuse it, nothing more is given.
 			Assert.False(inbox.ContainsViewModel);
 			string refused = null;
-			Logic.CommandFailed += message => refused = message;
-			Logic.Commands.ClaimInboxMessageRewards("welcome", null);
+			GameStart.Logic.CommandFailed += message => refused = message;
+			GameStart.Logic.Commands.ClaimInboxMessageRewards("welcome", null);
 			HeadlessPlayer.RunFrames(5);
 			Assert.NotNull(refused);
-			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 
 			// The stand-in ran the claim on its copy: after a restart the message stays claimed.
-			Logic.SendBatchForce();
+			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["player"]["resources"]["bucks"] == bucks + 100, "the stand-in gave the reward");
 			Restart();
-			Assert.False(Logic.Data.self.inboxMessages.ContainsKey("welcome"));
-			Assert.Equal(bucks + 100, Logic.Data.self.player.resources["bucks"]);
+			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
+			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 		}
 
 		[Fact]
@@ -130,36 +114,36 @@ namespace Rambo.Tests
 		{
 			// The first player: a clan under a name the stand-in's clans hold is refused; one under a new name is made.
 			Start();
-			var leader = Logic.Data.self.userId;
-			var clans = Container.Use<IDataCenter>().ClanManager;
+			var leader = GameStart.Logic.Data.self.userId;
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
 			var executed = _host.Server.Received.Count(r => r.Name == "execute");
 			clans.CreateClan("Iron Wolves", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "createClan sent");
 			HeadlessPlayer.RunFrames(10);
-			Assert.Null(Logic.Clan);
+			Assert.Null(GameStart.Logic.Clan);
 			clans.CreateClan("Alpha", "", "", true, 0, 0, 1, true, null, null);
-			GameStart.RunUntil(() => Logic.Clan != null && Logic.Data.self.clanRole == "leader", "the clan made");
-			var clanId = Logic.Clan.id;
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null && GameStart.Logic.Data.self.clanRole == "leader", "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
 
 			// The second player finds it open, joins, donates and leaves.
 			Start();
-			clans = Container.Use<IDataCenter>().ClanManager;
+			clans = GameStart.Container.Use<IDataCenter>().ClanManager;
 			clans.JoinClan(clanId, "", null);
-			GameStart.RunUntil(() => Logic.Clan != null && Logic.Data.self.clanId == clanId, "joined");
-			var member = Logic.Data.self.userId;
-			Assert.Equal(new[] { leader, member }.OrderBy(i => i), Logic.Clan.members.Keys.OrderBy(i => i));
-			int bucks = Logic.Data.self.player.resources["bucks"];
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null && GameStart.Logic.Data.self.clanId == clanId, "joined");
+			var member = GameStart.Logic.Data.self.userId;
+			Assert.Equal(new[] { leader, member }.OrderBy(i => i), GameStart.Logic.Clan.members.Keys.OrderBy(i => i));
+			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 
 			var donated = false;
 			clans.DonateResources(new Dictionary<string, int> { { "bucks", 100 } }, false, () => donated = true);
 			GameStart.RunUntil(() => donated, "donated");
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(bucks - 100, Logic.Data.self.player.resources["bucks"]);
-			Assert.Equal(100, Logic.Clan.resources["bucks"]);
+			Assert.Equal(bucks - 100, GameStart.Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(100, GameStart.Logic.Clan.resources["bucks"]);
 			Assert.Equal(100, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
 
 			clans.LeaveClan(null);
-			GameStart.RunUntil(() => Logic.Clan == null && Logic.Data.self.clanId == null, "left");
+			GameStart.RunUntil(() => GameStart.Logic.Clan == null && GameStart.Logic.Data.self.clanId == null, "left");
 			Assert.Null(_host.Server.ClanOf(clanId)["members"][member]);
 			Assert.NotNull(_host.Server.ClanOf(clanId)["members"][leader]);
 		}
@@ -168,37 +152,37 @@ namespace Rambo.Tests
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
 			Start();
-			var userId = Logic.Data.self.userId;
-			int bucks = Logic.Data.self.player.resources["bucks"];
-			int wood = Logic.Data.self.player.resources["wood"];
+			var userId = GameStart.Logic.Data.self.userId;
+			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
+			int wood = GameStart.Logic.Data.self.player.resources["wood"];
 
 			// What the chest dialog's buy does (the dialog's carousel does not build on the placeholder prefabs yet): the chest
 			// bought for its bucks, then the open sequence, whose opening the stand-in's rules compute.
-			Logic.Commands.BuyChest("wooden", () =>
+			GameStart.Logic.Commands.BuyChest("wooden", () =>
 			{
-				var open = new OpenChestTask(Logic, Container.Use<IGuiManager>(), Container.Use<IDataCenter>());
+				var open = new OpenChestTask(GameStart.Logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
 				open.InitOpenChest("wooden");
-				Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
+				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
 			});
-			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest") && !Logic.Data.self.chests.ContainsKey("wooden"), "opened");
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest") && !GameStart.Logic.Data.self.chests.ContainsKey("wooden"), "opened");
 			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(bucks - 30, Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(bucks - 30, GameStart.Logic.Data.self.player.resources["bucks"]);
 
 			// What the rules gave on the stand-in is what the player now holds: the wood, or the commando's parts.
 			var kept = _host.Server.StateOf(userId)["self"];
-			Assert.Equal((int)kept["player"]["resources"]["wood"], Logic.Data.self.player.resources["wood"]);
-			Assert.Equal(kept["heroes"].AsObject().Count, Logic.Data.self.heroes.Count);
-			Assert.True(Logic.Data.self.player.resources["wood"] > wood || kept["heroes"].AsObject().Count > 0 || kept["heroParts"] != null,
+			Assert.Equal((int)kept["player"]["resources"]["wood"], GameStart.Logic.Data.self.player.resources["wood"]);
+			Assert.Equal(kept["heroes"].AsObject().Count, GameStart.Logic.Data.self.heroes.Count);
+			Assert.True(GameStart.Logic.Data.self.player.resources["wood"] > wood || kept["heroes"].AsObject().Count > 0 || kept["heroParts"] != null,
 				"a reward given");
 
 			// A chest the player no longer holds: the rules refuse to open it, nothing is given.
-			wood = Logic.Data.self.player.resources["wood"];
+			wood = GameStart.Logic.Data.self.player.resources["wood"];
 			var executed = _host.Server.Received.Count(r => r.Name == "execute");
-			Logic.ServerCommands.OpenChest("wooden");
+			GameStart.Logic.ServerCommands.OpenChest("wooden");
 			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
 			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(wood, Logic.Data.self.player.resources["wood"]);
-			Assert.False(Logic.Data.self.chests.ContainsKey("wooden"));
+			Assert.Equal(wood, GameStart.Logic.Data.self.player.resources["wood"]);
+			Assert.False(GameStart.Logic.Data.self.chests.ContainsKey("wooden"));
 		}
 	}
 }
