@@ -84,6 +84,12 @@ namespace Rambo.Tests
 				// A progress conflict shows both records, each with its platform's label.
 				gui.ShowDialog<ChooseProgressDialog>().Init(new ConflictResolverPlayerData(), new ConflictResolverPlayerData());
 				HeadlessPlayer.RunFrames(10);
+
+				// The hero button opens the hero screen in place of the home screen.
+				gui.TryGet<ScreenLocal>().OpenHeroButton();
+				HeadlessPlayer.RunFrames(10);
+				Assert.NotNull(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")));
+				Assert.Null(gui.TryGet<ScreenLocal>());
 			}
 			finally
 			{

@@ -327,9 +327,10 @@ namespace Rambo.Gui.Controllers
                 Type = HeroActionType.Base,
                 MapId = _logic.Data.map.id,
             };
+            // Showing the hero screen closes this one, at once at the lowest quality level.
+            var disabler = _dataCenter.HeroesModel.HeroDisablers.CommonDisabler;
             var heroSelect = _guiManager.ShowScreen<ScreenHeroSelect>();
-            heroSelect.Init(actionData, true, null, true,
-                _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
+            heroSelect.Init(actionData, true, null, true, disabler);
         }
 
         private void ShowClanChestEffect()
