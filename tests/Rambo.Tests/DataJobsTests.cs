@@ -214,6 +214,34 @@ namespace Rambo.Tests
 			Assert.Equal(250, logic.Data.self.player.resources["iron"]);
 		}
 
+		/// <summary>
+		/// A new player's first session starts a resource sale of the wood it lacks most: its dialog shows
+		/// 500 wood for 5 gems less 20%, and its buy gives the wood for 4 gems; a second purchase, the sale
+		/// bought, gives nothing.
+		/// </summary>
+		[Fact]
+		public void AResourceSaleShowsAndIsBought()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.ResourceSaleDialog>() != null, "the resource sale shown");
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.ResourceSaleDialog>();
+			Assert.Equal("500", ((UnityEngine.UI.Text)Field(dialog, "_resAmount")).text);
+			Assert.Equal("4", ((UnityEngine.UI.Text)Field(dialog, "_discountedPrice")).text);
+
+			var self = GameStart.Logic.Data.self;
+			dialog.Buy();
+			gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>().OnOk();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(800, self.player.resources["wood"]);
+			Assert.Equal(46, self.player.resources["real"]);
+			Assert.Null(self.resourceSale);
+			GameStart.Logic.Commands.PurchaseResourceSale(null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(800, self.player.resources["wood"]);
+			Assert.Equal(46, self.player.resources["real"]);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;

@@ -60,18 +60,11 @@ namespace evtedor.modules {
 		}
 
 		/// <summary>
-		/// How much of the resources of an offer a real budget buys, in the "offer" rates.
+		/// How much of a resource a real budget buys, in the "offer" rates.
 		/// </summary>
-		public virtual object exchangeGold(object resources, double budget) {
+		public virtual int exchangeGold(string resource, double budget) {
 			object rates = Runtime.getField(this.getRates("offer"), "resources", 967890917, true);
-			object result = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
-			Array types = haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(resources);
-			for (int i = 0; i < types.length; i++) {
-				string type = Runtime.toString(types.__get(i));
-				double rate = Runtime.toDouble(Reflect.field(rates, type));
-				Reflect.setField(result, type, (int) System.Math.Floor(budget * Runtime.toDouble(Reflect.field(resources, type)) / (rate * types.length)));
-			}
-			return result;
+			return (int) System.Math.Floor(budget / Runtime.toDouble(Reflect.field(rates, resource)));
 		}
 	}
 }
