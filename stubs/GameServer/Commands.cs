@@ -139,6 +139,9 @@ namespace GameServer
 				case "openChest":
 					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
 					return Node(context.modules.chests.openChest((string)args[0], time));
+				case "updateOffers":
+					UpdateOffers(context, (string)args[0], time);
+					return null;
 				case "collectClanChest":
 				case "collectHeadhuntingChest":
 				case "collectCompetitionReward":
@@ -169,6 +172,23 @@ namespace GameServer
 			store.Clans[(string)clan["id"]] = clan;
 			Deliver(store, user, context, answer, Clans.Service("createClan", new JsonObject { ["result"] = new JsonObject { ["clan"] = Store.View(clan), ["spendReal"] = (bool)args[7] } }));
 			return Store.View(clan);
+		}
+
+		/// <summary>updateOffers(platform): the global offers of the defs (offerSettings.global.globalOffers, those
+		/// of every platform or of the player's), each made by the rules' global offer generator once its slot is
+		/// free, for the time its activity runs.</summary>
+		private static void UpdateOffers(evtedor.Context context, string platform, double time)
+		{
+			var offers = context.modules.offers;
+			var globalOffers = (Array)context.defs._get(new Array(new object[] { "offerSettings", "global", "globalOffers" }));
+			for (var i = 0; i < globalOffers.length; i++)
+			{
+				var entryPlatform = haxe.root.Reflect.field(globalOffers.__get(i), "platform");
+				if ((entryPlatform != null && (string)entryPlatform != platform) || !offers.isOfferTypeSlotAvailable("global", time))
+					continue;
+				offers.globalGenerator.globalOfferIndex = i;
+				offers.globalGenerator.createOffer(null, offers.getUserPaymentStatus(time), time);
+			}
 		}
 
 		/// <summary>A service for the user: in the answer (when it goes to the user now), kept until the rules use
