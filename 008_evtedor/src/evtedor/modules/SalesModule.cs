@@ -315,8 +315,8 @@ namespace evtedor.modules
 		
 		/// <summary>
 		/// Builds and stores a resource offer for one resource. It picks a tier by money spent,
-		/// then the largest affordable budget, a rounded gold cost, a weighted random discount and
-		/// a random duration. It also sets the short cooldown.
+		/// then the largest budget whose resource amount fits the limit, that amount rounded up, a
+		/// weighted random discount and a random duration. It also sets the short cooldown.
 		/// </summary>
 		public virtual void startResourceSale(double time, string offerResource, int resLimit)
 		{
@@ -343,9 +343,10 @@ namespace evtedor.modules
 			#line 145 "src/evtedor/modules/SalesModule.hx"
 			int index = 0;
 			#line 145 "src/evtedor/modules/SalesModule.hx"
-			// Keeps the largest budget whose gold cost fits within resLimit. It stops at the first
-			// budget that does not fit, which assumes budgets are listed in rising cost. Example:
-			// with costs [40, 90, 160] and a limit of 100, the budget costing 90 is chosen.
+			// Keeps the largest budget whose resource amount (what exchangeGold says it buys) fits
+			// within resLimit. It stops at the first budget that does not fit, which assumes budgets
+			// are listed in rising order. Example: with amounts [40, 90, 160] and a limit of 100,
+			// the budget buying 90 is chosen.
 			haxe.root.Array array = ((haxe.root.Array) (haxe.lang.Runtime.getField(categoryData, "budgets", 191673038, true)) );
 			#line 145 "src/evtedor/modules/SalesModule.hx"
 			while (((int) (index) < ((int) (array.length) )))
@@ -408,7 +409,7 @@ namespace evtedor.modules
 				}
 			}
 			#line 175 "src/evtedor/modules/SalesModule.hx"
-			// The cost is rounded up to the chosen precision. For example, 137 with a precision of
+			// The amount is rounded up to the chosen precision. For example, 137 with a precision of
 			// 10 becomes 140.
 			offerCost = this.roundUp(offerCost, haxe.lang.Runtime.toInt(haxe.root.Reflect.field(haxe.lang.Runtime.getField(resourceSales, "roundUp", 219116105, true), roundUpKey)));
 			#line 177 "src/evtedor/modules/SalesModule.hx"
@@ -438,8 +439,8 @@ namespace evtedor.modules
 			#line 183 "src/evtedor/modules/SalesModule.hx"
 			int session = haxe.lang.Runtime.toInt(sessionNumber);
 			#line 183 "src/evtedor/modules/SalesModule.hx"
-			// The stored offer holds the resource, the amount, the rounded gold cost, the tier
-			// index as "group", the discount percent, endTime and the session.
+			// The stored offer holds the resource, the rounded amount, the budget as its gold cost,
+			// the tier index as "group", the discount percent, endTime and the session.
 			this.context.storage._set(new haxe.root.Array(new object[]{"self", "resourceSale"}), ((object) (new haxe.lang.DynamicObject(new int[]{342620840}, new object[]{offerResource}, new int[]{19558726, 88341268, 435467071, 728763585, 790726024, 2052410637}, new double[]{offerCost, session, categoryIdx, offerDiscount, endTime, offerAmount})) ));
 			#line 185 "src/evtedor/modules/SalesModule.hx"
 			// The short cooldown counts from endTime, so no new offer appears while this one runs
