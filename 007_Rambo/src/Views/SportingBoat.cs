@@ -42,7 +42,9 @@ namespace Rambo.Views
 
         protected override void OnDispose()
         {
-            _container.Use<IAdsManager>().OnAdAvailableEvent -= OnAdAvailable;
+            // A boat never inited (a battle's location) took no container and subscribed nothing.
+            if (_container != null)
+                _container.Use<IAdsManager>().OnAdAvailableEvent -= OnAdAvailable;
             base.OnDispose();
         }
 

@@ -265,7 +265,8 @@ namespace Rambo.Gui.Controllers {
         }
 
         private void OnDestroy() {
-            _scrollAnimationHelper.Dispose();
+            // Made by Init only: a content never shown (the dialog opened on its abilities tab) has none.
+            _scrollAnimationHelper?.Dispose();
             _scrollAnimationHelper = null;
         }
 
