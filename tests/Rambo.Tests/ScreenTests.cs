@@ -7,8 +7,12 @@ using Elravan.Audio;
 using Rambo.Auth;
 using Rambo.Common;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Upgrade;
 using Rambo.Services.ViewServices;
+using Rambo.Views;
+using Rambo.Views.Behaviours;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -98,6 +102,42 @@ namespace Rambo.Tests
 			Assert.Empty(thrown);
 		}
 
+		/// <summary>
+		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
+		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts.
+		/// </summary>
+		[Fact]
+		public void TheUpgradeDialogOpensForTheOwnedItemsAndTheHeadquartersUpgrades()
+		{
+			GameStart.ToHomeBase(_host);
+			var resources = GameStart.Logic.Data.self.player.resources;
+
+			foreach (var tap in new Func<UpgradeDialog>[] { TapUpgrade<AcademyView>, TapUpgrade<WorkshopView> })
+			{
+				var dialog = tap();
+				Assert.True(((Text)Field(dialog, "_headquartersRestriction")).gameObject.activeSelf);
+				Assert.False(((Button)Field(dialog, "_upgradeButton")).gameObject.activeSelf);
+				dialog.OnCloseClicked();
+				HeadlessPlayer.RunFrames(3);
+			}
+
+			TapUpgrade<HeadquartersView>().OnUpgradeClicked();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal("upgrade", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").state.stateId);
+			Assert.Equal(100, resources["wood"]);
+			Assert.Equal(500, resources["bucks"]);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("startMapItemUpgrade"), "the upgrade sent");
+		}
+
+		/// <summary>A tap on the Upgrade button of the menu the item's view gives; the dialog it opens.</summary>
+		private static UpgradeDialog TapUpgrade<T>() where T : UnityEngine.Object
+		{
+			var buttons = new Dictionary<CanvasButtonType, UnityAction>();
+			Invoke(UnityEngine.Object.FindObjectOfType<T>(), "AddMenuButtons", buttons);
+			buttons[CanvasButtonType.Upgrade]();
+			return GameStart.Container.Use<IGuiManager>().TryGet<UpgradeDialog>();
+		}
+
 		private static object Field(object target, string name)
 		{
 			for (var t = target.GetType(); t != null; t = t.BaseType)
@@ -109,9 +149,9 @@ namespace Rambo.Tests
 			throw new MissingFieldException(target.GetType().Name, name);
 		}
 
-		private static void Invoke(object target, string method)
+		private static void Invoke(object target, string method, params object[] args)
 		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
 		}
 
 		/// <summary>Takes the game's service container, as the client's own objects do.</summary>
