@@ -172,13 +172,15 @@ namespace Rambo.SharedLogic
         }
 
         /// <summary>
-        /// Keeps the parsed definitions for _context.init in InitState and wraps them as Defs. The
-        /// groups are the player's AB groups from the world response.
+        /// Keeps the parsed definitions for _context.init in InitState and wraps them as Defs, once
+        /// their registry of def classes is set for the wrappers. The groups are the player's AB
+        /// groups from the world response.
         /// </summary>
         public void SetDefs(object defsJson, string[] groups)
         {
             _defData = defsJson;
             _lastGroupsLoaded = groups;
+            evtedor.CastTools.defTypeRegistry = haxe.lang.Runtime.getField(defsJson, "_defIdToDef", 1904399113, true);
             Defs = new DefData(defsJson);
         }
 
