@@ -154,7 +154,7 @@ namespace Rambo.Gui.Controllers
         {
             // For an own hero the live entry in the player's hero dictionary is used; otherwise
             // the first entry of the supplied list with a matching id, or null when none matches.
-            get { return IsOwnHero ? _logic.Data.self.heroes[_heroId] : _heroes.FirstOrDefault(h => h.heroId == _heroId); }
+            get { return IsOwnHero ? _logic.Data.self.heroes[_heroId] : _heroes?.FirstOrDefault(h => h.heroId == _heroId); }
         }
 
         public void Init(int heroId, IEnumerable<Hero> heroes, bool isOwnHero = true, bool showNextPrevButtons = false, int? replacingHeroId = null, bool scrollToAbilities = false)
