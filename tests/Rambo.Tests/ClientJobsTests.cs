@@ -4,6 +4,8 @@ using System.Reflection;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Controllers.SubscriptionWindow;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
 using Rambo.Views;
 using UnityEngine;
 using UnityEngine.UI;
@@ -92,6 +94,53 @@ namespace Rambo.Tests
 			Assert.Equal(real - price, resources["real"]);
 			// Both go to the server in a batch.
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startUnitUpgrade") == 2, "the researches sent");
+		}
+
+		[Fact]
+		public void TheClanLaboratoryListsItsTwoPerksAndResearchesOneOnlyInAClan()
+		{
+			GameStart.ToHomeBase(_host);
+
+			// What the clan club's research button opens.
+			var laboratory = GameStart.Container.Use<IGuiManager>().ShowDialog<LaboratoryWindow>();
+			laboratory.Init();
+			var perks = Field<List<LaboratoryPerk>>(laboratory, "_perks");
+			Assert.Equal(new[] { "Fortified headquarters", "Sharp machine guns" }, perks.Select(p => Field<Text>(p, "_title").text));
+
+			// Without a clan a perk's tap researches nothing.
+			Field<Button>(perks[0], "_button").onClick.Invoke();
+			HeadlessPlayer.RunFrames(5);
+			Assert.DoesNotContain("researchPerkPackNextGrade", _host.Server.CommandNames);
+
+			// In a clan (Iron Wolves, open to all) the tap asks the server for the pack's next grade.
+			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan("c1", "", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined");
+			Field<Button>(perks[0], "_button").onClick.Invoke();
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("researchPerkPackNextGrade"), "the research sent");
+		}
+
+		/// <summary>
+		/// What the hero boost dialog's tabs send (their hero cards do not build on the placeholder prefabs yet):
+		/// the boost tab's boost with the new player's two medals raises the sniper a level; the fuse tab's fuse,
+		/// which needs the headquarters' second level, is refused.
+		/// </summary>
+		[Fact]
+		public void TheSnipersBoostWithTwoMedalsRaisesItsLevelAndItsFuseIsRefused()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var sniper = logic.Data.self.heroes.Values.Single();
+
+			logic.Commands.BoostHero(sniper.heroId, new Dictionary<string, int> { { "medal", 2 } }, new int[0], false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, sniper.level);
+			Assert.Equal(0, logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
+
+			logic.Commands.FuseHero(sniper.heroId, false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(0, sniper.fusionCounter);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
+			Assert.DoesNotContain("fuseHero", _host.Server.CommandNames);
 		}
 
 		[Fact]
