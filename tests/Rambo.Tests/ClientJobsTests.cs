@@ -107,14 +107,13 @@ namespace Rambo.Tests
 			var perks = Field<List<LaboratoryPerk>>(laboratory, "_perks");
 			Assert.Equal(new[] { "Fortified headquarters", "Sharp machine guns" }, perks.Select(p => Field<Text>(p, "_title").text));
 
-			// Without a clan a perk's tap researches nothing.
+			// Without a clan a perk's tap researches nothing (the join sent after it has come back by then).
 			Field<Button>(perks[0], "_button").onClick.Invoke();
-			HeadlessPlayer.RunFrames(5);
+			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan("c1", "", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
 			Assert.DoesNotContain("researchPerkPackNextGrade", _host.Server.CommandNames);
 
-			// In a clan (Iron Wolves, open to all) the tap asks the server for the pack's next grade.
-			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan("c1", "", null);
-			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined");
+			// In the clan the tap asks the server for the pack's next grade.
 			Field<Button>(perks[0], "_button").onClick.Invoke();
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("researchPerkPackNextGrade"), "the research sent");
 		}

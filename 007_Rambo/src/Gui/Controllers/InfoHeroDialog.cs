@@ -153,7 +153,8 @@ namespace Rambo.Gui.Controllers
         private Hero hero
         {
             // For an own hero the live entry in the player's hero dictionary is used; otherwise
-            // the first entry of the supplied list with a matching id, or null when none matches.
+            // the first entry of the supplied list with a matching id, or null when none matches or
+            // no list was supplied (a hero opened from its def alone).
             get { return IsOwnHero ? _logic.Data.self.heroes[_heroId] : _heroes?.FirstOrDefault(h => h.heroId == _heroId); }
         }
 
