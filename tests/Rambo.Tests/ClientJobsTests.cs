@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Rambo.Gui;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Controllers.SubscriptionWindow;
 using Rambo.Services.ModelServices;
@@ -120,11 +122,12 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// What the hero boost dialog's tabs send (their hero cards do not build on the placeholder prefabs yet):
-		/// the boost tab's boost with the new player's two medals raises the sniper a level; the fuse tab's fuse,
-		/// which needs the headquarters' second level, is refused.
+		/// the boost tab's boost with the new player's two medals raises the sniper a level; a second hero from the
+		/// hero chest, sacrificed on the skill slots tab, opens the sniper's skill slot; the fuse tab's fuse, which
+		/// needs the headquarters' second level, is refused.
 		/// </summary>
 		[Fact]
-		public void TheSnipersBoostWithTwoMedalsRaisesItsLevelAndItsFuseIsRefused()
+		public void TheSniperIsBoostedGetsASkillSlotForASecondHeroAndItsFuseIsRefused()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Logic;
@@ -135,10 +138,28 @@ namespace Rambo.Tests
 			Assert.Equal(1, sniper.level);
 			Assert.Equal(0, logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
 
+			// The hero chest's buy and open, as the chest dialog does them.
+			logic.Commands.BuyChest("heroChest", () =>
+			{
+				var open = new OpenChestTask(logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
+				open.InitOpenChest("heroChest");
+				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
+			});
+			GameStart.RunUntil(() => logic.Data.self.heroes.Count == 2, "a second hero from the chest");
+			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
+			logic.Commands.SacrificeHeroesForSkillSlot(sniper.heroId, new[] { second }, false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.False(logic.Data.self.heroes.ContainsKey(second));
+			// The skill the slot drew, set into the first slot.
+			string skill = sniper.notAppliedSlotSkill.skillId;
+			logic.Commands.SetSkillIntoSlot(sniper.heroId, 0, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(skill, sniper.skillSlots.Single().skillId);
+
 			logic.Commands.FuseHero(sniper.heroId, false, null);
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(0, sniper.fusionCounter);
-			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setSkillIntoSlot"), "the skill slot sent");
 			Assert.DoesNotContain("fuseHero", _host.Server.CommandNames);
 		}
 
