@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Rambo.Gui;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Controllers.SubscriptionWindow;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
 using Rambo.Views;
 using UnityEngine;
 using UnityEngine.UI;
@@ -92,6 +96,71 @@ namespace Rambo.Tests
 			Assert.Equal(real - price, resources["real"]);
 			// Both go to the server in a batch.
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startUnitUpgrade") == 2, "the researches sent");
+		}
+
+		[Fact]
+		public void TheClanLaboratoryListsItsTwoPerksAndResearchesOneOnlyInAClan()
+		{
+			GameStart.ToHomeBase(_host);
+
+			// What the clan club's research button opens.
+			var laboratory = GameStart.Container.Use<IGuiManager>().ShowDialog<LaboratoryWindow>();
+			laboratory.Init();
+			var perks = Field<List<LaboratoryPerk>>(laboratory, "_perks");
+			Assert.Equal(new[] { "Fortified headquarters", "Sharp machine guns" }, perks.Select(p => Field<Text>(p, "_title").text));
+
+			// Without a clan a perk's tap researches nothing (the join sent after it has come back by then).
+			Field<Button>(perks[0], "_button").onClick.Invoke();
+			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan("c1", "", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
+			Assert.DoesNotContain("researchPerkPackNextGrade", _host.Server.CommandNames);
+
+			// In the clan the tap asks the server for the pack's next grade.
+			Field<Button>(perks[0], "_button").onClick.Invoke();
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("researchPerkPackNextGrade"), "the research sent");
+		}
+
+		/// <summary>
+		/// What the hero boost dialog's tabs send (their hero cards do not build on the placeholder prefabs yet):
+		/// the boost tab's boost with the new player's two medals raises the sniper a level; a second hero from the
+		/// hero chest, sacrificed on the skill slots tab, opens the sniper's skill slot; the fuse tab's fuse, which
+		/// needs the headquarters' second level, is refused.
+		/// </summary>
+		[Fact]
+		public void TheSniperIsBoostedGetsASkillSlotForASecondHeroAndItsFuseIsRefused()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var sniper = logic.Data.self.heroes.Values.Single();
+
+			logic.Commands.BoostHero(sniper.heroId, new Dictionary<string, int> { { "medal", 2 } }, new int[0], false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, sniper.level);
+			Assert.Equal(0, logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
+
+			// The hero chest's buy and open, as the chest dialog does them.
+			logic.Commands.BuyChest("heroChest", () =>
+			{
+				var open = new OpenChestTask(logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
+				open.InitOpenChest("heroChest");
+				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
+			});
+			GameStart.RunUntil(() => logic.Data.self.heroes.Count == 2, "a second hero from the chest");
+			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
+			logic.Commands.SacrificeHeroesForSkillSlot(sniper.heroId, new[] { second }, false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.False(logic.Data.self.heroes.ContainsKey(second));
+			// The skill the slot drew, set into the first slot.
+			string skill = sniper.notAppliedSlotSkill.skillId;
+			logic.Commands.SetSkillIntoSlot(sniper.heroId, 0, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(skill, sniper.skillSlots.Single().skillId);
+
+			logic.Commands.FuseHero(sniper.heroId, false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(0, sniper.fusionCounter);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setSkillIntoSlot"), "the skill slot sent");
+			Assert.DoesNotContain("fuseHero", _host.Server.CommandNames);
 		}
 
 		[Fact]
