@@ -26,7 +26,7 @@ namespace lanvetor.rambo.defData
 			
 			if (global::haxe.root.Reflect.hasField(value, "fuseMultiplier"))
 			{
-				this._fuseMultiplier = ( (global::haxe.lang.Runtime.getField(value, "fuseMultiplier", 1251020418, true) == default(object)) ? default(double?) : ((double?) global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "fuseMultiplier", 1251020418, true))) );
+				this._fuseMultiplier = global::lanvetor.DataConvert.array<double>(global::haxe.lang.Runtime.getField(value, "fuseMultiplier", 1251020418, true), (v) => global::haxe.lang.Runtime.toDouble(v));
 			}
 			
 		}
@@ -40,12 +40,12 @@ namespace lanvetor.rambo.defData
 		public double[] slotLevelMultipliers { get { return this._get_slotLevelMultipliers(); } }
 		protected double[] _get_slotLevelMultipliers() { return this._slotLevelMultipliers; }
 		
-		public double? fuseMultiplier { get { return this._get_fuseMultiplier(); } }
-		protected double? _get_fuseMultiplier() { return this._fuseMultiplier; }
+		public double[] fuseMultiplier { get { return this._get_fuseMultiplier(); } }
+		protected double[] _get_fuseMultiplier() { return this._fuseMultiplier; }
 		
 		protected string _resourceId;
 		protected double? _multiplier;
 		protected double[] _slotLevelMultipliers;
-		protected double? _fuseMultiplier;
+		protected double[] _fuseMultiplier;
 	}
 }
