@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Text.Json.Nodes;
 using evtedor;
@@ -6,6 +7,9 @@ using evtedor.core;
 using haxe.root;
 using lanvetor;
 using lanvetor.rambo.gameData;
+using Rambo.Common;
+using Rambo.Services.ModelServices;
+using UnityEngine;
 using Xunit;
 
 namespace Rambo.Tests
@@ -174,6 +178,49 @@ namespace Rambo.Tests
 			Assert.IsType<MineMapCell>(client.data.self.globalMap.openCells["mine1"]);
 			Assert.NotNull(CastTools.as_MineMapCell(client.context.storage._get(new Array(new object[]{"self", "globalMap", "openCells", "mine1"}))));
 			Assert.IsType<GlobalMapCell>(client.data.self.globalMap.openCells["zone1"]);
+			Assert.IsType<NpcChainMapCell>(client.data.self.globalMap.openCells["chain1"]);
+		}
+	}
+
+	/// <summary>
+	/// The rules' jobs from the start: the regular NPC chain spawns at a new player's first session start, a
+	/// restart's session start keeps it.
+	/// </summary>
+	[Collection("Engine")]
+	public class RulesStartTests : IClassFixture<GameServerHost>
+	{
+		private readonly GameServerHost _host;
+
+		public RulesStartTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		[Fact]
+		public void TheRegularChainSpawnsOnItsCellAtTheFirstSessionAndARestartKeepsIt()
+		{
+			GameStart.ToHomeBase(_host);
+			var userId = GameStart.Logic.Data.self.userId;
+			Assert.Equal("raidChain", GameStart.Container.Use<IDataCenter>().NpcChainsModel.ChainData.Keys.Single());
+			Assert.IsType<NpcChainMapCell>(GameStart.Logic.Data.self.globalMap.openCells["chain1"]);
+			double endTime = GameStart.Logic.Data.self.npcChains["raidChain"].endTime;
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => _host.Server.StateOf(userId)["self"]["npcChains"]?["raidChain"] != null, "the stand-in keeps the chain");
+
+			// The new player's squads have no hero to lead the raid: refused, the chain stays unstarted.
+			string refused = null;
+			GameStart.Logic.CommandFailed += message => refused = message;
+			GameStart.Logic.Commands.StartChainEvent("raidChain");
+			HeadlessPlayer.RunFrames(5);
+			Assert.NotNull(refused);
+			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
+
+			// The game's own reload: its session start (in the rules and at the stand-in) finds this period's chain.
+			GameStateManager.ReloadApp("restart");
+			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
+			Assert.Equal(endTime, GameStart.Logic.Data.self.npcChains.Single().Value.endTime);
+			Assert.Equal("raidChain", GameStart.Container.Use<IDataCenter>().NpcChainsModel.ChainData.Keys.Single());
 		}
 	}
 }

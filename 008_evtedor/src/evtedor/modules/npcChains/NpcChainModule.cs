@@ -574,8 +574,8 @@ namespace evtedor.modules.npcChains{
 		
 		/// <summary>
 		/// Spawns one period of a regular event. It returns the spawned chain data, or null when
-		/// the activity has not started, the event is disabled, or this period's start has already
-		/// passed.
+		/// the activity has not started, the event is disabled, this period's start has already
+		/// passed, or a chain of the event is already stored.
 		/// </summary>
 		public virtual object spawnRegularEvent(string id, double time, int userLevel, object eventParams)
 		{
@@ -620,10 +620,11 @@ namespace evtedor.modules.npcChains{
 			int index = ((HxArray) (Runtime.getField(stage, "stageDurations", 957253633, true)) ).length - 2;
 			double noViolentStart = ActivityTools.getStageStartTime(stage, index);
 			double actualStart = periodStartTime + ( noViolentStart - ActivityTools.getStartTime(this.getActivityStage(activity)) );
-			// Spawning happens only while the computed start is still in the future. Once time
-			// reaches actualStart, the period is skipped until the next cycle moves
-			// periodStartTime forward.
-			if (( actualStart > time ))
+			// Spawning happens only while the computed start is still in the future and no chain
+			// of this event is stored (one spawned at an earlier session, or an ended one the
+			// server's finishNpcChain has not removed yet). Once time reaches actualStart, the
+			// period is skipped until the next cycle moves periodStartTime forward.
+			if (( ( actualStart > time ) && ( this.npcEventCreator.findEvent(id) == null ) ))
 			{
 				object chainLevels = this.getChainLevels(id);
 				NpcEventCreator creator = this.npcEventCreator;
