@@ -326,6 +326,14 @@ namespace GameServer
 								var startTime = store.args.__get(store.args.length - 1);
 								_store.Replays[user.Id + "_" + haxe.lang.Runtime.toString(startTime)] = haxe.lang.Runtime.toString(replay);
 							}
+							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand finish && finish.name == "finishNpcChain")
+							{
+								// finishNpcChain(time, eventId), asked once the chain's endTime passed: its heroes freed and the chain
+								// removed, so that a later session start spawns the next period's.
+								var eventId = haxe.lang.Runtime.toString(finish.args.__get(1));
+								context.modules.npcChain.unlockHeroes(eventId);
+								context.storage._delete(new haxe.root.Array(new object[] { "self", "npcChains", eventId }));
+							}
 							else if (changes.__get(i) is evtedor.core.Change_CreateService create && create.type == "getClan")
 							{
 								// The clan the player joined, for the purpose the rules asked it.
