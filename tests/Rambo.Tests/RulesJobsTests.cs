@@ -9,7 +9,6 @@ using lanvetor;
 using lanvetor.rambo.gameData;
 using Rambo.Common;
 using Rambo.Services.ModelServices;
-using UnityEngine;
 using Xunit;
 
 namespace Rambo.Tests
@@ -211,8 +210,7 @@ namespace Rambo.Tests
 			string refused = null;
 			GameStart.Logic.CommandFailed += message => refused = message;
 			GameStart.Logic.Commands.StartChainEvent("raidChain");
-			HeadlessPlayer.RunFrames(5);
-			Assert.NotNull(refused);
+			GameStart.RunUntil(() => refused != null, "the start without a hero refused");
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 
 			// The game's own reload: its session start (in the rules and at the stand-in) finds this period's chain.
