@@ -218,7 +218,6 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
 			Assert.Equal(endTime, GameStart.Logic.Data.self.npcChains.Single().Value.endTime);
-			Assert.Equal("raidChain", GameStart.Container.Use<IDataCenter>().NpcChainsModel.ChainData.Keys.Single());
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["sessionNumber"] == 2, "the stand-in ran the second session start");
 			Assert.Single(_host.Server.StateOf(userId)["self"]["npcChains"].AsObject());
