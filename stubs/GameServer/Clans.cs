@@ -8,8 +8,8 @@ namespace GameServer
 {
 	/// <summary>
 	/// A clan is kept in the form the client reads it (ClanData): its fields, members, resources,
-	/// donate logs and version. A change to a kept clan answers as clanChanges, one {version,
-	/// changes} that the client applies at that version, its version raised last.
+	/// donate logs, perk trees, map and version. A change to a kept clan answers as clanChanges, one
+	/// {version, changes} that the client applies at that version, its version raised last.
 	/// </summary>
 	internal static class Clans
 	{
@@ -37,6 +37,26 @@ namespace GameServer
 				["donateLogs"] = new JsonObject(),
 				["members"] = new JsonObject(),
 				["memberCount"] = 0,
+				["perksTrees"] = new JsonObject(),
+				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level.
+				["map"] = new JsonObject
+				{
+					["id"] = id,
+					["owner"] = id,
+					["clanId"] = id,
+					["lastItemId"] = 0,
+					["items"] = new JsonObject
+					{
+						["0"] = new JsonObject
+						{
+							["itemId"] = 0,
+							["defId"] = "clanHeadquarters",
+							["level"] = 0,
+							["coords"] = new JsonObject { ["x"] = 18, ["y"] = 18 },
+							["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 },
+						},
+					},
+				},
 			};
 			Member(clan, leaderId, "leader", time);
 			return clan;

@@ -133,6 +133,10 @@ namespace GameServer
 					store.Log(clan, new JsonObject { ["type"] = 3, ["userId"] = user.Id, ["time"] = time, ["resources"] = resources.DeepClone() });
 					return null;
 				}
+				case "researchPerkPackNextGrade":
+					return ResearchPerkPackNextGrade(store, user, context, answer, (string)args[0], (string)args[1], time);
+				case "finalizeResearchPerkGrade":
+					return FinalizeResearchPerkGrade(store, user, context, answer, time);
 				case "registerIap":
 				case "registerSubscription":
 					return new JsonObject { ["success"] = false };
@@ -172,6 +176,55 @@ namespace GameServer
 			store.Clans[(string)clan["id"]] = clan;
 			Deliver(store, user, context, answer, Clans.Service("createClan", new JsonObject { ["result"] = new JsonObject { ["clan"] = Store.View(clan), ["spendReal"] = (bool)args[7] } }));
 			return Store.View(clan);
+		}
+
+		/// <summary>researchPerkPackNextGrade(treeId, packId): the clan researches the pack's next grade (defs
+		/// clanPerksTrees, read by the rules' ClanPerksModule) for the grade's researchTime; refused while a research
+		/// runs, past the pack's last grade, and for a pack the rules say is not available (its prefPackIds not researched).</summary>
+		private static JsonNode ResearchPerkPackNextGrade(Store store, Store.User user, evtedor.Context context, JsonObject answer, string treeId, string packId, double time)
+		{
+			var clan = Member(store, user);
+			if (clan["perkGradeResearch"] != null)
+				throw new Refused("dataError", "ResearchInProgress");
+			var gradeIndex = ((int?)Store.Node(clan, "perksTrees", treeId, packId) ?? -1) + 1;
+			var grade = context.modules.clanPerks.getGrade(treeId, packId, gradeIndex);
+			if (grade == null || !context.modules.clanPerks.isPackAvailable(treeId, packId, true))
+				throw new Refused("dataError", "PerkNotAvailable");
+			var research = new JsonObject
+			{
+				["treeId"] = treeId,
+				["packId"] = packId,
+				["gradeIndex"] = gradeIndex,
+				["endTime"] = time + haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(grade, "researchTime")),
+			};
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, (JsonNode)research)), user.Id));
+			return null;
+		}
+
+		/// <summary>finalizeResearchPerkGrade(), which members send at the research's endTime: the grade researched
+		/// is the clan's (its perksTrees) and, by the addClanPerk service, each member's; refused before the
+		/// endTime, nothing when another member's has already finished it.</summary>
+		private static JsonNode FinalizeResearchPerkGrade(Store store, Store.User user, evtedor.Context context, JsonObject answer, double time)
+		{
+			var clan = Member(store, user);
+			var research = clan["perkGradeResearch"];
+			if (research == null)
+				return null;
+			if (time < (double)research["endTime"])
+				throw new Refused("dataError", "ResearchNotFinished");
+			var treeId = (string)research["treeId"];
+			var tree = (JsonObject)(Store.Node(clan, "perksTrees", treeId)?.DeepClone() ?? new JsonObject());
+			tree[(string)research["packId"]] = (int)research["gradeIndex"];
+			var perk = new JsonObject { ["treeId"] = treeId, ["packId"] = (string)research["packId"], ["gradeIndex"] = (int)research["gradeIndex"] };
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, (JsonNode)null), (new[] { "perksTrees", treeId }, tree)), user.Id));
+			foreach (var member in clan["members"].AsObject().Select(m => m.Key).ToList())
+			{
+				if (member == user.Id)
+					Deliver(store, user, context, answer, Clans.Service("addClanPerk", perk.DeepClone()));
+				else
+					Deliver(store, store.Find(member), null, null, Clans.Service("addClanPerk", perk.DeepClone()));
+			}
+			return null;
 		}
 
 		/// <summary>updateOffers(platform): the global offers of the defs (offerSettings.global.globalOffers, those

@@ -149,6 +149,38 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void AClanPerkResearchRunsOneAtATimeAndIsTheClansWhenItsTimeIsUp()
+		{
+			Start();
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
+			clans.JoinClan("c1", "", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
+			Assert.Equal(0, clans.ClanHeadquartersLevel);
+
+			// The laboratory's tap on the headquarters' health: its first grade, for the grade's research time.
+			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch != null, "the research runs");
+			var endTime = GameStart.Logic.Clan.perkGradeResearch.endTime;
+			Assert.Equal(0, GameStart.Logic.Clan.perkGradeResearch.gradeIndex);
+			Assert.InRange(clans.GetPerkResearchTimeLeft(), 3500000, 3600000);
+
+			// A second research while it runs: refused, the running one stays.
+			var executed = _host.Server.Received.Count(r => r.Name == "execute");
+			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
+			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(endTime, GameStart.Logic.Clan.perkGradeResearch.endTime);
+			Assert.Equal(endTime, (double)_host.Server.ClanOf("c1")["perkGradeResearch"]["endTime"]);
+
+			// An hour on, the research ends: the grade is the clan's and the member's.
+			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 3600000);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch == null, "the research ended");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(0, GameStart.Logic.Clan.perksTrees["defense"]["hqHealth"]);
+			Assert.Equal(0, clans.GetGradeIndex("defense", "hqHealth"));
+		}
+
+		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
 			Start();
