@@ -131,7 +131,7 @@ namespace Rambo.Tests
 			queue.SendBatch();
 			RunFramesUntil(() => completed != null);
 
-			var sent = Batches();
+			var sent = Batches(queue.SessionId);
 			Assert.Single(sent);
 			Assert.Equal(queue.SessionId, sent[0].Fields["sessionId"]);
 			Assert.Equal(new[] { "collect", "upgrade" }, Items(sent[0]).Select(i => (string)i["name"]));
@@ -143,7 +143,7 @@ namespace Rambo.Tests
 			queue.SendBatch();
 			RunFramesUntil(() => failed != null);
 
-			sent = Batches();
+			sent = Batches(queue.SessionId);
 			Assert.Equal(3, sent.Count);
 			Assert.Equal(new[] { "train" }, Items(sent[1]).Select(i => (string)i["name"]));
 			Assert.False(Items(sent[1])[0].ContainsKey("changesDescription"));
@@ -185,9 +185,10 @@ namespace Rambo.Tests
 			return manager;
 		}
 
-		private List<ReceivedRequest> Batches()
+		// This queue's batches only: the game an earlier test started may still send to this stand-in.
+		private List<ReceivedRequest> Batches(string sessionId)
 		{
-			return _host.Server.Received.Where(r => r.Name == "batch").ToList();
+			return _host.Server.Received.Where(r => r.Name == "batch" && r.Fields["sessionId"] == sessionId).ToList();
 		}
 
 		private static Dictionary<string, object>[] Items(ReceivedRequest batch)

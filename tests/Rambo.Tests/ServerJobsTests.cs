@@ -92,8 +92,8 @@ namespace Rambo.Tests
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 
-			// The window closed with its last message; the claim sent again: the rules refuse it, nothing more is given.
-			Assert.False(inbox.ContainsViewModel);
+			// The window stays with the raid chain's news; the claim sent again: the rules refuse it, nothing more is given.
+			Assert.Equal(new[] { "raidChain" }, GameStart.Container.Use<IDataCenter>().InboxModel.GetItems().Select(m => m.id));
 			string refused = null;
 			GameStart.Logic.CommandFailed += message => refused = message;
 			GameStart.Logic.Commands.ClaimInboxMessageRewards("welcome", null);

@@ -126,7 +126,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var map = DataCenter().GlobalMapModel;
-			Assert.Equal(new[] { "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
+			Assert.Equal(new[] { "chain1", "home", "mine1", "story1", "zone1" }, map.GetOpenCells().Select(c => c.CellId).OrderBy(id => id));
 			Assert.Equal("npcOutpost", map.GetOpenCell("zone1").NpcMapId);
 
 			Assert.False(map.IsCellBuyable("informers1"));

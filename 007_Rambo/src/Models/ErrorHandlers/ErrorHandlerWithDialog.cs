@@ -89,10 +89,11 @@ namespace Rambo.Models.ErrorHandlers
             if (Container == null)
                 throw new InvalidOperationException("Not initialized.");
 
-            CurrentTask = task;
-
+            // Set after the close: closing an earlier error's dialog clears CurrentTask.
             if (MustCloseAllDialogs)
                 GuiManager.CloseAllDialogs();
+
+            CurrentTask = task;
 
             // Only an explicit ReloadApp override stops batch auto-sending; default ReloadApp does
             // not, so nothing more is sent before the reload.
