@@ -184,7 +184,7 @@ namespace Rambo.Tests
 		{
 			Session session = new Session();
 			session.Run(Day, "sessionStart", 0);
-			session.Run(Day + 1000, "startTutorialStage", "clearRock", false);
+			// A new player begins in the first stage.
 			Assert.Equal("clearRock", Runtime.toString(session.Get("self", "tutorialStage")));
 
 			session.Run(Day + 2000, "clearObstacle", 1, false);

@@ -22,10 +22,11 @@ namespace Rambo.Tests
 		[Fact]
 		public void CoreReachesTheHomeBaseAndTheNextStartReusesTheStoredAuthData()
 		{
+			int before = _host.Server.Received.Count;
 			GameStart.ToHomeBase(_host);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("sessionStart"), "sessionStart in a batch");
 
-			var names = _host.Server.Received.Select(r => r.Name).ToList();
+			var names = _host.Server.Received.Skip(before).Select(r => r.Name).ToList();
 			Assert.Contains("register", names);
 			Assert.Contains("createLink", names);
 			Assert.Contains("init", names);
@@ -34,9 +35,46 @@ namespace Rambo.Tests
 			Assert.True(HeadlessPlayer.RunUntil(() => GameStateManager.GameState != GameState.Location, TimeSpan.FromMinutes(1)));
 			Assert.True(HeadlessPlayer.RunUntil(() => GameStateManager.GameState == GameState.Location, TimeSpan.FromMinutes(2)), "second start: " + GameStateManager.GameState);
 
-			names = _host.Server.Received.Select(r => r.Name).ToList();
+			names = _host.Server.Received.Skip(before).Select(r => r.Name).ToList();
 			Assert.Equal(1, names.Count(n => n == "register"));
 			Assert.Equal(2, names.Count(n => n == "init"));
+		}
+
+		/// <summary>
+		/// A new player begins in the tutorial: its first step asks to clear the rock, and the dock collected
+		/// first moves nothing on; the rock cleared starts the dock stage, whose collection ends the tutorial.
+		/// </summary>
+		[Fact]
+		public void ANewPlayerClearsTheRockThenCollectsTheDockInTheTutorial()
+		{
+			GameStart.ToTutorial(_host);
+			var self = GameStart.Logic.Data.self;
+			GameStart.RunUntil(() => Speech() == "A rock blocks the way. Tap it to clear it.", "the first step shows: " + Speech());
+			int wood = self.player.resources["wood"];
+
+			GameStart.CollectTheDock();
+			Assert.Equal("clearRock", self.tutorialStage);
+			Assert.Equal(wood, self.player.resources["wood"]);
+
+			GameStart.TapTheRock();
+			Assert.Empty(Speech());
+			GameStart.ClearTheRock();
+			GameStart.RunUntil(() => Speech() == "Boats bring wood to the dock. Collect it.", "the dock stage shows: " + Speech());
+			Assert.Equal("dockWoods", self.tutorialStage);
+			Assert.Equal(0, GameStart.Count("rock"));
+
+			bool ended = false;
+			GameStart.Tutorial.TutorEnd += () => ended = true;
+			GameStart.CollectTheDock();
+			GameStart.RunUntil(() => ended, "the tutorial ended");
+			Assert.Null(self.tutorialStage);
+			Assert.Equal(wood + 20 + 50, self.player.resources["wood"]);
+		}
+
+		private static string Speech()
+		{
+			var bubble = UnityEngine.Object.FindObjectOfType<Elravan.Locale.SpeechBubble>();
+			return bubble == null ? null : ((UnityEngine.UI.Text)typeof(Elravan.Locale.SpeechBubble).GetField("_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bubble)).text;
 		}
 	}
 }
