@@ -52,10 +52,12 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => Speech() == "A rock blocks the way. Tap it to clear it.", "the first step shows: " + Speech());
 			int wood = self.player.resources["wood"];
 
+			// The dock collected first is no part of the step: the stage stays.
 			GameStart.CollectTheDock();
 			Assert.Equal("clearRock", self.tutorialStage);
 			Assert.Equal(wood, self.player.resources["wood"]);
 
+			// The rock's tap ends the step (its speech closes); its clearing ends the stage.
 			GameStart.TapTheRock();
 			Assert.Empty(Speech());
 			GameStart.ClearTheRock();
