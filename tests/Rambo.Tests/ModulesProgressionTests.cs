@@ -180,7 +180,7 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
-		public void TutorialStageCompletesWhenItsCommandRunsOrItsOverrideRunsInstead()
+		public void TutorialStagesCompleteWhenTheirCommandsRun()
 		{
 			Session session = new Session();
 			session.Run(Day, "sessionStart", 0);
@@ -191,10 +191,13 @@ namespace Rambo.Tests
 			Assert.True(Runtime.toBool(session.Get("self", "tutorialStagesDone", "clearRock")));
 			Assert.Equal("dockWoods", Runtime.toString(session.Get("self", "tutorialStage")));
 
-			// The stage's action runs its override in place of the command, and ends the main tutorial.
+			// The step's grant pays the dock's price; the dock built in its slot ends the main tutorial.
 			int wood = session.Resource("wood");
-			session.Run(Day + 3000, "collectDockResources");
-			Assert.Equal(wood + 50, session.Resource("wood"));
+			session.Run(Day + 3000, "AddTutorialDockWoods");
+			Assert.Equal(wood + 100, session.Resource("wood"));
+			Assert.Equal("dockWoods", Runtime.toString(session.Get("self", "tutorialStage")));
+			session.Run(Day + 3500, "buyMapItemInSlot", "dock", "dock", false);
+			Assert.Equal(wood, session.Resource("wood"));
 			Assert.Null(session.Get("self", "tutorialStage"));
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "tutorDoneSessionNumber")));
 			// A stage done does not start again.

@@ -42,10 +42,11 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A new player begins in the tutorial: its first step asks to clear the rock, and the dock collected
-		/// first moves nothing on; the rock cleared starts the dock stage, whose collection ends the tutorial.
+		/// first moves nothing on; the rock cleared starts the dock stage, where the dock built with the wood
+		/// its step grants ends the tutorial.
 		/// </summary>
 		[Fact]
-		public void ANewPlayerClearsTheRockThenCollectsTheDockInTheTutorial()
+		public void ANewPlayerClearsTheRockThenBuildsTheDockInTheTutorial()
 		{
 			GameStart.ToTutorial(_host);
 			var self = GameStart.Logic.Data.self;
@@ -61,16 +62,18 @@ namespace Rambo.Tests
 			GameStart.TapTheRock();
 			Assert.Empty(Speech());
 			GameStart.ClearTheRock();
-			GameStart.RunUntil(() => Speech() == "Boats bring wood to the dock. Collect it.", "the dock stage shows: " + Speech());
-			Assert.Equal("dockWoods", self.tutorialStage);
+			GameStart.RunUntil(() => self.tutorialStage == "dockWoods", "the dock stage starts");
 			Assert.Equal(0, GameStart.Count("rock"));
+			wood = self.player.resources["wood"];
 
 			bool ended = false;
 			GameStart.Tutorial.TutorEnd += () => ended = true;
-			GameStart.CollectTheDock();
+			GameStart.BuildTheDock();
 			GameStart.RunUntil(() => ended, "the tutorial ended");
 			Assert.Null(self.tutorialStage);
-			Assert.Equal(wood + 20 + 50, self.player.resources["wood"]);
+			Assert.Equal("building", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "dock").state.stateId);
+			// The tap's grant paid the dock's price.
+			Assert.Equal(wood, self.player.resources["wood"]);
 		}
 
 		private static string Speech()
