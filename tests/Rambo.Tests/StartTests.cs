@@ -62,7 +62,8 @@ namespace Rambo.Tests
 			GameStart.TapTheRock();
 			Assert.Empty(Speech());
 			GameStart.ClearTheRock();
-			GameStart.RunUntil(() => self.tutorialStage == "dockWoods", "the dock stage starts");
+			GameStart.RunUntil(() => Speech() == "Boats bring wood to a dock. Tap the dock to build one: the wood is on us.", "the dock stage shows: " + Speech());
+			Assert.Equal("dockWoods", self.tutorialStage);
 			Assert.Equal(0, GameStart.Count("rock"));
 			wood = self.player.resources["wood"];
 
