@@ -73,7 +73,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => ended, "the tutorial ended");
 			Assert.Null(self.tutorialStage);
 			Assert.Equal("building", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "dock").state.stateId);
-			// The tap's grant paid the dock's price.
+			// The step's grant paid the dock's price.
 			Assert.Equal(wood, self.player.resources["wood"]);
 		}
 
