@@ -136,15 +136,16 @@ namespace Rambo.Tests
 			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
 			var achievements = gui.Show(ClientType("AchievementsDialog"), null, DisplayMode.DialogAddFront, true, null, null);
 			achievements.GetType().GetMethod("Init").Invoke(achievements, new[] { Enum.Parse(achievements.GetType().GetNestedType("DialogTab"), "Skins") });
-			Assert.Equal(0, logic.Data.self.baseSkin.skinsProgress["desert"]);
+			// The rock the tutorial cleared counts for the desert skin.
+			Assert.Equal(1, logic.Data.self.baseSkin.skinsProgress["desert"]);
 		}
 
 		/// <summary>
-		/// The clearing mission continues from its queue's dialog, and the tutorial's first stage, started
-		/// as the rules start a stage, loads its script and waits for the rock to be tapped.
+		/// The clearing mission continues from its queue's dialog; the tutorial's first stage, done on the
+		/// way to the home base, does not start again.
 		/// </summary>
 		[Fact]
-		public void TheMissionAndTheTutorialsFirstStageStart()
+		public void TheMissionContinuesAndADoneTutorialStageDoesNotStartAgain()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
@@ -153,23 +154,21 @@ namespace Rambo.Tests
 
 			logic.Commands.StartTutorialStage("clearRock", true, null);
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal("clearRock", logic.Data.self.tutorialStage);
-			Assert.Equal("clearRock", (string)Field(GameStart.Container.Use<IDataCenter>().Tutorial, "_currentStageName"));
+			Assert.Null(logic.Data.self.tutorialStage);
+			Assert.False(GameStart.Container.Use<IDataCenter>().Tutorial.IsTutorActive);
 		}
 
 		/// <summary>
-		/// The dock is built in its slot (what the market's tap on a slot item does); the airport, which the
+		/// The dock the tutorial built takes its slot (none is left for a second); the airport, which the
 		/// first headquarters level does not allow, is refused.
 		/// </summary>
 		[Fact]
-		public void TheDockIsBuiltInItsSlotAndTheAirportWaitsForTheHeadquarters()
+		public void TheDockTakesItsSlotAndTheAirportWaitsForTheHeadquarters()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
-			Assert.Equal("dock", GameStart.Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
-			logic.Commands.BuyMapItemInSlot("dock", "dock", false, null);
-			HeadlessPlayer.RunFrames(5);
-			Assert.Equal("building", logic.Data.map.items.Values.Single(i => i.defId == "dock").state.stateId);
+			Assert.Equal("dock", logic.Data.map.items.Values.Single(i => i.defId == "dock").slotId);
+			Assert.Null(GameStart.Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
 			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
 		}
 
@@ -224,22 +223,25 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.ResourceSaleDialog>() != null, "the resource sale shown");
+			// Not forced on the player during the tutorial: its indicator's tap opens it.
+			var indicator = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.ResourceSaleIndicatorView>().Single();
+			((Rambo.Tutorial.SpecialButton)Field(indicator, "_button")).onClick.Invoke();
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.ResourceSaleDialog>();
 			Assert.Equal("500", ((UnityEngine.UI.Text)Field(dialog, "_resAmount")).text);
 			Assert.Equal("4", ((UnityEngine.UI.Text)Field(dialog, "_discountedPrice")).text);
 
 			var self = GameStart.Logic.Data.self;
+			int wood = self.player.resources["wood"], real = self.player.resources["real"];
 			dialog.Buy();
 			gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>().OnOk();
 			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(800, self.player.resources["wood"]);
-			Assert.Equal(46, self.player.resources["real"]);
+			Assert.Equal(wood + 500, self.player.resources["wood"]);
+			Assert.Equal(real - 4, self.player.resources["real"]);
 			Assert.Null(self.resourceSale);
 			GameStart.Logic.Commands.PurchaseResourceSale(null);
 			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(800, self.player.resources["wood"]);
-			Assert.Equal(46, self.player.resources["real"]);
+			Assert.Equal(wood + 500, self.player.resources["wood"]);
+			Assert.Equal(real - 4, self.player.resources["real"]);
 		}
 
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)

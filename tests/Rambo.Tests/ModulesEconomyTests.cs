@@ -116,9 +116,11 @@ namespace Rambo.Tests
 		{
 			Session session = new Session();
 			session.Run(Day, "sessionStart", 0);
+			// Outside the tutorial (a new player's two stages done) a free activation is paid for.
+			session.Run(Day + 500, "clearObstacle", 1, false);
+			session.Run(Day + 600, "buyMapItemInSlot", "dock", "dock", false);
 			int real = session.Resource("real");
 
-			// Outside the tutorial a free activation is paid for.
 			session.Run(Day + 1000, "activateBuff", "shield", true);
 			Assert.Equal(real - 10, session.Resource("real"));
 			Assert.Equal(Day + 1000 + 3600000, Runtime.toDouble(session.Get("self", "buffs", "shield")));

@@ -111,6 +111,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var resources = GameStart.Logic.Data.self.player.resources;
+			int wood = resources["wood"], bucks = resources["bucks"];
 
 			foreach (var tap in new Func<UpgradeDialog>[] { TapUpgrade<AcademyView>, TapUpgrade<WorkshopView> })
 			{
@@ -124,8 +125,8 @@ namespace Rambo.Tests
 			TapUpgrade<HeadquartersView>().OnUpgradeClicked();
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal("upgrade", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").state.stateId);
-			Assert.Equal(100, resources["wood"]);
-			Assert.Equal(500, resources["bucks"]);
+			Assert.Equal(wood - 200, resources["wood"]);
+			Assert.Equal(bucks, resources["bucks"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("startMapItemUpgrade"), "the upgrade sent");
 		}
 
