@@ -77,6 +77,39 @@ namespace Rambo.Tests
 			Assert.Equal(wood, self.player.resources["wood"]);
 		}
 
+		/// <summary>
+		/// A second hero from the hero chest, with the bucks for a skill slot, queues the skills stage: its speech
+		/// asks for a sacrifice; a boost is no part of it (the stage stays), the sacrifice for the slot ends it.
+		/// </summary>
+		[Fact]
+		public void ASecondHeroStartsTheSkillsStageWhichTheSacrificeEnds()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var sniper = logic.Data.self.heroes.Values.Single();
+			logic.Commands.BuyChest("heroChest", () => logic.ServerCommands.OpenChest("heroChest", null));
+			GameStart.RunUntil(() => logic.Data.self.heroes.Count == 2, "a second hero from the chest");
+			Assert.Equal("skills0", logic.Data.self.tutorialStage);
+			// The stage waits for the windows open: the subscription promotion the start shows, closed.
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPromotionWindow>() != null, "the promotion shown");
+			UnityEngine.Object.FindObjectOfType<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPromotionWindow>().Close();
+			GameStart.RunUntil(() => Speech() == "A spare hero opens a skill slot. Sacrifice it to your strongest hero to draw a skill.", "the skills stage shows: " + Speech());
+
+			logic.Commands.BoostHero(sniper.heroId, new System.Collections.Generic.Dictionary<string, int> { { "medal", 2 } }, new int[0], false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, sniper.level);
+			Assert.Equal("skills0", logic.Data.self.tutorialStage);
+
+			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
+			logic.Commands.SacrificeHeroesForSkillSlot(sniper.heroId, new[] { second }, false, null);
+			GameStart.RunUntil(() => !GameStart.Tutorial.IsTutorActive, "the skills stage ended");
+			Assert.Null(logic.Data.self.tutorialStage);
+			Assert.True(logic.Data.self.tutorialStagesDone["skills0"]);
+			Assert.NotNull(sniper.notAppliedSlotSkill);
+			HeadlessPlayer.RunFrames(1);
+			Assert.Empty(Speech());
+		}
+
 		private static string Speech()
 		{
 			var bubble = UnityEngine.Object.FindObjectOfType<Elravan.Locale.SpeechBubble>();
