@@ -57,6 +57,8 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = Use<ISharedLogic>();
+			// The class's other players' commands reach the same stand-in.
+			int named = _host.Server.CommandNames.Count(n => n == "setPlayerName");
 			string refused = null;
 			logic.CommandFailed += message => refused = message;
 
@@ -66,7 +68,7 @@ namespace Rambo.Tests
 			Assert.NotNull(refused);
 
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setTrackingId"), "no batch on the timer", 20);
-			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "setPlayerName"));
+			Assert.Equal(named + 1, _host.Server.CommandNames.Count(n => n == "setPlayerName"));
 		}
 
 		[Fact]
@@ -84,6 +86,10 @@ namespace Rambo.Tests
 			var region = logic.Data.self.player.region;
 			var other = new ChatConnection();
 			var received = new List<ChatMessage>();
+			var post = new ServerMessage(ServerMessageType.post);
+			post.Init(ChatChannel.Country, region);
+			post.Message = new ChatMessage { Name = "Bravo", UserId = "other", Text = "hello from Bravo" };
+			var subscribed = false;
 			other.MessageReceived += message =>
 			{
 				if (message.Type == ServerMessageType.connected)
@@ -97,10 +103,7 @@ namespace Rambo.Tests
 					var subscribe = new ServerMessage(ServerMessageType.subscribe);
 					subscribe.Init(ChatChannel.Country, region);
 					other.Send(subscribe);
-					var post = new ServerMessage(ServerMessageType.post);
-					post.Init(ChatChannel.Country, region);
-					post.Message = new ChatMessage { Name = "Bravo", UserId = "other", Text = "hello from Bravo" };
-					other.Send(post);
+					subscribed = true;
 				}
 				if (message.Type == ServerMessageType.message)
 					received.Add(message.Message);
@@ -108,9 +111,14 @@ namespace Rambo.Tests
 			other.ConnectToChat("127.0.0.1", _host.Server.Port + 1);
 			try
 			{
+				// A post reaches those subscribed when it comes: Bravo posts again until the player's own
+				// subscription, sent at its authorization, has reached the chat.
+				var polls = 0;
 				GameStart.RunUntil(() =>
 				{
 					other.RecieveMessages();
+					if (subscribed && polls++ % 50 == 0)
+						other.Send(post);
 					return chat.GetFilteredMessages(ChatChannel.Country).Any(m => m.Text == "hello from Bravo");
 				}, "the player did not see the other user's post");
 

@@ -179,6 +179,24 @@ namespace Rambo.Tests
 			Assert.Equal("finished", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
 		}
 
+		/// <summary>
+		/// The headquarters' upgrade finishes at its time (the level-up looks up the unit and action
+		/// tutorials by name); before it the finish is refused.
+		/// </summary>
+		[Fact]
+		public void TheHeadquartersUpgradeFinishesAtItsTime()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 100, "clearObstacle", 1, false);
+			session.Run(Day + 200, "buyMapItemInSlot", "dock", "dock", false);
+			session.Run(Day + 10000, "finishMapItemBuilding", 5);
+			session.Run(Day + 20000, "startMapItemUpgrade", 0, false, false);
+			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 30000, "finishMapItemUpgrade", 0));
+			session.Run(Day + 80000, "finishMapItemUpgrade", 0);
+			Assert.Equal(1, Runtime.toInt(session.Get("map", "items", "0", "level")));
+		}
+
 		[Fact]
 		public void TutorialStagesCompleteWhenTheirCommandsRun()
 		{
