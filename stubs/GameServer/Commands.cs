@@ -137,6 +137,8 @@ namespace GameServer
 					return ResearchPerkPackNextGrade(store, user, context, answer, (string)args[0], (string)args[1], time);
 				case "finalizeResearchPerkGrade":
 					return FinalizeResearchPerkGrade(store, user, context, answer, time);
+				case "speedupPerkResearch":
+					return SpeedupPerkResearch(store, user, context, answer, (double)args[0], (bool)args[1]);
 				case "registerIap":
 				case "registerSubscription":
 					return new JsonObject { ["success"] = false };
@@ -224,6 +226,28 @@ namespace GameServer
 				else
 					Deliver(store, store.Find(member), null, null, Clans.Service("addClanPerk", perk.DeepClone()));
 			}
+			return null;
+		}
+
+		/// <summary>speedupPerkResearch(speedupValue, useFreeSpeedUp): the running research ends speedupValue ms
+		/// sooner, for the gems the rules price it at (ResourceExchangeModule.exchangeTime of the value against the
+		/// grade's researchTime, "clansSpeedups", as the client's cost shows it), which the rules take from the player;
+		/// refused with no research running, for a free speedup (the stand-in keeps no free speedups of a clan), and
+		/// when the player lacks the gems.</summary>
+		private static JsonNode SpeedupPerkResearch(Store store, Store.User user, evtedor.Context context, JsonObject answer, double speedupValue, bool free)
+		{
+			var clan = Member(store, user);
+			var research = clan["perkGradeResearch"] as JsonObject;
+			if (research == null)
+				throw new Refused("dataError", "NoResearch");
+			if (free)
+				throw new Refused("dataError", "NoFreeSpeedUps");
+			var grade = context.modules.clanPerks.getGrade((string)research["treeId"], (string)research["packId"], (int)research["gradeIndex"]);
+			var cost = context.modules.resourceExchange.exchangeTime(speedupValue, haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(grade, "researchTime")), "clansSpeedups");
+			context.modules.player.spendResources(haxe.Json.parse(new JsonObject { ["real"] = cost }.ToJsonString()), evtedor.ResourceChangeReason.ClanPerkResearchSpeedup, false, null);
+			var sped = (JsonObject)research.DeepClone();
+			sped["endTime"] = (double)research["endTime"] - speedupValue;
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, (JsonNode)sped)), user.Id));
 			return null;
 		}
 

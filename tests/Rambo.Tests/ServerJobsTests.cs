@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Elravan.Common;
 using Rambo.Services.ViewServices;
 using Rambo.Gui;
+using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.ChestInfo;
+using Rambo.Gui.Controllers.Clans;
+using Rambo.Gui.Controllers.Clans.Headhunting;
+using Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
 using Rambo.Gui.Controllers.Inbox;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
@@ -35,6 +40,22 @@ namespace Rambo.Tests
 			var batches = _host.Server.Received.Count(r => r.Name == "batch");
 			GameStart.ToHomeBase(_host);
 			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "batch") > batches, "the new player's first batch", 60);
+		}
+
+		private static void Call(object target, string method)
+		{
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, null);
+		}
+
+		private static T Field<T>(object target, string name)
+		{
+			for (var type = target.GetType(); type != null; type = type.BaseType)
+			{
+				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+				if (field != null)
+					return (T)field.GetValue(target);
+			}
+			throw new MissingFieldException(target.GetType().Name, name);
 		}
 
 		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
@@ -178,6 +199,73 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(0, GameStart.Logic.Clan.perksTrees["defense"]["hqHealth"]);
 			Assert.Equal(0, clans.GetGradeIndex("defense", "hqHealth"));
+		}
+
+		/// <summary>
+		/// What a member opens from the clan screens while the clan is neither at war nor hunting: the clan
+		/// window's headhunting tab shows the hunt's two chests (the defs') as milestones; the workshop lists the
+		/// clan war blueprint as held back until a war, with no craft button.
+		/// </summary>
+		[Fact]
+		public void AClanMemberSeesTheHeadhuntingChestsAndTheClanWarBlueprintWhoseCraftWaitsForAWar()
+		{
+			Start();
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan("c1", "", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
+
+			// The clan window's headhunting tab, then the hunt window's competition tab: the player's clan with its milestones.
+			gui.ShowDialog<ClanInfoDialog>().OnHeadhuntingClicked();
+			HeadlessPlayer.RunFrames(5);
+			Call(gui.TryGet<ClanHeadhuntingInfoView>(), "OnCompetitionBtnClicked");
+			HeadlessPlayer.RunFrames(5);
+			var milestones = Field<List<MilestoneView>>(UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionUserElementView>().Single(), "_milestonesCache");
+			Assert.Equal(new[] { 10, 50 }, milestones.Select(m => m.ViewModel.Points));
+
+			// The workshop: the clan war blueprint says when it can be crafted and offers no craft.
+			var workshop = gui.ShowDialog<WorkshopDialog>();
+			workshop.Init(GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single());
+			// Headless the dialog's tab strip has no tabs (issue 25): what the craft tab's tap calls.
+			workshop.OnCraftClicked();
+			var blueprint = Field<Dictionary<string, WorkshopDialogItem>>(Field<WorkshopDialogContentCraft>(workshop, "_craftContent"), "_items")["clanwarblueprint"];
+			Assert.Equal("Available only during a clan war", Field<UnityEngine.UI.Text>(blueprint, "_notAvailableLabel").text);
+			Assert.False(Field<Component>(blueprint, "_craftButtonsSlot").gameObject.activeSelf);
+		}
+
+		/// <summary>
+		/// A perk research of the player's own clan sped up to its end for the gems the rules price it at (an hour:
+		/// 36) is the clan's at once; the next grade's (two hours: 72) is refused with what is left.
+		/// </summary>
+		[Fact]
+		public void AClanPerkResearchIsSpedUpForItsGemsAndASpeedupBeyondThemIsRefused()
+		{
+			Start();
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
+			clans.CreateClan("Bravo", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch != null, "the research runs");
+
+			// The whole hour sped up: the gems taken, the grade finished by the client's own finalize.
+			int real = GameStart.Logic.Data.self.player.resources["real"];
+			var left = clans.GetPerkResearchTimeLeft();
+			Assert.Equal(36, clans.GetPerkSpeedupCost(left));
+			clans.SpeedupPerkResearch(left, false, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch == null, "the research ended");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(0, clans.GetGradeIndex("defense", "hqHealth"));
+			Assert.Equal(real - 36, GameStart.Logic.Data.self.player.resources["real"]);
+
+			// The next grade's two hours with the gems left: refused, the research keeps its end and the player the gems.
+			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch != null, "the next grade's research runs");
+			var endTime = GameStart.Logic.Clan.perkGradeResearch.endTime;
+			var executed = _host.Server.Received.Count(r => r.Name == "execute");
+			clans.SpeedupPerkResearch(clans.GetPerkResearchTimeLeft(), false, null);
+			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(endTime, GameStart.Logic.Clan.perkGradeResearch.endTime);
+			Assert.Equal(real - 36, GameStart.Logic.Data.self.player.resources["real"]);
 		}
 
 		[Fact]
