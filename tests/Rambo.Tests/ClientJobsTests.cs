@@ -1,13 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Rambo.Battle;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.ChestInfo;
 using Rambo.Gui.Controllers.Elements.Upgrade;
+using Rambo.Gui.Controllers.Indicators;
+using Rambo.Gui.Controllers.PiggyBank;
 using Rambo.Gui.Controllers.SubscriptionWindow;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
+using Rambo.Tutorial;
 using Rambo.Views;
 using UnityEngine;
 using UnityEngine.UI;
@@ -47,7 +51,10 @@ namespace Rambo.Tests
 
 		private static T Field<T>(object target, string name)
 		{
-			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+			var type = target.GetType();
+			while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
+				type = type.BaseType;
+			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 		}
 
 		/// <summary>The units tab of the research dialog, as its tap selects it; the rows run a frame to take their taps.</summary>
@@ -161,6 +168,61 @@ namespace Rambo.Tests
 			Assert.Equal(0, sniper.fusionCounter);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setSkillIntoSlot"), "the skill slot sent");
 			Assert.DoesNotContain("fuseHero", _host.Server.CommandNames);
+		}
+
+		/// <summary>
+		/// The piggy bank the rules keep for every player: a battle won on the outpost (the squad deployed on its far
+		/// corner, out of its machine gun's range, takes the headquarters) puts a tenth of its bucks in, as the battle
+		/// end dialog's safe shows; at home its indicator shows and its tap opens the bank, whose open is refused while
+		/// its locks hold and the player has no subscription: the subscription window is offered instead.
+		/// </summary>
+		[Fact]
+		public void AWonBattleFillsThePiggyBankWhichOpensFromItsIndicatorButNotWithoutASubscription()
+		{
+			GameStart.ToHomeBase(_host);
+			var bank = GameStart.Container.Use<IDataCenter>().PiggyBankModel;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			// Available, and empty: its indicator hides.
+			Assert.True(bank.IsAvailable);
+			Assert.False(Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true).gameObject.activeSelf);
+
+			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			GameStart.RunUntil(() => Find<ScreenBattle>() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
+			// The squad's button selects the deploy tool, a tap in the deploy zone deploys it.
+			var tool = Field<BattleTool>(Find<ScreenBattle>(), "_battleTool");
+			tool.Switch("deploy", 3);
+			tool.OnClick(new Vector2(38, 38));
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => gui.TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			// A tenth of the outpost's 94 bucks, shown in the dialog's safe while the player looks at it.
+			Assert.NotNull(Find<PiggyBankSafeView>());
+			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			HeadlessPlayer.RunFrames(5);
+			gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
+			GameStateManager.ReturnHome();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
+			HeadlessPlayer.RunFrames(1);
+
+			var indicator = Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true);
+			Assert.True(indicator.gameObject.activeSelf);
+			Field<SpecialButton>(indicator, "_button").onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			var view = gui.TryGet<PiggyBankView>();
+			Assert.Equal("Win battles to open its locks", Field<Text>(view, "_stateText").text);
+			// Locked, the view shows the subscription's open button: its tap offers the subscription, the bank stays shut.
+			Field<SpecialButton>(view, "_vipOpenButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(Object.FindObjectOfType(typeof(SubscriptionTierTabView).Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView")));
+			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			Assert.DoesNotContain("openPiggyBank", _host.Server.CommandNames);
 		}
 
 		[Fact]
