@@ -3,10 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Assets.Scripts.Rambo.Audio;
 using Elravan.Audio;
+using Elravan.Locale;
 using Rambo.Auth;
 using Rambo.Common;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Chat;
 using Rambo.Gui.Controllers.Upgrade;
 using Rambo.Services.ViewServices;
 using Rambo.Views;
@@ -128,6 +131,83 @@ namespace Rambo.Tests
 			Assert.Equal(wood - 200, resources["wood"]);
 			Assert.Equal(bucks, resources["bucks"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("startMapItemUpgrade"), "the upgrade sent");
+		}
+
+		/// <summary>
+		/// The options dialog's language list offers the languages of the status answer: the current one
+		/// asks nothing, Arabic is confirmed and the game reloads in it, right to left; the FAQ button opens
+		/// the help desk in the current language.
+		/// </summary>
+		[Fact]
+		public void TheOptionsDialogSwitchesToArabicAndTheFaqFollowsTheLanguage()
+		{
+			GameStart.ToHomeBase(_host);
+			var urls = new List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (condition.StartsWith("Application.OpenURL: "))
+					urls.Add(condition.Substring("Application.OpenURL: ".Length));
+			};
+			Application.logMessageReceived += log;
+			try
+			{
+				var options = OpenOptions();
+				options.OnFaqButton();
+				options.OnLanguageButton();
+				var items = (List<LanguageItem>)Field(options, "_languageItems");
+				Assert.Equal(new[] { "English", "العربية" }, items.Select(i => ((Text)Field(i, "_nameText")).text));
+				items[0].OnClicked();
+				Assert.Null(GameStart.Container.Use<IGuiManager>().TryGet<SimpleDialog>());
+				items[1].OnClicked();
+				GameStart.Container.Use<IGuiManager>().TryGet<SimpleDialog>().OnYes();
+				GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "the game reloads");
+				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "the game is back", 120);
+
+				Assert.True(Locale.Current.RTL);
+				options = OpenOptions();
+				Assert.Equal("العربية", ((Text)Field(options, "_curLanguageText")).text);
+				options.OnFaqButton();
+				Assert.Equal(new[] { "http://127.0.0.1:3000/faq/en-us", "http://127.0.0.1:3000/faq/ar" }, urls);
+			}
+			finally
+			{
+				Application.logMessageReceived -= log;
+			}
+		}
+
+		/// <summary>
+		/// The chat panel of the home screen: a message typed over the length the defs allow is cut to it,
+		/// not emptied, and goes out as cut; a blank one is not sent.
+		/// </summary>
+		[Fact]
+		public void AChatMessageOverTheLengthIsCutToItAndSent()
+		{
+			GameStart.ToHomeBase(_host);
+			var chat = GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().Chat;
+			GameStart.Logic.Commands.SetPlayerName("Alpha");
+			GameStart.RunUntil(() => chat.IsAuthorized, "the chat authorizes once the player has a name");
+			GameStart.Container.Use<IGuiManager>().TryGet<ScreenLocal>().OpenChatPanel();
+			HeadlessPlayer.RunFrames(3);
+			var view = UnityEngine.Object.FindObjectOfType<ChatView>();
+			var input = (InputField)Field(view, "_input");
+			var send = (Button)Field(view, "_sendButton");
+
+			input.text = "   ";
+			send.onClick.Invoke();
+			input.text = new string('a', 250);
+			Assert.Equal(new string('a', 200), input.text);
+			send.onClick.Invoke();
+			Func<IEnumerable<string>> posted = () => chat.GetFilteredMessages(Rambo.Chat.ChatChannel.Country).Where(m => m.Name == "Alpha").Select(m => m.Text);
+			GameStart.RunUntil(() => posted().Any(), "the message reaches the chat");
+			Assert.Equal(new[] { new string('a', 200) }, posted());
+		}
+
+		/// <summary>The options button of the home screen; the dialog it opens.</summary>
+		private static OptionsDialog OpenOptions()
+		{
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenOptionsButton();
+			return gui.TryGet<OptionsDialog>();
 		}
 
 		/// <summary>A tap on the Upgrade button of the menu the item's view gives; the dialog it opens.</summary>
