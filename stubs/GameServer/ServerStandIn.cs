@@ -35,7 +35,7 @@ namespace GameServer
 	{
 		private const string CdnPath = "cdn/";
 		private const string DefsPath = "defs.1.json";
-		private const string LocalePath = "locale.1.json";
+		private const string LocalePath = "locale.{0}.json";
 		private const string TermsPath = "terms_manifest.json";
 		private const string InboxLocalePath = "inbox_locale.json";
 
@@ -251,9 +251,8 @@ namespace GameServer
 				case TermsPath: return "terms";
 				case "get_loading_manifest": return "loadingManifest";
 				case CdnPath + DefsPath: return "defs";
-				case CdnPath + LocalePath: return "locale";
 				case CdnPath + InboxLocalePath: return "inboxLocale";
-				default: return path;
+				default: return path.StartsWith(CdnPath + "locale.") ? "locale." + path.Split('.')[1] : path;
 			}
 		}
 
@@ -267,13 +266,15 @@ namespace GameServer
 					return "{\"LoadingScreenId\":\"0\"}";
 				case "defs":
 					return File.ReadAllText(Path.Combine(_dataDir, "defs.json"));
-				case "locale":
-					return File.ReadAllText(Path.Combine(_resourcesDir, "Locales", "en.json"));
 				case "inboxLocale":
 					// The welcome message's own texts (its localeUrl), by language.
 					return File.ReadAllText(Path.Combine(_standInDataDir, InboxLocalePath));
 				default:
-					return null;
+				{
+					// A language's texts (locale.<shortcut>, the status answer's localePath).
+					var locale = name.StartsWith("locale.") ? Path.Combine(_resourcesDir, "Locales", name.Substring("locale.".Length) + ".json") : null;
+					return locale != null && File.Exists(locale) ? File.ReadAllText(locale) : null;
+				}
 			}
 		}
 
@@ -282,7 +283,7 @@ namespace GameServer
 			switch (name)
 			{
 				case "status":
-					return Status();
+					return Status(Field(f, "lang"));
 				case "checkLink":
 				{
 					var user = _store.FindByLink(Field(f, "linkCode"), Field(f, "linkId"));
@@ -495,7 +496,7 @@ namespace GameServer
 			return hh != null && hh["startTime"] != null && ((long)(double)hh["startTime"]).ToString() == hhStartTime ? hh : null;
 		}
 
-		private string Status()
+		private string Status(string lang)
 		{
 			var routes = new JsonObject
 			{
@@ -504,7 +505,6 @@ namespace GameServer
 				["cdnUrl"] = BaseUrl + CdnPath,
 				["cdnUrlReserve"] = BaseUrl + CdnPath,
 				["defsPath"] = DefsPath,
-				["localePath"] = LocalePath,
 			};
 			foreach (var route in Routes)
 				routes[route == "status" ? "statusUrl" : route] = route;
@@ -513,6 +513,8 @@ namespace GameServer
 			foreach (var language in JsonNode.Parse(File.ReadAllText(Path.Combine(_resourcesDir, "Locales", "languagesAll.json"))).AsArray())
 				if (File.Exists(Path.Combine(_resourcesDir, "Locales", (string)language["shortcut"] + ".json")))
 					locales.Add((string)language["shortcut"]);
+			// The texts of the language the client asks in, English when the stand-in holds none for it.
+			routes["localePath"] = string.Format(LocalePath, locales.Any(l => (string)l == lang) ? lang : "en");
 			return new JsonObject { ["version"] = "1", ["routes"] = routes, ["locales"] = locales }.ToJsonString();
 		}
 

@@ -135,7 +135,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The options dialog's language list offers the languages of the status answer: the current one
-		/// asks nothing, Arabic is confirmed and the game reloads in it, right to left; the FAQ button opens
+		/// asks nothing, Arabic is confirmed and the game reloads in it, right to left, with its texts; the FAQ button opens
 		/// the help desk in the current language.
 		/// </summary>
 		[Fact]
@@ -164,6 +164,7 @@ namespace Rambo.Tests
 				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "the game is back", 120);
 
 				Assert.True(Locale.Current.RTL);
+				Assert.Equal("موافق", "ok_button".TryGet());
 				options = OpenOptions();
 				Assert.Equal("العربية", ((Text)Field(options, "_curLanguageText")).text);
 				options.OnFaqButton();
