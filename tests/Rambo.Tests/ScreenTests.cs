@@ -189,6 +189,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => chat.IsAuthorized, "the chat authorizes once the player has a name");
 			GameStart.Container.Use<IGuiManager>().TryGet<ScreenLocal>().OpenChatPanel();
 			HeadlessPlayer.RunFrames(3);
+			Assert.True(GameStart.Logic.Data.self.tutorialStagesDone.ContainsKey(evtedor.ReservedTutorId.Clan3Chat), "opening the chat ends its tutorial stage");
 			var view = UnityEngine.Object.FindObjectOfType<ChatView>();
 			var input = (InputField)Field(view, "_input");
 			var send = (Button)Field(view, "_sendButton");

@@ -1373,12 +1373,12 @@ namespace evtedor {
 		}
 
 		/// <summary>
-		/// Closes the clan3-chat tutorial stage. It is cleared only if it is the current stage, but
+		/// Closes the clan3Chat tutorial stage. It is cleared only if it is the current stage, but
 		/// it is always marked done.
 		/// </summary>
 		public void skipClanChatTutorial() {
 			var tutorialModule = context.modules.tutorial;
-			string stageId = "clan3-chat";
+			string stageId = ReservedTutorId.Clan3Chat;
 			
 			object selfObject = Runtime.getField(tutorialModule.context.storage.data,"self",1280347020,true);
 			string currentStage = (selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) : null; 
