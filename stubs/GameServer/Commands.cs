@@ -148,12 +148,14 @@ namespace GameServer
 				case "updateOffers":
 					UpdateOffers(context, (string)args[0], time);
 					return null;
+				case "updateClanChest":
+					return UpdateClanChest(store, user, context, answer, time);
 				case "collectClanChest":
 				case "collectHeadhuntingChest":
 				case "collectCompetitionReward":
 				case "resetLotteryWheel":
-					// Not computed here (the rules hold no lottery wheel, and the stand-in keeps no clan chest,
-					// headhunting or competition): nothing given.
+					// Not computed here (the rules hold no lottery wheel, and the stand-in counts no clan chest
+					// points, headhunting or competition): nothing given.
 					return new JsonArray();
 				default:
 					return null;
@@ -248,6 +250,34 @@ namespace GameServer
 			var sped = (JsonObject)research.DeepClone();
 			sped["endTime"] = (double)research["endTime"] - speedupValue;
 			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, (JsonNode)sped)), user.Id));
+			return null;
+		}
+
+		/// <summary>updateClanChest(): the clan's chest for the current period (defs clanChest: offset, period, duration,
+		/// counted in the clan's tzOffset as the client's ClanChestModel counts it), with no points yet, when the clan
+		/// has none or the one it has is of an earlier period; nothing otherwise.</summary>
+		private static JsonNode UpdateClanChest(Store store, Store.User user, evtedor.Context context, JsonObject answer, double time)
+		{
+			var clan = Member(store, user);
+			var offset = (double?)clan["tzOffset"] ?? 0;
+			var defs = context.defs._get(new Array(new object[] { "clanChest" }));
+			var eventOffset = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(defs, "offset"));
+			var period = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(defs, "period"));
+			var duration = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(defs, "duration"));
+			var startTime = context.modules.timeZone.getPeriodStartTime(context.modules.timeZone.getPeriodNumber(time, offset, eventOffset, period), offset, eventOffset, period);
+			if (clan["clanChest"] != null && (double)clan["clanChest"]["startTime"] >= startTime)
+				return null;
+			var chest = new JsonObject
+			{
+				["startTime"] = startTime,
+				["endTime"] = startTime + duration,
+				["offset"] = eventOffset,
+				["period"] = period,
+				["duration"] = duration,
+				["points"] = 0,
+				["members"] = new JsonObject(),
+			};
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "clanChest" }, (JsonNode)chest)), user.Id));
 			return null;
 		}
 

@@ -202,6 +202,38 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// A new clan asks for its chest and is given the week's (defs clanChest) once; the clan window's chest tab shows
+		/// its progress, none of the first chest's 100 points, and no collect button, as the player earned no reward.
+		/// </summary>
+		[Fact]
+		public void AClanIsGivenItsChestOnceForThePeriodAndItsWindowShowsItWithNothingToCollect()
+		{
+			Start();
+			var asked = _host.Server.CommandNames.Count(n => n == "updateClanChest");
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Charlie", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null && GameStart.Logic.Clan.clanChest != null, "the clan's chest given");
+			// Asked at once for a clan with no chest and by the first setup's refresh; with the chest given, no more.
+			HeadlessPlayer.RunFrames(150);
+			Assert.InRange(_host.Server.CommandNames.Count(n => n == "updateClanChest") - asked, 1, 2);
+			var chest = GameStart.Logic.Clan.clanChest;
+			Assert.Equal(chest.startTime, (double)_host.Server.ClanOf(GameStart.Logic.Clan.id)["clanChest"]["startTime"]);
+			Assert.Equal(chest.startTime + 518400000, chest.endTime);
+
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var window = gui.ShowDialog<ClanInfoDialog>();
+			// Headless the window's tab strip has no tabs (issue 25): what the chest tab's tap calls.
+			window.Init();
+			window.OnChestClicked();
+			HeadlessPlayer.RunFrames(5);
+			var content = UnityEngine.Object.FindObjectsOfType<ClanChestContent>().Single();
+			var progress = Field<Rambo.Gui.Controllers.Elements.ResourceProgresBar>(content, "_chestProgress");
+			Assert.Equal(100L, Field<long>(progress, "_capacity"));
+			Assert.Equal(0L, Field<long>(progress, "_currentValue"));
+			Assert.Equal("0/1", Field<UnityEngine.UI.Text>(content, "_chestLevel").text);
+			Assert.False(Field<Rambo.Tutorial.SpecialButton>(content, "_collectButton").gameObject.activeSelf);
+		}
+
+		/// <summary>
 		/// What a member opens from the clan screens while the clan is neither at war nor hunting: the clan
 		/// window's headhunting tab shows the hunt's two chests (the defs') as milestones; the workshop lists the
 		/// clan war blueprint as held back until a war, with no craft button.
