@@ -38,13 +38,14 @@ namespace GameServer
 				["members"] = new JsonObject(),
 				["memberCount"] = 0,
 				["perksTrees"] = new JsonObject(),
-				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level.
+				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level and its club
+				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up.
 				["map"] = new JsonObject
 				{
 					["id"] = id,
 					["owner"] = id,
 					["clanId"] = id,
-					["lastItemId"] = 0,
+					["lastItemId"] = 1,
 					["items"] = new JsonObject
 					{
 						["0"] = new JsonObject
@@ -53,6 +54,14 @@ namespace GameServer
 							["defId"] = "clanHeadquarters",
 							["level"] = 0,
 							["coords"] = new JsonObject { ["x"] = 18, ["y"] = 18 },
+							["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 },
+						},
+						["1"] = new JsonObject
+						{
+							["itemId"] = 1,
+							["defId"] = "clanClub",
+							["level"] = 0,
+							["coords"] = new JsonObject { ["x"] = 12, ["y"] = 18 },
 							["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 },
 						},
 					},

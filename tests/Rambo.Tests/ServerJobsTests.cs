@@ -14,6 +14,8 @@ using Rambo.Gui.Controllers.Inbox;
 using Rambo.Services.ModelServices;
 using Rambo.SharedLogic;
 using Rambo.Tools;
+using Rambo.Views.Behaviours;
+using Rambo.Views.ClanBase;
 using UnityEngine;
 using Xunit;
 
@@ -264,9 +266,23 @@ namespace Rambo.Tests
 			Assert.False(Field<Component>(blueprint, "_craftButtonsSlot").gameObject.activeSelf);
 		}
 
+		/// <summary>The clan club's menu on the clan base: its speedup button, then the hour's step, then the dialog's OK.</summary>
+		private static void SpeedUpTheHourFromTheClubMenu()
+		{
+			var club = UnityEngine.Object.FindObjectsOfType<ClanClubView>().Single();
+			club.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			var buttons = Field<System.Collections.IDictionary>(Field<LocationMapItemMenuManager>(club, "_menuManager"), "_buttons");
+			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUp], "_button").onClick.Invoke();
+			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUpByTime3], "_button").onClick.Invoke();
+			HeadlessPlayer.RunFrames(2);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+		}
+
 		/// <summary>
-		/// A perk research of the player's own clan sped up to its end for the gems the rules price it at (an hour:
-		/// 36) is the clan's at once; the next grade's (two hours: 72) is refused with what is left.
+		/// A perk research of the player's own clan sped up from the clan club's menu, its hour's step finishing it, for
+		/// the gems the rules price it at (36) is the clan's at once; the next grade's (two hours) hour step costs 36
+		/// again, more than the player has left: the dialog's OK sends nothing.
 		/// </summary>
 		[Fact]
 		public void AClanPerkResearchIsSpedUpForItsGemsAndASpeedupBeyondThemIsRefused()
@@ -277,25 +293,26 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
 			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch != null, "the research runs");
+			var onBase = false;
+			GameStateManager.GoToOurCarrier(() => onBase = true);
+			GameStart.RunUntil(() => onBase, "on the clan base", 60);
 
 			// The whole hour sped up: the gems taken, the grade finished by the client's own finalize.
 			int real = GameStart.Logic.Data.self.player.resources["real"];
-			var left = clans.GetPerkResearchTimeLeft();
-			Assert.Equal(36, clans.GetPerkSpeedupCost(left));
-			clans.SpeedupPerkResearch(left, false, null);
+			SpeedUpTheHourFromTheClubMenu();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch == null, "the research ended");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(0, clans.GetGradeIndex("defense", "hqHealth"));
 			Assert.Equal(real - 36, GameStart.Logic.Data.self.player.resources["real"]);
 
-			// The next grade's two hours with the gems left: refused, the research keeps its end and the player the gems.
+			// The next grade's hour with the gems left: refused, the research keeps its end and the player the gems.
 			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch != null, "the next grade's research runs");
 			var endTime = GameStart.Logic.Clan.perkGradeResearch.endTime;
-			var executed = _host.Server.Received.Count(r => r.Name == "execute");
-			clans.SpeedupPerkResearch(clans.GetPerkResearchTimeLeft(), false, null);
-			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
+			var sent = _host.Server.CommandNames.Count(n => n == "speedupPerkResearch");
+			SpeedUpTheHourFromTheClubMenu();
 			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "speedupPerkResearch"));
 			Assert.Equal(endTime, GameStart.Logic.Clan.perkGradeResearch.endTime);
 			Assert.Equal(real - 36, GameStart.Logic.Data.self.player.resources["real"]);
 		}
