@@ -1,15 +1,24 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using evtedor;
 using evtedor.core;
 using haxe.root;
 using lanvetor;
 using lanvetor.rambo.gameData;
+using Rambo.Battle;
 using Rambo.Common;
+using Rambo.Gui;
+using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Indicators;
 using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
+using Rambo.Tutorial;
+using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Rambo.Tests
 {
@@ -183,7 +192,7 @@ namespace Rambo.Tests
 
 	/// <summary>
 	/// The rules' jobs from the start: the regular NPC chain spawns at a new player's first session start, a
-	/// restart's session start keeps it.
+	/// restart's session start keeps it; a won battle starts the informers event.
 	/// </summary>
 	[Collection("Engine")]
 	public class RulesStartTests : IClassFixture<GameServerHost>
@@ -221,6 +230,57 @@ namespace Rambo.Tests
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["sessionNumber"] == 2, "the stand-in ran the second session start");
 			Assert.Single(_host.Server.StateOf(userId)["self"]["npcChains"].AsObject());
+		}
+
+		/// <summary>
+		/// A won battle on zone1 starts the informers event with a lucky unit among the player's units (the
+		/// rifleman, its only one): at home the event's indicator opens the informers dialog, which names it
+		/// with its icon. The win's one squad of riflemen is fewer than the lucky count: no lucky drop.
+		/// </summary>
+		[Fact]
+		public void AWonBattleStartsTheInformersEventWhoseDialogShowsTheLuckyUnit()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
+			var tool = (BattleTool)typeof(ScreenBattle).GetField("_battleTool", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault());
+			tool.Switch("deploy", 3);
+			tool.OnClick(new Vector2(38, 38));
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => gui.TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
+			GameStateManager.ReturnHome();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
+			HeadlessPlayer.RunFrames(1);
+			Assert.Equal("rifleman", GameStart.Logic.Data.self.informers.luckyUnit);
+
+			var warned = new List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type != LogType.Log)
+					warned.Add(condition);
+			};
+			Application.logMessageReceived += log;
+			var indicator = Object.FindObjectsOfType<ScreenMain>().First().GetComponentInChildren<InformersIndicatorView>(true);
+			Assert.True(indicator.gameObject.activeSelf);
+			((SpecialButton)typeof(BaseIndicatorView<InformersIndicatorViewModel>).GetField("_button", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(indicator)).onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			Application.logMessageReceived -= log;
+			var dialog = gui.TryGet<InformersView>();
+			Assert.Equal("rifleman", dialog.ViewModel.LuckyUnitsIcon);
+			Assert.Equal("Win with 2 squads of Rifleman to find more informers.", dialog.ViewModel.LuckyUnitsDescription);
+			Assert.Empty(warned);
+			// One squad of the lucky unit: an informer may drop, never the lucky two.
+			Assert.InRange(GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("informer"), 0, 1);
 		}
 	}
 }

@@ -138,7 +138,7 @@ namespace evtedor.modules
 		
 		/// <summary>
 		/// Starts the player's run once per event: an option is picked by weight among those of the
-		/// current headquarters level.
+		/// current headquarters level, and the lucky unit among the units the player has.
 		/// </summary>
 		public virtual void startEvent(double time)
 		{
@@ -152,7 +152,9 @@ namespace evtedor.modules
 			object options = this.defs._get(new global::haxe.root.Array(new object[]{"informersEvent", "headquarterDependent", global::haxe.root.Std.@string(hqLevel), "options"}));
 			string optionId = global::haxe.lang.Runtime.toString(this.random.weightedRandom(global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(options), new global::evtedor.modules.InformersModule_startEvent_120__Fun(options)));
 			double duration = global::haxe.lang.Runtime.getField_f(global::haxe.root.Reflect.field(options, optionId), "duration", 344854356, true);
-			this.storage._set(new global::haxe.root.Array(new object[]{"self", "informers"}), new global::haxe.lang.DynamicObject(new int[]{510565040}, new object[]{optionId}, new int[]{790726024, 1648174970}, new double[]{( time + duration ), hqLevel}));
+			global::haxe.root.Array units = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(this.storage._get(new global::haxe.root.Array(new object[]{"self", "units"})));
+			string luckyUnit = global::haxe.lang.Runtime.toString(units.__get(((int) (( this.random.random() * units.length )) )));
+			this.storage._set(new global::haxe.root.Array(new object[]{"self", "informers"}), new global::haxe.lang.DynamicObject(new int[]{510565040, 1658987660}, new object[]{optionId, luckyUnit}, new int[]{790726024, 1648174970}, new double[]{( time + duration ), hqLevel}));
 		}
 		
 		
@@ -172,7 +174,7 @@ namespace evtedor.modules
 		
 		/// <summary>
 		/// After a won cell battle the informers may drop, by the event's dropChance; enough squads
-		/// in the battle make it a lucky drop of luckyInformersCount.
+		/// of the lucky unit in the battle make it a lucky drop of luckyInformersCount.
 		/// </summary>
 		public virtual object tryAddInformersToResult(double time, object cellData, object squadIds, object reward)
 		{
@@ -194,10 +196,15 @@ namespace evtedor.modules
 			}
 			
 			int squadsCount = 0;
+			string luckyUnit = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(this.getData(), "luckyUnit", 1658987660, false));
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(squadIds, "hasNext", 407283053, null)))
 			{
-				global::haxe.lang.Runtime.callField(squadIds, "next", 1224901875, null);
-				squadsCount++;
+				object units = global::haxe.lang.Runtime.getField(this.storage._get(new global::haxe.root.Array(new object[]{"self", "squads", global::haxe.root.Std.@string(((object) (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.callField(squadIds, "next", 1224901875, null))) ))})), "units", 652700015, false);
+				if (( ( units != null ) && ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true)) == luckyUnit ) ))
+				{
+					squadsCount++;
+				}
+				
 			}
 			
 			object minSquads = global::haxe.lang.Runtime.getField(eventDef, "minSquadsCountForLuck", 257365078, false);
