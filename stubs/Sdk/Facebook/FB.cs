@@ -1,4 +1,6 @@
-// Stand-in for the Facebook SDK's FB facade (Facebook.Unity): initializes at once, never logged in, no app links; app events are only logged.
+// Stand-in for the Facebook SDK's FB facade (Facebook.Unity): initializes at once, not logged in (a login answers that it is not
+// available) unless a test set LoginUserIdForTest, then a login logs in as that user, whose Graph calls answer empty; no app links;
+// app events are only logged.
 using System.Collections.Generic;
 using Sdk;
 
@@ -19,9 +21,15 @@ namespace Facebook.Unity
 	{
 		public static bool IsInitialized { get; private set; }
 
+		/// <summary>For tests only: the Facebook user a login logs in as (null, the default: a login is not available).</summary>
+		public static string LoginUserIdForTest { get; set; }
+
+		/// <summary>The logged-in user's id, null when nobody is logged in.</summary>
+		internal static string UserId { get; private set; }
+
 		public static bool IsLoggedIn
 		{
-			get { return false; }
+			get { return UserId != null; }
 		}
 
 		public static void Init(InitDelegate onInitComplete)
@@ -37,22 +45,24 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			NotLoggedIn(callback);
+			LogIn(callback);
 		}
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			NotLoggedIn(callback);
+			LogIn(callback);
 		}
 
 		public static void LogOut()
 		{
+			UserId = null;
 		}
 
+		/// <summary>Logged in, every Graph call answers an empty object (no profile fields, no friends).</summary>
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, IDictionary<string, string> formData = null)
 		{
 			if (callback != null)
-				callback(new FacebookResult("Not logged in"));
+				callback(IsLoggedIn ? new FacebookResult(null, "{}") : new FacebookResult("Not logged in"));
 		}
 
 		public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null,
@@ -79,10 +89,11 @@ namespace Facebook.Unity
 			SdkLog.Info("Facebook", "LogPurchase " + logPurchase + " " + currency);
 		}
 
-		private static void NotLoggedIn(FacebookDelegate<ILoginResult> callback)
+		private static void LogIn(FacebookDelegate<ILoginResult> callback)
 		{
+			UserId = LoginUserIdForTest;
 			if (callback != null)
-				callback(new FacebookResult("Login is not available"));
+				callback(IsLoggedIn ? new FacebookResult(null, "{}", new Dictionary<string, object> { { "user_id", UserId } }) : new FacebookResult("Login is not available"));
 		}
 
 		public static class Mobile

@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK's result types (Facebook.Unity): every result is empty, with an error where the call needs a login.
+// Stand-in for the Facebook SDK's result types (Facebook.Unity): a result has an error where the call needs a login, else it is
+// empty but for a login's user_id; the access token is the logged-in user's (see FB.LoginUserIdForTest).
 using System.Collections.Generic;
 
 namespace Facebook.Unity
@@ -32,22 +33,18 @@ namespace Facebook.Unity
 
 	internal class FacebookResult : IGraphResult, ILoginResult, IAppRequestResult, IAppLinkResult
 	{
-		public FacebookResult(string error)
+		public FacebookResult(string error, string rawResult = "", IDictionary<string, object> resultDictionary = null)
 		{
 			Error = error;
+			RawResult = rawResult;
+			ResultDictionary = resultDictionary ?? new Dictionary<string, object>();
 		}
 
 		public string Error { get; private set; }
 
-		public string RawResult
-		{
-			get { return string.Empty; }
-		}
+		public string RawResult { get; private set; }
 
-		public IDictionary<string, object> ResultDictionary
-		{
-			get { return new Dictionary<string, object>(); }
-		}
+		public IDictionary<string, object> ResultDictionary { get; private set; }
 
 		public string Url
 		{
@@ -67,10 +64,10 @@ namespace Facebook.Unity
 
 	public class AccessToken
 	{
-		/// <summary>Null: nobody is logged in.</summary>
+		/// <summary>The logged-in user's token; null when nobody is logged in.</summary>
 		public static AccessToken CurrentAccessToken
 		{
-			get { return null; }
+			get { return FB.IsLoggedIn ? new AccessToken { TokenString = "token" + FB.UserId, UserId = FB.UserId } : null; }
 		}
 
 		public string TokenString { get; private set; }
