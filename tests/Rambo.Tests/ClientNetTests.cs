@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Elravan.Common;
+using Facebook.Unity;
 using Rambo.Chat;
 using Rambo.Common;
 using Rambo.GlobalMap;
+using Rambo.Gui.Controllers;
 using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Rambo.Tests
@@ -132,6 +137,49 @@ namespace Rambo.Tests
 			finally
 			{
 				other.Disconnect();
+			}
+		}
+
+		/// <summary>
+		/// The options dialog's Facebook button logs in (the stand-in as the test's user): the account is linked to it
+		/// on the server and shows linked, and the first login's reward is given; logged out and in again, nothing more.
+		/// </summary>
+		[Fact]
+		public void TheOptionsDialogsFacebookLoginLinksTheAccountAndGivesTheRewardOnce()
+		{
+			// The earlier tests' games still listen to the social manager: dropped, as the game's reload drops them.
+			Elravan.Social.SocialManager.Instance.Uninit();
+			GameStart.ToHomeBase(_host);
+			var gui = Use<IGuiManager>();
+			var self = Use<ISharedLogic>().Data.self;
+			int real = self.player.resources["real"];
+			gui.TryGet<ScreenLocal>().OpenOptionsButton();
+			var options = gui.TryGet<OptionsDialog>();
+			Func<string, object> field = name => typeof(OptionsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
+			var button = (Button)field("_facebookButton");
+			var status = (Text)field("_facebookStatusText");
+			Assert.Equal("Not linked", status.text);
+			FB.LoginUserIdForTest = "fb" + self.userId;
+			try
+			{
+				button.onClick.Invoke();
+				GameStart.RunUntil(() => self.facebookRewardReceived == true && status.text == "Linked", "the login links the account and gives the reward");
+				Assert.Equal(real + 10, self.player.resources["real"]);
+				Assert.Equal("fb" + self.userId, _host.Server.Received.Last(r => r.Name == "createLink").Fields["linkId"]);
+
+				// Logged out (the button asks first) and in again: the account stays linked, no second reward.
+				button.onClick.Invoke();
+				gui.TryGet<SimpleDialog>().OnYes();
+				button.onClick.Invoke();
+				HeadlessPlayer.RunFrames(10);
+				Assert.True(FB.IsLoggedIn);
+				Assert.Equal("Linked", status.text);
+				Assert.Equal(real + 10, self.player.resources["real"]);
+			}
+			finally
+			{
+				FB.LoginUserIdForTest = null;
+				FB.LogOut();
 			}
 		}
 
