@@ -24,7 +24,7 @@ namespace Elravan.Auth
         {
             // A new list is built on every read, so a caller changing it never affects later
             // reads.
-            get { return new List<SocialPlatform>() { SocialPlatform.OfflineProfile }; }
+            get { return new List<SocialPlatform>() { SocialPlatform.OfflineProfile, SocialPlatform.Facebook }; }
         }
 
         #endregion
