@@ -186,30 +186,12 @@ namespace Rambo.Tests
 			Assert.True(bank.IsAvailable);
 			Assert.False(Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true).gameObject.activeSelf);
 
-			GameStateManager.StartCellBattle("zone1", "npcOutpost");
-			GameStart.RunUntil(() => Find<ScreenBattle>() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
-			// The squad's button selects the deploy tool, a tap in the deploy zone deploys it.
-			var tool = Field<BattleTool>(Find<ScreenBattle>(), "_battleTool");
-			tool.Switch("deploy", 3);
-			tool.OnClick(new Vector2(38, 38));
-			Time.timeScale = 100;
-			try
-			{
-				GameStart.RunUntil(() => gui.TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
-			}
-			finally
-			{
-				Time.timeScale = 1;
-			}
+			GameStart.WinTheOutpostBattle();
 			// A tenth of the outpost's 94 bucks, shown in the dialog's safe while the player looks at it.
 			Assert.NotNull(Find<PiggyBankSafeView>());
 			Assert.Equal(9, bank.GetResourceValue("bucks"));
 			HeadlessPlayer.RunFrames(5);
-			gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
-			GameStateManager.ReturnHome();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
-			HeadlessPlayer.RunFrames(1);
+			GameStart.HomeFromTheBattle();
 
 			var indicator = Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true);
 			Assert.True(indicator.gameObject.activeSelf);

@@ -242,25 +242,8 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			GameStateManager.StartCellBattle("zone1", "npcOutpost");
-			GameStart.RunUntil(() => Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
-			var tool = (BattleTool)typeof(ScreenBattle).GetField("_battleTool", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault());
-			tool.Switch("deploy", 3);
-			tool.OnClick(new Vector2(38, 38));
-			Time.timeScale = 100;
-			try
-			{
-				GameStart.RunUntil(() => gui.TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
-			}
-			finally
-			{
-				Time.timeScale = 1;
-			}
-			gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
-			GameStateManager.ReturnHome();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
-			HeadlessPlayer.RunFrames(1);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
 			Assert.Equal("rifleman", GameStart.Logic.Data.self.informers.luckyUnit);
 
 			var warned = new List<string>();
