@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Rambo.Battle;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
 using Rambo.Gui.Controllers.ChestInfo;

@@ -8,7 +8,6 @@ using evtedor.core;
 using haxe.root;
 using lanvetor;
 using lanvetor.rambo.gameData;
-using Rambo.Battle;
 using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
