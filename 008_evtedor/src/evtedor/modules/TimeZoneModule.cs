@@ -54,7 +54,8 @@ namespace evtedor.modules {
 		/// <summary>
 		/// Counts the days on which the player started a session (self.dailySession): a session on a
 		/// new local day (days turn at commonVariables.globalUpdateTimeOffset) adds one. The start of
-		/// this session is kept in sessionStartTime, the one before in previousSessionStartTime.
+		/// this session is kept in sessionStartTime, the one before (none at the first session) in
+		/// previousSessionStartTime.
 		/// </summary>
 		public virtual void updateDailySession(double time) {
 			object dayOffsetValue = this.defs._get(new Array(new object[]{"commonVariables", "globalUpdateTimeOffset"}));
@@ -67,7 +68,7 @@ namespace evtedor.modules {
 			if (newDay) {
 				this.storage._set(new Array(new object[]{"self", "dailySession"}), sessions + 1);
 			}
-			if (lastStart != null) {
+			if (lastStart != null && sessions > 0) {
 				this.storage._set(new Array(new object[]{"self", "previousSessionStartTime"}), lastStart);
 			}
 			this.storage._set(new Array(new object[]{"self", "sessionStartTime"}), time);
