@@ -1,4 +1,5 @@
 // The game server's stand-in: HTTP on 127.0.0.1, form POSTs in, JSON out; answers the client's requests plainly and records them.
+// Its clock is the machine's unless a test set ClockAheadForTest, then it runs that much ahead (the time init gives).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,6 +78,10 @@ namespace GameServer
 		}
 
 		public int Port { get; private set; }
+
+		/// <summary>How far ahead of the machine's clock the time init gives runs; set by a test's own call, so that a
+		/// next start is that much later for the client and the rules alike. None by default.</summary>
+		public TimeSpan ClockAheadForTest { get; set; }
 
 		public string BaseUrl
 		{
@@ -579,7 +584,7 @@ namespace GameServer
 				["state"] = user.State.DeepClone(),
 				["services"] = user.Services.DeepClone(),
 				["clan"] = ClanView(user),
-				["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+				["time"] = DateTimeOffset.UtcNow.Add(ClockAheadForTest).ToUnixTimeMilliseconds(),
 			}.ToJsonString();
 		}
 
