@@ -244,6 +244,48 @@ namespace Rambo.Tests
 			Assert.Equal(real - 4, self.player.resources["real"]);
 		}
 
+		/// <summary>
+		/// A new player's first start gives no gift; a start three days later gives the welcome gift, whose
+		/// dialog shows and whose collect gives 100 bucks; a start four days after that gives none again.
+		/// </summary>
+		[Fact]
+		public void TheWelcomeGiftComesOnceAtAStartThreeDaysLater()
+		{
+			GameStart.ToHomeBase(_host);
+			Assert.Empty(GameStart.Logic.Data.self.gifts?.Keys ?? Enumerable.Empty<string>());
+			try
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.FromDays(3);
+				Restart();
+				var gui = GameStart.Container.Use<IGuiManager>();
+				GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.GiftDialog>() != null, "the gift dialog");
+				var dialog = gui.TryGet<Rambo.Gui.Controllers.GiftDialog>();
+				Assert.Equal("Welcome", ((UnityEngine.UI.Text)Field(dialog, "_title")).text);
+				var self = GameStart.Logic.Data.self;
+				int bucks = self.player.resources["bucks"];
+				((UnityEngine.UI.Button)Field(dialog, "_okButton")).onClick.Invoke();
+				GameStart.RunUntil(() => self.player.resources["bucks"] == bucks + 100, "100 bucks: " + self.player.resources["bucks"]);
+				Assert.Empty(self.gifts.Keys);
+
+				_host.Server.ClockAheadForTest = TimeSpan.FromDays(7);
+				Restart();
+				Assert.Empty(GameStart.Logic.Data.self.gifts.Keys);
+				Assert.Null(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.GiftDialog>());
+			}
+			finally
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.Zero;
+			}
+		}
+
+		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
+		private static void Restart()
+		{
+			GameStateManager.ReloadApp("restart");
+			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
+		}
+
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
 		{
 			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;
