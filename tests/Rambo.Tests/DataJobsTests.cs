@@ -256,7 +256,7 @@ namespace Rambo.Tests
 			try
 			{
 				_host.Server.ClockAheadForTest = TimeSpan.FromDays(3);
-				Restart();
+				GameStart.Restart();
 				var gui = GameStart.Container.Use<IGuiManager>();
 				GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.GiftDialog>() != null, "the gift dialog");
 				var dialog = gui.TryGet<Rambo.Gui.Controllers.GiftDialog>();
@@ -268,7 +268,7 @@ namespace Rambo.Tests
 				Assert.Empty(self.gifts.Keys);
 
 				_host.Server.ClockAheadForTest = TimeSpan.FromDays(7);
-				Restart();
+				GameStart.Restart();
 				Assert.Empty(GameStart.Logic.Data.self.gifts.Keys);
 				Assert.Null(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.GiftDialog>());
 			}
@@ -276,14 +276,6 @@ namespace Rambo.Tests
 			{
 				_host.Server.ClockAheadForTest = TimeSpan.Zero;
 			}
-		}
-
-		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
-		private static void Restart()
-		{
-			GameStateManager.ReloadApp("restart");
-			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
 		}
 
 		private static lanvetor.rambo.gameData.MapItem Buy(string defId)

@@ -60,14 +60,6 @@ namespace Rambo.Tests
 			throw new MissingFieldException(target.GetType().Name, name);
 		}
 
-		/// <summary>The game's own reload, as after a restart: back to the home base with the state init answers.</summary>
-		private static void Restart()
-		{
-			GameStateManager.ReloadApp("restart");
-			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
-		}
-
 		[Fact]
 		public void ABuildingStartedStaysAfterARestartAndASecondWaitsForTheBuilder()
 		{
@@ -93,7 +85,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => _host.Server.StateOf(userId)["map"]["items"].AsObject().Any(i => (string)i.Value["defId"] == "resGenerator"),
 				"the stand-in keeps the sawmill");
 
-			Restart();
+			GameStart.Restart();
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 			Assert.Equal("building", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId);
 		}
@@ -127,7 +119,7 @@ namespace Rambo.Tests
 			// The stand-in ran the claim on its copy: after a restart the message stays claimed.
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["player"]["resources"]["bucks"] == bucks + 100, "the stand-in gave the reward");
-			Restart();
+			GameStart.Restart();
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 		}
