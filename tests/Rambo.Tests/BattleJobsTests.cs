@@ -61,10 +61,7 @@ namespace Rambo.Tests
 			{
 				Time.timeScale = 1;
 			}
-			GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>().OnCloseButtonClick();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle: " + GameStateManager.GameState, 60);
-			GameStateManager.ReturnHome();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home: " + GameStateManager.GameState, 60);
+			GameStart.HomeFromTheBattle();
 
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "startCellBattle"));
@@ -73,9 +70,7 @@ namespace Rambo.Tests
 			Assert.Null(kept["self"]["currentBattle"]);
 
 			// After a restart the building is still there.
-			GameStateManager.ReloadApp("restart");
-			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the restart", 120);
+			GameStart.Restart();
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 
 			// The replay plays as a battle report's replay button plays it, and its end leads home.

@@ -222,9 +222,7 @@ namespace Rambo.Tests
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 
 			// The game's own reload: its session start (in the rules and at the stand-in) finds this period's chain.
-			GameStateManager.ReloadApp("restart");
-			GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "reload started", 60);
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
+			GameStart.Restart();
 			Assert.Equal(endTime, GameStart.Logic.Data.self.npcChains.Single().Value.endTime);
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["sessionNumber"] == 2, "the stand-in ran the second session start");
