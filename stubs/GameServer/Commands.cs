@@ -142,6 +142,18 @@ namespace GameServer
 				case "registerIap":
 				case "registerSubscription":
 					return new JsonObject { ["success"] = false };
+				case "startCraft":
+					context.modules.craft.startCraft((int)args[0], (string)args[1], (bool)args[2], time);
+					return null;
+				case "tickCraft":
+					context.modules.craft.tickCraft((int)args[0], time);
+					return null;
+				case "collectCraft":
+					context.modules.craft.collectCraft((int)args[0], (bool)args[1], time);
+					return null;
+				case "abortCraft":
+					context.modules.craft.abortCraft((int)args[0], time);
+					return null;
 				case "openChest":
 					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
 					return Node(context.modules.chests.openChest((string)args[0], time));
