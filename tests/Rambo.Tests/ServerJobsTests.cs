@@ -309,6 +309,69 @@ namespace Rambo.Tests
 			Assert.Equal(real - 36, GameStart.Logic.Data.self.player.resources["real"]);
 		}
 
+		/// <summary>The workshop's menu, its craft button, then the craft tab of the dialog it opens.</summary>
+		private static WorkshopDialogContentCraft OpenTheWorkshopsCraft(Rambo.Views.WorkshopView view)
+		{
+			view.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			var buttons = Field<System.Collections.IDictionary>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_buttons");
+			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.Craft], "_button").onClick.Invoke();
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<WorkshopDialog>();
+			// Headless the dialog's tab strip has no tabs (issue 25): what the craft tab's tap calls.
+			dialog.OnCraftClicked();
+			return Field<WorkshopDialogContentCraft>(dialog, "_craftContent");
+		}
+
+		/// <summary>
+		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and expertise card; while it runs the
+		/// dialog's button sends nothing and the craft sent anyway is refused; a minute on it is ready and the workshop's
+		/// bubble collects the medal; sent again without the expertise card it is refused, nothing paid.
+		/// </summary>
+		[Fact]
+		public void AWorkshopCraftsABlueprintForItsCostAndGivesItsResultAtTheCollect()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			var view = (Rambo.Views.WorkshopView)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "workshop");
+			var model = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
+			int bucks = self.player.resources["bucks"];
+			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
+			GameStart.RunUntil(() => model.State.stateId == "crafting", "crafting");
+			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
+			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
+			Assert.False(self.heroBoostConsumables.ContainsKey("expertiseCard"));
+			var endTime = model.State.endTime;
+
+			// While it runs: the dialog's craft button sends nothing; the craft sent anyway is refused.
+			var sent = _host.Server.CommandNames.Count(n => n == "startCraft");
+			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "startCraft"));
+			GameStart.Container.Use<IGuiManager>().CloseAllDialogs();
+			model.Craft("medalBlueprint", true);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
+			Assert.Equal(endTime, model.State.endTime);
+			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
+
+			// A minute on the craft is ready; the bubble's tap collects the medal.
+			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 60000);
+			GameStart.RunUntil(() => model.State.stateId == "ready", "ready");
+			view.CollectClicked();
+			GameStart.RunUntil(() => model.State.stateId == "idle" && self.heroBoostConsumables["medal"] == 3, "the medal collected");
+			Assert.Null(model.ActiveBlueprintId);
+
+			// Without the expertise card (and gems not asked): refused, nothing paid.
+			sent = _host.Server.CommandNames.Count(n => n == "startCraft");
+			model.Craft("medalBlueprint", true);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent again");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal("idle", model.State.stateId);
+			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
+			Assert.Equal(3, self.heroBoostConsumables["medal"]);
+		}
+
 		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
