@@ -70,10 +70,23 @@ namespace Prime31
 		private static readonly Dictionary<string, GooglePurchase> _granted = new Dictionary<string, GooglePurchase>();
 		private static readonly Dictionary<string, GooglePurchase> _owned = new Dictionary<string, GooglePurchase>();
 
-		/// <summary>For tests only: the next purchase of this product succeeds with this purchase.</summary>
-		public static void GrantPurchaseForTest(GooglePurchase purchase)
+		/// <summary>
+		/// For tests only: the next purchase of this product succeeds, as a test purchase (Google Play's purchase JSON
+		/// with purchaseType 0, unsigned), which this purchase is.
+		/// </summary>
+		public static GooglePurchase GrantPurchaseForTest(string productId)
 		{
-			_granted[purchase.productId] = purchase;
+			var orderId = "GPA.test." + Guid.NewGuid().ToString("N");
+			var purchase = new GooglePurchase
+			{
+				orderId = orderId,
+				productId = productId,
+				originalJson = "{\"orderId\":\"" + orderId + "\",\"productId\":\"" + productId + "\",\"purchaseTime\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
+					+ ",\"purchaseState\":0,\"purchaseToken\":\"" + orderId + "\",\"purchaseType\":0}",
+				signature = "",
+			};
+			_granted[productId] = purchase;
+			return purchase;
 		}
 
 		public static void purchaseProduct(string sku, string oldSku = null)
