@@ -68,7 +68,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The "result" of the command: what the rules compute where they hold it, the clan where
-		/// the client reads one, null for every other command. Receipts are never valid here (unpaid).
+		/// the client reads one, null for every other command.
 		/// </summary>
 		private static JsonNode Result(Store store, Rules rules, Store.User user, evtedor.Context context, JsonObject answer, string name, JsonArray args, double time)
 		{
@@ -140,8 +140,12 @@ namespace GameServer
 				case "speedupPerkResearch":
 					return SpeedupPerkResearch(store, user, context, answer, (double)args[0], (bool)args[1]);
 				case "registerIap":
+					return Payments.RegisterIap(context, (string)args[0]);
 				case "registerSubscription":
-					return new JsonObject { ["success"] = false };
+					return Payments.RegisterSubscription(context, (string)args[0], (string)args[1], time);
+				case "checkPaymentStatus":
+					Payments.CheckPaymentStatus(context, (string)args[0]);
+					return null;
 				case "startCraft":
 					context.modules.craft.startCraft((int)args[0], (string)args[1], (bool)args[2], time);
 					return null;
