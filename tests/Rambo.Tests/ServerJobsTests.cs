@@ -372,6 +372,63 @@ namespace Rambo.Tests
 			Assert.Equal(3, self.heroBoostConsumables["medal"]);
 		}
 
+		/// <summary>The market's Premium tab, and a tap on the product's element there.</summary>
+		private static void BuyFromThePremiumTab(string productId)
+		{
+			var client = typeof(GameStateManager).Assembly;
+			var market = GameStart.Container.Use<IGuiManager>().Show(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"), null, Elravan.Gui.DisplayMode.Screen, true, null, null);
+			market.GetType().GetMethod("Init", new[] { client.GetType("Rambo.Gui.Controllers.MarketType") }).Invoke(market, new[] { Enum.Parse(client.GetType("Rambo.Gui.Controllers.MarketType"), "Premium") });
+			Call(market, "OnPremiumClicked");
+			HeadlessPlayer.RunFrames(2);
+			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketInAppData data && data.DefId == productId);
+			Call(element, "OnClick");
+		}
+
+		/// <summary>
+		/// The gems product bought from the market's Premium tab: unpaid the purchase fails and nothing is registered;
+		/// once the billing stand-in grants it, its receipt is registered, the purchase consumed and its 100 gems and 10
+		/// bonus given; the subscription granted gives its tier; a receipt the billing never granted is refused, nothing
+		/// given.
+		/// </summary>
+		[Fact]
+		public void AGrantedTestPurchaseGivesItsGemsAndAnUngrantedReceiptNothing()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			int real = self.player.resources["real"];
+			var failed = false;
+			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().PurchaseFailed += payment => failed = true;
+			BuyFromThePremiumTab("rambo.gems.small");
+			GameStart.RunUntil(() => failed, "the purchase failed");
+			HeadlessPlayer.RunFrames(5);
+			Assert.DoesNotContain("registerIap", _host.Server.CommandNames);
+			Assert.Equal(real, self.player.resources["real"]);
+
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.gems.small");
+			BuyFromThePremiumTab("rambo.gems.small");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 110, "the gems given");
+			Assert.Equal(1, self.counterIapPurchased);
+			Assert.Empty(self.pendingPayments);
+
+			// The subscription, granted: what the subscription window's purchase button calls (the window's tier view
+			// throws headless on its feature rows, prefab content of issue 33): its tier is the player's.
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
+			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().Purchase("rambo.narcosclub.month");
+			GameStart.RunUntil(() => GameStart.Logic.Queries.GetActiveSubscriptionTier("narcosClub", GameStart.Logic.TimeProvider.GetTime()) == 0, "the subscription's tier");
+
+			// A receipt of a purchase the billing never granted (no test purchase), as the receipt check sends it: refused.
+			var purchase = new System.Text.Json.Nodes.JsonObject { ["orderId"] = "GPA.1", ["productId"] = "rambo.gems.small", ["purchaseState"] = 0 };
+			var receipt = new System.Text.Json.Nodes.JsonObject { ["data"] = purchase.ToJsonString(), ["signature"] = "" };
+			lanvetor.rambo.commonTypes.CheckRecieptResult refused = null;
+			GameStart.Logic.ServerCommands.RegisterIap(receipt.ToJsonString(), "android", r => refused = r);
+			GameStart.RunUntil(() => refused != null, "the receipt answered");
+			Assert.False(refused.success);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Empty(self.pendingPayments);
+			Assert.Equal(real + 110, self.player.resources["real"]);
+		}
+
 		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
