@@ -61,7 +61,7 @@ namespace GameServer
 			return answer;
 		}
 
-		private static JsonNode Node(object haxeValue)
+		public static JsonNode Node(object haxeValue)
 		{
 			return JsonNode.Parse(haxe.Json.stringify(haxeValue));
 		}
@@ -158,6 +158,10 @@ namespace GameServer
 				case "abortCraft":
 					context.modules.craft.abortCraft((int)args[0], time);
 					return null;
+				case "resetLotteryWheel":
+					return Lottery.Reset(context, (bool)args[0], (bool)args[1], (string)args[2], time);
+				case "getLotteryWin":
+					return Lottery.Win(context, (bool)args[0], (string)args[1], time);
 				case "openChest":
 					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
 					return Node(context.modules.chests.openChest((string)args[0], time));
@@ -169,9 +173,8 @@ namespace GameServer
 				case "collectClanChest":
 				case "collectHeadhuntingChest":
 				case "collectCompetitionReward":
-				case "resetLotteryWheel":
-					// Not computed here (the rules hold no lottery wheel, and the stand-in counts no clan chest
-					// points, headhunting or competition): nothing given.
+					// Not computed here (the stand-in counts no clan chest points, headhunting or competition):
+					// nothing given.
 					return new JsonArray();
 				default:
 					return null;
