@@ -429,6 +429,84 @@ namespace Rambo.Tests
 			Assert.Equal(real + 110, self.player.resources["real"]);
 		}
 
+		/// <summary>
+		/// The wheel lottery from the start: the first day's reward gives a wheel token, the black market the wheel asks
+		/// for is built, the hero screen's consumables tab shows the token and its dialog's yes opens the wheel, whose
+		/// sectors the stand-in draws from the lottery's chest (one of each reward category); the play button spends the
+		/// token and the sector won gives its reward; the reset button without tokens buys its ten with 20 gems and
+		/// draws the sectors anew; a spin sent without its price is refused, nothing taken or given.
+		/// </summary>
+		[Fact]
+		public void TheWheelIsResetAndSpunForItsTokensAndASpinWithoutItsPriceIsRefused()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it (the tap's reward
+			// effect throws headless on its colour table, prefab content of issue 33: what the tap sends).
+			var panel = Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
+			Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null).OnClick();
+			Assert.True(Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single().IsReadyToClaim);
+			GameStart.Logic.Commands.ClaimDailyReward(1, null);
+			gui.CloseAllDialogs();
+			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
+
+			// The black market, bought and placed from the market.
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("blackMarket", null);
+			HeadlessPlayer.RunFrames(5);
+			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(1, GameStart.Count("blackMarket"));
+
+			// The hero button, the consumables tab (headless its tab strip has no tabs, issue 25: what its tap calls), the
+			// token, the dialog's yes: the wheel with the stand-in's sectors.
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			HeadlessPlayer.RunFrames(2);
+			Call(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")), "OnConsumableClicked");
+			HeadlessPlayer.RunFrames(2);
+			Call(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(e => e.Data?.DefId == "lotteryToken"), "OnClick");
+			HeadlessPlayer.RunFrames(2);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			GameStart.RunUntil(() => self.lotteryData?.wheelLottery?.rewardCategorys != null, "the wheel's sectors");
+			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
+			Assert.Equal(0, self.lotteryData.wheelLottery.starsCount);
+			var wheel = gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>();
+
+			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
+			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
+			wheel.OnPlayButtonClick();
+			var turning = Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController");
+			GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "play", "the wheel turns");
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "stop", "the wheel stopped");
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			Assert.False(self.heroBoostConsumables.ContainsKey("lotteryToken"));
+			Assert.True((self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count > won, "the sector's reward given");
+
+			// The reset button without tokens: the dialog's OK buys its ten for 20 gems; the sectors are drawn anew.
+			int real = self.player.resources["real"];
+			wheel.OnResetButtonClick();
+			HeadlessPlayer.RunFrames(2);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.RunUntil(() => self.player.resources["real"] == real - 20, "reset for 20 gems");
+			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
+
+			// A spin sent without a token and without gems asked: refused, nothing taken or given.
+			won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
+			var spins = _host.Server.CommandNames.Count(n => n == "getLotteryWin");
+			GameStart.Logic.ServerCommands.GetLotteryWin(false, "wheel", GameStart.Logic.TimeProvider.GetTime());
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "getLotteryWin") > spins, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(real - 20, self.player.resources["real"]);
+			Assert.Equal(won, (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count);
+		}
+
 		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
