@@ -103,7 +103,7 @@ namespace GameServer
 					["orderId"] = (string)purchase["orderId"],
 				};
 			}
-			catch (Exception e) when (e is System.Text.Json.JsonException || e is InvalidOperationException || e is FormatException)
+			catch (Exception e) when (e is System.Text.Json.JsonException || e is InvalidOperationException)
 			{
 				return null;
 			}
