@@ -61,14 +61,14 @@ namespace GameServer
 			return answer;
 		}
 
-		private static JsonNode Node(object haxeValue)
+		public static JsonNode Node(object haxeValue)
 		{
 			return JsonNode.Parse(haxe.Json.stringify(haxeValue));
 		}
 
 		/// <summary>
 		/// The "result" of the command: what the rules compute where they hold it, the clan where
-		/// the client reads one, null for every other command. Receipts are never valid here (unpaid).
+		/// the client reads one, null for every other command.
 		/// </summary>
 		private static JsonNode Result(Store store, Rules rules, Store.User user, evtedor.Context context, JsonObject answer, string name, JsonArray args, double time)
 		{
@@ -140,8 +140,28 @@ namespace GameServer
 				case "speedupPerkResearch":
 					return SpeedupPerkResearch(store, user, context, answer, (double)args[0], (bool)args[1]);
 				case "registerIap":
+					return Payments.RegisterIap(context, (string)args[0]);
 				case "registerSubscription":
-					return new JsonObject { ["success"] = false };
+					return Payments.RegisterSubscription(context, (string)args[0], (string)args[1], time);
+				case "checkPaymentStatus":
+					Payments.CheckPaymentStatus(context, (string)args[0]);
+					return null;
+				case "startCraft":
+					context.modules.craft.startCraft((int)args[0], (string)args[1], (bool)args[2], time);
+					return null;
+				case "tickCraft":
+					context.modules.craft.tickCraft((int)args[0], time);
+					return null;
+				case "collectCraft":
+					context.modules.craft.collectCraft((int)args[0], (bool)args[1], time);
+					return null;
+				case "abortCraft":
+					context.modules.craft.abortCraft((int)args[0], time);
+					return null;
+				case "resetLotteryWheel":
+					return Lottery.Reset(context, (bool)args[0], (bool)args[1], (string)args[2], time);
+				case "getLotteryWin":
+					return Lottery.Win(context, (bool)args[0], (string)args[1], time);
 				case "openChest":
 					// ChestsModule.openChest(chestId, time): the chest taken from the inventory, its rewards rolled and given.
 					return Node(context.modules.chests.openChest((string)args[0], time));
@@ -153,9 +173,8 @@ namespace GameServer
 				case "collectClanChest":
 				case "collectHeadhuntingChest":
 				case "collectCompetitionReward":
-				case "resetLotteryWheel":
-					// Not computed here (the rules hold no lottery wheel, and the stand-in counts no clan chest
-					// points, headhunting or competition): nothing given.
+					// Not computed here (the stand-in counts no clan chest points, headhunting or competition):
+					// nothing given.
 					return new JsonArray();
 				default:
 					return null;

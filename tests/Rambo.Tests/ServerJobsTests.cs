@@ -309,6 +309,204 @@ namespace Rambo.Tests
 			Assert.Equal(real - 36, GameStart.Logic.Data.self.player.resources["real"]);
 		}
 
+		/// <summary>The workshop's menu, its craft button, then the craft tab of the dialog it opens.</summary>
+		private static WorkshopDialogContentCraft OpenTheWorkshopsCraft(Rambo.Views.WorkshopView view)
+		{
+			view.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			var buttons = Field<System.Collections.IDictionary>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_buttons");
+			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.Craft], "_button").onClick.Invoke();
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<WorkshopDialog>();
+			// Headless the dialog's tab strip has no tabs (issue 25): what the craft tab's tap calls.
+			dialog.OnCraftClicked();
+			return Field<WorkshopDialogContentCraft>(dialog, "_craftContent");
+		}
+
+		/// <summary>
+		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and expertise card; while it runs the
+		/// dialog's button sends nothing and the craft sent anyway is refused; a minute on it is ready and the workshop's
+		/// bubble collects the medal; sent again without the expertise card it is refused, nothing paid.
+		/// </summary>
+		[Fact]
+		public void AWorkshopCraftsABlueprintForItsCostAndGivesItsResultAtTheCollect()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			var view = (Rambo.Views.WorkshopView)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "workshop");
+			var model = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
+			int bucks = self.player.resources["bucks"];
+			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
+			GameStart.RunUntil(() => model.State.stateId == "crafting", "crafting");
+			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
+			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
+			Assert.False(self.heroBoostConsumables.ContainsKey("expertiseCard"));
+			var endTime = model.State.endTime;
+
+			// While it runs: the dialog's craft button sends nothing; the craft sent anyway is refused.
+			var sent = _host.Server.CommandNames.Count(n => n == "startCraft");
+			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "startCraft"));
+			GameStart.Container.Use<IGuiManager>().CloseAllDialogs();
+			model.Craft("medalBlueprint", true);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
+			Assert.Equal(endTime, model.State.endTime);
+			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
+
+			// A minute on the craft is ready; the bubble's tap collects the medal.
+			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 60000);
+			GameStart.RunUntil(() => model.State.stateId == "ready", "ready");
+			view.CollectClicked();
+			GameStart.RunUntil(() => model.State.stateId == "idle" && self.heroBoostConsumables["medal"] == 3, "the medal collected");
+			Assert.Null(model.ActiveBlueprintId);
+
+			// Without the expertise card (and gems not asked): refused, nothing paid.
+			sent = _host.Server.CommandNames.Count(n => n == "startCraft");
+			model.Craft("medalBlueprint", true);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent again");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal("idle", model.State.stateId);
+			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
+			Assert.Equal(3, self.heroBoostConsumables["medal"]);
+		}
+
+		/// <summary>The market's Premium tab, and a tap on the product's element there.</summary>
+		private static void BuyFromThePremiumTab(string productId)
+		{
+			var client = typeof(GameStateManager).Assembly;
+			var market = GameStart.Container.Use<IGuiManager>().Show(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"), null, Elravan.Gui.DisplayMode.Screen, true, null, null);
+			market.GetType().GetMethod("Init", new[] { client.GetType("Rambo.Gui.Controllers.MarketType") }).Invoke(market, new[] { Enum.Parse(client.GetType("Rambo.Gui.Controllers.MarketType"), "Premium") });
+			Call(market, "OnPremiumClicked");
+			HeadlessPlayer.RunFrames(2);
+			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketInAppData data && data.DefId == productId);
+			Call(element, "OnClick");
+		}
+
+		/// <summary>
+		/// The gems product bought from the market's Premium tab: unpaid the purchase fails and nothing is registered;
+		/// once the billing stand-in grants it, its receipt is registered, the purchase consumed and its 100 gems and 10
+		/// bonus given; the subscription granted gives its tier; a receipt the billing never granted is refused, nothing
+		/// given.
+		/// </summary>
+		[Fact]
+		public void AGrantedTestPurchaseGivesItsGemsAndAnUngrantedReceiptNothing()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			int real = self.player.resources["real"];
+			var failed = false;
+			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().PurchaseFailed += payment => failed = true;
+			BuyFromThePremiumTab("rambo.gems.small");
+			GameStart.RunUntil(() => failed, "the purchase failed");
+			HeadlessPlayer.RunFrames(5);
+			Assert.DoesNotContain("registerIap", _host.Server.CommandNames);
+			Assert.Equal(real, self.player.resources["real"]);
+
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.gems.small");
+			BuyFromThePremiumTab("rambo.gems.small");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 110, "the gems given");
+			Assert.Equal(1, self.counterIapPurchased);
+			Assert.Empty(self.pendingPayments);
+
+			// The subscription, granted: what the subscription window's purchase button calls (the window's tier view
+			// throws headless on its feature rows, prefab content of issue 33): its tier is the player's.
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
+			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().Purchase("rambo.narcosclub.month");
+			GameStart.RunUntil(() => GameStart.Logic.Queries.GetActiveSubscriptionTier("narcosClub", GameStart.Logic.TimeProvider.GetTime()) == 0, "the subscription's tier");
+
+			// A receipt of a purchase the billing never granted (no test purchase), as the receipt check sends it: refused.
+			var purchase = new System.Text.Json.Nodes.JsonObject { ["orderId"] = "GPA.1", ["productId"] = "rambo.gems.small", ["purchaseState"] = 0 };
+			var receipt = new System.Text.Json.Nodes.JsonObject { ["data"] = purchase.ToJsonString(), ["signature"] = "" };
+			lanvetor.rambo.commonTypes.CheckRecieptResult refused = null;
+			GameStart.Logic.ServerCommands.RegisterIap(receipt.ToJsonString(), "android", r => refused = r);
+			GameStart.RunUntil(() => refused != null, "the receipt answered");
+			Assert.False(refused.success);
+			HeadlessPlayer.RunFrames(5);
+			Assert.Empty(self.pendingPayments);
+			Assert.Equal(real + 110, self.player.resources["real"]);
+		}
+
+		/// <summary>
+		/// The wheel lottery from the start: the first day's reward gives a wheel token, the black market the wheel asks
+		/// for is built, the hero screen's consumables tab shows the token and its dialog's yes opens the wheel, whose
+		/// sectors the stand-in draws from the lottery's chest (one of each reward category); the play button spends the
+		/// token and the sector won gives its reward; the reset button without tokens buys its ten with 20 gems and
+		/// draws the sectors anew; a spin sent without its price is refused, nothing taken or given.
+		/// </summary>
+		[Fact]
+		public void TheWheelIsResetAndSpunForItsTokensAndASpinWithoutItsPriceIsRefused()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it (the tap's reward
+			// effect throws headless on its colour table, prefab content of issue 33: what the tap sends).
+			var panel = Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
+			Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null).OnClick();
+			Assert.True(Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single().IsReadyToClaim);
+			GameStart.Logic.Commands.ClaimDailyReward(1, null);
+			gui.CloseAllDialogs();
+			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
+
+			// The black market, bought and placed from the market.
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("blackMarket", null);
+			HeadlessPlayer.RunFrames(5);
+			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(1, GameStart.Count("blackMarket"));
+
+			// The hero button, the consumables tab (headless its tab strip has no tabs, issue 25: what its tap calls), the
+			// token, the dialog's yes: the wheel with the stand-in's sectors.
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			HeadlessPlayer.RunFrames(2);
+			Call(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")), "OnConsumableClicked");
+			HeadlessPlayer.RunFrames(2);
+			Call(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(e => e.Data?.DefId == "lotteryToken"), "OnClick");
+			HeadlessPlayer.RunFrames(2);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			GameStart.RunUntil(() => self.lotteryData?.wheelLottery?.rewardCategorys != null, "the wheel's sectors");
+			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
+			Assert.Equal(0, self.lotteryData.wheelLottery.starsCount);
+			var wheel = gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>();
+
+			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
+			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
+			wheel.OnPlayButtonClick();
+			var turning = Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController");
+			GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "play", "the wheel turns");
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "stop", "the wheel stopped");
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			Assert.False(self.heroBoostConsumables.ContainsKey("lotteryToken"));
+			Assert.True((self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count > won, "the sector's reward given");
+
+			// The reset button without tokens: the dialog's OK buys its ten for 20 gems; the sectors are drawn anew.
+			int real = self.player.resources["real"];
+			wheel.OnResetButtonClick();
+			HeadlessPlayer.RunFrames(2);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.RunUntil(() => self.player.resources["real"] == real - 20, "reset for 20 gems");
+			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
+
+			// A spin sent without a token and without gems asked: refused, nothing taken or given.
+			won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
+			var spins = _host.Server.CommandNames.Count(n => n == "getLotteryWin");
+			GameStart.Logic.ServerCommands.GetLotteryWin(false, "wheel", GameStart.Logic.TimeProvider.GetTime());
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "getLotteryWin") > spins, "sent");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(real - 20, self.player.resources["real"]);
+			Assert.Equal(won, (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count);
+		}
+
 		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
