@@ -190,7 +190,8 @@ namespace Rambo.Tests
 			session.Run(Day, "sessionStart", 0);
 			session.Run(Day + 100, "clearObstacle", 1, false);
 			session.Run(Day + 200, "buyMapItemInSlot", "dock", "dock", false);
-			session.Run(Day + 10000, "finishMapItemBuilding", 5);
+			// The dock is the last item made: its id follows a new player's map items.
+			session.Run(Day + 10000, "finishMapItemBuilding", Runtime.toInt(session.Get("map", "lastItemId")));
 			session.Run(Day + 20000, "startMapItemUpgrade", 0, false, false);
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 30000, "finishMapItemUpgrade", 0));
 			session.Run(Day + 80000, "finishMapItemUpgrade", 0);
