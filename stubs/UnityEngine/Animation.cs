@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Animator, Animation and their clips as plain holders (a state played runs for its clip's length, one second by default, on the frame clock).
+// Stand-in of the Unity engine: Animator, Animation and their clips as plain holders (a state played runs for its clip's length, one second by default, on the frame clock; an Animator's clip played to its end sends its events).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +14,25 @@ namespace UnityEngine
 
 	public sealed class AnimationClip : Object
 	{
-		public float length { get; set; } = 1f;
+		[SerializeField] private float _length = 1f;
+		[SerializeField] private AnimationEvent[] _events = new AnimationEvent[0];
+
+		public float length { get { return _length; } set { _length = value; } }
 		public WrapMode wrapMode { get; set; }
+
+		/// <summary>The clip's animation events (a prefab's content names them); they fire when the clip plays to its end.</summary>
+		public AnimationEvent[] events
+		{
+			get { return (AnimationEvent[])_events.Clone(); }
+			set { _events = value ?? new AnimationEvent[0]; }
+		}
+	}
+
+	/// <summary>A call to a method of the animated object's scripts, by name.</summary>
+	[Serializable]
+	public sealed class AnimationEvent
+	{
+		public string functionName;
 	}
 
 	public struct AnimatorStateInfo
@@ -52,13 +69,20 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Keeps its parameters and the state last played (Play, CrossFade, or a trigger that names the state); the
-	/// state's normalizedTime runs from 0 to 1 over one second times speed.
+	/// state's normalizedTime runs from 0 to 1 over one second times speed. Its clips (a prefab's content) are its
+	/// states' clips: the first plays when it comes alive, and a clip played to its end (its length times speed,
+	/// on the frame clock) sends its events to the object's scripts.
 	/// </summary>
 	public class Animator : Behaviour
 	{
+		private static readonly List<Animator> _withEvents = new List<Animator>();
+
+		[SerializeField] private AnimationClip[] _clips;
 		private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
 		private string _state = "Idle";
 		private float _stateStart;
+		private AnimationClip _playing;
+		private float _played;
 
 		public float speed { get; set; } = 1f;
 		public int layerCount { get { return 1; } }
@@ -81,6 +105,39 @@ namespace UnityEngine
 		{
 			_state = stateName;
 			_stateStart = Time.time - Math.Max(0f, normalizedTime);
+			_playing = _clips == null ? null : Array.Find(_clips, c => c != null && c.name == stateName && c.events.Length > 0);
+			_played = 0f;
+			if (_playing != null && !_withEvents.Contains(this))
+				_withEvents.Add(this);
+		}
+
+		internal override void EngineOnEnable()
+		{
+			if (_clips != null && _clips.Length > 0 && _clips[0] != null)
+				Play(_clips[0].name);
+		}
+
+		/// <summary>Each frame: the clips with events that played to their end send them.</summary>
+		internal static void RunEvents()
+		{
+			foreach (var a in _withEvents.ToArray())
+			{
+				var clip = a._playing;
+				if (!a || clip == null)
+				{
+					_withEvents.Remove(a);
+					continue;
+				}
+				if (!a.isActiveAndEnabled)
+					continue;
+				a._played += Time.deltaTime * a.speed;
+				if (a._played < clip.length)
+					continue;
+				a._playing = null;
+				_withEvents.Remove(a);
+				foreach (var e in clip.events)
+					a.gameObject.SendMessage(e.functionName);
+			}
 		}
 
 		public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, 0f); }

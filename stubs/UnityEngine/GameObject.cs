@@ -15,6 +15,10 @@ namespace UnityEngine
 		internal bool _placeholder;
 		/// <summary>How deep in a chain of filled placeholders this one was made.</summary>
 		internal int _placeholderDepth;
+		/// <summary>The prefab content's node of this object (PrefabContent), given to the components added to it.</summary>
+		internal Newtonsoft.Json.Linq.JObject _content;
+		/// <summary>The object is a prefab's root, whose own components the content names by type.</summary>
+		internal bool _contentRoot;
 
 		public GameObject()
 			: this("New Game Object")

@@ -45,7 +45,7 @@ namespace UnityEngine
 			return (T)Runtime.AddComponent(go, typeof(T));
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destruction.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, animation events, Invoke, coroutines, LateUpdate, end of frame, destruction.</summary>
 		public static void RunFrame()
 		{
 			if (_quitSent)
@@ -55,6 +55,7 @@ namespace UnityEngine
 			Runtime.RunStarts();
 			Runtime.RunMessage("FixedUpdate");
 			Runtime.RunMessage("Update");
+			Animator.RunEvents();
 			Invokes.Run();
 			Coroutines.RunFrame();
 			Runtime.RunMessage("LateUpdate");

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Resources and TextAsset (text assets read from the client's resource folder; prefabs and art that are not written load as blank placeholders).
+// Stand-in of the Unity engine: Resources and TextAsset (text assets read from the client's resource folder; prefabs and art that are not written load as blank placeholders, a prefab with the content of its .prefab.json, PrefabContent.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,7 +49,8 @@ namespace UnityEngine
 	/// Setting: UNITY_RESOURCES_PATH, the folder of the client's resources (the engine's Resources folders). By
 	/// default the first 007_Rambo/Resources found upward from the working folder or from the program's folder.
 	/// A text asset is a file there whose name without extension is the path; a missing one loads as null, as in
-	/// the engine. Everything else (prefabs, materials, sprites, ...) is not written and loads as a blank placeholder.
+	/// the engine. Everything else (prefabs, materials, sprites, ...) is not written and loads as a blank placeholder;
+	/// a prefab's placeholder holds what its content file gives (path + ".prefab.json", see PrefabContent).
 	/// </summary>
 	public static class Resources
 	{
@@ -115,11 +116,15 @@ namespace UnityEngine
 				type = typeof(GameObject);
 			}
 			if (type == typeof(GameObject))
-				return new GameObject(name, null, true, 0);
+			{
+				var prefab = new GameObject(name, null, true, 0);
+				PrefabContent.Apply(prefab, path);
+				return prefab;
+			}
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				var prefab = (GameObject)Load(path, typeof(GameObject));
-				return prefab == null ? null : prefab.GetComponent(type);
+				var owner = (GameObject)Load(path, typeof(GameObject));
+				return owner == null ? null : owner.GetComponent(type);
 			}
 			if (typeof(Object).IsAssignableFrom(type))
 				return Runtime.BlankAsset(type, name);

@@ -85,6 +85,8 @@ namespace UnityEngine
 			}
 			c._gameObject = go;
 			go._components.Add(c);
+			if (go._content != null)
+				PrefabContent.ApplyComponent(c, go);
 			if (go._placeholder && go._placeholderDepth < MaxPlaceholderDepth)
 				FillPlaceholders(c, go, go._placeholderDepth + 1);
 			if (go._scene != null && c is MonoBehaviour)
@@ -665,6 +667,8 @@ namespace UnityEngine
 			go._activeSelf = src._activeSelf;
 			go.layer = src.layer;
 			go.tag = src.tag;
+			go._content = src._content;
+			go._contentRoot = src._contentRoot;
 			map[src] = go;
 			map[src._transform] = go._transform;
 			foreach (var c in src._components)
@@ -788,7 +792,7 @@ namespace UnityEngine
 			FillFields(c, go, depth, 0);
 		}
 
-		private static void FillFields(object target, GameObject go, int depth, int nesting)
+		internal static void FillFields(object target, GameObject go, int depth, int nesting)
 		{
 			foreach (var f in SerializedFields(target.GetType()))
 			{
@@ -818,8 +822,9 @@ namespace UnityEngine
 				var child = PlaceholderChild(name, go, depth);
 				return typeof(Transform).IsAssignableFrom(type) ? (object)(type.IsInstanceOfType(child._transform) ? child._transform : null) : AddComponent(child, type);
 			}
+			// A reference of no declared kind (a callback's target) stays empty: only the prefab says what it is.
 			if (typeof(Object).IsAssignableFrom(type))
-				return BlankAsset(type, name);
+				return type == typeof(Object) ? null : BlankAsset(type, name);
 			if (type.IsArray)
 			{
 				var entries = KeyedEntries(type.GetElementType(), go, depth, nesting);
@@ -880,7 +885,7 @@ namespace UnityEngine
 
 		private static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>();
 
-		private static GameObject PlaceholderChild(string name, GameObject parent, int depth)
+		internal static GameObject PlaceholderChild(string name, GameObject parent, int depth)
 		{
 			var child = new GameObject(name, parent._scene, true, depth);
 			var t = child._transform;

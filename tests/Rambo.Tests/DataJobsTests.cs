@@ -37,18 +37,18 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The market's Economy tab lists the buyable producer and storage; buying the producer (the tab's
-		/// handler's call, then the buy tool's accept) starts building it; a second one while the only builder
-		/// is busy is refused.
+		/// The market's Economy tab, tapped in the market the shop button opens, lists the buyable producer and
+		/// storage; buying the producer (the buy tool's accept) starts building it; a second one while the only
+		/// builder is busy is refused.
 		/// </summary>
 		[Fact]
 		public void TheEconomyTabListsBuyableItemsAndBuyingOnePlacesIt()
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			var market = gui.Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
-			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Economy"));
-			Call(market, "OnEconomyClicked");
+			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenShopButton();
+			var market = gui.TryGet(ClientType("ScreenPlayerMarket"));
+			GameStart.TapTab(market, "Economy");
 			var content = Field(market, "_curContent");
 			var listed = ((System.Collections.IEnumerable)Field(content, "_entries")).Cast<object>().Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
 			Assert.Contains("resGenerator", listed);
@@ -97,16 +97,16 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The market's Premium tab lists the chests; a chest bought for gems waits to be opened; the
-		/// festive chest, whose activity is not running, is refused.
+		/// The market the shop button opens shows its Premium tab, which lists the chests; a chest bought for
+		/// gems waits to be opened; the festive chest, whose activity is not running, is refused.
 		/// </summary>
 		[Fact]
 		public void ThePremiumTabListsChestsAndAChestIsBoughtForGems()
 		{
 			GameStart.ToHomeBase(_host);
-			var market = GameStart.Container.Use<IGuiManager>().Show(ClientType("ScreenPlayerMarket"), null, DisplayMode.Screen, true, null, null);
-			Call(market, "Init", Enum.Parse(ClientType("MarketType"), "Premium"));
-			Call(market, "OnPremiumClicked");
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenShopButton();
+			var market = gui.TryGet(ClientType("ScreenPlayerMarket"));
 			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
 			Assert.Contains(listed, e => (bool)Call(e, "Equals", "heroChest"));
 

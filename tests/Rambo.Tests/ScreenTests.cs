@@ -52,17 +52,6 @@ namespace Rambo.Tests
 				GameStateManager.ShareContainer(services);
 				var gui = services.Use<IGuiManager>();
 
-				// The shop button opens the market; a tap on its Economy tab lists the economy items.
-				gui.TryGet<ScreenLocal>().OpenShopButton();
-				var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
-				Invoke(market, "OnEconomyClicked");
-				HeadlessPlayer.RunFrames(10);
-				var content = Field(market, "_marketElementsContent");
-				Assert.Same(content, Field(market, "_curContent"));
-				var listed = ((IEnumerable)Field(content, "_entries")).Cast<object>().Select(e => e.GetType().GetField("DefId").GetValue(e));
-				Assert.Contains("resGenerator", listed);
-				((Rambo.Gui.GuiController)market).Close();
-
 				// The options dialog: a tap on the sound toggle mutes the sound.
 				gui.TryGet<ScreenLocal>().OpenOptionsButton();
 				var options = gui.TryGet<OptionsDialog>();
@@ -103,6 +92,36 @@ namespace Rambo.Tests
 				Application.logMessageReceived -= log;
 			}
 			Assert.Empty(thrown);
+		}
+
+		/// <summary>
+		/// The shop button of the home screen opens the market on its Premium tab (the chests); a tap on each tab's
+		/// button lists its items: Economy the producer, Defense the tower, Support the dock; a tap on the tab shown
+		/// changes nothing.
+		/// </summary>
+		[Fact]
+		public void TheMarketOpensFromTheShopButtonAndSwitchesTabsByTheirButtons()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenShopButton();
+			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+			Func<IEnumerable<string>> listed = () => ((IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>()
+				.Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
+			Assert.Equal("Premium", Field(market, "_curTabType").ToString());
+			Assert.Contains("heroChest", listed());
+
+			GameStart.TapTab(market, "Economy");
+			Assert.Equal("Economy", Field(market, "_curTabType").ToString());
+			Assert.Contains("resGenerator", listed());
+			GameStart.TapTab(market, "Defense");
+			Assert.Contains("machineGun", listed());
+			GameStart.TapTab(market, "Support");
+			Assert.Contains("dock", listed());
+			var shown = Field(market, "_curContent");
+			GameStart.TapTab(market, "Support");
+			Assert.Same(shown, Field(market, "_curContent"));
+			Assert.Equal("Support", Field(market, "_curTabType").ToString());
 		}
 
 		/// <summary>
