@@ -9,7 +9,8 @@
 //   [Serializable] class or struct          { "<field>": <value>, ... }, the fields not named blank as on a placeholder
 //   GameObject, component or Object         <node>: a child object of that name (the field's name when none) with the components
 //                                           it names; the field takes the one of its type (added when none named is)
-//                                           "<ComponentType>": the prefab's own component of that type (a callback's target)
+//                                           "<ComponentType>": the prefab's own component of that type (a callback's target): the
+//                                           nearest object up from the field's that names it, else the root's
 //                                           "<name>": a blank child of that name with the component of the field's type
 //                                           { "prefab": "<resource path>" }: another prefab, with its own content file if any
 //   sprite, clip or other asset             "<name>" or { "name": "<name>", "<field>": <value> }: a blank one
@@ -123,7 +124,7 @@ namespace UnityEngine
 			{
 				var named = ComponentType((string)token);
 				if (named != null && type.IsAssignableFrom(named))
-					return Root(go).GetComponent(named);
+					return Owner(go, named).GetComponent(named);
 				target = Child(go, (string)token);
 				target._content = target._content ?? new JObject();
 			}
@@ -151,9 +152,10 @@ namespace UnityEngine
 			return Runtime.PlaceholderChild(name, go, go._placeholderDepth + 1);
 		}
 
-		private static GameObject Root(GameObject go)
+		/// <summary>The object, go or one above it, whose node names the component type (a part's own component), else the prefab's root.</summary>
+		private static GameObject Owner(GameObject go, Type type)
 		{
-			while (!go._contentRoot && !ReferenceEquals(go._transform._parent, null))
+			while (!go._contentRoot && go._content[type.Name] == null && go._content[type.FullName] == null && !ReferenceEquals(go._transform._parent, null))
 				go = go._transform._parent.gameObject;
 			return go;
 		}
