@@ -214,10 +214,8 @@ namespace Rambo.Tests
 			Assert.Equal(chest.startTime + 518400000, chest.endTime);
 
 			var gui = GameStart.Container.Use<IGuiManager>();
-			var window = gui.ShowDialog<ClanInfoDialog>();
-			// Headless the window's tab strip has no tabs (issue 25): what the chest tab's tap calls.
-			window.Init();
-			window.OnChestClicked();
+			gui.TryGet<ScreenLocal>().OpenClanButton();
+			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "Chest");
 			HeadlessPlayer.RunFrames(5);
 			var content = UnityEngine.Object.FindObjectsOfType<ClanChestContent>().Single();
 			var progress = Field<Rambo.Gui.Controllers.Elements.ResourceProgresBar>(content, "_chestProgress");
@@ -241,7 +239,8 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
 
 			// The clan window's headhunting tab, then the hunt window's competition tab: the player's clan with its milestones.
-			gui.ShowDialog<ClanInfoDialog>().OnHeadhuntingClicked();
+			gui.TryGet<ScreenLocal>().OpenClanButton();
+			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "HeadHunting");
 			HeadlessPlayer.RunFrames(5);
 			Call(gui.TryGet<ClanHeadhuntingInfoView>(), "OnCompetitionBtnClicked");
 			HeadlessPlayer.RunFrames(5);

@@ -1,0 +1,239 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using Assets.Rambo.Gui.Controllers;
+using Rambo.Clans.Data;
+using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.ClanBankDialog;
+using Rambo.Gui.Controllers.Elements;
+using Rambo.Gui.Controllers.Clans;
+using Rambo.Gui.Controllers.Indicators;
+using Rambo.Gui.Controllers.TopDialogElements;
+using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
+using Rambo.Tutorial;
+using Rambo.Views.Behaviours;
+using Rambo.Views.ClanBase;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Rambo.Tests
+{
+	/// <summary>
+	/// The clan windows, the tops and the cup, opened from the start by their own buttons, their tabs switched by
+	/// their own taps: what their prefab content (007_Rambo/Resources/Gui) gives them.
+	/// </summary>
+	[Collection("Engine")]
+	public class ClanScreenTests : IClassFixture<GameServerHost>
+	{
+		private readonly GameServerHost _host;
+
+		public ClanScreenTests(GameServerHost host)
+		{
+			_host = host;
+		}
+
+		private static T Field<T>(object target, string name)
+		{
+			for (var type = target.GetType(); type != null; type = type.BaseType)
+			{
+				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return (T)field.GetValue(target);
+			}
+			throw new MissingFieldException(target.GetType().Name, name);
+		}
+
+		/// <summary>The rows shown under the view (its row prefab, never given data, left out).</summary>
+		private static T[] Shown<T>(Component view) where T : Component
+		{
+			return view.GetComponentsInChildren<T>().Where(r => r.GetType().GetProperty("Data").GetValue(r) != null).ToArray();
+		}
+
+		/// <summary>What a carousel of the view's field lists.</summary>
+		private static IEnumerable Listed(object view, string carousel)
+		{
+			var c = Field<object>(view, carousel);
+			return c == null ? new object[0] : Field<IEnumerable>(c, "_data");
+		}
+
+		/// <summary>
+		/// The clan button of a player with no clan opens the clan window on its search tab, which lists the two
+		/// clans the stand-in keeps; its top tab lists them too; a tap on the closed clan's row opens that clan's
+		/// window on its members (its leader), whose chest tab, not the player's clan's, stays on them. Once the
+		/// player has a clan, the button opens its window, whose top tab ranks the player first.
+		/// </summary>
+		[Fact]
+		public void TheClanButtonOpensTheClanWindowsAndTheirTabsSwitchByTheirTaps()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenClanButton();
+			var window = gui.TryGet<ClanDialog>();
+			var search = Field<MonoBehaviour>(window, "_searchContent");
+			var top = Field<ClansRatingList>(window, "_ratingList");
+			GameStart.RunUntil(() => Listed(search, "_carousel").Cast<object>().Any(), "the search lists clans");
+			Assert.True(search.gameObject.activeSelf);
+			Assert.False(top.gameObject.activeSelf);
+			Assert.Equal(new[] { "Iron Wolves", "Night Owls" }, Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).OrderBy(n => n));
+
+			GameStart.TapTab(window, "Top");
+			GameStart.RunUntil(() => Listed(top, "_carousel").Cast<object>().Any(), "the top lists clans");
+			Assert.False(search.gameObject.activeSelf);
+			Assert.True(top.gameObject.activeSelf);
+			var rows = Shown<TopClanElement>(top);
+			Assert.Equal(new[] { "Iron Wolves", "Night Owls" }, rows.Select(r => r.Data.ClanData.name).OrderBy(n => n));
+
+			rows.Single(r => r.Data.ClanData.name == "Night Owls").OnClicked();
+			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
+			var info = gui.TryGet<ClanInfoDialog>();
+			var members = Field<ClanMembersContent>(info, "_membersContent");
+			GameStart.RunUntil(() => Shown<ClanMemberElement>(members).Any(), "its members listed");
+			Assert.Equal("Owl", Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
+			GameStart.TapTab(info, "Chest");
+			Assert.True(members.gameObject.activeSelf);
+			Assert.False(Field<ClanChestContent>(info, "_chestContent").gameObject.activeSelf);
+			info.OnCloseClicked();
+			HeadlessPlayer.RunFrames(5);
+			gui.TryGet<TopDialog>()?.Close();
+			gui.TryGet<ClanDialog>()?.Close();
+			HeadlessPlayer.RunFrames(5);
+
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Alpha", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			gui.TryGet<ScreenLocal>().OpenClanButton();
+			info = gui.TryGet<ClanInfoDialog>();
+			Assert.True(Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
+			GameStart.TapTab(info, "Top");
+			var topContent = Field<ClanTopContent>(info, "_topContent");
+			GameStart.RunUntil(() => Shown<ClanTopMemberElement>(topContent).Any(), "the clan's top listed");
+			Assert.False(Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
+			var first = Shown<ClanTopMemberElement>(topContent).Single();
+			Assert.Equal(GameStart.Logic.Data.self.userId, first.Data.PlayerData.UserId);
+			Assert.Equal("1", Field<Text>(first, "_place").text);
+			Assert.Equal("place1", Field<Image>(first, "_placeImage").sprite.name);
+		}
+
+		/// <summary>
+		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
+		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
+		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected.
+		/// </summary>
+		[Fact]
+		public void TheTopButtonOpensTheTopsWhoseTabsSwitchByTheirTaps()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenTopButton();
+			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null, "the top dialog opens");
+			var dialog = gui.TryGet<TopDialog>();
+			var tournament = Field<TopDialogTournament>(dialog, "_tournament");
+			Assert.True(tournament.gameObject.activeSelf);
+			Assert.Equal("Reach level 6 to join the tournament.", Field<Text>(tournament, "_minLevelText").text);
+			var leagues = Field<TopDialogTournamentLeagueElement[]>(Field<TopDialogTournamentLeagues>(tournament, "_leagues"), "_leagueElements");
+			Assert.Equal(2, leagues.Length);
+			Assert.All(leagues, l => Assert.False(Field<GameObject>(l, "_currentLeagueMarker").activeSelf));
+
+			GameStart.TapTab(dialog, "Top");
+			var ratings = Field<RatingList>(dialog, "_ratingBlock");
+			Func<TopPlayerFrame[]> frames = () => Shown<TopPlayerFrame>(ratings);
+			GameStart.RunUntil(() => frames().Any(), "the top lists players");
+			Assert.False(tournament.gameObject.activeSelf);
+			Assert.Equal("1", Field<Text>(frames()[0], "_placeText").text);
+			Assert.Equal("place1", Field<Image>(frames()[0], "_placeImage").sprite.name);
+
+			GameStart.TapTab(dialog, "Clans");
+			var clans = Field<ClansRatingList>(dialog, "_clansRatingBlock");
+			GameStart.RunUntil(() => Shown<TopClanElement>(clans).Any(), "the clans' top listed");
+			Assert.False(ratings.gameObject.activeSelf);
+			Assert.Equal(new[] { "Iron Wolves", "Night Owls" }, Shown<TopClanElement>(clans).Select(r => r.Data.ClanData.name).OrderBy(n => n));
+
+			GameStart.TapTab(dialog, "Friends");
+			Assert.True(ratings.gameObject.activeSelf);
+			Assert.True(ratings._disconnectedBlock.gameObject.activeSelf);
+			Assert.False(ratings._connectedBlock.gameObject.activeSelf);
+		}
+
+		/// <summary>The cup's indicator opens the cup, whose summary shows the player's row first, with its place icon.</summary>
+		[Fact]
+		public void TheCupIndicatorOpensTheCupWhoseSummaryRanksThePlayer()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var cup = gui.TryGet<ScreenMain>().GetComponentsInChildren<CompetitionIndicatorView>(true).Single(i => i.ViewModel.CompetitionId == "cup");
+			Field<SpecialButton>(cup, "_button").onClick.Invoke();
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<TopPlayerFrame>().Any(), "the cup's summary lists the player");
+			var frame = UnityEngine.Object.FindObjectsOfType<TopPlayerFrame>().Single();
+			Assert.Equal(GameStart.Logic.Data.self.userId, frame.Data.PlayerData.UserId);
+			Assert.Equal("1", Field<Text>(frame, "_placeText").text);
+			Assert.Equal("place1", Field<Image>(frame, "_placeImage").sprite.name);
+		}
+
+		/// <summary>
+		/// The clan base's headquarters, reached by the dock's clan button, cannot be upgraded for the 200 wood and
+		/// stone its clan lacks: the refusal's go-to opens the clan bank on its donate tab. The wood row's slider
+		/// drawn to 100 and the donation confirmed give the clan the wood; the log tab's history lists it, its top
+		/// ranks the player first.
+		/// </summary>
+		[Fact(Skip = "waits for the defs' donate limits of stone and iron (issue 34; the donate tab throws at ClanManager.cs:539) and the SimpleDialog's resources layout (issue 33, SmartLayout._columns; the confirmation throws at SmartLayout.cs:73)")]
+		public void TheClanBankOpensFromTheUpgradeItsClanCannotPayAndTakesADonationByItsSlider()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Delta", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var dock = GameStart.Container.Use<IDataCenter>().MapView.GetDock();
+			dock.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			TapMenu(dock, CanvasButtonType.Clan);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ClanHeadquartersView>().Any(), "on the clan base", 60);
+			var headquarters = UnityEngine.Object.FindObjectsOfType<ClanHeadquartersView>().Single();
+			headquarters.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			TapMenu(headquarters, CanvasButtonType.Upgrade);
+			gui.TryGet<ClanUpgradeDialog>().OnUpgradeClicked();
+			HeadlessPlayer.RunFrames(2);
+			Assert.Equal("idle", GameStart.Logic.Clan.map.items.Values.Single(i => i.defId == "clanHeadquarters").state.stateId);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			HeadlessPlayer.RunFrames(2);
+
+			var bank = gui.TryGet<ClanBankDialog>();
+			var donate = Field<ClanBankDonateContent>(bank, "_donateContent");
+			Assert.True(donate.gameObject.activeSelf);
+			var wood = Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
+			var slider = Field<DonateSlider>(wood, "_slider");
+			Assert.Equal(500, slider.maxValue);
+			// The slider drawn: its value changed event calls the row's handler.
+			slider.value = 100;
+			wood.OnSliderValueChanged();
+			Assert.Equal(100, wood.GetValue());
+			int woodHeld = GameStart.Logic.Data.self.player.resources["wood"];
+			donate.OnDonate();
+			HeadlessPlayer.RunFrames(2);
+			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("wood") && GameStart.Logic.Clan.resources["wood"] == 100, "the clan given the wood");
+			Assert.Equal(woodHeld - 100, GameStart.Logic.Data.self.player.resources["wood"]);
+
+			GameStart.TapTab(bank, "Log");
+			var log = Field<ClanBankDonateLogContent>(bank, "_donateLogContent");
+			Assert.False(donate.gameObject.activeSelf);
+			GameStart.RunUntil(() => Shown<ClanBankTopElement>(log).Any(), "the donations' top listed");
+			var first = Shown<ClanBankTopElement>(log).Single();
+			Assert.Equal("1", Field<Text>(first, "_placeText").text);
+			Assert.Equal("place1", Field<Image>(first, "_placeImage").sprite.name);
+			GameStart.TapTab(log, "History");
+			GameStart.RunUntil(() => Shown<DonateHistoryElement>(log).Any(), "the donation in the history");
+			Assert.Equal(100, Shown<DonateHistoryElement>(log).Single().Data.Resources.GetResource("wood"));
+		}
+
+		/// <summary>A tap on the button of that type in the menu the item's view shows.</summary>
+		private static void TapMenu(Component item, CanvasButtonType type)
+		{
+			var buttons = Field<System.Collections.IDictionary>(Field<object>(item, "_menuManager"), "_buttons");
+			Field<Button>((Component)buttons[type], "_button").onClick.Invoke();
+			HeadlessPlayer.RunFrames(2);
+		}
+	}
+}
