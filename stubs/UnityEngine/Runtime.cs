@@ -797,6 +797,12 @@ namespace UnityEngine
 			foreach (var f in SerializedFields(target.GetType()))
 			{
 				var current = f.GetValue(target);
+				// A serializable class the code made itself (an initializer) still has the prefab's parts filled.
+				if (current != null && !(current is ICollection) && nesting < 4 && IsSerializableClass(current.GetType()))
+				{
+					FillFields(current, go, depth, nesting + 1);
+					continue;
+				}
 				if (current != null && !(current is Object && (Object)current == null) && !(current is ICollection && ((ICollection)current).Count == 0))
 					continue;
 				var value = Blank(f.FieldType, f.Name, go, depth, nesting);
