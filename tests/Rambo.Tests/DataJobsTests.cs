@@ -62,8 +62,10 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A new player has a training ground and its squad: its dialog opens, and recruiting riflemen
-		/// (what the dialog's strengthen tap calls) starts training them.
+		/// A new player has a training ground and its squad: the ground's buy units button opens its dialog on the
+		/// first ground's tab, the riflemen with 7 places free, and the home screen's menu offers to strengthen the
+		/// squads; the second ground's tab, past the first headquarters level's limit, is locked: its tap offers no
+		/// purchase. The strengthen tap starts training the riflemen, and the menu then offers to speed it up.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
@@ -72,13 +74,24 @@ namespace Rambo.Tests
 			var ground = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
 			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
 			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));
-			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("TrainingDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			Call(dialog, "Init", ground.ItemId);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.TrainingGroundView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.BuyUnits);
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
+			Assert.Equal("Rifleman", ((UnityEngine.UI.Text)Field(dialog, "_squadName")).text);
+			Assert.Equal("+7", ((UnityEngine.UI.Text)Field(dialog, "_squadEmptySpaces")).text);
+			var menuButtons = (GameObject[])Field(Field(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu"), "_buttons");
+			Assert.True(menuButtons.Single(b => b.name == "StrengthenSquadsButton").activeSelf);
+			Assert.False(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 
-			ground.RecruitUnits("rifleman", false, false);
+			GameStart.TapTab(dialog, "1");
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>());
+
+			dialog.OnSquadStrengthenClicked();
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("training", ground.State.stateId);
 			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
+			Assert.True(((GameObject)Field(dialog, "_squadBottomTrainingBlock")).activeSelf);
+			Assert.True(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 		}
 
 		/// <summary>
