@@ -190,9 +190,9 @@ namespace Rambo.Tests
 			var cells = Use<ISharedLogic>().Defs.globalMap.cells.Keys.ToList();
 			Assert.NotEmpty(cells);
 
-			// An open cell gets the view of its kind over its model; a closed one (to buy) the plain view of its def.
+			// The fight button's global map: an open cell gets the view of its kind over its model; a closed one (to buy) the plain view of its def.
 			var dataCenter = Use<IDataCenter>();
-			dataCenter.GlobalMapView.SetEnabled(true);
+			Use<IGuiManager>().TryGet<ScreenLocal>().GotoFight();
 			var open = cells.ToLookup(cellId => dataCenter.GlobalMapModel.GetOpenCell(cellId) != null);
 			Assert.NotEmpty(open[true]);
 			Assert.NotEmpty(open[false]);
