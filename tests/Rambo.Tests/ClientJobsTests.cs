@@ -56,12 +56,11 @@ namespace Rambo.Tests
 			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 		}
 
-		/// <summary>The units tab of the research dialog, as its tap selects it; the rows run a frame to take their taps.</summary>
+		/// <summary>The units tab of the research dialog tapped; its frame lets the rows take their taps.</summary>
 		private static ResearchElementView ResearchRow(string defId)
 		{
 			var research = Find<ResearchDialog>();
-			research.OnUnitsSelected();
-			HeadlessPlayer.RunFrames(1);
+			GameStart.TapTab(research, "Units");
 			return Field<List<ResearchElementView>>(research, "_upgradeItems").Single(i => i.ViewModel.DefId == defId);
 		}
 
@@ -71,7 +70,7 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 
 			// The academy's research button, the rifleman's upgrade button, then the upgrade dialog's.
-			Call(Find<AcademyView>(), "OnResearchClicked");
+			GameStart.TapMenuButton(Find<AcademyView>(), Rambo.Views.Behaviours.CanvasButtonType.Research);
 			Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
 			var upgrade = Find<ResearchItemUpgradeDialog>();
 			var logic = upgrade.ViewModel.Logic;

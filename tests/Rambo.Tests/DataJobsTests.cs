@@ -186,36 +186,43 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A new player's workshop opens on its craft tab; the medal is crafted from a blueprint and the
-		/// tutorial's ability cards carry their effects.
+		/// A new player's workshop opens from its craft button on its craft tab, which lists the medal's blueprint,
+		/// and switches to its abilities tab; the medal is crafted from a blueprint and the tutorial's ability
+		/// cards carry their effects.
 		/// </summary>
 		[Fact]
 		public void TheWorkshopOpensWithItsBlueprints()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
-			var workshop = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
-			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			dialog.GetType().GetMethods().Single(m => m.Name == "Init" && m.GetParameters().Length == 3)
-				.Invoke(dialog, new[] { workshop, null, Enum.Parse(dialog.GetType().GetNestedType("WorkshopTabs"), "Craft") });
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.WorkshopView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Craft);
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.WorkshopDialog>();
+			var craft = Field(dialog, "_craftContent");
+			Assert.Same(craft, Field(dialog, "_currentContent"));
+			Assert.True(((System.Collections.IDictionary)Field(craft, "_items")).Contains("medalBlueprint"));
+			GameStart.TapTab(dialog, "Abilities");
+			Assert.Same(Field(dialog, "_abilitiesContent"), Field(dialog, "_currentContent"));
 			Assert.True(logic.Queries.IsCraftable("medal"));
 			Assert.False(logic.Queries.IsCraftable("lotteryToken"));
 			Assert.Equal("critSmall", logic.Defs.heroAbilityCards["tutorialAttackCard"].levels[0].effects[0]);
 		}
 
 		/// <summary>
-		/// The academy's research dialog lists the units and the command post's action on its tabs; the
-		/// rifleman's next level is researched in the academy, and the artillery's meanwhile is refused.
+		/// The academy's research button opens its dialog on the units tab, the rifleman and the machine gunner;
+		/// its actions tab lists the actions; the rifleman's next level is researched in the academy, and the
+		/// artillery's meanwhile is refused.
 		/// </summary>
 		[Fact]
 		public void TheAcademyResearchesUnitsAndActions()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
-			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("ResearchDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			Call(dialog, "Init", 0);
-			Call(dialog, "OnUnitsSelected");
-			Call(dialog, "OnActionsSelected");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.AcademyView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Research);
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.ResearchDialog>();
+			Func<string[]> rows = () => ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.Upgrade.ResearchElementView>)Field(dialog, "_upgradeItems")).Select(r => r.ViewModel.DefId).ToArray();
+			Assert.Equal(new[] { "rifleman", "machineGunner" }, rows());
+			GameStart.TapTab(dialog, "Actions");
+			Assert.Contains("artillery", rows());
 
 			logic.Commands.StartUnitUpgrade("rifleman", false, false, null);
 			HeadlessPlayer.RunFrames(3);

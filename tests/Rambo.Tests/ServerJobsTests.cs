@@ -249,10 +249,8 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { 10, 50 }, milestones.Select(m => m.ViewModel.Points));
 
 			// The workshop: the clan war blueprint says when it can be crafted and offers no craft.
-			var workshop = gui.ShowDialog<WorkshopDialog>();
-			workshop.Init(GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single());
-			// Headless the dialog's tab strip has no tabs (issue 25): what the craft tab's tap calls.
-			workshop.OnCraftClicked();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.WorkshopView>().Single(), CanvasButtonType.Craft);
+			var workshop = gui.TryGet<WorkshopDialog>();
 			var blueprint = Field<Dictionary<string, WorkshopDialogItem>>(Field<WorkshopDialogContentCraft>(workshop, "_craftContent"), "_items")["clanwarblueprint"];
 			Assert.Equal("Available only during a clan war", Field<UnityEngine.UI.Text>(blueprint, "_notAvailableLabel").text);
 			Assert.False(Field<Component>(blueprint, "_craftButtonsSlot").gameObject.activeSelf);
