@@ -172,8 +172,8 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The dock the tutorial built takes its slot (none is left for a second); the airport, which the
-		/// first headquarters level does not allow, is refused.
+		/// The dock the tutorial built takes its slot (none is left for a second) and stands there on the map,
+		/// beside the airport's slot; the airport, which the first headquarters level does not allow, is refused.
 		/// </summary>
 		[Fact]
 		public void TheDockTakesItsSlotAndTheAirportWaitsForTheHeadquarters()
@@ -181,6 +181,8 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			Assert.Equal("dock", logic.Data.map.items.Values.Single(i => i.defId == "dock").slotId);
+			Assert.True(((Component)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "dock")).gameObject.activeSelf);
+			Assert.True(UnityEngine.Object.FindObjectsOfType<Rambo.Views.Common.MapSlotView>().Single(v => ((Rambo.Models.MapSlotModel)Field(v, "_model")).Id == "airport").gameObject.activeSelf);
 			Assert.Null(GameStart.Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
 			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
 		}
