@@ -267,6 +267,32 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The defs' global offer, which the server gives at the start, shows its badge on the home screen: its tap
+		/// opens the offer dialog with the 500 gems and 50 more it gives, which billing, unpaid, does not buy; after
+		/// the tutorial, the next start opens the dialog on its own.
+		/// </summary>
+		[Fact]
+		public void TheGlobalOfferShowsItsBadgeWhichOpensItsDialog()
+		{
+			GameStart.ToHomeBase(_host);
+			var badge = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.GlobalOfferIndicatorView>().Single();
+			((Rambo.Tutorial.SpecialButton)Field(badge, "_button")).onClick.Invoke();
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
+			Assert.Equal("500", ((UnityEngine.UI.Text)Field(dialog, "_realRewardText")).text);
+			Assert.Equal("50", ((UnityEngine.UI.Text)Field(dialog, "_realBonusText")).text);
+
+			var self = GameStart.Logic.Data.self;
+			int real = self.player.resources["real"];
+			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(real, self.player.resources["real"]);
+			dialog.Close();
+
+			GameStart.Restart();
+			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() != null, "the offer dialog at the start");
+		}
+
+		/// <summary>
 		/// A new player's first start gives no gift; a start three days later gives the welcome gift, whose
 		/// dialog shows and whose collect gives 100 bucks; a start four days after that gives none again.
 		/// </summary>
