@@ -62,8 +62,10 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A new player has a training ground and its squad: its dialog opens, and recruiting riflemen
-		/// (what the dialog's strengthen tap calls) starts training them.
+		/// A new player has a training ground and its squad: the ground's buy units button opens its dialog on the
+		/// first ground's tab, the riflemen with 7 places free, and the home screen's menu offers to strengthen the
+		/// squads; the second ground's tab, past the first headquarters level's limit, is locked: its tap offers no
+		/// purchase. The strengthen tap starts training the riflemen, and the menu then offers to speed it up.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
@@ -72,13 +74,24 @@ namespace Rambo.Tests
 			var ground = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
 			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
 			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));
-			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("TrainingDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			Call(dialog, "Init", ground.ItemId);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.TrainingGroundView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.BuyUnits);
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
+			Assert.Equal("Rifleman", ((UnityEngine.UI.Text)Field(dialog, "_squadName")).text);
+			Assert.Equal("+7", ((UnityEngine.UI.Text)Field(dialog, "_squadEmptySpaces")).text);
+			var menuButtons = (GameObject[])Field(Field(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu"), "_buttons");
+			Assert.True(menuButtons.Single(b => b.name == "StrengthenSquadsButton").activeSelf);
+			Assert.False(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 
-			ground.RecruitUnits("rifleman", false, false);
+			GameStart.TapTab(dialog, "1");
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>());
+
+			dialog.OnSquadStrengthenClicked();
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("training", ground.State.stateId);
 			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
+			Assert.True(((GameObject)Field(dialog, "_squadBottomTrainingBlock")).activeSelf);
+			Assert.True(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 		}
 
 		/// <summary>
@@ -159,8 +172,8 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The dock the tutorial built takes its slot (none is left for a second); the airport, which the
-		/// first headquarters level does not allow, is refused.
+		/// The dock the tutorial built takes its slot (none is left for a second) and stands there on the map,
+		/// beside the airport's slot; the airport, which the first headquarters level does not allow, is refused.
 		/// </summary>
 		[Fact]
 		public void TheDockTakesItsSlotAndTheAirportWaitsForTheHeadquarters()
@@ -168,41 +181,50 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			Assert.Equal("dock", logic.Data.map.items.Values.Single(i => i.defId == "dock").slotId);
+			Assert.True(((Component)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "dock")).gameObject.activeSelf);
+			Assert.True(UnityEngine.Object.FindObjectsOfType<Rambo.Views.Common.MapSlotView>().Single(v => ((Rambo.Models.MapSlotModel)Field(v, "_model")).Id == "airport").gameObject.activeSelf);
 			Assert.Null(GameStart.Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
 			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
 		}
 
 		/// <summary>
-		/// A new player's workshop opens on its craft tab; the medal is crafted from a blueprint and the
-		/// tutorial's ability cards carry their effects.
+		/// A new player's workshop opens from its craft button on its craft tab, which lists the medal's blueprint,
+		/// and switches to its abilities tab; the medal is crafted from a blueprint and the tutorial's ability
+		/// cards carry their effects.
 		/// </summary>
 		[Fact]
 		public void TheWorkshopOpensWithItsBlueprints()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
-			var workshop = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
-			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("WorkshopDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			dialog.GetType().GetMethods().Single(m => m.Name == "Init" && m.GetParameters().Length == 3)
-				.Invoke(dialog, new[] { workshop, null, Enum.Parse(dialog.GetType().GetNestedType("WorkshopTabs"), "Craft") });
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.WorkshopView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Craft);
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.WorkshopDialog>();
+			var craft = Field(dialog, "_craftContent");
+			Assert.Same(craft, Field(dialog, "_currentContent"));
+			Assert.True(((System.Collections.IDictionary)Field(craft, "_items")).Contains("medalBlueprint"));
+			GameStart.TapTab(dialog, "Abilities");
+			Assert.Same(Field(dialog, "_abilitiesContent"), Field(dialog, "_currentContent"));
 			Assert.True(logic.Queries.IsCraftable("medal"));
 			Assert.False(logic.Queries.IsCraftable("lotteryToken"));
 			Assert.Equal("critSmall", logic.Defs.heroAbilityCards["tutorialAttackCard"].levels[0].effects[0]);
 		}
 
 		/// <summary>
-		/// The academy's research dialog lists the units and the command post's action on its tabs; the
-		/// rifleman's next level is researched in the academy, and the artillery's meanwhile is refused.
+		/// The academy's research button opens its dialog on the units tab, the rifleman and the machine gunner;
+		/// its actions tab lists the actions; the rifleman's next level is researched in the academy, and the
+		/// artillery's meanwhile is refused.
 		/// </summary>
 		[Fact]
 		public void TheAcademyResearchesUnitsAndActions()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Container.Use<ISharedLogic>();
-			var dialog = GameStart.Container.Use<IGuiManager>().Show(ClientType("ResearchDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			Call(dialog, "Init", 0);
-			Call(dialog, "OnUnitsSelected");
-			Call(dialog, "OnActionsSelected");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.AcademyView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Research);
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.ResearchDialog>();
+			Func<string[]> rows = () => ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.Upgrade.ResearchElementView>)Field(dialog, "_upgradeItems")).Select(r => r.ViewModel.DefId).ToArray();
+			Assert.Equal(new[] { "rifleman", "machineGunner" }, rows());
+			GameStart.TapTab(dialog, "Actions");
+			Assert.Contains("artillery", rows());
 
 			logic.Commands.StartUnitUpgrade("rifleman", false, false, null);
 			HeadlessPlayer.RunFrames(3);
@@ -242,6 +264,32 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(wood + 500, self.player.resources["wood"]);
 			Assert.Equal(real - 4, self.player.resources["real"]);
+		}
+
+		/// <summary>
+		/// The defs' global offer, which the server gives at the start, shows its badge on the home screen: its tap
+		/// opens the offer dialog with the 500 gems and 50 more it gives, which billing, unpaid, does not buy; after
+		/// the tutorial, the next start opens the dialog on its own.
+		/// </summary>
+		[Fact]
+		public void TheGlobalOfferShowsItsBadgeWhichOpensItsDialog()
+		{
+			GameStart.ToHomeBase(_host);
+			var badge = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.GlobalOfferIndicatorView>().Single();
+			((Rambo.Tutorial.SpecialButton)Field(badge, "_button")).onClick.Invoke();
+			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
+			Assert.Equal("500", ((UnityEngine.UI.Text)Field(dialog, "_realRewardText")).text);
+			Assert.Equal("50", ((UnityEngine.UI.Text)Field(dialog, "_realBonusText")).text);
+
+			var self = GameStart.Logic.Data.self;
+			int real = self.player.resources["real"];
+			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(real, self.player.resources["real"]);
+			dialog.Close();
+
+			GameStart.Restart();
+			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() != null, "the offer dialog at the start");
 		}
 
 		/// <summary>
