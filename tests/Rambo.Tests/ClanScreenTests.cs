@@ -177,7 +177,7 @@ namespace Rambo.Tests
 		/// drawn to 100 and the donation confirmed give the clan the wood; the log tab's history lists it, its top
 		/// ranks the player first.
 		/// </summary>
-		[Fact(Skip = "waits for the defs' donate limits of stone and iron (issue 34; the donate tab throws at ClanManager.cs:539) and the SimpleDialog's resources layout (issue 33, SmartLayout._columns; the confirmation throws at SmartLayout.cs:73)")]
+		[Fact]
 		public void TheClanBankOpensFromTheUpgradeItsClanCannotPayAndTakesADonationByItsSlider()
 		{
 			GameStart.ToHomeBase(_host);
