@@ -22,13 +22,16 @@ namespace Rambo.Gui.Controllers.Elements
             get { return new DisabledHeroCardParams(); }
         }
 
+        /// <summary>
+        /// With no reason (null) an enabled card; with one, even empty, a disabled card showing it.
+        /// </summary>
         public static DisabledHeroCardParams CreateCommonParams(LocalizedString disableReason)
         {
             return new DisabledHeroCardParams
             {
-                IsDisabled = true,
+                IsDisabled = disableReason != null,
                 DisableReason = disableReason,
-                DesaturatePortrait = true
+                DesaturatePortrait = disableReason != null
             };
         }
 
