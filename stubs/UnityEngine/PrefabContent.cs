@@ -10,8 +10,11 @@
 //   GameObject, component or Object         <node>: a child object of that name (the field's name when none) with the components
 //                                           it names; the field takes the one of its type (added when none named is)
 //                                           "<ComponentType>": the prefab's own component of that type (a callback's target)
-//                                           "<name>": a blank child of that name with the component of the field's type
-//                                           { "prefab": "<resource path>" }: another prefab, with its own content file if any
+//                                           "<name>" or "<name>/<name>": a child (made blank) of that name or path, with the
+//                                           component of the field's type
+//                                           { "prefab": "<resource path>" }: another prefab (a template the code copies), with
+//                                           its own content file if any; { "instance": "<resource path>", "name": .. }: a child
+//                                           that is a copy of it (a nested prefab)
 //   sprite, clip or other asset             "<name>" or { "name": "<name>", "<field>": <value> }: a blank one
 // Animator "_clips": [ { "name": "<state>", "_length": 1, "_events": [ { "functionName": "<method>" } ] } ]: the first clip
 // plays when the object comes alive; a clip's events are sent to the object's scripts when it plays to its end.
@@ -125,10 +128,14 @@ namespace UnityEngine
 				if (named != null && type.IsAssignableFrom(named))
 					return Root(go).GetComponent(named);
 				target = Child(go, (string)token);
-				target._content = target._content ?? new JObject();
 			}
 			else if (token["prefab"] != null)
 				target = Resources.Load<GameObject>((string)token["prefab"]);
+			else if (token["instance"] != null)
+			{
+				target = Object.Instantiate(Resources.Load<GameObject>((string)token["instance"]), go.transform);
+				target.name = (string)token["name"] ?? name;
+			}
 			else
 			{
 				target = Child(go, (string)token["name"] ?? name);
@@ -142,13 +149,21 @@ namespace UnityEngine
 			return target.GetComponent(type == typeof(Object) ? listed : type);
 		}
 
-		/// <summary>The child of that name the content made, or a new blank one.</summary>
-		private static GameObject Child(GameObject go, string name)
+		/// <summary>The child of that name or path ("a/b") the content made, or a new blank one.</summary>
+		private static GameObject Child(GameObject go, string path)
 		{
-			foreach (var t in go._transform._children)
-				if (t.gameObject._content != null && t.name == name)
-					return t.gameObject;
-			return Runtime.PlaceholderChild(name, go, go._placeholderDepth + 1);
+			foreach (var name in path.Split('/'))
+			{
+				var found = go._transform._children.FirstOrDefault(t => t.gameObject._content != null && t.name == name);
+				if (found != null)
+					go = found.gameObject;
+				else
+				{
+					go = Runtime.PlaceholderChild(name, go, go._placeholderDepth + 1);
+					go._content = new JObject();
+				}
+			}
+			return go;
 		}
 
 		private static GameObject Root(GameObject go)
