@@ -9,7 +9,9 @@ using Elravan.Locale;
 using Rambo.Auth;
 using Rambo.Common;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Carousel;
 using Rambo.Gui.Controllers.Chat;
+using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.Upgrade;
 using Rambo.Services.ViewServices;
 using Rambo.Views;
@@ -80,12 +82,6 @@ namespace Rambo.Tests
 				// A progress conflict shows both records, each with its platform's label.
 				gui.ShowDialog<ChooseProgressDialog>().Init(new ConflictResolverPlayerData(), new ConflictResolverPlayerData());
 				HeadlessPlayer.RunFrames(10);
-
-				// The hero button opens the hero screen in place of the home screen.
-				gui.TryGet<ScreenLocal>().OpenHeroButton();
-				HeadlessPlayer.RunFrames(10);
-				Assert.NotNull(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")));
-				Assert.Null(gui.TryGet<ScreenLocal>());
 			}
 			finally
 			{
@@ -122,6 +118,62 @@ namespace Rambo.Tests
 			GameStart.TapTab(market, "Support");
 			Assert.Same(shown, Field(market, "_curContent"));
 			Assert.Equal("Support", Field(market, "_curTabType").ToString());
+		}
+
+		/// <summary>
+		/// The hero button opens the hero screen in place of the home screen, on its Heroes tab with the sniper's card; its
+		/// HeroPart and Consumable tabs switch by their buttons. With a mercenary center built (the market's Support tab), the
+		/// screen's boost and fuse button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
+		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
+		/// the tab lists nothing to sacrifice and offers no boost.
+		/// </summary>
+		[Fact]
+		public void TheHeroScreenOpensFromItsButtonAndTheBoostDialogBoostsAHero()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var sniper = GameStart.Logic.Data.self.heroes.Values.Single();
+			var screenType = typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			var screen = gui.TryGet(screenType);
+			Assert.Null(gui.TryGet<ScreenLocal>());
+			Assert.Equal("HeroContent", Field(screen, "_content").GetType().Name);
+			Assert.Contains(((Component)screen).GetComponentsInChildren<HeroSelectItem>(), i => i.HeroId == sniper.heroId);
+			GameStart.TapTab(screen, "HeroPart");
+			Assert.Equal("HeroPartContent", Field(screen, "_content").GetType().Name);
+			GameStart.TapTab(screen, "Consumable");
+			Assert.Equal("ConsumableContent", Field(screen, "_content").GetType().Name);
+			((Rambo.Gui.GuiController)screen).Close();
+
+			gui.TryGet<ScreenLocal>().OpenShopButton();
+			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Support");
+			GameStart.TapMarketItem("mercenaryCenter");
+			UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single().OnAccepted();
+			GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Any(i => i.defId == "mercenaryCenter" && i.state.stateId == "idle"), "the mercenary center built", 60);
+
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			Invoke(gui.TryGet(screenType), "OnBoostAndFuseClicked");
+			var dialog = gui.TryGet<BoostHeroDialog>();
+			Assert.Equal(-1, dialog.HeroId);
+			dialog.HeroCard.DispatchAddHeroClicked();
+			((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			HeadlessPlayer.RunFrames(3);
+			dialog = gui.TryGet<BoostHeroDialog>();
+			Assert.Equal(sniper.heroId, dialog.HeroId);
+			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>();
+			Assert.Equal(new[] { "medal-0", "medal-1" }, medals.Select(m => m.Data.ButtonId).OrderBy(id => id));
+			foreach (var medal in medals)
+				medal.OnSelectClick();
+			var boost = (HeroBoostController)Field(dialog, "_boostContent");
+			Assert.True(((GameObject)Field(boost, "_boostButton")).activeSelf);
+			boost.Boost();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, sniper.level);
+			Assert.Equal(0, GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>());
+			Assert.False(((GameObject)Field(boost, "_boostButton")).activeSelf);
+			Assert.True(((GameObject)Field(boost, "_boostDisabledButton")).activeSelf);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
 		}
 
 		/// <summary>
