@@ -378,7 +378,6 @@ namespace Rambo.Tests
 			var client = typeof(GameStateManager).Assembly;
 			var market = GameStart.Container.Use<IGuiManager>().Show(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"), null, Elravan.Gui.DisplayMode.Screen, true, null, null);
 			market.GetType().GetMethod("Init", new[] { client.GetType("Rambo.Gui.Controllers.MarketType") }).Invoke(market, new[] { Enum.Parse(client.GetType("Rambo.Gui.Controllers.MarketType"), "Premium") });
-			Call(market, "OnPremiumClicked");
 			HeadlessPlayer.RunFrames(2);
 			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
 				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketInAppData data && data.DefId == productId);
@@ -458,11 +457,10 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(1, GameStart.Count("blackMarket"));
 
-			// The hero button, the consumables tab (headless its tab strip has no tabs, issue 25: what its tap calls), the
-			// token, the dialog's yes: the wheel with the stand-in's sectors.
+			// The hero button, the consumables tab, the token, the dialog's yes: the wheel with the stand-in's sectors.
 			gui.TryGet<ScreenLocal>().OpenHeroButton();
 			HeadlessPlayer.RunFrames(2);
-			Call(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")), "OnConsumableClicked");
+			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")), "Consumable");
 			HeadlessPlayer.RunFrames(2);
 			Call(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(e => e.Data?.DefId == "lotteryToken"), "OnClick");
 			HeadlessPlayer.RunFrames(2);
