@@ -46,6 +46,8 @@ namespace Example
 				HeadlessPlayer.AddSceneObject<DynamicCanvas>("DynamicCanvas");
 				HeadlessPlayer.AddSceneObject<CameraManager>("CameraManager");
 				HeadlessPlayer.AddSceneObject<Core>("Core");
+				// The clan war map's container, which its view finds by name.
+				new GameObject("ClanGlobalMap");
 			});
 		}
 
