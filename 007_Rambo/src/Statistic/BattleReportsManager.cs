@@ -41,9 +41,17 @@ namespace Rambo.Statistic
                 _reports.ItemChanged -= OnReportChanged;
             }
 
+            // The player's data comes anew (self) with each switch back to his own map.
+            _logic.Data.selfChanged -= OnSelfChanged;
+            _logic.Data.selfChanged += OnSelfChanged;
             _reports = _logic.Data.self.battleReports;
             _reports.ItemChanged += OnReportChanged;
             RaiseReportsCountChanged();
+        }
+
+        private void OnSelfChanged(lanvetor.rambo.gameData.PlayerData self)
+        {
+            Init();
         }
 
         /// <summary>
