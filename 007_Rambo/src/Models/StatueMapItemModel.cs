@@ -11,7 +11,7 @@ namespace Rambo.Models
 		/// <summary>
 		/// Adds nothing to the base; it only fixes the def types for statues.
 		/// </summary>
-		public StatueMapItemModel(StatueMapItem item, StatueMapItemDef def, ISharedLogic sharedLogic, ITickScheduler tickScheduler, ObstaclesController obstaclesController, DataCenter dataCenter) :
+		public StatueMapItemModel(MapItem item, StatueMapItemDef def, ISharedLogic sharedLogic, ITickScheduler tickScheduler, ObstaclesController obstaclesController, DataCenter dataCenter) :
 			base(item, def, sharedLogic, tickScheduler, obstaclesController, dataCenter)
 		{
 		}
