@@ -6,7 +6,7 @@ using Array = haxe.root.Array;
 
 namespace GameServer
 {
-	internal static class Commands
+	internal static partial class Commands
 	{
 		/// <summary>A refusal as the client reads it: {error, message}.</summary>
 		private sealed class Refused : Exception
@@ -151,14 +151,12 @@ namespace GameServer
 				case "updateClanChest":
 					return UpdateClanChest(store, user, context, answer, time);
 				case "collectClanChest":
-				case "collectHeadhuntingChest":
-				case "collectCompetitionReward":
 				case "resetLotteryWheel":
 					// Not computed here (the rules hold no lottery wheel, and the stand-in counts no clan chest
-					// points, headhunting or competition): nothing given.
+					// points): nothing given.
 					return new JsonArray();
 				default:
-					return null;
+					return ClanEvent(store, user, context, answer, name, args, time);
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace GameServer
 		{
 			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
 			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
-			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs", "getReplay",
+			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs", "getReplay", "eventMatchmakingStatus",
 		};
 
 		private readonly object _sync = new object();
@@ -340,6 +340,11 @@ namespace GameServer
 								context.modules.npcChain.unlockHeroes(eventId);
 								context.storage._delete(new haxe.root.Array(new object[] { "self", "npcChains", eventId }));
 							}
+							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand asked)
+							{
+								// What the rules ask of the server for a clan war or a hunt.
+								Commands.FromRules(_store, user, context, answer, asked, (double)item["time"]);
+							}
 							else if (changes.__get(i) is evtedor.core.Change_CreateService create && create.type == "getClan")
 							{
 								// The clan the player joined, for the purpose the rules asked it.
@@ -481,6 +486,9 @@ namespace GameServer
 					}
 					return points.ToJsonString();
 				}
+				case "eventMatchmakingStatus":
+					// The stand-in matches at once: the opponents are the players it keeps in the event's run (createEventOpponents).
+					return new JsonObject { ["finished"] = true }.ToJsonString();
 				case "hhGroupsStatus":
 				{
 					// Finished once the player's clan has its rivals in that headhunting.
