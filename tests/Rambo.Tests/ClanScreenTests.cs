@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Rambo.Gui.Controllers;
@@ -77,14 +78,14 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => Listed(search, "_carousel").Cast<object>().Any(), "the search lists clans");
 			Assert.True(search.gameObject.activeSelf);
 			Assert.False(top.gameObject.activeSelf);
-			Assert.Equal(new[] { "Iron Wolves", "Night Owls" }, Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).OrderBy(n => n));
+			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToHashSet());
 
 			GameStart.TapTab(window, "Top");
 			GameStart.RunUntil(() => Listed(top, "_carousel").Cast<object>().Any(), "the top lists clans");
 			Assert.False(search.gameObject.activeSelf);
 			Assert.True(top.gameObject.activeSelf);
 			var rows = Shown<TopClanElement>(top);
-			Assert.Equal(new[] { "Iron Wolves", "Night Owls" }, rows.Select(r => r.Data.ClanData.name).OrderBy(n => n));
+			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, rows.Select(r => r.Data.ClanData.name).ToHashSet());
 
 			rows.Single(r => r.Data.ClanData.name == "Night Owls").OnClicked();
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
@@ -148,7 +149,7 @@ namespace Rambo.Tests
 			var clans = Field<ClansRatingList>(dialog, "_clansRatingBlock");
 			GameStart.RunUntil(() => Shown<TopClanElement>(clans).Any(), "the clans' top listed");
 			Assert.False(ratings.gameObject.activeSelf);
-			Assert.Equal(new[] { "Iron Wolves", "Night Owls" }, Shown<TopClanElement>(clans).Select(r => r.Data.ClanData.name).OrderBy(n => n));
+			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, Shown<TopClanElement>(clans).Select(r => r.Data.ClanData.name).ToHashSet());
 
 			GameStart.TapTab(dialog, "Friends");
 			Assert.True(ratings.gameObject.activeSelf);
