@@ -6,7 +6,7 @@ namespace Rambo.Views.Behaviours
 	/// <summary>
 	/// Adds progress bar and info bubble prefabs to the global map item settings.
 	/// </summary>
-	public class ClanGlobalMapItemSettings : GlobalMapItemSettings
+	public class ClanGlobalMapItemSettings : Rambo.GlobalMap.GlobalMapItemSettings
 	{
         [SerializeField]
         private GameObject _progressBarPrefab;
