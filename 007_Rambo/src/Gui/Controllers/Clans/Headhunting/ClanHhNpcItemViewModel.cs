@@ -63,14 +63,14 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
         }
 
         /// <summary>
-        /// Ticks every 1000 ms to count down the reset timer; the bases subscription exists only
-        /// while the clan has headhunting.
+        /// Ticks every 1000 ms to count down the reset timer, from a second after BaseId's setter
+        /// ran the first update; the bases subscription exists only while the clan has headhunting.
         /// </summary>
         public override void OnContainerSet()
         {
             base.OnContainerSet();
 
-            _tickEvent = Use<ITickingService>().Local.AddPeriodical(1000, true, UpdateTimer);
+            _tickEvent = Use<ITickingService>().Local.AddPeriodical(1000, false, UpdateTimer);
 
             if (Logic.Clan.HasHeadhunting())
             {
