@@ -48,7 +48,7 @@ namespace Rambo.Views.Transport
 
 		public override void TryRunTransport()
 		{
-			if (!GameStateTools.IsOurLocation (GameStateManager.GameState))
+			if (!GameStateTools.IsOurCarrier (GameStateManager.GameState))
 			{
 				return;
 			}
