@@ -231,6 +231,11 @@ namespace GameServer
 				info["xp"] = player["exp"]?.DeepClone();
 				info["rating"] = player["rating"]?.DeepClone();
 				info["mapId"] = Node(user.State, "self", "primaryMap")?.DeepClone();
+				// Each event's points, which an opponent's row in the event's top shows.
+				var events = new JsonObject();
+				foreach (var ev in Node(user.State, "self", "events")?.AsObject() ?? new JsonObject())
+					events[ev.Key] = new JsonObject { ["points"] = ev.Value["score"]?.DeepClone(), ["pointsChangeTime"] = ev.Value["scoreChangeTime"]?.DeepClone() };
+				info["events"] = events;
 			}
 			return info;
 		}
