@@ -2,19 +2,28 @@ using System;
 using System.Linq;
 using Elravan.Common;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Clans;
+using Rambo.Gui.Controllers.Clans.Headhunting;
+using Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
+using Rambo.Gui.Controllers.Competition;
+using Rambo.Gui.Controllers.Indicators;
+using Rambo.Gui.Controllers.PreviewScreens;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
 using Rambo.Tools;
+using Rambo.Views.ClanGlobalMap;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Rambo.Tests
 {
 	/// <summary>
 	/// The clan war, the clans' headhunting and the competitions, driven from the start against the server stand-in,
-	/// which makes them from the defs and the players and clans it keeps: a war against a clan it keeps to its result,
-	/// a hunt's points and chest, the cup's places and reward once its stage ends (its clock run ahead).
+	/// which makes them from the defs and the players and clans it keeps, each opened and acted on by its own screens:
+	/// a war against a clan it keeps to its result, a hunt's points and chest, the cup's places and reward once its stage
+	/// ends (its clock run ahead).
 	/// </summary>
 	[Collection("Engine")]
 	public class ClanEventsJobsTests : IClassFixture<GameServerHost>
@@ -41,9 +50,7 @@ namespace Rambo.Tests
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", player.path);
 			Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", player.device);
 			var inits = _host.Server.Received.Count(r => r.Name == "init");
-			HeadlessPlayer.Reset();
-			HeadlessPlayer.MinFrameSeconds = 0;
-			Example.Program.LoadScene();
+			GameStart.Launch();
 			GameStart.RunUntil(() => Example.Program.AcceptTerms() && _host.Server.Received.Count(r => r.Name == "init") > inits
 				&& GameStateManager.GameState == GameState.Location, "started again", 120);
 		}
@@ -83,6 +90,85 @@ namespace Rambo.Tests
 			throw new MissingFieldException(target.GetType().Name, name);
 		}
 
+		/// <summary>A tap on a button, once it shows and takes taps (the game unlocks its buttons when it is not waiting on the server).</summary>
+		private static void Press(Button button)
+		{
+			GameStart.RunUntil(() => button.interactable && button.gameObject.activeInHierarchy, "the button " + button.name + " to tap");
+			button.onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+		}
+
+		/// <summary>A tap on a view the code proxies the pointer's events to (a map object's label or bubble).</summary>
+		private static void Tap(Rambo.Input.ExtendedEventTrigger trigger)
+		{
+			trigger.triggers.Single(t => t.eventID == UnityEngine.EventSystems.EventTriggerType.PointerClick).callback.Invoke(null);
+			HeadlessPlayer.RunFrames(2);
+		}
+
+		/// <summary>The main screen's clan war indicator: the clan war map, with its war screen once the war's clans are in.</summary>
+		private static ScreenWar OpenTheWar()
+		{
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<ClanWarIndicatorView>(true).Single();
+			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the clan war indicator");
+			HeadlessPlayer.RunFrames(1);
+			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && gui.TryGet<ScreenWar>() != null, "the clan war map", 60);
+			var screen = gui.TryGet<ScreenWar>();
+			GameStart.RunUntil(() => Field<ClanWarPanel>(screen, "_warPanel") != null, "the war screen's panel");
+			return screen;
+		}
+
+		/// <summary>The main screen's hunt indicator: the clan window, its headhunting tab: the hunt's board.</summary>
+		private static ClanHeadhantingBoardView OpenTheHunt()
+		{
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<ClanHeadhuntingIndicatorView>(true).Single();
+			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the hunt's indicator");
+			HeadlessPlayer.RunFrames(1);
+			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			HeadlessPlayer.RunFrames(1);
+			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "HeadHunting");
+			HeadlessPlayer.RunFrames(2);
+			return Field<ClanHeadhantingBoardView>(gui.TryGet<ClanHeadhuntingInfoView>(), "_clanHuntingBoardContent");
+		}
+
+		/// <summary>The main screen's cup indicator: the cup, on its summary.</summary>
+		private static CompetitionSummaryView OpenTheCup()
+		{
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<CompetitionIndicatorView>(true).Single(i => i.ViewModel.CompetitionId == "cup");
+			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the cup's indicator");
+			HeadlessPlayer.RunFrames(1);
+			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CompetitionSummaryView>().Any(), "the cup's summary");
+			return UnityEngine.Object.FindObjectsOfType<CompetitionSummaryView>().Single();
+		}
+
+		/// <summary>The players the summary lists, once the player is matched and it lists that many, by place.</summary>
+		private static Assets.Rambo.Gui.Controllers.TopPlayerFrame[] Rows(CompetitionSummaryView summary, int count)
+		{
+			Func<Assets.Rambo.Gui.Controllers.TopPlayerFrame[]> rows = () => summary.GetComponentsInChildren<Assets.Rambo.Gui.Controllers.TopPlayerFrame>().Where(r => r.Data != null).ToArray();
+			GameStart.RunUntil(() => GameStart.Logic.Queries.GetEventOpponents("cupEvent") != null && rows().Length == count, "the cup's players");
+			return rows().OrderBy(r => Field<Text>(r, "_placeText").text).ToArray();
+		}
+
+		/// <summary>The summary's result, once the place is calculated.</summary>
+		private static CompetitionSummaryResultView Result(CompetitionSummaryView summary)
+		{
+			GameStart.RunUntil(() => summary.GetComponentsInChildren<CompetitionSummaryResultView>().Any(r => Field<GameObject>(r, "_place").activeSelf), "the cup's result");
+			HeadlessPlayer.RunFrames(2);
+			return summary.GetComponentsInChildren<CompetitionSummaryResultView>().Single();
+		}
+
+		/// <summary>The war screen's back button: home.</summary>
+		private static void BackHome(ScreenWar screen)
+		{
+			Press(Field<LocalScreenBackButton>(screen, "_backButton"));
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
+			HeadlessPlayer.RunFrames(1);
+		}
+
 		/// <summary>The main screen's clan war button (the chat's war invitation calls it too), then the challenge dialog's yes.</summary>
 		private static void AcceptTheWarChallenge()
 		{
@@ -93,24 +179,26 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A clan of one is refused the war (the defs ask two members); with a second member it goes to war against a clan
-		/// the stand-in keeps, whose war screen shows; the first period's base is won by the rules' battle; at each stage's
-		/// end the client's tick moves it on, and at the last the war is won on the points: its end report shows, the
-		/// member has his reward and the clan's waits on the clan base, whose truck collects it once.
+		/// the stand-in keeps: the war's indicator opens the clan war map with its war screen, a district's label its
+		/// preview, whose attack starts the rules' battle; at each stage's end the client's tick moves the war on, and at
+		/// the last it is won on the points: its end window shows, the member has his reward and the clan's waits on the
+		/// clan base, whose truck unloads it once.
 		/// </summary>
 		[Fact]
 		public void AClanWarIsRefusedForTooFewMembersThenRunsItsStagesToItsResultAndRewards()
 		{
 			var leader = Start();
-			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
-			clans.CreateClan("Echo", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Echo", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
 			var clanId = GameStart.Logic.Clan.id;
 			var leaderId = GameStart.Logic.Data.self.userId;
 
-			// One member: the challenge's yes is refused, its error dialog shows.
+			// One member: the challenge's yes is refused, its error dialog tells why.
+			var gui = GameStart.Container.Use<IGuiManager>();
 			var sent = _host.Server.CommandNames.Count(n => n == "startClanMatchmaking");
 			AcceptTheWarChallenge();
-			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startClanMatchmaking") > sent && UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Any(), "the refusal's dialog");
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startClanMatchmaking") > sent && gui.TryGet<SimpleDialog>() != null, "the refusal's dialog");
+			Assert.Equal("A clan needs at least 2 members to go to war.", Field<Text>(Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Null(GameStart.Logic.Clan.war);
 			Assert.Null(_host.Server.ClanOf(clanId)["war"]);
 
@@ -119,6 +207,7 @@ namespace Rambo.Tests
 			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined");
 			StartAgain(leader);
+			gui = GameStart.Container.Use<IGuiManager>();
 			AcceptTheWarChallenge();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war != null && GameStart.Logic.Data.self.clanWarFirstPeriod != null, "the war and its first period");
 			var war = GameStart.Logic.Clan.war;
@@ -127,56 +216,81 @@ namespace Rambo.Tests
 			Assert.Equal(2, war.members.Count);
 			Assert.Equal(clanId, (string)_host.Server.ClanOf(war.enemyClanId)["war"]["enemyClanId"]);
 
-			// The war screen with both clans' war members (the enemy's by clanInfo). Headless the clan war map, which the war
-			// indicator's tap opens under it, does not build (its level's district positions and item bubbles are prefab
-			// content, issue 33): the screen as the map's state shows it.
-			var screen = GameStart.Container.Use<IGuiManager>().ShowScreen<ScreenWar>();
-			screen.Init();
-			GameStart.RunUntil(() => Field<ClanWarPanel>(screen, "_warPanel") != null, "the war screen's panel");
+			// The war's indicator opens the clan war map and its war screen: the enemy clan, the scout day, the labels of
+			// the two districts the rules laid out, the easy one's base yet to take.
+			var screen = OpenTheWar();
 			Assert.Equal(war.enemyClanId, Field<lanvetor.rambo.clanData.ClanDataBase>(screen, "_enemyClan").id);
-			screen.Close();
+			Assert.Equal("Scout day: take the district bases", Field<Text>(screen, "_remainAttacksText").text);
+			var labels = UnityEngine.Object.FindObjectsOfType<WarFirstDayBaseElement>();
+			Assert.Equal(new[] { 0, 1 }, labels.Select(l => Field<int>(l, "_districtId")).OrderBy(i => i));
+			var label = labels.Single(l => Field<int>(l, "_districtId") == 0);
+			Assert.Equal("0/1", Field<Text>(label, "_rounds").text);
 
-			// The first period's district won (its preview's attack): the rules' battle and reward, the war's points.
-			GameStateManager.StartClanWarFirstPeriodBattle(0);
+			// The easy district's label tapped, its preview's attack: the rules' battle, won; back on the map the district
+			// is done and the war counts the member's points.
+			Tap(label.GetComponent<Rambo.Input.ExtendedEventTrigger>());
+			Press(Field<Button>(label, "_previewButton"));
+			GameStart.RunUntil(() => gui.TryGet<ScreenClanWarFirstPeriodPreview>() != null, "the district's preview", 60);
+			HeadlessPlayer.RunFrames(2);
+			Press(Field<Button>(gui.TryGet<ScreenClanWarFirstPeriodPreview>(), "_attackButton"));
 			GameStart.WinTheBattle();
-			GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>().OnCloseButtonClick();
+			gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && gui.TryGet<ScreenWar>() != null, "back on the clan war map", 60);
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war.members[leaderId].points == 10, "the won base's points");
-			GameStateManager.ReturnHome();
-			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
+			label = UnityEngine.Object.FindObjectsOfType<WarFirstDayBaseElement>().Single(l => Field<int>(l, "_districtId") == 0);
+			Assert.True(Field<GameObject>(label, "_done").activeSelf);
+			BackHome(gui.TryGet<ScreenWar>());
 
-			// The first period's end: the next stage.
+			// The first period's end: the second, whose war screen counts the member's attacks and whose map shows the
+			// clans' fleets, a ship for each member at war.
 			GameStart.Logic.TimeProvider.Sync((long)war.stage.endTime + 1000);
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war.stage.id == "secondPeriod", "the second period");
+			screen = OpenTheWar();
+			Assert.Equal("Attacks available", Field<Text>(screen, "_remainAttacksText").text);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ClanLightShip>().Length == 3, "the members' ships");
+			Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ClanHeavyShip>().Length);
+			BackHome(screen);
 
-			// The war's end: won, 10 points to none; the end report, the rewards.
+			// The war's end: won, 10 points to none; its end window, the member's reward.
 			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 			GameStart.Logic.TimeProvider.Sync((long)GameStart.Logic.Clan.war.stage.endTime + 1000);
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war == null && GameStart.Logic.Data.self.lastClanWarId == GameStart.Logic.Clan.lastWarResultInfo?.warId, "the war's result applied");
-			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<ClanWarEndWindow>() != null, "the war's end window", 60);
+			GameStart.RunUntil(() => gui.TryGet<ClanWarEndWindow>() != null, "the war's end window", 60);
+			var end = gui.TryGet<ClanWarEndWindow>();
+			Assert.Equal("Echo", Field<Text>(end, "_clanName1").text);
+			Assert.Equal("10", Field<Text>(end, "_clanScore1").text);
+			Assert.Equal("0", Field<Text>(end, "_clanScore2").text);
+			Assert.True(Field<Image>(end, "_clanIsDead2").enabled);
 			Assert.Equal(1, GameStart.Logic.Clan.warsWon);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 			Assert.Equal(500, GameStart.Logic.Clan.unusedReward["bucks"]);
+			end.Close();
 
-			// The clan base's truck takes the clan's reward once.
-			var done = false;
-			clans.UseClanWarRewards("bucks", () => done = true);
-			GameStart.RunUntil(() => done, "the truck's collect");
-			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(500, GameStart.Logic.Clan.resources["bucks"]);
-			var executed = _host.Server.Received.Count(r => r.Name == "execute");
-			clans.UseClanWarRewards("bucks", null);
-			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "a second collect sent");
-			HeadlessPlayer.RunFrames(10);
+			// The clan base, by the dock's clan button: its truck holds the clan's reward; a tap unloads it into the clan's
+			// bucks; a second tap's collect is refused (no reward left; its error dialog), the clan's bucks stay.
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "on the clan base", 60);
+			var truck = UnityEngine.Object.FindObjectsOfType<Rambo.Views.Transport.PickupView>().Single();
+			truck.OnClicked();
+			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("bucks") && GameStart.Logic.Clan.resources["bucks"] == 500, "the truck unloaded");
+			Assert.Empty(GameStart.Logic.Clan.unusedReward);
+			Assert.Equal(500, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
+			sent = _host.Server.CommandNames.Count(n => n == "useClanWarReward");
+			GameStart.RunUntil(() => !Rambo.Common.UiLockController.Locked, "the collect answered");
+			truck.OnClicked();
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "useClanWarReward") > sent && gui.TryGet<SimpleDialog>() != null, "the second collect's refusal");
+			Assert.Equal("Something went wrong. Try again.", Field<Text>(Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Equal(500, GameStart.Logic.Clan.resources["bucks"]);
 			Assert.Equal(500, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
 		}
 
 		/// <summary>
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
-		/// stand-in's clans its rivals; a won battle on the hunt's base counts its points for the member and the clan, which
-		/// the group's points (its rivals') show first; the first chest (10 points) gives its 300 bucks once, a second collect is refused;
-		/// after its end the first place's reward: the clan's bucks and the member's statue.
+		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
+		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
+		/// tooltip collects its 300 bucks, then offers no collect, nor for the chest not reached; after its end the first
+		/// place's reward: the clan's bucks, and the member's statue from the final reward's row.
 		/// </summary>
 		[Fact]
 		public void AClansHuntCountsAWonBattlesPointsAndItsFirstChestIsCollectedOnce()
@@ -184,7 +298,6 @@ namespace Rambo.Tests
 			Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Foxtrot", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
-			var clanId = GameStart.Logic.Clan.id;
 			try
 			{
 				// The hunt's next run started a minute ago: the clan's hunt, its rivals the clans the stand-in keeps.
@@ -195,52 +308,78 @@ namespace Rambo.Tests
 				Assert.Contains("c1", hunt.rivalClansData.Keys);
 				Assert.Contains("c2", hunt.rivalClansData.Keys);
 				Assert.Equal(10, hunt.bases["0"].score);
-				var model = GameStart.Container.Use<IDataCenter>().HeadhuntingModel;
-				Assert.True(model.IsMapAvailableForActions("0"));
+				var gui = GameStart.Container.Use<IGuiManager>();
 
-				// The hunt's base attacked (its preview's attack) and won: its 10 points the member's and the clan's.
-				model.StartBattle("0");
+				// The hunt's indicator opens the clan window, whose headhunting tab shows the hunt's board: its base, 10
+				// points, and the member's three attacks.
+				var board = OpenTheHunt();
+				GameStart.RunUntil(() => board.GetComponentsInChildren<ClanHhNpcItemView>().Any(i => i.ViewModel != null), "the hunt's bases");
+				var item = board.GetComponentsInChildren<ClanHhNpcItemView>().Single(i => i.ViewModel != null);
+				Assert.Equal("10", Field<Text>(item, "_points").text);
+				Assert.Equal("Attacks: 3/3", Field<Text>(board, "_attempts").text);
+
+				// The base's attack: its preview, whose attack starts the battle; won, its 10 points the member's and the clan's.
+				Press(Field<Rambo.Tutorial.SpecialButton>(item, "_attackBtn"));
+				GameStart.RunUntil(() => gui.TryGet<ScreenClanHeadhantingPreview>() != null, "the base's preview", 60);
+				HeadlessPlayer.RunFrames(2);
+				Press(Field<Button>(gui.TryGet<ScreenClanHeadhantingPreview>(), "_attackButton"));
 				GameStart.WinTheBattle();
-				GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>().OnCloseButtonClick();
+				gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
 				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
 				GameStart.Logic.SendBatchForce();
 				GameStart.RunUntil(() => GameStart.Logic.Clan.headhunting.points == 10, "the hunt's points");
-				Assert.Equal(10, model.UserMember.points);
-				Assert.Equal(2, model.UserMember.attacksCount);
 
-				// The group's points (getClansHhPoints): the clan first.
-				model.UpdateRivalsData();
-				GameStart.RunUntil(() => model.GroupPoints.Count == hunt.rivalClansData.Count + 1, "the group's points");
-				Assert.Equal(10, model.GetPoints(clanId));
-				Assert.Equal(0, model.GetPlace(clanId));
+				// The hunt again: an attack fewer; its competition tab places the clan first, its rivals below.
+				board = OpenTheHunt();
+				Assert.Equal("Attacks: 2/3", Field<Text>(board, "_attempts").text);
+				Press(Field<TopButton>(gui.TryGet<ClanHeadhuntingInfoView>(), "_competitionBtn").GetComponent<Rambo.Tutorial.SpecialButton>());
+				HeadlessPlayer.RunFrames(5);
+				var own = UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionUserElementView>().Single();
+				GameStart.RunUntil(() => Field<Text>(own, "_placeText").text == "1", "the clan's place");
+				Assert.Equal("place1", Field<Image>(own, "_placeImage").sprite.name);
+				var rivals = UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionEnemyElementView>().Where(r => r.ViewModel != null).ToArray();
+				Assert.Equal(Enumerable.Range(2, hunt.rivalClansData.Count).Select(p => p.ToString()), rivals.Select(r => Field<Text>(r, "_placeText").text).OrderBy(t => t));
 
-				// The first chest, reached (what its tooltip's collect sends): its 300 bucks, once.
-				Assert.Equal(new[] { 0 }, model.AvailableChestsRewards);
+				// The first chest's milestone (10 points, reached): its tooltip, whose collect gives its 300 bucks; then the
+				// chest is struck out and no collect is offered, nor for the next chest (50 points), not reached.
+				var milestones = Field<System.Collections.Generic.List<MilestoneView>>(own, "_milestonesCache");
+				var first = (UserMilestoneView)milestones.Single(m => m.ViewModel.Points == 10);
+				Assert.True(Field<Image>(first, "_glow").enabled);
+				Press(Field<Button[]>(first, "_chestButtons").Single());
+				HeadlessPlayer.RunFrames(1);
+				var tooltip = Field<MilestoneRewardTooltip>(gui.TryGet<MilestoneInfoView>(), "_tooltip");
 				int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-				int[] heroes = null;
-				GameStart.Logic.ServerCommands.CollectHeadhuntingChest(0, got => heroes = got);
-				GameStart.RunUntil(() => heroes != null, "the chest collected");
-				Assert.Equal(bucks + 300, GameStart.Logic.Data.self.player.resources["bucks"]);
-				Assert.Empty(model.AvailableChestsRewards);
-				var executed = _host.Server.Received.Count(r => r.Name == "execute");
-				GameStart.Logic.ServerCommands.CollectHeadhuntingChest(0, null);
-				GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "a second collect sent");
-				HeadlessPlayer.RunFrames(10);
-				Assert.Equal(bucks + 300, GameStart.Logic.Data.self.player.resources["bucks"]);
+				Press(Field<Button>(tooltip, "_collectBtn"));
+				GameStart.RunUntil(() => GameStart.Logic.Data.self.player.resources["bucks"] == bucks + 300, "the chest's bucks");
+				GameStart.RunUntil(() => !Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf, "the chest collected");
+				Assert.True(Field<Image>(tooltip, "_redLineImage").enabled);
+				Assert.True(Field<Image>(first, "_redLine").enabled);
+				Press(Field<Button>(tooltip, "_rightArrow"));
+				Assert.Equal("50", Field<Text>(tooltip, "_pointsText").text);
+				Assert.False(Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf);
+				gui.CloseAllDialogs();
+				HeadlessPlayer.RunFrames(2);
 
-				// Past the hunt's end: its result, the first place, whose reward gives the clan its 1000 bucks and the
-				// member the cup statue, which the final reward row's statue button places on his base.
+				// Past the hunt's end: its result, the first place, whose reward gives the clan its 1000 bucks; the hunt's
+				// indicator opens the final reward, whose first row's take button gives the member the cup statue, placed
+				// by the statue tool on his base.
 				GameStart.Logic.TimeProvider.Sync((long)(hunt.endTime + GameStart.Logic.Defs.headhunting.maxCalculateResultDelay) + 1000);
 				GameStart.RunUntil(() => GameStart.Logic.Clan.headhunting.result != null, "the hunt's result");
 				Assert.Equal(0, GameStart.Logic.Clan.headhunting.result.place);
 				Assert.Equal(1000, GameStart.Logic.Clan.resources["bucks"]);
-				var row = GameStart.Container.Use<IViewModelFactory>().CreateViewModel<Rambo.Gui.Controllers.Clans.Headhunting.ClanHeadhuntingFinalRewardItemViewModel>();
-				row.Initialize("first");
-				Assert.True(row.IsRewardReady);
-				row.TakeStatue();
+				var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<ClanHeadhuntingIndicatorView>(true).Single();
+				GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy && indicator.ViewModel.State == ClanHeadhuntingIndicatorViewModel.HeadhuntingIndicationState.StatueAvailable, "the statue's indicator");
+				Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+				HeadlessPlayer.RunFrames(1);
+				var final = gui.TryGet<ClanHeadhuntingFinalRewardView>();
+				Assert.Equal("Your clan's place: 1", Field<Text>(final, "_stateText").text);
+				var row = final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Single(r => r.ViewModel.IsRewardReady);
+				Assert.Equal("Places 1", Field<Text>(row, "_conditionText").text);
+				Assert.Equal("1 000", Field<Text>(row, "_resourceAmountText").text);
+				Press(Field<Rambo.Tutorial.SpecialButton>(row, "_takeRewardButton"));
 				HeadlessPlayer.RunFrames(5);
 				UnityEngine.Object.FindObjectsOfType<BuyTool>().Single().OnAccepted();
-				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1 && model.IsFinalRewardCollected(), "the statue placed");
+				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1 && GameStart.Container.Use<IDataCenter>().HeadhuntingModel.IsFinalRewardCollected(), "the statue placed");
 			}
 			finally
 			{
@@ -249,10 +388,11 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The cup's next run: two players score its 10 points for the rock (the first earlier) and are matched with the
-		/// players the stand-in keeps in the run; a collect before the run's end is refused; in its rewarding stage (the
-		/// clock run ahead) the second is placed second, which no reward holds, and the first first, whose reward is 500
-		/// bucks and the cup statue, which the statue tool places on his base.
+		/// The cup's next run, opened by each player from its indicator: two players score its 10 points for the rock (the
+		/// first earlier) and are matched with the players the stand-in keeps in the run; while it runs its summary offers
+		/// no reward; in its rewarding stage (the clock run ahead) the second is placed second, which no reward holds (his
+		/// reward button sends nothing), and the first first, whose reward button gives 500 bucks and the cup statue,
+		/// which the statue tool places on his base.
 		/// </summary>
 		[Fact]
 		public void TheCupPlacesItsPlayersByTheirScoresAtItsStagesEndAndItsFirstCollectsTheStatue()
@@ -260,54 +400,54 @@ namespace Rambo.Tests
 			var run = NextRun("cup", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 			try
 			{
-				// The first player, an hour into the run: the rock's 10 points; his opponents; a collect refused.
+				// The first player, an hour into the run: the cup's indicator opens the cup, whose summary lists him with the
+				// rock's 10 points, the run's progress over it and no reward to collect.
 				ClockAt(run + 3600000);
 				var first = Start();
 				var firstId = GameStart.Logic.Data.self.userId;
-				var cup = GameStart.Container.Use<IDataCenter>().CompetitionsModel["cup"];
-				Assert.Equal(10, cup.Score);
-				cup.RefreshOpponents();
-				GameStart.RunUntil(() => GameStart.Logic.Queries.GetEventOpponents(cup.EventId) != null, "the first's opponents");
-				var executed = _host.Server.Received.Count(r => r.Name == "execute");
-				cup.TryCollectRewards();
-				GameStart.Logic.ServerCommands.CollectCompetitionReward("cup");
-				GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "the collect sent");
-				HeadlessPlayer.RunFrames(10);
-				Assert.Equal(executed + 1, _host.Server.Received.Count(r => r.Name == "execute"));
-				Assert.False(GameStart.Logic.Data.self.competitions["cup"].commonRewardCollected);
+				var summary = OpenTheCup();
+				var rows = Rows(summary, 1);
+				Assert.Equal(firstId, rows[0].Data.PlayerData.UserId);
+				Assert.Equal("10", Field<Text>(rows[0], "_scoreText").text);
+				Assert.NotEmpty(summary.GetComponentsInChildren<CompetitionSummaryProgressView>());
+				Assert.Empty(UnityEngine.Object.FindObjectsOfType<CompetitionSummaryResultView>());
 
-				// The second player, later: his opponent the first.
+				// The second player, later: his cup lists both, with their 10 points.
 				Start();
-				cup = GameStart.Container.Use<IDataCenter>().CompetitionsModel["cup"];
-				Assert.Equal(10, cup.Score);
-				cup.RefreshOpponents();
-				GameStart.RunUntil(() => GameStart.Logic.Queries.GetEventOpponents(cup.EventId)?.Contains(firstId) == true, "the second's opponents");
+				rows = Rows(OpenTheCup(), 2);
+				Assert.Equal(new[] { firstId, GameStart.Logic.Data.self.userId }.OrderBy(i => i), rows.Select(r => r.Data.PlayerData.UserId).OrderBy(i => i));
+				Assert.All(rows, r => Assert.Equal("10", Field<Text>(r, "_scoreText").text));
 
-				// The rewarding stage: the second is second, with no reward for it.
+				// The rewarding stage: the second's cup places him second, which no reward holds: its reward button gives
+				// nothing and sends no collect.
 				ClockAt(StageStart("cup", run, 2) + 3600000);
 				GameStart.Restart();
-				cup = GameStart.Container.Use<IDataCenter>().CompetitionsModel["cup"];
-				cup.TryCalculateResult();
-				GameStart.RunUntil(() => cup.IsResultCalculated, "the second's place");
-				Assert.Equal(1, cup.Place);
-				cup.TryCollectRewards();
+				var result = Result(OpenTheCup());
+				Assert.Equal("Place 2", Field<Text>(result, "_placeText").text);
+				var executed = _host.Server.CommandNames.Count(n => n == "collectCompetitionReward");
+				int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
+				Press(Field<Button>(result, "_rewardButton"));
 				HeadlessPlayer.RunFrames(10);
+				Assert.Equal(executed, _host.Server.CommandNames.Count(n => n == "collectCompetitionReward"));
+				Assert.Equal(bucks, GameStart.Logic.Data.self.player.resources["bucks"]);
 				Assert.False(GameStart.Logic.Data.self.competitions["cup"].commonRewardCollected);
 
-				// The first is first: the reward's statue, placed by the statue tool.
+				// The first's: first, his reward's button gives the 500 bucks and the cup statue, placed by the statue tool;
+				// then the cup's indicator is gone.
 				StartAgain(first);
-				cup = GameStart.Container.Use<IDataCenter>().CompetitionsModel["cup"];
-				cup.TryCalculateResult();
-				GameStart.RunUntil(() => cup.IsResultCalculated, "the first's place");
-				Assert.Equal(0, cup.Place);
-				int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-				cup.TryCollectRewards();
+				result = Result(OpenTheCup());
+				Assert.Equal("Place 1", Field<Text>(result, "_placeText").text);
+				bucks = GameStart.Logic.Data.self.player.resources["bucks"];
+				Press(Field<Button>(result, "_rewardButton"));
 				GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<BuyTool>().Any(), "the statue tool");
 				UnityEngine.Object.FindObjectsOfType<BuyTool>().Single().OnAccepted();
 				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1, "the statue placed");
 				Assert.True(GameStart.Logic.Data.self.competitions["cup"].commonRewardCollected);
 				Assert.Equal(bucks + 500, GameStart.Logic.Data.self.player.resources["bucks"]);
-				Assert.False(cup.CanCollectStatue);
+				HeadlessPlayer.RunFrames(5);
+				var indicator = GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().GetComponentsInChildren<CompetitionIndicatorView>(true).Single(i => i.ViewModel.CompetitionId == "cup");
+				Assert.False(indicator.ViewModel.Visible);
+				Assert.False(indicator.gameObject.activeSelf);
 			}
 			finally
 			{
