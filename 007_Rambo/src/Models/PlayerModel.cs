@@ -263,6 +263,7 @@ namespace Rambo.Models
                 Logic.Data.self.levels.ItemChanged -= OnMapItemLevelChanged;
 
                 Logic.Data.self.player.resources.ItemChanged -= SetResource;
+                Logic.Data.selfChanged -= OnSelfChanged;
                 Logic.Data.self.resourceLimitsChanged -= SetResourceLimits;
 
                 Logic.Data.self.dockResourcesChanged -= OnDockResourcesChanged;
@@ -405,6 +406,7 @@ namespace Rambo.Models
             }
 
             gameData.self.player.resources.ItemChanged += SetResource;
+            gameData.selfChanged += OnSelfChanged;
 
             gameData.self.heroBoostConsumablesChanged += HeroBoostConsumableChanged;
             // Called with null only to attach the per-item handler to the current consumable
@@ -418,6 +420,19 @@ namespace Rambo.Models
         /// Runs on every replacement of the consumable collection and attaches the item handler to
         /// the new collection.
         /// </summary>
+        /// <summary>
+        /// Runs when a switch home replaces the player's state: takes its resources and attaches the
+        /// resource handler to them.
+        /// </summary>
+        private void OnSelfChanged(PlayerData self)
+        {
+            foreach (KeyValuePair<string, int> kvp in (Dictionary<string, int>)self.player.resources)
+            {
+                SetResource(kvp.Key, kvp.Value);
+            }
+            self.player.resources.ItemChanged += SetResource;
+        }
+
         private void HeroBoostConsumableChanged(DispatchingDictionary<string, int, int?> consumables)
         {
             if (Logic.Data != null && Logic.Data.self != null && Logic.Data.self.heroBoostConsumables != null)
