@@ -96,8 +96,8 @@ namespace evtedor.modules.npcChains.heroRestrictions
 		
 		
 		/// <summary>
-		/// "none" when the hero passes every restriction, else the name of the first it fails
-		/// ("unknownHero" for an id the player does not have).
+		/// null when the hero passes every restriction, else the name of the first it fails
+		/// ("unknownHero" for an id the player does not have), as checkHeroes' readers take it.
 		/// </summary>
 		public virtual string validateHero(string heroId)
 		{
@@ -118,13 +118,13 @@ namespace evtedor.modules.npcChains.heroRestrictions
 				
 			}
 			
-			return "none";
+			return null;
 		}
 		
 		
 		public virtual bool isHeroAllowed(string heroId)
 		{
-			return ( this.validateHero(heroId) == "none" );
+			return ( this.validateHero(heroId) == null );
 		}
 		
 	}
