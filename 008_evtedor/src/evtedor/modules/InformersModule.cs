@@ -270,7 +270,7 @@ namespace evtedor.modules
 			this.consumables.removeConsumables(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(consumableId, ((object) (this.getInformersCount()) )), global::evtedor.ResourceChangeReason.InformantReset(consumableId));
 			if (( this.storage._get(new global::haxe.root.Array(new object[]{"self", "globalMap", "openCells", baseCellId})) == null ))
 			{
-				this.storage._set(new global::haxe.root.Array(new object[]{"self", "globalMap", "openCells", baseCellId}), new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}));
+				this.storage._set(new global::haxe.root.Array(new object[]{"self", "globalMap", "openCells", baseCellId}), new global::haxe.lang.DynamicObject(new int[]{75664925}, new object[]{baseCellId}, new int[]{}, new double[]{}));
 			}
 			
 			this.globalMap.spawnNpcBase(time, time, baseCellId, false, 0);
