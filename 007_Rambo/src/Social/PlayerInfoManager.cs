@@ -152,8 +152,8 @@ namespace Rambo.Social
         }
 
         /// <summary>
-        /// One T2 per member that has a player info, made by the creator from the info and the
-        /// member's clan entry.
+        /// One T2 per member that has a player info and is still in the clan when the infos come,
+        /// made by the creator from the info and the member's clan entry.
         /// </summary>
         public TaskQueue<IRatingTask> GetClanMemberTop<T1, T2>(string clanId, Dictionary<string, T1> clanMembers,
             bool forceUpdate, Func<PlayerGameData, T1, T2> creator, Action<List<T2>> callback)
@@ -161,7 +161,7 @@ namespace Rambo.Social
             var members = clanMembers.Keys.ToArray();
             return LoadClanInfos(clanId, members, forceUpdate, infos =>
             {
-                callback(members.Where(infos.ContainsKey)
+                callback(members.Where(id => infos.ContainsKey(id) && clanMembers.ContainsKey(id))
                     .Select(id => creator(new PlayerGameData(id, infos[id]), clanMembers[id]))
                     .ToList());
             });
