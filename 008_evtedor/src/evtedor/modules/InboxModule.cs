@@ -56,7 +56,7 @@ namespace evtedor.modules {
 
 		/// <summary>
 		/// Gives the message's reward and drops the message, so a reward is claimed once. Returns what
-		/// was received.
+		/// was received as the client's OpenChestResultInfo list: one entry of no chest with the results.
 		/// </summary>
 		public virtual Array claimInboxMessageRewards(string id, double time) {
 			object messages = this.getMessages();
@@ -71,7 +71,7 @@ namespace evtedor.modules {
 			Reflect.setField(reason, "inbox", id);
 			Array received = this.player.recieveRewards(reward, reason, ResourceChangeReason.InboxReward, false, time);
 			this.storage._delete(new Array(new object[]{"self", "inboxMessages", id}));
-			return received;
+			return new Array(new object[]{new DynamicObject(new int[]{142895325}, new object[]{received}, new int[0], new double[0])});
 		}
 
 		/// <summary>
