@@ -1,5 +1,6 @@
 // The engine host's part, no more: loads "the scene" (the GameObject that holds Core and its _globalMap, and the scene's
-// objects that the code finds by their Instance: the static and dynamic canvases and the camera manager), runs frames
+// objects that the code finds by their Instance: the static and dynamic canvases and the camera manager, or by name: the
+// NPC chain's global map container), runs frames
 // until the game reaches the playable home base (GameState.Location), prints what it reached, then keeps running, or
 // stops after the number of frames given as the first argument. The one tap of the player's it makes: accepting the
 // terms of use when their view shows (ticking both boxes and pressing accept), as a first start asks.
@@ -45,6 +46,8 @@ namespace Example
 				HeadlessPlayer.AddSceneObject<StaticCanvas>("StaticCanvas");
 				HeadlessPlayer.AddSceneObject<DynamicCanvas>("DynamicCanvas");
 				HeadlessPlayer.AddSceneObject<CameraManager>("CameraManager");
+				// The NPC chain's global map finds its container by name and puts its level in it.
+				new GameObject("NpcChainGlobalMap");
 				HeadlessPlayer.AddSceneObject<Core>("Core");
 			});
 		}
