@@ -148,13 +148,17 @@ namespace evtedor.modules {
 	using haxe.root;
 
 	/// <summary>
-	/// Missions: each defs.missions.&lt;type&gt; is a chain of stages; a stage offers quests (quests:
-	/// [{questId}], picked by the weight of defs quests.&lt;questId&gt;) and rewards (rewards: [{rewardId}],
-	/// picked by the weight of rewards.&lt;rewardId&gt;). A quest counts its condition (as the
-	/// ConditionProcessor reads it from the command's events) up to its count; its reward is then
-	/// collected and the next stage offered; after the last stage the mission is finished. The state is
-	/// self.missions.currentMissions.&lt;type&gt; = {stage, questId, rewardId, count, status ("new",
-	/// "active", "completed", "finished"), startTime, seen}.
+	/// Missions: each defs.missions.&lt;defId&gt; (of its type, the key of self.missions.currentMissions)
+	/// is a chain of stages; a stage offers a quest for each reputation it names ("force",
+	/// "loyality"), of its quests ([{questId}], picked by the weight of defs quests.&lt;questId&gt;) with
+	/// one of its rewards ([{rewardId}], picked by the weight of rewards.&lt;rewardId&gt;). The player
+	/// starts a stage for one reputation; its quest counts its condition (as the ConditionProcessor
+	/// reads it from the command's events) up to its count, its reward is then collected and the next
+	/// stage goes on; after the last the mission is finished. The state is, as the client's
+	/// MissionState reads it, self.missions.currentMissions.&lt;type&gt; = {defId, currentStageIndex (-1
+	/// before the first stage starts), currentStageReputationType, questStates (a stage's quests by
+	/// reputation: {defId, count, requiredCount, reward: {resource: {type, amount}}, rewardId,
+	/// rewardReceived}), finished, seen, endTime}; the client takes questStates whole.
 	/// </summary>
 	public class MissionsModule : global::haxe.lang.HxObject {
 		public evtedor.Context context;
@@ -165,10 +169,10 @@ namespace evtedor.modules {
 			this.conditionProcessor = conditionProcessor;
 		}
 
-		object getMissionDef(string missionType) {
-			object def = this.context.defs._get(new Array(new object[]{"missions", missionType}));
+		object getMissionDef(string defId) {
+			object def = this.context.defs._get(new Array(new object[]{"missions", defId}));
 			if (def == null) {
-				throw HaxeException.wrap("Value is null! (missions." + missionType + ")");
+				throw HaxeException.wrap("Value is null! (missions." + defId + ")");
 			}
 			return def;
 		}
@@ -177,8 +181,17 @@ namespace evtedor.modules {
 			return this.context.storage._get(new Array(new object[]{"self", "missions", "currentMissions", missionType}));
 		}
 
-		object getQuestDef(string missionType, object mission) {
-			return Reflect.field(Reflect.field(this.getMissionDef(missionType), "quests"), Runtime.toString(Reflect.field(mission, "questId")));
+		/// <summary>
+		/// The quest of the stage the player plays, null before a stage starts.
+		/// </summary>
+		object getCurrentQuest(object mission) {
+			int stage = Runtime.toInt(Reflect.field(mission, "currentStageIndex"));
+			object reputation = Reflect.field(mission, "currentStageReputationType");
+			return (stage >= 0 && reputation != null) ? Reflect.field(((Array) Reflect.field(mission, "questStates")).__get(stage), Runtime.toString(reputation)) : null;
+		}
+
+		object getQuestDef(object mission, object quest) {
+			return Reflect.field(Reflect.field(this.getMissionDef(Runtime.toString(Reflect.field(mission, "defId"))), "quests"), Runtime.toString(Reflect.field(quest, "defId")));
 		}
 
 		void setMissionField(string missionType, string field, object value) {
@@ -186,44 +199,95 @@ namespace evtedor.modules {
 		}
 
 		/// <summary>
-		/// Writes the stage's quest and reward, picked by weight, as a new quest of the mission.
+		/// Sets a field of the current quest: its stages are written whole, as the client takes them.
 		/// </summary>
-		void offerStage(string missionType, int stageIndex, double time) {
-			object def = this.getMissionDef(missionType);
-			object stage = ((Array) Reflect.field(def, "stages")).__get(stageIndex);
-			object quest = this.context.modules.random.weightedRandom(Reflect.field(stage, "quests"), new MissionsModule_getStageQuest_216__Fun(Reflect.field(def, "quests")));
-			object reward = this.context.modules.random.weightedRandom(Reflect.field(stage, "rewards"), new MissionsModule_getStageQuest_292__Fun(Reflect.field(def, "rewards")));
+		void setQuestField(string missionType, string field, object value) {
+			object mission = this.getMission(missionType);
+			object questStates = evtedor.core.CopyObject.copyObjectDynamic(Reflect.field(mission, "questStates"));
+			Reflect.setField(Reflect.field(((Array) questStates).__get(Runtime.toInt(Reflect.field(mission, "currentStageIndex"))), Runtime.toString(Reflect.field(mission, "currentStageReputationType"))), field, value);
+			this.setMissionField(missionType, "questStates", questStates);
+		}
+
+		/// <summary>
+		/// A quest of the offer ({quests, rewards}) picked by weight, with a reward picked by weight;
+		/// the reward shows as its first resource.
+		/// </summary>
+		object getStageQuest(object def, object offer) {
+			object quest = this.context.modules.random.weightedRandom(Reflect.field(offer, "quests"), new MissionsModule_getStageQuest_216__Fun(Reflect.field(def, "quests")));
+			object reward = this.context.modules.random.weightedRandom(Reflect.field(offer, "rewards"), new MissionsModule_getStageQuest_292__Fun(Reflect.field(def, "rewards")));
+			string questId = Runtime.toString(Reflect.field(quest, "questId"));
+			object state = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+			Reflect.setField(state, "defId", questId);
+			Reflect.setField(state, "count", 0);
+			Reflect.setField(state, "requiredCount", Reflect.field(Reflect.field(Reflect.field(def, "quests"), questId), "count"));
+			object rewardState = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+			if (reward != null) {
+				string rewardId = Runtime.toString(Reflect.field(reward, "rewardId"));
+				Reflect.setField(state, "rewardId", rewardId);
+				object resources = Reflect.field(Reflect.field(Reflect.field(Reflect.field(def, "rewards"), rewardId), "reward"), "resources");
+				Array types = (resources != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(resources) : new Array(new object[0]);
+				if (types.length > 0) {
+					object resource = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+					Reflect.setField(resource, "type", types.__get(0));
+					Reflect.setField(resource, "amount", Reflect.field(resources, Runtime.toString(types.__get(0))));
+					Reflect.setField(rewardState, "resource", resource);
+				}
+			}
+			Reflect.setField(state, "reward", rewardState);
+			return state;
+		}
+
+		/// <summary>
+		/// Offers the mission: the quests of each of its stages, for each reputation the stage names.
+		/// </summary>
+		void offerMission(string defId, string missionType, double time) {
+			object def = this.getMissionDef(defId);
+			Array stages = (Array) Reflect.field(def, "stages");
+			Array questStates = new Array(new object[0]);
+			for (int i = 0; i < stages.length; i++) {
+				object stage = stages.__get(i);
+				object quests = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+				Array reputations = haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(stage);
+				for (int j = 0; j < reputations.length; j++) {
+					string reputation = Runtime.toString(reputations.__get(j));
+					Reflect.setField(quests, reputation, this.getStageQuest(def, Reflect.field(stage, reputation)));
+				}
+				questStates.push(quests);
+			}
 			object mission = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
-			Reflect.setField(mission, "stage", stageIndex);
-			Reflect.setField(mission, "questId", Reflect.field(quest, "questId"));
-			Reflect.setField(mission, "rewardId", (reward != null) ? Reflect.field(reward, "rewardId") : null);
-			Reflect.setField(mission, "count", 0);
-			Reflect.setField(mission, "status", "new");
-			Reflect.setField(mission, "startTime", time);
+			Reflect.setField(mission, "defId", defId);
+			Reflect.setField(mission, "currentStageIndex", -1);
+			Reflect.setField(mission, "questStates", questStates);
+			Reflect.setField(mission, "finished", false);
 			Reflect.setField(mission, "seen", false);
+			object duration = Reflect.field(def, "duration");
+			if (duration != null) {
+				Reflect.setField(mission, "endTime", time + Runtime.toDouble(duration));
+			}
 			this.context.storage._set(new Array(new object[]{"self", "missions", "currentMissions", missionType}), mission);
 		}
 
 		/// <summary>
-		/// Offers the first stage of every mission of the defs that the player has not had yet.
+		/// Offers every mission of the defs whose type the player has none of.
 		/// </summary>
 		public virtual void updateMissions(double time) {
 			object missions = this.context.defs._get(new Array(new object[]{"missions"}));
 			if (missions == null) {
 				return;
 			}
-			Array types = haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(missions);
-			for (int i = 0; i < types.length; i++) {
-				string missionType = Runtime.toString(types.__get(i));
+			Array ids = haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(missions);
+			for (int i = 0; i < ids.length; i++) {
+				string defId = Runtime.toString(ids.__get(i));
+				string missionType = Runtime.toString(Reflect.field(Reflect.field(missions, defId), "type"));
 				if (this.getMission(missionType) == null) {
-					this.offerStage(missionType, 0, time);
+					this.offerMission(defId, missionType, time);
 				}
 			}
 		}
 
 		/// <summary>
-		/// Counts the events of the command into every active quest; a quest that reaches its count is
-		/// completed.
+		/// Counts the events of the command into the quest each mission plays; a quest that reaches
+		/// its count is completed.
 		/// </summary>
 		public virtual void processMissions(double time) {
 			object current = this.context.storage._get(new Array(new object[]{"self", "missions", "currentMissions"}));
@@ -234,104 +298,110 @@ namespace evtedor.modules {
 			for (int i = 0; i < types.length; i++) {
 				string missionType = Runtime.toString(types.__get(i));
 				object mission = Reflect.field(current, missionType);
-				if (Runtime.toString(Reflect.field(mission, "status")) != "active") {
+				object quest = Runtime.toBool(Reflect.field(mission, "finished")) ? null : this.getCurrentQuest(mission);
+				int needed = (quest != null) ? Runtime.toInt(Reflect.field(quest, "requiredCount")) : 0;
+				if (quest == null || Runtime.toInt(Reflect.field(quest, "count")) >= needed) {
 					continue;
 				}
-				object questDef = this.getQuestDef(missionType, mission);
-				int[] count = new int[]{Runtime.toInt(Reflect.field(mission, "count"))};
-				this.conditionProcessor.processCondition(Reflect.field(questDef, "condition"), new MissionsModule_processQuestsCompleteConditions_668__Fun(count));
-				int needed = Runtime.toInt(Reflect.field(questDef, "count"));
+				int[] count = new int[]{Runtime.toInt(Reflect.field(quest, "count"))};
+				this.conditionProcessor.processCondition(Reflect.field(this.getQuestDef(mission, quest), "condition"), new MissionsModule_processQuestsCompleteConditions_668__Fun(count));
 				int reached = System.Math.Min(count[0], needed);
-				if (reached != Runtime.toInt(Reflect.field(mission, "count"))) {
-					this.setMissionField(missionType, "count", reached);
+				if (reached != Runtime.toInt(Reflect.field(quest, "count"))) {
+					this.setQuestField(missionType, "count", reached);
 				}
 				if (reached >= needed) {
-					this.setMissionField(missionType, "status", "completed");
 					this.context.modules.commandEvents.events.push(evtedor.Event.CompleteMission(missionType));
 				}
 			}
 		}
 
 		/// <summary>
-		/// The player takes the offered quest, at a difficulty (the reputation it is played for).
+		/// The player starts the offered stage for a reputation: the first stage of a new mission, or
+		/// the stage after a collected one.
 		/// </summary>
 		public virtual void startStageQuest(string missionType, string reputation, double time) {
 			object mission = this.getMission(missionType);
-			if (mission == null || Runtime.toString(Reflect.field(mission, "status")) != "new") {
+			if (mission == null || Runtime.toBool(Reflect.field(mission, "finished")) || Reflect.field(mission, "currentStageReputationType") != null) {
 				throw HaxeException.wrap("Нет нового задания миссии " + missionType);
 			}
-			this.setMissionField(missionType, "difficulty", reputation);
-			this.setMissionField(missionType, "startTime", time);
-			this.setMissionField(missionType, "status", "active");
+			int stage = System.Math.Max(Runtime.toInt(Reflect.field(mission, "currentStageIndex")), 0);
+			if (Reflect.field(((Array) Reflect.field(mission, "questStates")).__get(stage), reputation) == null) {
+				throw HaxeException.wrap("Нет задания " + reputation + " миссии " + missionType);
+			}
+			this.setMissionField(missionType, "currentStageIndex", stage);
+			this.setMissionField(missionType, "currentStageReputationType", reputation);
 		}
 
 		/// <summary>
-		/// The real price of completing the active quest at once: its skipCost, 0 with none.
+		/// The real price of completing the current quest at once: its skipCost, 0 with none.
 		/// </summary>
 		public virtual int calculateSkipCost(string missionType) {
 			object mission = this.getMission(missionType);
-			object questDef = (mission != null) ? this.getQuestDef(missionType, mission) : null;
-			object cost = (questDef != null) ? Reflect.field(questDef, "skipCost") : null;
+			object quest = (mission != null) ? this.getCurrentQuest(mission) : null;
+			object cost = (quest != null) ? Reflect.field(this.getQuestDef(mission, quest), "skipCost") : null;
 			return (cost != null) ? Runtime.toInt(cost) : 0;
 		}
 
 		public virtual void skipStageQuest(string missionType) {
 			object mission = this.getMission(missionType);
-			if (mission == null || Runtime.toString(Reflect.field(mission, "status")) != "active") {
+			object quest = (mission != null) ? this.getCurrentQuest(mission) : null;
+			if (quest == null || Runtime.toInt(Reflect.field(quest, "count")) >= Runtime.toInt(Reflect.field(quest, "requiredCount"))) {
 				throw HaxeException.wrap("Нет активного задания миссии " + missionType);
 			}
 			int cost = this.calculateSkipCost(missionType);
 			if (cost > 0) {
-				string difficulty = Runtime.toString(Reflect.field(mission, "difficulty"));
-				this.context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", cost), ResourceChangeReason.SkipMissionQuest(Runtime.toString(Reflect.field(mission, "questId")), difficulty, Runtime.toInt(Reflect.field(mission, "count"))), false, null);
+				this.context.modules.player.spendResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", cost), ResourceChangeReason.SkipMissionQuest(Runtime.toString(Reflect.field(quest, "defId")), Runtime.toString(Reflect.field(mission, "currentStageReputationType")), Runtime.toInt(Reflect.field(quest, "count"))), false, null);
 			}
-			this.setMissionField(missionType, "count", Reflect.field(this.getQuestDef(missionType, mission), "count"));
-			this.setMissionField(missionType, "status", "completed");
+			this.setQuestField(missionType, "count", Reflect.field(quest, "requiredCount"));
 		}
 
 		/// <summary>
-		/// Gives the reward of the completed quest (forceCollect gives it for an active one too) and
-		/// offers the next stage, or finishes the mission after its last. Returns what was received.
+		/// Gives the reward of the completed quest (forceCollect gives it for one still counting too);
+		/// the next stage then waits to be started, or the mission is finished after its last. Returns
+		/// what was received, as {reward}.
 		/// </summary>
 		public virtual object collectMissionQuestReward(string missionType, double time, bool forceCollect) {
 			object mission = this.getMission(missionType);
-			string status = (mission != null) ? Runtime.toString(Reflect.field(mission, "status")) : null;
-			if (status != "completed" && !(forceCollect && status == "active")) {
+			object quest = (mission != null) ? this.getCurrentQuest(mission) : null;
+			if (quest == null || Runtime.toBool(Reflect.field(quest, "rewardReceived")) || (!forceCollect && Runtime.toInt(Reflect.field(quest, "count")) < Runtime.toInt(Reflect.field(quest, "requiredCount")))) {
 				throw HaxeException.wrap("Задание миссии " + missionType + " не выполнено");
 			}
-			object def = this.getMissionDef(missionType);
-			string rewardId = Runtime.toString(Reflect.field(mission, "rewardId"));
-			object rewardDef = (rewardId != null) ? Reflect.field(Reflect.field(def, "rewards"), rewardId) : null;
+			object def = this.getMissionDef(Runtime.toString(Reflect.field(mission, "defId")));
+			object rewardId = Reflect.field(quest, "rewardId");
 			Array received = new Array(new object[0]);
-			if (rewardDef != null) {
-				received = this.context.modules.player.recieveRewards(Reflect.field(rewardDef, "reward"), new DynamicObject(new int[0], new object[0], new int[0], new double[0]), ResourceChangeReason.QuestReward(Runtime.toString(Reflect.field(mission, "questId"))), false, time);
+			if (rewardId != null) {
+				received = this.context.modules.player.recieveRewards(Reflect.field(Reflect.field(Reflect.field(def, "rewards"), Runtime.toString(rewardId)), "reward"), new DynamicObject(new int[0], new object[0], new int[0], new double[0]), ResourceChangeReason.QuestReward(Runtime.toString(Reflect.field(quest, "defId"))), false, time);
 			}
-			int next = Runtime.toInt(Reflect.field(mission, "stage")) + 1;
-			if (next < ((Array) Reflect.field(def, "stages")).length) {
-				this.offerStage(missionType, next, time);
+			this.setQuestField(missionType, "rewardReceived", true);
+			int next = Runtime.toInt(Reflect.field(mission, "currentStageIndex")) + 1;
+			if (next < ((Array) Reflect.field(mission, "questStates")).length) {
+				this.setMissionField(missionType, "currentStageIndex", next);
+				this.context.storage._delete(new Array(new object[]{"self", "missions", "currentMissions", missionType, "currentStageReputationType"}));
 			}
 			else {
-				this.setMissionField(missionType, "status", "finished");
+				this.setMissionField(missionType, "finished", true);
 				this.context.modules.commandEvents.events.push(evtedor.Event.FinishMission);
 			}
-			return received;
+			object result = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+			Reflect.setField(result, "reward", received);
+			return result;
 		}
 
 		/// <summary>
-		/// A mission whose time (its def's duration from the start of its quest) is over ends.
+		/// A mission whose time (its endTime) is over ends.
 		/// </summary>
 		public virtual void finishMissionByTime(string missionType, double time) {
 			object mission = this.getMission(missionType);
-			object duration = Reflect.field(this.getMissionDef(missionType), "duration");
-			if (mission == null || duration == null || Runtime.toDouble(Reflect.field(mission, "startTime")) + Runtime.toDouble(duration) > time) {
+			object endTime = (mission != null) ? Reflect.field(mission, "endTime") : null;
+			if (endTime == null || Runtime.toDouble(endTime) > time) {
 				throw HaxeException.wrap("Время миссии " + missionType + " еще не вышло");
 			}
-			this.setMissionField(missionType, "status", "finished");
+			this.setMissionField(missionType, "finished", true);
 		}
 
 		public virtual object removeFinishedMission(string missionType, double time) {
 			object mission = this.getMission(missionType);
-			if (mission == null || Runtime.toString(Reflect.field(mission, "status")) != "finished") {
+			if (mission == null || !Runtime.toBool(Reflect.field(mission, "finished"))) {
 				throw HaxeException.wrap("Миссия " + missionType + " не закончена");
 			}
 			this.context.storage._delete(new Array(new object[]{"self", "missions", "currentMissions", missionType}));
@@ -344,7 +414,7 @@ namespace evtedor.modules {
 		public virtual bool checkStoryMission(object storyCellDef) {
 			string missionType = (storyCellDef != null) ? Runtime.toString(Reflect.field(storyCellDef, "mission")) : null;
 			object mission = (missionType != null) ? this.getMission(missionType) : null;
-			return mission != null && Runtime.toString(Reflect.field(mission, "status")) != "finished";
+			return mission != null && !Runtime.toBool(Reflect.field(mission, "finished"));
 		}
 	}
 }
