@@ -158,7 +158,7 @@ namespace Rambo.Tests
 			Assert.Equal(time, Runtime.toDouble(session.Get("self", "sessionStartTime")));
 			Assert.NotNull(session.Get("self", "freeChest", "regular"));
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "dailyRewardsChainData", "streakCount")));
-			Assert.Equal("new", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+			Assert.Equal(-1, Runtime.toInt(session.Get("self", "missions", "currentMissions", "clearing", "currentStageIndex")));
 		}
 
 		[Fact]
@@ -166,17 +166,17 @@ namespace Rambo.Tests
 		{
 			Session session = new Session();
 			session.Run(Day, "sessionStart", 0);
-			session.Run(Day + 1000, "startMissionStageQuest", "clearing", "normal");
-			Assert.Equal("active", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+			session.Run(Day + 1000, "startMissionStageQuest", "clearing", "force");
+			Assert.Equal("force", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "currentStageReputationType")));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "collectMissionQuestReward", "clearing", false));
 
-			// Clearing the rock is the quest's one obstacle: the pass after the command completes it.
+			// Clearing the rock spends the quest's 50 bucks: the pass after the command completes it.
 			session.Run(Day + 3000, "clearObstacle", 1, false);
-			Assert.Equal("completed", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+			Assert.Equal(50, Runtime.toInt(session.Get("self", "missions", "currentMissions", "clearing", "questStates", 0, "force", "count")));
 			int wood = session.Resource("wood");
 			session.Run(Day + 4000, "collectMissionQuestReward", "clearing", false);
 			Assert.Equal(wood + 100, session.Resource("wood"));
-			Assert.Equal("finished", Runtime.toString(session.Get("self", "missions", "currentMissions", "clearing", "status")));
+			Assert.True(Runtime.toBool(session.Get("self", "missions", "currentMissions", "clearing", "finished")));
 		}
 
 		/// <summary>
