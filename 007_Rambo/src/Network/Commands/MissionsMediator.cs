@@ -10,7 +10,8 @@ using UnityEngine.UI;
 namespace Rambo.Network.Commands
 {
     /// <summary>
-    /// The missions part of the task list: a row per current mission with its stage's progress.
+    /// The missions part of the task list: a row per current mission with its stage's progress,
+    /// whose tap collects the reward of a quest done, else goes on with the mission's dialog.
     /// A mission can be picked out (from a quest id, or the event mission); the list's badge
     /// counts the missions not seen yet.
     /// </summary>
@@ -114,9 +115,26 @@ namespace Rambo.Network.Commands
                 }
                 row.text = text;
                 row.color = _normalColor;
+                var missionType = mission.Key;
+                row.GetComponent<Button>().onClick.AddListener(() => OnRowClicked(missionType));
                 row.gameObject.SetActive(true);
                 _rows[mission.Key] = row;
             }
+        }
+
+        private void OnRowClicked(string missionType)
+        {
+            var state = _logic.Data.self.missions.currentMissions[missionType];
+            if (state.currentStageIndex >= 0 && !string.IsNullOrEmpty(state.currentStageReputationType))
+            {
+                var quest = state.questStates[state.currentStageIndex][state.currentStageReputationType];
+                if (quest.count >= quest.requiredCount && quest.rewardReceived != true)
+                {
+                    _logic.Commands.CollectMissionQuestReward(missionType, false, result => BuildRows());
+                    return;
+                }
+            }
+            _dataCenter.Missions.TryContinueMission(state.defId);
         }
     }
 }
