@@ -206,6 +206,54 @@ namespace Rambo.Tests
 			Assert.DoesNotContain("openPiggyBank", _host.Server.CommandNames);
 		}
 
+		/// <summary>
+		/// The clearing mission from the task list: its row opens the mission's dialog, whose choice of the
+		/// soldiers starts its stage; a collect before the quest is done is refused; a building's 100 bucks
+		/// count the quest's 50, and the row's tap then collects its 100 wood and finishes the mission.
+		/// </summary>
+		[Fact]
+		public void TheMissionOpensFromTheTaskListCountsItsQuestAndItsRewardIsCollected()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var screen = Find<ScreenMain>();
+			screen.OnTasksButtonClick();
+			var rows = Field<Dictionary<string, Text>>(Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
+			Assert.Equal("Clear the way", rows["clearing"].text);
+			rows["clearing"].GetComponent<Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
+			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
+			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
+			// The choice's panels need the dialog prefab's reward layouts (its content, issue 33): the soldiers'
+			// option as the choice reports it.
+			Call(queue, "OnChoice", 0);
+			HeadlessPlayer.RunFrames(3);
+			var mission = logic.Data.self.missions.currentMissions["clearing"];
+			Assert.Equal("force", mission.currentStageReputationType);
+
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			int wood = logic.Data.self.player.resources["wood"];
+			logic.Commands.CollectMissionQuestReward("clearing", false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(refused);
+
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(50, mission.questStates[0]["force"].count);
+			screen.OnTasksButtonClick();
+			screen.OnTasksButtonClick();
+			Assert.Equal("Clear the way 50/50", rows["clearing"].text);
+			rows["clearing"].GetComponent<Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(wood + 100, logic.Data.self.player.resources["wood"]);
+			Assert.True(logic.Data.self.missions.currentMissions["clearing"].finished);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("collectMissionQuestReward"), "the collect sent");
+		}
+
 		[Fact]
 		public void ThePromotionsButtonOpensTheSubscriptionWindowWithItsTierTab()
 		{
