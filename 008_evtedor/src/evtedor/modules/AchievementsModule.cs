@@ -4,8 +4,10 @@ using haxe.root;
 namespace evtedor.modules {
 	/// <summary>
 	/// Achievements: defs.achievements.&lt;id&gt;.logic.simple = {condition, levels: [{count, realReward}]}.
-	/// The condition counts the events of each command into self.achievements.&lt;id&gt;.count; each level
-	/// reached gives its realReward (real) once collected, in order (lastTakenRewardLevel).
+	/// The condition counts the events of each command into self.achievements.&lt;id&gt;.count; a level
+	/// reached is the achievement's lastCompleteLevel (-1 before the first), and lastRewardTime tells
+	/// the client a reward waits; each level gives its realReward (real) once collected, in order
+	/// (lastTakenRewardLevel).
 	/// </summary>
 	public class AchievementsModule : HxObject {
 		public evtedor.core.DataStorage storage;
@@ -45,8 +47,29 @@ namespace evtedor.modules {
 				int old = this.getCount(id);
 				int[] count = new int[]{old};
 				this.conditionProcessor.processCondition(Reflect.field(simple, "condition"), new MissionsModule_processQuestsCompleteConditions_668__Fun(count));
-				if (count[0] != old) {
+				if (count[0] == old) {
+					continue;
+				}
+				if (this.storage._get(new Array(new object[]{"self", "achievements", id})) == null) {
+					object state = new DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+					Reflect.setField(state, "count", count[0]);
+					Reflect.setField(state, "lastCompleteLevel", -1);
+					this.storage._set(new Array(new object[]{"self", "achievements", id}), state);
+				}
+				else {
 					this.storage._set(new Array(new object[]{"self", "achievements", id, "count"}), count[0]);
+				}
+				Array levels = (Array) Reflect.field(simple, "levels");
+				int complete = Runtime.toInt(this.storage._get(new Array(new object[]{"self", "achievements", id, "lastCompleteLevel"})));
+				int reached = complete;
+				while (reached + 1 < levels.length && count[0] >= Runtime.toInt(Reflect.field(levels.__get(reached + 1), "count"))) {
+					reached++;
+				}
+				if (reached > complete) {
+					this.storage._set(new Array(new object[]{"self", "achievements", id, "lastCompleteLevel"}), reached);
+					if (this.storage._get(new Array(new object[]{"self", "achievements", id, "lastRewardTime"})) == null) {
+						this.storage._set(new Array(new object[]{"self", "achievements", id, "lastRewardTime"}), time);
+					}
 				}
 			}
 		}
@@ -71,7 +94,13 @@ namespace evtedor.modules {
 				this.player.addResources(haxe.root._DynamicObject.DynamicObject_Impl_.make("real", realReward), ResourceChangeReason.AchievementCollect(achievementId));
 			}
 			this.storage._set(new Array(new object[]{"self", "achievements", achievementId, "lastTakenRewardLevel"}), level);
-			this.storage._set(new Array(new object[]{"self", "achievements", achievementId, "lastRewardTime"}), time);
+			// A reward still waits while a later level is complete.
+			if (level < Runtime.toInt(this.storage._get(new Array(new object[]{"self", "achievements", achievementId, "lastCompleteLevel"})))) {
+				this.storage._set(new Array(new object[]{"self", "achievements", achievementId, "lastRewardTime"}), time);
+			}
+			else {
+				this.storage._delete(new Array(new object[]{"self", "achievements", achievementId, "lastRewardTime"}));
+			}
 		}
 	}
 }
