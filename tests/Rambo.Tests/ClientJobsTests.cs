@@ -254,6 +254,40 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("collectMissionQuestReward"), "the collect sent");
 		}
 
+		/// <summary>
+		/// The rock the tutorial cleared reaches the clearer achievement's level: the local screen's achievements
+		/// button opens the dialog (its tab strip waits for its prefab content, issue 33: the achievements tab as
+		/// its tap selects it), whose row shows the count and the claim; the claim gives its 5 real and goes,
+		/// and a second collect is refused.
+		/// </summary>
+		[Fact]
+		public void TheClearedRockReachesAnAchievementWhoseRewardIsClaimedOnce()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenAchievementsButton();
+			var dialog = gui.TryGet<AchievementsDialog>();
+			Call(dialog, "OnAchievementsClicked");
+			HeadlessPlayer.RunFrames(1);
+			var item = Field<List<AchievementItem>>(Field<AchievementsList>(dialog, "_achievementsList"), "_items").Single();
+			Assert.Equal("1/1", Field<Text>(item, "_progressText").text);
+			var claim = Field<SpecialButton>(item, "_claimButton");
+			Assert.True(claim.gameObject.activeSelf);
+
+			int real = logic.Data.self.player.resources["real"];
+			claim.onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
+			Assert.False(claim.gameObject.activeSelf);
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			logic.Commands.CollectAchievementReward("clearer", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(refused);
+			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
+		}
+
 		[Fact]
 		public void ThePromotionsButtonOpensTheSubscriptionWindowWithItsTierTab()
 		{
