@@ -131,6 +131,10 @@ namespace Rambo.GlobalMap
 
         public override void UpdateBubble()
         {
+            // A cell without a menu has no bubble, as in the other cell views.
+            if (_menuManager == null)
+                return;
+
             var informersCoinIcon = _logic.Defs.heroBoostConsumables[_logic.Defs.informersEvent.informersConsumableId].icon;
             // Each call replaces _loadingBubbleIcon without disposing the previous one. It is
             // cleared once the sprite arrives.
