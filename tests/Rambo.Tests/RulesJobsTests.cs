@@ -262,5 +262,29 @@ namespace Rambo.Tests
 			// One squad of the lucky unit: an informer may drop, never the lucky two.
 			Assert.InRange(GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("informer"), 0, 1);
 		}
+
+		/// <summary>
+		/// The second won battle (the outpost's, then the camp's) brings the two informers the event asks for:
+		/// the informers' base opens on its cell, the battle ends in its dialog and the player comes home; a
+		/// restart from the state the stand-in kept finds the base.
+		/// </summary>
+		[Fact]
+		public void TheSecondWonBattleOpensTheInformersBaseEndsInItsDialogAndThePlayerGoesHome()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
+			Assert.Null(GameStart.Logic.Data.self.informers.baseCellId);
+
+			GameStart.WinTheOutpostBattle("story1", "npcCamp");
+			Assert.Equal("informers1", GameStart.Logic.Data.self.informers.baseCellId);
+			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
+			GameStart.HomeFromTheBattle();
+
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => _host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["informers"]["baseCellId"] != null, "the stand-in keeps the base");
+			GameStart.Restart();
+			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
+		}
 	}
 }
