@@ -11,8 +11,10 @@ using lanvetor.rambo.gameData;
 using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.HireScenarios;
 using Rambo.Gui.Controllers.Indicators;
 using Rambo.Services.ModelServices;
+using Rambo.Scenarios;
 using Rambo.Services.ViewServices;
 using Rambo.Tutorial;
 using UnityEngine;
@@ -227,6 +229,37 @@ namespace Rambo.Tests
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int)_host.Server.StateOf(userId)["self"]["sessionNumber"] == 2, "the stand-in ran the second session start");
 			Assert.Single(_host.Server.StateOf(userId)["self"]["npcChains"].AsObject());
+		}
+
+		/// <summary>
+		/// A troop for the raid chain hired with the player's sniper, as the chain's units dialog hires it (its view's
+		/// hero cards wait for their prefab's star table and the chain's map for its cell anchors, issue 33: the
+		/// dialog's view model, what its view shows and its hire button calls, and the hire scenario the dialog then
+		/// starts): riflemen without a hero are refused with the dialog's alert; with the sniper the hire succeeds, and the
+		/// chain's squad has the sniper, at the stand-in too.
+		/// </summary>
+		[Fact]
+		public void AChainTroopIsHiredWithItsHeroAndRefusedWithoutOne()
+		{
+			GameStart.ToHomeBase(_host);
+			var userId = GameStart.Logic.Data.self.userId;
+			var units = GameStart.Container.Use<IViewModelFactory>().CreateViewModel<NpcChainUnitsDialogViewModel>();
+			units.Init("raidChain");
+			var squad = units.SquadBufferViewModels.Single();
+			squad.SetUnits("rifleman");
+			// Refused by the dialog: its alert, and no hire starts.
+			units.Hire();
+			Assert.Equal("Each squad of the raid needs a hero and its units.", units.AlertText.ToString());
+			Assert.Null(units.HireScenarioViewModel);
+
+			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
+			squad.SetHero(sniper);
+			units.Hire();
+			GameStart.Container.Use<IScenarioService>().StartScenario<NpcChainHireScenario>(units.HireScenarioViewModel);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[squad.SquadId].heroId == sniper, "the sniper hired");
+			Assert.Equal(10, GameStart.Logic.Data.self.npcChains["raidChain"].squads[squad.SquadId].units.count);
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int?)_host.Server.StateOf(userId)["self"]["npcChains"]["raidChain"]["squads"][squad.SquadId.ToString()]["heroId"] == sniper, "the stand-in hired the sniper");
 		}
 
 		/// <summary>
