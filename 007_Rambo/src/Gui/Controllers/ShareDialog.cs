@@ -9,6 +9,7 @@ namespace Rambo.Gui.Controllers
     using UnityEngine;
     using UnityEngine.UI;
 
+    [Resource("Gui/ShareDialog")]
     public class ShareDialog : GuiController
     {
         [SerializeField]
