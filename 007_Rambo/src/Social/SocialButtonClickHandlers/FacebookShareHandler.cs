@@ -4,8 +4,8 @@ using Elravan.Social;
 namespace Rambo.Social.SocialButtonClickHandlers
 {
 	/// <summary>
-	/// Starts a Facebook login when the player is not logged in. The share callback and extra
-	/// action are stored but not invoked here.
+	/// A click runs the extra action, then shares: at once when the player is logged in to
+	/// Facebook, else once the login it starts has logged in.
 	/// </summary>
 	public class FacebookShareHandler : ISocialButtonClickHandler
 	{
@@ -20,6 +20,11 @@ namespace Rambo.Social.SocialButtonClickHandlers
 		
 		public void Handle()
 		{
+			if (_additionalClickAction != null)
+			{
+				_additionalClickAction();
+			}
+
 			if (!SocialManager.Instance.IsLoggedIn(SocialPlatform.Facebook))
 			{
 				// Removing before adding keeps repeated clicks from stacking duplicate
@@ -27,7 +32,10 @@ namespace Rambo.Social.SocialButtonClickHandlers
 				SocialManager.Instance.LoggedIn -= OnLoggedIn;
 				SocialManager.Instance.LoggedIn += OnLoggedIn;
 				SocialManager.Instance.Login(SocialPlatform.Facebook, true);
+				return;
 			}
+
+			_shareCallback();
 		}
 
 		/// <summary>
@@ -43,6 +51,8 @@ namespace Rambo.Social.SocialButtonClickHandlers
 			{
 				return;
 			}
+			SocialManager.Instance.LoggedIn -= OnLoggedIn;
+			_shareCallback();
 		}
 
 		/// <summary>
