@@ -57,7 +57,7 @@ namespace Rambo.Gui.Controllers.BattleReports
         protected void TryPost()
         {
             if (_postingProvider != null)
-                _postingProvider.TryPost();
+                _postingProvider.TryPost(_guiManager);
         }
 
         public void FitToScreen()

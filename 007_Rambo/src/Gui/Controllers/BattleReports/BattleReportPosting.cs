@@ -60,9 +60,12 @@ namespace Rambo.Gui.Controllers.BattleReports
 			};
 		}
 
-		public void TryPost()
+		/// <summary>
+		/// Opens the share dialog, whose share posts the report's replay with the player's message.
+		/// </summary>
+		public void TryPost(IGuiManager guiManager)
 		{
-			Debug.LogError("ShareDialog NotImplemented");
+			guiManager.ShowDialog<ShareDialog>().Init(ShareReplay);
 		}
 
 		/// <summary>
