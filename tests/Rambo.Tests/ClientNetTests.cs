@@ -183,6 +183,40 @@ namespace Rambo.Tests
 			}
 		}
 
+		/// <summary>
+		/// A battle report's share (the report's posting as its popup makes it; the popup's component waits for its
+		/// prefab's content, issue 33): the NPC's report of zone1 retaken while the player was away opens the share
+		/// dialog; its Facebook button, while the stand-in answers that no login is available, logs in to nothing
+		/// and shares nothing: the dialog stays.
+		/// </summary>
+		[Fact]
+		public void ABattleReportsShareOpensTheShareDialogWhoseButtonNeedsAFacebookLogin()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
+			try
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.FromHours(2);
+				GameStart.Restart();
+			}
+			finally
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.Zero;
+			}
+			var report = Use<ISharedLogic>().Data.self.battleReports.Values.Single();
+			Assert.Equal("npc", report.type);
+			var gui = Use<IGuiManager>();
+			new Rambo.Gui.Controllers.BattleReports.BattleReportPosting(Use<ISharedLogic>(), report, true, true, false, false).TryPost(gui);
+			HeadlessPlayer.RunFrames(1);
+			var dialog = gui.TryGet<ShareDialog>();
+			var button = (Button)typeof(ShareDialog).GetField("_shareButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+			button.onClick.Invoke();
+			HeadlessPlayer.RunFrames(5);
+			Assert.False(FB.IsLoggedIn);
+			Assert.NotNull(gui.TryGet<ShareDialog>());
+		}
+
 		[Fact]
 		public void TheStartBuildsAViewForEachCellOfTheGlobalMap()
 		{
