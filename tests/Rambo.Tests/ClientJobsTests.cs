@@ -288,6 +288,28 @@ namespace Rambo.Tests
 			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
 		}
 
+		/// <summary>
+		/// Back home from a won battle, the switch home replaces the player's state: the client's resources (what
+		/// its bars and purchase checks read) follow the new state, and a sawmill bought then takes its 100 bucks
+		/// from both alike.
+		/// </summary>
+		[Fact]
+		public void BackFromABattleTheClientsResourcesFollowTheRules()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
+			var player = GameStart.Container.Use<IDataCenter>().PlayerModel;
+			var resources = GameStart.Logic.Data.self.player.resources;
+			int bucks = resources["bucks"];
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks - 100, resources["bucks"]);
+			Assert.All(resources.Keys, type => Assert.Equal(resources[type], player.GetResource(type)));
+		}
+
 		[Fact]
 		public void ThePromotionsButtonOpensTheSubscriptionWindowWithItsTierTab()
 		{
