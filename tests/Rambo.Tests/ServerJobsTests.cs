@@ -105,6 +105,8 @@ namespace Rambo.Tests
 			inbox.ClaimReward("welcome");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
+			// What it gave shows, with no chest.
+			Assert.NotNull(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 
 			// The window stays with the raid chain's news; the claim sent again: the rules refuse it, nothing more is given.
