@@ -217,6 +217,51 @@ namespace Rambo.Tests
 			Assert.NotNull(gui.TryGet<ShareDialog>());
 		}
 
+		/// <summary>
+		/// A clan's member top asked for while the leader's kick of a member is on its way (the other player joined
+		/// through the stand-in): when the players' infos come after the kick, the top holds the members still in
+		/// the clan.
+		/// </summary>
+		[Fact]
+		public void AClansMemberTopAskedForDuringAKickHoldsTheMembersStillInIt()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = Use<ISharedLogic>();
+			var clans = Use<IDataCenter>().ClanManager;
+			clans.CreateClan("Foxtrot", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => logic.Clan != null && logic.Data.self.clanRole == "leader", "the clan made");
+			var clanId = logic.Clan.id;
+
+			// The other player joins through the stand-in; the leader's next batch brings the clan's change.
+			string other;
+			using (var http = new System.Net.Http.HttpClient())
+			{
+				other = (string)RulesJobsTests.Post(http, _host, "register")["userId"];
+				var init = RulesJobsTests.Post(http, _host, "init", "userId", other);
+				var command = new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["time"] = (double)init["time"], ["name"] = "joinClan", ["params"] = new System.Text.Json.Nodes.JsonArray(clanId, "") };
+				RulesJobsTests.Post(http, _host, "execute", "sessionId", (string)init["sessionId"], "command", command.ToJsonString());
+			}
+			logic.SendBatchForce();
+			GameStart.RunUntil(() => logic.Clan.members.ContainsKey(other), "the other player in the clan");
+
+			// The top is asked for as the kick's answer comes, before the client applies it (the members tab asks for it
+			// while a kick is on its way).
+			List<string> top = null;
+			Application.LogCallback asked = null;
+			asked = (condition, stack, type) =>
+			{
+				if (!condition.Contains("/execute) received") || !condition.Contains("[\"members\",\"" + other + "\"]"))
+					return;
+				Application.logMessageReceived -= asked;
+				Use<Rambo.Social.IPlayerInfoManager>().GetClanMemberTop(clanId, logic.Clan.members, true, (data, member) => data.UserId, list => top = list);
+			};
+			Application.logMessageReceived += asked;
+			clans.RemoveClanMember(other);
+			GameStart.RunUntil(() => top != null, "the clan's top");
+			Assert.Equal(new[] { logic.Data.self.userId }, top);
+			Assert.False(logic.Clan.members.ContainsKey(other));
+		}
+
 		[Fact]
 		public void TheStartBuildsAViewForEachCellOfTheGlobalMap()
 		{

@@ -139,7 +139,7 @@ namespace Rambo.Tests
 			Assert.Equal("Ready", slot.state.stateId);
 		}
 
-		static JsonNode Post(HttpClient http, GameServerHost host, string name, params string[] fields)
+		internal static JsonNode Post(HttpClient http, GameServerHost host, string name, params string[] fields)
 		{
 			Dictionary<string, string> form = new Dictionary<string, string>();
 			for (int i = 0; i < fields.Length; i += 2)
