@@ -186,9 +186,10 @@ namespace Rambo.Tests
 			Assert.False(Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true).gameObject.activeSelf);
 
 			GameStart.WinTheOutpostBattle();
-			// A tenth of the outpost's 94 bucks, shown in the dialog's safe while the player looks at it.
+			// A tenth of the outpost's bucks, shown in the dialog's safe while the player looks at it.
 			Assert.NotNull(Find<PiggyBankSafeView>());
-			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			int tenth = haxe.lang.Runtime.toInt(haxe.root.Reflect.field(GameStart.Logic.Data.self.rewardedVideoData.lastBattleReward, "bucks")) / 10;
+			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			HeadlessPlayer.RunFrames(5);
 			GameStart.HomeFromTheBattle();
 
@@ -202,7 +203,7 @@ namespace Rambo.Tests
 			Field<SpecialButton>(view, "_vipOpenButton").onClick.Invoke();
 			HeadlessPlayer.RunFrames(3);
 			Assert.NotNull(Object.FindObjectOfType(typeof(SubscriptionTierTabView).Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView")));
-			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			Assert.DoesNotContain("openPiggyBank", _host.Server.CommandNames);
 		}
 
