@@ -185,9 +185,10 @@ namespace Rambo.Tests
 			Assert.False(Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true).gameObject.activeSelf);
 
 			GameStart.WinTheOutpostBattle();
-			// A tenth of the outpost's 94 bucks, shown in the dialog's safe while the player looks at it.
+			// A tenth of the outpost's bucks, shown in the dialog's safe while the player looks at it.
 			Assert.NotNull(Find<PiggyBankSafeView>());
-			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			int tenth = haxe.lang.Runtime.toInt(haxe.root.Reflect.field(GameStart.Logic.Data.self.rewardedVideoData.lastBattleReward, "bucks")) / 10;
+			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			HeadlessPlayer.RunFrames(5);
 			GameStart.HomeFromTheBattle();
 
@@ -201,8 +202,112 @@ namespace Rambo.Tests
 			Field<SpecialButton>(view, "_vipOpenButton").onClick.Invoke();
 			HeadlessPlayer.RunFrames(3);
 			Assert.NotNull(Object.FindObjectOfType(typeof(SubscriptionTierTabView).Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView")));
-			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			Assert.DoesNotContain("openPiggyBank", _host.Server.CommandNames);
+		}
+
+		/// <summary>
+		/// The clearing mission from the task list: its row opens the mission's dialog, whose choice of the
+		/// soldiers starts its stage; a collect before the quest is done is refused; a building's 100 bucks
+		/// count the quest's 50, and the row's tap then collects its 100 wood and finishes the mission.
+		/// </summary>
+		[Fact]
+		public void TheMissionOpensFromTheTaskListCountsItsQuestAndItsRewardIsCollected()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var screen = Find<ScreenMain>();
+			screen.OnTasksButtonClick();
+			var rows = Field<Dictionary<string, Text>>(Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
+			Assert.Equal("Clear the way", rows["clearing"].text);
+			rows["clearing"].GetComponent<Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
+			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
+			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
+			// The choice's panels need the dialog prefab's reward layouts (its content, issue 33): the soldiers'
+			// option as the choice reports it.
+			Call(queue, "OnChoice", 0);
+			HeadlessPlayer.RunFrames(3);
+			var mission = logic.Data.self.missions.currentMissions["clearing"];
+			Assert.Equal("force", mission.currentStageReputationType);
+
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			int wood = logic.Data.self.player.resources["wood"];
+			logic.Commands.CollectMissionQuestReward("clearing", false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(refused);
+
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(50, mission.questStates[0]["force"].count);
+			screen.OnTasksButtonClick();
+			screen.OnTasksButtonClick();
+			Assert.Equal("Clear the way 50/50", rows["clearing"].text);
+			rows["clearing"].GetComponent<Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(wood + 100, logic.Data.self.player.resources["wood"]);
+			Assert.True(logic.Data.self.missions.currentMissions["clearing"].finished);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("collectMissionQuestReward"), "the collect sent");
+		}
+
+		/// <summary>
+		/// The rock the tutorial cleared reaches the clearer achievement's level: the local screen's achievements
+		/// button opens the dialog (its tab strip waits for its prefab content, issue 33: the achievements tab as
+		/// its tap selects it), whose row shows the count and the claim; the claim gives its 5 real and goes,
+		/// and a second collect is refused.
+		/// </summary>
+		[Fact]
+		public void TheClearedRockReachesAnAchievementWhoseRewardIsClaimedOnce()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenAchievementsButton();
+			var dialog = gui.TryGet<AchievementsDialog>();
+			Call(dialog, "OnAchievementsClicked");
+			HeadlessPlayer.RunFrames(1);
+			var item = Field<List<AchievementItem>>(Field<AchievementsList>(dialog, "_achievementsList"), "_items").Single();
+			Assert.Equal("1/1", Field<Text>(item, "_progressText").text);
+			var claim = Field<SpecialButton>(item, "_claimButton");
+			Assert.True(claim.gameObject.activeSelf);
+
+			int real = logic.Data.self.player.resources["real"];
+			claim.onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
+			Assert.False(claim.gameObject.activeSelf);
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			logic.Commands.CollectAchievementReward("clearer", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(refused);
+			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
+		}
+
+		/// <summary>
+		/// Back home from a won battle, the switch home replaces the player's state: the client's resources (what
+		/// its bars and purchase checks read) follow the new state, and a sawmill bought then takes its 100 bucks
+		/// from both alike.
+		/// </summary>
+		[Fact]
+		public void BackFromABattleTheClientsResourcesFollowTheRules()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
+			var player = GameStart.Container.Use<IDataCenter>().PlayerModel;
+			var resources = GameStart.Logic.Data.self.player.resources;
+			int bucks = resources["bucks"];
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks - 100, resources["bucks"]);
+			Assert.All(resources.Keys, type => Assert.Equal(resources[type], player.GetResource(type)));
 		}
 
 		[Fact]
