@@ -417,10 +417,6 @@ namespace Rambo.Models
         }
 
         /// <summary>
-        /// Runs on every replacement of the consumable collection and attaches the item handler to
-        /// the new collection.
-        /// </summary>
-        /// <summary>
         /// Runs when a switch home replaces the player's state: takes its resources and attaches the
         /// resource handler to them.
         /// </summary>
@@ -433,6 +429,10 @@ namespace Rambo.Models
             self.player.resources.ItemChanged += SetResource;
         }
 
+        /// <summary>
+        /// Runs on every replacement of the consumable collection and attaches the item handler to
+        /// the new collection.
+        /// </summary>
         private void HeroBoostConsumableChanged(DispatchingDictionary<string, int, int?> consumables)
         {
             if (Logic.Data != null && Logic.Data.self != null && Logic.Data.self.heroBoostConsumables != null)
