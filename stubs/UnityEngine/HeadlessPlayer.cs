@@ -8,7 +8,7 @@ namespace UnityEngine
 	/// <summary>
 	/// What the engine's player does around the scripts, for a host without the engine: the host loads its scene
 	/// (LoadScene with a function that creates the scene's objects, e.g. through AddSceneObject), then runs
-	/// frames (RunFrame, RunFrames, RunUntil).
+	/// frames (RunFrame, RunFrames, RunUntil); Tap taps the screen for the next frame.
 	/// </summary>
 	public static class HeadlessPlayer
 	{
@@ -61,6 +61,7 @@ namespace UnityEngine
 			Runtime.RunMessage("LateUpdate");
 			Coroutines.RunEndOfFrame();
 			Runtime.RunPendingDestroys();
+			Input.Tap = null;
 			if (_sceneLoadRequested)
 				LoadSceneNow();
 			if (QuitRequested)
@@ -68,6 +69,12 @@ namespace UnityEngine
 			var rest = MinFrameSeconds - _frameClock.Elapsed.TotalSeconds;
 			if (rest > 0)
 				Thread.Sleep(TimeSpan.FromSeconds(rest));
+		}
+
+		/// <summary>The player taps the screen at position (in pixels) during the next frame, and only then (Input).</summary>
+		public static void Tap(Vector2 position)
+		{
+			Input.Tap = position;
 		}
 
 		/// <summary>Runs count frames, fewer if the player quits; returns how many ran.</summary>

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Screen, Input, SystemInfo, QualitySettings and TouchScreenKeyboard of a headless device (sizes and ids from settings; no input arrives).
+// Stand-in of the Unity engine: Screen, Input, SystemInfo, QualitySettings and TouchScreenKeyboard of a headless device (sizes and ids from settings; no input arrives but a tap the host makes, HeadlessPlayer.Tap).
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -23,16 +23,21 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 	}
 
-	/// <summary>No one touches a headless device: no touch or button is ever down.</summary>
+	/// <summary>
+	/// No one touches a headless device: no touch or button is down but on the frame of a tap the host makes
+	/// (HeadlessPlayer.Tap), when the first mouse button goes down and up and one touch is at the tap's position.
+	/// </summary>
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		internal static Vector2? Tap;
 
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		public static Vector3 mousePosition { get { return Tap ?? Vector2.zero; } }
+		public static int touchCount { get { return Tap != null ? 1 : 0; } }
+		public static Touch[] touches { get { return Tap != null ? new[] { new Touch { position = Tap.Value } } : new Touch[0]; } }
+
+		public static bool GetMouseButton(int button) { return button == 0 && Tap != null; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Tap != null; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Tap != null; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 
