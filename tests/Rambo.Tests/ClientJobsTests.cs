@@ -208,9 +208,10 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The clearing mission from the task list: its row opens the mission's dialog, whose choice of the
-		/// soldiers starts its stage; a collect before the quest is done is refused; a building's 100 bucks
-		/// count the quest's 50, and the row's tap then collects its 100 wood and finishes the mission.
+		/// The clearing mission from the task list: its row opens the mission's dialog, whose speech a tap on the
+		/// screen ends; the choice's panels show the quest's reward, and the soldiers' one starts its stage; a
+		/// collect before the quest is done is refused; a building's 100 bucks count the quest's 50, and the row's
+		/// tap then collects its 100 wood and finishes the mission.
 		/// </summary>
 		[Fact]
 		public void TheMissionOpensFromTheTaskListCountsItsQuestAndItsRewardIsCollected()
@@ -226,9 +227,14 @@ namespace Rambo.Tests
 			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
 			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
 			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
-			// The choice's panels need the dialog prefab's reward layouts (its content, issue 33): the soldiers'
-			// option as the choice reports it.
-			Call(queue, "OnChoice", 0);
+			// A tap on the screen ends the speech; the choice shows each option's panel with its reward. The
+			// soldiers' panel's button is wired in the prefab to the dialog's ActionChosen(0): its tap.
+			HeadlessPlayer.Tap(new Vector2(960, 540));
+			HeadlessPlayer.RunFrames(1);
+			Assert.Equal("My soldiers.", Field<Text>(dialog, "_reward1Text").text);
+			var force = Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
+			Assert.Equal("+100", Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
+			dialog.ActionChosen(0);
 			HeadlessPlayer.RunFrames(3);
 			var mission = logic.Data.self.missions.currentMissions["clearing"];
 			Assert.Equal("force", mission.currentStageReputationType);
