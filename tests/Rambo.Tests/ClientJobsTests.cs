@@ -232,6 +232,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.Tap(new Vector2(960, 540));
 			HeadlessPlayer.RunFrames(1);
 			Assert.Equal("My soldiers.", Field<Text>(dialog, "_reward1Text").text);
+			Assert.Equal("Hired hands.", Field<Text>(dialog, "_reward2Text").text);
 			var force = Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
 			Assert.Equal("+100", Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
 			dialog.ActionChosen(0);
