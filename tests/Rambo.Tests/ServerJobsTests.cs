@@ -505,41 +505,44 @@ namespace Rambo.Tests
 			Assert.Equal(won, (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count);
 		}
 
+		/// <summary>
+		/// Two hero chests bought in a row from the chest dialog (its buy button and the price's OK, twice) open one after
+		/// the other: the first shows its hero by name once its folder's animation ends, and its reveal's close button lets
+		/// the second open. The heroes the rules gave on the stand-in are the player's; a chest no longer held is refused.
+		/// </summary>
 		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
 			Start();
 			var userId = GameStart.Logic.Data.self.userId;
-			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-			int wood = GameStart.Logic.Data.self.player.resources["wood"];
+			int real = GameStart.Logic.Data.self.player.resources["real"];
 
-			// What the chest dialog's buy does (the dialog's carousel does not build on the placeholder prefabs yet): the chest
-			// bought for its bucks, then the open sequence, whose opening the stand-in's rules compute.
-			GameStart.Logic.Commands.BuyChest("wooden", () =>
-			{
-				var open = new OpenChestTask(GameStart.Logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
-				open.InitOpenChest("wooden");
-				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
-			});
-			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest") && !GameStart.Logic.Data.self.chests.ContainsKey("wooden"), "opened");
+			var dialog = GameStart.OpenTheChestDialog("heroChest");
+			GameStart.BuyOneChest(dialog);
+			GameStart.BuyOneChest(dialog);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.player.resources["real"] == real - 30, "both bought");
+			Assert.Contains(GameStart.RevealedHero(), new[] { "Sniper", "Commando" });
+			// The second waits for the first's reveal to close.
 			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(bucks - 30, GameStart.Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "openChest"));
+			GameStart.CloseTheReveal();
+			Assert.Contains(GameStart.RevealedHero(), new[] { "Sniper", "Commando" });
+			GameStart.CloseTheReveal();
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "openChest") == 2 && !GameStart.Container.Use<IDataCenter>().OpenChestQueue.IsRunning, "both opened");
+			Assert.False(GameStart.Logic.Data.self.chests.ContainsKey("heroChest"));
 
-			// What the rules gave on the stand-in is what the player now holds: the wood, or the commando's parts.
+			// What the rules gave on the stand-in is what the player now holds: the sniper and two heroes more.
 			var kept = _host.Server.StateOf(userId)["self"];
-			Assert.Equal((int)kept["player"]["resources"]["wood"], GameStart.Logic.Data.self.player.resources["wood"]);
+			Assert.Equal(3, GameStart.Logic.Data.self.heroes.Count);
 			Assert.Equal(kept["heroes"].AsObject().Count, GameStart.Logic.Data.self.heroes.Count);
-			Assert.True(GameStart.Logic.Data.self.player.resources["wood"] > wood || kept["heroes"].AsObject().Count > 0 || kept["heroParts"] != null,
-				"a reward given");
 
 			// A chest the player no longer holds: the rules refuse to open it, nothing is given.
-			wood = GameStart.Logic.Data.self.player.resources["wood"];
 			var executed = _host.Server.Received.Count(r => r.Name == "execute");
-			GameStart.Logic.ServerCommands.OpenChest("wooden");
+			GameStart.Logic.ServerCommands.OpenChest("heroChest");
 			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
 			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(wood, GameStart.Logic.Data.self.player.resources["wood"]);
-			Assert.False(GameStart.Logic.Data.self.chests.ContainsKey("wooden"));
+			Assert.Equal(3, GameStart.Logic.Data.self.heroes.Count);
+			Assert.Equal(real - 30, GameStart.Logic.Data.self.player.resources["real"]);
 		}
 	}
 }
