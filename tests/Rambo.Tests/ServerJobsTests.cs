@@ -441,12 +441,16 @@ namespace Rambo.Tests
 			Start();
 			var self = GameStart.Logic.Data.self;
 			var gui = GameStart.Container.Use<IGuiManager>();
-			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it (the tap's reward
-			// effect throws headless on its colour table, prefab content of issue 33: what the tap sends).
+			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it; its effect shows
+			// the token.
 			var panel = Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
 			Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null).OnClick();
-			Assert.True(Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single().IsReadyToClaim);
-			GameStart.Logic.Commands.ClaimDailyReward(1, null);
+			var day = Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
+			Assert.True(day.IsReadyToClaim);
+			day.OnClick();
+			var effect = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
+			GameStart.RunUntil(() => Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
+			Assert.False(day.IsReadyToClaim);
 			gui.CloseAllDialogs();
 			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
 
@@ -469,6 +473,10 @@ namespace Rambo.Tests
 			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
 			Assert.Equal(0, self.lotteryData.wheelLottery.starsCount);
 			var wheel = gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>();
+			// The wheel's slots show them: the hero parts and the hero, each on its hero slot.
+			var slots = Field<Rambo.Gui.Controllers.Lottery.WheelSlotController[]>(Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController"), "_slotItems");
+			Assert.Equal(2, slots.Length);
+			Assert.All(slots, slot => Assert.True(Field<Rambo.Gui.Controllers.Lottery.WheelHeroSlot>(slot, "_heroSlot").gameObject.activeSelf));
 
 			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
 			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
