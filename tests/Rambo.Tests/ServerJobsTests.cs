@@ -410,8 +410,9 @@ namespace Rambo.Tests
 			Assert.Equal(1, self.counterIapPurchased);
 			Assert.Empty(self.pendingPayments);
 
-			// The subscription, granted: what the subscription window's purchase button calls (the window's tier view
-			// throws headless on its feature rows, prefab content of issue 33): its tier is the player's.
+			// The subscription, granted: what the subscription window's purchase button calls (with the window open, the
+			// subscription's change refreshes its tier view, whose highlighted rewards the defs do not hold (issue 34): the
+			// view's scroller throws inside the change's dispatch): its tier is the player's.
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
 			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().Purchase("rambo.narcosclub.month");
 			GameStart.RunUntil(() => GameStart.Logic.Queries.GetActiveSubscriptionTier("narcosClub", GameStart.Logic.TimeProvider.GetTime()) == 0, "the subscription's tier");
