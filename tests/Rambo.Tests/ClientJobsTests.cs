@@ -224,5 +224,25 @@ namespace Rambo.Tests
 			var feature = (Component)Object.FindObjectOfType(windowType.Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionFeatureView"));
 			Assert.True(feature.gameObject.activeInHierarchy);
 		}
+
+		/// <summary>
+		/// The hero screen's sniper card, its info button: the hero's info dialog lays its three ability slots on their
+		/// places, the attack and defend ones of its def and the one more its expertise holds, each blocked until its
+		/// expertise rises.
+		/// </summary>
+		[Fact]
+		public void TheHeroCardsInfoButtonOpensTheHeroWithItsAbilitySlots()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			HeadlessPlayer.RunFrames(2);
+			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()).ShowInfo();
+			HeadlessPlayer.RunFrames(2);
+			var slots = Field<Rambo.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController>(gui.TryGet<InfoHeroDialog>(), "_abilitiesController").GetSlots();
+			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
+			Assert.Equal(3, slots.Count);
+			Assert.All(slots, slot => Assert.Equal(Rambo.Gui.Controllers.Elements.AbilitiesSlot.SlotState.Blocked, slot.State));
+		}
 	}
 }
