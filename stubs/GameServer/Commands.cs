@@ -6,7 +6,7 @@ using Array = haxe.root.Array;
 
 namespace GameServer
 {
-	internal static class Commands
+	internal static partial class Commands
 	{
 		/// <summary>A refusal as the client reads it: {error, message}.</summary>
 		private sealed class Refused : Exception
@@ -171,13 +171,10 @@ namespace GameServer
 				case "updateClanChest":
 					return UpdateClanChest(store, user, context, answer, time);
 				case "collectClanChest":
-				case "collectHeadhuntingChest":
-				case "collectCompetitionReward":
-					// Not computed here (the stand-in counts no clan chest points, headhunting or competition):
-					// nothing given.
+					// Not computed here (the stand-in counts no clan chest points): nothing given.
 					return new JsonArray();
 				default:
-					return null;
+					return ClanEvent(store, user, context, answer, name, args, time);
 			}
 		}
 

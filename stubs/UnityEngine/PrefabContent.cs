@@ -9,7 +9,8 @@
 //   [Serializable] class or struct          { "<field>": <value>, ... }, the fields not named blank as on a placeholder
 //   GameObject, component or Object         <node>: a child object of that name (the field's name when none) with the components
 //                                           it names; the field takes the one of its type (added when none named is)
-//                                           "<ComponentType>": the prefab's own component of that type (a callback's target)
+//                                           "<ComponentType>": the prefab's own component of that type (a callback's target): the
+//                                           nearest object up from the field's that names it, else the root's
 //                                           "<name>" or "<name>/<name>": a child (made blank) of that name or path, with the
 //                                           component of the field's type
 //                                           { "prefab": "<resource path>" }: another prefab (a template the code copies), with
@@ -126,7 +127,7 @@ namespace UnityEngine
 			{
 				var named = ComponentType((string)token);
 				if (named != null && type.IsAssignableFrom(named))
-					return Root(go).GetComponent(named);
+					return Owner(go, named).GetComponent(named);
 				target = Child(go, (string)token);
 			}
 			else if (token["prefab"] != null)
@@ -166,9 +167,10 @@ namespace UnityEngine
 			return go;
 		}
 
-		private static GameObject Root(GameObject go)
+		/// <summary>The object, go or one above it, whose node names the component type (a part's own component), else the prefab's root.</summary>
+		private static GameObject Owner(GameObject go, Type type)
 		{
-			while (!go._contentRoot && !ReferenceEquals(go._transform._parent, null))
+			while (!go._contentRoot && go._content[type.Name] == null && go._content[type.FullName] == null && !ReferenceEquals(go._transform._parent, null))
 				go = go._transform._parent.gameObject;
 			return go;
 		}
