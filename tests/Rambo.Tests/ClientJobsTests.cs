@@ -126,44 +126,63 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// What the hero boost dialog's tabs send (their hero cards do not build on the placeholder prefabs yet):
-		/// the boost tab's boost with the new player's two medals raises the sniper a level; a second hero from the
-		/// hero chest, sacrificed on the skill slots tab, opens the sniper's skill slot; the fuse tab's fuse, which
-		/// needs the headquarters' second level, is refused.
+		/// With a mercenary center built, the hero chest bought from its dialog gives a second hero (its reveal closed by its
+		/// button); the hero screen's boost and fuse button opens the boost dialog, whose hero card picks the sniper; on
+		/// the skill slots tab the second hero, tapped and sacrificed (the warning's yes, the missing bucks bought for a gem),
+		/// opens the sniper's skill slot, whose drawn skill the first slot's choose button sets (its reveal closed by its
+		/// button). The fuse tab's fuse, which needs the headquarters' second level, is refused by the rules.
 		/// </summary>
 		[Fact]
-		public void TheSniperIsBoostedGetsASkillSlotForASecondHeroAndItsFuseIsRefused()
+		public void TheSniperGetsASkillSlotForASecondHeroAndItsFuseIsRefused()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Logic;
+			var gui = GameStart.Container.Use<IGuiManager>();
 			var sniper = logic.Data.self.heroes.Values.Single();
+			var client = typeof(ScreenLocal).Assembly;
+			GameStart.BuildTheMercenaryCenter();
 
-			logic.Commands.BoostHero(sniper.heroId, new Dictionary<string, int> { { "medal", 2 } }, new int[0], false, null);
-			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(1, sniper.level);
-			Assert.Equal(0, logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
-
-			// The hero chest's buy and open, as the chest dialog does them.
-			logic.Commands.BuyChest("heroChest", () =>
-			{
-				var open = new OpenChestTask(logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
-				open.InitOpenChest("heroChest");
-				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
-			});
-			GameStart.RunUntil(() => logic.Data.self.heroes.Count == 2, "a second hero from the chest");
+			var chest = GameStart.OpenTheChestDialog("heroChest");
+			GameStart.BuyOneChest(chest);
+			GameStart.RevealedHero();
+			GameStart.CloseTheReveal();
+			Assert.Equal(2, logic.Data.self.heroes.Count);
 			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
-			logic.Commands.SacrificeHeroesForSkillSlot(sniper.heroId, new[] { second }, false, null);
+			chest.Close();
+			((GuiController)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"))).Close();
+
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			var heroScreen = client.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
+			Call(gui.TryGet(heroScreen), "OnBoostAndFuseClicked");
+			gui.TryGet<BoostHeroDialog>().HeroCard.DispatchAddHeroClicked();
+			((Component)gui.TryGet(heroScreen)).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			HeadlessPlayer.RunFrames(3);
+			var dialog = gui.TryGet<BoostHeroDialog>();
+			GameStart.TapTab(dialog, "SkillSlots");
+			Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data.ButtonId == "hero-" + second).OnSelectClick();
+			Field<HeroSkillSlotsController>(dialog, "_skillSlotsContent").SacrificeHeroes();
+			Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			HeadlessPlayer.RunFrames(1);
+			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
 			HeadlessPlayer.RunFrames(3);
 			Assert.False(logic.Data.self.heroes.ContainsKey(second));
-			// The skill the slot drew, set into the first slot.
+			// The skill the slot drew, set into the first slot by its choose button.
 			string skill = sniper.notAppliedSlotSkill.skillId;
-			logic.Commands.SetSkillIntoSlot(sniper.heroId, 0, null);
-			HeadlessPlayer.RunFrames(3);
+			var slot = Object.FindObjectsOfType<HeroBoostDialogSkillSlotView>().OrderBy(v => v.transform.GetSiblingIndex()).First();
+			Field<Button>(slot, "_chooseButton").onClick.Invoke();
+			Assert.Equal("Sniper", GameStart.RevealedHero());
+			GameStart.CloseTheReveal();
 			Assert.Equal(skill, sniper.skillSlots.Single().skillId);
 
-			logic.Commands.FuseHero(sniper.heroId, false, null);
-			HeadlessPlayer.RunFrames(3);
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			int real = logic.Data.self.player.resources["real"];
+			GameStart.TapTab(dialog, "Fuse");
+			Call(Field<HeroFuseController>(dialog, "_fuseContent"), "FuseHero");
+			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.RunUntil(() => refused != null, "the fuse refused");
 			Assert.Equal(0, sniper.fusionCounter);
+			Assert.Equal(real, logic.Data.self.player.resources["real"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setSkillIntoSlot"), "the skill slot sent");
 			Assert.DoesNotContain("fuseHero", _host.Server.CommandNames);
 		}
@@ -242,6 +261,29 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
 			Assert.Equal(3, slots.Count);
 			Assert.All(slots, slot => Assert.Equal(Rambo.Gui.Controllers.Elements.AbilitiesSlot.SlotState.Blocked, slot.State));
+		}
+
+		/// <summary>
+		/// With a mercenary center built, its rare hero button opens the rare heroes, whose ghost card opens the rare hero
+		/// dialog on the ghost: its recipe asks for the sniper and the commando, each fused once; without them its create
+		/// button is refused.
+		/// </summary>
+		[Fact]
+		public void TheMercenaryCentersRareHeroButtonOpensTheGhostsRecipeWhichTheSniperDoesNotMeet()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.BuildTheMercenaryCenter();
+			GameStart.TapMenuButton(Find<MercenaryCenterView>(), Rambo.Views.Behaviours.CanvasButtonType.RareHero);
+			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost").OnClick();
+			var dialog = gui.TryGet<CreateRareHeroDialog>();
+			Assert.Equal("ghost", dialog.DefId);
+			var recipe = Field<ReceiptHeroController>(dialog, "_receiptController").ReceiptElements.Select(e => (Rambo.Gui.Controllers.Heroes.SacrificeEntryHeroDef)e.Data);
+			Assert.Equal(new[] { "sniper:1", "commando:1" }, recipe.Select(e => e.DefId + ":" + e.FusionCounter));
+			Assert.False(Field<GameObject>(dialog, "_createButton").activeSelf);
+			dialog.OnCreateButtonClicked();
+			Assert.Equal((string)Elravan.Locale.LocalizedStringExtensions.Localize("receipt_not_satisfied"), Field<Text>(Find<ScreenMessage>(), "_messageText").text);
+			Assert.Equal(1, GameStart.Logic.Data.self.heroes.Count);
 		}
 	}
 }
