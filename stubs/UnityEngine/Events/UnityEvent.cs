@@ -1,19 +1,50 @@
-// Stand-in of the Unity engine: UnityEvent and UnityAction (real: Invoke calls the listeners added, in order).
+// Stand-in of the Unity engine: UnityEvent and UnityAction (real: Invoke calls the prefab's persistent calls, then the listeners added, in order).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
+	/// <summary>A call a prefab stores with an event (a button's onClick set in the editor): a method of the target, by name.</summary>
+	[Serializable]
+	public class PersistentCall
+	{
+		[SerializeField] private Object m_Target;
+		[SerializeField] private string m_MethodName;
+
+		internal void Invoke(object[] args)
+		{
+			if (!m_Target)
+				return;
+			// The method of that name taking the event's arguments, else one taking none.
+			var methods = m_Target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			var method = Array.Find(methods, m => m.Name == m_MethodName && m.GetParameters().Length == args.Length)
+				?? Array.Find(methods, m => m.Name == m_MethodName && m.GetParameters().Length == 0);
+			if (method == null)
+				throw new MissingMethodException(m_Target.GetType().Name, m_MethodName);
+			try
+			{
+				method.Invoke(m_Target, method.GetParameters().Length == 0 ? null : args);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+		}
+	}
+
 	/// <summary>
-	/// The listeners added at run time. They are not stored with the object, so Instantiate gives the copy an
-	/// event without them, as the engine does (the scenes hold no persistent listeners).
+	/// The calls the prefab stores with the event (its content gives them), then the listeners added at run time.
+	/// Those are not stored with the object, so Instantiate gives the copy an event without them, as the engine does.
 	/// </summary>
 	[Serializable]
 	public abstract class UnityEventBase
 	{
+		[SerializeField] private PersistentCall[] m_PersistentCalls = new PersistentCall[0];
 		[NonSerialized] private List<Delegate> _listeners;
 
 		private List<Delegate> Listeners
@@ -34,9 +65,13 @@ namespace UnityEngine.Events
 				Listeners.RemoveAt(i);
 		}
 
-		internal Delegate[] Snapshot()
+		/// <summary>Calls the persistent calls with the event's arguments; gives the listeners to call after them.</summary>
+		internal Delegate[] Snapshot(params object[] args)
 		{
-			return Listeners.ToArray();
+			var listeners = Listeners.ToArray();
+			foreach (var call in m_PersistentCalls)
+				call.Invoke(args);
+			return listeners;
 		}
 
 		public void RemoveAllListeners()
@@ -66,7 +101,7 @@ namespace UnityEngine.Events
 
 		public void Invoke(T0 arg0)
 		{
-			foreach (UnityAction<T0> d in Snapshot())
+			foreach (UnityAction<T0> d in Snapshot(arg0))
 				d(arg0);
 		}
 	}

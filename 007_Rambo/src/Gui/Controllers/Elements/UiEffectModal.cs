@@ -18,11 +18,6 @@ namespace Rambo.Gui.Controllers.Elements
         [SerializeField] private Text _heroName;
         [SerializeField] private Text _heroPartsLabel;
         [SerializeField] private GameObject _shareButtons;
-        /// <summary>
-        /// Among the share buttons: after a hero's reveal, which a tap on the effect does not close,
-        /// the way on.
-        /// </summary>
-        [SerializeField] private Button _closeButton;
         [SerializeField] private GameObject _drum;
         [SerializeField] private GameObject[] _drumReels;
 
@@ -41,8 +36,6 @@ namespace Rambo.Gui.Controllers.Elements
 
             _clickArea.onClick.RemoveListener(OnClick);
             _clickArea.onClick.AddListener(OnClick);
-            _closeButton.onClick.RemoveListener(Close);
-            _closeButton.onClick.AddListener(Close);
 
             SetText(null);
             SetHeroName(null);
@@ -111,7 +104,6 @@ namespace Rambo.Gui.Controllers.Elements
         protected override void OnDispose()
         {
             _clickArea.onClick.RemoveListener(OnClick);
-            _closeButton.onClick.RemoveListener(Close);
 
             var onClosed = _onClosed;
             _onClick = null;
