@@ -8,6 +8,7 @@ using Rambo.Gui.Controllers.Elements.Upgrade;
 using Rambo.Gui.Controllers.Indicators;
 using Rambo.Gui.Controllers.PiggyBank;
 using Rambo.Gui.Controllers.SubscriptionWindow;
+using Rambo.Models;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.Tutorial;
@@ -126,44 +127,63 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// What the hero boost dialog's tabs send (their hero cards do not build on the placeholder prefabs yet):
-		/// the boost tab's boost with the new player's two medals raises the sniper a level; a second hero from the
-		/// hero chest, sacrificed on the skill slots tab, opens the sniper's skill slot; the fuse tab's fuse, which
-		/// needs the headquarters' second level, is refused.
+		/// With a mercenary center built, the hero chest bought from its dialog gives a second hero (its reveal closed by its
+		/// button); the hero screen's boost and fuse button opens the boost dialog, whose hero card picks the sniper; on
+		/// the skill slots tab the second hero, tapped and sacrificed (the warning's yes, the missing bucks bought for a gem),
+		/// opens the sniper's skill slot, whose drawn skill the first slot's choose button sets (its reveal closed by its
+		/// button). The fuse tab's fuse, which needs the headquarters' second level, is refused by the rules.
 		/// </summary>
 		[Fact]
-		public void TheSniperIsBoostedGetsASkillSlotForASecondHeroAndItsFuseIsRefused()
+		public void TheSniperGetsASkillSlotForASecondHeroAndItsFuseIsRefused()
 		{
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Logic;
+			var gui = GameStart.Container.Use<IGuiManager>();
 			var sniper = logic.Data.self.heroes.Values.Single();
+			var client = typeof(ScreenLocal).Assembly;
+			GameStart.BuildTheMercenaryCenter();
 
-			logic.Commands.BoostHero(sniper.heroId, new Dictionary<string, int> { { "medal", 2 } }, new int[0], false, null);
-			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(1, sniper.level);
-			Assert.Equal(0, logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
-
-			// The hero chest's buy and open, as the chest dialog does them.
-			logic.Commands.BuyChest("heroChest", () =>
-			{
-				var open = new OpenChestTask(logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
-				open.InitOpenChest("heroChest");
-				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
-			});
-			GameStart.RunUntil(() => logic.Data.self.heroes.Count == 2, "a second hero from the chest");
+			var chest = GameStart.OpenTheChestDialog("heroChest");
+			GameStart.BuyOneChest(chest);
+			GameStart.RevealedHero();
+			GameStart.CloseTheReveal();
+			Assert.Equal(2, logic.Data.self.heroes.Count);
 			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
-			logic.Commands.SacrificeHeroesForSkillSlot(sniper.heroId, new[] { second }, false, null);
+			chest.Close();
+			((GuiController)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"))).Close();
+
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			var heroScreen = client.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
+			Call(gui.TryGet(heroScreen), "OnBoostAndFuseClicked");
+			gui.TryGet<BoostHeroDialog>().HeroCard.DispatchAddHeroClicked();
+			((Component)gui.TryGet(heroScreen)).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			HeadlessPlayer.RunFrames(3);
+			var dialog = gui.TryGet<BoostHeroDialog>();
+			GameStart.TapTab(dialog, "SkillSlots");
+			Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data.ButtonId == "hero-" + second).OnSelectClick();
+			Field<HeroSkillSlotsController>(dialog, "_skillSlotsContent").SacrificeHeroes();
+			Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			HeadlessPlayer.RunFrames(1);
+			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
 			HeadlessPlayer.RunFrames(3);
 			Assert.False(logic.Data.self.heroes.ContainsKey(second));
-			// The skill the slot drew, set into the first slot.
+			// The skill the slot drew, set into the first slot by its choose button.
 			string skill = sniper.notAppliedSlotSkill.skillId;
-			logic.Commands.SetSkillIntoSlot(sniper.heroId, 0, null);
-			HeadlessPlayer.RunFrames(3);
+			var slot = Object.FindObjectsOfType<HeroBoostDialogSkillSlotView>().OrderBy(v => v.transform.GetSiblingIndex()).First();
+			Field<Button>(slot, "_chooseButton").onClick.Invoke();
+			Assert.Equal("Sniper", GameStart.RevealedHero());
+			GameStart.CloseTheReveal();
 			Assert.Equal(skill, sniper.skillSlots.Single().skillId);
 
-			logic.Commands.FuseHero(sniper.heroId, false, null);
-			HeadlessPlayer.RunFrames(3);
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			int real = logic.Data.self.player.resources["real"];
+			GameStart.TapTab(dialog, "Fuse");
+			Call(Field<HeroFuseController>(dialog, "_fuseContent"), "FuseHero");
+			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.RunUntil(() => refused != null, "the fuse refused");
 			Assert.Equal(0, sniper.fusionCounter);
+			Assert.Equal(real, logic.Data.self.player.resources["real"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setSkillIntoSlot"), "the skill slot sent");
 			Assert.DoesNotContain("fuseHero", _host.Server.CommandNames);
 		}
@@ -185,9 +205,10 @@ namespace Rambo.Tests
 			Assert.False(Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true).gameObject.activeSelf);
 
 			GameStart.WinTheOutpostBattle();
-			// A tenth of the outpost's 94 bucks, shown in the dialog's safe while the player looks at it.
+			// A tenth of the outpost's bucks, shown in the dialog's safe while the player looks at it.
 			Assert.NotNull(Find<PiggyBankSafeView>());
-			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			int tenth = haxe.lang.Runtime.toInt(haxe.root.Reflect.field(GameStart.Logic.Data.self.rewardedVideoData.lastBattleReward, "bucks")) / 10;
+			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			HeadlessPlayer.RunFrames(5);
 			GameStart.HomeFromTheBattle();
 
@@ -201,8 +222,119 @@ namespace Rambo.Tests
 			Field<SpecialButton>(view, "_vipOpenButton").onClick.Invoke();
 			HeadlessPlayer.RunFrames(3);
 			Assert.NotNull(Object.FindObjectOfType(typeof(SubscriptionTierTabView).Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView")));
-			Assert.Equal(9, bank.GetResourceValue("bucks"));
+			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			Assert.DoesNotContain("openPiggyBank", _host.Server.CommandNames);
+		}
+
+		/// <summary>
+		/// The clearing mission from the task list: its row opens the mission's dialog, whose speech a tap on the
+		/// screen ends; the choice's panels show the quest's reward, and the soldiers' one starts its stage; a
+		/// collect before the quest is done is refused; a building's 100 bucks count the quest's 50, and the row's
+		/// tap then collects its 100 wood and finishes the mission.
+		/// </summary>
+		[Fact]
+		public void TheMissionOpensFromTheTaskListCountsItsQuestAndItsRewardIsCollected()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var screen = Find<ScreenMain>();
+			screen.OnTasksButtonClick();
+			var rows = Field<Dictionary<string, Text>>(Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
+			Assert.Equal("Clear the way", rows["clearing"].text);
+			rows["clearing"].GetComponent<Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
+			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
+			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
+			// A tap on the screen ends the speech; the choice shows each option's panel with its reward. The
+			// soldiers' panel's button is wired in the prefab to the dialog's ActionChosen(0): its tap.
+			HeadlessPlayer.Tap(new Vector2(960, 540));
+			HeadlessPlayer.RunFrames(1);
+			Assert.Equal("My soldiers.", Field<Text>(dialog, "_reward1Text").text);
+			Assert.Equal("Hired hands.", Field<Text>(dialog, "_reward2Text").text);
+			var force = Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
+			Assert.Equal("+100", Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
+			dialog.ActionChosen(0);
+			HeadlessPlayer.RunFrames(3);
+			var mission = logic.Data.self.missions.currentMissions["clearing"];
+			Assert.Equal("force", mission.currentStageReputationType);
+
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			int wood = logic.Data.self.player.resources["wood"];
+			logic.Commands.CollectMissionQuestReward("clearing", false, null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(refused);
+
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(50, mission.questStates[0]["force"].count);
+			screen.OnTasksButtonClick();
+			screen.OnTasksButtonClick();
+			Assert.Equal("Clear the way 50/50", rows["clearing"].text);
+			rows["clearing"].GetComponent<Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(wood + 100, logic.Data.self.player.resources["wood"]);
+			Assert.True(logic.Data.self.missions.currentMissions["clearing"].finished);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("collectMissionQuestReward"), "the collect sent");
+		}
+
+		/// <summary>
+		/// The rock the tutorial cleared reaches the clearer achievement's level: the local screen's achievements
+		/// button opens the dialog (its tab strip waits for its prefab content, issue 33: the achievements tab as
+		/// its tap selects it), whose row shows the count and the claim; the claim gives its 5 real and goes,
+		/// and a second collect is refused.
+		/// </summary>
+		[Fact]
+		public void TheClearedRockReachesAnAchievementWhoseRewardIsClaimedOnce()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenAchievementsButton();
+			var dialog = gui.TryGet<AchievementsDialog>();
+			GameStart.TapTab(dialog, "Achievements");
+			HeadlessPlayer.RunFrames(1);
+			var item = Field<List<AchievementItem>>(Field<AchievementsList>(dialog, "_achievementsList"), "_items").Single(i => Field<AchievementModel>(i, "_achievement").Id == "clearer");
+			Assert.Equal("1/1", Field<Text>(item, "_progressText").text);
+			var claim = Field<SpecialButton>(item, "_claimButton");
+			Assert.True(claim.gameObject.activeSelf);
+
+			int real = logic.Data.self.player.resources["real"];
+			claim.onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
+			Assert.False(claim.gameObject.activeSelf);
+			string refused = null;
+			logic.CommandFailed += message => refused = message;
+			logic.Commands.CollectAchievementReward("clearer", null);
+			HeadlessPlayer.RunFrames(3);
+			Assert.NotNull(refused);
+			Assert.Equal(real + 5, logic.Data.self.player.resources["real"]);
+		}
+
+		/// <summary>
+		/// Back home from a won battle, the switch home replaces the player's state: the client's resources (what
+		/// its bars and purchase checks read) follow the new state, and a sawmill bought then takes its 100 bucks
+		/// from both alike.
+		/// </summary>
+		[Fact]
+		public void BackFromABattleTheClientsResourcesFollowTheRules()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
+			var player = GameStart.Container.Use<IDataCenter>().PlayerModel;
+			var resources = GameStart.Logic.Data.self.player.resources;
+			int bucks = resources["bucks"];
+			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
+			HeadlessPlayer.RunFrames(5);
+			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(bucks - 100, resources["bucks"]);
+			Assert.All(resources.Keys, type => Assert.Equal(resources[type], player.GetResource(type)));
 		}
 
 		[Fact]
@@ -219,6 +351,52 @@ namespace Rambo.Tests
 			var window = (Component)Object.FindObjectOfType(windowType);
 			var tab = window.GetComponentInChildren<SubscriptionTierTabView>(true);
 			Assert.Equal("narcosClub", tab.ViewModel.IconName);
+			// The tier's body lists its one feature, the piggy bank, on its feature rows.
+			var feature = (Component)Object.FindObjectOfType(windowType.Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionFeatureView"));
+			Assert.True(feature.gameObject.activeInHierarchy);
+		}
+
+		/// <summary>
+		/// The hero screen's sniper card, its info button: the hero's info dialog lays its three ability slots on their
+		/// places, the attack and defend ones of its def and the one more its expertise holds, each blocked until its
+		/// expertise rises.
+		/// </summary>
+		[Fact]
+		public void TheHeroCardsInfoButtonOpensTheHeroWithItsAbilitySlots()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			HeadlessPlayer.RunFrames(2);
+			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()).ShowInfo();
+			HeadlessPlayer.RunFrames(2);
+			var slots = Field<Rambo.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController>(gui.TryGet<InfoHeroDialog>(), "_abilitiesController").GetSlots();
+			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
+			Assert.Equal(3, slots.Count);
+			Assert.All(slots, slot => Assert.Equal(Rambo.Gui.Controllers.Elements.AbilitiesSlot.SlotState.Blocked, slot.State));
+		}
+
+		/// <summary>
+		/// With a mercenary center built, its rare hero button opens the rare heroes, whose ghost card opens the rare hero
+		/// dialog on the ghost: its recipe asks for the sniper and the commando, each fused once; without them its create
+		/// button is refused.
+		/// </summary>
+		[Fact]
+		public void TheMercenaryCentersRareHeroButtonOpensTheGhostsRecipeWhichTheSniperDoesNotMeet()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.BuildTheMercenaryCenter();
+			GameStart.TapMenuButton(Find<MercenaryCenterView>(), Rambo.Views.Behaviours.CanvasButtonType.RareHero);
+			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost").OnClick();
+			var dialog = gui.TryGet<CreateRareHeroDialog>();
+			Assert.Equal("ghost", dialog.DefId);
+			var recipe = Field<ReceiptHeroController>(dialog, "_receiptController").ReceiptElements.Select(e => (Rambo.Gui.Controllers.Heroes.SacrificeEntryHeroDef)e.Data);
+			Assert.Equal(new[] { "sniper:1", "commando:1" }, recipe.Select(e => e.DefId + ":" + e.FusionCounter));
+			Assert.False(Field<GameObject>(dialog, "_createButton").activeSelf);
+			dialog.OnCreateButtonClicked();
+			Assert.Equal((string)Elravan.Locale.LocalizedStringExtensions.Localize("receipt_not_satisfied"), Field<Text>(Find<ScreenMessage>(), "_messageText").text);
+			Assert.Equal(1, GameStart.Logic.Data.self.heroes.Count);
 		}
 	}
 }

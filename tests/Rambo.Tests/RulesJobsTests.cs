@@ -11,8 +11,10 @@ using lanvetor.rambo.gameData;
 using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.HireScenarios;
 using Rambo.Gui.Controllers.Indicators;
 using Rambo.Services.ModelServices;
+using Rambo.Scenarios;
 using Rambo.Services.ViewServices;
 using Rambo.Tutorial;
 using UnityEngine;
@@ -137,7 +139,7 @@ namespace Rambo.Tests
 			Assert.Equal("Ready", slot.state.stateId);
 		}
 
-		static JsonNode Post(HttpClient http, GameServerHost host, string name, params string[] fields)
+		internal static JsonNode Post(HttpClient http, GameServerHost host, string name, params string[] fields)
 		{
 			Dictionary<string, string> form = new Dictionary<string, string>();
 			for (int i = 0; i < fields.Length; i += 2)
@@ -230,6 +232,37 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// A troop for the raid chain hired with the player's sniper, as the chain's units dialog hires it (its view's
+		/// hero cards wait for their prefab's star table and the chain's map for its cell anchors, issue 33: the
+		/// dialog's view model, what its view shows and its hire button calls, and the hire scenario the dialog then
+		/// starts): riflemen without a hero are refused with the dialog's alert; with the sniper the hire succeeds, and the
+		/// chain's squad has the sniper, at the stand-in too.
+		/// </summary>
+		[Fact]
+		public void AChainTroopIsHiredWithItsHeroAndRefusedWithoutOne()
+		{
+			GameStart.ToHomeBase(_host);
+			var userId = GameStart.Logic.Data.self.userId;
+			var units = GameStart.Container.Use<IViewModelFactory>().CreateViewModel<NpcChainUnitsDialogViewModel>();
+			units.Init("raidChain");
+			var squad = units.SquadBufferViewModels.Single();
+			squad.SetUnits("rifleman");
+			// Refused by the dialog: its alert, and no hire starts.
+			units.Hire();
+			Assert.Equal("Each squad of the raid needs a hero and its units.", units.AlertText.ToString());
+			Assert.Null(units.HireScenarioViewModel);
+
+			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
+			squad.SetHero(sniper);
+			units.Hire();
+			GameStart.Container.Use<IScenarioService>().StartScenario<NpcChainHireScenario>(units.HireScenarioViewModel);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[squad.SquadId].heroId == sniper, "the sniper hired");
+			Assert.Equal(10, GameStart.Logic.Data.self.npcChains["raidChain"].squads[squad.SquadId].units.count);
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int?)_host.Server.StateOf(userId)["self"]["npcChains"]["raidChain"]["squads"][squad.SquadId.ToString()]["heroId"] == sniper, "the stand-in hired the sniper");
+		}
+
+		/// <summary>
 		/// A won battle on zone1 starts the informers event with a lucky unit among the player's units (the
 		/// rifleman, its only one): at home the event's indicator opens the informers dialog, which names it
 		/// with its icon. The win's one squad of riflemen is fewer than the lucky count: no lucky drop.
@@ -261,6 +294,30 @@ namespace Rambo.Tests
 			Assert.Empty(warned);
 			// One squad of the lucky unit: an informer may drop, never the lucky two.
 			Assert.InRange(GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("informer"), 0, 1);
+		}
+
+		/// <summary>
+		/// The second won battle (the outpost's, then the camp's) brings the two informers the event asks for:
+		/// the informers' base opens on its cell, the battle ends in its dialog and the player comes home; a
+		/// restart from the state the stand-in kept finds the base.
+		/// </summary>
+		[Fact]
+		public void TheSecondWonBattleOpensTheInformersBaseEndsInItsDialogAndThePlayerGoesHome()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
+			Assert.Null(GameStart.Logic.Data.self.informers.baseCellId);
+
+			GameStart.WinTheOutpostBattle("story1", "npcCamp");
+			Assert.Equal("informers1", GameStart.Logic.Data.self.informers.baseCellId);
+			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
+			GameStart.HomeFromTheBattle();
+
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => _host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["informers"]["baseCellId"] != null, "the stand-in keeps the base");
+			GameStart.Restart();
+			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
 		}
 	}
 }
