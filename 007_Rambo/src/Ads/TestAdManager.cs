@@ -17,7 +17,6 @@ namespace Rambo.Ads
 	/// Development offerwall: becomes available 2 seconds after Init and again 5 seconds after each
 	/// close.
 	/// </summary>
-	[CreateMonoObject("TestOfferwallManager", true)]
 	public class TestOfferwallManager : AdProvider, ITestOfferwallManager
 	{
 		private bool _isAdAvailble;
@@ -129,7 +128,6 @@ namespace Rambo.Ads
 	/// Development video provider: available 2 seconds after Init and 5 seconds after each reward
 	/// or close.
 	/// </summary>
-	[CreateMonoObject("TestVideoAdManager", true)]
 	class TestVideoAdManager : AdProvider, ITestVideoAdManager
 	{
 		private bool _isAdAvailble;
