@@ -23,7 +23,21 @@ namespace Rambo.Tests
 		public void CoreReachesTheHomeBaseAndTheNextStartReusesTheStoredAuthData()
 		{
 			int before = _host.Server.Received.Count;
-			GameStart.ToHomeBase(_host);
+			var logged = new System.Collections.Generic.List<string>();
+			Application.LogCallback log = (condition, stack, type) => logged.Add(type + ": " + condition);
+			Application.logMessageReceived += log;
+			try
+			{
+				GameStart.ToHomeBase(_host);
+			}
+			finally
+			{
+				Application.logMessageReceived -= log;
+			}
+			// No error on the way: the ad providers are made as the services they are, and the home screen's offerwall
+			// placement is one of the defs' (the stand-in has no fill).
+			Assert.Empty(logged.Where(l => l.StartsWith("Error") || l.StartsWith("Exception")));
+			Assert.DoesNotContain(logged, l => l.Contains("not registred:MainScreenOfferwall"));
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("sessionStart"), "sessionStart in a batch");
 
 			var names = _host.Server.Received.Skip(before).Select(r => r.Name).ToList();
