@@ -122,7 +122,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The hero button opens the hero screen in place of the home screen, on its Heroes tab with the sniper's card; its
-		/// HeroPart and Consumable tabs switch by their buttons. With a mercenary center built (the market's Support tab), the
+		/// HeroPart and Consumable tabs switch by their buttons, the latter listing each item once (the expertise card the free
+		/// points make, the steel, the medals, the ability card). With a mercenary center built (the market's Support tab), the
 		/// screen's boost and fuse button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
 		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
 		/// the tab lists nothing to sacrifice and offers no boost.
@@ -143,6 +144,8 @@ namespace Rambo.Tests
 			Assert.Equal("HeroPartContent", Field(screen, "_content").GetType().Name);
 			GameStart.TapTab(screen, "Consumable");
 			Assert.Equal("ConsumableContent", Field(screen, "_content").GetType().Name);
+			Assert.Equal(new[] { "critCard", "expertiseCard", "medal", "steel" }, ((Component)screen).GetComponentsInChildren<HeroBoostConsumableElement>()
+				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
 			((Rambo.Gui.GuiController)screen).Close();
 
 			gui.TryGet<ScreenLocal>().OpenShopButton();

@@ -320,9 +320,9 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and expertise card; while it runs the
+		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and steel; while it runs the
 		/// dialog's button sends nothing and the craft sent anyway is refused; a minute on it is ready and the workshop's
-		/// bubble collects the medal; sent again without the expertise card it is refused, nothing paid.
+		/// bubble collects the medal; sent again without the steel it is refused, nothing paid.
 		/// </summary>
 		[Fact]
 		public void AWorkshopCraftsABlueprintForItsCostAndGivesItsResultAtTheCollect()
@@ -336,7 +336,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => model.State.stateId == "crafting", "crafting");
 			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
 			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
-			Assert.False(self.heroBoostConsumables.ContainsKey("expertiseCard"));
+			Assert.False(self.heroBoostConsumables.ContainsKey("steel"));
 			var endTime = model.State.endTime;
 
 			// While it runs: the dialog's craft button sends nothing; the craft sent anyway is refused.
@@ -359,7 +359,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => model.State.stateId == "idle" && self.heroBoostConsumables["medal"] == 3, "the medal collected");
 			Assert.Null(model.ActiveBlueprintId);
 
-			// Without the expertise card (and gems not asked): refused, nothing paid.
+			// Without the steel (and gems not asked): refused, nothing paid.
 			sent = _host.Server.CommandNames.Count(n => n == "startCraft");
 			model.Craft("medalBlueprint", true);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent again");
