@@ -93,6 +93,10 @@ namespace Rambo.Tests
 			var members = Field<ClanMembersContent>(info, "_membersContent");
 			GameStart.RunUntil(() => Shown<ClanMemberElement>(members).Any(), "its members listed");
 			Assert.Equal("Owl", Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
+			// Its leader's role, in the leader's colour of the defs (clan.roleNameColors).
+			var role = Field<Text>(Shown<ClanMemberElement>(members).Single(), "_roleText");
+			Assert.Equal("Leader", role.text);
+			Assert.Equal(new Color(1f, 0xC0 / 255f, 0f, 1f), role.color);
 			GameStart.TapTab(info, "Chest");
 			Assert.True(members.gameObject.activeSelf);
 			Assert.False(Field<ClanChestContent>(info, "_chestContent").gameObject.activeSelf);
