@@ -48,6 +48,8 @@ namespace Example
 				HeadlessPlayer.AddSceneObject<Core>("Core");
 				// The clan war map's container, which its view finds by name.
 				new GameObject("ClanGlobalMap");
+				// The NPC chain map's container, which its view finds by name and puts its level in.
+				new GameObject("NpcChainGlobalMap");
 			});
 		}
 
