@@ -124,7 +124,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
 		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
-		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected.
+		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected; the dialog
+		/// then closes with nothing logged.
 		/// </summary>
 		[Fact]
 		public void TheTopButtonOpensTheTopsWhoseTabsSwitchByTheirTaps()
@@ -159,6 +160,20 @@ namespace Rambo.Tests
 			Assert.True(ratings.gameObject.activeSelf);
 			Assert.True(ratings._disconnectedBlock.gameObject.activeSelf);
 			Assert.False(ratings._connectedBlock.gameObject.activeSelf);
+
+			// Closed after the other tabs cleared the top's rows: nothing of them left to clear.
+			var errors = new List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type == LogType.Error || type == LogType.Exception)
+					errors.Add(condition);
+			};
+			Application.logMessageReceived += log;
+			dialog.Close();
+			HeadlessPlayer.RunFrames(3);
+			Application.logMessageReceived -= log;
+			Assert.Empty(errors);
+			Assert.Null(gui.TryGet<TopDialog>());
 		}
 
 		/// <summary>The cup's indicator opens the cup, whose summary shows the player's row first, with its place icon.</summary>

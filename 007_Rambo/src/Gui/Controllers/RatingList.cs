@@ -93,8 +93,9 @@ namespace Rambo.Gui.Controllers
       InitSocialButtons();
 
       // Leftover rows from an earlier session are cleared so the list starts empty until
-      // InitRatingList is called.
+      // InitRatingList is called; the carousel that held them goes with them.
       _scroller.Clear();
+      _carousel = null;
     }
 
     private void Awake()
