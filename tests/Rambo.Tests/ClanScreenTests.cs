@@ -222,6 +222,7 @@ namespace Rambo.Tests
 			var bank = gui.TryGet<ClanBankDialog>();
 			var donate = Field<ClanBankDonateContent>(bank, "_donateContent");
 			Assert.True(donate.gameObject.activeSelf);
+			Assert.Equal("DONATE", Field<Text>(bank, "_title").text);
 			var wood = Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
 			var slider = Field<DonateSlider>(wood, "_slider");
 			Assert.Equal(500, slider.maxValue);
@@ -239,6 +240,7 @@ namespace Rambo.Tests
 			GameStart.TapTab(bank, "Log");
 			var log = Field<ClanBankDonateLogContent>(bank, "_donateLogContent");
 			Assert.False(donate.gameObject.activeSelf);
+			Assert.Equal("DONATIONS", Field<Text>(bank, "_title").text);
 			GameStart.RunUntil(() => Shown<ClanBankTopElement>(log).Any(), "the donations' top listed");
 			var first = Shown<ClanBankTopElement>(log).Single();
 			Assert.Equal("1", Field<Text>(first, "_placeText").text);

@@ -135,8 +135,10 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level),
-		/// and the skins tab of the achievements dialog lists the base skins with their progress.
+		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level). The
+		/// achievements button opens the achievements dialog on its achievements, the clearer's and the builder's rows;
+		/// its skins tab lists the base skins, the desert's progress counting the rock the tutorial cleared, and the
+		/// achievements tab's tap lists the two rows again.
 		/// </summary>
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
@@ -147,10 +149,22 @@ namespace Rambo.Tests
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
 			var gui = GameStart.Container.Use<IGuiManager>();
 			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
-			var achievements = gui.Show(ClientType("AchievementsDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			achievements.GetType().GetMethod("Init").Invoke(achievements, new[] { Enum.Parse(achievements.GetType().GetNestedType("DialogTab"), "Skins") });
+			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenAchievementsButton();
+			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
+			Func<string> title = () => ((UnityEngine.UI.Text)Field(achievements, "_title")).text;
+			Func<string[]> rows = () => ((System.Collections.Generic.List<Rambo.Gui.Controllers.AchievementItem>)Field(Field(achievements, "_achievementsList"), "_items"))
+				.Select(i => ((UnityEngine.UI.Text)Field(i, "_nameText")).text).ToArray();
+			Assert.Equal("ACHIEVEMENTS", title());
+			Assert.Equal(new[] { "Clearer", "Builder" }, rows());
+
+			GameStart.TapTab(achievements, "Skins");
+			Assert.Equal("SKINS", title());
+			Assert.Equal(logic.Defs.baseSkins.Count, ((System.Collections.IList)Field(Field(achievements, "_skinsList"), "_items")).Count);
 			// The rock the tutorial cleared counts for the desert skin.
 			Assert.Equal(1, logic.Data.self.baseSkin.skinsProgress["desert"]);
+			GameStart.TapTab(achievements, "Achievements");
+			Assert.Equal("ACHIEVEMENTS", title());
+			Assert.Equal(new[] { "Clearer", "Builder" }, rows());
 		}
 
 		/// <summary>

@@ -278,6 +278,51 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { new string('a', 200) }, posted());
 		}
 
+		/// <summary>
+		/// The Fight button's global map: the raid chain's cell opens the chain list, whose raid's button sets its one
+		/// difficulty and opens the chain's map; there the rewards button opens the rewards dialog on its milestones
+		/// (200 bucks at 10 points, 100 iron at 30), its Top tab gives the iron to places 1-2 of the top's two (the player
+		/// last, none matched yet), its Streak tab the 200 bucks of a first win. The map's start, no squad hired, is refused.
+		/// </summary>
+		[Fact]
+		public void TheNpcChainsMapOpensItsRewardsDialogWhoseTabsSwitchByTheirTaps()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.TryGet<ScreenLocal>().GotoFight();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
+			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
+			var raid = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null);
+			((Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenAvailableElementHandler)Field(raid, "_availableHandler")).ClickPreview();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
+			Assert.Equal("normal", GameStart.Logic.Data.self.npcChains["raidChain"].difficulty);
+
+			gui.TryGet<ScreenNpcChain>().OnRewardsInfoClicked();
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.NpcChain.NpcChainRewardDialog>();
+			Func<string, Component[]> items = content => ((Component)Field(Field(dialog, content), "_itemsContainer")).GetComponentsInChildren<Component>()
+				.Where(c => c is Rambo.Gui.Controllers.NpcChain.MilestoneItem || c is Rambo.Gui.Controllers.NpcChain.TopRewardItem || c is Rambo.Gui.Controllers.NpcChain.StreakItem).ToArray();
+			Assert.Equal("MILESTONE REWARDS", ((Text)Field(dialog, "_title")).text);
+			Assert.Equal(2, items("_milestoneRewardsContent").Length);
+			GameStart.TapTab(dialog, "Top");
+			Assert.Equal("TOP REWARDS", ((Text)Field(dialog, "_title")).text);
+			Assert.False(((Component)Field(dialog, "_milestoneRewardsContent")).gameObject.activeSelf);
+			Assert.Equal("PLACES 1-2", ((Text)Field(items("_topRewardsContent").Single(), "_placeLabel")).text);
+			GameStart.TapTab(dialog, "Streak");
+			Assert.Equal("STREAK REWARDS", ((Text)Field(dialog, "_title")).text);
+			Assert.Single(items("_streakRewardsContent"));
+
+			dialog.Close();
+			HeadlessPlayer.RunFrames(3);
+
+			// The map's start button, with no squad hired: its yes is refused, the chain stays unstarted.
+			string refused = null;
+			GameStart.Logic.CommandFailed += message => refused = message;
+			gui.TryGet<ScreenNpcChain>().OnStartEventClicked();
+			gui.TryGet<SimpleDialog>().OnYes();
+			GameStart.RunUntil(() => refused != null, "the start refused");
+			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
+		}
+
 		/// <summary>The options button of the home screen; the dialog it opens.</summary>
 		private static OptionsDialog OpenOptions()
 		{
