@@ -105,6 +105,8 @@ namespace Rambo.Tests
 			inbox.ClaimReward("welcome");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
+			// What it gave shows, with no chest.
+			Assert.NotNull(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 
 			// The window stays with the raid chain's news; the claim sent again: the rules refuse it, nothing more is given.
@@ -407,8 +409,9 @@ namespace Rambo.Tests
 			Assert.Equal(1, self.counterIapPurchased);
 			Assert.Empty(self.pendingPayments);
 
-			// The subscription, granted: what the subscription window's purchase button calls (the window's tier view
-			// throws headless on its feature rows, prefab content of issue 33): its tier is the player's.
+			// The subscription, granted: what the subscription window's purchase button calls (with the window open, the
+			// subscription's change refreshes its tier view, whose highlighted rewards the defs do not hold (issue 34): the
+			// view's scroller throws inside the change's dispatch): its tier is the player's.
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
 			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().Purchase("rambo.narcosclub.month");
 			GameStart.RunUntil(() => GameStart.Logic.Queries.GetActiveSubscriptionTier("narcosClub", GameStart.Logic.TimeProvider.GetTime()) == 0, "the subscription's tier");
@@ -438,12 +441,16 @@ namespace Rambo.Tests
 			Start();
 			var self = GameStart.Logic.Data.self;
 			var gui = GameStart.Container.Use<IGuiManager>();
-			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it (the tap's reward
-			// effect throws headless on its colour table, prefab content of issue 33: what the tap sends).
+			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it; its effect shows
+			// the token.
 			var panel = Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
 			Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null).OnClick();
-			Assert.True(Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single().IsReadyToClaim);
-			GameStart.Logic.Commands.ClaimDailyReward(1, null);
+			var day = Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
+			Assert.True(day.IsReadyToClaim);
+			day.OnClick();
+			var effect = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
+			GameStart.RunUntil(() => Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
+			Assert.False(day.IsReadyToClaim);
 			gui.CloseAllDialogs();
 			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
 
@@ -466,6 +473,10 @@ namespace Rambo.Tests
 			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
 			Assert.Equal(0, self.lotteryData.wheelLottery.starsCount);
 			var wheel = gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>();
+			// The wheel's slots show them: the hero parts and the hero, each on its hero slot.
+			var slots = Field<Rambo.Gui.Controllers.Lottery.WheelSlotController[]>(Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController"), "_slotItems");
+			Assert.Equal(2, slots.Length);
+			Assert.All(slots, slot => Assert.True(Field<Rambo.Gui.Controllers.Lottery.WheelHeroSlot>(slot, "_heroSlot").gameObject.activeSelf));
 
 			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
 			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
@@ -502,41 +513,44 @@ namespace Rambo.Tests
 			Assert.Equal(won, (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count);
 		}
 
+		/// <summary>
+		/// Two hero chests bought in a row from the chest dialog (its buy button and the price's OK, twice) open one after
+		/// the other: the first shows its hero by name once its folder's animation ends, and its reveal's close button lets
+		/// the second open. The heroes the rules gave on the stand-in are the player's; a chest no longer held is refused.
+		/// </summary>
 		[Fact]
 		public void AChestBoughtOpensWithTheRewardsTheRulesGaveAndOneNotHeldDoesNot()
 		{
 			Start();
 			var userId = GameStart.Logic.Data.self.userId;
-			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-			int wood = GameStart.Logic.Data.self.player.resources["wood"];
+			int real = GameStart.Logic.Data.self.player.resources["real"];
 
-			// What the chest dialog's buy does (the dialog's carousel does not build on the placeholder prefabs yet): the chest
-			// bought for its bucks, then the open sequence, whose opening the stand-in's rules compute.
-			GameStart.Logic.Commands.BuyChest("wooden", () =>
-			{
-				var open = new OpenChestTask(GameStart.Logic, GameStart.Container.Use<IGuiManager>(), GameStart.Container.Use<IDataCenter>());
-				open.InitOpenChest("wooden");
-				GameStart.Container.Use<IOpenChestSequence>().Start(new List<OpenChestTask> { open });
-			});
-			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest") && !GameStart.Logic.Data.self.chests.ContainsKey("wooden"), "opened");
+			var dialog = GameStart.OpenTheChestDialog("heroChest");
+			GameStart.BuyOneChest(dialog);
+			GameStart.BuyOneChest(dialog);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.player.resources["real"] == real - 30, "both bought");
+			Assert.Contains(GameStart.RevealedHero(), new[] { "Sniper", "Commando" });
+			// The second waits for the first's reveal to close.
 			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(bucks - 30, GameStart.Logic.Data.self.player.resources["bucks"]);
+			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "openChest"));
+			GameStart.CloseTheReveal();
+			Assert.Contains(GameStart.RevealedHero(), new[] { "Sniper", "Commando" });
+			GameStart.CloseTheReveal();
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "openChest") == 2 && !GameStart.Container.Use<IDataCenter>().OpenChestQueue.IsRunning, "both opened");
+			Assert.False(GameStart.Logic.Data.self.chests.ContainsKey("heroChest"));
 
-			// What the rules gave on the stand-in is what the player now holds: the wood, or the commando's parts.
+			// What the rules gave on the stand-in is what the player now holds: the sniper and two heroes more.
 			var kept = _host.Server.StateOf(userId)["self"];
-			Assert.Equal((int)kept["player"]["resources"]["wood"], GameStart.Logic.Data.self.player.resources["wood"]);
+			Assert.Equal(3, GameStart.Logic.Data.self.heroes.Count);
 			Assert.Equal(kept["heroes"].AsObject().Count, GameStart.Logic.Data.self.heroes.Count);
-			Assert.True(GameStart.Logic.Data.self.player.resources["wood"] > wood || kept["heroes"].AsObject().Count > 0 || kept["heroParts"] != null,
-				"a reward given");
 
 			// A chest the player no longer holds: the rules refuse to open it, nothing is given.
-			wood = GameStart.Logic.Data.self.player.resources["wood"];
 			var executed = _host.Server.Received.Count(r => r.Name == "execute");
-			GameStart.Logic.ServerCommands.OpenChest("wooden");
+			GameStart.Logic.ServerCommands.OpenChest("heroChest");
 			GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "execute") > executed, "sent");
 			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(wood, GameStart.Logic.Data.self.player.resources["wood"]);
-			Assert.False(GameStart.Logic.Data.self.chests.ContainsKey("wooden"));
+			Assert.Equal(3, GameStart.Logic.Data.self.heroes.Count);
+			Assert.Equal(real - 30, GameStart.Logic.Data.self.player.resources["real"]);
 		}
 	}
 }
