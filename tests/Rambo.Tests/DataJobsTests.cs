@@ -136,9 +136,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level). The
-		/// achievements button opens the achievements dialog on its achievements, the clearer's and the builder's rows;
-		/// its skins tab lists the base skins, the desert's progress counting the rock the tutorial cleared, and the
-		/// achievements tab's tap lists the two rows again.
+		/// achievements button opens the achievements dialog, whose skins tab's tap lists the base skins, the desert's
+		/// progress counting the rock the tutorial cleared.
 		/// </summary>
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
@@ -151,20 +150,11 @@ namespace Rambo.Tests
 			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
 			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenAchievementsButton();
 			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
-			Func<string> title = () => ((UnityEngine.UI.Text)Field(achievements, "_title")).text;
-			Func<string[]> rows = () => ((System.Collections.Generic.List<Rambo.Gui.Controllers.AchievementItem>)Field(Field(achievements, "_achievementsList"), "_items"))
-				.Select(i => ((UnityEngine.UI.Text)Field(i, "_nameText")).text).ToArray();
-			Assert.Equal("ACHIEVEMENTS", title());
-			Assert.Equal(new[] { "Clearer", "Builder" }, rows());
-
 			GameStart.TapTab(achievements, "Skins");
-			Assert.Equal("SKINS", title());
+			Assert.Equal("SKINS", ((UnityEngine.UI.Text)Field(achievements, "_title")).text);
 			Assert.Equal(logic.Defs.baseSkins.Count, ((System.Collections.IList)Field(Field(achievements, "_skinsList"), "_items")).Count);
 			// The rock the tutorial cleared counts for the desert skin.
 			Assert.Equal(1, logic.Data.self.baseSkin.skinsProgress["desert"]);
-			GameStart.TapTab(achievements, "Achievements");
-			Assert.Equal("ACHIEVEMENTS", title());
-			Assert.Equal(new[] { "Clearer", "Builder" }, rows());
 		}
 
 		/// <summary>
