@@ -93,6 +93,10 @@ namespace Rambo.Tests
 			var members = Field<ClanMembersContent>(info, "_membersContent");
 			GameStart.RunUntil(() => Shown<ClanMemberElement>(members).Any(), "its members listed");
 			Assert.Equal("Owl", Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
+			// Its leader's role, in the leader's colour of the defs (clan.roleNameColors).
+			var role = Field<Text>(Shown<ClanMemberElement>(members).Single(), "_roleText");
+			Assert.Equal("Leader", role.text);
+			Assert.Equal(new Color(1f, 0xC0 / 255f, 0f, 1f), role.color);
 			GameStart.TapTab(info, "Chest");
 			Assert.True(members.gameObject.activeSelf);
 			Assert.False(Field<ClanChestContent>(info, "_chestContent").gameObject.activeSelf);
@@ -120,7 +124,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
 		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
-		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected.
+		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected; the dialog
+		/// then closes with nothing logged.
 		/// </summary>
 		[Fact]
 		public void TheTopButtonOpensTheTopsWhoseTabsSwitchByTheirTaps()
@@ -155,6 +160,20 @@ namespace Rambo.Tests
 			Assert.True(ratings.gameObject.activeSelf);
 			Assert.True(ratings._disconnectedBlock.gameObject.activeSelf);
 			Assert.False(ratings._connectedBlock.gameObject.activeSelf);
+
+			// Closed after the other tabs cleared the top's rows: nothing of them left to clear.
+			var errors = new List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type == LogType.Error || type == LogType.Exception)
+					errors.Add(condition);
+			};
+			Application.logMessageReceived += log;
+			dialog.Close();
+			HeadlessPlayer.RunFrames(3);
+			Application.logMessageReceived -= log;
+			Assert.Empty(errors);
+			Assert.Null(gui.TryGet<TopDialog>());
 		}
 
 		/// <summary>The cup's indicator opens the cup, whose summary shows the player's row first, with its place icon.</summary>
@@ -203,6 +222,7 @@ namespace Rambo.Tests
 			var bank = gui.TryGet<ClanBankDialog>();
 			var donate = Field<ClanBankDonateContent>(bank, "_donateContent");
 			Assert.True(donate.gameObject.activeSelf);
+			Assert.Equal("DONATE", Field<Text>(bank, "_title").text);
 			var wood = Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
 			var slider = Field<DonateSlider>(wood, "_slider");
 			Assert.Equal(500, slider.maxValue);
@@ -220,6 +240,7 @@ namespace Rambo.Tests
 			GameStart.TapTab(bank, "Log");
 			var log = Field<ClanBankDonateLogContent>(bank, "_donateLogContent");
 			Assert.False(donate.gameObject.activeSelf);
+			Assert.Equal("DONATIONS", Field<Text>(bank, "_title").text);
 			GameStart.RunUntil(() => Shown<ClanBankTopElement>(log).Any(), "the donations' top listed");
 			var first = Shown<ClanBankTopElement>(log).Single();
 			Assert.Equal("1", Field<Text>(first, "_placeText").text);

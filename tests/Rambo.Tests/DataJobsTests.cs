@@ -135,8 +135,9 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level),
-		/// and the skins tab of the achievements dialog lists the base skins with their progress.
+		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level). The
+		/// achievements button opens the achievements dialog, whose skins tab's tap lists the base skins, the desert's
+		/// progress counting the rock the tutorial cleared.
 		/// </summary>
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
@@ -147,8 +148,11 @@ namespace Rambo.Tests
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
 			var gui = GameStart.Container.Use<IGuiManager>();
 			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
-			var achievements = gui.Show(ClientType("AchievementsDialog"), null, DisplayMode.DialogAddFront, true, null, null);
-			achievements.GetType().GetMethod("Init").Invoke(achievements, new[] { Enum.Parse(achievements.GetType().GetNestedType("DialogTab"), "Skins") });
+			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenAchievementsButton();
+			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
+			GameStart.TapTab(achievements, "Skins");
+			Assert.Equal("SKINS", ((UnityEngine.UI.Text)Field(achievements, "_title")).text);
+			Assert.Equal(logic.Defs.baseSkins.Count, ((System.Collections.IList)Field(Field(achievements, "_skinsList"), "_items")).Count);
 			// The rock the tutorial cleared counts for the desert skin.
 			Assert.Equal(1, logic.Data.self.baseSkin.skinsProgress["desert"]);
 		}
