@@ -31,6 +31,12 @@ namespace Rambo.Gui.Controllers
             {
                 guiManager.ShowPersistent<ScreenMain>().Init();
             }
+            // The full screens that hide the main screen's info panels' buttons (the market, the hero
+            // screen, ...) come back here.
+            if (!GameStateTools.IsPreview(state))
+            {
+                guiManager.TryGet<ScreenMain>(mainScreen => mainScreen.ShowInfoPanelsButtons());
+            }
 
             if (GameStateTools.IsCarrier(state))
             {
