@@ -35,7 +35,7 @@ namespace Rambo.Tests
 			// A building bought before the battle.
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
-			Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			GameStart.TapMenuButton(Object.FindObjectsOfType<BuyTool>().First(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 

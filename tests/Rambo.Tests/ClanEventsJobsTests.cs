@@ -169,12 +169,12 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(1);
 		}
 
-		/// <summary>The main screen's clan war button (the chat's war invitation calls it too), then the challenge dialog's yes.</summary>
+		/// <summary>What the chat's war invitation calls (the main screen's OnClanWarPressed: no button of the screen's holds it, and the war's indicator shows only with an invitation, which the stand-in gives none of), then the challenge dialog's yes.</summary>
 		private static void AcceptTheWarChallenge()
 		{
 			GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().OnClanWarPressed();
 			HeadlessPlayer.RunFrames(2);
-			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 		}
 
 		/// <summary>
@@ -234,7 +234,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 			Press(Field<Button>(gui.TryGet<ScreenClanWarFirstPeriodPreview>(), "_attackButton"));
 			GameStart.WinTheBattle();
-			gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
+			GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && gui.TryGet<ScreenWar>() != null, "back on the clan war map", 60);
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war.members[leaderId].points == 10, "the won base's points");
@@ -324,7 +324,7 @@ namespace Rambo.Tests
 				HeadlessPlayer.RunFrames(2);
 				Press(Field<Button>(gui.TryGet<ScreenClanHeadhantingPreview>(), "_attackButton"));
 				GameStart.WinTheBattle();
-				gui.TryGet<BattleEndDialog>().OnCloseButtonClick();
+				GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
 				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
 				GameStart.Logic.SendBatchForce();
 				GameStart.RunUntil(() => GameStart.Logic.Clan.headhunting.points == 10, "the hunt's points");
@@ -378,7 +378,7 @@ namespace Rambo.Tests
 				Assert.Equal("1 000", Field<Text>(row, "_resourceAmountText").text);
 				Press(Field<Rambo.Tutorial.SpecialButton>(row, "_takeRewardButton"));
 				HeadlessPlayer.RunFrames(5);
-				UnityEngine.Object.FindObjectsOfType<BuyTool>().Single().OnAccepted();
+				GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1 && GameStart.Container.Use<IDataCenter>().HeadhuntingModel.IsFinalRewardCollected(), "the statue placed");
 			}
 			finally
@@ -440,7 +440,7 @@ namespace Rambo.Tests
 				bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 				Press(Field<Button>(result, "_rewardButton"));
 				GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<BuyTool>().Any(), "the statue tool");
-				UnityEngine.Object.FindObjectsOfType<BuyTool>().Single().OnAccepted();
+				GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1, "the statue placed");
 				Assert.True(GameStart.Logic.Data.self.competitions["cup"].commonRewardCollected);
 				Assert.Equal(bucks + 500, GameStart.Logic.Data.self.player.resources["bucks"]);

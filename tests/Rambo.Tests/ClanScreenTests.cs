@@ -71,7 +71,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenClanButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			var window = gui.TryGet<ClanDialog>();
 			var search = Field<MonoBehaviour>(window, "_searchContent");
 			var top = Field<ClansRatingList>(window, "_ratingList");
@@ -108,7 +108,7 @@ namespace Rambo.Tests
 
 			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Alpha", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
-			gui.TryGet<ScreenLocal>().OpenClanButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			info = gui.TryGet<ClanInfoDialog>();
 			Assert.True(Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
 			GameStart.TapTab(info, "Top");
@@ -132,7 +132,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenTopButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "TopButton");
 			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null, "the top dialog opens");
 			var dialog = gui.TryGet<TopDialog>();
 			var tournament = Field<TopDialogTournament>(dialog, "_tournament");
@@ -216,7 +216,7 @@ namespace Rambo.Tests
 			gui.TryGet<ClanUpgradeDialog>().OnUpgradeClicked();
 			HeadlessPlayer.RunFrames(2);
 			Assert.Equal("idle", GameStart.Logic.Clan.map.items.Values.Single(i => i.defId == "clanHeadquarters").state.stateId);
-			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/OkButton");
 			HeadlessPlayer.RunFrames(2);
 
 			var bank = gui.TryGet<ClanBankDialog>();
@@ -233,7 +233,7 @@ namespace Rambo.Tests
 			int woodHeld = GameStart.Logic.Data.self.player.resources["wood"];
 			donate.OnDonate();
 			HeadlessPlayer.RunFrames(2);
-			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/YesButton");
 			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("wood") && GameStart.Logic.Clan.resources["wood"] == 100, "the clan given the wood");
 			Assert.Equal(woodHeld - 100, GameStart.Logic.Data.self.player.resources["wood"]);
 

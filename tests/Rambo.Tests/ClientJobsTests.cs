@@ -96,7 +96,7 @@ namespace Rambo.Tests
 			int price = int.Parse(Field<Text>(upgrade, "_instantUpgradePrice").text);
 			int real = resources["real"];
 			upgrade.OnInstantUpgradeClicked();
-			Find<SimpleDialog>().OnOk();
+			GameStart.Tap(Find<SimpleDialog>(), "ResourcesBlock/OkButton");
 
 			Assert.Equal(1, logic.Data.self.units["machineGunner"].level);
 			Assert.Equal(real - price, resources["real"]);
@@ -152,7 +152,7 @@ namespace Rambo.Tests
 			chest.Close();
 			((GuiController)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"))).Close();
 
-			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			var heroScreen = client.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
 			Call(gui.TryGet(heroScreen), "OnBoostAndFuseClicked");
 			gui.TryGet<BoostHeroDialog>().HeroCard.DispatchAddHeroClicked();
@@ -162,9 +162,8 @@ namespace Rambo.Tests
 			GameStart.TapTab(dialog, "SkillSlots");
 			Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data.ButtonId == "hero-" + second).OnSelectClick();
 			Field<HeroSkillSlotsController>(dialog, "_skillSlotsContent").SacrificeHeroes();
-			Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
-			HeadlessPlayer.RunFrames(1);
-			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
+			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.False(logic.Data.self.heroes.ContainsKey(second));
 			// The skill the slot drew, set into the first slot by its choose button.
@@ -180,7 +179,7 @@ namespace Rambo.Tests
 			int real = logic.Data.self.player.resources["real"];
 			GameStart.TapTab(dialog, "Fuse");
 			Call(Field<HeroFuseController>(dialog, "_fuseContent"), "FuseHero");
-			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			GameStart.RunUntil(() => refused != null, "the fuse refused");
 			Assert.Equal(0, sniper.fusionCounter);
 			Assert.Equal(real, logic.Data.self.player.resources["real"]);
@@ -238,7 +237,7 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Logic;
 			var screen = Find<ScreenMain>();
-			screen.OnTasksButtonClick();
+			GameStart.Tap(screen, "Tasks/TasksButton");
 			var rows = Field<Dictionary<string, Text>>(Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
 			Assert.Equal("Clear the way", rows["clearing"].text);
 			rows["clearing"].GetComponent<Button>().onClick.Invoke();
@@ -268,11 +267,11 @@ namespace Rambo.Tests
 
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
-			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			GameStart.TapMenuButton(Find<Rambo.Tools.BuyTool>(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(50, mission.questStates[0]["force"].count);
-			screen.OnTasksButtonClick();
-			screen.OnTasksButtonClick();
+			GameStart.Tap(screen, "Tasks/TasksButton");
+			GameStart.Tap(screen, "Tasks/TasksButton");
 			Assert.Equal("Clear the way 50/50", rows["clearing"].text);
 			rows["clearing"].GetComponent<Button>().onClick.Invoke();
 			HeadlessPlayer.RunFrames(3);
@@ -293,7 +292,7 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			var logic = GameStart.Logic;
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenAchievementsButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "AchievementsButton");
 			var dialog = gui.TryGet<AchievementsDialog>();
 			GameStart.TapTab(dialog, "Achievements");
 			HeadlessPlayer.RunFrames(1);
@@ -331,7 +330,7 @@ namespace Rambo.Tests
 			int bucks = resources["bucks"];
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
-			Find<Rambo.Tools.BuyTool>().OnAccepted();
+			GameStart.TapMenuButton(Find<Rambo.Tools.BuyTool>(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks - 100, resources["bucks"]);
 			Assert.All(resources.Keys, type => Assert.Equal(resources[type], player.GetResource(type)));
@@ -366,7 +365,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			HeadlessPlayer.RunFrames(2);
 			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()).ShowInfo();
 			HeadlessPlayer.RunFrames(2);

@@ -153,24 +153,23 @@ namespace Rambo.Tests
 			var gui = Use<IGuiManager>();
 			var self = Use<ISharedLogic>().Data.self;
 			int real = self.player.resources["real"];
-			gui.TryGet<ScreenLocal>().OpenOptionsButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "OptionsButton");
 			var options = gui.TryGet<OptionsDialog>();
 			Func<string, object> field = name => typeof(OptionsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
-			var button = (Button)field("_facebookButton");
 			var status = (Text)field("_facebookStatusText");
 			Assert.Equal("Not linked", status.text);
 			FB.LoginUserIdForTest = "fb" + self.userId;
 			try
 			{
-				button.onClick.Invoke();
+				GameStart.Tap(options, "MainBlock/FacebookButton");
 				GameStart.RunUntil(() => self.facebookRewardReceived == true && status.text == "Linked", "the login links the account and gives the reward");
 				Assert.Equal(real + 10, self.player.resources["real"]);
 				Assert.Equal("fb" + self.userId, _host.Server.Received.Last(r => r.Name == "createLink").Fields["linkId"]);
 
 				// Logged out (the button asks first) and in again: the account stays linked, no second reward.
-				button.onClick.Invoke();
-				gui.TryGet<SimpleDialog>().OnYes();
-				button.onClick.Invoke();
+				GameStart.Tap(options, "MainBlock/FacebookButton");
+				GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
+				GameStart.Tap(options, "MainBlock/FacebookButton");
 				HeadlessPlayer.RunFrames(10);
 				Assert.True(FB.IsLoggedIn);
 				Assert.Equal("Linked", status.text);
@@ -271,7 +270,7 @@ namespace Rambo.Tests
 
 			// The fight button's global map: an open cell gets the view of its kind over its model; a closed one (to buy) the plain view of its def.
 			var dataCenter = Use<IDataCenter>();
-			Use<IGuiManager>().TryGet<ScreenLocal>().GotoFight();
+			GameStart.Tap(Use<IGuiManager>().TryGet<ScreenLocal>(), "FightButton");
 			var open = cells.ToLookup(cellId => dataCenter.GlobalMapModel.GetOpenCell(cellId) != null);
 			Assert.NotEmpty(open[true]);
 			Assert.NotEmpty(open[false]);

@@ -46,7 +46,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenShopButton();
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
 			var market = gui.TryGet(ClientType("ScreenPlayerMarket"));
 			GameStart.TapTab(market, "Economy");
 			var content = Field(market, "_curContent");
@@ -118,7 +118,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenShopButton();
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
 			var market = gui.TryGet(ClientType("ScreenPlayerMarket"));
 			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
 			Assert.Contains(listed, e => (bool)Call(e, "Equals", "heroChest"));
@@ -148,7 +148,7 @@ namespace Rambo.Tests
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
 			var gui = GameStart.Container.Use<IGuiManager>();
 			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
-			gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>().OpenAchievementsButton();
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "AchievementsButton");
 			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
 			GameStart.TapTab(achievements, "Skins");
 			Assert.Equal("SKINS", ((UnityEngine.UI.Text)Field(achievements, "_title")).text);
@@ -259,7 +259,7 @@ namespace Rambo.Tests
 			var self = GameStart.Logic.Data.self;
 			int wood = self.player.resources["wood"], real = self.player.resources["real"];
 			dialog.Buy();
-			gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>().OnOk();
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "ResourcesBlock/OkButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(wood + 500, self.player.resources["wood"]);
 			Assert.Equal(real - 4, self.player.resources["real"]);
@@ -336,7 +336,7 @@ namespace Rambo.Tests
 			var before = items.Keys.ToList();
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem(defId, null);
 			HeadlessPlayer.RunFrames(5);
-			UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single().OnAccepted();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			return items.Where(p => !before.Contains(p.Key)).Select(p => p.Value).FirstOrDefault();
 		}

@@ -55,14 +55,12 @@ namespace Rambo.Tests
 				var gui = services.Use<IGuiManager>();
 
 				// The options dialog: a tap on the sound toggle mutes the sound.
-				gui.TryGet<ScreenLocal>().OpenOptionsButton();
+				GameStart.Tap(gui.TryGet<ScreenLocal>(), "OptionsButton");
 				var options = gui.TryGet<OptionsDialog>();
 				var sound = (Toggle)Field(options, "_soundToggle");
 				Assert.True(sound.isOn);
 				sound.isOn = false;
-				options.OnSoundChange();
 				Assert.True(AudioSystem.Instance.IsMuteByTags(AudioTags.Sound));
-				options.OnBackButton();
 
 				// The name dialog refuses a blank name and takes a new one once confirmed.
 				var dialog = gui.ShowDialog<NameDialog>();
@@ -75,7 +73,7 @@ namespace Rambo.Tests
 				field.text = "Ramboo";
 				dialog.OnChanged();
 				dialog.OnDoneClicked();
-				gui.TryGet<SimpleDialog>().OnYes();
+				GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
 				var player = services.Use<Rambo.Services.ModelServices.IDataCenter>().PlayerModel;
 				GameStart.RunUntil(() => player.Name == "Ramboo", "the player takes the new name");
 
@@ -100,7 +98,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenShopButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
 			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
 			Func<IEnumerable<string>> listed = () => ((IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>()
 				.Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
@@ -135,7 +133,7 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			var sniper = GameStart.Logic.Data.self.heroes.Values.Single();
 			var screenType = typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
-			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			var screen = gui.TryGet(screenType);
 			Assert.Null(gui.TryGet<ScreenLocal>());
 			Assert.Equal("HeroContent", Field(screen, "_content").GetType().Name);
@@ -148,13 +146,13 @@ namespace Rambo.Tests
 				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
 			((Rambo.Gui.GuiController)screen).Close();
 
-			gui.TryGet<ScreenLocal>().OpenShopButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Support");
 			GameStart.TapMarketItem("mercenaryCenter");
-			UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single().OnAccepted();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), CanvasButtonType.Accept);
 			GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Any(i => i.defId == "mercenaryCenter" && i.state.stateId == "idle"), "the mercenary center built", 60);
 
-			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			Invoke(gui.TryGet(screenType), "OnBoostAndFuseClicked");
 			var dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(-1, dialog.HeroId);
@@ -226,14 +224,15 @@ namespace Rambo.Tests
 			try
 			{
 				var options = OpenOptions();
-				options.OnFaqButton();
-				options.OnLanguageButton();
+				GameStart.Tap(options, "MainBlock/FaqButton");
+				GameStart.Tap(options, "MainBlock/LanguageButton");
 				var items = (List<LanguageItem>)Field(options, "_languageItems");
 				Assert.Equal(new[] { "English", "العربية" }, items.Select(i => ((Text)Field(i, "_nameText")).text));
-				items[0].OnClicked();
+				GameStart.Tap(items[0], "");
 				Assert.Null(GameStart.Container.Use<IGuiManager>().TryGet<SimpleDialog>());
-				items[1].OnClicked();
-				GameStart.Container.Use<IGuiManager>().TryGet<SimpleDialog>().OnYes();
+				GameStart.Tap(options, "MainBlock/LanguageButton");
+				GameStart.Tap(items[1], "");
+				GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<SimpleDialog>(), "CommonBlock/YesButton");
 				GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "the game reloads");
 				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "the game is back", 120);
 
@@ -241,7 +240,7 @@ namespace Rambo.Tests
 				Assert.Equal("موافق", "ok_button".TryGet());
 				options = OpenOptions();
 				Assert.Equal("العربية", ((Text)Field(options, "_curLanguageText")).text);
-				options.OnFaqButton();
+				GameStart.Tap(options, "MainBlock/FaqButton");
 				Assert.Equal(new[] { "http://127.0.0.1:3000/faq/en-us", "http://127.0.0.1:3000/faq/ar" }, urls);
 			}
 			finally
@@ -261,7 +260,7 @@ namespace Rambo.Tests
 			var chat = GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().Chat;
 			GameStart.Logic.Commands.SetPlayerName("Alpha");
 			GameStart.RunUntil(() => chat.IsAuthorized, "the chat authorizes once the player has a name");
-			GameStart.Container.Use<IGuiManager>().TryGet<ScreenLocal>().OpenChatPanel();
+			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<ScreenLocal>(), "ChatButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.True(GameStart.Logic.Data.self.tutorialStagesDone.ContainsKey(evtedor.ReservedTutorId.Clan3Chat), "opening the chat ends its tutorial stage");
 			var view = UnityEngine.Object.FindObjectOfType<ChatView>();
@@ -289,7 +288,7 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().GotoFight();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "FightButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
 			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
 			var raid = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null);
@@ -318,7 +317,7 @@ namespace Rambo.Tests
 			string refused = null;
 			GameStart.Logic.CommandFailed += message => refused = message;
 			gui.TryGet<ScreenNpcChain>().OnStartEventClicked();
-			gui.TryGet<SimpleDialog>().OnYes();
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => refused != null, "the start refused");
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 		}
@@ -327,7 +326,7 @@ namespace Rambo.Tests
 		private static OptionsDialog OpenOptions()
 		{
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenOptionsButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "OptionsButton");
 			return gui.TryGet<OptionsDialog>();
 		}
 

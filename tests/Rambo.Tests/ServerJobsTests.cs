@@ -69,14 +69,14 @@ namespace Rambo.Tests
 			// The market's buy tool places a sawmill and its accept starts the build.
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
-			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().First(), CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 
 			// A second while the one builder works: the build is refused.
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("resGenerator", null);
 			HeadlessPlayer.RunFrames(5);
-			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().First(), CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 
@@ -216,7 +216,7 @@ namespace Rambo.Tests
 			Assert.Equal(chest.startTime + 518400000, chest.endTime);
 
 			var gui = GameStart.Container.Use<IGuiManager>();
-			gui.TryGet<ScreenLocal>().OpenClanButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "Chest");
 			HeadlessPlayer.RunFrames(5);
 			var content = UnityEngine.Object.FindObjectsOfType<ClanChestContent>().Single();
@@ -241,7 +241,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
 
 			// The clan window's headhunting tab, then the hunt window's competition tab: the player's clan with its milestones.
-			gui.TryGet<ScreenLocal>().OpenClanButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "HeadHunting");
 			HeadlessPlayer.RunFrames(5);
 			Call(gui.TryGet<ClanHeadhuntingInfoView>(), "OnCompetitionBtnClicked");
@@ -267,7 +267,7 @@ namespace Rambo.Tests
 			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUp], "_button").onClick.Invoke();
 			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUpByTime3], "_button").onClick.Invoke();
 			HeadlessPlayer.RunFrames(2);
-			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 		}
 
 		/// <summary>
@@ -444,7 +444,7 @@ namespace Rambo.Tests
 			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it; its effect shows
 			// the token.
 			var panel = Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
-			Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null).OnClick();
+			GameStart.Tap(Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null), "");
 			var day = Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
 			Assert.True(day.IsReadyToClaim);
 			day.OnClick();
@@ -457,18 +457,18 @@ namespace Rambo.Tests
 			// The black market, bought and placed from the market.
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("blackMarket", null);
 			HeadlessPlayer.RunFrames(5);
-			UnityEngine.Object.FindObjectsOfType<BuyTool>().First().OnAccepted();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().First(), CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(1, GameStart.Count("blackMarket"));
 
 			// The hero button, the consumables tab, the token, the dialog's yes: the wheel with the stand-in's sectors.
-			gui.TryGet<ScreenLocal>().OpenHeroButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")), "Consumable");
 			HeadlessPlayer.RunFrames(2);
 			Call(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(e => e.Data?.DefId == "lotteryToken"), "OnClick");
 			HeadlessPlayer.RunFrames(2);
-			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => self.lotteryData?.wheelLottery?.rewardCategorys != null, "the wheel's sectors");
 			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
 			Assert.Equal(0, self.lotteryData.wheelLottery.starsCount);
@@ -499,7 +499,7 @@ namespace Rambo.Tests
 			int real = self.player.resources["real"];
 			wheel.OnResetButtonClick();
 			HeadlessPlayer.RunFrames(2);
-			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			GameStart.RunUntil(() => self.player.resources["real"] == real - 20, "reset for 20 gems");
 			Assert.Equal(2, self.lotteryData.wheelLottery.rewardCategorys.Length);
 
