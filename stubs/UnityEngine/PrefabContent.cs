@@ -19,7 +19,8 @@
 //                                           that is a copy of it (a nested prefab)
 //   sprite, clip or other asset             "<name>" or { "name": "<name>", "<field>": <value> }: a blank one
 // A button's onClick (any UnityEvent) set in the editor: "Button": { "m_OnClick": { "m_PersistentCalls": [ { "m_Target":
-// "<ComponentType>", "m_MethodName": "<method>" } ] } }; its Invoke calls them before the listeners the code adds.
+// "<ComponentType>", "m_MethodName": "<method>" } ] } }; its Invoke calls them before the listeners the code adds. A call with an
+// argument of its own: "m_Mode": "Int" (Float, String, Bool), "m_Arguments": { "m_IntArgument": 1 } (m_FloatArgument, ...).
 // Animator "_clips": [ { "name": "<state>", "_length": 1, "_events": [ { "functionName": "<method>" } ] } ]: the first clip
 // plays when the object comes alive; a clip's events are sent to the object's scripts when it plays to its end.
 using System;

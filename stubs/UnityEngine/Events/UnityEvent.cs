@@ -9,17 +9,39 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
+	public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
+
+	/// <summary>The argument a persistent call of that mode passes instead of the event's.</summary>
+	[Serializable]
+	public class ArgumentCache
+	{
+		[SerializeField] internal int m_IntArgument;
+		[SerializeField] internal float m_FloatArgument;
+		[SerializeField] internal string m_StringArgument;
+		[SerializeField] internal bool m_BoolArgument;
+	}
+
 	/// <summary>A call a prefab stores with an event (a button's onClick set in the editor): a method of the target, by name.</summary>
 	[Serializable]
 	public class PersistentCall
 	{
 		[SerializeField] private Object m_Target;
 		[SerializeField] private string m_MethodName;
+		[SerializeField] private PersistentListenerMode m_Mode;
+		[SerializeField] private ArgumentCache m_Arguments = new ArgumentCache();
 
 		internal void Invoke(object[] args)
 		{
 			if (!m_Target)
 				return;
+			if (m_Mode == PersistentListenerMode.Int)
+				args = new object[] { m_Arguments.m_IntArgument };
+			else if (m_Mode == PersistentListenerMode.Float)
+				args = new object[] { m_Arguments.m_FloatArgument };
+			else if (m_Mode == PersistentListenerMode.String)
+				args = new object[] { m_Arguments.m_StringArgument };
+			else if (m_Mode == PersistentListenerMode.Bool)
+				args = new object[] { m_Arguments.m_BoolArgument };
 			// The method of that name taking the event's arguments, else one taking none.
 			var methods = m_Target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			var method = Array.Find(methods, m => m.Name == m_MethodName && m.GetParameters().Length == args.Length)
