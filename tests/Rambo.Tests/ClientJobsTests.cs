@@ -77,7 +77,7 @@ namespace Rambo.Tests
 			var logic = upgrade.ViewModel.Logic;
 			var resources = logic.Data.self.player.resources;
 			int iron = resources["iron"];
-			upgrade.OnUpgradeClicked(false);
+			GameStart.Tap(upgrade, "UpgradeButton");
 
 			Assert.Equal("upgrade", logic.Data.self.units["rifleman"].stateId);
 			Assert.Equal(iron - 50, resources["iron"]);
@@ -95,7 +95,7 @@ namespace Rambo.Tests
 			upgrade = Find<ResearchItemUpgradeDialog>();
 			int price = int.Parse(Field<Text>(upgrade, "_instantUpgradePrice").text);
 			int real = resources["real"];
-			upgrade.OnInstantUpgradeClicked();
+			GameStart.Tap(upgrade, "InstantUpgradeButton");
 			Find<SimpleDialog>().OnOk();
 
 			Assert.Equal(1, logic.Data.self.units["machineGunner"].level);
