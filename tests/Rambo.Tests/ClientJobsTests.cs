@@ -44,11 +44,6 @@ namespace Rambo.Tests
 			return Object.FindObjectsOfType<T>().FirstOrDefault();
 		}
 
-		private static void Call(object target, string method, params object[] args)
-		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-		}
-
 		private static T Field<T>(object target, string name)
 		{
 			var type = target.GetType();
@@ -149,19 +144,19 @@ namespace Rambo.Tests
 			GameStart.CloseTheReveal();
 			Assert.Equal(2, logic.Data.self.heroes.Count);
 			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
-			chest.Close();
-			((GuiController)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"))).Close();
+			GameStart.Tap(chest, "Close");
+			GameStart.Tap((Component)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
 
 			gui.TryGet<ScreenLocal>().OpenHeroButton();
 			var heroScreen = client.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
-			Call(gui.TryGet(heroScreen), "OnBoostAndFuseClicked");
-			gui.TryGet<BoostHeroDialog>().HeroCard.DispatchAddHeroClicked();
-			((Component)gui.TryGet(heroScreen)).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			GameStart.Tap((Component)gui.TryGet(heroScreen), "BoostAndFuseButton");
+			GameStart.Tap(gui.TryGet<BoostHeroDialog>().HeroCard, "NoHero/AddHeroButton");
+			GameStart.Tap(((Component)gui.TryGet(heroScreen)).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "MainButton");
 			HeadlessPlayer.RunFrames(3);
 			var dialog = gui.TryGet<BoostHeroDialog>();
 			GameStart.TapTab(dialog, "SkillSlots");
-			Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data.ButtonId == "hero-" + second).OnSelectClick();
-			Field<HeroSkillSlotsController>(dialog, "_skillSlotsContent").SacrificeHeroes();
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data?.ButtonId == "hero-" + second), "SelectButton");
+			GameStart.Tap(dialog, "SkillSlotsContent/SacrificeButton");
 			Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
 			HeadlessPlayer.RunFrames(1);
 			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
@@ -179,7 +174,7 @@ namespace Rambo.Tests
 			logic.CommandFailed += message => refused = message;
 			int real = logic.Data.self.player.resources["real"];
 			GameStart.TapTab(dialog, "Fuse");
-			Call(Field<HeroFuseController>(dialog, "_fuseContent"), "FuseHero");
+			GameStart.Tap(dialog, "FuseContent/FuseButton");
 			Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
 			GameStart.RunUntil(() => refused != null, "the fuse refused");
 			Assert.Equal(0, sniper.fusionCounter);

@@ -146,7 +146,7 @@ namespace Rambo.Tests
 			Assert.Equal("ConsumableContent", Field(screen, "_content").GetType().Name);
 			Assert.Equal(new[] { "critCard", "expertiseCard", "medal", "steel" }, ((Component)screen).GetComponentsInChildren<HeroBoostConsumableElement>()
 				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
-			((Rambo.Gui.GuiController)screen).Close();
+			GameStart.Tap((Component)screen, "Close");
 
 			gui.TryGet<ScreenLocal>().OpenShopButton();
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Support");
@@ -155,25 +155,25 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Any(i => i.defId == "mercenaryCenter" && i.state.stateId == "idle"), "the mercenary center built", 60);
 
 			gui.TryGet<ScreenLocal>().OpenHeroButton();
-			Invoke(gui.TryGet(screenType), "OnBoostAndFuseClicked");
+			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");
 			var dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(-1, dialog.HeroId);
-			dialog.HeroCard.DispatchAddHeroClicked();
-			((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			GameStart.Tap(dialog.HeroCard, "NoHero/AddHeroButton");
+			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "MainButton");
 			HeadlessPlayer.RunFrames(3);
 			dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(sniper.heroId, dialog.HeroId);
-			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>();
+			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>().Where(m => m.Data != null).ToArray();
 			Assert.Equal(new[] { "medal-0", "medal-1" }, medals.Select(m => m.Data.ButtonId).OrderBy(id => id));
 			foreach (var medal in medals)
-				medal.OnSelectClick();
+				GameStart.Tap(medal, "SelectButton");
 			var boost = (HeroBoostController)Field(dialog, "_boostContent");
 			Assert.True(((GameObject)Field(boost, "_boostButton")).activeSelf);
-			boost.Boost();
+			GameStart.Tap(dialog, "BoostContent/BoostButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(1, sniper.level);
 			Assert.Equal(0, GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
-			Assert.Empty(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>());
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>(), m => m.Data != null);
 			Assert.False(((GameObject)Field(boost, "_boostButton")).activeSelf);
 			Assert.True(((GameObject)Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
