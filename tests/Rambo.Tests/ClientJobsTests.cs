@@ -241,15 +241,14 @@ namespace Rambo.Tests
 			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
 			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
 			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
-			// A tap on the screen ends the speech; the choice shows each option's panel with its reward. The
-			// soldiers' panel's button is wired in the prefab to the dialog's ActionChosen(0): its tap.
+			// A tap on the screen ends the speech; the choice shows each option's panel with its reward; the soldiers' panel tapped.
 			HeadlessPlayer.Tap(new Vector2(960, 540));
 			HeadlessPlayer.RunFrames(1);
 			Assert.Equal("My soldiers.", Field<Text>(dialog, "_reward1Text").text);
 			Assert.Equal("Hired hands.", Field<Text>(dialog, "_reward2Text").text);
 			var force = Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
 			Assert.Equal("+100", Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
-			dialog.ActionChosen(0);
+			GameStart.Tap(dialog, "ForcePanel");
 			HeadlessPlayer.RunFrames(3);
 			var mission = logic.Data.self.missions.currentMissions["clearing"];
 			Assert.Equal("force", mission.currentStageReputationType);
@@ -363,7 +362,7 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			gui.TryGet<ScreenLocal>().OpenHeroButton();
 			HeadlessPlayer.RunFrames(2);
-			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()).ShowInfo();
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()), "InfoButton");
 			HeadlessPlayer.RunFrames(2);
 			var slots = Field<Rambo.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController>(gui.TryGet<InfoHeroDialog>(), "_abilitiesController").GetSlots();
 			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
@@ -383,13 +382,13 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.BuildTheMercenaryCenter();
 			GameStart.TapMenuButton(Find<MercenaryCenterView>(), Rambo.Views.Behaviours.CanvasButtonType.RareHero);
-			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost").OnClick();
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost"), "MainButton");
 			var dialog = gui.TryGet<CreateRareHeroDialog>();
 			Assert.Equal("ghost", dialog.DefId);
 			var recipe = Field<ReceiptHeroController>(dialog, "_receiptController").ReceiptElements.Select(e => (Rambo.Gui.Controllers.Heroes.SacrificeEntryHeroDef)e.Data);
 			Assert.Equal(new[] { "sniper:1", "commando:1" }, recipe.Select(e => e.DefId + ":" + e.FusionCounter));
 			Assert.False(Field<GameObject>(dialog, "_createButton").activeSelf);
-			dialog.OnCreateButtonClicked();
+			GameStart.Tap(dialog, "CreateDisabledButton");
 			Assert.Equal((string)Elravan.Locale.LocalizedStringExtensions.Localize("receipt_not_satisfied"), Field<Text>(Find<ScreenMessage>(), "_messageText").text);
 			Assert.Equal(1, GameStart.Logic.Data.self.heroes.Count);
 		}
