@@ -86,7 +86,7 @@ namespace Rambo.Tests
 			GameStart.TapTab(dialog, "1");
 			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>());
 
-			dialog.OnSquadStrengthenClicked();
+			GameStart.Tap(dialog, "StrengthenButton");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("training", ground.State.stateId);
 			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
@@ -258,7 +258,7 @@ namespace Rambo.Tests
 
 			var self = GameStart.Logic.Data.self;
 			int wood = self.player.resources["wood"], real = self.player.resources["real"];
-			dialog.Buy();
+			GameStart.Tap(dialog, "BuyButton");
 			gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>().OnOk();
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(wood + 500, self.player.resources["wood"]);
@@ -290,7 +290,7 @@ namespace Rambo.Tests
 			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(10);
 			Assert.Equal(real, self.player.resources["real"]);
-			dialog.Close();
+			GameStart.Tap(dialog, "Close");
 
 			GameStart.Restart();
 			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() != null, "the offer dialog at the start");
