@@ -64,17 +64,15 @@ namespace Rambo.Tests
 				Assert.True(AudioSystem.Instance.IsMuteByTags(AudioTags.Sound));
 				options.OnBackButton();
 
-				// The name dialog refuses a blank name and takes a new one once confirmed.
+				// The name dialog refuses a blank name (its done button off) and takes a new one once confirmed.
 				var dialog = gui.ShowDialog<NameDialog>();
 				dialog.InitRename(null);
 				var field = (InputField)Field(dialog, "_nameField");
 				field.text = "   ";
-				dialog.OnChanged();
-				dialog.OnDoneClicked();
+				Assert.False(((Button)Field(dialog, "_doneButton")).interactable);
 				Assert.Null(gui.TryGet<SimpleDialog>());
 				field.text = "Ramboo";
-				dialog.OnChanged();
-				dialog.OnDoneClicked();
+				GameStart.Tap(dialog, "DoneButton");
 				gui.TryGet<SimpleDialog>().OnYes();
 				var player = services.Use<Rambo.Services.ModelServices.IDataCenter>().PlayerModel;
 				GameStart.RunUntil(() => player.Name == "Ramboo", "the player takes the new name");
@@ -195,11 +193,11 @@ namespace Rambo.Tests
 				var dialog = tap();
 				Assert.True(((Text)Field(dialog, "_headquartersRestriction")).gameObject.activeSelf);
 				Assert.False(((Button)Field(dialog, "_upgradeButton")).gameObject.activeSelf);
-				dialog.OnCloseClicked();
+				GameStart.Tap(dialog, "Close");
 				HeadlessPlayer.RunFrames(3);
 			}
 
-			TapUpgrade<HeadquartersView>().OnUpgradeClicked();
+			GameStart.Tap(TapUpgrade<HeadquartersView>(), "UpgradeButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal("upgrade", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").state.stateId);
 			Assert.Equal(wood - 200, resources["wood"]);
@@ -332,11 +330,9 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>A tap on the Upgrade button of the menu the item's view gives; the dialog it opens.</summary>
-		private static UpgradeDialog TapUpgrade<T>() where T : UnityEngine.Object
+		private static UpgradeDialog TapUpgrade<T>() where T : Rambo.Views.Common.MapItemBase
 		{
-			var buttons = new Dictionary<CanvasButtonType, UnityAction>();
-			Invoke(UnityEngine.Object.FindObjectOfType<T>(), "AddMenuButtons", buttons);
-			buttons[CanvasButtonType.Upgrade]();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectOfType<T>(), CanvasButtonType.Upgrade);
 			return GameStart.Container.Use<IGuiManager>().TryGet<UpgradeDialog>();
 		}
 
@@ -349,11 +345,6 @@ namespace Rambo.Tests
 					return f.GetValue(target);
 			}
 			throw new MissingFieldException(target.GetType().Name, name);
-		}
-
-		private static void Invoke(object target, string method, params object[] args)
-		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
 		}
 
 		/// <summary>Takes the game's service container, as the client's own objects do.</summary>
