@@ -280,7 +280,8 @@ namespace Rambo.Tests
 		/// The Fight button's global map: the raid chain's cell opens the chain list, whose raid's button sets its one
 		/// difficulty and opens the chain's map; there the rewards button opens the rewards dialog on its milestones
 		/// (200 bucks at 10 points, 100 iron at 30), its Top tab gives the iron to places 1-2 of the top's two (the player
-		/// last, none matched yet), its Streak tab the 200 bucks of a first win. The map's start, no squad hired, is refused.
+		/// last, none matched yet), its Streak tab the 200 bucks of a first win. With no squad hired the map offers no
+		/// start, and the rules refuse one.
 		/// </summary>
 		[Fact]
 		public void TheNpcChainsMapOpensItsRewardsDialogWhoseTabsSwitchByTheirTaps()
@@ -291,11 +292,11 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
 			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
 			var raid = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null);
-			((Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenAvailableElementHandler)Field(raid, "_availableHandler")).ClickPreview();
+			GameStart.Tap(raid, "Available/Preview/GoButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
 			Assert.Equal("normal", GameStart.Logic.Data.self.npcChains["raidChain"].difficulty);
 
-			gui.TryGet<ScreenNpcChain>().OnRewardsInfoClicked();
+			GameStart.Tap(gui.TryGet<ScreenNpcChain>(), "RewardsInfoButton");
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.NpcChain.NpcChainRewardDialog>();
 			Func<string, Component[]> items = content => ((Component)Field(Field(dialog, content), "_itemsContainer")).GetComponentsInChildren<Component>()
 				.Where(c => c is Rambo.Gui.Controllers.NpcChain.MilestoneItem || c is Rambo.Gui.Controllers.NpcChain.TopRewardItem || c is Rambo.Gui.Controllers.NpcChain.StreakItem).ToArray();
@@ -309,14 +310,17 @@ namespace Rambo.Tests
 			Assert.Equal("STREAK REWARDS", ((Text)Field(dialog, "_title")).text);
 			Assert.Single(items("_streakRewardsContent"));
 
-			dialog.Close();
+			GameStart.Tap(dialog, "Close");
 			HeadlessPlayer.RunFrames(3);
 
-			// The map's start button, with no squad hired: its yes is refused, the chain stays unstarted.
+			// No squad hired, the map offers the hire button in place of the start button; a start is refused by the rules
+			// all the same, the chain stays unstarted.
+			var block = (Rambo.Gui.Controllers.NpcChain.NpcChainHireAndStartBlock)Field(Field(gui.TryGet<ScreenNpcChain>(), "_npcButtonsController"), "_hireAndStart");
+			Assert.True(block.GetHireButton().gameObject.activeInHierarchy);
+			Assert.False(block.GetStartButton().gameObject.activeSelf);
 			string refused = null;
 			GameStart.Logic.CommandFailed += message => refused = message;
-			gui.TryGet<ScreenNpcChain>().OnStartEventClicked();
-			gui.TryGet<SimpleDialog>().OnYes();
+			GameStart.Logic.Commands.StartChainEvent("raidChain");
 			GameStart.RunUntil(() => refused != null, "the start refused");
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 		}
