@@ -316,8 +316,7 @@ namespace Rambo.Tests
 			var buttons = Field<System.Collections.IDictionary>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_buttons");
 			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.Craft], "_button").onClick.Invoke();
 			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<WorkshopDialog>();
-			// Headless the dialog's tab strip has no tabs (issue 25): what the craft tab's tap calls.
-			dialog.OnCraftClicked();
+			GameStart.TapTab(dialog, "Craft");
 			return Field<WorkshopDialogContentCraft>(dialog, "_craftContent");
 		}
 
@@ -334,7 +333,7 @@ namespace Rambo.Tests
 			var view = (Rambo.Views.WorkshopView)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "workshop");
 			var model = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
 			int bucks = self.player.resources["bucks"];
-			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
+			GameStart.Tap(Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"], "CraftButtonsSlot/CraftButton");
 			GameStart.RunUntil(() => model.State.stateId == "crafting", "crafting");
 			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
 			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
@@ -380,7 +379,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
 				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketInAppData data && data.DefId == productId);
-			Call(element, "OnClick");
+			GameStart.Tap((Component)element, "MainButton");
 		}
 
 		/// <summary>
@@ -447,7 +446,7 @@ namespace Rambo.Tests
 			Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null).OnClick();
 			var day = Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
 			Assert.True(day.IsReadyToClaim);
-			day.OnClick();
+			GameStart.Tap(day, "Button");
 			var effect = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
 			GameStart.RunUntil(() => Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
 			Assert.False(day.IsReadyToClaim);
@@ -466,7 +465,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect")), "Consumable");
 			HeadlessPlayer.RunFrames(2);
-			Call(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(e => e.Data?.DefId == "lotteryToken"), "OnClick");
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(e => e.Data?.DefId == "lotteryToken"), "_button");
 			HeadlessPlayer.RunFrames(2);
 			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnYes();
 			GameStart.RunUntil(() => self.lotteryData?.wheelLottery?.rewardCategorys != null, "the wheel's sectors");
@@ -480,7 +479,7 @@ namespace Rambo.Tests
 
 			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
 			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
-			wheel.OnPlayButtonClick();
+			GameStart.Tap(wheel, "PlayButton");
 			var turning = Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController");
 			GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "play", "the wheel turns");
 			Time.timeScale = 100;
@@ -497,7 +496,7 @@ namespace Rambo.Tests
 
 			// The reset button without tokens: the dialog's OK buys its ten for 20 gems; the sectors are drawn anew.
 			int real = self.player.resources["real"];
-			wheel.OnResetButtonClick();
+			GameStart.Tap(wheel, "ResetButton");
 			HeadlessPlayer.RunFrames(2);
 			UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().OnOk();
 			GameStart.RunUntil(() => self.player.resources["real"] == real - 20, "reset for 20 gems");
