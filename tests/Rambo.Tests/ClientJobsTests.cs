@@ -44,11 +44,6 @@ namespace Rambo.Tests
 			return Object.FindObjectsOfType<T>().FirstOrDefault();
 		}
 
-		private static void Call(object target, string method, params object[] args)
-		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-		}
-
 		private static T Field<T>(object target, string name)
 		{
 			var type = target.GetType();
@@ -77,7 +72,7 @@ namespace Rambo.Tests
 			var logic = upgrade.ViewModel.Logic;
 			var resources = logic.Data.self.player.resources;
 			int iron = resources["iron"];
-			upgrade.OnUpgradeClicked(false);
+			GameStart.Tap(upgrade, "UpgradeButton");
 
 			Assert.Equal("upgrade", logic.Data.self.units["rifleman"].stateId);
 			Assert.Equal(iron - 50, resources["iron"]);
@@ -95,7 +90,7 @@ namespace Rambo.Tests
 			upgrade = Find<ResearchItemUpgradeDialog>();
 			int price = int.Parse(Field<Text>(upgrade, "_instantUpgradePrice").text);
 			int real = resources["real"];
-			upgrade.OnInstantUpgradeClicked();
+			GameStart.Tap(upgrade, "InstantUpgradeButton");
 			GameStart.Tap(Find<SimpleDialog>(), "ResourcesBlock/OkButton");
 
 			Assert.Equal(1, logic.Data.self.units["machineGunner"].level);
@@ -149,20 +144,21 @@ namespace Rambo.Tests
 			GameStart.CloseTheReveal();
 			Assert.Equal(2, logic.Data.self.heroes.Count);
 			int second = logic.Data.self.heroes.Keys.Single(id => id != sniper.heroId);
-			chest.Close();
-			((GuiController)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"))).Close();
+			GameStart.Tap(chest, "Close");
+			GameStart.Tap((Component)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
 
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			var heroScreen = client.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
-			Call(gui.TryGet(heroScreen), "OnBoostAndFuseClicked");
-			gui.TryGet<BoostHeroDialog>().HeroCard.DispatchAddHeroClicked();
-			((Component)gui.TryGet(heroScreen)).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			GameStart.Tap((Component)gui.TryGet(heroScreen), "BoostAndFuseButton");
+			GameStart.Tap(gui.TryGet<BoostHeroDialog>().HeroCard, "NoHero/AddHeroButton");
+			GameStart.Tap(((Component)gui.TryGet(heroScreen)).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "MainButton");
 			HeadlessPlayer.RunFrames(3);
 			var dialog = gui.TryGet<BoostHeroDialog>();
 			GameStart.TapTab(dialog, "SkillSlots");
-			Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data.ButtonId == "hero-" + second).OnSelectClick();
-			Field<HeroSkillSlotsController>(dialog, "_skillSlotsContent").SacrificeHeroes();
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data?.ButtonId == "hero-" + second), "SelectButton");
+			GameStart.Tap(dialog, "SkillSlotsContent/SacrificeButton");
 			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
+			HeadlessPlayer.RunFrames(1);
 			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.False(logic.Data.self.heroes.ContainsKey(second));
@@ -178,7 +174,7 @@ namespace Rambo.Tests
 			logic.CommandFailed += message => refused = message;
 			int real = logic.Data.self.player.resources["real"];
 			GameStart.TapTab(dialog, "Fuse");
-			Call(Field<HeroFuseController>(dialog, "_fuseContent"), "FuseHero");
+			GameStart.Tap(dialog, "FuseContent/FuseButton");
 			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			GameStart.RunUntil(() => refused != null, "the fuse refused");
 			Assert.Equal(0, sniper.fusionCounter);
@@ -245,15 +241,14 @@ namespace Rambo.Tests
 			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
 			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
 			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
-			// A tap on the screen ends the speech; the choice shows each option's panel with its reward. The
-			// soldiers' panel's button is wired in the prefab to the dialog's ActionChosen(0): its tap.
+			// A tap on the screen ends the speech; the choice shows each option's panel with its reward; the soldiers' panel tapped.
 			HeadlessPlayer.Tap(new Vector2(960, 540));
 			HeadlessPlayer.RunFrames(1);
 			Assert.Equal("My soldiers.", Field<Text>(dialog, "_reward1Text").text);
 			Assert.Equal("Hired hands.", Field<Text>(dialog, "_reward2Text").text);
 			var force = Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
 			Assert.Equal("+100", Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
-			dialog.ActionChosen(0);
+			GameStart.Tap(dialog, "ForcePanel");
 			HeadlessPlayer.RunFrames(3);
 			var mission = logic.Data.self.missions.currentMissions["clearing"];
 			Assert.Equal("force", mission.currentStageReputationType);
@@ -367,7 +362,7 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			HeadlessPlayer.RunFrames(2);
-			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()).ShowInfo();
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()), "InfoButton");
 			HeadlessPlayer.RunFrames(2);
 			var slots = Field<Rambo.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController>(gui.TryGet<InfoHeroDialog>(), "_abilitiesController").GetSlots();
 			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
@@ -387,13 +382,13 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.BuildTheMercenaryCenter();
 			GameStart.TapMenuButton(Find<MercenaryCenterView>(), Rambo.Views.Behaviours.CanvasButtonType.RareHero);
-			Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost").OnClick();
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost"), "MainButton");
 			var dialog = gui.TryGet<CreateRareHeroDialog>();
 			Assert.Equal("ghost", dialog.DefId);
 			var recipe = Field<ReceiptHeroController>(dialog, "_receiptController").ReceiptElements.Select(e => (Rambo.Gui.Controllers.Heroes.SacrificeEntryHeroDef)e.Data);
 			Assert.Equal(new[] { "sniper:1", "commando:1" }, recipe.Select(e => e.DefId + ":" + e.FusionCounter));
 			Assert.False(Field<GameObject>(dialog, "_createButton").activeSelf);
-			dialog.OnCreateButtonClicked();
+			GameStart.Tap(dialog, "CreateDisabledButton");
 			Assert.Equal((string)Elravan.Locale.LocalizedStringExtensions.Localize("receipt_not_satisfied"), Field<Text>(Find<ScreenMessage>(), "_messageText").text);
 			Assert.Equal(1, GameStart.Logic.Data.self.heroes.Count);
 		}

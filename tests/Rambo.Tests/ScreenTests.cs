@@ -62,17 +62,15 @@ namespace Rambo.Tests
 				sound.isOn = false;
 				Assert.True(AudioSystem.Instance.IsMuteByTags(AudioTags.Sound));
 
-				// The name dialog refuses a blank name and takes a new one once confirmed.
+				// The name dialog refuses a blank name (its done button off) and takes a new one once confirmed.
 				var dialog = gui.ShowDialog<NameDialog>();
 				dialog.InitRename(null);
 				var field = (InputField)Field(dialog, "_nameField");
 				field.text = "   ";
-				dialog.OnChanged();
-				dialog.OnDoneClicked();
+				Assert.False(((Button)Field(dialog, "_doneButton")).interactable);
 				Assert.Null(gui.TryGet<SimpleDialog>());
 				field.text = "Ramboo";
-				dialog.OnChanged();
-				dialog.OnDoneClicked();
+				GameStart.Tap(dialog, "DoneButton");
 				GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
 				var player = services.Use<Rambo.Services.ModelServices.IDataCenter>().PlayerModel;
 				GameStart.RunUntil(() => player.Name == "Ramboo", "the player takes the new name");
@@ -144,7 +142,7 @@ namespace Rambo.Tests
 			Assert.Equal("ConsumableContent", Field(screen, "_content").GetType().Name);
 			Assert.Equal(new[] { "critCard", "expertiseCard", "medal", "steel" }, ((Component)screen).GetComponentsInChildren<HeroBoostConsumableElement>()
 				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
-			((Rambo.Gui.GuiController)screen).Close();
+			GameStart.Tap((Component)screen, "Close");
 
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Support");
@@ -153,25 +151,25 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Any(i => i.defId == "mercenaryCenter" && i.state.stateId == "idle"), "the mercenary center built", 60);
 
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
-			Invoke(gui.TryGet(screenType), "OnBoostAndFuseClicked");
+			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");
 			var dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(-1, dialog.HeroId);
-			dialog.HeroCard.DispatchAddHeroClicked();
-			((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId).OnClick();
+			GameStart.Tap(dialog.HeroCard, "NoHero/AddHeroButton");
+			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "MainButton");
 			HeadlessPlayer.RunFrames(3);
 			dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(sniper.heroId, dialog.HeroId);
-			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>();
+			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>().Where(m => m.Data != null).ToArray();
 			Assert.Equal(new[] { "medal-0", "medal-1" }, medals.Select(m => m.Data.ButtonId).OrderBy(id => id));
 			foreach (var medal in medals)
-				medal.OnSelectClick();
+				GameStart.Tap(medal, "SelectButton");
 			var boost = (HeroBoostController)Field(dialog, "_boostContent");
 			Assert.True(((GameObject)Field(boost, "_boostButton")).activeSelf);
-			boost.Boost();
+			GameStart.Tap(dialog, "BoostContent/BoostButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(1, sniper.level);
 			Assert.Equal(0, GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
-			Assert.Empty(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>());
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>(), m => m.Data != null);
 			Assert.False(((GameObject)Field(boost, "_boostButton")).activeSelf);
 			Assert.True(((GameObject)Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
@@ -193,11 +191,11 @@ namespace Rambo.Tests
 				var dialog = tap();
 				Assert.True(((Text)Field(dialog, "_headquartersRestriction")).gameObject.activeSelf);
 				Assert.False(((Button)Field(dialog, "_upgradeButton")).gameObject.activeSelf);
-				dialog.OnCloseClicked();
+				GameStart.Tap(dialog, "Close");
 				HeadlessPlayer.RunFrames(3);
 			}
 
-			TapUpgrade<HeadquartersView>().OnUpgradeClicked();
+			GameStart.Tap(TapUpgrade<HeadquartersView>(), "UpgradeButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal("upgrade", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").state.stateId);
 			Assert.Equal(wood - 200, resources["wood"]);
@@ -281,7 +279,8 @@ namespace Rambo.Tests
 		/// The Fight button's global map: the raid chain's cell opens the chain list, whose raid's button sets its one
 		/// difficulty and opens the chain's map; there the rewards button opens the rewards dialog on its milestones
 		/// (200 bucks at 10 points, 100 iron at 30), its Top tab gives the iron to places 1-2 of the top's two (the player
-		/// last, none matched yet), its Streak tab the 200 bucks of a first win. The map's start, no squad hired, is refused.
+		/// last, none matched yet), its Streak tab the 200 bucks of a first win. With no squad hired the map offers no
+		/// start, and the rules refuse one.
 		/// </summary>
 		[Fact]
 		public void TheNpcChainsMapOpensItsRewardsDialogWhoseTabsSwitchByTheirTaps()
@@ -292,11 +291,11 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
 			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
 			var raid = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null);
-			((Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenAvailableElementHandler)Field(raid, "_availableHandler")).ClickPreview();
+			GameStart.Tap(raid, "Available/Preview/GoButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
 			Assert.Equal("normal", GameStart.Logic.Data.self.npcChains["raidChain"].difficulty);
 
-			gui.TryGet<ScreenNpcChain>().OnRewardsInfoClicked();
+			GameStart.Tap(gui.TryGet<ScreenNpcChain>(), "RewardsInfoButton");
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.NpcChain.NpcChainRewardDialog>();
 			Func<string, Component[]> items = content => ((Component)Field(Field(dialog, content), "_itemsContainer")).GetComponentsInChildren<Component>()
 				.Where(c => c is Rambo.Gui.Controllers.NpcChain.MilestoneItem || c is Rambo.Gui.Controllers.NpcChain.TopRewardItem || c is Rambo.Gui.Controllers.NpcChain.StreakItem).ToArray();
@@ -310,14 +309,17 @@ namespace Rambo.Tests
 			Assert.Equal("STREAK REWARDS", ((Text)Field(dialog, "_title")).text);
 			Assert.Single(items("_streakRewardsContent"));
 
-			dialog.Close();
+			GameStart.Tap(dialog, "Close");
 			HeadlessPlayer.RunFrames(3);
 
-			// The map's start button, with no squad hired: its yes is refused, the chain stays unstarted.
+			// No squad hired, the map offers the hire button in place of the start button; a start is refused by the rules
+			// all the same, the chain stays unstarted.
+			var block = (Rambo.Gui.Controllers.NpcChain.NpcChainHireAndStartBlock)Field(Field(gui.TryGet<ScreenNpcChain>(), "_npcButtonsController"), "_hireAndStart");
+			Assert.True(block.GetHireButton().gameObject.activeInHierarchy);
+			Assert.False(block.GetStartButton().gameObject.activeSelf);
 			string refused = null;
 			GameStart.Logic.CommandFailed += message => refused = message;
-			gui.TryGet<ScreenNpcChain>().OnStartEventClicked();
-			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
+			GameStart.Logic.Commands.StartChainEvent("raidChain");
 			GameStart.RunUntil(() => refused != null, "the start refused");
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 		}
@@ -331,11 +333,9 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>A tap on the Upgrade button of the menu the item's view gives; the dialog it opens.</summary>
-		private static UpgradeDialog TapUpgrade<T>() where T : UnityEngine.Object
+		private static UpgradeDialog TapUpgrade<T>() where T : Rambo.Views.Common.MapItemBase
 		{
-			var buttons = new Dictionary<CanvasButtonType, UnityAction>();
-			Invoke(UnityEngine.Object.FindObjectOfType<T>(), "AddMenuButtons", buttons);
-			buttons[CanvasButtonType.Upgrade]();
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectOfType<T>(), CanvasButtonType.Upgrade);
 			return GameStart.Container.Use<IGuiManager>().TryGet<UpgradeDialog>();
 		}
 
@@ -348,11 +348,6 @@ namespace Rambo.Tests
 					return f.GetValue(target);
 			}
 			throw new MissingFieldException(target.GetType().Name, name);
-		}
-
-		private static void Invoke(object target, string method, params object[] args)
-		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
 		}
 
 		/// <summary>Takes the game's service container, as the client's own objects do.</summary>
