@@ -351,7 +351,7 @@ namespace Rambo.Tests
 			var window = (Component)Object.FindObjectOfType(windowType);
 			var tab = window.GetComponentInChildren<SubscriptionTierTabView>(true);
 			Assert.Equal("narcosClub", tab.ViewModel.IconName);
-			// The tier's body lists its one feature, the piggy bank, on its feature rows.
+			// The tier's body lists its features, the piggy bank and the rented hero, on its feature rows.
 			var feature = (Component)Object.FindObjectOfType(windowType.Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionFeatureView"));
 			Assert.True(feature.gameObject.activeInHierarchy);
 		}

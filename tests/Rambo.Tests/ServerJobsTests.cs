@@ -386,8 +386,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The gems product bought from the market's Premium tab: unpaid the purchase fails and nothing is registered;
 		/// once the billing stand-in grants it, its receipt is registered, the purchase consumed and its 100 gems and 10
-		/// bonus given; the subscription granted gives its tier; a receipt the billing never granted is refused, nothing
-		/// given.
+		/// bonus given; the subscription granted, bought by its window's purchase button, gives its tier and its rented
+		/// hero; a receipt the billing never granted is refused, nothing given.
 		/// </summary>
 		[Fact]
 		public void AGrantedTestPurchaseGivesItsGemsAndAnUngrantedReceiptNothing()
@@ -409,12 +409,28 @@ namespace Rambo.Tests
 			Assert.Equal(1, self.counterIapPurchased);
 			Assert.Empty(self.pendingPayments);
 
-			// The subscription, granted: what the subscription window's purchase button calls (with the window open, the
-			// subscription's change refreshes its tier view, whose highlighted rewards the defs do not hold (issue 34): the
-			// view's scroller throws inside the change's dispatch): its tier is the player's.
+			// The subscription, granted: the Premium tab's subscription opens its window, whose tier shows its rented
+			// hero and whose purchase button buys it; the window then shows the tier as the player's, the hero his.
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
-			GameStart.Container.Use<Elravan.Payments.IPaymentManager>().Purchase("rambo.narcosclub.month");
+			var gui = GameStart.Container.Use<IGuiManager>();
+			gui.CloseAllDialogs();
+			gui.TryGet<ScreenLocal>().OpenShopButton();
+			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Premium");
+			var client = typeof(ScreenLocal).Assembly;
+			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => e.GetType().GetProperty("Data").GetValue(e)?.GetType().Name == "MarketSubscriptionData");
+			Call(element, "OnClick");
+			var tier = (Component)UnityEngine.Object.FindObjectOfType(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionTierView"));
+			var reward = tier.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionHighlightedRewardView"));
+			Assert.StartsWith("Ready in ", Field<UnityEngine.UI.Text>(reward, "_text").text);
+			var button = tier.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPurchaseButtonView"));
+			Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Logic.Queries.GetActiveSubscriptionTier("narcosClub", GameStart.Logic.TimeProvider.GetTime()) == 0, "the subscription's tier");
+			HeadlessPlayer.RunFrames(5);
+			var buttons = Field<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionButtonsView>(tier, "_buttonsView");
+			Assert.StartsWith("Narcos club is yours for ", Field<UnityEngine.UI.Text>(buttons, "infoText").text);
+			Assert.Empty(Field<System.Collections.IList>(buttons, "purchaseButtons"));
+			Assert.Contains(self.heroes.Values, hero => hero.defId == "sicario");
 
 			// A receipt of a purchase the billing never granted (no test purchase), as the receipt check sends it: refused.
 			var purchase = new System.Text.Json.Nodes.JsonObject { ["orderId"] = "GPA.1", ["productId"] = "rambo.gems.small", ["purchaseState"] = 0 };
