@@ -77,6 +77,12 @@ namespace Rambo.Gui.Controllers.Elements
             {
                 Init(_logic.Defs.heroAbilityCards[item.DefId], item.DefId, item.HeroLevel, true);
             }
+            else if (_logic.Defs.heroes.ContainsKey(item.DefId))
+            {
+                // A hero or its parts, among a chest's other rewards: the hero's card.
+                SetCard(_logic.Defs.heroes[item.DefId].icon, _logic.Defs.heroes[item.DefId].name.Localize(), null, true);
+                SetCount(null);
+            }
             else
             {
                 Init(_logic.Defs.heroBoostConsumables[item.DefId], true);
