@@ -127,6 +127,21 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The wooden chest, the free one, tapped on the market's Premium tab: its info dialog shows the rewards a free
+		/// chest holds, the commando's and the sniper's parts, each on its card by the hero's name.
+		/// </summary>
+		[Fact]
+		public void TheWoodenChestsInfoShowsItsHeroPartsOnTheirCards()
+		{
+			GameStart.ToHomeBase(_host);
+			var chest = GameStart.OpenTheChestDialog("wooden");
+			HeadlessPlayer.RunFrames(2);
+			var cards = Field<ChestInfoCarousel>(chest, "_content").VisibleItems
+				.Select(item => Field<Text>(item.View.GetComponent<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>(), "_name").text);
+			Assert.Equal(new[] { "Commando", "Sniper" }, cards);
+		}
+
+		/// <summary>
 		/// With a mercenary center built, the hero chest bought from its dialog gives a second hero (its reveal closed by its
 		/// button); the hero screen's boost and fuse button opens the boost dialog, whose hero card picks the sniper; on
 		/// the skill slots tab the second hero, tapped and sacrificed (the warning's yes, the missing bucks bought for a gem),
