@@ -361,8 +361,8 @@ namespace Rambo.Tests
 				HeadlessPlayer.RunFrames(2);
 
 				// Past the hunt's end: its result, the first place, whose reward gives the clan its 1000 bucks; the hunt's
-				// indicator opens the final reward, whose first row's take button gives the member the cup statue, placed
-				// by the statue tool on his base.
+				// indicator opens the final reward, a row for each of the three places, whose first row's take button gives
+				// the member the cup statue, placed by the statue tool on his base.
 				GameStart.Logic.TimeProvider.Sync((long)(hunt.endTime + GameStart.Logic.Defs.headhunting.maxCalculateResultDelay) + 1000);
 				GameStart.RunUntil(() => GameStart.Logic.Clan.headhunting.result != null, "the hunt's result");
 				Assert.Equal(0, GameStart.Logic.Clan.headhunting.result.place);
@@ -373,6 +373,7 @@ namespace Rambo.Tests
 				HeadlessPlayer.RunFrames(1);
 				var final = gui.TryGet<ClanHeadhuntingFinalRewardView>();
 				Assert.Equal("Your clan's place: 1", Field<Text>(final, "_stateText").text);
+				Assert.Equal(new[] { "Places 1", "Places 2", "Places 3" }, final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Select(r => Field<Text>(r, "_conditionText").text));
 				var row = final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Single(r => r.ViewModel.IsRewardReady);
 				Assert.Equal("Places 1", Field<Text>(row, "_conditionText").text);
 				Assert.Equal("1 000", Field<Text>(row, "_resourceAmountText").text);
