@@ -186,7 +186,7 @@ namespace Rambo.Tests
 		/// A battle report's share (the report's posting as its popup makes it; the popup's component waits for its
 		/// prefab's content, issue 33): the NPC's report of zone1 retaken while the player was away opens the share
 		/// dialog; its Facebook button, while the stand-in answers that no login is available, logs in to nothing
-		/// and shares nothing: the dialog stays.
+		/// and shares nothing: the dialog stays; once a login is available, it logs in, shares and closes.
 		/// </summary>
 		[Fact]
 		public void ABattleReportsShareOpensTheShareDialogWhoseButtonNeedsAFacebookLogin()
@@ -214,6 +214,20 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.False(FB.IsLoggedIn);
 			Assert.NotNull(gui.TryGet<ShareDialog>());
+
+			// With the stand-in's login: the button logs in and shares, and the dialog closes.
+			FB.LoginUserIdForTest = "fb" + Use<ISharedLogic>().Data.self.userId;
+			try
+			{
+				button.onClick.Invoke();
+				GameStart.RunUntil(() => gui.TryGet<ShareDialog>() == null, "the shared dialog closed");
+				Assert.True(FB.IsLoggedIn);
+			}
+			finally
+			{
+				FB.LoginUserIdForTest = null;
+				FB.LogOut();
+			}
 		}
 
 		/// <summary>

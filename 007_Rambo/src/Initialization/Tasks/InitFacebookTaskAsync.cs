@@ -1,5 +1,6 @@
 using Rambo.Initialization.Abstract;
 using Facebook.Unity;
+using Rambo.Social;
 
 
 namespace Rambo.Initialization.Tasks
@@ -17,6 +18,10 @@ namespace Rambo.Initialization.Tasks
 
         protected override void OnExecute()
         {            
+			// The stories' icons are looked up in the assets manifest; no story URL is configured.
+			var manifest = new LoadAssetsManifestTask();
+			manifest.Complete = task => FacebookOpenGraph.Init(null, null, manifest.AssetsUriProvider);
+			manifest.Start();
 			if (FB.IsInitialized)
 			{
 				// The link result is ignored; the call only delays completion until the SDK
