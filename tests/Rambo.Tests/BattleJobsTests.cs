@@ -92,7 +92,7 @@ namespace Rambo.Tests
 			{
 				Time.timeScale = 1;
 			}
-			GameStart.Container.Use<IGuiManager>().TryGet<ScreenReplay>().OnBackButtonClicked();
+			((UnityEngine.UI.Button)typeof(ReplayEndDialog).GetField("_homeButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameStart.Container.Use<IGuiManager>().TryGet<ReplayEndDialog>())).onClick.Invoke();
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the replay: " + GameStateManager.GameState, 60);
 		}
 	}

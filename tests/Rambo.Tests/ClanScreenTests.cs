@@ -100,7 +100,7 @@ namespace Rambo.Tests
 			GameStart.TapTab(info, "Chest");
 			Assert.True(members.gameObject.activeSelf);
 			Assert.False(Field<ClanChestContent>(info, "_chestContent").gameObject.activeSelf);
-			info.OnCloseClicked();
+			GameStart.Tap(info, "Close");
 			HeadlessPlayer.RunFrames(5);
 			gui.TryGet<TopDialog>()?.Close();
 			gui.TryGet<ClanDialog>()?.Close();
@@ -213,7 +213,7 @@ namespace Rambo.Tests
 			headquarters.SetSelected();
 			HeadlessPlayer.RunFrames(2);
 			TapMenu(headquarters, CanvasButtonType.Upgrade);
-			gui.TryGet<ClanUpgradeDialog>().OnUpgradeClicked();
+			GameStart.Tap(gui.TryGet<ClanUpgradeDialog>(), "UpgradeButton");
 			HeadlessPlayer.RunFrames(2);
 			Assert.Equal("idle", GameStart.Logic.Clan.map.items.Values.Single(i => i.defId == "clanHeadquarters").state.stateId);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/OkButton");

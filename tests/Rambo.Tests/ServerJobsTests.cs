@@ -244,7 +244,8 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "HeadHunting");
 			HeadlessPlayer.RunFrames(5);
-			Call(gui.TryGet<ClanHeadhuntingInfoView>(), "OnCompetitionBtnClicked");
+			GameStart.RunUntil(() => gui.TryGet<ClanHeadhuntingInfoView>().transform.Find("_competitionBtn").GetComponent<UnityEngine.UI.Button>().interactable, "its tab buttons unlocked once the batch is answered", 30);
+			GameStart.Tap(gui.TryGet<ClanHeadhuntingInfoView>(), "_competitionBtn");
 			HeadlessPlayer.RunFrames(5);
 			var milestones = Field<List<MilestoneView>>(UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionUserElementView>().Single(), "_milestonesCache");
 			Assert.Equal(new[] { 10, 50 }, milestones.Select(m => m.ViewModel.Points));
@@ -413,12 +414,12 @@ namespace Rambo.Tests
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
 			var gui = GameStart.Container.Use<IGuiManager>();
 			gui.CloseAllDialogs();
-			gui.TryGet<ScreenLocal>().OpenShopButton();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Premium");
 			var client = typeof(ScreenLocal).Assembly;
 			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
 				.Single(e => e.GetType().GetProperty("Data").GetValue(e)?.GetType().Name == "MarketSubscriptionData");
-			Call(element, "OnClick");
+			GameStart.Tap((Component)element, "MainButton");
 			var tier = (Component)UnityEngine.Object.FindObjectOfType(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionTierView"));
 			var reward = tier.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionHighlightedRewardView"));
 			Assert.StartsWith("Ready in ", Field<UnityEngine.UI.Text>(reward, "_text").text);
