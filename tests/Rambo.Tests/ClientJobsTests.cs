@@ -292,9 +292,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The rock the tutorial cleared reaches the clearer achievement's level: the local screen's achievements
-		/// button opens the dialog (its tab strip waits for its prefab content, issue 33: the achievements tab as
-		/// its tap selects it), whose row shows the count and the claim; the claim gives its 5 real and goes,
-		/// and a second collect is refused.
+		/// button opens the dialog, whose achievements tab, tapped, shows the row with the count and the claim; the
+		/// claim gives its 5 real and goes, and a second collect is refused.
 		/// </summary>
 		[Fact]
 		public void TheClearedRockReachesAnAchievementWhoseRewardIsClaimedOnce()

@@ -183,9 +183,8 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A battle report's share (the report's posting as its popup makes it; the popup's component waits for its
-		/// prefab's content, issue 33): the NPC's report of zone1 retaken while the player was away opens the share
-		/// dialog; its Facebook button, while the stand-in answers that no login is available, logs in to nothing
+		/// A battle report's share (the report's posting as its popup makes it; no report view calls its TryPost): the
+		/// NPC's report of zone1 retaken while the player was away opens the share dialog; its Facebook button, while the stand-in answers that no login is available, logs in to nothing
 		/// and shares nothing: the dialog stays; once a login is available, it logs in, shares and closes.
 		/// </summary>
 		[Fact]

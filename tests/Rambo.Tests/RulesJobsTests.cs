@@ -232,10 +232,9 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A troop for the raid chain hired with the player's sniper, as the chain's units dialog hires it (its view's
-		/// hero cards wait for their prefab's star table and the chain's map for its cell anchors, issue 33: the
+		/// A troop for the raid chain hired with the player's sniper, as the chain's units dialog hires it (the
 		/// dialog's view model, what its view shows and its hire button calls, and the hire scenario the dialog then
-		/// starts): riflemen without a hero are refused with the dialog's alert; with the sniper the hire succeeds, and the
+		/// starts; the dialog's unit and hero pickers are not tapped here): riflemen without a hero are refused with the dialog's alert; with the sniper the hire succeeds, and the
 		/// chain's squad has the sniper, at the stand-in too.
 		/// </summary>
 		[Fact]
