@@ -226,6 +226,12 @@ namespace Rambo.Tests
 			var label = labels.Single(l => Field<int>(l, "_districtId") == 0);
 			Assert.Equal("0/1", Field<Text>(label, "_rounds").text);
 
+			// The screen's help button: the war's help, the title and hint of each of the defs' descriptions; its close.
+			GameStart.Tap(screen, "HelpButton");
+			var help = (Component)gui.TryGet(typeof(ScreenWar).Assembly.GetType("Rambo.Gui.Controllers.Clans.WarHelpDialog"));
+			Assert.Equal(new[] { "Scout day", "Battle day" }, Field<Transform>(help, "_container").GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t.EndsWith(" day")));
+			GameStart.Tap(help, "Close");
+
 			// The easy district's label tapped, its preview's attack: the rules' battle, won; back on the map the district
 			// is done and the war counts the member's points.
 			Tap(label.GetComponent<Rambo.Input.ExtendedEventTrigger>());
