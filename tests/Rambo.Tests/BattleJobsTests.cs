@@ -95,5 +95,38 @@ namespace Rambo.Tests
 			((UnityEngine.UI.Button)typeof(ReplayEndDialog).GetField("_homeButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameStart.Container.Use<IGuiManager>().TryGet<ReplayEndDialog>())).onClick.Invoke();
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home after the replay: " + GameStateManager.GameState, 60);
 		}
+
+		/// <summary>
+		/// The battle screen's retreat button: its first tap only asks to confirm, the battle goes on; the second
+		/// retreats the deployed squad and the battle ends lost.
+		/// </summary>
+		[Fact]
+		public void TheRetreatButtonTappedTwiceEndsTheBattleLost()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
+			var screen = Object.FindObjectsOfType<ScreenBattle>().First();
+			var tool = (Rambo.Battle.BattleTool)typeof(ScreenBattle).GetField("_battleTool", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
+			tool.Switch("deploy", 3);
+			tool.OnClick(new Vector2(38, 38));
+			HeadlessPlayer.RunFrames(10);
+			GameStart.Tap(screen, "RetreatButton");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Null(gui.TryGet<BattleEndDialog>());
+			GameStart.Tap(screen, "RetreatButton");
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => gui.TryGet<BattleEndDialog>() != null, "the battle end dialog", 60);
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			var defeat = (UnityEngine.UI.Text)typeof(BattleEndDialog).GetField("_defeatText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui.TryGet<BattleEndDialog>());
+			Assert.True(defeat.gameObject.activeSelf);
+		}
 	}
 }
