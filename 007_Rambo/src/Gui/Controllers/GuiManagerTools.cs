@@ -37,6 +37,8 @@ namespace Rambo.Gui.Controllers
             {
                 guiManager.TryGet<ScreenMain>(mainScreen => mainScreen.ShowInfoPanelsButtons());
             }
+            // The loading screen closes the message layer with the rest; its alerts show again, as after a battle.
+            guiManager.TryGetOrCreate<ScreenMessage>(Elravan.Gui.DisplayMode.Persistent, true, null, guiManager.TopCanvas.transform);
 
             if (GameStateTools.IsCarrier(state))
             {
