@@ -21,6 +21,7 @@ namespace Rambo.Scenarios
             public IScenario Scenario;
             public IEnumerator<IScenarioStep> Steps;
             public Action<IScenario> OnFinish;
+            public bool Moving;
         }
 
         private readonly List<RunningScenario> _running = new List<RunningScenario>();
@@ -88,7 +89,8 @@ namespace Rambo.Scenarios
         {
             foreach (var running in _running.ToArray())
             {
-                if (!_running.Contains(running))
+                // A scenario whose step is running (a view it opens) is not offered its own events.
+                if (!_running.Contains(running) || running.Moving)
                     continue;
 
                 var step = running.Steps.Current;
@@ -109,10 +111,12 @@ namespace Rambo.Scenarios
         private void MoveNext(RunningScenario running)
         {
             bool hasStep;
+            running.Moving = true;
             do
             {
                 hasStep = running.Steps.MoveNext();
             } while (hasStep && running.Steps.Current == null);
+            running.Moving = false;
 
             if (!hasStep)
             {
