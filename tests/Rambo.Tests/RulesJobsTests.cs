@@ -11,13 +11,12 @@ using lanvetor.rambo.gameData;
 using Rambo.Common;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
-using Rambo.Gui.Controllers.HireScenarios;
 using Rambo.Gui.Controllers.Indicators;
 using Rambo.Services.ModelServices;
-using Rambo.Scenarios;
 using Rambo.Services.ViewServices;
 using Rambo.Tutorial;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -232,34 +231,57 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A troop for the raid chain hired with the player's sniper, as the chain's units dialog hires it (its view's
-		/// hero cards wait for their prefab's star table and the chain's map for its cell anchors, issue 33: the
-		/// dialog's view model, what its view shows and its hire button calls, and the hire scenario the dialog then
-		/// starts): riflemen without a hero are refused with the dialog's alert; with the sniper the hire succeeds, and the
-		/// chain's squad has the sniper, at the stand-in too.
+		/// A troop for the raid chain hired as a player hires it: the Fight button's global map, the raid chain's cell,
+		/// the chain list's go button, then on the chain's map (no squad hired) its hire button opens the units dialog;
+		/// the squad's unit slot opens the unit list (the rifleman picked), and the dialog's hire with riflemen but no
+		/// hero is refused with its alert and starts no hire; the squad's hero card opens the hero screen (the sniper
+		/// picked), and the hire then gives the chain's squad the sniper and 10 riflemen, at the stand-in too, and the
+		/// chain's map offers its start.
 		/// </summary>
 		[Fact]
 		public void AChainTroopIsHiredWithItsHeroAndRefusedWithoutOne()
 		{
 			GameStart.ToHomeBase(_host);
 			var userId = GameStart.Logic.Data.self.userId;
-			var units = GameStart.Container.Use<IViewModelFactory>().CreateViewModel<NpcChainUnitsDialogViewModel>();
-			units.Init("raidChain");
-			var squad = units.SquadBufferViewModels.Single();
-			squad.SetUnits("rifleman");
-			// Refused by the dialog: its alert, and no hire starts.
-			units.Hire();
-			Assert.Equal("Each squad of the raid needs a hero and its units.", units.AlertText.ToString());
-			Assert.Null(units.HireScenarioViewModel);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "FightButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
+			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
+			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null), "Available/Preview/GoButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
+			GameStart.Tap(gui.TryGet<ScreenNpcChain>(), "Buttons/HireAndStart/HireButton");
 
+			// The squad's unit slot: the unit list, where the rifleman's tap picks it and reopens the dialog.
+			var squad = gui.TryGet<NpcChainUnitsDialog>().GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>();
+			((Button)Field(squad, "_selectUnitsButton")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(gui.TryGet<UnitSelectDialog>().GetComponentsInChildren<UnitSelectItem>().Single(i => (string)Field(i, "_unitDefId") == "rifleman"), "MainButton");
+			var units = gui.TryGet<NpcChainUnitsDialog>();
+			Assert.Equal("rifleman", units.ViewModel.SquadBufferViewModels.Single().UnitDefId);
+
+			// Refused by the dialog: its alert, and no hire starts.
+			((Button)Field(Field(units, "_hireButton"), "_button")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			Assert.Equal("Each squad of the raid needs a hero and its units.", ((Text)Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text);
+			Assert.Null(units.ViewModel.HireScenarioViewModel);
+
+			// The squad's hero card: the hero screen, where the sniper's tap picks it and reopens the dialog.
 			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
-			squad.SetHero(sniper);
-			units.Hire();
-			GameStart.Container.Use<IScenarioService>().StartScenario<NpcChainHireScenario>(units.HireScenarioViewModel);
-			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[squad.SquadId].heroId == sniper, "the sniper hired");
-			Assert.Equal(10, GameStart.Logic.Data.self.npcChains["raidChain"].squads[squad.SquadId].units.count);
+			((Button)Field(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(((Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
+			units = gui.TryGet<NpcChainUnitsDialog>();
+			var squadId = units.ViewModel.SquadBufferViewModels.Single().SquadId;
+			((Button)Field(Field(units, "_hireButton"), "_button")).onClick.Invoke();
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[squadId].heroId == sniper, "the sniper hired");
+			Assert.Equal(10, GameStart.Logic.Data.self.npcChains["raidChain"].squads[squadId].units.count);
+			Assert.True(gui.TryGet<ScreenNpcChain>().transform.Find("Buttons/HireAndStart/StartButton").gameObject.activeInHierarchy);
 			GameStart.Logic.SendBatchForce();
-			GameStart.RunUntil(() => (int?)_host.Server.StateOf(userId)["self"]["npcChains"]["raidChain"]["squads"][squad.SquadId.ToString()]["heroId"] == sniper, "the stand-in hired the sniper");
+			GameStart.RunUntil(() => (int?)_host.Server.StateOf(userId)["self"]["npcChains"]["raidChain"]["squads"][squadId.ToString()]["heroId"] == sniper, "the stand-in hired the sniper");
+			// What the chain's map sent on its return after the hire is answered too: no batch is left for the next start.
+			var answered = false;
+			GameStart.Logic.SendBatchForce().Complete += _ => answered = true;
+			GameStart.RunUntil(() => answered, "the last batch answered");
 		}
 
 		/// <summary>
@@ -318,6 +340,17 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => _host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["informers"]["baseCellId"] != null, "the stand-in keeps the base");
 			GameStart.Restart();
 			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
+		}
+
+		private static object Field(object target, string name)
+		{
+			for (var t = target.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return f.GetValue(target);
+			}
+			throw new System.MissingFieldException(target.GetType().Name, name);
 		}
 	}
 }
