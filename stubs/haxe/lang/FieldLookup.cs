@@ -13,10 +13,12 @@ namespace haxe.lang
 
 		/// <summary>
 		/// The hash the generated code passes beside each field name: acc = (223 * (acc >>> 1) + c) << 1 over the
-		/// characters, unsigned, and the result shifted right once.
+		/// characters, unsigned, and the result shifted right once; 0 for no name.
 		/// </summary>
 		public static int hash(string s)
 		{
+			if (s == null)
+				return 0;
 			uint acc = 0;
 			for (int i = 0; i < s.Length; i++)
 			{
