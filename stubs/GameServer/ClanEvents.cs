@@ -50,7 +50,7 @@ namespace GameServer
 					FirstPeriodBaseWon(store, user, context, answer, args[0].AsArray());
 					break;
 				case "endHeadhuntingBattle":
-					HeadhuntingBattleEnded(store, user, answer, (string)args[0], (bool)args[1], (string)args[2], (string)args[3], (int)args[4], time);
+					HeadhuntingBattleEnded(store, user, answer, (string)args[0], (bool)args[1], (string)args[3], (int)args[4], time);
 					break;
 			}
 		}
@@ -59,7 +59,7 @@ namespace GameServer
 		private static void ChangeClan(Store store, Store.User user, JsonObject answer, JsonObject clan, params (string[] path, JsonNode value)[] changes)
 		{
 			var change = store.ClanChanged(clan, Clans.Change(clan, changes), user.Id);
-			if (answer == null || clan["members"][user.Id] == null)
+			if (clan["members"][user.Id] == null)
 				return;
 			if (answer["clanChanges"] == null)
 				answer["clanChanges"] = new JsonArray();

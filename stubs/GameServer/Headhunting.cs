@@ -26,9 +26,9 @@ namespace GameServer
 				var group = store.Clans.Values.Where(c => (string)Store.Node(c, "headhunting", "rivalGroupId") == (string)hh["rivalGroupId"] && Store.Node(c, "headhunting", "result") == null)
 					.OrderByDescending(c => (int)c["headhunting"]["points"]).ThenBy(c => (double)c["headhunting"]["lastPointsChangeTime"]).ToList();
 				var places = hhDef["rewardsConcordance"].AsArray();
-				foreach (var rival in group)
+				for (var place = 0; place < group.Count; place++)
 				{
-					var place = group.IndexOf(rival);
+					var rival = group[place];
 					var result = new JsonObject { ["place"] = place };
 					var changes = new List<(string[], JsonNode)> { (new[] { "headhunting", "result" }, result) };
 					if (place < places.Count)
@@ -150,7 +150,7 @@ namespace GameServer
 		}
 
 		/// <summary>A hunt's battle ended (the rules' endHeadhuntingBattle): a won one's points are the member's and the clan's.</summary>
-		private static void HeadhuntingBattleEnded(Store store, Store.User user, JsonObject answer, string clanId, bool victory, string baseId, string userId, int points, double time)
+		private static void HeadhuntingBattleEnded(Store store, Store.User user, JsonObject answer, string clanId, bool victory, string userId, int points, double time)
 		{
 			JsonObject clan;
 			if (!victory || !store.Clans.TryGetValue(clanId, out clan) || Store.Node(clan, "headhunting", "members", userId) == null)

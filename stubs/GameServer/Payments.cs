@@ -90,7 +90,8 @@ namespace GameServer
 		{
 			try
 			{
-				var data = (string)JsonNode.Parse(receipt)["data"];
+				var parsed = JsonNode.Parse(receipt);
+				var data = (string)parsed["data"];
 				var purchase = JsonNode.Parse(data);
 				var productId = (string)purchase["productId"];
 				if ((int?)purchase["purchaseType"] != 0 || productId == null || context.defs._get(new Array(new object[] { "products", productId })) == null)
@@ -98,7 +99,7 @@ namespace GameServer
 				return new JsonObject
 				{
 					["data"] = data,
-					["signature"] = (string)JsonNode.Parse(receipt)["signature"] ?? "",
+					["signature"] = (string)parsed["signature"] ?? "",
 					["productId"] = productId,
 					["orderId"] = (string)purchase["orderId"],
 				};

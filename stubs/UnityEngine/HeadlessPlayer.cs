@@ -61,7 +61,7 @@ namespace UnityEngine
 			Runtime.RunMessage("LateUpdate");
 			Coroutines.RunEndOfFrame();
 			Runtime.RunPendingDestroys();
-			Input.Tap = null;
+			Input._tap = null;
 			if (_sceneLoadRequested)
 				LoadSceneNow();
 			if (QuitRequested)
@@ -74,7 +74,7 @@ namespace UnityEngine
 		/// <summary>The player taps the screen at position (in pixels) during the next frame, and only then (Input).</summary>
 		public static void Tap(Vector2 position)
 		{
-			Input.Tap = position;
+			Input._tap = position;
 		}
 
 		/// <summary>Runs count frames, fewer if the player quits; returns how many ran.</summary>

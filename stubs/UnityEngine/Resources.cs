@@ -123,8 +123,8 @@ namespace UnityEngine
 			}
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				var owner = (GameObject)Load(path, typeof(GameObject));
-				return owner == null ? null : owner.GetComponent(type);
+				var prefab = (GameObject)Load(path, typeof(GameObject));
+				return prefab == null ? null : prefab.GetComponent(type);
 			}
 			if (typeof(Object).IsAssignableFrom(type))
 				return Runtime.BlankAsset(type, name);

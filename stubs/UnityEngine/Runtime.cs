@@ -857,12 +857,13 @@ namespace UnityEngine
 
 		/// <summary>
 		/// The entries of a list whose entry names a value of an enum (its first enum field): one for each value, as
-		/// the prefab's list keyed by that enum holds, the rest of each entry blank. Any other list is empty.
+		/// the prefab's list keyed by that enum holds, the rest of each entry blank. Any other list, and one of the
+		/// engine's own classes (an event's persistent calls), is empty.
 		/// </summary>
 		private static List<object> KeyedEntries(Type type, GameObject go, int depth, int nesting)
 		{
 			var entries = new List<object>();
-			if (nesting >= 4 || !(IsSerializableClass(type) || (type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable)))
+			if (nesting >= 4 || type.Assembly == typeof(Runtime).Assembly || !(IsSerializableClass(type) || (type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable)))
 				return entries;
 			var key = SerializedFields(type).FirstOrDefault(f => f.FieldType.IsEnum);
 			if (key == null)

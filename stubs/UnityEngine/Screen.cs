@@ -29,15 +29,15 @@ namespace UnityEngine
 	/// </summary>
 	public static class Input
 	{
-		internal static Vector2? Tap;
+		internal static Vector2? _tap;
 
-		public static Vector3 mousePosition { get { return Tap ?? Vector2.zero; } }
-		public static int touchCount { get { return Tap != null ? 1 : 0; } }
-		public static Touch[] touches { get { return Tap != null ? new[] { new Touch { position = Tap.Value } } : new Touch[0]; } }
+		public static Vector3 mousePosition { get { return _tap ?? Vector2.zero; } }
+		public static int touchCount { get { return _tap != null ? 1 : 0; } }
+		public static Touch[] touches { get { return _tap != null ? new[] { new Touch { position = _tap.Value } } : new Touch[0]; } }
 
-		public static bool GetMouseButton(int button) { return button == 0 && Tap != null; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && Tap != null; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && Tap != null; }
+		public static bool GetMouseButton(int button) { return button == 0 && _tap != null; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && _tap != null; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && _tap != null; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 
