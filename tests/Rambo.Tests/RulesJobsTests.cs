@@ -331,7 +331,7 @@ namespace Rambo.Tests
 			GameStart.HomeFromTheBattle();
 			Assert.Null(GameStart.Logic.Data.self.informers.baseCellId);
 
-			GameStart.WinTheOutpostBattle("story1", "npcCamp");
+			GameStart.WinTheOutpostBattle("story1");
 			Assert.Equal("informers1", GameStart.Logic.Data.self.informers.baseCellId);
 			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
 			GameStart.HomeFromTheBattle();

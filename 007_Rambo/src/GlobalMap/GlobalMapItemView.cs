@@ -76,6 +76,14 @@ namespace Rambo.GlobalMap
             get { return _menuManager; }
         }
 
+        /// <summary>
+        /// The cell's settings (its bubble's prefab) come with the cell's prefab, beside its menu manager.
+        /// </summary>
+        protected override CommonMapItemSettings Settings
+        {
+            get { return _menuManager != null ? _menuManager.GetComponent<GlobalMapItemSettings>() : null; }
+        }
+
         protected virtual double TimerEnd
         {
             get {return 0.0; }
