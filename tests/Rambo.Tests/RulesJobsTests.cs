@@ -9,8 +9,10 @@ using haxe.root;
 using lanvetor;
 using lanvetor.rambo.gameData;
 using Rambo.Common;
+using Rambo.GlobalMap;
 using Rambo.Gui;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Elements.GlobalItemPopups;
 using Rambo.Gui.Controllers.Indicators;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
@@ -320,8 +322,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The second won battle (the outpost's, then the camp's) brings the two informers the event asks for:
-		/// the informers' base opens on its cell, the battle ends in its dialog and the player comes home; a
-		/// restart from the state the stand-in kept finds the base.
+		/// the informers' base opens on its cell, the battle ends in its dialog and the player comes home; the
+		/// global map then shows the base on its cell, whose popup offers its attack (the map follows the
+		/// player's data that each switch home brings anew); a restart from the state the stand-in kept finds the base.
 		/// </summary>
 		[Fact]
 		public void TheSecondWonBattleOpensTheInformersBaseEndsInItsDialogAndThePlayerGoesHome()
@@ -335,6 +338,13 @@ namespace Rambo.Tests
 			Assert.Equal("informers1", GameStart.Logic.Data.self.informers.baseCellId);
 			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
 			GameStart.HomeFromTheBattle();
+
+			GameStart.ToTheGlobalMap();
+			Assert.IsType<InformersGlobalMapItemView>(Object.FindObjectsOfType<GlobalMapItemView>().Single(v => v.name == "informers1"));
+			var popup = GameStart.TapCell<GlobalItemPopup>("informers1");
+			Assert.True(popup.transform.Find("Back/Buttons/AttackButton").gameObject.activeSelf);
+			GameStart.Tap(GameStart.TapCell<GlobalItemPopup>("home"), "Back/Buttons/GoHomeButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home");
 
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => _host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["informers"]["baseCellId"] != null, "the stand-in keeps the base");

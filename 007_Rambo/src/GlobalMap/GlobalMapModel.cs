@@ -47,6 +47,11 @@ namespace Rambo.GlobalMap
             // stale cells.
             ClearItems();
 
+            // The player's data comes anew (self) with each switch back to his own map: its cells
+            // are taken again from it.
+            gameData.selfChanged -= OnSelfChanged;
+            gameData.selfChanged += OnSelfChanged;
+
             if (gameData.self.globalMap != null)
             {
                 gameData.self.globalMap.lastSpawnTimeChanged += GlobalMapOnLastSpawnTimeChanged;
@@ -63,6 +68,11 @@ namespace Rambo.GlobalMap
 
             Initialized = true;
             GlobalMapInitialized?.Invoke();
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            OnDataInited(Logic.Data);
         }
 
         public string[] GetAvailableToOpenCells(string cellId)
