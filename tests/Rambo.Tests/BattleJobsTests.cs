@@ -2,6 +2,7 @@ using System.Linq;
 using Elravan.Common;
 using Rambo.Battle.Initialization;
 using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Elements.GlobalItemPopups;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
 using Rambo.SharedLogic;
@@ -12,7 +13,7 @@ using Xunit;
 namespace Rambo.Tests
 {
 	/// <summary>
-	/// A battle on a global map NPC cell from the start, as a user runs it: the cell's battle launch, the battle in
+	/// A battle on a global map NPC cell from the start, as a user runs it: the cell's popup's attack, the battle in
 	/// the local simulation to its end, the battle end dialog and back home, with the result kept by the server stand-in
 	/// (a restart too), and the replay the stand-in kept plays.
 	/// </summary>
@@ -39,12 +40,11 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(1, GameStart.Count("resGenerator"));
 
-			// The informers' base without its event is refused: no battle starts.
-			GameStateManager.StartCellBattle("informers1", "npcOutpost");
-			HeadlessPlayer.RunFrames(10);
-			Assert.Equal(GameState.Location, GameStateManager.GameState);
-
-			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			// On the Fight button's global map the informers' cell, closed without its event, opens no popup: no attack is
+			// offered. Zone1's popup attacks.
+			GameStart.ToTheGlobalMap();
+			Assert.Null(GameStart.TapCell<GlobalItemPopup>("informers1"));
+			GameStart.Tap(GameStart.TapCell<GlobalItemPopup>("zone1"), "Back/Buttons/AttackButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "battle: " + GameStateManager.GameState, 60);
 			// The stand-in keeps the replay the rules make at the battle's end under its battle id.
 			GameStart.RunUntil(() => GameStart.Logic.Data.self.currentBattle != null, "the battle's start command");
@@ -105,7 +105,8 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
-			GameStateManager.StartCellBattle("zone1", "npcOutpost");
+			GameStart.ToTheGlobalMap();
+			GameStart.Tap(GameStart.TapCell<GlobalItemPopup>("zone1"), "Back/Buttons/AttackButton");
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
 			var screen = Object.FindObjectsOfType<ScreenBattle>().First();
 			var tool = (Rambo.Battle.BattleTool)typeof(ScreenBattle).GetField("_battleTool", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);

@@ -2,7 +2,12 @@ using System.Linq;
 using Elravan.Common;
 using haxe.lang;
 using Rambo.Common;
+using Rambo.Gui.Controllers;
+using Rambo.Gui.Controllers.Elements.GlobalItemPopups;
 using Rambo.Services.ModelServices;
+using Rambo.Services.ViewServices;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Session = Rambo.Tests.ModulesProgressionTests.Session;
 
@@ -133,6 +138,34 @@ namespace Rambo.Tests
 			Assert.True(map.IsCellBuyable("zone2"));
 			map.OpenCell("zone2", false);
 			GameStart.RunUntil(() => map.GetOpenCell("zone2") != null, "zone2 opens");
+		}
+
+		/// <summary>
+		/// On the Fight button's global map a tap on zone1 opens its popup, whose attack (beside the preview, with no way
+		/// home) starts the battle on its outpost, which is won; back on the map the home cell's popup offers only the way
+		/// home, which it takes.
+		/// </summary>
+		[Fact]
+		public void ZoneOneIsAttackedFromItsCellsPopupAndThePlayerComesHomeByTheHomeCells()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.ToTheGlobalMap();
+			var popup = GameStart.TapCell<GlobalItemPopup>("zone1");
+			Assert.Equal("Outpost", popup.transform.Find("Back/Title").GetComponent<Text>().text);
+			Assert.True(popup.transform.Find("Back/Buttons/PreviewButton").gameObject.activeSelf);
+			Assert.False(popup.transform.Find("Back/Buttons/GoHomeButton").gameObject.activeSelf);
+			GameStart.Tap(popup, "Back/Buttons/AttackButton");
+			GameStart.WinTheBattle();
+
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>(), "CloseButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
+			Assert.True(DataCenter().GlobalMapModel.GetOpenCell("zone1").IsEverTakeover);
+			popup = GameStart.TapCell<GlobalItemPopup>("home");
+			Assert.Equal("Your base", popup.transform.Find("Back/Title").GetComponent<Text>().text);
+			Assert.False(popup.transform.Find("Back/Buttons/AttackButton").gameObject.activeSelf);
+			GameStart.Tap(popup, "Back/Buttons/GoHomeButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
 		}
 	}
 }
