@@ -238,7 +238,8 @@ namespace Rambo.Tests
 		/// the squad's unit slot opens the unit list (the rifleman picked), and the dialog's hire with riflemen but no
 		/// hero is refused with its alert and starts no hire; the squad's hero card opens the hero screen (the sniper
 		/// picked), and the hire then gives the chain's squad the sniper and 10 riflemen, at the stand-in too, and the
-		/// chain's map offers its start.
+		/// chain's map offers its start: the first cell's popup (tapped on the chain's map) attacks, which asks to start
+		/// the chain, whose yes starts it, at the stand-in too; the popup's visit shows the cell's base.
 		/// </summary>
 		[Fact]
 		public void AChainTroopIsHiredWithItsHeroAndRefusedWithoutOne()
@@ -280,10 +281,22 @@ namespace Rambo.Tests
 			Assert.True(gui.TryGet<ScreenNpcChain>().transform.Find("Buttons/HireAndStart/StartButton").gameObject.activeInHierarchy);
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int?)_host.Server.StateOf(userId)["self"]["npcChains"]["raidChain"]["squads"][squadId.ToString()]["heroId"] == sniper, "the stand-in hired the sniper");
-			// What the chain's map sent on its return after the hire is answered too: no batch is left for the next start.
+
+			// The chain's first cell, tapped on its map: its popup's attack, the squads hired, asks to start the chain,
+			// whose yes starts it; its visit then shows the cell's base.
+			var popup = TapChainCell(0);
+			Assert.Equal("Camp", popup.transform.Find("Back/Title").GetComponent<Text>().text);
+			GameStart.Tap(popup, "Back/Buttons/AttackButton");
+			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].state == 1, "the chain started");
+			GameStart.Tap(TapChainCell(0), "Back/Buttons/VisitButton");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.PreviewScreens.ScreenNpcChainCellPreview>() != null, "the cell's base shown", 60);
+			// What the chain's map sent (on its return after the hire, the chain's start) is answered too: no batch is left
+			// for the next start, and the stand-in keeps the chain started.
 			var answered = false;
 			GameStart.Logic.SendBatchForce().Complete += _ => answered = true;
 			GameStart.RunUntil(() => answered, "the last batch answered");
+			Assert.Equal(1, (int)_host.Server.StateOf(userId)["self"]["npcChains"]["raidChain"]["state"]);
 		}
 
 		/// <summary>
@@ -350,6 +363,14 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => _host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["informers"]["baseCellId"] != null, "the stand-in keeps the base");
 			GameStart.Restart();
 			Assert.IsType<InformersMapCell>(GameStart.Logic.Data.self.globalMap.openCells["informers1"]);
+		}
+
+		/// <summary>A tap on the chain map's cell (its object's pointer handler: it has no bubble); the popup it opens.</summary>
+		private static NpcChainGlobalItemPopup TapChainCell(int cellId)
+		{
+			Object.FindObjectsOfType<NpcChainItem>().Single(i => i.ChainMapCellId == cellId).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+			HeadlessPlayer.RunFrames(2);
+			return Object.FindObjectsOfType<NpcChainGlobalItemPopup>().Single();
 		}
 
 		private static object Field(object target, string name)
