@@ -183,6 +183,87 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// A Facebook login from the options dialog whose id the server holds for another player (linked on his
+		/// device) asks which progress to go on with: the choice shows the other's first (the player has no more
+		/// experience), its switch button the player's own. Keeping his own asks first: a No leaves the choice open, a
+		/// Yes moves the link to him. A second such login: the other's select switches to that account, and the game
+		/// reloads as it.
+		/// </summary>
+		[Fact]
+		public void TheOptionsDialogsFacebookLoginOfAnotherPlayersIdChoosesTheProgressByItsButtons()
+		{
+			Elravan.Social.SocialManager.Instance.Uninit();
+			GameStart.ToHomeBase(_host);
+			var gui = Use<IGuiManager>();
+			var self = Use<ISharedLogic>().Data.self.userId;
+			string other;
+			using (var http = new System.Net.Http.HttpClient())
+			{
+				other = (string)RulesJobsTests.Post(http, _host, "register")["userId"];
+				RulesJobsTests.Post(http, _host, "init", "userId", other);
+				RulesJobsTests.Post(http, _host, "createLink", "userId", other, "linkCode", "FB", "linkId", "fb1" + other);
+			}
+			try
+			{
+				GameStart.Tap(gui.TryGet<ScreenLocal>(), "OptionsButton");
+				FB.LoginUserIdForTest = "fb1" + other;
+				GameStart.Tap(gui.TryGet<OptionsDialog>(), "MainBlock/FacebookButton");
+				GameStart.RunUntil(() => gui.TryGet<ChooseProgressDialog>() != null, "the choice of progress shown");
+				var choice = gui.TryGet<ChooseProgressDialog>();
+				Assert.Equal("Facebook", ChoiceField<Text>("_socialText").text);
+				Assert.Equal("Continue with Facebook", ChoiceField<Text>("_selectButtonText").text);
+				GameStart.Tap(choice, "SwitchButton");
+				Assert.Equal("Device", ChoiceField<Text>("_socialText").text);
+				Assert.Equal("Continue with this device", ChoiceField<Text>("_selectButtonText").text);
+
+				// Kept: asked first; No leaves the choice, Yes links the id to the player.
+				GameStart.Tap(choice, "SelectButton");
+				Assert.Equal("The progress linked to Facebook will be lost. Continue?", Said(gui.TryGet<SimpleDialog>()));
+				GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/NoButton");
+				Assert.NotNull(gui.TryGet<ChooseProgressDialog>());
+				GameStart.Tap(choice, "SelectButton");
+				GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
+				GameStart.RunUntil(() => gui.TryGet<ChooseProgressDialog>() == null, "the choice closed");
+				GameStart.RunUntil(() => _host.Server.Received.Count(r => r.Name == "createLink" && r.Fields["linkId"] == "fb1" + other) == 2, "the id linked");
+				Assert.Equal(self, _host.Server.Received.Last(r => r.Name == "createLink" && r.Fields["linkId"] == "fb1" + other).Fields["userId"]);
+				Assert.Equal(self, Use<ISharedLogic>().Data.self.userId);
+
+				// The other links a second id on his device; the player logs out, then in with it: the other's progress
+				// chosen, the game reloads as him.
+				using (var http = new System.Net.Http.HttpClient())
+					RulesJobsTests.Post(http, _host, "createLink", "userId", other, "linkCode", "FB", "linkId", "fb2" + other);
+				GameStart.Tap(gui.TryGet<OptionsDialog>(), "MainBlock/FacebookButton");
+				GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
+				FB.LoginUserIdForTest = "fb2" + other;
+				GameStart.Tap(gui.TryGet<OptionsDialog>(), "MainBlock/FacebookButton");
+				GameStart.RunUntil(() => gui.TryGet<ChooseProgressDialog>() != null, "the choice shown again");
+				Assert.Equal("Facebook", ChoiceField<Text>("_socialText").text);
+				GameStart.Tap(gui.TryGet<ChooseProgressDialog>(), "SelectButton");
+				GameStart.RunUntil(() => GameStateManager.GameState != GameState.Location, "the reload started", 60);
+				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "back at the home base", 120);
+				Assert.Equal(other, Use<ISharedLogic>().Data.self.userId);
+			}
+			finally
+			{
+				FB.LoginUserIdForTest = null;
+				FB.LogOut();
+			}
+		}
+
+		/// <summary>A field of the choice of progress shown.</summary>
+		private static T ChoiceField<T>(string name)
+		{
+			return (T)typeof(ChooseProgressDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Use<IGuiManager>().TryGet<ChooseProgressDialog>());
+		}
+
+		/// <summary>The text a simple dialog asks or tells.</summary>
+		private static string Said(SimpleDialog dialog)
+		{
+			var block = typeof(SimpleDialog).GetField("_commonBlock", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+			return ((Text)typeof(SimpleDialogControlsBlock).GetField("_label", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(block)).text;
+		}
+
+		/// <summary>
 		/// A battle report's share (the report's posting as its popup makes it; no report view calls its TryPost): the
 		/// NPC's report of zone1 retaken while the player was away opens the share dialog; its Facebook button, while the stand-in answers that no login is available, logs in to nothing
 		/// and shares nothing: the dialog stays; once a login is available, it logs in, shares and closes.
