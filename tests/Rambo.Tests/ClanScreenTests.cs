@@ -10,6 +10,7 @@ using Rambo.Gui.Controllers.ClanBankDialog;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Indicators;
+using Rambo.Gui.Controllers.PreviewScreens;
 using Rambo.Gui.Controllers.TopDialogElements;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
@@ -124,8 +125,10 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
 		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
-		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected; the dialog
-		/// then closes with nothing logged.
+		/// with the place icons, its regional and global buttons switch the list (the region asked for, or none), the
+		/// player's own row offers no tooltip; the clans tab lists its clans, the friends tab shows the player not
+		/// connected; the dialog then closes with nothing logged. Opened again, another player's row's tooltip offers
+		/// the visit of his base, whose button starts it.
 		/// </summary>
 		[Fact]
 		public void TheTopButtonOpensTheTopsWhoseTabsSwitchByTheirTaps()
@@ -149,6 +152,26 @@ namespace Rambo.Tests
 			Assert.False(tournament.gameObject.activeSelf);
 			Assert.Equal("1", Field<Text>(frames()[0], "_placeText").text);
 			Assert.Equal("place1", Field<Image>(frames()[0], "_placeImage").sprite.name);
+
+			// The regional list by its button (the rating asked for the player's region), the global one by its.
+			Func<IReadOnlyDictionary<string, string>> asked = () => _host.Server.Received.Last(r => r.Name == "rating").Fields;
+			var before = asked();
+			GameStart.Tap(dialog, "RegionalTop/Button");
+			GameStart.RunUntil(() => asked() != before && frames().Any(), "the regional top listed");
+			Assert.Equal(GameStart.Logic.Data.self.player.region, asked()["region"]);
+			Assert.True(dialog._regionalTop.Selected);
+			Assert.False(dialog._globalTop.Selected);
+			before = asked();
+			GameStart.Tap(dialog, "GlobalTop/Button");
+			GameStart.RunUntil(() => asked() != before && frames().Any(), "the global top listed");
+			Assert.False(asked().ContainsKey("region"));
+			Assert.True(dialog._globalTop.Selected);
+			Assert.False(dialog._regionalTop.Selected);
+
+			// The player's own row (his base's) offers no visit: its tooltip button opens nothing.
+			var own = frames().Single(f => f.Data.PlayerData.MapId == GameStart.Logic.Data.self.primaryMap);
+			GameStart.Tap(own, "HelpTooltip");
+			Assert.Null(Field<ButtonHelpTooltip>(own, "_buttonHelpTooltip").Content);
 
 			GameStart.TapTab(dialog, "Clans");
 			var clans = Field<ClansRatingList>(dialog, "_clansRatingBlock");
@@ -174,6 +197,24 @@ namespace Rambo.Tests
 			Application.logMessageReceived -= log;
 			Assert.Empty(errors);
 			Assert.Null(gui.TryGet<TopDialog>());
+
+			// Opened again: another player's row (a clan leader the stand-in keeps), by its tooltip's visit button,
+			// starts the visit of his base.
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "TopButton");
+			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null, "the top dialog opens again");
+			dialog = gui.TryGet<TopDialog>();
+			ratings = Field<RatingList>(dialog, "_ratingBlock");
+			GameStart.TapTab(dialog, "Top");
+			GameStart.RunUntil(() => frames().Any(f => f.Data.PlayerData.Name == "Wolf"), "the top lists the other player");
+			var wolf = frames().First(f => f.Data.PlayerData.Name == "Wolf");
+			GameStart.Tap(wolf, "HelpTooltip");
+			var tooltip = (HelpTooltipButton)Field<ButtonHelpTooltip>(wolf, "_buttonHelpTooltip").Content;
+			Assert.Equal("Wolf", Field<Text>(tooltip, "_title").text);
+			var visit = Field<List<GameObject>>(tooltip, "_buttons").Single();
+			Assert.Equal("Visit", visit.GetComponentInChildren<Text>().text);
+			GameStart.Tap(visit.transform, "");
+			GameStart.RunUntil(() => gui.TryGet<ScreenForeignPreview>() != null, "the visit of his base", 60);
+			Assert.Equal(GameState.MapPreview, GameStateManager.GameState);
 		}
 
 		/// <summary>The cup's indicator opens the cup, whose summary shows the player's row first, with its place icon.</summary>
