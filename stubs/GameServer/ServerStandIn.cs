@@ -432,7 +432,9 @@ namespace GameServer
 				}
 				case "getClans":
 				case "clansTop":
-					return new JsonArray(_store.Clans.Values.OrderByDescending(c => (int)c["rating"]).Select(c => (JsonNode)Store.View(c)).ToArray()).ToJsonString();
+					// getClans' name filter (in lower case, as the search sends it): the clans whose name holds it.
+					var sought = (string)JsonNode.Parse(Field(f, "filters") ?? "{}")["name"] ?? "";
+					return new JsonArray(_store.Clans.Values.Where(c => ((string)c["name"]).ToLower().Contains(sought)).OrderByDescending(c => (int)c["rating"]).Select(c => (JsonNode)Store.View(c)).ToArray()).ToJsonString();
 				case "clanInfo":
 				{
 					JsonObject clan;
