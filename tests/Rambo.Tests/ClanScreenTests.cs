@@ -64,7 +64,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The clan button of a player with no clan opens the clan window on its search tab, which lists the two
 		/// clans the stand-in keeps; its top tab lists them too; a tap on the closed clan's row opens that clan's
-		/// window on its members (its leader), whose chest tab, not the player's clan's, stays on them. Once the
+		/// window on its members (its leader), whose request form's button the player's rating cannot tap, and whose chest
+		/// tab, not the player's clan's, stays on them. Once the
 		/// player has a clan, the button opens its window, whose top tab ranks the player first.
 		/// </summary>
 		[Fact]
@@ -94,6 +95,8 @@ namespace Rambo.Tests
 			var members = Field<ClanMembersContent>(info, "_membersContent");
 			GameStart.RunUntil(() => Shown<ClanMemberElement>(members).Any(), "its members listed");
 			Assert.Equal("Owl", Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
+			// The player's rating is below the closed clan's: its request form's button cannot be tapped.
+			Assert.False(Field<Button>(Field<ClanRequestFormElement>(members, "_requestForm"), "_button").interactable);
 			// Its leader's role, in the leader's colour of the defs (clan.roleNameColors).
 			var role = Field<Text>(Shown<ClanMemberElement>(members).Single(), "_roleText");
 			Assert.Equal("Leader", role.text);
@@ -120,6 +123,37 @@ namespace Rambo.Tests
 			Assert.Equal(GameStart.Logic.Data.self.userId, first.Data.PlayerData.UserId);
 			Assert.Equal("1", Field<Text>(first, "_place").text);
 			Assert.Equal("place1", Field<Image>(first, "_placeImage").sprite.name);
+		}
+
+		/// <summary>
+		/// The clan window's search: a blank name cannot be searched; a name typed, the search button lists the one
+		/// clan of the two whose name holds it. A tap on its row opens its window, whose request form's button joins
+		/// the open clan.
+		/// </summary>
+		[Fact]
+		public void TheClanSearchFindsAClanByItsNameWhoseRequestFormsButtonJoinsIt()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
+			var search = Field<MonoBehaviour>(gui.TryGet<ClanDialog>(), "_searchContent");
+			Func<string[]> listed = () => Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToArray();
+			GameStart.RunUntil(() => listed().Length >= 2, "the search lists clans");
+			var name = Field<InputField>(Field<CustomInputField>(search, "_allianceField"), "_field");
+			name.text = "   ";
+			Assert.False(Field<Button>(search, "_searchButton").interactable);
+			name.text = "Wolves";
+			GameStart.Tap(search, "SearchButton");
+			GameStart.RunUntil(() => listed().SequenceEqual(new[] { "Iron Wolves" }), "the search finds the clan by its name");
+
+			GameStart.RunUntil(() => Shown<ClanElement>(search).Any(), "its row shown");
+			GameStart.Tap(Shown<ClanElement>(search).Single(), "");
+			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
+			var members = Field<ClanMembersContent>(gui.TryGet<ClanInfoDialog>(), "_membersContent");
+			GameStart.Tap(Field<ClanRequestFormElement>(members, "_requestForm"), "Button");
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the player joins the clan");
+			Assert.Equal("Iron Wolves", GameStart.Logic.Clan.name);
+			Assert.Equal("soldier", GameStart.Logic.Data.self.clanRole);
 		}
 
 		/// <summary>
@@ -234,8 +268,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The clan base's headquarters, reached by the dock's clan button, cannot be upgraded for the 200 wood and
-		/// stone its clan lacks: the refusal's go-to opens the clan bank on its donate tab. The wood row's slider
-		/// drawn to 100 and the donation confirmed give the clan the wood; the log tab's history lists it, its top
+		/// stone its clan lacks: the refusal's go-to opens the clan bank on its donate tab, whose donate button cannot
+		/// be tapped while nothing is drawn. The wood row's slider drawn to 100, the donate button and the donation
+		/// confirmed give the clan the wood; the log tab's history lists it, its top
 		/// ranks the player first.
 		/// </summary>
 		[Fact]
@@ -267,12 +302,14 @@ namespace Rambo.Tests
 			var wood = Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
 			var slider = Field<DonateSlider>(wood, "_slider");
 			Assert.Equal(500, slider.maxValue);
+			// Nothing drawn yet: the donate button cannot be tapped.
+			Assert.False(Field<Button>(donate, "_donateButton").interactable);
 			// The slider drawn: its value changed event calls the row's handler.
 			slider.value = 100;
 			wood.OnSliderValueChanged();
 			Assert.Equal(100, wood.GetValue());
 			int woodHeld = GameStart.Logic.Data.self.player.resources["wood"];
-			donate.OnDonate();
+			GameStart.Tap(donate, "DonateButton");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/YesButton");
 			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("wood") && GameStart.Logic.Clan.resources["wood"] == 100, "the clan given the wood");
