@@ -312,8 +312,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A clan's member top asked for while the leader's kick of a member is on its way (the other player joined
-		/// through the stand-in): when the players' infos come after the kick, the top holds the members still in
-		/// the clan.
+		/// through the stand-in; the leader kicks him from his row's tooltip in the clan window, which asks first):
+		/// when the players' infos come after the kick, the top holds the members still in the clan.
 		/// </summary>
 		[Fact]
 		public void AClansMemberTopAskedForDuringAKickHoldsTheMembersStillInIt()
@@ -331,11 +331,34 @@ namespace Rambo.Tests
 			{
 				other = (string)RulesJobsTests.Post(http, _host, "register")["userId"];
 				var init = RulesJobsTests.Post(http, _host, "init", "userId", other);
-				var command = new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["time"] = (double)init["time"], ["name"] = "joinClan", ["params"] = new System.Text.Json.Nodes.JsonArray(clanId, "") };
+				var name = new System.Text.Json.Nodes.JsonObject { ["id"] = 1, ["time"] = (double)init["time"], ["name"] = "setPlayerName", ["params"] = new System.Text.Json.Nodes.JsonArray("Kilo") };
+				RulesJobsTests.Post(http, _host, "batch", "sessionId", (string)init["sessionId"], "batch", new System.Text.Json.Nodes.JsonArray(name).ToJsonString());
+				var command = new System.Text.Json.Nodes.JsonObject { ["id"] = 2, ["time"] = (double)init["time"], ["name"] = "joinClan", ["params"] = new System.Text.Json.Nodes.JsonArray(clanId, "") };
 				RulesJobsTests.Post(http, _host, "execute", "sessionId", (string)init["sessionId"], "command", command.ToJsonString());
 			}
 			logic.SendBatchForce();
 			GameStart.RunUntil(() => logic.Clan.members.ContainsKey(other), "the other player in the clan");
+
+			// The kick, from the clan button's window: the other's row, its tooltip's kick button, which asks first (a
+			// No keeps him).
+			var gui = Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
+			var members = (Component)typeof(Rambo.Gui.Controllers.Clans.ClanInfoDialog).GetField("_membersContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gui.TryGet<Rambo.Gui.Controllers.Clans.ClanInfoDialog>());
+			Func<Rambo.Clans.Data.ClanMemberElement> row = () => members.GetComponentsInChildren<Rambo.Clans.Data.ClanMemberElement>().FirstOrDefault(r => r.Data?.PlayerData.UserId == other);
+			GameStart.RunUntil(() => row() != null, "the other's row listed");
+			Action kick = () =>
+			{
+				GameStart.Tap(row(), "Tooltip");
+				var tooltip = (Component)typeof(Rambo.Clans.Data.ClanMemberElement).GetField("_tooltip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(row());
+				var buttons = (List<GameObject>)typeof(HelpTooltipButton).GetField("_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(((ButtonHelpTooltip)tooltip).Content);
+				GameStart.Tap(buttons.Single(b => b.GetComponentInChildren<Text>().text == "Remove from the clan").transform, "");
+			};
+			kick();
+			Assert.Equal("Remove Kilo from the clan?", Said(gui.TryGet<SimpleDialog>()));
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/NoButton");
+			HeadlessPlayer.RunFrames(5);
+			Assert.True(logic.Clan.members.ContainsKey(other));
+			kick();
 
 			// The top is asked for as the kick's answer comes, before the client applies it (the members tab asks for it
 			// while a kick is on its way).
@@ -349,7 +372,7 @@ namespace Rambo.Tests
 				Use<Rambo.Social.IPlayerInfoManager>().GetClanMemberTop(clanId, logic.Clan.members, true, (data, member) => data.UserId, list => top = list);
 			};
 			Application.logMessageReceived += asked;
-			clans.RemoveClanMember(other);
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => top != null, "the clan's top");
 			Assert.Equal(new[] { logic.Data.self.userId }, top);
 			Assert.False(logic.Clan.members.ContainsKey(other));
