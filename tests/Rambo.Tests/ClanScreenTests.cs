@@ -10,6 +10,7 @@ using Rambo.Gui.Controllers.ClanBankDialog;
 using Rambo.Gui.Controllers.Elements;
 using Rambo.Gui.Controllers.Clans;
 using Rambo.Gui.Controllers.Indicators;
+using Rambo.Gui.Controllers.PreviewScreens;
 using Rambo.Gui.Controllers.TopDialogElements;
 using Rambo.Services.ModelServices;
 using Rambo.Services.ViewServices;
@@ -63,7 +64,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The clan button of a player with no clan opens the clan window on its search tab, which lists the two
 		/// clans the stand-in keeps; its top tab lists them too; a tap on the closed clan's row opens that clan's
-		/// window on its members (its leader), whose chest tab, not the player's clan's, stays on them. Once the
+		/// window on its members (its leader), whose request form's button the player's rating cannot tap, and whose chest
+		/// tab, not the player's clan's, stays on them. Once the
 		/// player has a clan, the button opens its window, whose top tab ranks the player first.
 		/// </summary>
 		[Fact]
@@ -93,6 +95,8 @@ namespace Rambo.Tests
 			var members = Field<ClanMembersContent>(info, "_membersContent");
 			GameStart.RunUntil(() => Shown<ClanMemberElement>(members).Any(), "its members listed");
 			Assert.Equal("Owl", Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
+			// The player's rating is below the closed clan's: its request form's button cannot be tapped.
+			Assert.False(Field<Button>(Field<ClanRequestFormElement>(members, "_requestForm"), "_button").interactable);
 			// Its leader's role, in the leader's colour of the defs (clan.roleNameColors).
 			var role = Field<Text>(Shown<ClanMemberElement>(members).Single(), "_roleText");
 			Assert.Equal("Leader", role.text);
@@ -122,10 +126,43 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The clan window's search: a blank name cannot be searched; a name typed, the search button lists the one
+		/// clan of the two whose name holds it. A tap on its row opens its window, whose request form's button joins
+		/// the open clan.
+		/// </summary>
+		[Fact]
+		public void TheClanSearchFindsAClanByItsNameWhoseRequestFormsButtonJoinsIt()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
+			var search = Field<MonoBehaviour>(gui.TryGet<ClanDialog>(), "_searchContent");
+			Func<string[]> listed = () => Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToArray();
+			GameStart.RunUntil(() => listed().Length >= 2, "the search lists clans");
+			var name = Field<InputField>(Field<CustomInputField>(search, "_allianceField"), "_field");
+			name.text = "   ";
+			Assert.False(Field<Button>(search, "_searchButton").interactable);
+			name.text = "Wolves";
+			GameStart.Tap(search, "SearchButton");
+			GameStart.RunUntil(() => listed().SequenceEqual(new[] { "Iron Wolves" }), "the search finds the clan by its name");
+
+			GameStart.RunUntil(() => Shown<ClanElement>(search).Any(), "its row shown");
+			GameStart.Tap(Shown<ClanElement>(search).Single(), "");
+			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
+			var members = Field<ClanMembersContent>(gui.TryGet<ClanInfoDialog>(), "_membersContent");
+			GameStart.Tap(Field<ClanRequestFormElement>(members, "_requestForm"), "Button");
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the player joins the clan");
+			Assert.Equal("Iron Wolves", GameStart.Logic.Clan.name);
+			Assert.Equal("soldier", GameStart.Logic.Data.self.clanRole);
+		}
+
+		/// <summary>
 		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
 		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
-		/// with the place icons, the clans tab lists its clans, the friends tab shows the player not connected; the dialog
-		/// then closes with nothing logged.
+		/// with the place icons, its regional and global buttons switch the list (the region asked for, or none), the
+		/// player's own row offers no tooltip; the clans tab lists its clans, the friends tab shows the player not
+		/// connected; the dialog then closes with nothing logged. Opened again, another player's row's tooltip offers
+		/// the visit of his base, whose button starts it.
 		/// </summary>
 		[Fact]
 		public void TheTopButtonOpensTheTopsWhoseTabsSwitchByTheirTaps()
@@ -149,6 +186,26 @@ namespace Rambo.Tests
 			Assert.False(tournament.gameObject.activeSelf);
 			Assert.Equal("1", Field<Text>(frames()[0], "_placeText").text);
 			Assert.Equal("place1", Field<Image>(frames()[0], "_placeImage").sprite.name);
+
+			// The regional list by its button (the rating asked for the player's region), the global one by its.
+			Func<IReadOnlyDictionary<string, string>> asked = () => _host.Server.Received.Last(r => r.Name == "rating").Fields;
+			var before = asked();
+			GameStart.Tap(dialog, "RegionalTop/Button");
+			GameStart.RunUntil(() => asked() != before && frames().Any(), "the regional top listed");
+			Assert.Equal(GameStart.Logic.Data.self.player.region, asked()["region"]);
+			Assert.True(dialog._regionalTop.Selected);
+			Assert.False(dialog._globalTop.Selected);
+			before = asked();
+			GameStart.Tap(dialog, "GlobalTop/Button");
+			GameStart.RunUntil(() => asked() != before && frames().Any(), "the global top listed");
+			Assert.False(asked().ContainsKey("region"));
+			Assert.True(dialog._globalTop.Selected);
+			Assert.False(dialog._regionalTop.Selected);
+
+			// The player's own row (his base's) offers no visit: its tooltip button opens nothing.
+			var own = frames().Single(f => f.Data.PlayerData.MapId == GameStart.Logic.Data.self.primaryMap);
+			GameStart.Tap(own, "HelpTooltip");
+			Assert.Null(Field<ButtonHelpTooltip>(own, "_buttonHelpTooltip").Content);
 
 			GameStart.TapTab(dialog, "Clans");
 			var clans = Field<ClansRatingList>(dialog, "_clansRatingBlock");
@@ -174,6 +231,24 @@ namespace Rambo.Tests
 			Application.logMessageReceived -= log;
 			Assert.Empty(errors);
 			Assert.Null(gui.TryGet<TopDialog>());
+
+			// Opened again: another player's row (a clan leader the stand-in keeps), by its tooltip's visit button,
+			// starts the visit of his base.
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "TopButton");
+			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null, "the top dialog opens again");
+			dialog = gui.TryGet<TopDialog>();
+			ratings = Field<RatingList>(dialog, "_ratingBlock");
+			GameStart.TapTab(dialog, "Top");
+			GameStart.RunUntil(() => frames().Any(f => f.Data.PlayerData.Name == "Wolf"), "the top lists the other player");
+			var wolf = frames().First(f => f.Data.PlayerData.Name == "Wolf");
+			GameStart.Tap(wolf, "HelpTooltip");
+			var tooltip = (HelpTooltipButton)Field<ButtonHelpTooltip>(wolf, "_buttonHelpTooltip").Content;
+			Assert.Equal("Wolf", Field<Text>(tooltip, "_title").text);
+			var visit = Field<List<GameObject>>(tooltip, "_buttons").Single();
+			Assert.Equal("Visit", visit.GetComponentInChildren<Text>().text);
+			GameStart.Tap(visit.transform, "");
+			GameStart.RunUntil(() => gui.TryGet<ScreenForeignPreview>() != null, "the visit of his base", 60);
+			Assert.Equal(GameState.MapPreview, GameStateManager.GameState);
 		}
 
 		/// <summary>The cup's indicator opens the cup, whose summary shows the player's row first, with its place icon.</summary>
@@ -193,8 +268,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The clan base's headquarters, reached by the dock's clan button, cannot be upgraded for the 200 wood and
-		/// stone its clan lacks: the refusal's go-to opens the clan bank on its donate tab. The wood row's slider
-		/// drawn to 100 and the donation confirmed give the clan the wood; the log tab's history lists it, its top
+		/// stone its clan lacks: the refusal's go-to opens the clan bank on its donate tab, whose donate button cannot
+		/// be tapped while nothing is drawn. The wood row's slider drawn to 100, the donate button and the donation
+		/// confirmed give the clan the wood; the log tab's history lists it, its top
 		/// ranks the player first.
 		/// </summary>
 		[Fact]
@@ -226,12 +302,14 @@ namespace Rambo.Tests
 			var wood = Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
 			var slider = Field<DonateSlider>(wood, "_slider");
 			Assert.Equal(500, slider.maxValue);
+			// Nothing drawn yet: the donate button cannot be tapped.
+			Assert.False(Field<Button>(donate, "_donateButton").interactable);
 			// The slider drawn: its value changed event calls the row's handler.
 			slider.value = 100;
 			wood.OnSliderValueChanged();
 			Assert.Equal(100, wood.GetValue());
 			int woodHeld = GameStart.Logic.Data.self.player.resources["wood"];
-			donate.OnDonate();
+			GameStart.Tap(donate, "DonateButton");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/YesButton");
 			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("wood") && GameStart.Logic.Clan.resources["wood"] == 100, "the clan given the wood");
