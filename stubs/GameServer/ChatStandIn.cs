@@ -1,4 +1,4 @@
-// The chat server's stand-in: TCP on 127.0.0.1, JSON packets ending in #"#; answers auth, keeps subscriptions and relays posts to a channel's subscribers.
+// The chat server's stand-in: TCP on 127.0.0.1, JSON packets ending in #"#; answers auth, keeps subscriptions and relays posts to a channel's subscribers, and the game server's own posts to later subscribers too.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +13,8 @@ namespace GameServer
 	/// <summary>
 	/// Speaks the packets of the client's ChatConnection: auth → authComplete, subscribe/unsubscribe
 	/// to a channel (name and id), post → a message to each connection subscribed to that channel,
-	/// ping → pong. Nothing is kept beyond the open connections.
+	/// ping → pong. Of the posts, only the game server's own (Post: a clan's war invitation) are kept, each channel's
+	/// sent again to a connection that subscribes to it (the client drops its clan channels' messages when it connects).
 	/// </summary>
 	public sealed class ChatStandIn : IDisposable
 	{
@@ -27,6 +28,7 @@ namespace GameServer
 
 		private readonly object _sync = new object();
 		private readonly List<Client> _clients = new List<Client>();
+		private readonly Dictionary<string, List<JsonObject>> _serverPosts = new Dictionary<string, List<JsonObject>>();
 		private TcpListener _listener;
 		private int _uid;
 
@@ -118,9 +120,17 @@ namespace GameServer
 					Send(client, "pong", new JsonObject());
 					break;
 				case "subscribe":
+				{
+					List<JsonObject> kept;
 					lock (_sync)
+					{
 						client.Channels.Add(Channel(p));
+						kept = _serverPosts.TryGetValue(Channel(p), out var posts) ? posts.ToList() : new List<JsonObject>();
+					}
+					foreach (var message in kept)
+						Send(client, "message", new JsonObject { ["channelName"] = (string)p["channelName"], ["channelId"] = (string)p["channelId"], ["message"] = message.DeepClone() });
 					break;
+				}
 				case "unsubscribe":
 					lock (_sync)
 						client.Channels.Remove(Channel(p));
@@ -138,6 +148,23 @@ namespace GameServer
 					break;
 				}
 			}
+		}
+
+		/// <summary>The game server's post of a message to a channel (its name and id): sent to the channel's subscribers
+		/// and kept for those who subscribe later.</summary>
+		public void Post(string channelName, string channelId, JsonObject message)
+		{
+			var p = new JsonObject { ["channelName"] = channelName, ["channelId"] = channelId };
+			List<Client> subscribers;
+			lock (_sync)
+			{
+				if (!_serverPosts.TryGetValue(Channel(p), out var posts))
+					_serverPosts[Channel(p)] = posts = new List<JsonObject>();
+				posts.Add((JsonObject)message.DeepClone());
+				subscribers = _clients.Where(c => c.Channels.Contains(Channel(p))).ToList();
+			}
+			foreach (var subscriber in subscribers)
+				Send(subscriber, "message", new JsonObject { ["channelName"] = channelName, ["channelId"] = channelId, ["message"] = message.DeepClone() });
 		}
 
 		/// <summary>A channel's key: its name (the client writes it lower-cased or camel-cased) and id.</summary>

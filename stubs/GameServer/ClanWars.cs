@@ -17,10 +17,39 @@ namespace GameServer
 				.OrderBy(m => (double?)m.Value["creationTime"] ?? 0).Select(m => m.Key).ToArray();
 		}
 
+		/// <summary>How long a war invitation stands (the stand-in's war schedule: a day).</summary>
+		private const double WarInvitationDuration = 86400000;
+
+		/// <summary>
+		/// The war schedule, run at each answer to a clan member: a clan at no war whose invitation is gone or expired
+		/// gets its invitation to a war (warInvitation {clanId, expireTime}), a clan change sent to its members, and the
+		/// invitation's post in the clan's chat ({type: "warinvitation", value: expireTime}, which the clan's leader and
+		/// officers see and tap). StartClanMatchmaking clears it.
+		/// </summary>
+		public static void WarSchedule(Store store, Store.User user, JsonObject answer, double time, ChatStandIn chat)
+		{
+			var clan = user == null || user.State == null ? null : ClanOf(store, user);
+			if (clan == null || clan["war"] != null || (double?)Store.Node(clan, "warInvitation", "expireTime") > time)
+				return;
+			var expireTime = time + WarInvitationDuration;
+			ChangeClan(store, user, answer, clan, (new[] { "warInvitation" }, new JsonObject { ["clanId"] = (string)clan["id"], ["expireTime"] = expireTime }));
+			store.Save();
+			chat.Post("clan", (string)clan["id"], new JsonObject
+			{
+				["system"] = false,
+				["name"] = "clan_war_challenge",
+				["text"] = "clan_message_clan_war_invite",
+				["clanId"] = (string)clan["id"],
+				["time"] = time,
+				["args"] = new JsonArray(new JsonObject { ["type"] = "warinvitation", ["value"] = expireTime }),
+			});
+		}
+
 		/// <summary>startClanMatchmaking(), a leader's or officer's yes to the war challenge: the clan goes to war at once
 		/// against a clan the stand-in keeps that is at no war, picked with the rules' random, for the stages of defs clanWar
 		/// (stageDurations, in their order), both clans with their members who take part; each of those gets the
-		/// clanWarStarted service, with which the rules lay out his first period's districts. Refused for a clan at war,
+		/// clanWarStarted service, with which the rules lay out his first period's districts; the clans' war invitations
+		/// go. Refused for a clan at war,
 		/// with fewer members taking part than the defs' minMembersCount, or with no clan to fight.</summary>
 		private static JsonNode StartClanMatchmaking(Store store, Store.User user, evtedor.Context context, JsonObject answer, double time)
 		{
@@ -55,7 +84,7 @@ namespace GameServer
 					["stage"] = stage.DeepClone(),
 					["stageDurations"] = new JsonArray(stages.Select(s => (JsonNode)(double)s.Value).ToArray()),
 					["members"] = members,
-				}));
+				}), (new[] { "warInvitation" }, null));
 				foreach (var id in WarMembers(side))
 				{
 					var service = Clans.Service("clanWarStarted", new JsonObject { ["stageEndTime"] = (double)stage["endTime"] });

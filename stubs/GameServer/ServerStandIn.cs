@@ -360,6 +360,8 @@ namespace GameServer
 						}
 					}
 					Keep(user);
+					var items = JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray();
+					Commands.WarSchedule(_store, user, answer, items.Count > 0 ? (double)items[items.Count - 1]["time"] : Now(), _chat);
 					ClanChangesTo(user, answer);
 					return answer.ToJsonString();
 				}
@@ -372,6 +374,8 @@ namespace GameServer
 						_store.Reported(user, (int)command["id"]);
 					var answer = Commands.Run(_store, _rules, user, context, command);
 					Keep(user);
+					if (answer["error"] == null)
+						Commands.WarSchedule(_store, user, answer, (double)command["time"], _chat);
 					ClanChangesTo(user, answer);
 					return answer.ToJsonString();
 				}
@@ -586,14 +590,21 @@ namespace GameServer
 			var sessionId = _store.StartSession(user);
 			user.Context = null;
 			user.ClanChanges.Clear();
+			Commands.WarSchedule(_store, user, new JsonObject(), Now(), _chat);
 			return new JsonObject
 			{
 				["sessionId"] = sessionId,
 				["state"] = user.State.DeepClone(),
 				["services"] = user.Services.DeepClone(),
 				["clan"] = ClanView(user),
-				["time"] = DateTimeOffset.UtcNow.Add(ClockAheadForTest).ToUnixTimeMilliseconds(),
+				["time"] = Now(),
 			}.ToJsonString();
+		}
+
+		/// <summary>The stand-in's clock (the machine's, ClockAheadForTest ahead).</summary>
+		private long Now()
+		{
+			return DateTimeOffset.UtcNow.Add(ClockAheadForTest).ToUnixTimeMilliseconds();
 		}
 
 		private static string Field(IReadOnlyDictionary<string, string> fields, string name)

@@ -169,12 +169,21 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(1);
 		}
 
-		/// <summary>What the chat's war invitation calls (the main screen's OnClanWarPressed: no button of the screen's holds it, and the war's indicator shows only with an invitation, which the stand-in gives none of), then the challenge dialog's yes.</summary>
+		/// <summary>The main screen's clan war indicator, shown to a leader or officer as the challenge while the clan has its
+		/// war invitation: its tap, then the challenge dialog's yes.</summary>
 		private static void AcceptTheWarChallenge()
 		{
-			GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().OnClanWarPressed();
+			var indicator = WarIndicator();
+			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the war challenge's indicator");
+			Assert.True(indicator.ViewModel.Highlight);
+			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
+		}
+
+		private static ClanWarIndicatorView WarIndicator()
+		{
+			return GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().GetComponentsInChildren<ClanWarIndicatorView>(true).Single();
 		}
 
 		/// <summary>
@@ -202,14 +211,19 @@ namespace Rambo.Tests
 			Assert.Null(GameStart.Logic.Clan.war);
 			Assert.Null(_host.Server.ClanOf(clanId)["war"]);
 
-			// A second player joins; the leader, back, goes to war.
+			// A second player joins, a soldier: the clan's invitation shows him no challenge. The leader, back, goes to war,
+			// which takes the invitation.
 			Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
-			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined");
+			GameStart.RunUntil(() => GameStart.Logic.Clan?.warInvitation != null, "joined, the clan's invitation");
+			HeadlessPlayer.RunFrames(2);
+			Assert.False(WarIndicator().gameObject.activeInHierarchy);
 			StartAgain(leader);
 			gui = GameStart.Container.Use<IGuiManager>();
 			AcceptTheWarChallenge();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war != null && GameStart.Logic.Data.self.clanWarFirstPeriod != null, "the war and its first period");
+			Assert.Null(GameStart.Logic.Clan.warInvitation);
+			Assert.Null(_host.Server.ClanOf(clanId)["warInvitation"]);
 			var war = GameStart.Logic.Clan.war;
 			Assert.Equal("firstPeriod", war.stage.id);
 			Assert.NotEqual(clanId, war.enemyClanId);

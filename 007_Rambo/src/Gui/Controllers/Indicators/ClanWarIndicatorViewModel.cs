@@ -209,6 +209,7 @@ namespace Rambo.Gui.Controllers.Indicators
                 EndTime = -1;
                 PropertyChanged(() => Highlight);
                 PropertyChanged(() => TimerText);
+                PropertyChanged(() => Visible);
                 return;
             }
             else if (clanWarActive)
