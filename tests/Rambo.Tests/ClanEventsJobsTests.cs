@@ -187,11 +187,12 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A clan of one is refused the war (the defs ask two members); with a second member it goes to war against a clan
-		/// the stand-in keeps: the war's indicator opens the clan war map with its war screen, a district's label its
-		/// preview, whose attack starts the rules' battle; at each stage's end the client's tick moves the war on, and at
-		/// the last it is won on the points: its end window shows, the member has his reward and the clan's waits on the
-		/// clan base, whose truck unloads it once.
+		/// A clan of one is refused the war (the defs ask two members) at the challenge of the war invitation's post in the
+		/// clan's chat; with a second member, a soldier, who is shown no challenge, the leader takes it up at the war
+		/// indicator and it goes to war against a clan the stand-in keeps, its invitation gone: the war's indicator opens
+		/// the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
+		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
+		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once.
 		/// </summary>
 		[Fact]
 		public void AClanWarIsRefusedForTooFewMembersThenRunsItsStagesToItsResultAndRewards()
@@ -202,10 +203,22 @@ namespace Rambo.Tests
 			var clanId = GameStart.Logic.Clan.id;
 			var leaderId = GameStart.Logic.Data.self.userId;
 
-			// One member: the challenge's yes is refused, its error dialog tells why.
+			// One member: the challenge, from the war invitation's post in the clan's chat (the chat button, its clan tab),
+			// is refused at its yes; its error dialog tells why.
 			var gui = GameStart.Container.Use<IGuiManager>();
 			var sent = _host.Server.CommandNames.Count(n => n == "startClanMatchmaking");
-			AcceptTheWarChallenge();
+			GameStart.Logic.Commands.SetPlayerName("Mike");
+			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().Chat.IsAuthorized, "the chat authorizes once the player has a name");
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ChatButton");
+			HeadlessPlayer.RunFrames(2);
+			Press(Field<Button>(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatTabView>().Single(t => t.ViewModel is Rambo.Gui.Controllers.Chat.ClanChatTabViewModel), "_button"));
+			Func<Rambo.Gui.Controllers.Chat.ChatMessageView> post = () => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatMessageView>()
+				.SingleOrDefault(v => Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.warInvitation != null && post() != null, "the war invitation's post");
+			Assert.Equal("Your clan can go to war. Take up the challenge?", Field<Text>(post(), "_text").text);
+			GameStart.Tap(post(), "Message");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startClanMatchmaking") > sent && gui.TryGet<SimpleDialog>() != null, "the refusal's dialog");
 			Assert.Equal("A clan needs at least 2 members to go to war.", Field<Text>(Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Null(GameStart.Logic.Clan.war);
