@@ -144,7 +144,7 @@ namespace GameServer
 				case "registerSubscription":
 					return Payments.RegisterSubscription(context, (string)args[0], (string)args[1], time);
 				case "checkPaymentStatus":
-					Payments.CheckPaymentStatus(context, (string)args[0]);
+					Payments.CheckPaymentStatus(context, (string)args[0], time);
 					return null;
 				case "startCraft":
 					context.modules.craft.startCraft((int)args[0], (string)args[1], (bool)args[2], time);

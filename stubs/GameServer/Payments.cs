@@ -28,10 +28,13 @@ namespace GameServer
 
 		/// <summary>
 		/// checkPaymentStatus(purchaseId, currency, amount): the pending payment's product given as its defs give it (the
-		/// instant reward's resources and bonus), the purchase counted (counterIapPurchased) and the payment no longer
-		/// pending; refused for a payment not pending.
+		/// instant reward's resources and bonus), and for an offer's product (one with an offerSlot) the offer the player
+		/// holds for it now (the rules' active offer of its tier, the product's valueId, in that slot) given too, its
+		/// rewards' realBonus in gems (the rules hold no function that applies an offer's purchase), and gone from
+		/// self.offers.current; the purchase counted (counterIapPurchased) and the payment no longer pending; refused for a
+		/// payment not pending.
 		/// </summary>
-		public static void CheckPaymentStatus(evtedor.Context context, string purchaseId)
+		public static void CheckPaymentStatus(evtedor.Context context, string purchaseId, double time)
 		{
 			var path = new Array(new object[] { "self", "pendingPayments", purchaseId });
 			var payment = context.storage._get(path);
@@ -43,6 +46,19 @@ namespace GameServer
 			{
 				if (Reflect.field(instant, part) != null)
 					context.modules.player.addResources(Reflect.field(instant, part), evtedor.ResourceChangeReason.PaymentService(productId));
+			}
+			var tier = Runtime.toString(context.defs._get(new Array(new object[] { "products", productId, "valueId" })));
+			var slot = Runtime.toString(context.defs._get(new Array(new object[] { "products", productId, "offerSlot" })));
+			var offers = context.modules.offers.getActiveOffers(time);
+			for (var i = 0; slot != null && i < offers.length; i++)
+			{
+				var offer = offers.__get(i);
+				if (Runtime.toString(Reflect.field(offer, "tier")) != tier || Runtime.toString(Reflect.field(offer, "offerSlot")) != slot)
+					continue;
+				var bonus = Reflect.field(Reflect.field(offer, "rewards"), "realBonus");
+				if (bonus != null)
+					context.modules.player.addResources(haxe.Json.parse("{\"real\":" + Runtime.toInt(bonus) + "}"), evtedor.ResourceChangeReason.PaymentService(Runtime.toString(Reflect.field(offer, "type"))));
+				context.storage._delete(new Array(new object[] { "self", "offers", "current", tier, slot }));
 			}
 			context.storage._set(new Array(new object[] { "self", "counterIapPurchased" }), Runtime.toInt(context.storage._get(new Array(new object[] { "self", "counterIapPurchased" }))) + 1);
 			context.storage._delete(path);

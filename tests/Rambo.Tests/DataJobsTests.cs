@@ -273,7 +273,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The defs' global offer, which the server gives at the start, shows its badge on the home screen: its tap
 		/// opens the offer dialog with the 500 gems and 50 more it gives, which billing, unpaid, does not buy; after
-		/// the tutorial, the next start opens the dialog on its own.
+		/// the tutorial, the next start opens the dialog on its own, where the purchase granted gives the 550 gems and
+		/// the offer goes, its dialog and badge with it.
 		/// </summary>
 		[Fact]
 		public void TheGlobalOfferShowsItsBadgeWhichOpensItsDialog()
@@ -294,6 +295,17 @@ namespace Rambo.Tests
 
 			GameStart.Restart();
 			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() != null, "the offer dialog at the start");
+
+			// Granted, the purchase gives the product's 500 gems and the offer's 50, the offer goes: its dialog closes, its badge with it.
+			dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
+			self = GameStart.Logic.Data.self;
+			real = self.player.resources["real"];
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.offer.global");
+			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 550, "the offer's 550 gems: " + self.player.resources["real"]);
+			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() == null, "the offer dialog closed");
+			Assert.Empty(self.offers.current["globalOffer"].Keys);
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.GlobalOfferIndicatorView>(), b => b.gameObject.activeInHierarchy);
 		}
 
 		/// <summary>
