@@ -74,8 +74,8 @@ namespace Rambo.Chat
 
 		public override int GetHashCode()
 		{
-			// Throws if Text or UserId is null, though Equals accepts nulls.
-			return this.Time.GetHashCode() ^ this.Text.GetHashCode() ^ this.UserId.GetHashCode();
+			// A null Text or UserId (a post of no user, such as a war invitation) hashes as Equals compares it.
+			return this.Time.GetHashCode() ^ (this.Text?.GetHashCode() ?? 0) ^ (this.UserId?.GetHashCode() ?? 0);
 		}
 
 		public string GetTextWithArgs()
