@@ -308,7 +308,8 @@ namespace GameServer
 					var user = _store.BySession(Field(f, "sessionId"));
 					var context = ContextOf(user);
 					var answer = new JsonObject();
-					foreach (var item in JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray())
+					var items = JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray();
+					foreach (var item in items)
 					{
 						if (context == null)
 						{
@@ -360,7 +361,6 @@ namespace GameServer
 						}
 					}
 					Keep(user);
-					var items = JsonNode.Parse(Field(f, "batch") ?? "[]").AsArray();
 					Commands.WarSchedule(_store, user, answer, items.Count > 0 ? (double)items[items.Count - 1]["time"] : Now(), _chat);
 					ClanChangesTo(user, answer);
 					return answer.ToJsonString();
