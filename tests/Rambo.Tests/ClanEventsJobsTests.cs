@@ -169,20 +169,30 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(1);
 		}
 
-		/// <summary>What the chat's war invitation calls (the main screen's OnClanWarPressed: no button of the screen's holds it, and the war's indicator shows only with an invitation, which the stand-in gives none of), then the challenge dialog's yes.</summary>
+		/// <summary>The main screen's clan war indicator, shown to a leader or officer as the challenge while the clan has its
+		/// war invitation: its tap, then the challenge dialog's yes.</summary>
 		private static void AcceptTheWarChallenge()
 		{
-			GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().OnClanWarPressed();
+			var indicator = WarIndicator();
+			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the war challenge's indicator");
+			Assert.True(indicator.ViewModel.Highlight);
+			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 		}
 
+		private static ClanWarIndicatorView WarIndicator()
+		{
+			return GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().GetComponentsInChildren<ClanWarIndicatorView>(true).Single();
+		}
+
 		/// <summary>
-		/// A clan of one is refused the war (the defs ask two members); with a second member it goes to war against a clan
-		/// the stand-in keeps: the war's indicator opens the clan war map with its war screen, a district's label its
-		/// preview, whose attack starts the rules' battle; at each stage's end the client's tick moves the war on, and at
-		/// the last it is won on the points: its end window shows, the member has his reward and the clan's waits on the
-		/// clan base, whose truck unloads it once.
+		/// A clan of one is refused the war (the defs ask two members) at the challenge of the war invitation's post in the
+		/// clan's chat; with a second member, a soldier, who is shown no challenge, the leader takes it up at the war
+		/// indicator and it goes to war against a clan the stand-in keeps, its invitation gone: the war's indicator opens
+		/// the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
+		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
+		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once.
 		/// </summary>
 		[Fact]
 		public void AClanWarIsRefusedForTooFewMembersThenRunsItsStagesToItsResultAndRewards()
@@ -193,23 +203,40 @@ namespace Rambo.Tests
 			var clanId = GameStart.Logic.Clan.id;
 			var leaderId = GameStart.Logic.Data.self.userId;
 
-			// One member: the challenge's yes is refused, its error dialog tells why.
+			// One member: the challenge, from the war invitation's post in the clan's chat (the chat button, its clan tab),
+			// is refused at its yes; its error dialog tells why.
 			var gui = GameStart.Container.Use<IGuiManager>();
 			var sent = _host.Server.CommandNames.Count(n => n == "startClanMatchmaking");
-			AcceptTheWarChallenge();
+			GameStart.Logic.Commands.SetPlayerName("Mike");
+			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().Chat.IsAuthorized, "the chat authorizes once the player has a name");
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ChatButton");
+			HeadlessPlayer.RunFrames(2);
+			Press(Field<Button>(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatTabView>().Single(t => t.ViewModel is Rambo.Gui.Controllers.Chat.ClanChatTabViewModel), "_button"));
+			Func<Rambo.Gui.Controllers.Chat.ChatMessageView> post = () => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatMessageView>()
+				.SingleOrDefault(v => Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.warInvitation != null && post() != null, "the war invitation's post");
+			Assert.Equal("Your clan can go to war. Take up the challenge?", Field<Text>(post(), "_text").text);
+			GameStart.Tap(post(), "Message");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startClanMatchmaking") > sent && gui.TryGet<SimpleDialog>() != null, "the refusal's dialog");
 			Assert.Equal("A clan needs at least 2 members to go to war.", Field<Text>(Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Null(GameStart.Logic.Clan.war);
 			Assert.Null(_host.Server.ClanOf(clanId)["war"]);
 
-			// A second player joins; the leader, back, goes to war.
+			// A second player joins, a soldier: the clan's invitation shows him no challenge. The leader, back, goes to war,
+			// which takes the invitation.
 			Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
-			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined");
+			GameStart.RunUntil(() => GameStart.Logic.Clan?.warInvitation != null, "joined, the clan's invitation");
+			HeadlessPlayer.RunFrames(2);
+			Assert.False(WarIndicator().gameObject.activeInHierarchy);
 			StartAgain(leader);
 			gui = GameStart.Container.Use<IGuiManager>();
 			AcceptTheWarChallenge();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war != null && GameStart.Logic.Data.self.clanWarFirstPeriod != null, "the war and its first period");
+			Assert.Null(GameStart.Logic.Clan.warInvitation);
+			Assert.Null(_host.Server.ClanOf(clanId)["warInvitation"]);
 			var war = GameStart.Logic.Clan.war;
 			Assert.Equal("firstPeriod", war.stage.id);
 			Assert.NotEqual(clanId, war.enemyClanId);
