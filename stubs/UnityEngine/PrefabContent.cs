@@ -115,7 +115,7 @@ namespace UnityEngine
 			}
 			if (token is JObject && !type.IsPrimitive)
 			{
-				var value = Activator.CreateInstance(type, true);
+				var value = Runtime.NewSerialized(type);
 				SetFields(value, (JObject)token, go);
 				if (!type.IsValueType)
 					Runtime.FillFields(value, go, go._placeholderDepth + 1, 1);

@@ -716,6 +716,13 @@ namespace UnityEngine
 				&& t.IsSerializable && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
+		/// <summary>A serializable class's new instance as the engine's serializer makes it: by its constructor without parameters, else with none run.</summary>
+		internal static object NewSerialized(Type type)
+		{
+			return type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+		}
+
 		private static void CopySerialized(object from, object to, Dictionary<Object, Object> map, int depth)
 		{
 			foreach (var f in SerializedFields(from.GetType()))
@@ -769,9 +776,9 @@ namespace UnityEngine
 				copy = dst;
 				return true;
 			}
-			if (depth < 8 && IsSerializableClass(value.GetType()))
+			if (depth < 8 && (IsSerializableClass(value.GetType()) || (value.GetType().IsClass && value.GetType().IsSerializable && !(value is Delegate))))
 			{
-				copy = Activator.CreateInstance(value.GetType(), true);
+				copy = NewSerialized(value.GetType());
 				CopySerialized(value, copy, map, depth + 1);
 				return true;
 			}

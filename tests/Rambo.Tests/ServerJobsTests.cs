@@ -357,7 +357,8 @@ namespace Rambo.Tests
 			// A minute on the craft is ready; the bubble's tap collects the medal.
 			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 60000);
 			GameStart.RunUntil(() => model.State.stateId == "ready", "ready");
-			view.CollectClicked();
+			var bubble = Field<GameObject>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_infoBubble");
+			GameStart.Tap(bubble.transform.parent, bubble.name);
 			GameStart.RunUntil(() => model.State.stateId == "idle" && self.heroBoostConsumables["medal"] == 3, "the medal collected");
 			Assert.Null(model.ActiveBlueprintId);
 

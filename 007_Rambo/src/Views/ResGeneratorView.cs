@@ -47,6 +47,18 @@ namespace Rambo.Views
 			InitResourceEffect();
 
 			model.StateChanged += OnModelStateChanged;
+			// The home base's views are made while it loads: once it shows, the collect button and the
+			// collect timers the location's state allows are set up.
+			GameStateManager.GameStateChanged += OnGameStateChanged;
+		}
+
+		private void OnGameStateChanged(GameState state)
+		{
+			if (GameStateTools.IsLocation(state))
+			{
+				InitMenuButtons();
+				InitResourceEffect();
+			}
 		}
 
 		protected override void AddMenuButtons(Dictionary<CanvasButtonType, UnityAction> buttons)
@@ -69,6 +81,7 @@ namespace Rambo.Views
 			}
 
 			_model.StateChanged -= OnModelStateChanged;
+			GameStateManager.GameStateChanged -= OnGameStateChanged;
 			
 			base.OnDispose();
 		}
