@@ -78,6 +78,61 @@ namespace Rambo.Tests
 				// A progress conflict shows both records, each with its platform's label.
 				gui.ShowDialog<ChooseProgressDialog>().Init(new ConflictResolverPlayerData(), new ConflictResolverPlayerData());
 				HeadlessPlayer.RunFrames(10);
+
+				// The task list's advice: its toggle shows the advice in full, the list's close hides it; its replace
+				// button asks the rules again, which give the same advice while it is due: it stays.
+				var screen = gui.TryGet<ScreenMain>();
+				GameStart.Tap(screen, "Tasks/TasksButton");
+				var advice = screen.TaskList.transform.Find("Advice").GetComponent<AdviceMediator>();
+				var tooltip = (AdviceTooltip)Field(advice, "_adviceTooltip");
+				Assert.Equal("Build a Black market.", ((Text)Field(advice, "_adviceText")).text);
+				Assert.False(tooltip.gameObject.activeSelf);
+				Switch(screen.TaskList, "Advice/Toggle");
+				Assert.True(tooltip.gameObject.activeSelf);
+				Assert.Equal("Build a Black market.", ((Text)Field(tooltip, "_text")).text);
+				GameStart.Tap(screen.TaskList, "Advice/ReplaceButton");
+				Assert.Equal("Build a Black market.", ((Text)Field(advice, "_adviceText")).text);
+				GameStart.Tap(screen, "Tasks/TasksButton");
+				Assert.False(tooltip.gameObject.activeSelf);
+
+				// The sawmill bought on the market's Economy tab and built: the advice moves on. An hour later (the
+				// stand-in's clock, at a restart) its bubble shows and a tap on it collects the hour's wood; tapped
+				// again, with nothing produced, its Collect menu button is off.
+				GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
+				GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Economy");
+				GameStart.TapMarketItem("resGenerator");
+				GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), CanvasButtonType.Accept);
+				var logic = GameStart.Logic;
+				logic.TimeProvider.Sync(logic.TimeProvider.GetTime() + 11000);
+				GameStart.RunUntil(() => logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId == "idle", "the sawmill built");
+				logic.SendBatchForce();
+				var userId = logic.Data.self.userId;
+				GameStart.RunUntil(() => _host.Server.StateOf(userId)["map"]["items"].AsObject().Any(i => (string)i.Value["defId"] == "resGenerator" && (string)i.Value["state"]["stateId"] == "idle"),
+					"the stand-in keeps the sawmill built");
+				try
+				{
+					_host.Server.ClockAheadForTest = TimeSpan.FromHours(1);
+					GameStart.Restart();
+				}
+				finally
+				{
+					_host.Server.ClockAheadForTest = TimeSpan.Zero;
+				}
+				var sawmill = UnityEngine.Object.FindObjectsOfType<ResGeneratorView>().Single();
+				var effects = GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().MapView.GetEffectsController();
+				GameStart.RunUntil(() => effects.HasEffect(sawmill.GetParent(Rambo.Fx.EffectType.Resource), Rambo.Fx.EffectType.Resource), "the sawmill's bubble");
+				var resources = GameStart.Logic.Data.self.player.resources;
+				int wood = resources["wood"];
+				sawmill.SetSelected();
+				HeadlessPlayer.RunFrames(1);
+				Assert.InRange(resources["wood"] - wood, 59, 60);
+				Assert.False(effects.HasEffect(sawmill.GetParent(Rambo.Fx.EffectType.Resource), Rambo.Fx.EffectType.Resource));
+				wood = resources["wood"];
+				sawmill.SetSelected();
+				HeadlessPlayer.RunFrames(1);
+				var buttons = (System.Collections.IDictionary)Field(Field(sawmill, "_menuManager"), "_buttons");
+				Assert.False(((Button)Field(buttons[CanvasButtonType.CollectWood], "_button")).interactable);
+				Assert.Equal(wood, resources["wood"]);
 			}
 			finally
 			{
@@ -337,6 +392,17 @@ namespace Rambo.Tests
 		{
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectOfType<T>(), CanvasButtonType.Upgrade);
 			return GameStart.Container.Use<IGuiManager>().TryGet<UpgradeDialog>();
+		}
+
+		/// <summary>A tap on the toggle at the path under the view, as the player taps it: shown, interactable, switched.</summary>
+		private static void Switch(Component view, string path)
+		{
+			var child = view.transform.Find(path);
+			Assert.True(child != null && child.gameObject.activeInHierarchy, "the " + path + " toggle shown");
+			var toggle = child.GetComponent<Toggle>();
+			Assert.True(toggle.interactable, "the " + path + " toggle can be tapped");
+			toggle.isOn = !toggle.isOn;
+			HeadlessPlayer.RunFrames(1);
 		}
 
 		private static object Field(object target, string name)
