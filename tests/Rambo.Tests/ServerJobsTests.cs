@@ -100,8 +100,10 @@ namespace Rambo.Tests
 
 			// The inbox as the task list's button opens it, once the message shows (its texts loaded), and its claim.
 			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().InboxModel.GetItems().Any(m => m.id == "welcome"), "the message shows");
-			var inbox = GameStart.Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
-			inbox.Init(null);
+			var screen = UnityEngine.Object.FindObjectsOfType<ScreenMain>().Single();
+			GameStart.Tap(screen, "Tasks/TasksButton");
+			GameStart.Tap(screen.TaskList, "InboxButton");
+			var inbox = GameStart.Container.Use<IGuiManager>().TryGet<InboxWindow>();
 			inbox.ClaimReward("welcome");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
