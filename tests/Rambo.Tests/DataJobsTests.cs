@@ -65,7 +65,9 @@ namespace Rambo.Tests
 		/// A new player has a training ground and its squad: the ground's buy units button opens its dialog on the
 		/// first ground's tab, the riflemen with 7 places free, and the home screen's menu offers to strengthen the
 		/// squads; the second ground's tab, past the first headquarters level's limit, is locked: its tap offers no
-		/// purchase. The strengthen tap starts training the riflemen, and the menu then offers to speed it up.
+		/// purchase. The strengthen tap starts training the riflemen, and the menu then offers to speed it up; the
+		/// dialog's speed-up button trains them at once for gems; its change button's list trains machine gunners in
+		/// their place, and the machine gunner picked again while they fill only goes back.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
@@ -92,6 +94,46 @@ namespace Rambo.Tests
 			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
 			Assert.True(((GameObject)Field(dialog, "_squadBottomTrainingBlock")).activeSelf);
 			Assert.True(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
+
+			// The speed-up button, and the OK of the dialog that asks its gems: the riflemen trained at once.
+			var logic = GameStart.Container.Use<ISharedLogic>();
+			int real = logic.Data.self.player.resources["real"];
+			GameStart.Tap(dialog, "TrainingBlock/SpeedUpButton");
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("idle", ground.State.stateId);
+			Assert.Equal(10, ground.CalculateUnitCount());
+			Assert.True(logic.Data.self.player.resources["real"] < real);
+
+			// The squad's change button opens the unit list, where the machine gunner's tap trains a squad of them in
+			// the riflemen's place and comes back to the ground's dialog; the machine gunner picked again while they
+			// fill only goes back: nothing recruited or paid, the training's end kept.
+			GameStart.Tap(dialog, "SquadInfo/ChangeButton");
+			GameStart.Tap(Unit(gui, "machineGunner"), "MainButton");
+			HeadlessPlayer.RunFrames(5);
+			var squad = logic.Data.self.squads[ground.ItemId].units;
+			Assert.Equal("machineGunner", squad.defId);
+			Assert.Equal(5, squad.trainingCount);
+			Assert.Equal("training", ground.State.stateId);
+			dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
+			Assert.Equal("Machine gunner", ((UnityEngine.UI.Text)Field(dialog, "_squadName")).text);
+			GameStart.Tap(dialog, "SquadInfo/ChangeButton");
+			var gunner = Unit(gui, "machineGunner");
+			var endTime = ground.State.endTime;
+			int iron = logic.Data.self.player.resources["iron"];
+			GameStart.Tap(gunner, "MainButton");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(5, logic.Data.self.squads[ground.ItemId].units.trainingCount);
+			Assert.Equal(iron, logic.Data.self.player.resources["iron"]);
+			Assert.Equal(endTime, ground.State.endTime);
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>());
+			Assert.NotNull(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>());
+		}
+
+		/// <summary>The unit list's item of the unit.</summary>
+		private static Rambo.Gui.Controllers.UnitSelectItem Unit(IGuiManager gui, string defId)
+		{
+			return gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>().GetComponentsInChildren<Rambo.Gui.Controllers.UnitSelectItem>().Single(i => (string)Field(i, "_unitDefId") == defId);
 		}
 
 		/// <summary>
