@@ -179,7 +179,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level). The
 		/// achievements button opens the achievements dialog, whose skins tab's tap lists the base skins, the desert's
-		/// progress counting the rock the tutorial cleared.
+		/// progress counting the rock the tutorial cleared; the stone skin, unlocked by it, is applied by its card's
+		/// button, the locked desert offering none.
 		/// </summary>
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
@@ -197,6 +198,26 @@ namespace Rambo.Tests
 			Assert.Equal(logic.Defs.baseSkins.Count, ((System.Collections.IList)Field(Field(achievements, "_skinsList"), "_items")).Count);
 			// The rock the tutorial cleared counts for the desert skin.
 			Assert.Equal(1, logic.Data.self.baseSkin.skinsProgress["desert"]);
+
+			// The stone skin, which the rock unlocked, applied by its card's button and the dialog's yes: the base
+			// reloads in its location, the dialog back on its skins tab with the stone's card active; the desert,
+			// still locked, offers no apply button.
+			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
+			GameStart.Tap(Skin(achievements, "stone"), "ApplySkinButton");
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "CommonBlock/YesButton");
+			GameStart.RunUntil(() => logic.Data.self.primaryLocation == "stone" && GameStateManager.GameState == GameState.Location
+				&& gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>() != null, "the stone skin's base", 60);
+			HeadlessPlayer.RunFrames(1);
+			achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
+			Assert.True(((UnityEngine.UI.Text)Field(Skin(achievements, "stone"), "_skinIsActiveText")).gameObject.activeSelf);
+			Assert.False(Skin(achievements, "stone").transform.Find("ApplySkinButton").gameObject.activeSelf);
+			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
+		}
+
+		/// <summary>The skins list's card of the skin.</summary>
+		private static Rambo.Gui.Controllers.Elements.SkinItem Skin(Rambo.Gui.Controllers.AchievementsDialog dialog, string skinId)
+		{
+			return ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.SkinItem>)Field(Field(dialog, "_skinsList"), "_items")).Single(i => (string)Field(i, "_baseSkinId") == skinId);
 		}
 
 		/// <summary>

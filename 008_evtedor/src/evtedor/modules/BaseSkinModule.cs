@@ -6,8 +6,8 @@ namespace evtedor.modules {
 	/// Base skins: defs.baseSkins.&lt;id&gt; = {condition, count, perk, ...}. A skin with no condition is
 	/// available at once; another becomes available when its condition has counted count (the count in
 	/// self.baseSkin.skinsProgress.&lt;id&gt;, then self.baseSkin.skins.&lt;id&gt; = true and the id in
-	/// newAvailableSkins until seen). The player shows one skin (activeSkin) and takes the perk of one
-	/// (activeSkinBonus).
+	/// newAvailableSkins until seen). The player shows one skin (activeSkin, its locationId the base's
+	/// primaryLocation) and takes the perk of one (activeSkinBonus).
 	/// </summary>
 	public class BaseSkinModule : HxObject {
 		public evtedor.Context context;
@@ -70,6 +70,12 @@ namespace evtedor.modules {
 		public virtual void setActiveBaseSkin(string baseSkinId) {
 			this.ensureAvailable(baseSkinId);
 			this.context.storage._set(new Array(new object[]{"self", "baseSkin", "activeSkin"}), baseSkinId);
+			// The skin's location is the one the player's base shows (self.primaryLocation, which the map and the
+			// client's skin list read).
+			object location = (baseSkinId != null) ? this.context.defs._get(new Array(new object[]{"baseSkins", baseSkinId, "locationId"})) : null;
+			if (location != null) {
+				this.context.storage._set(new Array(new object[]{"self", "primaryLocation"}), Runtime.toString(location));
+			}
 		}
 
 		public virtual void setActiveSkinBonus(string baseSkinId) {
