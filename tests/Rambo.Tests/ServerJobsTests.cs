@@ -325,7 +325,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and steel; while it runs the
-		/// dialog's button sends nothing and the craft sent anyway is refused; a minute on it is ready and the workshop's
+		/// dialog's button is not shown and the craft sent anyway is refused; a minute on it is ready and the workshop's
 		/// bubble collects the medal; sent again without the steel it is refused, nothing paid.
 		/// </summary>
 		[Fact]
@@ -343,11 +343,9 @@ namespace Rambo.Tests
 			Assert.False(self.heroBoostConsumables.ContainsKey("steel"));
 			var endTime = model.State.endTime;
 
-			// While it runs: the dialog's craft button sends nothing; the craft sent anyway is refused.
+			// While it runs: the dialog's craft button is not shown; the craft sent anyway is refused.
 			var sent = _host.Server.CommandNames.Count(n => n == "startCraft");
-			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
-			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "startCraft"));
+			Assert.False(Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].transform.Find("CraftButtonsSlot/CraftButton").gameObject.activeInHierarchy);
 			GameStart.Container.Use<IGuiManager>().CloseAllDialogs();
 			model.Craft("medalBlueprint", true);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent");
