@@ -100,8 +100,10 @@ namespace Rambo.Tests
 
 			// The inbox as the task list's button opens it, once the message shows (its texts loaded), and its claim.
 			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().InboxModel.GetItems().Any(m => m.id == "welcome"), "the message shows");
-			var inbox = GameStart.Container.Use<IGuiManager>().ShowDialog<InboxWindow>();
-			inbox.Init(null);
+			var screen = UnityEngine.Object.FindObjectsOfType<ScreenMain>().Single();
+			GameStart.Tap(screen, "Tasks/TasksButton");
+			GameStart.Tap(screen.TaskList, "InboxButton");
+			var inbox = GameStart.Container.Use<IGuiManager>().TryGet<InboxWindow>();
 			inbox.ClaimReward("welcome");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
@@ -323,7 +325,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and steel; while it runs the
-		/// dialog's button sends nothing and the craft sent anyway is refused; a minute on it is ready and the workshop's
+		/// dialog's button is not shown and the craft sent anyway is refused; a minute on it is ready and the workshop's
 		/// bubble collects the medal; sent again without the steel it is refused, nothing paid.
 		/// </summary>
 		[Fact]
@@ -341,11 +343,9 @@ namespace Rambo.Tests
 			Assert.False(self.heroBoostConsumables.ContainsKey("steel"));
 			var endTime = model.State.endTime;
 
-			// While it runs: the dialog's craft button sends nothing; the craft sent anyway is refused.
+			// While it runs: the dialog's craft button is not shown; the craft sent anyway is refused.
 			var sent = _host.Server.CommandNames.Count(n => n == "startCraft");
-			Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].CraftClick();
-			HeadlessPlayer.RunFrames(5);
-			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "startCraft"));
+			Assert.False(Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].transform.Find("CraftButtonsSlot/CraftButton").gameObject.activeInHierarchy);
 			GameStart.Container.Use<IGuiManager>().CloseAllDialogs();
 			model.Craft("medalBlueprint", true);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent");
@@ -357,7 +357,8 @@ namespace Rambo.Tests
 			// A minute on the craft is ready; the bubble's tap collects the medal.
 			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 60000);
 			GameStart.RunUntil(() => model.State.stateId == "ready", "ready");
-			view.CollectClicked();
+			var bubble = Field<GameObject>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_infoBubble");
+			GameStart.Tap(bubble.transform.parent, bubble.name);
 			GameStart.RunUntil(() => model.State.stateId == "idle" && self.heroBoostConsumables["medal"] == 3, "the medal collected");
 			Assert.Null(model.ActiveBlueprintId);
 
