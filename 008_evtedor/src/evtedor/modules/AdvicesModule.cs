@@ -72,7 +72,7 @@ namespace evtedor.modules {
 
 		/// <summary>
 		/// What an advice of the condition is about now, as its data: a map item def whose type the
-		/// headquarters' level allows, not built yet; an item below the level that its def reaches;
+		/// headquarters' level allows, sold in the market (canBuy), not built yet; an item below the level that its def reaches;
 		/// the headquarters' next level; a cell beside the open ones; a story cell not taken over;
 		/// null when there is none.
 		/// </summary>
@@ -82,8 +82,9 @@ namespace evtedor.modules {
 				Array defIds = (mapItems != null) ? haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(mapItems) : new Array(new object[0]);
 				for (int i = 0; i < defIds.length; i++) {
 					string defId = Runtime.toString(defIds.__get(i));
-					string type = Runtime.toString(Reflect.field(Reflect.field(mapItems, defId), "type"));
-					if (this.mapStorage.getMapItemLimit(type) > 0 && this.getItemLevel(defId) < 0) {
+					object def = Reflect.field(mapItems, defId);
+					string type = Runtime.toString(Reflect.field(def, "type"));
+					if (Runtime.toBool(Reflect.field(def, "canBuy")) && this.mapStorage.getMapItemLimit(type) > 0 && this.getItemLevel(defId) < 0) {
 						return defId;
 					}
 				}
