@@ -273,7 +273,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The defs' global offer, which the server gives at the start, shows its badge on the home screen: its tap
 		/// opens the offer dialog with the 500 gems and 50 more it gives, which billing, unpaid, does not buy; after
-		/// the tutorial, the next start opens the dialog on its own.
+		/// the tutorial, the next start opens the dialog on its own. A deep link campaign's offer has a badge of its own
+		/// which opens the dialog on its product.
 		/// </summary>
 		[Fact]
 		public void TheGlobalOfferShowsItsBadgeWhichOpensItsDialog()
@@ -290,6 +291,18 @@ namespace Rambo.Tests
 			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(10);
 			Assert.Equal(real, self.player.resources["real"]);
+			GameStart.Tap(dialog, "Close");
+
+			// A deep link's campaign (spring) gives its springPack offer: its own badge opens the dialog on its product,
+			// the 200 gems of its price tier and the 10 more the offer gives.
+			bool applied = false;
+			GameStart.Logic.Commands.ApplyDeepLinkCampaign("spring", r => applied = r);
+			GameStart.RunUntil(() => applied && UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.LocalOfferIndicatorView>().Any(), "the campaign offer's badge");
+			HeadlessPlayer.RunFrames(1);
+			((Rambo.Tutorial.SpecialButton)Field(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.LocalOfferIndicatorView>().Single(), "_button")).onClick.Invoke();
+			dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
+			Assert.Equal("200", ((UnityEngine.UI.Text)Field(dialog, "_realRewardText")).text);
+			Assert.Equal("10", ((UnityEngine.UI.Text)Field(dialog, "_realBonusText")).text);
 			GameStart.Tap(dialog, "Close");
 
 			GameStart.Restart();

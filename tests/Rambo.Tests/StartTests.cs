@@ -124,6 +124,56 @@ namespace Rambo.Tests
 			Assert.Empty(Speech());
 		}
 
+		/// <summary>
+		/// At level 4 the rules set the name stage, whose step opens the name dialog: a blank name is refused (its done
+		/// button stays off), a name typed and done sets it (setPlayerName), which ends the stage. Level 4 asks 700 exp,
+		/// more than the defs' builds give a new player: the player has 695, and the mercenary center's build gives 5.
+		/// </summary>
+		[Fact]
+		public void AtLevelFourTheNameStageOpensTheNameDialogAndANameEndsIt()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var self = logic.Data.self;
+			((evtedor.Context)Field(logic, "_context")).storage._set(new haxe.root.Array<object>(new object[] { "self", "player", "exp" }), 695);
+			GameStart.BuildTheMercenaryCenter();
+			Assert.Equal("enterName0", self.tutorialStage);
+			var gui = GameStart.Container.Use<Rambo.Services.ViewServices.IGuiManager>();
+			// The stage waits for the windows open (the subscription promotion the start shows, closed).
+			GameStart.RunUntil(() =>
+			{
+				UnityEngine.Object.FindObjectOfType<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPromotionWindow>()?.Close();
+				return gui.TryGet<Rambo.Gui.Controllers.NameDialog>() != null;
+			}, "the name stage opens the name dialog");
+			Assert.Equal("Commander, the world should know your name. Enter it.", Speech());
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.NameDialog>();
+			var name = (UnityEngine.UI.InputField)Field(dialog, "_nameField");
+
+			name.text = "   ";
+			HeadlessPlayer.RunFrames(1);
+			Assert.False(((UnityEngine.UI.Button)Field(dialog, "_doneButton")).interactable);
+			Assert.Equal("enterName0", self.tutorialStage);
+
+			name.text = "Ray";
+			GameStart.Tap(dialog, "DoneButton");
+			GameStart.RunUntil(() => self.tutorialStagesDone.ContainsKey("enterName0") && gui.TryGet<Rambo.Gui.Controllers.NameDialog>() == null, "the name stage ended");
+			Assert.Equal("Ray", self.player.name);
+			Assert.True(self.tutorialStagesDone["enterName0"]);
+			// The next stage the queue holds (the mercenary center's hero boost) follows.
+			Assert.Equal("boost0", self.tutorialStage);
+		}
+
+		private static object Field(object o, string name)
+		{
+			for (var t = o.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+				if (f != null)
+					return f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
 		private static string Speech()
 		{
 			var bubble = UnityEngine.Object.FindObjectOfType<Elravan.Locale.SpeechBubble>();
