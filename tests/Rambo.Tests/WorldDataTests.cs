@@ -119,6 +119,46 @@ namespace Rambo.Tests
 			// No own base is chosen yet: asking for its def is refused.
 			Assert.False(duel.HasOwnBase);
 			Assert.ThrowsAny<System.Exception>(() => duel.OwnBaseDef);
+
+			// The duel's indicator opens the competitions' selector on the duel, whose mini game shows the duel club's
+			// game (its base selection); the selector's close button closes it.
+			var gui = GameStart.Container.Use<Rambo.Services.ViewServices.IGuiManager>();
+			var indicators = gui.TryGet<Rambo.Gui.Controllers.ScreenMain>().GetComponentsInChildren<Rambo.Gui.Controllers.Indicators.CompetitionIndicatorView>(true);
+			var duelIndicator = indicators.Single(i => i.ViewModel.CompetitionId == "duel");
+			GameStart.RunUntil(() => duelIndicator.gameObject.activeInHierarchy, "the duel's indicator");
+			UnityEngine.HeadlessPlayer.RunFrames(1);
+			Field<Rambo.Tutorial.SpecialButton>(duelIndicator, "_button").onClick.Invoke();
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.MiniGames.DuelClub.OwnBaseSelectionView>().Any(), "the duel club's base selection", 10);
+			var selectorType = typeof(GameStateManager).Assembly.GetType("Rambo.Gui.Controllers.Competition.CompetitionSelector.CompetitionSelectorView");
+			Field<UnityEngine.UI.Button>(UnityEngine.Object.FindObjectsOfType(selectorType).Single(), "_closeButton").onClick.Invoke();
+			UnityEngine.HeadlessPlayer.RunFrames(1);
+			Assert.Null(gui.TryGet(selectorType));
+
+			// The energy bought after the game's view closed: one for its price in gems.
+			int real = GameStart.Logic.Data.self.player.resources["real"];
+			int cost = duel.GetEnergyRealCost(1);
+			duel.BuyEnergy(1);
+			GameStart.RunUntil(() => duel.EnergyAmount == 6, "the energy bought");
+			Assert.Equal(real - cost, GameStart.Logic.Data.self.player.resources["real"]);
+
+			// The cup's indicator, once the batch the close sent is answered (its button is locked while a batch
+			// flies, as every batch-locked button), opens the selector again.
+			var cup = Field<Rambo.Tutorial.SpecialButton>(indicators.Single(i => i.ViewModel.CompetitionId == "cup"), "_button");
+			GameStart.RunUntil(() => cup.interactable, "the cup's indicator unlocked");
+			cup.onClick.Invoke();
+			UnityEngine.HeadlessPlayer.RunFrames(1);
+			Assert.NotNull(gui.TryGet(selectorType));
+		}
+
+		private static T Field<T>(object o, string name)
+		{
+			for (var t = o.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+				if (f != null)
+					return (T)f.GetValue(o);
+			}
+			throw new System.MissingFieldException(o.GetType().Name, name);
 		}
 
 		[Fact]
