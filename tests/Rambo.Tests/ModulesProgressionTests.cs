@@ -180,6 +180,31 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The advice panel's build advice names, one after another as each is built, only items the market sells
+		/// (canBuy): past the black market it does not name the cup statues (canBuy false, no market tab), but
+		/// the headquarters' next level.
+		/// </summary>
+		[Fact]
+		public void TheBuildAdviceNamesOnlyWhatTheMarketSellsThenTheHeadquarters()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			var advised = new System.Collections.Generic.List<string>();
+			object advice = session.context.modules.advices.chooseAdvice();
+			for (int itemId = 100; Runtime.toInt(Reflect.field(advice, "id")) == 0; itemId++)
+			{
+				string defId = Runtime.toString(Reflect.field(advice, "data"));
+				Assert.True(Runtime.toBool(session.context.defs._get(Path("mapItems", defId, "canBuy"))), defId + " is sold");
+				advised.Add(defId);
+				session.context.storage._set(Path("map", "items", itemId.ToString()), haxe.Json.parse("{\"itemId\": " + itemId + ", \"defId\": \"" + defId + "\", \"level\": 0, \"coords\": {\"x\": 0, \"y\": 0}, \"state\": {\"stateId\": \"idle\", \"startTime\": 0, \"endTime\": 0}}"));
+				advice = session.context.modules.advices.chooseAdvice();
+			}
+			Assert.Contains("blackMarket", advised);
+			Assert.Equal(1, Runtime.toInt(Reflect.field(advice, "id")));
+			Assert.Equal("1", Runtime.toString(Reflect.field(advice, "data")));
+		}
+
+		/// <summary>
 		/// The headquarters' upgrade finishes at its time (the level-up looks up the unit and action
 		/// tutorials by name); before it the finish is refused.
 		/// </summary>
