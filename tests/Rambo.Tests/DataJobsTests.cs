@@ -192,6 +192,55 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The deploy transport, bought on the market's Support tab, takes its slot; its menu's troops manager button
+		/// opens the troops templates dialog, where a load before any template is saved is refused with an alert, and
+		/// the player's squads are saved as a template in the first slot.
+		/// </summary>
+		[Fact]
+		public void TheDeployTransportsTroopsManagerSavesATemplate()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var logic = GameStart.Logic;
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
+			GameStart.TapTab(gui.TryGet(ClientType("ScreenPlayerMarket")), "Support");
+			GameStart.TapMarketItem("deployTransport");
+			GameStart.RunUntil(() => logic.Data.map.items.Values.Any(i => i.defId == "deployTransport" && i.state.stateId == "idle"), "the deploy transport built", 60);
+			Assert.Equal("deployTransport", logic.Data.map.items.Values.Single(i => i.defId == "deployTransport").slotId);
+			var view = (Rambo.Views.Common.MapItemBase)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "deployTransport");
+			GameStart.TapMenuButton(view, Rambo.Views.Behaviours.CanvasButtonType.TroopsManager);
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.TroopsTemplates.TroopsTemplatesDialog>();
+			var squad = dialog.ViewModel.SquadBufferViewModels.Single();
+			Assert.Equal("rifleman", squad.UnitDefId);
+
+			// No template saved yet: the load is refused with its alert.
+			((UnityEngine.UI.Button)Field(dialog, "_loadTemplateButton")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			Assert.Equal("No template saved yet.", ((UnityEngine.UI.Text)Field(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.ScreenMessage>().Single(), "_messageText")).text);
+
+			// The squad's hero card: the hero screen, where the sniper's tap picks it and reopens the dialog.
+			int sniper = logic.Data.self.heroes.Keys.Single();
+			((UnityEngine.UI.Button)Field(dialog.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton")).onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(((Component)gui.TryGet(ClientType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
+			dialog = gui.TryGet<Rambo.Gui.Controllers.TroopsTemplates.TroopsTemplatesDialog>();
+			Assert.Equal(sniper, dialog.ViewModel.SquadBufferViewModels.Single().HeroId);
+
+			// The save button's slot selector: the first slot's tap saves the squad's units and hero as its template.
+			((Component)Field(dialog, "_saveTemplateTooltipButton")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			var selector = (Component)UnityEngine.Object.FindObjectsOfType(ClientType("Rambo.Gui.Tooltips.TroopSlotSelector")).Single();
+			var slots = (System.Collections.IList)Field(selector, "_slotButtons");
+			Assert.Equal(2, slots.Count);
+			((UnityEngine.UI.Button)Field(slots[0], "_button")).onClick.Invoke();
+			GameStart.RunUntil(() => logic.Data.self.troopsTemplates != null && logic.Data.self.troopsTemplates.ContainsKey("first"), "the template saved");
+			var saved = logic.Data.self.troopsTemplates["first"].squads.Values.Single();
+			Assert.Equal("rifleman", saved.unitDefId);
+			Assert.Equal(sniper, saved.heroId);
+			Assert.True(dialog.ViewModel.CanLoadTemplate);
+		}
+
+		/// <summary>
 		/// A new player's workshop opens from its craft button on its craft tab, which lists the medal's blueprint,
 		/// and switches to its abilities tab; the medal is crafted from a blueprint and the tutorial's ability
 		/// cards carry their effects.
