@@ -326,14 +326,33 @@ namespace Rambo.Tests
 		/// <summary>
 		/// Back home from a won battle, the switch home replaces the player's state: the client's resources (what
 		/// its bars and purchase checks read) follow the new state, and a sawmill bought then takes its 100 bucks
-		/// from both alike.
+		/// from both alike; so do its heroes and researches: a hero bought (the mercenary center built, the hero
+		/// chest's hero revealed) shows on the hero screen beside the sniper, and the rifleman's research started from
+		/// the academy shows running, its row locked.
 		/// </summary>
 		[Fact]
-		public void BackFromABattleTheClientsResourcesFollowTheRules()
+		public void BackFromABattleTheClientsResourcesHeroesAndResearchesFollowTheRules()
 		{
 			GameStart.ToHomeBase(_host);
 			GameStart.WinTheOutpostBattle();
 			GameStart.HomeFromTheBattle();
+
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var client = typeof(ScreenLocal).Assembly;
+			GameStart.BuildTheMercenaryCenter();
+			var chest = GameStart.OpenTheChestDialog("heroChest");
+			GameStart.BuyOneChest(chest);
+			GameStart.RevealedHero();
+			GameStart.CloseTheReveal();
+			GameStart.Tap(chest, "Close");
+			GameStart.Tap((Component)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
+			Assert.Equal(2, GameStart.Logic.Data.self.heroes.Count);
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			var heroScreen = (Component)gui.TryGet(client.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"));
+			var shown = heroScreen.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Select(i => i.HeroId).ToList();
+			Assert.All(GameStart.Logic.Data.self.heroes.Keys, id => Assert.Contains(id, shown));
+			GameStart.Tap(heroScreen, "Close");
+
 			var player = GameStart.Container.Use<IDataCenter>().PlayerModel;
 			var resources = GameStart.Logic.Data.self.player.resources;
 			int bucks = resources["bucks"];
@@ -343,6 +362,13 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks - 100, resources["bucks"]);
 			Assert.All(resources.Keys, type => Assert.Equal(resources[type], player.GetResource(type)));
+
+			GameStart.TapMenuButton(Find<AcademyView>(), Rambo.Views.Behaviours.CanvasButtonType.Research);
+			Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
+			GameStart.Tap(Find<ResearchItemUpgradeDialog>(), "UpgradeButton");
+			Assert.Equal("upgrade", GameStart.Logic.Data.self.units["rifleman"].stateId);
+			HeadlessPlayer.RunFrames(1);
+			Assert.True(ResearchRow("rifleman").ViewModel.IsDisabled);
 		}
 
 		[Fact]

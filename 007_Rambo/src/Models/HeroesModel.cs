@@ -367,9 +367,14 @@ namespace Rambo.Models
             
             // The loop below fills Heroes before OnOwnerChanged(null) runs, so OwnerHeroes can
             // fall back to Heroes.
+            gameData.ownerChanged -= OnOwnerChanged;
             gameData.ownerChanged += OnOwnerChanged;
 
             gameData.self.heroes.ItemChanged += OnHeroChanged;
+            // The player's data comes anew (self) with each switch back to his own map: his heroes
+            // are taken again from it.
+            gameData.selfChanged -= OnSelfChanged;
+            gameData.selfChanged += OnSelfChanged;
 
             Heroes = new Dictionary<int, HeroModel>();
 
@@ -383,6 +388,17 @@ namespace Rambo.Models
             }
 
             OnOwnerChanged(null);
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            foreach (HeroModel hero in Heroes.Values)
+            {
+                hero.Dispose();
+            }
+
+            OnDataInited(Logic.Data);
+            OnHeroesChanged?.Invoke();
         }
 
         /// <summary>

@@ -97,6 +97,17 @@ namespace Rambo.Models
             {
                 SunscribeEvents(informers);
             }
+
+            // The player's data comes anew (self) with each switch back to his own map: the
+            // informers are taken again from it.
+            gameData.selfChanged -= OnSelfChanged;
+            gameData.selfChanged += OnSelfChanged;
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            InitWithData(Logic.Data);
+            InformersChanged.Invoke();
         }
 
         /// <summary>

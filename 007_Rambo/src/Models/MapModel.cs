@@ -339,6 +339,7 @@ namespace Rambo.Models
             if (Logic.Data != null)
             {
                 Logic.Data.self.levels.ItemChanged += OnHqLevelChanged;
+                Logic.Data.selfChanged += OnSelfChanged;
                 Logic.Data.mapChanged += OnMapChanged;
             }
             else
@@ -420,6 +421,7 @@ namespace Rambo.Models
         private void InitWithData(GameData gameData)
         {
             gameData.self.levels.ItemChanged += OnHqLevelChanged;
+            gameData.selfChanged += OnSelfChanged;
             gameData.mapChanged += OnMapChanged;
 
             // Existing item models are destroyed before the data-driven rebuild so ids are not
@@ -439,6 +441,19 @@ namespace Rambo.Models
             DataCenter.DataInited -= InitWithData;
 
             base.OnDispose();
+        }
+
+        /// <summary>
+        /// The player's data comes anew (self) with each switch back to his own map: the
+        /// headquarters' level is taken again from it and followed there.
+        /// </summary>
+        private void OnSelfChanged(PlayerData self)
+        {
+            self.levels.ItemChanged += OnHqLevelChanged;
+            if (self.levels.ContainsKey(_hqDefId))
+            {
+                OnHqLevelChanged(_hqDefId, self.levels[_hqDefId]);
+            }
         }
 
         private void OnHqLevelChanged(string defId, int? i)
@@ -491,6 +506,7 @@ namespace Rambo.Models
             if (Logic.Data != null)
             {
                 Logic.Data.self.levels.ItemChanged -= OnHqLevelChanged;
+                Logic.Data.selfChanged -= OnSelfChanged;
                 Logic.Data.mapChanged -= OnMapChanged;
             }
             if (_map != null)

@@ -103,6 +103,17 @@ namespace Rambo.Models
             // Ticks and inbox scheduling run regardless of whether the chain data is present yet.
             UpdateTicks();
             UpdateInboxMessage();
+
+            // The player's data comes anew (self) with each switch back to his own map: the chains,
+            // their rewards and scores are taken again from it.
+            gameData.selfChanged -= OnSelfChanged;
+            gameData.selfChanged += OnSelfChanged;
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            Clear();
+            OnDataInited(Logic.Data);
         }
 
         public int GetMinLevel(string chainId)

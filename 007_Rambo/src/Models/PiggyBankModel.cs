@@ -140,6 +140,15 @@ namespace Rambo.Models
             // Subscribes to the bank that exists right now, because piggyBankChanged only fires on
             // later replacements.
             Subscribe(Data);
+            // The player's data comes anew (self) with each switch back to his own map: its bank
+            // is followed then.
+            Logic.Data.selfChanged += OnSelfChanged;
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            self.piggyBankChanged += Subscribe;
+            Subscribe(self.piggyBank);
         }
 
         private void Subscribe(PiggyBankData data)

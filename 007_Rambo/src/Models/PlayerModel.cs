@@ -406,6 +406,7 @@ namespace Rambo.Models
             }
 
             gameData.self.player.resources.ItemChanged += SetResource;
+            gameData.selfChanged -= OnSelfChanged;
             gameData.selfChanged += OnSelfChanged;
 
             gameData.self.heroBoostConsumablesChanged += HeroBoostConsumableChanged;
@@ -417,16 +418,12 @@ namespace Rambo.Models
         }
 
         /// <summary>
-        /// Runs when a switch home replaces the player's state: takes its resources and attaches the
-        /// resource handler to them.
+        /// Runs when a switch home replaces the player's state: takes its values (resources, limits,
+        /// experience, levels, dock, consumables) and attaches their handlers to it, as at the start.
         /// </summary>
         private void OnSelfChanged(PlayerData self)
         {
-            foreach (KeyValuePair<string, int> kvp in (Dictionary<string, int>)self.player.resources)
-            {
-                SetResource(kvp.Key, kvp.Value);
-            }
-            self.player.resources.ItemChanged += SetResource;
+            OnDataInited(Logic.Data);
         }
 
         /// <summary>

@@ -45,6 +45,16 @@ namespace Rambo.Models
 			gameData.self.actionsChanged += SetActions;
 			SetMines(gameData.self.mines);
 			gameData.self.minesChanged += SetMines;
+
+			// The player's data comes anew (self) with each switch back to his own map: the
+			// researches are taken again from it.
+			gameData.selfChanged -= OnSelfChanged;
+			gameData.selfChanged += OnSelfChanged;
+		}
+
+		private void OnSelfChanged(PlayerData self)
+		{
+			OnDataInited(Logic.Data);
 		}
 
 		protected override void OnDispose()

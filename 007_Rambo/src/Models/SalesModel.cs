@@ -61,6 +61,19 @@ namespace Rambo.Models
 			// Schedules a wake-up at the nearest future sale start so sales can be refreshed when
 			// a new one begins.
 			InitSalesUpdateTimer();
+			Logic.Data.selfChanged += OnSelfChanged;
+		}
+
+		/// <summary>
+		/// The player's data comes anew (self) with each switch back to his own map: the sales are
+		/// taken again from it and followed there.
+		/// </summary>
+		private void OnSelfChanged(PlayerData self)
+		{
+			self.salesChanged += OnSalesChanged;
+			self.resourceSaleChanged += InitResourceSale;
+			OnSalesChanged(self.sales);
+			InitResourceSale(self.resourceSale);
 		}
 
 		private void InitResourceSale(ResourceSaleData resourceSale)

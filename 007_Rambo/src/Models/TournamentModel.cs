@@ -87,6 +87,21 @@ namespace Rambo.Models
 				// itself on the first call.
 				gameData.self.tournamentChanged += OnTournamentInited;
 			}
+
+			// The player's data comes anew (self) with each switch back to his own map: its
+			// tournament is taken again from it, the earlier one let go.
+			gameData.selfChanged -= OnSelfChanged;
+			gameData.selfChanged += OnSelfChanged;
+		}
+
+		private void OnSelfChanged(PlayerData self)
+		{
+			if (_tournament != null)
+			{
+				_tournament.currentChanged -= OnTournamentSeasonChanged;
+				_tournament.currentChanged -= InvokeTournamentStart;
+			}
+			OnDataInited(Logic.Data);
 		}
 
 		void OnTournamentInited(Tournament tournamentData)

@@ -61,6 +61,15 @@ namespace Rambo.Statistic
             {
                 gameData.self.maxIapPurchasedDataChanged += OnMaxIapPurchasedChanged;
             }
+
+            // The player's data comes anew (self) with each switch back to his own map.
+            gameData.selfChanged -= OnSelfChanged;
+            gameData.selfChanged += OnSelfChanged;
+        }
+
+        void OnSelfChanged(PlayerData self)
+        {
+            OnDataInited(Logic.Data);
         }
 
         void OnOfferGenerated(string tier, string slot)
