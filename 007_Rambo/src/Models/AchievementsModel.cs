@@ -74,6 +74,16 @@ namespace Rambo.Models
                 // Orders by descending weight.
                 achievements.Sort((a, b) => b.Def.weight.CompareTo(a.Def.weight));
             }
+
+            // The player's data comes anew (self) with each switch back to his own map: the
+            // achievements are rebuilt from it.
+            gameData.selfChanged -= OnSelfChanged;
+            gameData.selfChanged += OnSelfChanged;
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            Reset();
         }
 
         private void OnAchievementComplete(AchievementModel achievement, int level)

@@ -50,6 +50,15 @@ namespace Rambo.Models
             {
                 Logic.Data.self.buffs.ItemChanged += BuffsOnItemChanged;
             }
+            // The player's data comes anew (self) with each switch back to his own map: its buffs
+            // are tracked then.
+            Logic.Data.selfChanged += OnSelfChanged;
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            self.buffsChanged += OnBuffsChanged;
+            OnBuffsChanged(self.buffs);
         }
 
         private void OnBuffsChanged(DispatchingDictionary<string, double, double?> dispatchingDictionary)

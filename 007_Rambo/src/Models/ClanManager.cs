@@ -315,12 +315,24 @@ namespace Rambo.Models
             }
 
             _sharedLogic.Data.self.player.clanDonateExpChanged += OnDonateExpReached;
+            // The player's data comes anew (self) with each switch back to his own map.
+            _sharedLogic.Data.selfChanged -= OnSelfChanged;
+            _sharedLogic.Data.selfChanged += OnSelfChanged;
 
             if (_sharedLogic.Clan != null)
             {
                 _sharedLogic.ServerCommands.TryToCleanLogs(_sharedLogic.Clan.id);
 
                 ApplyLastWarResult(_sharedLogic.Clan.lastWarResultInfo);
+                SubscribeToRoleChange();
+            }
+        }
+
+        private void OnSelfChanged(lanvetor.rambo.gameData.PlayerData self)
+        {
+            self.player.clanDonateExpChanged += OnDonateExpReached;
+            if (_sharedLogic.Clan != null)
+            {
                 SubscribeToRoleChange();
             }
         }

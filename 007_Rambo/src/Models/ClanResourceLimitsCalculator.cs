@@ -28,6 +28,8 @@ namespace Rambo.Models
         private void OnDataCreated(GameData gameData)
         {
             _sharedLogic.Data.self.clanPerksTreesChanged += _ => { UpdateResourcesCapacity(); };
+            // The player's data comes anew (self) with each switch back to his own map.
+            _sharedLogic.Data.selfChanged += self => self.clanPerksTreesChanged += _ => { UpdateResourcesCapacity(); };
             UpdateResourcesCapacity();
         }
 

@@ -17,6 +17,8 @@ namespace Rambo.Models
         {
             _guiManager = guiManager;
             Logic.Data.self.giftsChanged += _ => { TryToShowForcedDialog(); };
+            // The player's data comes anew (self) with each switch back to his own map.
+            Logic.Data.selfChanged += self => self.giftsChanged += _ => { TryToShowForcedDialog(); };
         }
 
         public void TryToShowForcedDialog()

@@ -78,6 +78,18 @@ namespace Rambo.Models
 			LoadMessageData();
 
 			UpdateMessages();
+			// The player's data comes anew (self) with each switch back to his own map: its
+			// messages are followed then.
+			_logic.Data.selfChanged -= OnSelfChanged;
+			_logic.Data.selfChanged += OnSelfChanged;
+		}
+
+		private void OnSelfChanged(PlayerData self)
+		{
+			self.inboxMessages.ItemChanged += OnInboxMessageChanged;
+			foreach (var inboxMessage in self.inboxMessages)
+				AddInboxTick(inboxMessage.Key, inboxMessage.Value);
+			UpdateMessages();
 		}
 
 		private void OnServiceUsed(string type)

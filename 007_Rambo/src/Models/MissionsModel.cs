@@ -38,6 +38,10 @@ namespace Rambo.Models
         /// </summary>
         public void Start()
         {
+            // The player's data comes anew (self) with each switch back to his own map: the
+            // missions are taken again from it.
+            Logic.Data.selfChanged -= OnSelfChanged;
+            Logic.Data.selfChanged += OnSelfChanged;
             if (Logic.Data.self.missions != null)
             {
                 Logic.Data.self.missions.nextRegularMissionTimeChanged += OnNextRegularMissionTimeChanged;
@@ -72,6 +76,17 @@ namespace Rambo.Models
             {
                 Tracer.LogError("No missions?!  o_O", TagType.CLIENT);
             }
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            foreach (var missionModel in _currentMissions.Values)
+                missionModel.Dispose();
+            _currentMissions.Clear();
+            foreach (var missionModel in _processedMissions.Values)
+                missionModel.Dispose();
+            _processedMissions.Clear();
+            Start();
         }
 
         private void OnProcessedMissionComplete(string missionId)
