@@ -360,6 +360,7 @@ namespace GameServer
 							}
 						}
 					}
+					Commands.DuelSchedule(context, answer);
 					Keep(user);
 					Commands.WarSchedule(_store, user, answer, items.Count > 0 ? (double)items[items.Count - 1]["time"] : Now(), _chat);
 					ClanChangesTo(user, answer);
@@ -373,6 +374,8 @@ namespace GameServer
 					if (context == null)
 						_store.Reported(user, (int)command["id"]);
 					var answer = Commands.Run(_store, _rules, user, context, command);
+					if (answer["error"] == null)
+						Commands.DuelSchedule(user.Context, answer);
 					Keep(user);
 					if (answer["error"] == null)
 						Commands.WarSchedule(_store, user, answer, (double)command["time"], _chat);

@@ -126,17 +126,23 @@ namespace Rambo.Tests
 			Assert.ThrowsAny<System.Exception>(() => duel.OwnBaseDef);
 
 			// The duel's indicator opens the competitions' selector on the duel, whose mini game shows the duel club's
-			// game (its base selection); the selector's close button closes it.
+			// game: its base selection with the two candidates the server offered (the defs' duelBases of the player's
+			// level); the second's select button makes it the own base, and the game goes on to its modification stage.
 			var gui = GameStart.Container.Use<Rambo.Services.ViewServices.IGuiManager>();
 			var indicators = gui.TryGet<Rambo.Gui.Controllers.ScreenMain>().GetComponentsInChildren<Rambo.Gui.Controllers.Indicators.CompetitionIndicatorView>(true);
 			var duelIndicator = indicators.Single(i => i.ViewModel.CompetitionId == "duel");
-			GameStart.RunUntil(() => duelIndicator.gameObject.activeInHierarchy, "the duel's indicator");
+			GameStart.RunUntil(() => duelIndicator.gameObject.activeInHierarchy && duel.OwnBaseCandidates != null, "the duel's indicator and the base candidates");
 			UnityEngine.HeadlessPlayer.RunFrames(1);
-			Field<Rambo.Tutorial.SpecialButton>(duelIndicator, "_button").onClick.Invoke();
+			GameStart.Tap(duelIndicator, "_button");
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.MiniGames.DuelClub.OwnBaseSelectionView>().Any(), "the duel club's base selection", 10);
+			var candidates = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.MiniGames.DuelClub.OwnBaseCandidateView>();
+			Assert.Equal(new[] { "npcCamp", "npcOutpost" }, candidates.Select(c => duel.GetOwnBaseCandidate(c.ViewModel.CandidateIndex).mapId).OrderBy(id => id));
+			GameStart.Tap(candidates.Single(c => duel.GetOwnBaseCandidate(c.ViewModel.CandidateIndex).mapId == "npcOutpost"), "_selectButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.MiniGames.DuelClub.ModificationBaseStageView>().Any(), "the duel club's modification stage", 10);
+			Assert.Equal("npcOutpost", duel.GetOwnBaseData().mapId);
+			Assert.Equal(2, duel.OwnBaseDef.level);
 			var selectorType = typeof(GameStateManager).Assembly.GetType("Rambo.Gui.Controllers.Competition.CompetitionSelector.CompetitionSelectorView");
-			Field<UnityEngine.UI.Button>(UnityEngine.Object.FindObjectsOfType(selectorType).Single(), "_closeButton").onClick.Invoke();
-			UnityEngine.HeadlessPlayer.RunFrames(1);
+			GameStart.Tap((UnityEngine.Component)UnityEngine.Object.FindObjectsOfType(selectorType).Single(), "_closeButton");
 			Assert.Null(gui.TryGet(selectorType));
 
 			// The energy bought after the game's view closed: one for its price in gems.
