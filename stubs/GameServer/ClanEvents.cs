@@ -33,6 +33,8 @@ namespace GameServer
 					return CalculateEventResult(store, user, context, (string)args[0], time);
 				case "collectCompetitionReward":
 					return CollectCompetitionReward(context, (string)args[0], time);
+				case "duelClubAddOwnBaseModifier":
+					return DuelClubAddOwnBaseModifier(context, (string)args[0], (int)args[1], time);
 				default:
 					return null;
 			}

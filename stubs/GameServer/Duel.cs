@@ -1,4 +1,5 @@
-// The game server's stand-in: the duel club's own base candidates, which only the server offers (the rules' duelClubFillOwnBaseCandidates).
+// The game server's stand-in: the duel club's own base candidates and its modifiers' generation, which only the server makes (the rules'
+// server commands duelClubFillOwnBaseCandidates and duelClubAddOwnBaseModifier).
 using System.Linq;
 using System.Text.Json.Nodes;
 using Array = haxe.root.Array;
@@ -36,6 +37,36 @@ namespace GameServer
 					answer["changes"] = new JsonArray();
 				answer["changes"].AsArray().Add(new JsonObject { ["path"] = path, ["value"] = candidates });
 			}
+		}
+
+		/// <summary>
+		/// duelClubAddOwnBaseModifier(gameId, slotId), which the client's generation asks in an empty activated slot of the
+		/// own base once the energy is enough: the rules spend the energy's generateModifierEnergyCost (refused without it),
+		/// and a modifier not on the base yet, drawn with the rules' random by the weights of the defs'
+		/// duelModifiersGenerationData groups, is activated in the slot and put on the base's first free current slot.
+		/// Refused without an own base, for an occupied slot or a base of maxModifiersPerBase modifiers, and with no
+		/// modifier left to draw.
+		/// </summary>
+		private static JsonNode DuelClubAddOwnBaseModifier(evtedor.Context context, string gameId, int slotId, double time)
+		{
+			var duelClub = context.modules.miniGames.duelClub;
+			var data = Node(duelClub.getDuelClubData(gameId));
+			var ownBase = data["ownBase"];
+			var current = ownBase?["currentModifiers"] as JsonObject ?? new JsonObject();
+			if (ownBase == null || ownBase["activatedModifiers"]?[slotId.ToString()] != null || current.Count >= (int)data["parameters"]["maxModifiersPerBase"])
+				throw new Refused("dataError", "NoModifierSlot");
+			var onBase = current.SelectMany(s => s.Value.AsArray().Select(id => (string)id)).ToList();
+			var weights = Def(context, "duelModifiersGenerationData", "generationGroups").AsObject()
+				.SelectMany(g => g.Value["modifierWeights"].AsObject()).Where(w => !onBase.Contains(w.Key)).ToList();
+			if (weights.Count == 0)
+				throw new Refused("dataError", "NoModifier");
+			var roll = context.modules.random.random() * weights.Sum(w => (double)w.Value);
+			var modifier = weights.FirstOrDefault(w => (roll -= (double)w.Value) < 0).Key ?? weights.Last().Key;
+			duelClub.spendEnergy((int)data["parameters"]["generateModifierEnergyCost"], time, gameId);
+			var currentSlot = Enumerable.Range(0, current.Count + 1).First(i => current[i.ToString()] == null);
+			context.storage._set(new Array(new object[] { "self", "miniGames", gameId, "duelClub", "ownBase", "activatedModifiers", slotId.ToString() }), modifier);
+			context.storage._set(new Array(new object[] { "self", "miniGames", gameId, "duelClub", "ownBase", "currentModifiers", currentSlot.ToString() }), new Array(new object[] { modifier }));
+			return null;
 		}
 	}
 }

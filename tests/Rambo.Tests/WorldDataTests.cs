@@ -141,24 +141,58 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.MiniGames.DuelClub.ModificationBaseStageView>().Any(), "the duel club's modification stage", 10);
 			Assert.Equal("npcOutpost", duel.GetOwnBaseData().mapId);
 			Assert.Equal(2, duel.OwnBaseDef.level);
+
+			// The first activated slot's button generates a modifier on the base for the energy's 1 (the server draws it
+			// from the defs' generation groups: fortified).
+			GameStart.Tap(Views<Rambo.Gui.Controllers.MiniGames.DuelClub.ActivatedModifierSlotView>().Single(v => v.ViewModel.SlotId == 0), "_button");
+			GameStart.RunUntil(() => duel.GetActivatedModifierId(0) == "fortified", "the modifier generated");
+			Assert.Equal(4, duel.EnergyAmount);
+			Assert.Equal(new[] { "fortified" }, duel.GetCurrentModifiers());
 			var selectorType = typeof(GameStateManager).Assembly.GetType("Rambo.Gui.Controllers.Competition.CompetitionSelector.CompetitionSelectorView");
 			GameStart.Tap((UnityEngine.Component)UnityEngine.Object.FindObjectsOfType(selectorType).Single(), "_closeButton");
 			Assert.Null(gui.TryGet(selectorType));
 
-			// The energy bought after the game's view closed: one for its price in gems.
-			int real = GameStart.Logic.Data.self.player.resources["real"];
-			int cost = duel.GetEnergyRealCost(1);
-			duel.BuyEnergy(1);
-			GameStart.RunUntil(() => duel.EnergyAmount == 6, "the energy bought");
-			Assert.Equal(real - cost, GameStart.Logic.Data.self.player.resources["real"]);
-
 			// The cup's indicator, once the batch the close sent is answered (its button is locked while a batch
-			// flies, as every batch-locked button), opens the selector again.
-			var cup = Field<Rambo.Tutorial.SpecialButton>(indicators.Single(i => i.ViewModel.CompetitionId == "cup"), "_button");
-			GameStart.RunUntil(() => cup.interactable, "the cup's indicator unlocked");
-			cup.onClick.Invoke();
-			UnityEngine.HeadlessPlayer.RunFrames(1);
+			// flies, as every batch-locked button), opens the selector again; closed.
+			var cupIndicator = indicators.Single(i => i.ViewModel.CompetitionId == "cup");
+			GameStart.RunUntil(() => Field<Rambo.Tutorial.SpecialButton>(cupIndicator, "_button").interactable, "the cup's indicator unlocked");
+			GameStart.Tap(cupIndicator, "_button");
 			Assert.NotNull(gui.TryGet(selectorType));
+			GameStart.Tap((UnityEngine.Component)gui.TryGet(selectorType), "_closeButton");
+
+			// The game's view opened again: the second power attack (9 energy) lacks 5, whose price (5 hours' restore)
+			// is more than the player's gems: the buy dialog's OK is refused with the premium market.
+			GameStart.RunUntil(() => Field<Rambo.Tutorial.SpecialButton>(duelIndicator, "_button").interactable, "the duel's indicator unlocked");
+			GameStart.Tap(duelIndicator, "_button");
+			GameStart.RunUntil(() => Views<Rambo.Gui.Controllers.MiniGames.DuelClub.PowerAttackWithPreviewView>().Any(), "the power attacks", 10);
+			var attacks = Views<Rambo.Gui.Controllers.MiniGames.DuelClub.PowerAttackWithPreviewView>().Single();
+			int real = GameStart.Logic.Data.self.player.resources["real"];
+			Assert.True(duel.GetEnergyRealCost(5) > real);
+			GameStart.Tap(attacks, "_nextButton");
+			Assert.Equal(9, duel.GetTotalAttackCost(1));
+			GameStart.Tap(attacks.GetComponentInChildren<Rambo.Gui.Controllers.Buttons.ResourceButtonView>(), "_button");
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "ResourcesBlock/OkButton");
+			var marketType = typeof(GameStateManager).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket");
+			GameStart.RunUntil(() => gui.TryGet(marketType) != null, "the premium market");
+			Assert.Equal(4, duel.EnergyAmount);
+			Assert.Equal(real, GameStart.Logic.Data.self.player.resources["real"]);
+			GameStart.Tap((Component)gui.TryGet(marketType), "Close");
+
+			// The first power attack (5 energy) lacks 1: its OK buys it for its price in gems, and the own base's battle
+			// starts with it.
+			GameStart.Tap(attacks, "_prevButton");
+			int cost = duel.GetEnergyRealCost(1);
+			GameStart.Tap(attacks.GetComponentInChildren<Rambo.Gui.Controllers.Buttons.ResourceButtonView>(), "_button");
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "ResourcesBlock/OkButton");
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.player.resources["real"] == real - cost, "the energy bought");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "the own base's battle");
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.currentBattle != null, "the own base battle's start command", 60);
+			Assert.Equal(0, duel.EnergyAmount);
+		}
+
+		private static T[] Views<T>() where T : UnityEngine.Object
+		{
+			return UnityEngine.Object.FindObjectsOfType<T>();
 		}
 
 		private static T Field<T>(object o, string name)
