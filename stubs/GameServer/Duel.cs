@@ -40,6 +40,24 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// publicData(users, schema), the players' public data through the rules' filter schema: for DuelClub(gameId)
+		/// each player's own base in that game ({data}, none without one), as the duel's opponents are shown; null (not
+		/// found) for another schema.
+		/// </summary>
+		public static JsonObject PublicData(Store store, JsonArray users, JsonNode schema)
+		{
+			if ((string)schema["type"] != "DuelClub")
+				return null;
+			var answer = new JsonObject();
+			foreach (var id in users.Select(u => (string)u))
+			{
+				var ownBase = Store.Node(store.Find(id)?.State, "self", "miniGames", (string)schema["params"][0], "duelClub", "ownBase");
+				answer[id] = ownBase == null ? new JsonObject() : new JsonObject { ["data"] = ownBase.DeepClone() };
+			}
+			return answer;
+		}
+
+		/// <summary>
 		/// duelClubAddOwnBaseModifier(gameId, slotId), which the client's generation asks in an empty activated slot of the
 		/// own base once the energy is enough: the rules spend the energy's generateModifierEnergyCost (refused without it),
 		/// and a modifier not on the base yet, drawn with the rules' random by the weights of the defs'

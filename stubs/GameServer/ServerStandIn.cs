@@ -46,6 +46,7 @@ namespace GameServer
 			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
 			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
 			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs", "getReplay", "eventMatchmakingStatus",
+			"publicData",
 		};
 
 		private readonly object _sync = new object();
@@ -495,6 +496,8 @@ namespace GameServer
 					}
 					return points.ToJsonString();
 				}
+				case "publicData":
+					return Commands.PublicData(_store, JsonNode.Parse(Field(f, "users") ?? "[]").AsArray(), JsonNode.Parse(Field(f, "schema") ?? "{}"))?.ToJsonString();
 				case "eventMatchmakingStatus":
 					// The stand-in matches at once: the opponents are the players it keeps in the event's run (createEventOpponents).
 					return new JsonObject { ["finished"] = true }.ToJsonString();
