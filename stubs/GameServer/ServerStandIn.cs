@@ -46,6 +46,7 @@ namespace GameServer
 			"status", "checkLink", "register", "createLink", "getLinks", "init", "batch", "execute", "switch",
 			"checkVersion", "playerInfo", "privateInfo", "rating", "linkUsers", "getClans", "clansTop", "clanInfo",
 			"npcChainsTop", "getClansHhPoints", "hhGroupsStatus", "getClanLogs", "getReplay", "eventMatchmakingStatus",
+			"publicData",
 		};
 
 		private readonly object _sync = new object();
@@ -360,6 +361,7 @@ namespace GameServer
 							}
 						}
 					}
+					Commands.DuelSchedule(context, answer);
 					Keep(user);
 					Commands.WarSchedule(_store, user, answer, items.Count > 0 ? (double)items[items.Count - 1]["time"] : Now(), _chat);
 					ClanChangesTo(user, answer);
@@ -373,6 +375,8 @@ namespace GameServer
 					if (context == null)
 						_store.Reported(user, (int)command["id"]);
 					var answer = Commands.Run(_store, _rules, user, context, command);
+					if (answer["error"] == null)
+						Commands.DuelSchedule(user.Context, answer);
 					Keep(user);
 					if (answer["error"] == null)
 						Commands.WarSchedule(_store, user, answer, (double)command["time"], _chat);
@@ -492,6 +496,8 @@ namespace GameServer
 					}
 					return points.ToJsonString();
 				}
+				case "publicData":
+					return Commands.PublicData(_store, JsonNode.Parse(Field(f, "users") ?? "[]").AsArray(), JsonNode.Parse(Field(f, "schema") ?? "{}"))?.ToJsonString();
 				case "eventMatchmakingStatus":
 					// The stand-in matches at once: the opponents are the players it keeps in the event's run (createEventOpponents).
 					return new JsonObject { ["finished"] = true }.ToJsonString();
