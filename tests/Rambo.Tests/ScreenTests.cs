@@ -119,8 +119,9 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The hero button opens the hero screen in place of the home screen, on its Heroes tab with the sniper's card; its
 		/// HeroPart and Consumable tabs switch by their buttons, the latter listing each item once (the expertise card the free
-		/// points make, the steel, the medals, the ability card). With a mercenary center built (the market's Support tab), the
-		/// screen's boost and fuse button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
+		/// points make, the steel, the medals, the ability card). Without a mercenary center its boost and fuse button asks to build
+		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
+		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
 		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
 		/// the tab lists nothing to sacrifice and offers no boost.
 		/// </summary>
@@ -144,11 +145,18 @@ namespace Rambo.Tests
 				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
 			GameStart.Tap((Component)screen, "Close");
 
-			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
-			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Support");
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");
+			Assert.Null(gui.TryGet<BoostHeroDialog>());
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
+			HeadlessPlayer.RunFrames(1);
+			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+			Assert.Equal("Support", Field(market, "_curTabType").ToString());
 			GameStart.TapMarketItem("mercenaryCenter");
+			HeadlessPlayer.RunFrames(1);
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), CanvasButtonType.Accept);
 			GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Any(i => i.defId == "mercenaryCenter" && i.state.stateId == "idle"), "the mercenary center built", 60);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("buyMapItem"), "the mercenary center's purchase sent");
 
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");

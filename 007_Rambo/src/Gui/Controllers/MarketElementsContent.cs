@@ -171,11 +171,12 @@ namespace Rambo.Gui.Controllers
 					}
 					else
 					{
-						this._container.Use<IBuyToolService>().BuyMapItem(data.DefId, null);
+						// The market closes first: shown as a screen, its close brings the home screen back, which clears the tool's selection.
 						this._guiManager.TryGet<ScreenMarket>(delegate(ScreenMarket z)
 						{
 							z.Close();
 						});
+						this._container.Use<IBuyToolService>().BuyMapItem(data.DefId, null);
 					}
 				}
 			}
