@@ -123,17 +123,46 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The wooden chest, the free one, tapped on the market's Premium tab: its info dialog shows the rewards a free
-		/// chest holds, the commando's and the sniper's parts, each on its card by the hero's name.
+		/// chest holds, the commando's and the sniper's parts, each on its card by the hero's name. Its claim button opens it:
+		/// the parts it gave shown (a tap skips to the end, the next closes it), the dialog closes; the chest's dialog then
+		/// offers no second claim.
 		/// </summary>
 		[Fact]
 		public void TheWoodenChestsInfoShowsItsHeroPartsOnTheirCards()
 		{
 			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var self = GameStart.Logic.Data.self;
 			var chest = GameStart.OpenTheChestDialog("wooden");
 			HeadlessPlayer.RunFrames(2);
 			var cards = Field<ChestInfoCarousel>(chest, "_content").VisibleItems
 				.Select(item => Field<Text>(item.View.GetComponent<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>(), "_name").text);
 			Assert.Equal(new[] { "Commando", "Sniper" }, cards);
+
+			GameStart.Tap(chest, "ClaimButton");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>() != null, "the free chest opened");
+			var modal = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
+			GameStart.RunUntil(() => Field<Text>(modal, "_heroName").gameObject.activeSelf, "the parts shown");
+			Assert.Equal(1, self.heroParts.Count);
+			Assert.InRange(self.heroParts.Values.Single(), 1, 2);
+			Field<Button>(modal, "_clickArea").onClick.Invoke();
+			Field<Button>(modal, "_clickArea").onClick.Invoke();
+			GameStart.RunUntil(() => gui.TryGet<ChestInfoDialog>() == null, "the chest's dialog closed");
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("claimFreeChest"), "the claim sent");
+
+			// Claimed: the chest's dialog shows the time to the next free chest, and a claim before it is refused.
+			var element = Object.FindObjectsOfType(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => ((Rambo.Gui.Data.MarketElementData)e.GetType().GetProperty("Data").GetValue(e))?.DefId == "wooden");
+			GameStart.Tap((Component)element, "MainButton");
+			chest = gui.TryGet<ChestInfoDialog>();
+			Assert.True(Field<Component>(chest, "_timer").gameObject.activeSelf);
+			var parts = self.heroParts.Values.Single();
+			GameStart.Tap(chest, "ClaimButton");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
+			Assert.Equal(parts, self.heroParts.Values.Single());
+			Assert.Equal(1, _host.Server.CommandNames.Count(n => n == "claimFreeChest"));
 		}
 
 		/// <summary>
