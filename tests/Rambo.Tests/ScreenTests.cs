@@ -123,7 +123,10 @@ namespace Rambo.Tests
 		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
 		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
 		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
-		/// the tab lists nothing to sacrifice and offers no boost.
+		/// the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
+		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
+		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
+		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab.
 		/// </summary>
 		[Fact]
 		public void TheHeroScreenOpensFromItsButtonAndTheBoostDialogBoostsAHero()
@@ -181,6 +184,32 @@ namespace Rambo.Tests
 			Assert.False(((GameObject)Field(boost, "_boostButton")).activeSelf);
 			Assert.True(((GameObject)Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
+
+			GameStart.Tap(dialog, "Close");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(gui.TryGet<InfoHeroDialog>(), "Expertise/SpendCardButton");
+			var cards = UnityEngine.Object.FindObjectOfType<SpendExpertiseCardTooltip>();
+			GameStart.Tap(cards, "Button");
+			GameStart.Tap(cards, "Button");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Equal(10, sniper.expertisePoints);
+			Assert.Equal(1, sniper.expertiseLevel);
+			Assert.False(cards.transform.Find("Button").gameObject.activeSelf);
+			GameStart.Tap(cards, "GoToButton");
+			HeadlessPlayer.RunFrames(2);
+			dialog = gui.TryGet<BoostHeroDialog>();
+			Assert.Equal(sniper.heroId, dialog.HeroId);
+			GameStart.Tap(dialog, "FuseContent/FuseDisabledButton");
+			var blocked = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
+			Assert.Equal("hero_boost_dialog_not_enought_materials_for_fuse".Localize().ToString(), ((Text)Field(blocked, "_text")).text);
+			GameStart.Tap(blocked, "Button");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<BoostHeroDialog>());
+			Assert.Equal("Premium", Field(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "_curTabType").ToString());
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("spendExpertiseCards"), "the cards sent");
 		}
 
 		/// <summary>

@@ -840,7 +840,9 @@ namespace Rambo.Gui.Controllers
         private void GoToBar(BoostHeroDialog.DialogTab TabIndx = BoostHeroDialog.DialogTab.Boost)
         {
             // This dialog and the hero select screen, along with all open dialogs, are closed
-            // before the boost dialog opens, so it ends up on top.
+            // before the boost dialog opens, so it ends up on top. The data center is taken first:
+            // a dialog closed without its animation (the lowest quality level) is disposed at once.
+            var dataCenter = _dataCenter;
             Close();
 
             _guiManager.TryGet<ScreenHeroSelect>(screen => {
@@ -849,7 +851,7 @@ namespace Rambo.Gui.Controllers
                 }
             );
 
-            var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager);
+            var dialog = BoostHeroDialog.TryCreate(dataCenter, _guiManager);
             if (dialog != null)
             {
                 dialog.Init(_heroId, TabIndx);
