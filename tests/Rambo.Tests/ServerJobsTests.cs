@@ -568,5 +568,39 @@ namespace Rambo.Tests
 			Assert.Equal(3, GameStart.Logic.Data.self.heroes.Count);
 			Assert.Equal(real - 30, GameStart.Logic.Data.self.player.resources["real"]);
 		}
+
+		/// <summary>
+		/// A player holding two heroes, the sniper and the subscription's rented sicario (the Premium tab's subscription, its
+		/// window's purchase button, the purchase granted; skills0 then set): the hero chest bought from its dialog on the same
+		/// tab reveals its hero by name once its folder's animation ends, and its reveal's close button closes it.
+		/// </summary>
+		[Fact]
+		public void TheHeroChestOfAPlayerHoldingTwoHeroesRevealsItsHeroAndCloses()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var client = typeof(ScreenLocal).Assembly;
+			Func<string, Component> premium = name => (Component)UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketElementData data && (data.GetType().Name == name || data.DefId == name));
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
+			GameStart.Tap(premium("MarketSubscriptionData"), "MainButton");
+			var window = (Component)UnityEngine.Object.FindObjectOfType(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView"));
+			var button = window.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPurchaseButtonView"));
+			Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
+			GameStart.RunUntil(() => self.heroes.Values.Any(hero => hero.defId == "sicario"), "the rented hero given");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal("skills0", self.tutorialStage);
+			Field<UnityEngine.UI.Button>(window, "_closeButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(2);
+
+			GameStart.Tap(premium("heroChest"), "MainButton");
+			GameStart.BuyOneChest(gui.TryGet<ChestInfoDialog>());
+			Assert.Contains(GameStart.RevealedHero(), new[] { "Sniper", "Commando" });
+			GameStart.CloseTheReveal();
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
+			Assert.Equal(3, self.heroes.Count);
+		}
 	}
 }
