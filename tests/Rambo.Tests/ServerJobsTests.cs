@@ -571,36 +571,39 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A player holding two heroes, the sniper and the subscription's rented sicario (the Premium tab's subscription, its
-		/// window's purchase button, the purchase granted; skills0 then set): the hero chest bought from its dialog on the same
-		/// tab reveals its hero by name once its folder's animation ends, and its reveal's close button closes it.
+		/// window's purchase button, the purchase granted; skills0 then set), back home from a won battle (the switch home
+		/// brings his data anew): the hero chest bought from its dialog reveals its hero by name once its folder's animation
+		/// ends, and its reveal's close button closes it.
 		/// </summary>
 		[Fact]
 		public void TheHeroChestOfAPlayerHoldingTwoHeroesRevealsItsHeroAndCloses()
 		{
 			Start();
-			var self = GameStart.Logic.Data.self;
 			var gui = GameStart.Container.Use<IGuiManager>();
 			var client = typeof(ScreenLocal).Assembly;
-			Func<string, Component> premium = name => (Component)UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
-				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketElementData data && (data.GetType().Name == name || data.DefId == name));
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.narcosclub.month");
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
-			GameStart.Tap(premium("MarketSubscriptionData"), "MainButton");
+			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => e.GetType().GetProperty("Data").GetValue(e)?.GetType().Name == "MarketSubscriptionData");
+			GameStart.Tap((Component)element, "MainButton");
 			var window = (Component)UnityEngine.Object.FindObjectOfType(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView"));
 			var button = window.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPurchaseButtonView"));
 			Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
-			GameStart.RunUntil(() => self.heroes.Values.Any(hero => hero.defId == "sicario"), "the rented hero given");
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.heroes.Values.Any(hero => hero.defId == "sicario"), "the rented hero given");
 			HeadlessPlayer.RunFrames(5);
-			Assert.Equal("skills0", self.tutorialStage);
+			Assert.Equal("skills0", GameStart.Logic.Data.self.tutorialStage);
 			Field<UnityEngine.UI.Button>(window, "_closeButton").onClick.Invoke();
+			GameStart.Tap((Component)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
 			HeadlessPlayer.RunFrames(2);
+			GameStart.WinTheOutpostBattle();
+			HeadlessPlayer.RunFrames(5);
+			GameStart.HomeFromTheBattle();
 
-			GameStart.Tap(premium("heroChest"), "MainButton");
-			GameStart.BuyOneChest(gui.TryGet<ChestInfoDialog>());
+			GameStart.BuyOneChest(GameStart.OpenTheChestDialog("heroChest"));
 			Assert.Contains(GameStart.RevealedHero(), new[] { "Sniper", "Commando" });
 			GameStart.CloseTheReveal();
 			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
-			Assert.Equal(3, self.heroes.Count);
+			Assert.Equal(3, GameStart.Logic.Data.self.heroes.Count);
 		}
 	}
 }
