@@ -174,10 +174,14 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The hero button opens the hero screen in place of the home screen, on its Heroes tab with the sniper's card; its
 		/// HeroPart and Consumable tabs switch by their buttons, the latter listing each item once (the expertise card the free
-		/// points make, the steel, the medals, the ability card). With a mercenary center built (the market's Support tab), the
-		/// screen's boost and fuse button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
+		/// points make, the steel, the medals, the ability card). Without a mercenary center its boost and fuse button asks to build
+		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
+		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
 		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
-		/// the tab lists nothing to sacrifice and offers no boost.
+		/// the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
+		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
+		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
+		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab.
 		/// </summary>
 		[Fact]
 		public void TheHeroScreenOpensFromItsButtonAndTheBoostDialogBoostsAHero()
@@ -199,11 +203,18 @@ namespace Rambo.Tests
 				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
 			GameStart.Tap((Component)screen, "Close");
 
-			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
-			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Support");
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");
+			Assert.Null(gui.TryGet<BoostHeroDialog>());
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
+			HeadlessPlayer.RunFrames(1);
+			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+			Assert.Equal("Support", Field(market, "_curTabType").ToString());
 			GameStart.TapMarketItem("mercenaryCenter");
+			HeadlessPlayer.RunFrames(1);
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), CanvasButtonType.Accept);
 			GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Any(i => i.defId == "mercenaryCenter" && i.state.stateId == "idle"), "the mercenary center built", 60);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("buyMapItem"), "the mercenary center's purchase sent");
 
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");
@@ -228,6 +239,32 @@ namespace Rambo.Tests
 			Assert.False(((GameObject)Field(boost, "_boostButton")).activeSelf);
 			Assert.True(((GameObject)Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
+
+			GameStart.Tap(dialog, "Close");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(gui.TryGet<InfoHeroDialog>(), "Expertise/SpendCardButton");
+			var cards = UnityEngine.Object.FindObjectOfType<SpendExpertiseCardTooltip>();
+			GameStart.Tap(cards, "Button");
+			GameStart.Tap(cards, "Button");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Equal(10, sniper.expertisePoints);
+			Assert.Equal(1, sniper.expertiseLevel);
+			Assert.False(cards.transform.Find("Button").gameObject.activeSelf);
+			GameStart.Tap(cards, "GoToButton");
+			HeadlessPlayer.RunFrames(2);
+			dialog = gui.TryGet<BoostHeroDialog>();
+			Assert.Equal(sniper.heroId, dialog.HeroId);
+			GameStart.Tap(dialog, "FuseContent/FuseDisabledButton");
+			var blocked = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
+			Assert.Equal("hero_boost_dialog_not_enought_materials_for_fuse".Localize().ToString(), ((Text)Field(blocked, "_text")).text);
+			GameStart.Tap(blocked, "Button");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<BoostHeroDialog>());
+			Assert.Equal("Premium", Field(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "_curTabType").ToString());
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("spendExpertiseCards"), "the cards sent");
 		}
 
 		/// <summary>
