@@ -128,11 +128,15 @@ namespace Rambo.Tests
 		/// At level 4 the rules set the name stage, whose step opens the name dialog: a blank name is refused (its done
 		/// button stays off), a name typed and done sets it (setPlayerName), which ends the stage. Level 4 asks 700 exp,
 		/// more than the defs' builds give a new player: the player has 695, and the mercenary center's build gives 5.
+		/// All after a won battle, whose switch home brings the player's data anew: the stage set then runs all the
+		/// same, and the name then set reaches the chat, which authorizes.
 		/// </summary>
 		[Fact]
 		public void AtLevelFourTheNameStageOpensTheNameDialogAndANameEndsIt()
 		{
 			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
 			var logic = GameStart.Logic;
 			var self = logic.Data.self;
 			((evtedor.Context)Field(logic, "_context")).storage._set(new haxe.root.Array<object>(new object[] { "self", "player", "exp" }), 695);
@@ -161,6 +165,7 @@ namespace Rambo.Tests
 			Assert.True(self.tutorialStagesDone["enterName0"]);
 			// The next stage the queue holds (the mercenary center's hero boost) follows.
 			Assert.Equal("boost0", self.tutorialStage);
+			GameStart.RunUntil(() => GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().Chat.IsAuthorized, "the chat authorizes with the name");
 		}
 
 		private static object Field(object o, string name)

@@ -597,6 +597,9 @@ namespace Rambo.Chat
             // The chat connects only once the player has a name. Until then it waits for
             // nameChanged.
             Load();
+            // The player's data comes anew (self) with each switch back to his own map.
+            _sharedLogic.Data.selfChanged -= OnSelfChanged;
+            _sharedLogic.Data.selfChanged += OnSelfChanged;
             if (string.IsNullOrEmpty(_sharedLogic.Data.self.player.name))
             {
                 _sharedLogic.Data.self.player.nameChanged += PlayerOnNameChanged;
@@ -606,6 +609,23 @@ namespace Rambo.Chat
                 UpdateClanRole();
                 CreateConnecter();
             }
+        }
+
+        /// <summary>
+        /// The new self's name is waited for while the chat is not up yet; else its clan role is followed.
+        /// </summary>
+        private void OnSelfChanged(lanvetor.rambo.gameData.PlayerData self)
+        {
+            if (IsAvailable)
+            {
+                Unscribe();
+                Subscribe();
+                UpdateClanRole();
+                return;
+            }
+            self.player.nameChanged -= PlayerOnNameChanged;
+            self.player.nameChanged += PlayerOnNameChanged;
+            PlayerOnNameChanged(self.player.name);
         }
 
         private void Unscribe()

@@ -33,6 +33,17 @@ namespace Rambo.Perks
 
 			UpdateSubscriptionToSkin();
 			UpdateSubscriptionToStatues();
+			// The player's data comes anew (self) with each switch back to his own map.
+			_logic.Data.selfChanged -= OnSelfChanged;
+			_logic.Data.selfChanged += OnSelfChanged;
+		}
+
+		private void OnSelfChanged(lanvetor.rambo.gameData.PlayerData self)
+		{
+			UpdateSubscriptionToSkin();
+			UpdateSubscriptionToStatues();
+			if (PerksSourceChanged != null)
+				PerksSourceChanged();
 		}
 
 		/// <summary>
@@ -101,6 +112,7 @@ namespace Rambo.Perks
 			if (_clanData != null)
 				_clanData.perkGradeResearchChanged -= OnResearchChanged;
 
+			_logic.Data.selfChanged -= OnSelfChanged;
 			_logic.Data.self.baseSkinChanged -= BaseSkinChanged;
 			_logic.Data.self.statuesChanged -= StatuesChanged;
 

@@ -37,6 +37,7 @@ namespace Rambo.Services
         {
             if( Logic.Data != null )
             {
+                Logic.Data.selfChanged -= OnSelfChanged;
                 Logic.Data.self.clanIdChanged -= OnClanIdChanged;
             }
             CancelClansDataLoading();
@@ -94,6 +95,12 @@ namespace Rambo.Services
             // Invitations are offered only to players who have not joined a clan this session and
             // are not deserters.
             get { return IsClansAvailable && IsInvitationsEnabled && !WasInClanThisSession && !IsDeserter; }
+        }
+
+        private void OnSelfChanged( lanvetor.rambo.gameData.PlayerData self )
+        {
+            self.clanIdChanged += OnClanIdChanged;
+            OnClanIdChanged( self.clanId );
         }
 
         private void OnClanIdChanged( string clanId )
@@ -247,6 +254,9 @@ namespace Rambo.Services
             // A player already in a clan at start never gets invitations this session.
             WasInClanThisSession = Logic.Data.self.clanId != null;
             Logic.Data.self.clanIdChanged += OnClanIdChanged;
+            // The player's data comes anew (self) with each switch back to his own map.
+            Logic.Data.selfChanged -= OnSelfChanged;
+            Logic.Data.selfChanged += OnSelfChanged;
             Invite( Parameters.delay );
         }
     }

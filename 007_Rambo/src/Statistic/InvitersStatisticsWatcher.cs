@@ -33,10 +33,19 @@ namespace Rambo.Statistic
 		/// </summary>
 		private void DataInited(lanvetor.rambo.gameData.GameData gameData)
 		{
+			// The player's data comes anew (self) with each switch back to his own map.
+			gameData.selfChanged -= OnSelfChanged;
+			gameData.selfChanged += OnSelfChanged;
 			if (_logic.Data.self.invites != null)
 			{
 				_logic.Data.self.invites.invitersChanged += OnInvitersChanged;
 			}
+		}
+
+		private void OnSelfChanged(lanvetor.rambo.gameData.PlayerData self)
+		{
+			if (self.invites != null)
+				self.invites.invitersChanged += OnInvitersChanged;
 		}
 
 		private void OnInvitersChanged(string[] invitersUserId)

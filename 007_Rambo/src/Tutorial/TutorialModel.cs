@@ -140,6 +140,11 @@ namespace Rambo.Tutorial
 		   
 	    private void OnInit(GameData gameData)
 		{
+			// The player's data comes anew (self) with each switch back to his own map: its stages
+			// are followed then, and the stage it holds runs.
+			gameData.selfChanged -= OnSelfChanged;
+			gameData.selfChanged += OnSelfChanged;
+
 			// The done-stages dictionary may not exist yet; in that case its item events are
 			// hooked once it is assigned.
 			if (gameData.self.tutorialStagesDone == null)
@@ -161,6 +166,11 @@ namespace Rambo.Tutorial
 			{
 				InitTutorStage(gameData.self.tutorialStage, true);
 			}
+		}
+
+		private void OnSelfChanged(PlayerData self)
+		{
+			OnInit(Logic.Data);
 		}
 
 		private void OnTutorialStagesDoneChanged(DispatchingDictionary<string, bool, bool?> stagesDone)

@@ -61,6 +61,19 @@ namespace Rambo.Gui.Controllers
                 foreach (string tier in _logic.Data.self.offers.current.Keys)
                     _logic.Data.self.offers.current[tier].ItemChanged += OnCurrentOfferChanged;
             }
+
+            // The player's data comes anew (self) with each switch back to his own map.
+            _logic.Data.selfChanged -= OnSelfChanged;
+            _logic.Data.selfChanged += OnSelfChanged;
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            self.offers.currentChanged += OnCurrentOffersChanged;
+            if (self.offers.current != null)
+                foreach (string tier in self.offers.current.Keys)
+                    self.offers.current[tier].ItemChanged += OnCurrentOfferChanged;
+            OnCurrentOffersChanged(self.offers.current);
         }
 
         /// <summary>
@@ -236,6 +249,7 @@ namespace Rambo.Gui.Controllers
         public void Dispose()
         {
             _dataCenter.SalesModel.Updated -= UpdateSales;
+            _logic.Data.selfChanged -= OnSelfChanged;
             _logic.Data.self.offers.currentChanged -= OnCurrentOffersChanged;
             _dataCenter.SalesModel.ResourceSaleChanged -= OnResourceSaleChanged;
             

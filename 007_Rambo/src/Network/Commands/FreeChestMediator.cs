@@ -32,8 +32,18 @@ namespace Rambo.Network.Commands
             // Unsubscribe first so calling Init again never adds a second handler.
             _logic.Data.self.freeChest.regularChanged -= OnFreeChestChanged;
             _logic.Data.self.freeChest.regularChanged += OnFreeChestChanged;
+            // The player's data comes anew (self) with each switch back to his own map.
+            _logic.Data.selfChanged -= OnSelfChanged;
+            _logic.Data.selfChanged += OnSelfChanged;
             _button.onClick.RemoveListener(OnClicked);
             _button.onClick.AddListener(OnClicked);
+        }
+
+        private void OnSelfChanged(PlayerData self)
+        {
+            self.freeChest.regularChanged -= OnFreeChestChanged;
+            self.freeChest.regularChanged += OnFreeChestChanged;
+            OnFreeChestChanged(self.freeChest.regular);
         }
 
         public int GetCount()
@@ -75,7 +85,10 @@ namespace Rambo.Network.Commands
         public void Dispose()
         {
             if (_logic != null)
+            {
+                _logic.Data.selfChanged -= OnSelfChanged;
                 _logic.Data.self.freeChest.regularChanged -= OnFreeChestChanged;
+            }
             _button.onClick.RemoveListener(OnClicked);
         }
     }

@@ -119,7 +119,15 @@ namespace Rambo.Views.Common
         void DataInited(lanvetor.rambo.gameData.GameData obj)
         {
             DataCenter.DataInited -= DataInited;
-            DataCenter.Data.self.dailyGiftDataChanged += DailyGiftDataChanged;
+            // The player's data comes anew (self) with each switch back to his own map.
+            DataCenter.Data.selfChanged -= OnSelfChanged;
+            DataCenter.Data.selfChanged += OnSelfChanged;
+            OnSelfChanged(DataCenter.Data.self);
+        }
+
+        void OnSelfChanged(lanvetor.rambo.gameData.PlayerData self)
+        {
+            self.dailyGiftDataChanged += DailyGiftDataChanged;
             DailyGiftDataChanged();
         }
 
@@ -416,6 +424,7 @@ namespace Rambo.Views.Common
             {
                 return;
             }
+            DataCenter.Data.selfChanged -= OnSelfChanged;
             DataCenter.Data.self.dailyGiftDataChanged -= DailyGiftDataChanged;
             if (DataCenter.Data.self.dailyGiftData != null)
             {
