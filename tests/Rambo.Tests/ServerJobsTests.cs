@@ -98,21 +98,28 @@ namespace Rambo.Tests
 			Assert.True(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 
-			// The inbox as the task list's button opens it, once the message shows (its texts loaded), and its claim.
+			// The inbox as the task list's button opens it, once the message shows (its texts loaded); its row, and its claim button.
 			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().InboxModel.GetItems().Any(m => m.id == "welcome"), "the message shows");
 			var screen = UnityEngine.Object.FindObjectsOfType<ScreenMain>().Single();
 			GameStart.Tap(screen, "Tasks/TasksButton");
 			GameStart.Tap(screen.TaskList, "InboxButton");
 			var inbox = GameStart.Container.Use<IGuiManager>().TryGet<InboxWindow>();
-			inbox.ClaimReward("welcome");
+			GameStart.Tap(Row(inbox, "welcome"), "");
+			GameStart.Tap(inbox, "Body/InboxCollectView(Clone)/ClaimButton");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 			// What it gave shows, with no chest.
 			Assert.NotNull(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 
-			// The window stays with the raid chain's news; the claim sent again: the rules refuse it, nothing more is given.
+			// The window stays with the raid chain's news: its row offers no claim, its button opens the chain's screen, then its map.
+			// The claim sent again: the rules refuse it, nothing more is given.
 			Assert.Equal(new[] { "raidChain" }, GameStart.Container.Use<IDataCenter>().InboxModel.GetItems().Select(m => m.id));
+			GameStart.Tap(Row(inbox, "raidChain"), "");
+			Assert.Null(inbox.transform.Find("Body/InboxCollectView(Clone)"));
+			GameStart.Tap(inbox, "Body/InboxNpcChainView(Clone)/ChainButton");
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null), "Available/Preview/GoButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
 			string refused = null;
 			GameStart.Logic.CommandFailed += message => refused = message;
 			GameStart.Logic.Commands.ClaimInboxMessageRewards("welcome", null);
@@ -126,6 +133,11 @@ namespace Rambo.Tests
 			GameStart.Restart();
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
+		}
+
+		private static InboxListItem Row(InboxWindow inbox, string id)
+		{
+			return inbox.GetComponentsInChildren<InboxListItem>().Single(r => r.InboxItemData.id == id);
 		}
 
 		[Fact]

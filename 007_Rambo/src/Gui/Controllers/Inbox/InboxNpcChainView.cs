@@ -16,12 +16,13 @@ namespace Rambo.Gui.Controllers.Inbox
 
         /// <summary>
         /// Closes the inbox before opening the chain screen so the two windows are not shown at
-        /// once.
+        /// once; the chain id is read first, as the close disposes this body's view model.
         /// </summary>
         protected override void OnBtnClick()
         {
+            var chainId = ViewModel.ChainId;
             GuiManager.Close<InboxWindow>();
-            GuiManager.ShowScreen<Controllers.NpcChain.NpcChainSelectScreen>().Init(ViewModel.ChainId);
+            GuiManager.ShowScreen<Controllers.NpcChain.NpcChainSelectScreen>().Init(chainId);
         }
     }
 
