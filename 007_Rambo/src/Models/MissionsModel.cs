@@ -80,13 +80,19 @@ namespace Rambo.Models
 
         private void OnSelfChanged(PlayerData self)
         {
+            DisposeMissionModels();
+            Start();
+        }
+
+        private void DisposeMissionModels()
+        {
             foreach (var missionModel in _currentMissions.Values)
                 missionModel.Dispose();
             _currentMissions.Clear();
+
             foreach (var missionModel in _processedMissions.Values)
                 missionModel.Dispose();
             _processedMissions.Clear();
-            Start();
         }
 
         private void OnProcessedMissionComplete(string missionId)
@@ -331,13 +337,7 @@ namespace Rambo.Models
                 Logic.Data.self.missions.nextRegularMissionTimeChanged -= OnNextRegularMissionTimeChanged;
                 Logic.Data.self.missions.nextTemporaryMissionTimeChanged -= OnNextTemporaryMissionTimeChanged;
             }
-            foreach (var missionModel in _currentMissions.Values)
-                missionModel.Dispose();
-            _currentMissions.Clear();
-
-            foreach (var missionModel in _processedMissions.Values)
-                missionModel.Dispose();
-            _processedMissions.Clear();
+            DisposeMissionModels();
 
             base.OnDispose();
         }
