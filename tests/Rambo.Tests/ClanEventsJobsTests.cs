@@ -79,17 +79,6 @@ namespace Rambo.Tests
 			_host.Server.ClockAheadForTest = TimeSpan.FromMilliseconds(time - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 		}
 
-		private static T Field<T>(object target, string name)
-		{
-			for (var type = target.GetType(); type != null; type = type.BaseType)
-			{
-				var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-				if (field != null)
-					return (T)field.GetValue(target);
-			}
-			throw new MissingFieldException(target.GetType().Name, name);
-		}
-
 		/// <summary>A tap on a button, once it shows and takes taps (the game unlocks its buttons when it is not waiting on the server).</summary>
 		private static void Press(Button button)
 		{
@@ -112,10 +101,10 @@ namespace Rambo.Tests
 			var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<ClanWarIndicatorView>(true).Single();
 			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the clan war indicator");
 			HeadlessPlayer.RunFrames(1);
-			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && gui.TryGet<ScreenWar>() != null, "the clan war map", 60);
 			var screen = gui.TryGet<ScreenWar>();
-			GameStart.RunUntil(() => Field<ClanWarPanel>(screen, "_warPanel") != null, "the war screen's panel");
+			GameStart.RunUntil(() => GameStart.Field<ClanWarPanel>(screen, "_warPanel") != null, "the war screen's panel");
 			return screen;
 		}
 
@@ -126,11 +115,11 @@ namespace Rambo.Tests
 			var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<ClanHeadhuntingIndicatorView>(true).Single();
 			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the hunt's indicator");
 			HeadlessPlayer.RunFrames(1);
-			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 			HeadlessPlayer.RunFrames(1);
 			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "HeadHunting");
 			HeadlessPlayer.RunFrames(2);
-			return Field<ClanHeadhantingBoardView>(gui.TryGet<ClanHeadhuntingInfoView>(), "_clanHuntingBoardContent");
+			return GameStart.Field<ClanHeadhantingBoardView>(gui.TryGet<ClanHeadhuntingInfoView>(), "_clanHuntingBoardContent");
 		}
 
 		/// <summary>The main screen's cup indicator: the cup, on its summary.</summary>
@@ -140,7 +129,7 @@ namespace Rambo.Tests
 			var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<CompetitionIndicatorView>(true).Single(i => i.ViewModel.CompetitionId == "cup");
 			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the cup's indicator");
 			HeadlessPlayer.RunFrames(1);
-			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CompetitionSummaryView>().Any(), "the cup's summary");
 			return UnityEngine.Object.FindObjectsOfType<CompetitionSummaryView>().Single();
 		}
@@ -150,13 +139,13 @@ namespace Rambo.Tests
 		{
 			Func<Assets.Rambo.Gui.Controllers.TopPlayerFrame[]> rows = () => summary.GetComponentsInChildren<Assets.Rambo.Gui.Controllers.TopPlayerFrame>().Where(r => r.Data != null).ToArray();
 			GameStart.RunUntil(() => GameStart.Logic.Queries.GetEventOpponents("cupEvent") != null && rows().Length == count, "the cup's players");
-			return rows().OrderBy(r => Field<Text>(r, "_placeText").text).ToArray();
+			return rows().OrderBy(r => GameStart.Field<Text>(r, "_placeText").text).ToArray();
 		}
 
 		/// <summary>The summary's result, once the place is calculated.</summary>
 		private static CompetitionSummaryResultView Result(CompetitionSummaryView summary)
 		{
-			GameStart.RunUntil(() => summary.GetComponentsInChildren<CompetitionSummaryResultView>().Any(r => Field<GameObject>(r, "_place").activeSelf), "the cup's result");
+			GameStart.RunUntil(() => summary.GetComponentsInChildren<CompetitionSummaryResultView>().Any(r => GameStart.Field<GameObject>(r, "_place").activeSelf), "the cup's result");
 			HeadlessPlayer.RunFrames(2);
 			return summary.GetComponentsInChildren<CompetitionSummaryResultView>().Single();
 		}
@@ -164,7 +153,7 @@ namespace Rambo.Tests
 		/// <summary>The war screen's back button: home.</summary>
 		private static void BackHome(ScreenWar screen)
 		{
-			Press(Field<LocalScreenBackButton>(screen, "_backButton"));
+			Press(GameStart.Field<LocalScreenBackButton>(screen, "_backButton"));
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
 			HeadlessPlayer.RunFrames(1);
 		}
@@ -176,7 +165,7 @@ namespace Rambo.Tests
 			var indicator = WarIndicator();
 			GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy, "the war challenge's indicator");
 			Assert.True(indicator.ViewModel.Highlight);
-			Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+			Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 		}
@@ -211,16 +200,16 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Container.Use<IDataCenter>().Chat.IsAuthorized, "the chat authorizes once the player has a name");
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ChatButton");
 			HeadlessPlayer.RunFrames(2);
-			Press(Field<Button>(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatTabView>().Single(t => t.ViewModel is Rambo.Gui.Controllers.Chat.ClanChatTabViewModel), "_button"));
+			Press(GameStart.Field<Button>(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatTabView>().Single(t => t.ViewModel is Rambo.Gui.Controllers.Chat.ClanChatTabViewModel), "_button"));
 			Func<Rambo.Gui.Controllers.Chat.ChatMessageView> post = () => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatMessageView>()
-				.SingleOrDefault(v => Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime);
+				.SingleOrDefault(v => GameStart.Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime);
 			GameStart.RunUntil(() => GameStart.Logic.Clan.warInvitation != null && post() != null, "the war invitation's post");
-			Assert.Equal("Your clan can go to war. Take up the challenge?", Field<Text>(post(), "_text").text);
+			Assert.Equal("Your clan can go to war. Take up the challenge?", GameStart.Field<Text>(post(), "_text").text);
 			GameStart.Tap(post(), "Message");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startClanMatchmaking") > sent && gui.TryGet<SimpleDialog>() != null, "the refusal's dialog");
-			Assert.Equal("A clan needs at least 2 members to go to war.", Field<Text>(Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
+			Assert.Equal("A clan needs at least 2 members to go to war.", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Null(GameStart.Logic.Clan.war);
 			Assert.Null(_host.Server.ClanOf(clanId)["war"]);
 
@@ -246,33 +235,33 @@ namespace Rambo.Tests
 			// The war's indicator opens the clan war map and its war screen: the enemy clan, the scout day, the labels of
 			// the two districts the rules laid out, the easy one's base yet to take.
 			var screen = OpenTheWar();
-			Assert.Equal(war.enemyClanId, Field<lanvetor.rambo.clanData.ClanDataBase>(screen, "_enemyClan").id);
-			Assert.Equal("Scout day: take the district bases", Field<Text>(screen, "_remainAttacksText").text);
+			Assert.Equal(war.enemyClanId, GameStart.Field<lanvetor.rambo.clanData.ClanDataBase>(screen, "_enemyClan").id);
+			Assert.Equal("Scout day: take the district bases", GameStart.Field<Text>(screen, "_remainAttacksText").text);
 			var labels = UnityEngine.Object.FindObjectsOfType<WarFirstDayBaseElement>();
-			Assert.Equal(new[] { 0, 1 }, labels.Select(l => Field<int>(l, "_districtId")).OrderBy(i => i));
-			var label = labels.Single(l => Field<int>(l, "_districtId") == 0);
-			Assert.Equal("0/1", Field<Text>(label, "_rounds").text);
+			Assert.Equal(new[] { 0, 1 }, labels.Select(l => GameStart.Field<int>(l, "_districtId")).OrderBy(i => i));
+			var label = labels.Single(l => GameStart.Field<int>(l, "_districtId") == 0);
+			Assert.Equal("0/1", GameStart.Field<Text>(label, "_rounds").text);
 
 			// The screen's help button: the war's help, the title and hint of each of the defs' descriptions; its close.
 			GameStart.Tap(screen, "HelpButton");
 			var help = (Component)gui.TryGet(typeof(ScreenWar).Assembly.GetType("Rambo.Gui.Controllers.Clans.WarHelpDialog"));
-			Assert.Equal(new[] { "Scout day", "Battle day" }, Field<Transform>(help, "_container").GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t.EndsWith(" day")));
+			Assert.Equal(new[] { "Scout day", "Battle day" }, GameStart.Field<Transform>(help, "_container").GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t.EndsWith(" day")));
 			GameStart.Tap(help, "Close");
 
 			// The easy district's label tapped, its preview's attack: the rules' battle, won; back on the map the district
 			// is done and the war counts the member's points.
 			Tap(label.GetComponent<Rambo.Input.ExtendedEventTrigger>());
-			Press(Field<Button>(label, "_previewButton"));
+			Press(GameStart.Field<Button>(label, "_previewButton"));
 			GameStart.RunUntil(() => gui.TryGet<ScreenClanWarFirstPeriodPreview>() != null, "the district's preview", 60);
 			HeadlessPlayer.RunFrames(2);
-			Press(Field<Button>(gui.TryGet<ScreenClanWarFirstPeriodPreview>(), "_attackButton"));
+			Press(GameStart.Field<Button>(gui.TryGet<ScreenClanWarFirstPeriodPreview>(), "_attackButton"));
 			GameStart.WinTheBattle();
 			GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && gui.TryGet<ScreenWar>() != null, "back on the clan war map", 60);
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war.members[leaderId].points == 10, "the won base's points");
-			label = UnityEngine.Object.FindObjectsOfType<WarFirstDayBaseElement>().Single(l => Field<int>(l, "_districtId") == 0);
-			Assert.True(Field<GameObject>(label, "_done").activeSelf);
+			label = UnityEngine.Object.FindObjectsOfType<WarFirstDayBaseElement>().Single(l => GameStart.Field<int>(l, "_districtId") == 0);
+			Assert.True(GameStart.Field<GameObject>(label, "_done").activeSelf);
 			BackHome(gui.TryGet<ScreenWar>());
 
 			// The first period's end: the second, whose war screen counts the member's attacks and whose map shows the
@@ -280,7 +269,7 @@ namespace Rambo.Tests
 			GameStart.Logic.TimeProvider.Sync((long)war.stage.endTime + 1000);
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war.stage.id == "secondPeriod", "the second period");
 			screen = OpenTheWar();
-			Assert.Equal("Attacks available", Field<Text>(screen, "_remainAttacksText").text);
+			Assert.Equal("Attacks available", GameStart.Field<Text>(screen, "_remainAttacksText").text);
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ClanLightShip>().Length == 3, "the members' ships");
 			Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ClanHeavyShip>().Length);
 			BackHome(screen);
@@ -291,10 +280,10 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war == null && GameStart.Logic.Data.self.lastClanWarId == GameStart.Logic.Clan.lastWarResultInfo?.warId, "the war's result applied");
 			GameStart.RunUntil(() => gui.TryGet<ClanWarEndWindow>() != null, "the war's end window", 60);
 			var end = gui.TryGet<ClanWarEndWindow>();
-			Assert.Equal("Echo", Field<Text>(end, "_clanName1").text);
-			Assert.Equal("10", Field<Text>(end, "_clanScore1").text);
-			Assert.Equal("0", Field<Text>(end, "_clanScore2").text);
-			Assert.True(Field<Image>(end, "_clanIsDead2").enabled);
+			Assert.Equal("Echo", GameStart.Field<Text>(end, "_clanName1").text);
+			Assert.Equal("10", GameStart.Field<Text>(end, "_clanScore1").text);
+			Assert.Equal("0", GameStart.Field<Text>(end, "_clanScore2").text);
+			Assert.True(GameStart.Field<Image>(end, "_clanIsDead2").enabled);
 			Assert.Equal(1, GameStart.Logic.Clan.warsWon);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 			Assert.Equal(500, GameStart.Logic.Clan.unusedReward["bucks"]);
@@ -313,7 +302,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => !Rambo.Common.UiLockController.Locked, "the collect answered");
 			truck.OnClicked();
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "useClanWarReward") > sent && gui.TryGet<SimpleDialog>() != null, "the second collect's refusal");
-			Assert.Equal("Something went wrong. Try again.", Field<Text>(Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
+			Assert.Equal("Something went wrong. Try again.", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Equal(500, GameStart.Logic.Clan.resources["bucks"]);
 			Assert.Equal(500, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
 		}
@@ -348,14 +337,14 @@ namespace Rambo.Tests
 				var board = OpenTheHunt();
 				GameStart.RunUntil(() => board.GetComponentsInChildren<ClanHhNpcItemView>().Any(i => i.ViewModel != null), "the hunt's bases");
 				var item = board.GetComponentsInChildren<ClanHhNpcItemView>().Single(i => i.ViewModel != null);
-				Assert.Equal("10", Field<Text>(item, "_points").text);
-				Assert.Equal("Attacks: 3/3", Field<Text>(board, "_attempts").text);
+				Assert.Equal("10", GameStart.Field<Text>(item, "_points").text);
+				Assert.Equal("Attacks: 3/3", GameStart.Field<Text>(board, "_attempts").text);
 
 				// The base's attack: its preview, whose attack starts the battle; won, its 10 points the member's and the clan's.
-				Press(Field<Rambo.Tutorial.SpecialButton>(item, "_attackBtn"));
+				Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(item, "_attackBtn"));
 				GameStart.RunUntil(() => gui.TryGet<ScreenClanHeadhantingPreview>() != null, "the base's preview", 60);
 				HeadlessPlayer.RunFrames(2);
-				Press(Field<Button>(gui.TryGet<ScreenClanHeadhantingPreview>(), "_attackButton"));
+				Press(GameStart.Field<Button>(gui.TryGet<ScreenClanHeadhantingPreview>(), "_attackButton"));
 				GameStart.WinTheBattle();
 				GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
 				GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
@@ -364,32 +353,32 @@ namespace Rambo.Tests
 
 				// The hunt again: an attack fewer; its competition tab places the clan first, its rivals below.
 				board = OpenTheHunt();
-				Assert.Equal("Attacks: 2/3", Field<Text>(board, "_attempts").text);
-				Press(Field<TopButton>(gui.TryGet<ClanHeadhuntingInfoView>(), "_competitionBtn").GetComponent<Rambo.Tutorial.SpecialButton>());
+				Assert.Equal("Attacks: 2/3", GameStart.Field<Text>(board, "_attempts").text);
+				Press(GameStart.Field<TopButton>(gui.TryGet<ClanHeadhuntingInfoView>(), "_competitionBtn").GetComponent<Rambo.Tutorial.SpecialButton>());
 				HeadlessPlayer.RunFrames(5);
 				var own = UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionUserElementView>().Single();
-				GameStart.RunUntil(() => Field<Text>(own, "_placeText").text == "1", "the clan's place");
-				Assert.Equal("place1", Field<Image>(own, "_placeImage").sprite.name);
+				GameStart.RunUntil(() => GameStart.Field<Text>(own, "_placeText").text == "1", "the clan's place");
+				Assert.Equal("place1", GameStart.Field<Image>(own, "_placeImage").sprite.name);
 				var rivals = UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionEnemyElementView>().Where(r => r.ViewModel != null).ToArray();
-				Assert.Equal(Enumerable.Range(2, hunt.rivalClansData.Count).Select(p => p.ToString()), rivals.Select(r => Field<Text>(r, "_placeText").text).OrderBy(t => t));
+				Assert.Equal(Enumerable.Range(2, hunt.rivalClansData.Count).Select(p => p.ToString()), rivals.Select(r => GameStart.Field<Text>(r, "_placeText").text).OrderBy(t => t));
 
 				// The first chest's milestone (10 points, reached): its tooltip, whose collect gives its 300 bucks; then the
 				// chest is struck out and no collect is offered, nor for the next chest (50 points), not reached.
-				var milestones = Field<System.Collections.Generic.List<MilestoneView>>(own, "_milestonesCache");
+				var milestones = GameStart.Field<System.Collections.Generic.List<MilestoneView>>(own, "_milestonesCache");
 				var first = (UserMilestoneView)milestones.Single(m => m.ViewModel.Points == 10);
-				Assert.True(Field<Image>(first, "_glow").enabled);
-				Press(Field<Button[]>(first, "_chestButtons").Single());
+				Assert.True(GameStart.Field<Image>(first, "_glow").enabled);
+				Press(GameStart.Field<Button[]>(first, "_chestButtons").Single());
 				HeadlessPlayer.RunFrames(1);
-				var tooltip = Field<MilestoneRewardTooltip>(gui.TryGet<MilestoneInfoView>(), "_tooltip");
+				var tooltip = GameStart.Field<MilestoneRewardTooltip>(gui.TryGet<MilestoneInfoView>(), "_tooltip");
 				int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-				Press(Field<Button>(tooltip, "_collectBtn"));
+				Press(GameStart.Field<Button>(tooltip, "_collectBtn"));
 				GameStart.RunUntil(() => GameStart.Logic.Data.self.player.resources["bucks"] == bucks + 300, "the chest's bucks");
-				GameStart.RunUntil(() => !Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf, "the chest collected");
-				Assert.True(Field<Image>(tooltip, "_redLineImage").enabled);
-				Assert.True(Field<Image>(first, "_redLine").enabled);
-				Press(Field<Button>(tooltip, "_rightArrow"));
-				Assert.Equal("50", Field<Text>(tooltip, "_pointsText").text);
-				Assert.False(Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf);
+				GameStart.RunUntil(() => !GameStart.Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf, "the chest collected");
+				Assert.True(GameStart.Field<Image>(tooltip, "_redLineImage").enabled);
+				Assert.True(GameStart.Field<Image>(first, "_redLine").enabled);
+				Press(GameStart.Field<Button>(tooltip, "_rightArrow"));
+				Assert.Equal("50", GameStart.Field<Text>(tooltip, "_pointsText").text);
+				Assert.False(GameStart.Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf);
 				gui.CloseAllDialogs();
 				HeadlessPlayer.RunFrames(2);
 
@@ -402,15 +391,15 @@ namespace Rambo.Tests
 				Assert.Equal(1000, GameStart.Logic.Clan.resources["bucks"]);
 				var indicator = gui.TryGet<ScreenMain>().GetComponentsInChildren<ClanHeadhuntingIndicatorView>(true).Single();
 				GameStart.RunUntil(() => indicator.gameObject.activeInHierarchy && indicator.ViewModel.State == ClanHeadhuntingIndicatorViewModel.HeadhuntingIndicationState.StatueAvailable, "the statue's indicator");
-				Press(Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
+				Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(indicator, "_button"));
 				HeadlessPlayer.RunFrames(1);
 				var final = gui.TryGet<ClanHeadhuntingFinalRewardView>();
-				Assert.Equal("Your clan's place: 1", Field<Text>(final, "_stateText").text);
-				Assert.Equal(new[] { "Places 1", "Places 2", "Places 3" }, final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Select(r => Field<Text>(r, "_conditionText").text));
+				Assert.Equal("Your clan's place: 1", GameStart.Field<Text>(final, "_stateText").text);
+				Assert.Equal(new[] { "Places 1", "Places 2", "Places 3" }, final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Select(r => GameStart.Field<Text>(r, "_conditionText").text));
 				var row = final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Single(r => r.ViewModel.IsRewardReady);
-				Assert.Equal("Places 1", Field<Text>(row, "_conditionText").text);
-				Assert.Equal("1 000", Field<Text>(row, "_resourceAmountText").text);
-				Press(Field<Rambo.Tutorial.SpecialButton>(row, "_takeRewardButton"));
+				Assert.Equal("Places 1", GameStart.Field<Text>(row, "_conditionText").text);
+				Assert.Equal("1 000", GameStart.Field<Text>(row, "_resourceAmountText").text);
+				Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(row, "_takeRewardButton"));
 				HeadlessPlayer.RunFrames(5);
 				GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1 && GameStart.Container.Use<IDataCenter>().HeadhuntingModel.IsFinalRewardCollected(), "the statue placed");
@@ -442,7 +431,7 @@ namespace Rambo.Tests
 				var summary = OpenTheCup();
 				var rows = Rows(summary, 1);
 				Assert.Equal(firstId, rows[0].Data.PlayerData.UserId);
-				Assert.Equal("10", Field<Text>(rows[0], "_scoreText").text);
+				Assert.Equal("10", GameStart.Field<Text>(rows[0], "_scoreText").text);
 				Assert.NotEmpty(summary.GetComponentsInChildren<CompetitionSummaryProgressView>());
 				Assert.Empty(UnityEngine.Object.FindObjectsOfType<CompetitionSummaryResultView>());
 
@@ -450,17 +439,17 @@ namespace Rambo.Tests
 				Start();
 				rows = Rows(OpenTheCup(), 2);
 				Assert.Equal(new[] { firstId, GameStart.Logic.Data.self.userId }.OrderBy(i => i), rows.Select(r => r.Data.PlayerData.UserId).OrderBy(i => i));
-				Assert.All(rows, r => Assert.Equal("10", Field<Text>(r, "_scoreText").text));
+				Assert.All(rows, r => Assert.Equal("10", GameStart.Field<Text>(r, "_scoreText").text));
 
 				// The rewarding stage: the second's cup places him second, which no reward holds: its reward button gives
 				// nothing and sends no collect.
 				ClockAt(StageStart("cup", run, 2) + 3600000);
 				GameStart.Restart();
 				var result = Result(OpenTheCup());
-				Assert.Equal("Place 2", Field<Text>(result, "_placeText").text);
+				Assert.Equal("Place 2", GameStart.Field<Text>(result, "_placeText").text);
 				var executed = _host.Server.CommandNames.Count(n => n == "collectCompetitionReward");
 				int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-				Press(Field<Button>(result, "_rewardButton"));
+				Press(GameStart.Field<Button>(result, "_rewardButton"));
 				HeadlessPlayer.RunFrames(10);
 				Assert.Equal(executed, _host.Server.CommandNames.Count(n => n == "collectCompetitionReward"));
 				Assert.Equal(bucks, GameStart.Logic.Data.self.player.resources["bucks"]);
@@ -470,9 +459,9 @@ namespace Rambo.Tests
 				// then the cup's indicator is gone.
 				StartAgain(first);
 				result = Result(OpenTheCup());
-				Assert.Equal("Place 1", Field<Text>(result, "_placeText").text);
+				Assert.Equal("Place 1", GameStart.Field<Text>(result, "_placeText").text);
 				bucks = GameStart.Logic.Data.self.player.resources["bucks"];
-				Press(Field<Button>(result, "_rewardButton"));
+				Press(GameStart.Field<Button>(result, "_rewardButton"));
 				GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<BuyTool>().Any(), "the statue tool");
 				GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 1, "the statue placed");

@@ -37,17 +37,6 @@ namespace Rambo.Tests
 			_host = host;
 		}
 
-		private static T Field<T>(object target, string name)
-		{
-			for (var type = target.GetType(); type != null; type = type.BaseType)
-			{
-				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return (T)field.GetValue(target);
-			}
-			throw new MissingFieldException(target.GetType().Name, name);
-		}
-
 		/// <summary>The rows shown under the view (its row prefab, never given data, left out).</summary>
 		private static T[] Shown<T>(Component view) where T : Component
 		{
@@ -57,8 +46,8 @@ namespace Rambo.Tests
 		/// <summary>What a carousel of the view's field lists.</summary>
 		private static IEnumerable Listed(object view, string carousel)
 		{
-			var c = Field<object>(view, carousel);
-			return c == null ? new object[0] : Field<IEnumerable>(c, "_data");
+			var c = GameStart.Field<object>(view, carousel);
+			return c == null ? new object[0] : GameStart.Field<IEnumerable>(c, "_data");
 		}
 
 		/// <summary>
@@ -75,8 +64,8 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			var window = gui.TryGet<ClanDialog>();
-			var search = Field<MonoBehaviour>(window, "_searchContent");
-			var top = Field<ClansRatingList>(window, "_ratingList");
+			var search = GameStart.Field<MonoBehaviour>(window, "_searchContent");
+			var top = GameStart.Field<ClansRatingList>(window, "_ratingList");
 			GameStart.RunUntil(() => Listed(search, "_carousel").Cast<object>().Any(), "the search lists clans");
 			Assert.True(search.gameObject.activeSelf);
 			Assert.False(top.gameObject.activeSelf);
@@ -92,18 +81,18 @@ namespace Rambo.Tests
 			rows.Single(r => r.Data.ClanData.name == "Night Owls").OnClicked();
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
 			var info = gui.TryGet<ClanInfoDialog>();
-			var members = Field<ClanMembersContent>(info, "_membersContent");
+			var members = GameStart.Field<ClanMembersContent>(info, "_membersContent");
 			GameStart.RunUntil(() => Shown<ClanMemberElement>(members).Any(), "its members listed");
-			Assert.Equal("Owl", Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
+			Assert.Equal("Owl", GameStart.Field<Text>(Shown<ClanMemberElement>(members).Single(), "_nameText").text);
 			// The player's rating is below the closed clan's: its request form's button cannot be tapped.
-			Assert.False(Field<Button>(Field<ClanRequestFormElement>(members, "_requestForm"), "_button").interactable);
+			Assert.False(GameStart.Field<Button>(GameStart.Field<ClanRequestFormElement>(members, "_requestForm"), "_button").interactable);
 			// Its leader's role, in the leader's colour of the defs (clan.roleNameColors).
-			var role = Field<Text>(Shown<ClanMemberElement>(members).Single(), "_roleText");
+			var role = GameStart.Field<Text>(Shown<ClanMemberElement>(members).Single(), "_roleText");
 			Assert.Equal("Leader", role.text);
 			Assert.Equal(new Color(1f, 0xC0 / 255f, 0f, 1f), role.color);
 			GameStart.TapTab(info, "Chest");
 			Assert.True(members.gameObject.activeSelf);
-			Assert.False(Field<ClanChestContent>(info, "_chestContent").gameObject.activeSelf);
+			Assert.False(GameStart.Field<ClanChestContent>(info, "_chestContent").gameObject.activeSelf);
 			GameStart.Tap(info, "Close");
 			HeadlessPlayer.RunFrames(5);
 			gui.TryGet<TopDialog>()?.Close();
@@ -114,15 +103,15 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
 			info = gui.TryGet<ClanInfoDialog>();
-			Assert.True(Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
+			Assert.True(GameStart.Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
 			GameStart.TapTab(info, "Top");
-			var topContent = Field<ClanTopContent>(info, "_topContent");
+			var topContent = GameStart.Field<ClanTopContent>(info, "_topContent");
 			GameStart.RunUntil(() => Shown<ClanTopMemberElement>(topContent).Any(), "the clan's top listed");
-			Assert.False(Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
+			Assert.False(GameStart.Field<ClanMembersContent>(info, "_membersContent").gameObject.activeSelf);
 			var first = Shown<ClanTopMemberElement>(topContent).Single();
 			Assert.Equal(GameStart.Logic.Data.self.userId, first.Data.PlayerData.UserId);
-			Assert.Equal("1", Field<Text>(first, "_place").text);
-			Assert.Equal("place1", Field<Image>(first, "_placeImage").sprite.name);
+			Assert.Equal("1", GameStart.Field<Text>(first, "_place").text);
+			Assert.Equal("place1", GameStart.Field<Image>(first, "_placeImage").sprite.name);
 		}
 
 		/// <summary>
@@ -136,12 +125,12 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ClanButton");
-			var search = Field<MonoBehaviour>(gui.TryGet<ClanDialog>(), "_searchContent");
+			var search = GameStart.Field<MonoBehaviour>(gui.TryGet<ClanDialog>(), "_searchContent");
 			Func<string[]> listed = () => Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToArray();
 			GameStart.RunUntil(() => listed().Length >= 2, "the search lists clans");
-			var name = Field<InputField>(Field<CustomInputField>(search, "_allianceField"), "_field");
+			var name = GameStart.Field<InputField>(GameStart.Field<CustomInputField>(search, "_allianceField"), "_field");
 			name.text = "   ";
-			Assert.False(Field<Button>(search, "_searchButton").interactable);
+			Assert.False(GameStart.Field<Button>(search, "_searchButton").interactable);
 			name.text = "Wolves";
 			GameStart.Tap(search, "SearchButton");
 			GameStart.RunUntil(() => listed().SequenceEqual(new[] { "Iron Wolves" }), "the search finds the clan by its name");
@@ -149,8 +138,8 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => Shown<ClanElement>(search).Any(), "its row shown");
 			GameStart.Tap(Shown<ClanElement>(search).Single(), "");
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
-			var members = Field<ClanMembersContent>(gui.TryGet<ClanInfoDialog>(), "_membersContent");
-			GameStart.Tap(Field<ClanRequestFormElement>(members, "_requestForm"), "Button");
+			var members = GameStart.Field<ClanMembersContent>(gui.TryGet<ClanInfoDialog>(), "_membersContent");
+			GameStart.Tap(GameStart.Field<ClanRequestFormElement>(members, "_requestForm"), "Button");
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the player joins the clan");
 			Assert.Equal("Iron Wolves", GameStart.Logic.Clan.name);
 			Assert.Equal("soldier", GameStart.Logic.Data.self.clanRole);
@@ -172,20 +161,20 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "TopButton");
 			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null, "the top dialog opens");
 			var dialog = gui.TryGet<TopDialog>();
-			var tournament = Field<TopDialogTournament>(dialog, "_tournament");
+			var tournament = GameStart.Field<TopDialogTournament>(dialog, "_tournament");
 			Assert.True(tournament.gameObject.activeSelf);
-			Assert.Equal("Reach level 6 to join the tournament.", Field<Text>(tournament, "_minLevelText").text);
-			var leagues = Field<TopDialogTournamentLeagueElement[]>(Field<TopDialogTournamentLeagues>(tournament, "_leagues"), "_leagueElements");
+			Assert.Equal("Reach level 6 to join the tournament.", GameStart.Field<Text>(tournament, "_minLevelText").text);
+			var leagues = GameStart.Field<TopDialogTournamentLeagueElement[]>(GameStart.Field<TopDialogTournamentLeagues>(tournament, "_leagues"), "_leagueElements");
 			Assert.Equal(2, leagues.Length);
-			Assert.All(leagues, l => Assert.False(Field<GameObject>(l, "_currentLeagueMarker").activeSelf));
+			Assert.All(leagues, l => Assert.False(GameStart.Field<GameObject>(l, "_currentLeagueMarker").activeSelf));
 
 			GameStart.TapTab(dialog, "Top");
-			var ratings = Field<RatingList>(dialog, "_ratingBlock");
+			var ratings = GameStart.Field<RatingList>(dialog, "_ratingBlock");
 			Func<TopPlayerFrame[]> frames = () => Shown<TopPlayerFrame>(ratings);
 			GameStart.RunUntil(() => frames().Any(), "the top lists players");
 			Assert.False(tournament.gameObject.activeSelf);
-			Assert.Equal("1", Field<Text>(frames()[0], "_placeText").text);
-			Assert.Equal("place1", Field<Image>(frames()[0], "_placeImage").sprite.name);
+			Assert.Equal("1", GameStart.Field<Text>(frames()[0], "_placeText").text);
+			Assert.Equal("place1", GameStart.Field<Image>(frames()[0], "_placeImage").sprite.name);
 
 			// The regional list by its button (the rating asked for the player's region), the global one by its.
 			Func<IReadOnlyDictionary<string, string>> asked = () => _host.Server.Received.Last(r => r.Name == "rating").Fields;
@@ -205,10 +194,10 @@ namespace Rambo.Tests
 			// The player's own row (his base's) offers no visit: its tooltip button opens nothing.
 			var own = frames().Single(f => f.Data.PlayerData.MapId == GameStart.Logic.Data.self.primaryMap);
 			GameStart.Tap(own, "HelpTooltip");
-			Assert.Null(Field<ButtonHelpTooltip>(own, "_buttonHelpTooltip").Content);
+			Assert.Null(GameStart.Field<ButtonHelpTooltip>(own, "_buttonHelpTooltip").Content);
 
 			GameStart.TapTab(dialog, "Clans");
-			var clans = Field<ClansRatingList>(dialog, "_clansRatingBlock");
+			var clans = GameStart.Field<ClansRatingList>(dialog, "_clansRatingBlock");
 			GameStart.RunUntil(() => Shown<TopClanElement>(clans).Any(), "the clans' top listed");
 			Assert.False(ratings.gameObject.activeSelf);
 			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, Shown<TopClanElement>(clans).Select(r => r.Data.ClanData.name).ToHashSet());
@@ -237,14 +226,14 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "TopButton");
 			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null, "the top dialog opens again");
 			dialog = gui.TryGet<TopDialog>();
-			ratings = Field<RatingList>(dialog, "_ratingBlock");
+			ratings = GameStart.Field<RatingList>(dialog, "_ratingBlock");
 			GameStart.TapTab(dialog, "Top");
 			GameStart.RunUntil(() => frames().Any(f => f.Data.PlayerData.Name == "Wolf"), "the top lists the other player");
 			var wolf = frames().First(f => f.Data.PlayerData.Name == "Wolf");
 			GameStart.Tap(wolf, "HelpTooltip");
-			var tooltip = (HelpTooltipButton)Field<ButtonHelpTooltip>(wolf, "_buttonHelpTooltip").Content;
-			Assert.Equal("Wolf", Field<Text>(tooltip, "_title").text);
-			var visit = Field<List<GameObject>>(tooltip, "_buttons").Single();
+			var tooltip = (HelpTooltipButton)GameStart.Field<ButtonHelpTooltip>(wolf, "_buttonHelpTooltip").Content;
+			Assert.Equal("Wolf", GameStart.Field<Text>(tooltip, "_title").text);
+			var visit = GameStart.Field<List<GameObject>>(tooltip, "_buttons").Single();
 			Assert.Equal("Visit", visit.GetComponentInChildren<Text>().text);
 			GameStart.Tap(visit.transform, "");
 			GameStart.RunUntil(() => gui.TryGet<ScreenForeignPreview>() != null, "the visit of his base", 60);
@@ -258,12 +247,12 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			var gui = GameStart.Container.Use<IGuiManager>();
 			var cup = gui.TryGet<ScreenMain>().GetComponentsInChildren<CompetitionIndicatorView>(true).Single(i => i.ViewModel.CompetitionId == "cup");
-			Field<SpecialButton>(cup, "_button").onClick.Invoke();
+			GameStart.Field<SpecialButton>(cup, "_button").onClick.Invoke();
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<TopPlayerFrame>().Any(), "the cup's summary lists the player");
 			var frame = UnityEngine.Object.FindObjectsOfType<TopPlayerFrame>().Single();
 			Assert.Equal(GameStart.Logic.Data.self.userId, frame.Data.PlayerData.UserId);
-			Assert.Equal("1", Field<Text>(frame, "_placeText").text);
-			Assert.Equal("place1", Field<Image>(frame, "_placeImage").sprite.name);
+			Assert.Equal("1", GameStart.Field<Text>(frame, "_placeText").text);
+			Assert.Equal("place1", GameStart.Field<Image>(frame, "_placeImage").sprite.name);
 		}
 
 		/// <summary>
@@ -296,14 +285,14 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 
 			var bank = gui.TryGet<ClanBankDialog>();
-			var donate = Field<ClanBankDonateContent>(bank, "_donateContent");
+			var donate = GameStart.Field<ClanBankDonateContent>(bank, "_donateContent");
 			Assert.True(donate.gameObject.activeSelf);
-			Assert.Equal("DONATE", Field<Text>(bank, "_title").text);
-			var wood = Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
-			var slider = Field<DonateSlider>(wood, "_slider");
+			Assert.Equal("DONATE", GameStart.Field<Text>(bank, "_title").text);
+			var wood = GameStart.Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
+			var slider = GameStart.Field<DonateSlider>(wood, "_slider");
 			Assert.Equal(500, slider.maxValue);
 			// Nothing drawn yet: the donate button cannot be tapped.
-			Assert.False(Field<Button>(donate, "_donateButton").interactable);
+			Assert.False(GameStart.Field<Button>(donate, "_donateButton").interactable);
 			// The slider drawn: its value changed event calls the row's handler.
 			slider.value = 100;
 			wood.OnSliderValueChanged();
@@ -316,13 +305,13 @@ namespace Rambo.Tests
 			Assert.Equal(woodHeld - 100, GameStart.Logic.Data.self.player.resources["wood"]);
 
 			GameStart.TapTab(bank, "Log");
-			var log = Field<ClanBankDonateLogContent>(bank, "_donateLogContent");
+			var log = GameStart.Field<ClanBankDonateLogContent>(bank, "_donateLogContent");
 			Assert.False(donate.gameObject.activeSelf);
-			Assert.Equal("DONATIONS", Field<Text>(bank, "_title").text);
+			Assert.Equal("DONATIONS", GameStart.Field<Text>(bank, "_title").text);
 			GameStart.RunUntil(() => Shown<ClanBankTopElement>(log).Any(), "the donations' top listed");
 			var first = Shown<ClanBankTopElement>(log).Single();
-			Assert.Equal("1", Field<Text>(first, "_placeText").text);
-			Assert.Equal("place1", Field<Image>(first, "_placeImage").sprite.name);
+			Assert.Equal("1", GameStart.Field<Text>(first, "_placeText").text);
+			Assert.Equal("place1", GameStart.Field<Image>(first, "_placeImage").sprite.name);
 			GameStart.TapTab(log, "History");
 			GameStart.RunUntil(() => Shown<DonateHistoryElement>(log).Any(), "the donation in the history");
 			Assert.Equal(100, Shown<DonateHistoryElement>(log).Single().Data.Resources.GetResource("wood"));
@@ -331,8 +320,8 @@ namespace Rambo.Tests
 		/// <summary>A tap on the button of that type in the menu the item's view shows.</summary>
 		private static void TapMenu(Component item, CanvasButtonType type)
 		{
-			var buttons = Field<System.Collections.IDictionary>(Field<object>(item, "_menuManager"), "_buttons");
-			Field<Button>((Component)buttons[type], "_button").onClick.Invoke();
+			var buttons = GameStart.Field<System.Collections.IDictionary>(GameStart.Field<object>(item, "_menuManager"), "_buttons");
+			GameStart.Field<Button>((Component)buttons[type], "_button").onClick.Invoke();
 			HeadlessPlayer.RunFrames(2);
 		}
 	}

@@ -44,20 +44,12 @@ namespace Rambo.Tests
 			return Object.FindObjectsOfType<T>().FirstOrDefault();
 		}
 
-		private static T Field<T>(object target, string name)
-		{
-			var type = target.GetType();
-			while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
-				type = type.BaseType;
-			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-		}
-
 		/// <summary>The units tab of the research dialog tapped; its frame lets the rows take their taps.</summary>
 		private static ResearchElementView ResearchRow(string defId)
 		{
 			var research = Find<ResearchDialog>();
 			GameStart.TapTab(research, "Units");
-			return Field<List<ResearchElementView>>(research, "_upgradeItems").Single(i => i.ViewModel.DefId == defId);
+			return GameStart.Field<List<ResearchElementView>>(research, "_upgradeItems").Single(i => i.ViewModel.DefId == defId);
 		}
 
 		[Fact]
@@ -67,7 +59,7 @@ namespace Rambo.Tests
 
 			// The academy's research button, the rifleman's upgrade button, then the upgrade dialog's.
 			GameStart.TapMenuButton(Find<AcademyView>(), Rambo.Views.Behaviours.CanvasButtonType.Research);
-			Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
+			GameStart.Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
 			var upgrade = Find<ResearchItemUpgradeDialog>();
 			var logic = upgrade.ViewModel.Logic;
 			var resources = logic.Data.self.player.resources;
@@ -81,14 +73,14 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(1);
 			var row = ResearchRow("rifleman");
 			Assert.True(row.ViewModel.IsDisabled);
-			Field<Button>(row, "_upgradeButton").onClick.Invoke();
+			GameStart.Field<Button>(row, "_upgradeButton").onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 			Assert.Null(Find<ResearchItemUpgradeDialog>());
 
 			// The machine gunner's research meanwhile, instantly, at the real price the dialog shows.
-			Field<Button>(ResearchRow("machineGunner"), "_upgradeButton").onClick.Invoke();
+			GameStart.Field<Button>(ResearchRow("machineGunner"), "_upgradeButton").onClick.Invoke();
 			upgrade = Find<ResearchItemUpgradeDialog>();
-			int price = int.Parse(Field<Text>(upgrade, "_instantUpgradePrice").text);
+			int price = int.Parse(GameStart.Field<Text>(upgrade, "_instantUpgradePrice").text);
 			int real = resources["real"];
 			GameStart.Tap(upgrade, "InstantUpgradeButton");
 			GameStart.Tap(Find<SimpleDialog>(), "ResourcesBlock/OkButton");
@@ -107,17 +99,17 @@ namespace Rambo.Tests
 			// What the clan club's research button opens.
 			var laboratory = GameStart.Container.Use<IGuiManager>().ShowDialog<LaboratoryWindow>();
 			laboratory.Init();
-			var perks = Field<List<LaboratoryPerk>>(laboratory, "_perks");
-			Assert.Equal(new[] { "Fortified headquarters", "Sharp machine guns" }, perks.Select(p => Field<Text>(p, "_title").text));
+			var perks = GameStart.Field<List<LaboratoryPerk>>(laboratory, "_perks");
+			Assert.Equal(new[] { "Fortified headquarters", "Sharp machine guns" }, perks.Select(p => GameStart.Field<Text>(p, "_title").text));
 
 			// Without a clan a perk's tap researches nothing (the join sent after it has come back by then).
-			Field<Button>(perks[0], "_button").onClick.Invoke();
+			GameStart.Field<Button>(perks[0], "_button").onClick.Invoke();
 			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan("c1", "", null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "joined Iron Wolves");
 			Assert.DoesNotContain("researchPerkPackNextGrade", _host.Server.CommandNames);
 
 			// In the clan the tap asks the server for the pack's next grade.
-			Field<Button>(perks[0], "_button").onClick.Invoke();
+			GameStart.Field<Button>(perks[0], "_button").onClick.Invoke();
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("researchPerkPackNextGrade"), "the research sent");
 		}
 
@@ -135,18 +127,18 @@ namespace Rambo.Tests
 			var self = GameStart.Logic.Data.self;
 			var chest = GameStart.OpenTheChestDialog("wooden");
 			HeadlessPlayer.RunFrames(2);
-			var cards = Field<ChestInfoCarousel>(chest, "_content").VisibleItems
-				.Select(item => Field<Text>(item.View.GetComponent<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>(), "_name").text);
+			var cards = GameStart.Field<ChestInfoCarousel>(chest, "_content").VisibleItems
+				.Select(item => GameStart.Field<Text>(item.View.GetComponent<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>(), "_name").text);
 			Assert.Equal(new[] { "Commando", "Sniper" }, cards);
 
 			GameStart.Tap(chest, "ClaimButton");
 			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>() != null, "the free chest opened");
 			var modal = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
-			GameStart.RunUntil(() => Field<Text>(modal, "_heroName").gameObject.activeSelf, "the parts shown");
+			GameStart.RunUntil(() => GameStart.Field<Text>(modal, "_heroName").gameObject.activeSelf, "the parts shown");
 			Assert.Equal(1, self.heroParts.Count);
 			Assert.InRange(self.heroParts.Values.Single(), 1, 2);
-			Field<Button>(modal, "_clickArea").onClick.Invoke();
-			Field<Button>(modal, "_clickArea").onClick.Invoke();
+			GameStart.Field<Button>(modal, "_clickArea").onClick.Invoke();
+			GameStart.Field<Button>(modal, "_clickArea").onClick.Invoke();
 			GameStart.RunUntil(() => gui.TryGet<ChestInfoDialog>() == null, "the chest's dialog closed");
 			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("claimFreeChest"), "the claim sent");
@@ -156,7 +148,7 @@ namespace Rambo.Tests
 				.Single(e => ((Rambo.Gui.Data.MarketElementData)e.GetType().GetProperty("Data").GetValue(e))?.DefId == "wooden");
 			GameStart.Tap((Component)element, "MainButton");
 			chest = gui.TryGet<ChestInfoDialog>();
-			Assert.True(Field<Component>(chest, "_timer").gameObject.activeSelf);
+			Assert.True(GameStart.Field<Component>(chest, "_timer").gameObject.activeSelf);
 			var parts = self.heroParts.Values.Single();
 			GameStart.Tap(chest, "ClaimButton");
 			HeadlessPlayer.RunFrames(10);
@@ -209,7 +201,7 @@ namespace Rambo.Tests
 			// The skill the slot drew, set into the first slot by its choose button.
 			string skill = sniper.notAppliedSlotSkill.skillId;
 			var slot = Object.FindObjectsOfType<HeroBoostDialogSkillSlotView>().OrderBy(v => v.transform.GetSiblingIndex()).First();
-			Field<Button>(slot, "_chooseButton").onClick.Invoke();
+			GameStart.Field<Button>(slot, "_chooseButton").onClick.Invoke();
 			Assert.Equal("Sniper", GameStart.RevealedHero());
 			GameStart.CloseTheReveal();
 			Assert.Equal(skill, sniper.skillSlots.Single().skillId);
@@ -253,12 +245,12 @@ namespace Rambo.Tests
 
 			var indicator = Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true);
 			Assert.True(indicator.gameObject.activeSelf);
-			Field<SpecialButton>(indicator, "_button").onClick.Invoke();
+			GameStart.Field<SpecialButton>(indicator, "_button").onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 			var view = gui.TryGet<PiggyBankView>();
-			Assert.Equal("Win battles to open its locks", Field<Text>(view, "_stateText").text);
+			Assert.Equal("Win battles to open its locks", GameStart.Field<Text>(view, "_stateText").text);
 			// Locked, the view shows the subscription's open button: its tap offers the subscription, the bank stays shut.
-			Field<SpecialButton>(view, "_vipOpenButton").onClick.Invoke();
+			GameStart.Field<SpecialButton>(view, "_vipOpenButton").onClick.Invoke();
 			HeadlessPlayer.RunFrames(3);
 			Assert.NotNull(Object.FindObjectOfType(typeof(SubscriptionTierTabView).Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView")));
 			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
@@ -278,20 +270,20 @@ namespace Rambo.Tests
 			var logic = GameStart.Logic;
 			var screen = Find<ScreenMain>();
 			GameStart.Tap(screen, "Tasks/TasksButton");
-			var rows = Field<Dictionary<string, Text>>(Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
+			var rows = GameStart.Field<Dictionary<string, Text>>(GameStart.Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
 			Assert.Equal("Clear the way", rows["clearing"].text);
 			rows["clearing"].GetComponent<Button>().onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
-			var queue = Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
-			var dialog = Field<TutorialDialog>(Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
-			Assert.Equal("Our base needs work. Spend 50 bucks on it.", Field<Text>(Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
+			var queue = GameStart.Field<List<System.Action>>(Elravan.Common.UpdateProvider.Instance, "_subscribers").Select(a => a.Target).OfType<Assets.Scripts.Rambo.Gui.QuestNpcDialogQueue>().Single();
+			var dialog = GameStart.Field<TutorialDialog>(GameStart.Field<NpcDialogManager>(queue, "_dialogManager"), "_dialog");
+			Assert.Equal("Our base needs work. Spend 50 bucks on it.", GameStart.Field<Text>(GameStart.Field<Elravan.Locale.SpeechBubble>(dialog, "_speechBubbleObject"), "_text").text);
 			// A tap on the screen ends the speech; the choice shows each option's panel with its reward; the soldiers' panel tapped.
 			HeadlessPlayer.Tap(new Vector2(960, 540));
 			HeadlessPlayer.RunFrames(1);
-			Assert.Equal("My soldiers.", Field<Text>(dialog, "_reward1Text").text);
-			Assert.Equal("Hired hands.", Field<Text>(dialog, "_reward2Text").text);
-			var force = Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
-			Assert.Equal("+100", Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
+			Assert.Equal("My soldiers.", GameStart.Field<Text>(dialog, "_reward1Text").text);
+			Assert.Equal("Hired hands.", GameStart.Field<Text>(dialog, "_reward2Text").text);
+			var force = GameStart.Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
+			Assert.Equal("+100", GameStart.Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
 			GameStart.Tap(dialog, "ForcePanel");
 			HeadlessPlayer.RunFrames(3);
 			var mission = logic.Data.self.missions.currentMissions["clearing"];
@@ -334,9 +326,9 @@ namespace Rambo.Tests
 			var dialog = gui.TryGet<AchievementsDialog>();
 			GameStart.TapTab(dialog, "Achievements");
 			HeadlessPlayer.RunFrames(1);
-			var item = Field<List<AchievementItem>>(Field<AchievementsList>(dialog, "_achievementsList"), "_items").Single(i => Field<AchievementModel>(i, "_achievement").Id == "clearer");
-			Assert.Equal("1/1", Field<Text>(item, "_progressText").text);
-			var claim = Field<SpecialButton>(item, "_claimButton");
+			var item = GameStart.Field<List<AchievementItem>>(GameStart.Field<AchievementsList>(dialog, "_achievementsList"), "_items").Single(i => GameStart.Field<AchievementModel>(i, "_achievement").Id == "clearer");
+			Assert.Equal("1/1", GameStart.Field<Text>(item, "_progressText").text);
+			var claim = GameStart.Field<SpecialButton>(item, "_claimButton");
 			Assert.True(claim.gameObject.activeSelf);
 
 			int real = logic.Data.self.player.resources["real"];
@@ -393,7 +385,7 @@ namespace Rambo.Tests
 			Assert.All(resources.Keys, type => Assert.Equal(resources[type], player.GetResource(type)));
 
 			GameStart.TapMenuButton(Find<AcademyView>(), Rambo.Views.Behaviours.CanvasButtonType.Research);
-			Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
+			GameStart.Field<Button>(ResearchRow("rifleman"), "_upgradeButton").onClick.Invoke();
 			GameStart.Tap(Find<ResearchItemUpgradeDialog>(), "UpgradeButton");
 			Assert.Equal("upgrade", GameStart.Logic.Data.self.units["rifleman"].stateId);
 			HeadlessPlayer.RunFrames(1);
@@ -407,7 +399,7 @@ namespace Rambo.Tests
 
 			// The subscription promotion the start shows, then its subscription button.
 			GameStart.RunUntil(() => Find<SubscriptionPromotionWindow>() != null, "the subscription promotion shown");
-			Field<Button>(Find<SubscriptionPromotionWindow>(), "subscriptionButton").onClick.Invoke();
+			GameStart.Field<Button>(Find<SubscriptionPromotionWindow>(), "subscriptionButton").onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 
 			var windowType = typeof(SubscriptionTierTabView).Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView");
@@ -433,7 +425,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == GameStart.Logic.Data.self.heroes.Keys.Single()), "InfoButton");
 			HeadlessPlayer.RunFrames(2);
-			var slots = Field<Rambo.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController>(gui.TryGet<InfoHeroDialog>(), "_abilitiesController").GetSlots();
+			var slots = GameStart.Field<Rambo.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController>(gui.TryGet<InfoHeroDialog>(), "_abilitiesController").GetSlots();
 			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
 			Assert.Equal(3, slots.Count);
 			Assert.All(slots, slot => Assert.Equal(Rambo.Gui.Controllers.Elements.AbilitiesSlot.SlotState.Blocked, slot.State));
@@ -454,11 +446,11 @@ namespace Rambo.Tests
 			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.DefId == "ghost"), "MainButton");
 			var dialog = gui.TryGet<CreateRareHeroDialog>();
 			Assert.Equal("ghost", dialog.DefId);
-			var recipe = Field<ReceiptHeroController>(dialog, "_receiptController").ReceiptElements.Select(e => (Rambo.Gui.Controllers.Heroes.SacrificeEntryHeroDef)e.Data);
+			var recipe = GameStart.Field<ReceiptHeroController>(dialog, "_receiptController").ReceiptElements.Select(e => (Rambo.Gui.Controllers.Heroes.SacrificeEntryHeroDef)e.Data);
 			Assert.Equal(new[] { "sniper:1", "commando:1" }, recipe.Select(e => e.DefId + ":" + e.FusionCounter));
-			Assert.False(Field<GameObject>(dialog, "_createButton").activeSelf);
+			Assert.False(GameStart.Field<GameObject>(dialog, "_createButton").activeSelf);
 			GameStart.Tap(dialog, "CreateDisabledButton");
-			Assert.Equal((string)Elravan.Locale.LocalizedStringExtensions.Localize("receipt_not_satisfied"), Field<Text>(Find<ScreenMessage>(), "_messageText").text);
+			Assert.Equal((string)Elravan.Locale.LocalizedStringExtensions.Localize("receipt_not_satisfied"), GameStart.Field<Text>(Find<ScreenMessage>(), "_messageText").text);
 			Assert.Equal(1, GameStart.Logic.Data.self.heroes.Count);
 		}
 	}

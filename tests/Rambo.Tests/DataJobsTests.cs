@@ -49,8 +49,8 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
 			var market = gui.TryGet(ClientType("ScreenPlayerMarket"));
 			GameStart.TapTab(market, "Economy");
-			var content = Field(market, "_curContent");
-			var listed = ((System.Collections.IEnumerable)Field(content, "_entries")).Cast<object>().Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
+			var content = GameStart.Field(market, "_curContent");
+			var listed = ((System.Collections.IEnumerable)GameStart.Field(content, "_entries")).Cast<object>().Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
 			Assert.Contains("resGenerator", listed);
 			Assert.Contains("resourceStorage", listed);
 
@@ -79,9 +79,9 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.TrainingGroundView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.BuyUnits);
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
-			Assert.Equal("Rifleman", ((UnityEngine.UI.Text)Field(dialog, "_squadName")).text);
-			Assert.Equal("+7", ((UnityEngine.UI.Text)Field(dialog, "_squadEmptySpaces")).text);
-			var menuButtons = (GameObject[])Field(Field(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu"), "_buttons");
+			Assert.Equal("Rifleman", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadName")).text);
+			Assert.Equal("+7", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadEmptySpaces")).text);
+			var menuButtons = (GameObject[])GameStart.Field(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu"), "_buttons");
 			Assert.True(menuButtons.Single(b => b.name == "StrengthenSquadsButton").activeSelf);
 			Assert.False(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 
@@ -92,7 +92,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("training", ground.State.stateId);
 			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
-			Assert.True(((GameObject)Field(dialog, "_squadBottomTrainingBlock")).activeSelf);
+			Assert.True(((GameObject)GameStart.Field(dialog, "_squadBottomTrainingBlock")).activeSelf);
 			Assert.True(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 
 			// The speed-up button, and the OK of the dialog that asks its gems: the riflemen trained at once.
@@ -116,7 +116,7 @@ namespace Rambo.Tests
 			Assert.Equal(5, squad.trainingCount);
 			Assert.Equal("training", ground.State.stateId);
 			dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
-			Assert.Equal("Machine gunner", ((UnityEngine.UI.Text)Field(dialog, "_squadName")).text);
+			Assert.Equal("Machine gunner", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadName")).text);
 			GameStart.Tap(dialog, "SquadInfo/ChangeButton");
 			var gunner = Unit(gui, "machineGunner");
 			var endTime = ground.State.endTime;
@@ -133,7 +133,7 @@ namespace Rambo.Tests
 		/// <summary>The unit list's item of the unit.</summary>
 		private static Rambo.Gui.Controllers.UnitSelectItem Unit(IGuiManager gui, string defId)
 		{
-			return gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>().GetComponentsInChildren<Rambo.Gui.Controllers.UnitSelectItem>().Single(i => (string)Field(i, "_unitDefId") == defId);
+			return gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>().GetComponentsInChildren<Rambo.Gui.Controllers.UnitSelectItem>().Single(i => (string)GameStart.Field(i, "_unitDefId") == defId);
 		}
 
 		/// <summary>
@@ -162,7 +162,7 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
 			var market = gui.TryGet(ClientType("ScreenPlayerMarket"));
-			var listed = ((System.Collections.IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
+			var listed = ((System.Collections.IEnumerable)GameStart.Field(GameStart.Field(market, "_curContent"), "_entries")).Cast<object>().ToList();
 			Assert.Contains(listed, e => (bool)Call(e, "Equals", "heroChest"));
 
 			var self = GameStart.Container.Use<ISharedLogic>().Data.self;
@@ -194,8 +194,8 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "AchievementsButton");
 			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
 			GameStart.TapTab(achievements, "Skins");
-			Assert.Equal("SKINS", ((UnityEngine.UI.Text)Field(achievements, "_title")).text);
-			Assert.Equal(logic.Defs.baseSkins.Count, ((System.Collections.IList)Field(Field(achievements, "_skinsList"), "_items")).Count);
+			Assert.Equal("SKINS", ((UnityEngine.UI.Text)GameStart.Field(achievements, "_title")).text);
+			Assert.Equal(logic.Defs.baseSkins.Count, ((System.Collections.IList)GameStart.Field(GameStart.Field(achievements, "_skinsList"), "_items")).Count);
 			// The rock the tutorial cleared counts for the desert skin.
 			Assert.Equal(1, logic.Data.self.baseSkin.skinsProgress["desert"]);
 
@@ -209,7 +209,7 @@ namespace Rambo.Tests
 				&& gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>() != null, "the stone skin's base", 60);
 			HeadlessPlayer.RunFrames(1);
 			achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
-			Assert.True(((UnityEngine.UI.Text)Field(Skin(achievements, "stone"), "_skinIsActiveText")).gameObject.activeSelf);
+			Assert.True(((UnityEngine.UI.Text)GameStart.Field(Skin(achievements, "stone"), "_skinIsActiveText")).gameObject.activeSelf);
 			Assert.False(Skin(achievements, "stone").transform.Find("ApplySkinButton").gameObject.activeSelf);
 			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
 		}
@@ -217,7 +217,7 @@ namespace Rambo.Tests
 		/// <summary>The skins list's card of the skin.</summary>
 		private static Rambo.Gui.Controllers.Elements.SkinItem Skin(Rambo.Gui.Controllers.AchievementsDialog dialog, string skinId)
 		{
-			return ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.SkinItem>)Field(Field(dialog, "_skinsList"), "_items")).Single(i => (string)Field(i, "_baseSkinId") == skinId);
+			return ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.SkinItem>)GameStart.Field(GameStart.Field(dialog, "_skinsList"), "_items")).Single(i => (string)GameStart.Field(i, "_baseSkinId") == skinId);
 		}
 
 		/// <summary>
@@ -249,7 +249,7 @@ namespace Rambo.Tests
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			Assert.Equal("dock", logic.Data.map.items.Values.Single(i => i.defId == "dock").slotId);
 			Assert.True(((Component)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "dock")).gameObject.activeSelf);
-			Assert.True(UnityEngine.Object.FindObjectsOfType<Rambo.Views.Common.MapSlotView>().Single(v => ((Rambo.Models.MapSlotModel)Field(v, "_model")).Id == "airport").gameObject.activeSelf);
+			Assert.True(UnityEngine.Object.FindObjectsOfType<Rambo.Views.Common.MapSlotView>().Single(v => ((Rambo.Models.MapSlotModel)GameStart.Field(v, "_model")).Id == "airport").gameObject.activeSelf);
 			Assert.Null(GameStart.Container.Use<IDataCenter>().MapModel.GetAvailableSlot("dock"));
 			Assert.Equal(0, logic.Queries.GetMapItemLimit("airport"));
 		}
@@ -277,25 +277,25 @@ namespace Rambo.Tests
 			Assert.Equal("rifleman", squad.UnitDefId);
 
 			// No template saved yet: the load is refused with its alert.
-			((UnityEngine.UI.Button)Field(dialog, "_loadTemplateButton")).onClick.Invoke();
+			((UnityEngine.UI.Button)GameStart.Field(dialog, "_loadTemplateButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
-			Assert.Equal("No template saved yet.", ((UnityEngine.UI.Text)Field(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.ScreenMessage>().Single(), "_messageText")).text);
+			Assert.Equal("No template saved yet.", ((UnityEngine.UI.Text)GameStart.Field(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.ScreenMessage>().Single(), "_messageText")).text);
 
 			// The squad's hero card: the hero screen, where the sniper's tap picks it and reopens the dialog.
 			int sniper = logic.Data.self.heroes.Keys.Single();
-			((UnityEngine.UI.Button)Field(dialog.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton")).onClick.Invoke();
+			((UnityEngine.UI.Button)GameStart.Field(dialog.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 			GameStart.Tap(((Component)gui.TryGet(ClientType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
 			dialog = gui.TryGet<Rambo.Gui.Controllers.TroopsTemplates.TroopsTemplatesDialog>();
 			Assert.Equal(sniper, dialog.ViewModel.SquadBufferViewModels.Single().HeroId);
 
 			// The save button's slot selector: the first slot's tap saves the squad's units and hero as its template.
-			((Component)Field(dialog, "_saveTemplateTooltipButton")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			((Component)GameStart.Field(dialog, "_saveTemplateTooltipButton")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 			var selector = (Component)UnityEngine.Object.FindObjectsOfType(ClientType("Rambo.Gui.Tooltips.TroopSlotSelector")).Single();
-			var slots = (System.Collections.IList)Field(selector, "_slotButtons");
+			var slots = (System.Collections.IList)GameStart.Field(selector, "_slotButtons");
 			Assert.Equal(2, slots.Count);
-			((UnityEngine.UI.Button)Field(slots[0], "_button")).onClick.Invoke();
+			((UnityEngine.UI.Button)GameStart.Field(slots[0], "_button")).onClick.Invoke();
 			GameStart.RunUntil(() => logic.Data.self.troopsTemplates != null && logic.Data.self.troopsTemplates.ContainsKey("first"), "the template saved");
 			var saved = logic.Data.self.troopsTemplates["first"].squads.Values.Single();
 			Assert.Equal("rifleman", saved.unitDefId);
@@ -315,11 +315,11 @@ namespace Rambo.Tests
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.WorkshopView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Craft);
 			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.WorkshopDialog>();
-			var craft = Field(dialog, "_craftContent");
-			Assert.Same(craft, Field(dialog, "_currentContent"));
-			Assert.True(((System.Collections.IDictionary)Field(craft, "_items")).Contains("medalBlueprint"));
+			var craft = GameStart.Field(dialog, "_craftContent");
+			Assert.Same(craft, GameStart.Field(dialog, "_currentContent"));
+			Assert.True(((System.Collections.IDictionary)GameStart.Field(craft, "_items")).Contains("medalBlueprint"));
 			GameStart.TapTab(dialog, "Abilities");
-			Assert.Same(Field(dialog, "_abilitiesContent"), Field(dialog, "_currentContent"));
+			Assert.Same(GameStart.Field(dialog, "_abilitiesContent"), GameStart.Field(dialog, "_currentContent"));
 			Assert.True(logic.Queries.IsCraftable("medal"));
 			Assert.False(logic.Queries.IsCraftable("lotteryToken"));
 			Assert.Equal("critSmall", logic.Defs.heroAbilityCards["tutorialAttackCard"].levels[0].effects[0]);
@@ -337,7 +337,7 @@ namespace Rambo.Tests
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.AcademyView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Research);
 			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.ResearchDialog>();
-			Func<string[]> rows = () => ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.Upgrade.ResearchElementView>)Field(dialog, "_upgradeItems")).Select(r => r.ViewModel.DefId).ToArray();
+			Func<string[]> rows = () => ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.Upgrade.ResearchElementView>)GameStart.Field(dialog, "_upgradeItems")).Select(r => r.ViewModel.DefId).ToArray();
 			Assert.Equal(new[] { "rifleman", "machineGunner" }, rows());
 			GameStart.TapTab(dialog, "Actions");
 			Assert.Contains("artillery", rows());
@@ -363,10 +363,10 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			// Not forced on the player during the tutorial: its indicator's tap opens it.
 			var indicator = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.ResourceSaleIndicatorView>().Single();
-			((Rambo.Tutorial.SpecialButton)Field(indicator, "_button")).onClick.Invoke();
+			((Rambo.Tutorial.SpecialButton)GameStart.Field(indicator, "_button")).onClick.Invoke();
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.ResourceSaleDialog>();
-			Assert.Equal("500", ((UnityEngine.UI.Text)Field(dialog, "_resAmount")).text);
-			Assert.Equal("4", ((UnityEngine.UI.Text)Field(dialog, "_discountedPrice")).text);
+			Assert.Equal("500", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_resAmount")).text);
+			Assert.Equal("4", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_discountedPrice")).text);
 
 			var self = GameStart.Logic.Data.self;
 			int wood = self.player.resources["wood"], real = self.player.resources["real"];
@@ -394,14 +394,14 @@ namespace Rambo.Tests
 		{
 			GameStart.ToHomeBase(_host);
 			var badge = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.GlobalOfferIndicatorView>().Single();
-			((Rambo.Tutorial.SpecialButton)Field(badge, "_button")).onClick.Invoke();
+			((Rambo.Tutorial.SpecialButton)GameStart.Field(badge, "_button")).onClick.Invoke();
 			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
-			Assert.Equal("500", ((UnityEngine.UI.Text)Field(dialog, "_realRewardText")).text);
-			Assert.Equal("50", ((UnityEngine.UI.Text)Field(dialog, "_realBonusText")).text);
+			Assert.Equal("500", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_realRewardText")).text);
+			Assert.Equal("50", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_realBonusText")).text);
 
 			var self = GameStart.Logic.Data.self;
 			int real = self.player.resources["real"];
-			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
+			((UnityEngine.UI.Button)GameStart.Field(GameStart.Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(10);
 			Assert.Equal(real, self.player.resources["real"]);
 			GameStart.Tap(dialog, "Close");
@@ -412,10 +412,10 @@ namespace Rambo.Tests
 			GameStart.Logic.Commands.ApplyDeepLinkCampaign("spring", r => applied = r);
 			GameStart.RunUntil(() => applied && UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.LocalOfferIndicatorView>().Any(), "the campaign offer's badge");
 			HeadlessPlayer.RunFrames(1);
-			((Rambo.Tutorial.SpecialButton)Field(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.LocalOfferIndicatorView>().Single(), "_button")).onClick.Invoke();
+			((Rambo.Tutorial.SpecialButton)GameStart.Field(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.LocalOfferIndicatorView>().Single(), "_button")).onClick.Invoke();
 			dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
-			Assert.Equal("200", ((UnityEngine.UI.Text)Field(dialog, "_realRewardText")).text);
-			Assert.Equal("10", ((UnityEngine.UI.Text)Field(dialog, "_realBonusText")).text);
+			Assert.Equal("200", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_realRewardText")).text);
+			Assert.Equal("10", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_realBonusText")).text);
 			GameStart.Tap(dialog, "Close");
 
 			GameStart.Restart();
@@ -426,7 +426,7 @@ namespace Rambo.Tests
 			self = GameStart.Logic.Data.self;
 			real = self.player.resources["real"];
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.offer.global");
-			((UnityEngine.UI.Button)Field(Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
+			((UnityEngine.UI.Button)GameStart.Field(GameStart.Field(dialog, "_purcahseView"), "_purchaseButton")).onClick.Invoke();
 			GameStart.RunUntil(() => self.player.resources["real"] == real + 550, "the offer's 550 gems: " + self.player.resources["real"]);
 			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() == null, "the offer dialog closed");
 			Assert.Empty(self.offers.current["globalOffer"].Keys);
@@ -449,10 +449,10 @@ namespace Rambo.Tests
 				var gui = GameStart.Container.Use<IGuiManager>();
 				GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.GiftDialog>() != null, "the gift dialog");
 				var dialog = gui.TryGet<Rambo.Gui.Controllers.GiftDialog>();
-				Assert.Equal("Welcome", ((UnityEngine.UI.Text)Field(dialog, "_title")).text);
+				Assert.Equal("Welcome", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_title")).text);
 				var self = GameStart.Logic.Data.self;
 				int bucks = self.player.resources["bucks"];
-				((UnityEngine.UI.Button)Field(dialog, "_okButton")).onClick.Invoke();
+				((UnityEngine.UI.Button)GameStart.Field(dialog, "_okButton")).onClick.Invoke();
 				GameStart.RunUntil(() => self.player.resources["bucks"] == bucks + 100, "100 bucks: " + self.player.resources["bucks"]);
 				Assert.Empty(self.gifts.Keys);
 
@@ -476,17 +476,6 @@ namespace Rambo.Tests
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 			HeadlessPlayer.RunFrames(5);
 			return items.Where(p => !before.Contains(p.Key)).Select(p => p.Value).FirstOrDefault();
-		}
-
-		private static object Field(object o, string name)
-		{
-			for (var t = o.GetType(); t != null; t = t.BaseType)
-			{
-				var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
 		}
 	}
 }

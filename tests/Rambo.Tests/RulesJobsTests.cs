@@ -256,26 +256,26 @@ namespace Rambo.Tests
 
 			// The squad's unit slot: the unit list, where the rifleman's tap picks it and reopens the dialog.
 			var squad = gui.TryGet<NpcChainUnitsDialog>().GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>();
-			((Button)Field(squad, "_selectUnitsButton")).onClick.Invoke();
+			((Button)GameStart.Field(squad, "_selectUnitsButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
-			GameStart.Tap(gui.TryGet<UnitSelectDialog>().GetComponentsInChildren<UnitSelectItem>().Single(i => (string)Field(i, "_unitDefId") == "rifleman"), "MainButton");
+			GameStart.Tap(gui.TryGet<UnitSelectDialog>().GetComponentsInChildren<UnitSelectItem>().Single(i => (string)GameStart.Field(i, "_unitDefId") == "rifleman"), "MainButton");
 			var units = gui.TryGet<NpcChainUnitsDialog>();
 			Assert.Equal("rifleman", units.ViewModel.SquadBufferViewModels.Single().UnitDefId);
 
 			// Refused by the dialog: its alert, and no hire starts.
-			((Button)Field(Field(units, "_hireButton"), "_button")).onClick.Invoke();
+			((Button)GameStart.Field(GameStart.Field(units, "_hireButton"), "_button")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
-			Assert.Equal("Each squad of the raid needs a hero and its units.", ((Text)Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text);
+			Assert.Equal("Each squad of the raid needs a hero and its units.", ((Text)GameStart.Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text);
 			Assert.Null(units.ViewModel.HireScenarioViewModel);
 
 			// The squad's hero card: the hero screen, where the sniper's tap picks it and reopens the dialog.
 			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
-			((Button)Field(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton")).onClick.Invoke();
+			((Button)GameStart.Field(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton")).onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 			GameStart.Tap(((Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
 			units = gui.TryGet<NpcChainUnitsDialog>();
 			var squadId = units.ViewModel.SquadBufferViewModels.Single().SquadId;
-			((Button)Field(Field(units, "_hireButton"), "_button")).onClick.Invoke();
+			((Button)GameStart.Field(GameStart.Field(units, "_hireButton"), "_button")).onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[squadId].heroId == sniper, "the sniper hired");
 			Assert.Equal(10, GameStart.Logic.Data.self.npcChains["raidChain"].squads[squadId].units.count);
 			Assert.True(gui.TryGet<ScreenNpcChain>().transform.Find("Buttons/HireAndStart/StartButton").gameObject.activeInHierarchy);
@@ -371,17 +371,6 @@ namespace Rambo.Tests
 			Object.FindObjectsOfType<NpcChainItem>().Single(i => i.ChainMapCellId == cellId).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
 			HeadlessPlayer.RunFrames(2);
 			return Object.FindObjectsOfType<NpcChainGlobalItemPopup>().Single();
-		}
-
-		private static object Field(object target, string name)
-		{
-			for (var t = target.GetType(); t != null; t = t.BaseType)
-			{
-				var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null)
-					return f.GetValue(target);
-			}
-			throw new System.MissingFieldException(target.GetType().Name, name);
 		}
 	}
 }

@@ -57,7 +57,7 @@ namespace Rambo.Tests
 				// The options dialog: a tap on the sound toggle mutes the sound.
 				GameStart.Tap(gui.TryGet<ScreenLocal>(), "OptionsButton");
 				var options = gui.TryGet<OptionsDialog>();
-				var sound = (Toggle)Field(options, "_soundToggle");
+				var sound = (Toggle)GameStart.Field(options, "_soundToggle");
 				Assert.True(sound.isOn);
 				sound.isOn = false;
 				Assert.True(AudioSystem.Instance.IsMuteByTags(AudioTags.Sound));
@@ -65,9 +65,9 @@ namespace Rambo.Tests
 				// The name dialog refuses a blank name (its done button off) and takes a new one once confirmed.
 				var dialog = gui.ShowDialog<NameDialog>();
 				dialog.InitRename(null);
-				var field = (InputField)Field(dialog, "_nameField");
+				var field = (InputField)GameStart.Field(dialog, "_nameField");
 				field.text = "   ";
-				Assert.False(((Button)Field(dialog, "_doneButton")).interactable);
+				Assert.False(((Button)GameStart.Field(dialog, "_doneButton")).interactable);
 				Assert.Null(gui.TryGet<SimpleDialog>());
 				field.text = "Ramboo";
 				GameStart.Tap(dialog, "DoneButton");
@@ -84,14 +84,14 @@ namespace Rambo.Tests
 				var screen = gui.TryGet<ScreenMain>();
 				GameStart.Tap(screen, "Tasks/TasksButton");
 				var advice = screen.TaskList.transform.Find("Advice").GetComponent<AdviceMediator>();
-				var tooltip = (AdviceTooltip)Field(advice, "_adviceTooltip");
-				Assert.Equal("Build a Black market.", ((Text)Field(advice, "_adviceText")).text);
+				var tooltip = (AdviceTooltip)GameStart.Field(advice, "_adviceTooltip");
+				Assert.Equal("Build a Black market.", ((Text)GameStart.Field(advice, "_adviceText")).text);
 				Assert.False(tooltip.gameObject.activeSelf);
 				Switch(screen.TaskList, "Advice/Toggle");
 				Assert.True(tooltip.gameObject.activeSelf);
-				Assert.Equal("Build a Black market.", ((Text)Field(tooltip, "_text")).text);
+				Assert.Equal("Build a Black market.", ((Text)GameStart.Field(tooltip, "_text")).text);
 				GameStart.Tap(screen.TaskList, "Advice/ReplaceButton");
-				Assert.Equal("Build a Black market.", ((Text)Field(advice, "_adviceText")).text);
+				Assert.Equal("Build a Black market.", ((Text)GameStart.Field(advice, "_adviceText")).text);
 				GameStart.Tap(screen, "Tasks/TasksButton");
 				Assert.False(tooltip.gameObject.activeSelf);
 
@@ -130,8 +130,8 @@ namespace Rambo.Tests
 				wood = resources["wood"];
 				sawmill.SetSelected();
 				HeadlessPlayer.RunFrames(1);
-				var buttons = (System.Collections.IDictionary)Field(Field(sawmill, "_menuManager"), "_buttons");
-				Assert.False(((Button)Field(buttons[CanvasButtonType.CollectWood], "_button")).interactable);
+				var buttons = (System.Collections.IDictionary)GameStart.Field(GameStart.Field(sawmill, "_menuManager"), "_buttons");
+				Assert.False(((Button)GameStart.Field(buttons[CanvasButtonType.CollectWood], "_button")).interactable);
 				Assert.Equal(wood, resources["wood"]);
 			}
 			finally
@@ -153,22 +153,22 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
 			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
-			Func<IEnumerable<string>> listed = () => ((IEnumerable)Field(Field(market, "_curContent"), "_entries")).Cast<object>()
+			Func<IEnumerable<string>> listed = () => ((IEnumerable)GameStart.Field(GameStart.Field(market, "_curContent"), "_entries")).Cast<object>()
 				.Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
-			Assert.Equal("Premium", Field(market, "_curTabType").ToString());
+			Assert.Equal("Premium", GameStart.Field(market, "_curTabType").ToString());
 			Assert.Contains("heroChest", listed());
 
 			GameStart.TapTab(market, "Economy");
-			Assert.Equal("Economy", Field(market, "_curTabType").ToString());
+			Assert.Equal("Economy", GameStart.Field(market, "_curTabType").ToString());
 			Assert.Contains("resGenerator", listed());
 			GameStart.TapTab(market, "Defense");
 			Assert.Contains("machineGun", listed());
 			GameStart.TapTab(market, "Support");
 			Assert.Contains("dock", listed());
-			var shown = Field(market, "_curContent");
+			var shown = GameStart.Field(market, "_curContent");
 			GameStart.TapTab(market, "Support");
-			Assert.Same(shown, Field(market, "_curContent"));
-			Assert.Equal("Support", Field(market, "_curTabType").ToString());
+			Assert.Same(shown, GameStart.Field(market, "_curContent"));
+			Assert.Equal("Support", GameStart.Field(market, "_curTabType").ToString());
 		}
 
 		/// <summary>
@@ -193,12 +193,12 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			var screen = gui.TryGet(screenType);
 			Assert.Null(gui.TryGet<ScreenLocal>());
-			Assert.Equal("HeroContent", Field(screen, "_content").GetType().Name);
+			Assert.Equal("HeroContent", GameStart.Field(screen, "_content").GetType().Name);
 			Assert.Contains(((Component)screen).GetComponentsInChildren<HeroSelectItem>(), i => i.HeroId == sniper.heroId);
 			GameStart.TapTab(screen, "HeroPart");
-			Assert.Equal("HeroPartContent", Field(screen, "_content").GetType().Name);
+			Assert.Equal("HeroPartContent", GameStart.Field(screen, "_content").GetType().Name);
 			GameStart.TapTab(screen, "Consumable");
-			Assert.Equal("ConsumableContent", Field(screen, "_content").GetType().Name);
+			Assert.Equal("ConsumableContent", GameStart.Field(screen, "_content").GetType().Name);
 			Assert.Equal(new[] { "critCard", "expertiseCard", "medal", "steel" }, ((Component)screen).GetComponentsInChildren<HeroBoostConsumableElement>()
 				.Where(e => e.Data != null).Select(e => e.Data.DefId).OrderBy(id => id));
 			GameStart.Tap((Component)screen, "Close");
@@ -209,7 +209,7 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/YesButton");
 			HeadlessPlayer.RunFrames(1);
 			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
-			Assert.Equal("Support", Field(market, "_curTabType").ToString());
+			Assert.Equal("Support", GameStart.Field(market, "_curTabType").ToString());
 			GameStart.TapMarketItem("mercenaryCenter");
 			HeadlessPlayer.RunFrames(1);
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), CanvasButtonType.Accept);
@@ -229,15 +229,15 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "medal-0", "medal-1" }, medals.Select(m => m.Data.ButtonId).OrderBy(id => id));
 			foreach (var medal in medals)
 				GameStart.Tap(medal, "SelectButton");
-			var boost = (HeroBoostController)Field(dialog, "_boostContent");
-			Assert.True(((GameObject)Field(boost, "_boostButton")).activeSelf);
+			var boost = (HeroBoostController)GameStart.Field(dialog, "_boostContent");
+			Assert.True(((GameObject)GameStart.Field(boost, "_boostButton")).activeSelf);
 			GameStart.Tap(dialog, "BoostContent/BoostButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(1, sniper.level);
 			Assert.Equal(0, GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
 			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>(), m => m.Data != null);
-			Assert.False(((GameObject)Field(boost, "_boostButton")).activeSelf);
-			Assert.True(((GameObject)Field(boost, "_boostDisabledButton")).activeSelf);
+			Assert.False(((GameObject)GameStart.Field(boost, "_boostButton")).activeSelf);
+			Assert.True(((GameObject)GameStart.Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
 
 			GameStart.Tap(dialog, "Close");
@@ -259,11 +259,11 @@ namespace Rambo.Tests
 			Assert.Equal(sniper.heroId, dialog.HeroId);
 			GameStart.Tap(dialog, "FuseContent/FuseDisabledButton");
 			var blocked = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
-			Assert.Equal("hero_boost_dialog_not_enought_materials_for_fuse".Localize().ToString(), ((Text)Field(blocked, "_text")).text);
+			Assert.Equal("hero_boost_dialog_not_enought_materials_for_fuse".Localize().ToString(), ((Text)GameStart.Field(blocked, "_text")).text);
 			GameStart.Tap(blocked, "Button");
 			HeadlessPlayer.RunFrames(2);
 			Assert.Null(gui.TryGet<BoostHeroDialog>());
-			Assert.Equal("Premium", Field(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "_curTabType").ToString());
+			Assert.Equal("Premium", GameStart.Field(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "_curTabType").ToString());
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("spendExpertiseCards"), "the cards sent");
 		}
 
@@ -281,8 +281,8 @@ namespace Rambo.Tests
 			foreach (var tap in new Func<UpgradeDialog>[] { TapUpgrade<AcademyView>, TapUpgrade<WorkshopView> })
 			{
 				var dialog = tap();
-				Assert.True(((Text)Field(dialog, "_headquartersRestriction")).gameObject.activeSelf);
-				Assert.False(((Button)Field(dialog, "_upgradeButton")).gameObject.activeSelf);
+				Assert.True(((Text)GameStart.Field(dialog, "_headquartersRestriction")).gameObject.activeSelf);
+				Assert.False(((Button)GameStart.Field(dialog, "_upgradeButton")).gameObject.activeSelf);
 				GameStart.Tap(dialog, "Close");
 				HeadlessPlayer.RunFrames(3);
 			}
@@ -316,8 +316,8 @@ namespace Rambo.Tests
 				var options = OpenOptions();
 				GameStart.Tap(options, "MainBlock/FaqButton");
 				GameStart.Tap(options, "MainBlock/LanguageButton");
-				var items = (List<LanguageItem>)Field(options, "_languageItems");
-				Assert.Equal(new[] { "English", "العربية" }, items.Select(i => ((Text)Field(i, "_nameText")).text));
+				var items = (List<LanguageItem>)GameStart.Field(options, "_languageItems");
+				Assert.Equal(new[] { "English", "العربية" }, items.Select(i => ((Text)GameStart.Field(i, "_nameText")).text));
 				GameStart.Tap(items[0], "");
 				Assert.Null(GameStart.Container.Use<IGuiManager>().TryGet<SimpleDialog>());
 				GameStart.Tap(options, "MainBlock/LanguageButton");
@@ -329,7 +329,7 @@ namespace Rambo.Tests
 				Assert.True(Locale.Current.RTL);
 				Assert.Equal("موافق", "ok_button".TryGet());
 				options = OpenOptions();
-				Assert.Equal("العربية", ((Text)Field(options, "_curLanguageText")).text);
+				Assert.Equal("العربية", ((Text)GameStart.Field(options, "_curLanguageText")).text);
 				GameStart.Tap(options, "MainBlock/FaqButton");
 				Assert.Equal(new[] { "http://127.0.0.1:3000/faq/en-us", "http://127.0.0.1:3000/faq/ar" }, urls);
 			}
@@ -354,8 +354,8 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(3);
 			Assert.True(GameStart.Logic.Data.self.tutorialStagesDone.ContainsKey(evtedor.ReservedTutorId.Clan3Chat), "opening the chat ends its tutorial stage");
 			var view = UnityEngine.Object.FindObjectOfType<ChatView>();
-			var input = (InputField)Field(view, "_input");
-			var send = (Button)Field(view, "_sendButton");
+			var input = (InputField)GameStart.Field(view, "_input");
+			var send = (Button)GameStart.Field(view, "_sendButton");
 
 			input.text = "   ";
 			send.onClick.Invoke();
@@ -389,16 +389,16 @@ namespace Rambo.Tests
 
 			GameStart.Tap(gui.TryGet<ScreenNpcChain>(), "RewardsInfoButton");
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.NpcChain.NpcChainRewardDialog>();
-			Func<string, Component[]> items = content => ((Component)Field(Field(dialog, content), "_itemsContainer")).GetComponentsInChildren<Component>()
+			Func<string, Component[]> items = content => ((Component)GameStart.Field(GameStart.Field(dialog, content), "_itemsContainer")).GetComponentsInChildren<Component>()
 				.Where(c => c is Rambo.Gui.Controllers.NpcChain.MilestoneItem || c is Rambo.Gui.Controllers.NpcChain.TopRewardItem || c is Rambo.Gui.Controllers.NpcChain.StreakItem).ToArray();
-			Assert.Equal("MILESTONE REWARDS", ((Text)Field(dialog, "_title")).text);
+			Assert.Equal("MILESTONE REWARDS", ((Text)GameStart.Field(dialog, "_title")).text);
 			Assert.Equal(2, items("_milestoneRewardsContent").Length);
 			GameStart.TapTab(dialog, "Top");
-			Assert.Equal("TOP REWARDS", ((Text)Field(dialog, "_title")).text);
-			Assert.False(((Component)Field(dialog, "_milestoneRewardsContent")).gameObject.activeSelf);
-			Assert.Equal("PLACES 1-2", ((Text)Field(items("_topRewardsContent").Single(), "_placeLabel")).text);
+			Assert.Equal("TOP REWARDS", ((Text)GameStart.Field(dialog, "_title")).text);
+			Assert.False(((Component)GameStart.Field(dialog, "_milestoneRewardsContent")).gameObject.activeSelf);
+			Assert.Equal("PLACES 1-2", ((Text)GameStart.Field(items("_topRewardsContent").Single(), "_placeLabel")).text);
 			GameStart.TapTab(dialog, "Streak");
-			Assert.Equal("STREAK REWARDS", ((Text)Field(dialog, "_title")).text);
+			Assert.Equal("STREAK REWARDS", ((Text)GameStart.Field(dialog, "_title")).text);
 			Assert.Single(items("_streakRewardsContent"));
 
 			GameStart.Tap(dialog, "Close");
@@ -406,7 +406,7 @@ namespace Rambo.Tests
 
 			// No squad hired, the map offers the hire button in place of the start button; a start is refused by the rules
 			// all the same, the chain stays unstarted.
-			var block = (Rambo.Gui.Controllers.NpcChain.NpcChainHireAndStartBlock)Field(Field(gui.TryGet<ScreenNpcChain>(), "_npcButtonsController"), "_hireAndStart");
+			var block = (Rambo.Gui.Controllers.NpcChain.NpcChainHireAndStartBlock)GameStart.Field(GameStart.Field(gui.TryGet<ScreenNpcChain>(), "_npcButtonsController"), "_hireAndStart");
 			Assert.True(block.GetHireButton().gameObject.activeInHierarchy);
 			Assert.False(block.GetStartButton().gameObject.activeSelf);
 			string refused = null;
@@ -440,17 +440,6 @@ namespace Rambo.Tests
 			Assert.True(toggle.interactable, "the " + path + " toggle can be tapped");
 			toggle.isOn = !toggle.isOn;
 			HeadlessPlayer.RunFrames(1);
-		}
-
-		private static object Field(object target, string name)
-		{
-			for (var t = target.GetType(); t != null; t = t.BaseType)
-			{
-				var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null)
-					return f.GetValue(target);
-			}
-			throw new MissingFieldException(target.GetType().Name, name);
 		}
 
 		/// <summary>Takes the game's service container, as the client's own objects do.</summary>

@@ -49,17 +49,6 @@ namespace Rambo.Tests
 			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, null);
 		}
 
-		private static T Field<T>(object target, string name)
-		{
-			for (var type = target.GetType(); type != null; type = type.BaseType)
-			{
-				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-				if (field != null)
-					return (T)field.GetValue(target);
-			}
-			throw new MissingFieldException(target.GetType().Name, name);
-		}
-
 		[Fact]
 		public void ABuildingStartedStaysAfterARestartAndASecondWaitsForTheBuilder()
 		{
@@ -234,11 +223,11 @@ namespace Rambo.Tests
 			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "Chest");
 			HeadlessPlayer.RunFrames(5);
 			var content = UnityEngine.Object.FindObjectsOfType<ClanChestContent>().Single();
-			var progress = Field<Rambo.Gui.Controllers.Elements.ResourceProgresBar>(content, "_chestProgress");
-			Assert.Equal(100L, Field<long>(progress, "_capacity"));
-			Assert.Equal(0L, Field<long>(progress, "_currentValue"));
-			Assert.Equal("0/1", Field<UnityEngine.UI.Text>(content, "_chestLevel").text);
-			Assert.False(Field<Rambo.Tutorial.SpecialButton>(content, "_collectButton").gameObject.activeSelf);
+			var progress = GameStart.Field<Rambo.Gui.Controllers.Elements.ResourceProgresBar>(content, "_chestProgress");
+			Assert.Equal(100L, GameStart.Field<long>(progress, "_capacity"));
+			Assert.Equal(0L, GameStart.Field<long>(progress, "_currentValue"));
+			Assert.Equal("0/1", GameStart.Field<UnityEngine.UI.Text>(content, "_chestLevel").text);
+			Assert.False(GameStart.Field<Rambo.Tutorial.SpecialButton>(content, "_collectButton").gameObject.activeSelf);
 		}
 
 		/// <summary>
@@ -261,15 +250,15 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => gui.TryGet<ClanHeadhuntingInfoView>().transform.Find("_competitionBtn").GetComponent<UnityEngine.UI.Button>().interactable, "its tab buttons unlocked once the batch is answered", 30);
 			GameStart.Tap(gui.TryGet<ClanHeadhuntingInfoView>(), "_competitionBtn");
 			HeadlessPlayer.RunFrames(5);
-			var milestones = Field<List<MilestoneView>>(UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionUserElementView>().Single(), "_milestonesCache");
+			var milestones = GameStart.Field<List<MilestoneView>>(UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionUserElementView>().Single(), "_milestonesCache");
 			Assert.Equal(new[] { 10, 50 }, milestones.Select(m => m.ViewModel.Points));
 
 			// The workshop: the clan war blueprint says when it can be crafted and offers no craft.
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.WorkshopView>().Single(), CanvasButtonType.Craft);
 			var workshop = gui.TryGet<WorkshopDialog>();
-			var blueprint = Field<Dictionary<string, WorkshopDialogItem>>(Field<WorkshopDialogContentCraft>(workshop, "_craftContent"), "_items")["clanwarblueprint"];
-			Assert.Equal("Available only during a clan war", Field<UnityEngine.UI.Text>(blueprint, "_notAvailableLabel").text);
-			Assert.False(Field<Component>(blueprint, "_craftButtonsSlot").gameObject.activeSelf);
+			var blueprint = GameStart.Field<Dictionary<string, WorkshopDialogItem>>(GameStart.Field<WorkshopDialogContentCraft>(workshop, "_craftContent"), "_items")["clanwarblueprint"];
+			Assert.Equal("Available only during a clan war", GameStart.Field<UnityEngine.UI.Text>(blueprint, "_notAvailableLabel").text);
+			Assert.False(GameStart.Field<Component>(blueprint, "_craftButtonsSlot").gameObject.activeSelf);
 		}
 
 		/// <summary>The clan club's menu on the clan base: its speedup button, then the hour's step, then the dialog's OK.</summary>
@@ -278,9 +267,9 @@ namespace Rambo.Tests
 			var club = UnityEngine.Object.FindObjectsOfType<ClanClubView>().Single();
 			club.SetSelected();
 			HeadlessPlayer.RunFrames(2);
-			var buttons = Field<System.Collections.IDictionary>(Field<LocationMapItemMenuManager>(club, "_menuManager"), "_buttons");
-			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUp], "_button").onClick.Invoke();
-			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUpByTime3], "_button").onClick.Invoke();
+			var buttons = GameStart.Field<System.Collections.IDictionary>(GameStart.Field<LocationMapItemMenuManager>(club, "_menuManager"), "_buttons");
+			GameStart.Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUp], "_button").onClick.Invoke();
+			GameStart.Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.SpeedUpByTime3], "_button").onClick.Invoke();
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 		}
@@ -328,11 +317,11 @@ namespace Rambo.Tests
 		{
 			view.SetSelected();
 			HeadlessPlayer.RunFrames(2);
-			var buttons = Field<System.Collections.IDictionary>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_buttons");
-			Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.Craft], "_button").onClick.Invoke();
+			var buttons = GameStart.Field<System.Collections.IDictionary>(GameStart.Field<LocationMapItemMenuManager>(view, "_menuManager"), "_buttons");
+			GameStart.Field<UnityEngine.UI.Button>((Component)buttons[CanvasButtonType.Craft], "_button").onClick.Invoke();
 			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<WorkshopDialog>();
 			GameStart.TapTab(dialog, "Craft");
-			return Field<WorkshopDialogContentCraft>(dialog, "_craftContent");
+			return GameStart.Field<WorkshopDialogContentCraft>(dialog, "_craftContent");
 		}
 
 		/// <summary>
@@ -348,7 +337,7 @@ namespace Rambo.Tests
 			var view = (Rambo.Views.WorkshopView)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "workshop");
 			var model = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.WorkshopModel>().Single();
 			int bucks = self.player.resources["bucks"];
-			GameStart.Tap(Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"], "CraftButtonsSlot/CraftButton");
+			GameStart.Tap(GameStart.Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"], "CraftButtonsSlot/CraftButton");
 			GameStart.RunUntil(() => model.State.stateId == "crafting", "crafting");
 			Assert.Equal("medalBlueprint", model.ActiveBlueprintId);
 			Assert.Equal(bucks - 50, self.player.resources["bucks"]);
@@ -357,7 +346,7 @@ namespace Rambo.Tests
 
 			// While it runs: the dialog's craft button is not shown; the craft sent anyway is refused.
 			var sent = _host.Server.CommandNames.Count(n => n == "startCraft");
-			Assert.False(Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].transform.Find("CraftButtonsSlot/CraftButton").gameObject.activeInHierarchy);
+			Assert.False(GameStart.Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].transform.Find("CraftButtonsSlot/CraftButton").gameObject.activeInHierarchy);
 			GameStart.Container.Use<IGuiManager>().CloseAllDialogs();
 			model.Craft("medalBlueprint", true);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent");
@@ -369,7 +358,7 @@ namespace Rambo.Tests
 			// A minute on the craft is ready; the bubble's tap collects the medal.
 			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 60000);
 			GameStart.RunUntil(() => model.State.stateId == "ready", "ready");
-			var bubble = Field<GameObject>(Field<LocationMapItemMenuManager>(view, "_menuManager"), "_infoBubble");
+			var bubble = GameStart.Field<GameObject>(GameStart.Field<LocationMapItemMenuManager>(view, "_menuManager"), "_infoBubble");
 			GameStart.Tap(bubble.transform.parent, bubble.name);
 			GameStart.RunUntil(() => model.State.stateId == "idle" && self.heroBoostConsumables["medal"] == 3, "the medal collected");
 			Assert.Null(model.ActiveBlueprintId);
@@ -435,14 +424,14 @@ namespace Rambo.Tests
 			GameStart.Tap((Component)element, "MainButton");
 			var tier = (Component)UnityEngine.Object.FindObjectOfType(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionTierView"));
 			var reward = tier.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionHighlightedRewardView"));
-			Assert.StartsWith("Ready in ", Field<UnityEngine.UI.Text>(reward, "_text").text);
+			Assert.StartsWith("Ready in ", GameStart.Field<UnityEngine.UI.Text>(reward, "_text").text);
 			var button = tier.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPurchaseButtonView"));
-			Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
+			GameStart.Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Logic.Queries.GetActiveSubscriptionTier("narcosClub", GameStart.Logic.TimeProvider.GetTime()) == 0, "the subscription's tier");
 			HeadlessPlayer.RunFrames(5);
-			var buttons = Field<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionButtonsView>(tier, "_buttonsView");
-			Assert.StartsWith("Narcos club is yours for ", Field<UnityEngine.UI.Text>(buttons, "infoText").text);
-			Assert.Empty(Field<System.Collections.IList>(buttons, "purchaseButtons"));
+			var buttons = GameStart.Field<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionButtonsView>(tier, "_buttonsView");
+			Assert.StartsWith("Narcos club is yours for ", GameStart.Field<UnityEngine.UI.Text>(buttons, "infoText").text);
+			Assert.Empty(GameStart.Field<System.Collections.IList>(buttons, "purchaseButtons"));
 			Assert.Contains(self.heroes.Values, hero => hero.defId == "sicario");
 
 			// A receipt of a purchase the billing never granted (no test purchase), as the receipt check sends it: refused.
@@ -472,13 +461,13 @@ namespace Rambo.Tests
 			var gui = GameStart.Container.Use<IGuiManager>();
 			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it; its effect shows
 			// the token.
-			var panel = Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
-			GameStart.Tap(Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null), "");
-			var day = Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
+			var panel = GameStart.Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
+			GameStart.Tap(GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null), "");
+			var day = GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
 			Assert.True(day.IsReadyToClaim);
 			GameStart.Tap(day, "Button");
 			var effect = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
-			GameStart.RunUntil(() => Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
+			GameStart.RunUntil(() => GameStart.Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
 			Assert.False(day.IsReadyToClaim);
 			gui.CloseAllDialogs();
 			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
@@ -503,19 +492,19 @@ namespace Rambo.Tests
 			Assert.Equal(0, self.lotteryData.wheelLottery.starsCount);
 			var wheel = gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>();
 			// The wheel's slots show them: the hero parts and the hero, each on its hero slot.
-			var slots = Field<Rambo.Gui.Controllers.Lottery.WheelSlotController[]>(Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController"), "_slotItems");
+			var slots = GameStart.Field<Rambo.Gui.Controllers.Lottery.WheelSlotController[]>(GameStart.Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController"), "_slotItems");
 			Assert.Equal(2, slots.Length);
-			Assert.All(slots, slot => Assert.True(Field<Rambo.Gui.Controllers.Lottery.WheelHeroSlot>(slot, "_heroSlot").gameObject.activeSelf));
+			Assert.All(slots, slot => Assert.True(GameStart.Field<Rambo.Gui.Controllers.Lottery.WheelHeroSlot>(slot, "_heroSlot").gameObject.activeSelf));
 
 			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
 			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
 			GameStart.Tap(wheel, "PlayButton");
-			var turning = Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController");
-			GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "play", "the wheel turns");
+			var turning = GameStart.Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController");
+			GameStart.RunUntil(() => GameStart.Field<string>(turning, "_currentState") == "play", "the wheel turns");
 			Time.timeScale = 100;
 			try
 			{
-				GameStart.RunUntil(() => Field<string>(turning, "_currentState") == "stop", "the wheel stopped");
+				GameStart.RunUntil(() => GameStart.Field<string>(turning, "_currentState") == "stop", "the wheel stopped");
 			}
 			finally
 			{
@@ -601,11 +590,11 @@ namespace Rambo.Tests
 			GameStart.Tap((Component)element, "MainButton");
 			var window = (Component)UnityEngine.Object.FindObjectOfType(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionWindowView"));
 			var button = window.GetComponentInChildren(client.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPurchaseButtonView"));
-			Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
+			GameStart.Field<UnityEngine.UI.Button>(button, "_purchaseButton").onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Logic.Data.self.heroes.Values.Any(hero => hero.defId == "sicario"), "the rented hero given");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("skills0", GameStart.Logic.Data.self.tutorialStage);
-			Field<UnityEngine.UI.Button>(window, "_closeButton").onClick.Invoke();
+			GameStart.Field<UnityEngine.UI.Button>(window, "_closeButton").onClick.Invoke();
 			GameStart.Tap((Component)gui.TryGet(client.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.WinTheOutpostBattle();

@@ -139,7 +139,7 @@ namespace Rambo.Tests
 			GameStart.HomeFromTheBattle();
 			var logic = GameStart.Logic;
 			var self = logic.Data.self;
-			((evtedor.Context)Field(logic, "_context")).storage._set(new haxe.root.Array<object>(new object[] { "self", "player", "exp" }), 695);
+			((evtedor.Context)GameStart.Field(logic, "_context")).storage._set(new haxe.root.Array<object>(new object[] { "self", "player", "exp" }), 695);
 			GameStart.BuildTheMercenaryCenter();
 			Assert.Equal("enterName0", self.tutorialStage);
 			var gui = GameStart.Container.Use<Rambo.Services.ViewServices.IGuiManager>();
@@ -151,11 +151,11 @@ namespace Rambo.Tests
 			}, "the name stage opens the name dialog");
 			Assert.Equal("Commander, the world should know your name. Enter it.", Speech());
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.NameDialog>();
-			var name = (UnityEngine.UI.InputField)Field(dialog, "_nameField");
+			var name = (UnityEngine.UI.InputField)GameStart.Field(dialog, "_nameField");
 
 			name.text = "   ";
 			HeadlessPlayer.RunFrames(1);
-			Assert.False(((UnityEngine.UI.Button)Field(dialog, "_doneButton")).interactable);
+			Assert.False(((UnityEngine.UI.Button)GameStart.Field(dialog, "_doneButton")).interactable);
 			Assert.Equal("enterName0", self.tutorialStage);
 
 			name.text = "Ray";
@@ -166,17 +166,6 @@ namespace Rambo.Tests
 			// The next stage the queue holds (the mercenary center's hero boost) follows.
 			Assert.Equal("boost0", self.tutorialStage);
 			GameStart.RunUntil(() => GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().Chat.IsAuthorized, "the chat authorizes with the name");
-		}
-
-		private static object Field(object o, string name)
-		{
-			for (var t = o.GetType(); t != null; t = t.BaseType)
-			{
-				var f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
 		}
 
 		private static string Speech()

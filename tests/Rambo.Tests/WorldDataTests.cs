@@ -155,14 +155,14 @@ namespace Rambo.Tests
 			// The cup's indicator, once the batch the close sent is answered (its button is locked while a batch
 			// flies, as every batch-locked button), opens the selector again; closed.
 			var cupIndicator = indicators.Single(i => i.ViewModel.CompetitionId == "cup");
-			GameStart.RunUntil(() => Field<Rambo.Tutorial.SpecialButton>(cupIndicator, "_button").interactable, "the cup's indicator unlocked");
+			GameStart.RunUntil(() => GameStart.Field<Rambo.Tutorial.SpecialButton>(cupIndicator, "_button").interactable, "the cup's indicator unlocked");
 			GameStart.Tap(cupIndicator, "_button");
 			Assert.NotNull(gui.TryGet(selectorType));
 			GameStart.Tap((UnityEngine.Component)gui.TryGet(selectorType), "_closeButton");
 
 			// The game's view opened again: the second power attack (9 energy) lacks 5, whose price (5 hours' restore)
 			// is more than the player's gems: the buy dialog's OK is refused with the premium market.
-			GameStart.RunUntil(() => Field<Rambo.Tutorial.SpecialButton>(duelIndicator, "_button").interactable, "the duel's indicator unlocked");
+			GameStart.RunUntil(() => GameStart.Field<Rambo.Tutorial.SpecialButton>(duelIndicator, "_button").interactable, "the duel's indicator unlocked");
 			GameStart.Tap(duelIndicator, "_button");
 			GameStart.RunUntil(() => Views<Rambo.Gui.Controllers.MiniGames.DuelClub.PowerAttackWithPreviewView>().Any(), "the power attacks", 10);
 			var attacks = Views<Rambo.Gui.Controllers.MiniGames.DuelClub.PowerAttackWithPreviewView>().Single();
@@ -193,17 +193,6 @@ namespace Rambo.Tests
 		private static T[] Views<T>() where T : UnityEngine.Object
 		{
 			return UnityEngine.Object.FindObjectsOfType<T>();
-		}
-
-		private static T Field<T>(object o, string name)
-		{
-			for (var t = o.GetType(); t != null; t = t.BaseType)
-			{
-				var f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-				if (f != null)
-					return (T)f.GetValue(o);
-			}
-			throw new System.MissingFieldException(o.GetType().Name, name);
 		}
 
 		[Fact]
