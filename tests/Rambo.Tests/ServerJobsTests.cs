@@ -529,6 +529,15 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(10);
 			Assert.Equal(real - 20, self.player.resources["real"]);
 			Assert.Equal(won, (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count);
+
+			// The close button, free again once the reset's sectors are shown: the wheel closes and the home screen it hid
+			// is back.
+			Assert.Null(gui.TryGet<ScreenLocal>());
+			GameStart.RunUntil(() => GameStart.Field<Rambo.Tutorial.SpecialButton>(wheel, "_closeButton").interactable, "the close button free");
+			GameStart.Tap(wheel, "CloseButton");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>());
+			Assert.NotNull(gui.TryGet<ScreenLocal>());
 		}
 
 		/// <summary>
