@@ -180,7 +180,7 @@ namespace Rambo.Tests
 		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level). The
 		/// achievements button opens the achievements dialog, whose skins tab's tap lists the base skins, the desert's
 		/// progress counting the rock the tutorial cleared; the stone skin, unlocked by it, is applied by its card's
-		/// button, the locked desert offering none.
+		/// button, the locked desert offering none; the dialog's close button closes it, no exception logged.
 		/// </summary>
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
@@ -201,7 +201,15 @@ namespace Rambo.Tests
 
 			// The stone skin, which the rock unlocked, applied by its card's button and the dialog's yes: the base
 			// reloads in its location, the dialog back on its skins tab with the stone's card active; the desert,
-			// still locked, offers no apply button.
+			// still locked, offers no apply button. Neither the reload nor the dialog's close button, which closes it,
+			// logs an exception.
+			var thrown = new System.Collections.Generic.List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type == LogType.Exception)
+					thrown.Add(condition);
+			};
+			Application.logMessageReceived += log;
 			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
 			GameStart.Tap(Skin(achievements, "stone"), "ApplySkinButton");
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "CommonBlock/YesButton");
@@ -212,6 +220,11 @@ namespace Rambo.Tests
 			Assert.True(((UnityEngine.UI.Text)GameStart.Field(Skin(achievements, "stone"), "_skinIsActiveText")).gameObject.activeSelf);
 			Assert.False(Skin(achievements, "stone").transform.Find("ApplySkinButton").gameObject.activeSelf);
 			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
+			GameStart.Tap(achievements, "Close");
+			HeadlessPlayer.RunFrames(2);
+			Application.logMessageReceived -= log;
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>());
+			Assert.Empty(thrown);
 		}
 
 		/// <summary>The skins list's card of the skin.</summary>
