@@ -78,7 +78,7 @@ namespace Rambo.Tests
 			var rows = Shown<TopClanElement>(top);
 			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, rows.Select(r => r.Data.ClanData.name).ToHashSet());
 
-			rows.Single(r => r.Data.ClanData.name == "Night Owls").OnClicked();
+			GameStart.Tap(rows.Single(r => r.Data.ClanData.name == "Night Owls"), "");
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
 			var info = gui.TryGet<ClanInfoDialog>();
 			var members = GameStart.Field<ClanMembersContent>(info, "_membersContent");
@@ -149,7 +149,8 @@ namespace Rambo.Tests
 		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
 		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
 		/// with the place icons, its regional and global buttons switch the list (the region asked for, or none), the
-		/// player's own row offers no tooltip; the clans tab lists its clans, the friends tab shows the player not
+		/// player's own row offers no tooltip; the clans tab lists its clans, a row's tap opens that clan's window, whose
+		/// close goes back to them; the friends tab shows the player not
 		/// connected; the dialog then closes with nothing logged. Opened again, another player's row's tooltip offers
 		/// the visit of his base, whose button starts it.
 		/// </summary>
@@ -201,6 +202,14 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => Shown<TopClanElement>(clans).Any(), "the clans' top listed");
 			Assert.False(ratings.gameObject.activeSelf);
 			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, Shown<TopClanElement>(clans).Select(r => r.Data.ClanData.name).ToHashSet());
+			// A row's tap opens that clan's window, whose close button goes back to the clans' top.
+			GameStart.Tap(Shown<TopClanElement>(clans).Single(r => r.Data.ClanData.name == "Iron Wolves"), "");
+			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
+			Assert.Equal("Iron Wolves", GameStart.Field<lanvetor.rambo.clanData.ClanDataBase>(gui.TryGet<ClanInfoDialog>(), "_clan").name);
+			GameStart.Tap(gui.TryGet<ClanInfoDialog>(), "Close");
+			GameStart.RunUntil(() => gui.TryGet<TopDialog>() != null && gui.TryGet<ClanInfoDialog>() == null, "back to the clans' top");
+			dialog = gui.TryGet<TopDialog>();
+			ratings = GameStart.Field<RatingList>(dialog, "_ratingBlock");
 
 			GameStart.TapTab(dialog, "Friends");
 			Assert.True(ratings.gameObject.activeSelf);
