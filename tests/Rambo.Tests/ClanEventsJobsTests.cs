@@ -181,7 +181,8 @@ namespace Rambo.Tests
 		/// indicator and it goes to war against a clan the stand-in keeps, its invitation gone: the war's indicator opens
 		/// the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
-		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once.
+		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once and whose
+		/// chat button opens the chat panel.
 		/// </summary>
 		[Fact]
 		public void AClanWarIsRefusedForTooFewMembersThenRunsItsStagesToItsResultAndRewards()
@@ -305,6 +306,11 @@ namespace Rambo.Tests
 			Assert.Equal("Something went wrong. Try again.", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
 			Assert.Equal(500, GameStart.Logic.Clan.resources["bucks"]);
 			Assert.Equal(500, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
+
+			// The refusal closed by its OK, the clan base screen's chat button opens the chat panel.
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/OkButton");
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "ChatButton");
+			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the chat panel");
 		}
 
 		/// <summary>
