@@ -236,5 +236,25 @@ namespace Rambo.Tests
 			GameStart.Tap(popup, "Back/Buttons/GoHomeButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
 		}
+
+		/// <summary>
+		/// A tap on mine1 opens the mine's popup, whose attack (beside the preview, with no way home) starts the battle on
+		/// the mine's NPC base.
+		/// </summary>
+		[Fact]
+		public void TheMinesPopupOpensAndItsAttackStartsTheMinesBattle()
+		{
+			GameStart.ToHomeBase(_host);
+			GameStart.ToTheGlobalMap();
+			var popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");
+			Assert.True(popup.transform.Find("Back/Enemy/Buttons/PreviewButton").gameObject.activeSelf);
+			Assert.False(popup.transform.Find("Back/Owned/GoHomeButton").gameObject.activeSelf);
+			GameStart.Tap(popup, "Back/Enemy/Buttons/AttackButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "the mine's battle", 60);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.currentBattle != null, "the mine battle's start command", 60);
+			Assert.Equal("npcMine", GameStart.Logic.Data.map.id);
+			var userId = GameStart.Logic.Data.self.userId;
+			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["currentBattle"]?["kind"]?["cellId"] == "mine1", "the stand-in keeps the mine's battle");
+		}
 	}
 }
