@@ -211,8 +211,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// On the Fight button's global map a tap on zone1 opens its popup, whose attack (beside the preview, with no way
-		/// home) starts the battle on its outpost, which is won; back on the map the home cell's popup offers only the way
-		/// home, which it takes.
+		/// home) starts the battle on its outpost, which is won; back on the map the won cell's popup offers neither attack
+		/// nor preview, and the home cell's popup offers only the way home, which it takes. Once the rules' spawn brings an
+		/// NPC back on zone1 (the stand-in's clock two hours ahead), its popup offers the attack again.
 		/// </summary>
 		[Fact]
 		public void ZoneOneIsAttackedFromItsCellsPopupAndThePlayerComesHomeByTheHomeCells()
@@ -230,11 +231,32 @@ namespace Rambo.Tests
 			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>(), "CloseButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
 			Assert.True(DataCenter().GlobalMapModel.GetOpenCell("zone1").IsEverTakeover);
+			// The won cell, its NPC gone, offers neither attack nor preview.
+			popup = GameStart.TapCell<GlobalItemPopup>("zone1");
+			Assert.Null(DataCenter().GlobalMapModel.GetOpenCell("zone1").NpcMapId);
+			Assert.False(popup.transform.Find("Back/Buttons/AttackButton").gameObject.activeSelf);
+			Assert.False(popup.transform.Find("Back/Buttons/PreviewButton").gameObject.activeSelf);
 			popup = GameStart.TapCell<GlobalItemPopup>("home");
 			Assert.Equal("Your base", popup.transform.Find("Back/Title").GetComponent<Text>().text);
 			Assert.False(popup.transform.Find("Back/Buttons/AttackButton").gameObject.activeSelf);
 			GameStart.Tap(popup, "Back/Buttons/GoHomeButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home", 60);
+
+			// Two hours later the rules' spawn brings an NPC back on it, and its popup offers the attack again.
+			try
+			{
+				_host.Server.ClockAheadForTest = System.TimeSpan.FromHours(2);
+				GameStart.Restart();
+			}
+			finally
+			{
+				_host.Server.ClockAheadForTest = System.TimeSpan.Zero;
+			}
+			GameStart.ToTheGlobalMap();
+			popup = GameStart.TapCell<GlobalItemPopup>("zone1");
+			Assert.NotNull(DataCenter().GlobalMapModel.GetOpenCell("zone1").NpcMapId);
+			Assert.True(popup.transform.Find("Back/Buttons/AttackButton").gameObject.activeSelf);
+			Assert.True(popup.transform.Find("Back/Buttons/PreviewButton").gameObject.activeSelf);
 		}
 
 		/// <summary>

@@ -21,5 +21,7 @@ namespace Rambo.GlobalMap
 				throw new Exception("no id to switch");
 			}
 		}
+
+		protected override bool HasEnemyMap => !string.IsNullOrEmpty(_model.PlayerMapId) || base.HasEnemyMap;
 	}
 }

@@ -23,6 +23,11 @@ namespace Rambo.GlobalMap
 		/// </summary>
 		protected abstract string EnemyMapId { get; }
 
+		/// <summary>
+		/// Whether the cell has the map EnemyMapId gives: a won NPC cell has none until its NPC comes back.
+		/// </summary>
+		protected virtual bool HasEnemyMap => !string.IsNullOrEmpty(_model.NpcMapId);
+
 		protected virtual double ChangePeriod
 		{
 			get { return DataCenter.Defs.commonVariables.changeEnemyPeriod; }
@@ -38,8 +43,11 @@ namespace Rambo.GlobalMap
 
 		protected override void AddMenuButtons(Dictionary<CanvasButtonType, UnityAction> buttons)
 		{
-			buttons.Add(CanvasButtonType.PreviewBase, Preview);
-			buttons.Add(CanvasButtonType.StartBattle, StartBattle);
+			if (HasEnemyMap)
+			{
+				buttons.Add(CanvasButtonType.PreviewBase, Preview);
+				buttons.Add(CanvasButtonType.StartBattle, StartBattle);
+			}
 
 			if (_canChangeEnemy)
 				buttons.Add(CanvasButtonType.ChangeEnemy, ChangeEnemy);
