@@ -221,6 +221,72 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// With the dock, the deploy transport and the airport built, each in its slot (the airport's opened by the
+		/// headquarters' second level, whose upgrade is sped up for gems), the layouts dialog's save button saves the base's
+		/// layout, at once the current one; a machine gun bought since, the dialog's load button, with its yes, applies it.
+		/// </summary>
+		[Fact]
+		public void ALayoutSavedWithTheSlotItemsBuiltApplies()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			var hq = UnityEngine.Object.FindObjectOfType<Rambo.Views.HeadquartersView>();
+			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.Upgrade);
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.Upgrade.UpgradeDialog>(), "UpgradeButton");
+			HeadlessPlayer.RunFrames(3);
+			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.SpeedUp);
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "ResourcesBlock/OkButton");
+			GameStart.RunUntil(() => logic.Data.map.items.Values.Single(i => i.defId == "headquarters").level == 1, "the headquarters' second level");
+			foreach (var defId in new[] { "deployTransport", "airport" })
+			{
+				GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
+				GameStart.TapTab(gui.TryGet(ClientType("ScreenPlayerMarket")), "Support");
+				GameStart.TapMarketItem(defId);
+				GameStart.RunUntil(() => logic.Data.map.items.Values.Any(i => i.defId == defId && i.state.stateId == "idle"), "the " + defId + " built", 60);
+			}
+			Assert.Equal(new[] { "airport", "deployTransport", "dock" }, logic.Data.map.items.Values.Where(i => i.slotId != null).Select(i => i.slotId).OrderBy(id => id));
+
+			// The first slot saved: the dialog shows it as the current layout, no alert of a lack of space.
+			var layouts = OpenTheLayouts(gui);
+			GameStart.Tap(layouts, "SaveButton");
+			GameStart.RunUntil(() => !logic.MapLayoutQuerires.isSlotEmpty(0) && _host.Server.CommandNames.Contains("saveLayout"), "the layout saved");
+			HeadlessPlayer.RunFrames(2);
+			Assert.False(GameStart.Field<bool>(layouts, "invalidLayout"));
+			Assert.True(GameStart.Field<GameObject>(layouts, "alreadyUsed").activeSelf);
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.ScreenMessage>(), m => ((UnityEngine.UI.Text)GameStart.Field(m, "_messageText")).text == Elravan.Locale.LocalizedStringExtensions.Localize("mapLayouts_lack_of_space").ToString());
+			GameStart.Tap(layouts, "CloseButton");
+
+			// A machine gun bought on the Defense tab; the dialog, opened again, offers the slot's load, whose yes applies it.
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
+			GameStart.TapTab(gui.TryGet(ClientType("ScreenPlayerMarket")), "Defense");
+			GameStart.TapMarketItem("machineGun");
+			HeadlessPlayer.RunFrames(5);
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => logic.Data.map.items.Values.Any(i => i.defId == "machineGun"), "the machine gun bought");
+			layouts = OpenTheLayouts(gui);
+			GameStart.Tap(layouts, "LoadButton");
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "CommonBlock/YesButton");
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("loadLayout") && gui.TryGet<Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog>() == null, "the layout applied");
+			// The stand-in keeps the slot's layout, the headquarters in it, the slot items standing in their slots out of it.
+			var kept = _host.Server.StateOf(logic.Data.self.userId)["self"]["mapLayouts"];
+			Assert.Equal("0", (string)kept["current"]);
+			var layoutItems = kept["layouts"]["0"]["items"].AsObject();
+			Assert.Contains(logic.Data.map.items.Single(p => p.Value.defId == "headquarters").Key.ToString(), layoutItems.Select(p => p.Key));
+			Assert.DoesNotContain(logic.Data.map.items.Where(p => p.Value.slotId != null).Select(p => p.Key.ToString()), layoutItems.Select(p => p.Key).Contains);
+		}
+
+		/// <summary>The layouts dialog, shown and initialized as TheLayoutsAndSkinsDialogsOpen does (no menu of the client
+		/// opens it: its CanvasButtonType.MapLayouts is wired nowhere).</summary>
+		private static Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog OpenTheLayouts(IGuiManager gui)
+		{
+			var dialog = (Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog)gui.Show(typeof(Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog), null, DisplayMode.DialogAddFront, true, null, null);
+			dialog.Init();
+			HeadlessPlayer.RunFrames(1);
+			return dialog;
+		}
+
+		/// <summary>
 		/// The clearing mission continues from its queue's dialog; the tutorial's first stage, done on the
 		/// way to the home base, does not start again.
 		/// </summary>

@@ -1,7 +1,7 @@
 namespace evtedor.modules.maplayouts
 {
 	/// <summary>
-	/// Writes the saved base layouts: the current place of every map item into a slot, and drops an
+	/// Writes the saved base layouts: the current place of every map item (but the slot items) into a slot, and drops an
 	/// item from them all when it leaves the map.
 	/// </summary>
 	public class LayoutManager : global::haxe.lang.HxObject
@@ -45,6 +45,12 @@ namespace evtedor.modules.maplayouts
 			while (( i < ids.length ))
 			{
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i++));
+				// Slot items stand in their slots, out of the layouts (MapView.SetCurrentLayoutPreview skips them too).
+				if (global::haxe.root.Reflect.hasField(global::haxe.root.Reflect.field(items, id), "slotId"))
+				{
+					continue;
+				}
+				
 				global::haxe.root.Reflect.setField(layoutItems, id, global::evtedor.core.CopyObject.copyObjectDynamic(global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.field(items, id), "coords", 1216652318, true)));
 			}
 			

@@ -82,7 +82,7 @@ namespace evtedor.modules.maplayouts
 		
 		
 		/// <summary>
-		/// True when every item of the map stands where the slot's layout puts it.
+		/// True when every item of the map (but the slot items) stands where the slot's layout puts it.
 		/// </summary>
 		public virtual bool isCurrentLayoutEqualToSlot(int slot)
 		{
@@ -99,6 +99,12 @@ namespace evtedor.modules.maplayouts
 			while (( i < ids.length ))
 			{
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i++));
+				// Slot items stand in their slots, out of the layouts (MapView.SetCurrentLayoutPreview skips them too).
+				if (global::haxe.root.Reflect.hasField(global::haxe.root.Reflect.field(items, id), "slotId"))
+				{
+					continue;
+				}
+				
 				object coords = global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.field(items, id), "coords", 1216652318, true);
 				object saved = global::haxe.root.Reflect.field(layoutItems, id);
 				if (( ( saved == null ) || ( global::haxe.lang.Runtime.getField_f(saved, "x", 120, true) != global::haxe.lang.Runtime.getField_f(coords, "x", 120, true) ) || ( global::haxe.lang.Runtime.getField_f(saved, "y", 121, true) != global::haxe.lang.Runtime.getField_f(coords, "y", 121, true) ) ))
@@ -114,7 +120,7 @@ namespace evtedor.modules.maplayouts
 		
 		/// <summary>
 		/// The saved layout applied to the current map: items it knows go where it put them, items
-		/// built since go to their place or the nearest free one. Null when that does not fit.
+		/// built since go to their place or the nearest free one; slot items are left out. Null when that does not fit.
 		/// </summary>
 		public virtual object getMergedLayout(object layout)
 		{
@@ -138,8 +144,8 @@ namespace evtedor.modules.maplayouts
 				{
 					string id = global::haxe.lang.Runtime.toString(ids.__get(i++));
 					object saved = global::haxe.root.Reflect.field(layoutItems, id);
-					// Saved items are placed first, the others after them.
-					if (( ( pass == 0 ) == ( saved == null ) ))
+					// Saved items are placed first, the others after them; slot items stand in their slots, out of the layouts.
+					if (( ( ( pass == 0 ) == ( saved == null ) ) || global::haxe.root.Reflect.hasField(global::haxe.root.Reflect.field(items, id), "slotId") ))
 					{
 						continue;
 					}
