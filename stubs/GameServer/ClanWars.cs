@@ -76,7 +76,9 @@ namespace GameServer
 						["userId"] = id, ["orderId"] = members.Count, ["attacksUsed"] = 0, ["points"] = 0, ["warDamage"] = 0, ["winsCount"] = 0, ["successfullDefenceCount"] = 0,
 					};
 				}
-				ChangeClan(store, user, answer, side, (new[] { "war" }, new JsonObject
+				// The invitation goes before the war is set: a client seeing both shows the challenge again (the war
+				// indicator's highlight, which its war branch never clears).
+				ChangeClan(store, user, answer, side, (new[] { "warInvitation" }, null), (new[] { "war" }, new JsonObject
 				{
 					["uniqueId"] = (string)clan["id"] + "_" + (string)enemy["id"] + "_" + (long)time,
 					["enemyClanId"] = (string)other["id"],
@@ -84,7 +86,7 @@ namespace GameServer
 					["stage"] = stage.DeepClone(),
 					["stageDurations"] = new JsonArray(stages.Select(s => (JsonNode)(double)s.Value).ToArray()),
 					["members"] = members,
-				}), (new[] { "warInvitation" }, null));
+				}));
 				foreach (var id in WarMembers(side))
 				{
 					var service = Clans.Service("clanWarStarted", new JsonObject { ["stageEndTime"] = (double)stage["endTime"] });

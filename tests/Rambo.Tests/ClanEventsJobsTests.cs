@@ -178,7 +178,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// A clan of one is refused the war (the defs ask two members) at the challenge of the war invitation's post in the
 		/// clan's chat; with a second member, a soldier, who is shown no challenge, the leader takes it up at the war
-		/// indicator and it goes to war against a clan the stand-in keeps, its invitation gone: the war's indicator opens
+		/// indicator and it goes to war against a clan the stand-in keeps, its invitation gone (the indicator no longer
+		/// highlighted as the challenge): the war's indicator opens
 		/// the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
 		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once.
@@ -226,6 +227,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Clan.war != null && GameStart.Logic.Data.self.clanWarFirstPeriod != null, "the war and its first period");
 			Assert.Null(GameStart.Logic.Clan.warInvitation);
 			Assert.Null(_host.Server.ClanOf(clanId)["warInvitation"]);
+			Assert.False(WarIndicator().ViewModel.Highlight);
 			var war = GameStart.Logic.Clan.war;
 			Assert.Equal("firstPeriod", war.stage.id);
 			Assert.NotEqual(clanId, war.enemyClanId);
