@@ -62,17 +62,20 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A new player has a training ground and its squad: the ground's buy units button opens its dialog on the
-		/// first ground's tab, the riflemen with 7 places free, and the home screen's menu offers to strengthen the
-		/// squads; the second ground's tab, past the first headquarters level's limit, is locked: its tap offers no
-		/// purchase. The strengthen tap starts training the riflemen, and the menu then offers to speed it up; the
-		/// dialog's speed-up button trains them at once for gems; its change button's list trains machine gunners in
-		/// their place, and the machine gunner picked again while they fill only goes back.
+		/// A new player has a training ground and its squad; after a won battle and home (the player's data anew), the
+		/// ground's buy units button opens its dialog on the first ground's tab, the riflemen with 7 places free, and the
+		/// home screen's menu offers to strengthen the squads; the second ground's tab, past the first headquarters
+		/// level's limit, is locked: its tap offers no purchase. The strengthen tap starts training the riflemen, and the
+		/// menu then offers to speed it up; the dialog's speed-up button trains them at once for gems; its change button's
+		/// list trains machine gunners in their place, and the machine gunner picked again while they fill only goes
+		/// back.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
 		{
 			GameStart.ToHomeBase(_host);
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
 			var ground = GameStart.Container.Use<IDataCenter>().MapModel.GetMapItems<Rambo.Models.TrainingGroundModel>().Single();
 			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
 			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));

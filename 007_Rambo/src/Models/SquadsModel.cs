@@ -166,6 +166,29 @@ namespace Rambo.Models
 		{
 			base.OnDataInited(gameData);
 			ResetData();
+
+			// The player's data comes anew (self) with each switch back to his own map: the squads
+			// are taken again from it.
+			gameData.selfChanged -= OnSelfChanged;
+			gameData.selfChanged += OnSelfChanged;
+		}
+
+		void OnSelfChanged(PlayerData self)
+		{
+			// A model disposed while the change goes round (an npc chain's, rebuilt by its owner)
+			// has nothing to take.
+			if (_models == null)
+			{
+				return;
+			}
+
+			OnDataInited(Logic.Data);
+			// The rebuilt squads are told as changed, so that those holding the old ones (the
+			// training grounds) take them.
+			foreach (SquadModel model in this)
+			{
+				OnSquadModelChanged(model.Id, model);
+			}
 		}
 
 		public SquadModel GetModel(int groundId)
@@ -190,6 +213,10 @@ namespace Rambo.Models
 			DestroyModels();
 			// After disposal _models is null, so the model must not be used again.
 			_models = null;
+			if (Logic.Data != null)
+			{
+				Logic.Data.selfChanged -= OnSelfChanged;
+			}
 			if (HasData)
 			{
 				Data.ItemChanged -= OnSquadDataChanged;
