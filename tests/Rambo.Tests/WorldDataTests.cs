@@ -116,6 +116,9 @@ namespace Rambo.Tests
 		public void CompetitionsRunAndTheDuelClubHasItsEnergyFromTheStart()
 		{
 			GameStart.ToHomeBase(_host);
+			// A won battle and home first: the duel club's game follows the player's data the switch home brings anew.
+			GameStart.WinTheOutpostBattle();
+			GameStart.HomeFromTheBattle();
 			var dataCenter = DataCenter();
 			Assert.True(dataCenter.CompetitionsModel["cup"].IsActive);
 			Assert.True(dataCenter.CompetitionsModel["duel"].IsMiniGameActive);

@@ -141,6 +141,10 @@ namespace Rambo.Models
       // arrive.
       Update();
       Subscribe(Data);
+      // The player's data comes anew (self) with each switch back to his own map: the game's data
+      // is subscribed again from it.
+      Logic.Data.selfChanged -= OnSelfChanged;
+      Logic.Data.selfChanged += OnSelfChanged;
 
       Subscribe<EventOpponentsRefreshed>(OnEventOpponentsRefreshed);
       Subscribe<EventPeriodChanged>(OnEventPeriodChanged);
@@ -151,6 +155,12 @@ namespace Rambo.Models
       _opponentsDataProvider.DataIsReady += OnOpponentsRefreshCompleted; 
     }
 
+    private void OnSelfChanged(PlayerData self)
+    {
+      if (Data != null)
+        Subscribe(Data);
+    }
+
     private void OnOpponentsRefreshCompleted(IEnumerable<TOpponentData> opponents)
     {
       OpponentsData = opponents;
@@ -159,6 +169,8 @@ namespace Rambo.Models
     protected override void OnDispose()
     {
       base.OnDispose();
+      if (Logic.Data != null)
+        Logic.Data.selfChanged -= OnSelfChanged;
       if(Data != null)
         Unscribe(Data);
     }
