@@ -139,6 +139,7 @@ namespace Rambo.Tests
 			GameStart.Tap(Shown<ClanElement>(search).Single(), "");
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
 			var members = GameStart.Field<ClanMembersContent>(gui.TryGet<ClanInfoDialog>(), "_membersContent");
+			Assert.Equal("Join", GameStart.Field<Text>(GameStart.Field<ClanRequestFormElement>(members, "_requestForm"), "_buttonLabel").text);
 			GameStart.Tap(GameStart.Field<ClanRequestFormElement>(members, "_requestForm"), "Button");
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the player joins the clan");
 			Assert.Equal("Iron Wolves", GameStart.Logic.Clan.name);

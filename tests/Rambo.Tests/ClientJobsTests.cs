@@ -135,6 +135,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>() != null, "the free chest opened");
 			var modal = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
 			GameStart.RunUntil(() => GameStart.Field<Text>(modal, "_heroName").gameObject.activeSelf, "the parts shown");
+			Assert.Equal("You got hero parts", GameStart.Field<Text>(modal, "_heroName").text);
 			Assert.Equal(1, self.heroParts.Count);
 			Assert.InRange(self.heroParts.Values.Single(), 1, 2);
 			GameStart.Field<Button>(modal, "_clickArea").onClick.Invoke();

@@ -99,6 +99,7 @@ namespace Rambo.Tests
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			int real = logic.Data.self.player.resources["real"];
 			GameStart.Tap(dialog, "TrainingBlock/SpeedUpButton");
+			Assert.Matches(@"^Finish training Rifleman now for \d+ gems\?$", GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "_resourcesBlock"), "_label").text);
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "ResourcesBlock/OkButton");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("idle", ground.State.stateId);
@@ -204,6 +205,7 @@ namespace Rambo.Tests
 			// still locked, offers no apply button.
 			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
 			GameStart.Tap(Skin(achievements, "stone"), "ApplySkinButton");
+			Assert.Equal("Change your base's skin to Stone base?", GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "_commonBlock"), "_label").text);
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "CommonBlock/YesButton");
 			GameStart.RunUntil(() => logic.Data.self.primaryLocation == "stone" && GameStateManager.GameState == GameState.Location
 				&& gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>() != null, "the stone skin's base", 60);
