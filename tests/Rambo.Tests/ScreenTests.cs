@@ -328,6 +328,7 @@ namespace Rambo.Tests
 
 				Assert.True(Locale.Current.RTL);
 				Assert.Equal("موافق", "ok_button".TryGet());
+				Assert.Equal("بلا درع", ((Text)GameStart.Field(GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>(), "_shieldStatusText")).text);
 				options = OpenOptions();
 				Assert.Equal("العربية", ((Text)GameStart.Field(options, "_curLanguageText")).text);
 				GameStart.Tap(options, "MainBlock/FaqButton");
