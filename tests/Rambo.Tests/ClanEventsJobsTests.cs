@@ -471,6 +471,20 @@ namespace Rambo.Tests
 				var indicator = GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>().GetComponentsInChildren<CompetitionIndicatorView>(true).Single(i => i.ViewModel.CompetitionId == "cup");
 				Assert.False(indicator.ViewModel.Visible);
 				Assert.False(indicator.gameObject.activeSelf);
+
+				// Its seven days past (the statue's expireDuration), the game started again expires it (expireMapItem); the
+				// next start, whose state holds it expired, reaches the home base, the statue shown expired.
+				ClockAt(GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "cupStatue").state.endTime + 60000);
+				GameStart.Restart();
+				GameStart.RunUntil(() => GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "cupStatue").state.stateId == "expired", "the statue expired");
+				GameStart.Logic.SendBatchForce();
+				GameStart.RunUntil(() => _host.Server.CommandNames.Contains("expireMapItem"), "the expiry sent");
+				GameStart.Restart();
+				var statue = (Rambo.Views.Common.MapItemBase)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "cupStatue");
+				statue.SetSelected();
+				HeadlessPlayer.RunFrames(2);
+				var labels = GameStart.Field<Rambo.Views.Behaviours.MapItemMenuLabels>(GameStart.Field(statue, "_menuManager"), "_labels");
+				Assert.Equal("Expired", GameStart.Field<Text>(labels, "_name").text);
 			}
 			finally
 			{
