@@ -38,6 +38,8 @@ namespace Rambo.Tests
 			// placement is one of the defs' (the stand-in has no fill).
 			Assert.Empty(logged.Where(l => l.StartsWith("Error") || l.StartsWith("Exception")));
 			Assert.DoesNotContain(logged, l => l.Contains("not registred:MainScreenOfferwall"));
+			// The home screen shows the new player at level 1: the rules' level 0, no threshold of the levels table passed.
+			Assert.Equal("1", GameStart.Field<UnityEngine.UI.Text>(GameStart.Container.Use<Rambo.Services.ViewServices.IGuiManager>().TryGet<Rambo.Gui.Controllers.ScreenMain>(), "_levelLabel").text);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("sessionStart"), "sessionStart in a batch");
 
 			var names = _host.Server.Received.Skip(before).Select(r => r.Name).ToList();
@@ -126,8 +128,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// At level 4 the rules set the name stage, whose step opens the name dialog: a blank name is refused (its done
-		/// button stays off), a name typed and done sets it (setPlayerName), which ends the stage. Level 4 asks 700 exp,
-		/// more than the defs' builds give a new player: the player has 695, and the mercenary center's build gives 5.
+		/// button stays off), a name typed and done sets it (setPlayerName), which ends the stage. Level 4 (shown 5) asks 1500
+		/// exp, more than the defs' builds give a new player: the player has 1495, and the mercenary center's build gives 5.
 		/// All after a won battle, whose switch home brings the player's data anew: the stage set then runs all the
 		/// same, and the name then set reaches the chat, which authorizes.
 		/// </summary>
@@ -139,7 +141,7 @@ namespace Rambo.Tests
 			GameStart.HomeFromTheBattle();
 			var logic = GameStart.Logic;
 			var self = logic.Data.self;
-			((evtedor.Context)GameStart.Field(logic, "_context")).storage._set(new haxe.root.Array<object>(new object[] { "self", "player", "exp" }), 695);
+			((evtedor.Context)GameStart.Field(logic, "_context")).storage._set(new haxe.root.Array<object>(new object[] { "self", "player", "exp" }), 1495);
 			GameStart.BuildTheMercenaryCenter();
 			Assert.Equal("enterName0", self.tutorialStage);
 			var gui = GameStart.Container.Use<Rambo.Services.ViewServices.IGuiManager>();
