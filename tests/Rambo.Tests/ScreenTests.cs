@@ -181,7 +181,8 @@ namespace Rambo.Tests
 		/// the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
 		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
 		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
-		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab.
+		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab, where the medal chest, bought,
+		/// opens and gives its medals.
 		/// </summary>
 		[Fact]
 		public void TheHeroScreenOpensFromItsButtonAndTheBoostDialogBoostsAHero()
@@ -265,6 +266,19 @@ namespace Rambo.Tests
 			Assert.Null(gui.TryGet<BoostHeroDialog>());
 			Assert.Equal("Premium", GameStart.Field(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "_curTabType").ToString());
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("spendExpertiseCards"), "the cards sent");
+
+			// There the medal chest: its dialog's buy button (the price's OK) buys it for its 10 gems, and its opening gives
+			// its 5 medals.
+			var elementType = typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement");
+			var medalChest = UnityEngine.Object.FindObjectsOfType(elementType)
+				.Single(e => ((Rambo.Gui.Data.MarketElementData)elementType.GetProperty("Data").GetValue(e))?.DefId == "medalChest");
+			GameStart.Tap((Component)medalChest, "MainButton");
+			int real = GameStart.Logic.Data.self.player.resources["real"];
+			GameStart.BuyOneChest(gui.TryGet<Rambo.Gui.Controllers.ChestInfo.ChestInfoDialog>());
+			GameStart.RunUntil(() => gui.TryGet<UiEffectModal>() != null, "the medal chest opened");
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal") == 5, "the chest's medals");
+			Assert.Equal(real - 10, GameStart.Logic.Data.self.player.resources["real"]);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest"), "the chest's opening sent");
 		}
 
 		/// <summary>
