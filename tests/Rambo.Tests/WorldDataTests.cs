@@ -274,6 +274,7 @@ namespace Rambo.Tests
 			var popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");
 			Assert.True(popup.transform.Find("Back/Enemy/Buttons/PreviewButton").gameObject.activeSelf);
 			Assert.False(popup.transform.Find("Back/Owned/GoHomeButton").gameObject.activeSelf);
+			Assert.Matches("^Produces \\d+ iron$", GameStart.Field<UnityEngine.UI.Text>(popup, "_upperText").text);
 			GameStart.Tap(popup, "Back/Enemy/Buttons/AttackButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "the mine's battle", 60);
 			GameStart.RunUntil(() => GameStart.Logic.Data.self.currentBattle != null, "the mine battle's start command", 60);
