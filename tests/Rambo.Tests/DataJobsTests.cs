@@ -177,10 +177,11 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The layouts dialog opens with its six slots (the last opened at the second headquarters level). The
-		/// achievements button opens the achievements dialog, whose skins tab's tap lists the base skins, the desert's
-		/// progress counting the rock the tutorial cleared; the stone skin, unlocked by it, is applied by its card's
-		/// button, the locked desert offering none; the dialog's close button closes it, no exception logged.
+		/// The layouts dialog opens by the headquarters' menu button, with its six slots (the last opened at the second
+		/// headquarters level). The achievements button opens the achievements dialog, whose skins tab's tap lists the
+		/// base skins, the desert's progress counting the rock the tutorial cleared; the stone skin, unlocked by it, is
+		/// applied by its card's button, the locked desert offering none; the dialog's close button closes it, no
+		/// exception logged.
 		/// </summary>
 		[Fact]
 		public void TheLayoutsAndSkinsDialogsOpen()
@@ -190,7 +191,7 @@ namespace Rambo.Tests
 			Assert.Equal(1, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(0));
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
 			var gui = GameStart.Container.Use<IGuiManager>();
-			Call(gui.Show(ClientType("MapLayoutsDialog"), null, DisplayMode.DialogAddFront, true, null, null), "Init");
+			Assert.NotNull(OpenTheLayouts(gui));
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "AchievementsButton");
 			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
 			GameStart.TapTab(achievements, "Skins");
@@ -289,14 +290,11 @@ namespace Rambo.Tests
 			Assert.DoesNotContain(logic.Data.map.items.Where(p => p.Value.slotId != null).Select(p => p.Key.ToString()), layoutItems.Select(p => p.Key).Contains);
 		}
 
-		/// <summary>The layouts dialog, shown and initialized as TheLayoutsAndSkinsDialogsOpen does (no menu of the client
-		/// opens it: its CanvasButtonType.MapLayouts is wired nowhere).</summary>
+		/// <summary>The layouts dialog, opened by the headquarters' menu button.</summary>
 		private static Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog OpenTheLayouts(IGuiManager gui)
 		{
-			var dialog = (Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog)gui.Show(typeof(Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog), null, DisplayMode.DialogAddFront, true, null, null);
-			dialog.Init();
-			HeadlessPlayer.RunFrames(1);
-			return dialog;
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectOfType<Rambo.Views.HeadquartersView>(), Rambo.Views.Behaviours.CanvasButtonType.MapLayouts);
+			return gui.TryGet<Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog>();
 		}
 
 		/// <summary>
