@@ -266,8 +266,9 @@ namespace Rambo.Tests
 			}
 			Assert.Equal(new[] { "airport", "deployTransport", "dock" }, logic.Data.map.items.Values.Where(i => i.slotId != null).Select(i => i.slotId).OrderBy(id => id));
 
-			// The first slot saved: the dialog shows it as the current layout, no alert of a lack of space.
+			// The first slot, empty, offers no load; saved, the dialog shows it as the current layout, no alert of a lack of space.
 			var layouts = OpenTheLayouts(gui);
+			Assert.False(layouts.transform.Find("LoadButton").gameObject.activeSelf);
 			GameStart.Tap(layouts, "SaveButton");
 			GameStart.RunUntil(() => !logic.MapLayoutQuerires.isSlotEmpty(0) && _host.Server.CommandNames.Contains("saveLayout"), "the layout saved");
 			HeadlessPlayer.RunFrames(2);
