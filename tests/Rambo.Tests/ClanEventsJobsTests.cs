@@ -183,7 +183,9 @@ namespace Rambo.Tests
 		/// the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
 		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once and whose
-		/// chat button opens the chat panel.
+		/// chat button opens the chat panel, its clans and tops buttons the clan's info and the tops, its market button the
+		/// clan market, its heroes button the hero select for the carrier, its home button home; the soldier's clan base
+		/// offers him no market.
 		/// </summary>
 		[Fact]
 		public void AClanWarIsRefusedForTooFewMembersThenRunsItsStagesToItsResultAndRewards()
@@ -217,7 +219,7 @@ namespace Rambo.Tests
 
 			// A second player joins, a soldier: the clan's invitation shows him no challenge. The leader, back, goes to war,
 			// which takes the invitation.
-			Start();
+			var soldier = Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan?.warInvitation != null, "joined, the clan's invitation");
 			HeadlessPlayer.RunFrames(2);
@@ -313,6 +315,45 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/OkButton");
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "ChatButton");
 			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the chat panel");
+
+			// Its clans button: the clan's info, closed by its close; its tops button: the tops.
+			var carrier = gui.TryGet<ScreenCarrier>();
+			GameStart.Tap(carrier, "ClansButton");
+			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's info");
+			Assert.Equal(clanId, GameStart.Field<lanvetor.rambo.clanData.ClanDataBase>(gui.TryGet<ClanInfoDialog>(), "_clan").id);
+			GameStart.Tap(gui.TryGet<ClanInfoDialog>(), "Close");
+			GameStart.Tap(carrier, "TopsButton");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TopDialog>() != null, "the tops");
+
+			// The leader's market button: the clan market.
+			GameStart.Tap(carrier, "MarketButton");
+			var clanMarket = typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.ScreenClanMarket");
+			GameStart.RunUntil(() => gui.TryGet(clanMarket) != null, "the clan market");
+			var market = (Component)gui.TryGet(clanMarket);
+			Assert.Equal(MarketType.ClanEconomy, GameStart.Field<MarketType>(market, "_curTabType"));
+			GameStart.Tap(market, "Close");
+			GameStart.RunUntil(() => gui.TryGet(clanMarket) == null && gui.TryGet<ScreenCarrier>() != null, "the clan market closed, the clan base screen again");
+			carrier = gui.TryGet<ScreenCarrier>();
+
+			// The heroes button: the hero select for the carrier, closed by its close; the home button: home.
+			GameStart.Tap(carrier, "HeroesButton");
+			var heroSelect = typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
+			GameStart.RunUntil(() => gui.TryGet(heroSelect) != null, "the hero select");
+			var heroes = (Component)gui.TryGet(heroSelect);
+			Assert.Equal(Rambo.Models.HeroActionType.Carrier, GameStart.Field<Rambo.Models.HeroActionData>(heroes, "_data").Type);
+			Assert.Equal(GameStart.Logic.Clan.map.id, GameStart.Field<Rambo.Models.HeroActionData>(heroes, "_data").MapId);
+			GameStart.Tap(heroes, "Close");
+			GameStart.RunUntil(() => gui.TryGet(heroSelect) == null && gui.TryGet<ScreenCarrier>() != null, "the hero select closed, the clan base screen again");
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HomeButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location && gui.TryGet<ScreenLocal>() != null, "home", 60);
+
+			// The soldier's clan base offers him no market: his role can't edit the carrier's items.
+			StartAgain(soldier);
+			gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "the soldier on the clan base", 60);
+			Assert.True(gui.TryGet<ScreenCarrier>().transform.Find("ChatButton").gameObject.activeInHierarchy);
+			Assert.False(gui.TryGet<ScreenCarrier>().transform.Find("MarketButton").gameObject.activeInHierarchy);
 		}
 
 		/// <summary>

@@ -83,7 +83,9 @@ namespace Rambo.Gui.Controllers
                 Type = HeroActionType.Carrier,
                 MapId = _logic.Clan.map.id
             };
-            _guiManager.ShowScreen<ScreenHeroSelect>().Init(action, true, null, false, _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
+            // Showing the hero screen closes this one, at once at the lowest quality level.
+            var disabler = _dataCenter.HeroesModel.HeroDisablers.CommonDisabler;
+            _guiManager.ShowScreen<ScreenHeroSelect>().Init(action, true, null, false, disabler);
         }
 
         public void OnClansClicked()
