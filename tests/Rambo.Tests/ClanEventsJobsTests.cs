@@ -316,7 +316,7 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "ChatButton");
 			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the chat panel");
 
-			// Its clans button: the clan's info, closed by its close; its tops button: the tops.
+			// Its clans button: the clan's info, closed by its close; its tops button: the tops, closed by theirs.
 			var carrier = gui.TryGet<ScreenCarrier>();
 			GameStart.Tap(carrier, "ClansButton");
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's info");
@@ -324,6 +324,8 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ClanInfoDialog>(), "Close");
 			GameStart.Tap(carrier, "TopsButton");
 			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TopDialog>() != null, "the tops");
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.TopDialog>(), "Close");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TopDialog>() == null, "the tops closed by their close");
 
 			// The leader's market button: the clan market.
 			GameStart.Tap(carrier, "MarketButton");
