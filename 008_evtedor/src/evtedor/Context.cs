@@ -74,12 +74,21 @@ namespace evtedor {
 		/// <summary>
 		/// Runs one command and returns {result, changes, hash, changesDescription}. The command
 		/// first records its id as the last command of the state, so the client and the server
-		/// number the next one alike.
+		/// number the next one alike. A command is all or nothing: when the rules refuse it, its
+		/// writes, the id among them, go back and it leaves no changes.
 		/// </summary>
 		public virtual object execute(int commandId, double time, string name, Array args) {
 			this.transaction.changes = new Array(new object[0]);
-			this.storage._set(new Array(new object[]{"self", "options", "lastCommandId"}), commandId);
-			object result = this.commands.execute(time, name, args);
+			object result;
+			try {
+				this.storage._set(new Array(new object[]{"self", "options", "lastCommandId"}), commandId);
+				result = this.commands.execute(time, name, args);
+			}
+			catch (System.Exception) {
+				this.storage.undo(this.transaction.changes);
+				this.transaction.changes = new Array(new object[0]);
+				throw;
+			}
 			Array changes = this.transaction.changes;
 			string description = Context.describeChanges(changes);
 			return new DynamicObject(new int[]{142895325, 1288483075, 1913444537}, new object[]{result, changes, description}, new int[]{1158164430}, new double[]{Utils.hash(description)});

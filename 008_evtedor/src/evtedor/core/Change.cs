@@ -12,8 +12,8 @@ namespace evtedor.core {
 
 		protected static readonly string[] __hx_constructs = new string[]{"Set", "Delete", "UseService", "CreateService", "Stat", "ExecuteServerCommand", "ClientEvent"};
 
-		public static Change Set(Array path, object newValue) { return new evtedor.core.Change_Set(path, newValue); }
-		public static Change Delete(Array path) { return new evtedor.core.Change_Delete(path); }
+		public static Change Set(Array path, object newValue, object oldValue) { return new evtedor.core.Change_Set(path, newValue, oldValue); }
+		public static Change Delete(Array path, object oldValue) { return new evtedor.core.Change_Delete(path, oldValue); }
 		public static Change UseService(string id) { return new evtedor.core.Change_UseService(id); }
 		public static Change CreateService(string type, string ownerType, string ownerId, object data) { return new evtedor.core.Change_CreateService(type, ownerType, ownerId, data); }
 		public static Change Stat(object stat) { return new evtedor.core.Change_Stat(stat); }
@@ -22,17 +22,21 @@ namespace evtedor.core {
 	}
 
 	/// <summary>
-	/// Case index 0: the value now stored at path.
+	/// Case index 0: the value now stored at path; oldValue, the one it replaced (null where there was none), is
+	/// kept for DataStorage.undo and is not among the params.
 	/// </summary>
 	public sealed class Change_Set : evtedor.core.Change {
-		public Change_Set(Array path, object newValue) : base(0) {
+		public Change_Set(Array path, object newValue, object oldValue) : base(0) {
 			this.path = path;
 			this.newValue = newValue;
+			this.oldValue = oldValue;
 		}
 
 		public readonly Array path;
 
 		public readonly object newValue;
+
+		public readonly object oldValue;
 
 		public override Array getParams() {
 			return new Array(new object[]{this.path, this.newValue});
@@ -44,14 +48,18 @@ namespace evtedor.core {
 	}
 
 	/// <summary>
-	/// Case index 1: the value at path was removed.
+	/// Case index 1: the value at path was removed; oldValue, that value, is kept for DataStorage.undo and is
+	/// not among the params.
 	/// </summary>
 	public sealed class Change_Delete : evtedor.core.Change {
-		public Change_Delete(Array path) : base(1) {
+		public Change_Delete(Array path, object oldValue) : base(1) {
 			this.path = path;
+			this.oldValue = oldValue;
 		}
 
 		public readonly Array path;
+
+		public readonly object oldValue;
 
 		public override Array getParams() {
 			return new Array(new object[]{this.path});

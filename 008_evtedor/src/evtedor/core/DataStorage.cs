@@ -42,11 +42,12 @@ namespace evtedor.core {
 			while (level < path.length && GenericDataStorage.getPath(this.data, path.slice(0, level)) != null) {
 				level++;
 			}
+			Array changed = path.slice(0, level);
+			object old = GenericDataStorage.getPath(this.data, changed);
 			base._set(path, value);
 			// The change keeps a copy of the value as it was set, in the form parsed JSON has (Array<object>,
 			// DynamicObject), as the client's data wrappers read the state.
-			Array changed = path.slice(0, level);
-			this.transaction.changes.push(Change.Set(changed, CopyObject.copyObjectDynamic(GenericDataStorage.getPath(this.data, changed))));
+			this.transaction.changes.push(Change.Set(changed, CopyObject.copyObjectDynamic(GenericDataStorage.getPath(this.data, changed)), old));
 		}
 
 		public override void _delete(Array path) {
@@ -55,8 +56,35 @@ namespace evtedor.core {
 			if (GenericDataStorage.getPath(this.data, path.slice(0, path.length - 1)) == null) {
 				return;
 			}
+			object old = GenericDataStorage.getPath(this.data, path);
 			base._delete(path);
-			this.transaction.changes.push(Change.Delete(path.copy()));
+			this.transaction.changes.push(Change.Delete(path.copy(), old));
+		}
+
+		/// <summary>
+		/// Takes back the writes recorded in changes, the last first, without recording them: a refused
+		/// command leaves the state as it found it.
+		/// </summary>
+		public virtual void undo(Array changes) {
+			for (int i = changes.length - 1; i >= 0; i--) {
+				Change_Set set = changes.__get(i) as Change_Set;
+				Change_Delete delete = changes.__get(i) as Change_Delete;
+				if (set != null && set.oldValue == null) {
+					base._delete(set.path);
+				}
+				else if (set != null) {
+					base._set(set.path, set.oldValue);
+				}
+				else if (delete != null && delete.oldValue != null) {
+					Array array = GenericDataStorage.getPath(this.data, delete.path.slice(0, delete.path.length - 1)) as Array;
+					if (array != null) {
+						array.insert(Runtime.toInt(delete.path.__get(delete.path.length - 1)), delete.oldValue);
+					}
+					else {
+						base._set(delete.path, delete.oldValue);
+					}
+				}
+			}
 		}
 
 		void checkModification(Array path) {
