@@ -232,9 +232,18 @@ namespace Rambo.Tests
 				GameStart.Tap(medal, "SelectButton");
 			var boost = (HeroBoostController)GameStart.Field(dialog, "_boostContent");
 			Assert.True(((GameObject)GameStart.Field(boost, "_boostButton")).activeSelf);
-			GameStart.Tap(dialog, "BoostContent/BoostButton");
-			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(1, sniper.level);
+			// The boost button tapped twice while a batch is on its way: both boosts wait behind it, and the second, the
+			// medals spent by the first, is refused and leaves the exp in the rules where the first put it.
+			var queue = (Elravan.Server.ProcessingQueue)GameStart.Field(GameStart.Logic, "_processingQueue");
+			GameStart.RunUntil(() => queue.GetRunningTasks().Any(t => t is Elravan.Server.SendBatchTask), "a batch on its way", 15);
+			var boostButton = dialog.transform.Find("BoostContent/BoostButton").GetComponent<Button>();
+			boostButton.onClick.Invoke();
+			Assert.True(boostButton.gameObject.activeInHierarchy && boostButton.interactable);
+			boostButton.onClick.Invoke();
+			GameStart.RunUntil(() => sniper.level == 1, "the boost");
+			HeadlessPlayer.RunFrames(2);
+			var rules = (evtedor.Context)GameStart.Field(GameStart.Logic, "_context");
+			Assert.Equal(100, Convert.ToInt32(rules.storage._get(new haxe.root.Array(new object[] { "self", "heroes", sniper.heroId.ToString(), "exp" }))));
 			Assert.Equal(0, GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
 			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>(), m => m.Data != null);
 			Assert.False(((GameObject)GameStart.Field(boost, "_boostButton")).activeSelf);
@@ -279,6 +288,23 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal") == 5, "the chest's medals");
 			Assert.Equal(real - 10, GameStart.Logic.Data.self.player.resources["real"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("openChest"), "the chest's opening sent");
+
+			// A medal of them boosts the sniper by its 50 exp, on the client and on the stand-in alike.
+			var modal = gui.TryGet<UiEffectModal>();
+			GameStart.Field<Button>(modal, "_clickArea").onClick.Invoke();
+			GameStart.Field<Button>(modal, "_clickArea").onClick.Invoke();
+			GameStart.RunUntil(() => gui.TryGet<UiEffectModal>() == null, "the chest's opening closed");
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ChestInfo.ChestInfoDialog>(), "Close");
+			GameStart.Tap((Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			GameStart.Tap((Component)gui.TryGet(screenType), "BoostAndFuseButton");
+			GameStart.Tap(gui.TryGet<BoostHeroDialog>().HeroCard, "NoHero/AddHeroButton");
+			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "MainButton");
+			HeadlessPlayer.RunFrames(3);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>().First(m => m.Data != null), "SelectButton");
+			GameStart.Tap(gui.TryGet<BoostHeroDialog>(), "BoostContent/BoostButton");
+			GameStart.RunUntil(() => (int)_host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["heroes"][sniper.heroId.ToString()]["exp"] == 150, "the boost kept by the stand-in");
+			Assert.Equal(150, sniper.exp);
 		}
 
 		/// <summary>
