@@ -177,12 +177,13 @@ namespace Rambo.Tests
 		/// points make, the steel, the medals, the ability card). Without a mercenary center its boost and fuse button asks to build
 		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
 		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
-		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
-		/// the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
+		/// on the hero screen, and the sniper's two medals, tapped, and the boost button, tapped twice while a batch is on its
+		/// way, raise it a level; the second boost, its medals spent by the first, is refused and leaves the rules' exp as the
+		/// first left it. The medals spent, the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
 		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
 		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
 		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab, where the medal chest, bought,
-		/// opens and gives its medals.
+		/// opens and gives its medals. One of them, on the boost dialog, gives the sniper 150 exp, on the client and the stand-in.
 		/// </summary>
 		[Fact]
 		public void TheHeroScreenOpensFromItsButtonAndTheBoostDialogBoostsAHero()
