@@ -153,7 +153,7 @@ namespace Rambo.Tests
 		/// player's own row offers no tooltip; the clans tab lists its clans, a row's tap opens that clan's window, whose
 		/// close goes back to them; the friends tab shows the player not
 		/// connected; the dialog then closes with nothing logged. Opened again, another player's row's tooltip offers
-		/// the visit of his base, whose button starts it.
+		/// the visit of his base, whose button starts it: the main screen shows his name, and home the player's own.
 		/// </summary>
 		[Fact]
 		public void TheTopButtonOpensTheTopsWhoseTabsSwitchByTheirTaps()
@@ -248,6 +248,19 @@ namespace Rambo.Tests
 			GameStart.Tap(visit.transform, "");
 			GameStart.RunUntil(() => gui.TryGet<ScreenForeignPreview>() != null, "the visit of his base", 60);
 			Assert.Equal(GameState.MapPreview, GameStateManager.GameState);
+			// The main screen stays over his base, in preview mode: his name, its info panels' buttons hidden, its level
+			// button refused. The preview's home button brings the player's own name and the buttons back.
+			HeadlessPlayer.RunFrames(1);
+			var main = gui.TryGet<ScreenMain>();
+			Assert.Equal("Wolf", GameStart.Field<Text>(main, "_nameText").text);
+			Assert.False(GameStart.Field<RectTransform>(main, "_battleReportsContainer").gameObject.activeSelf);
+			Assert.False(GameStart.Field<Button>(main, "_levelButton").enabled);
+			GameStart.Field<LocalScreenBackButton>(gui.TryGet<ScreenForeignPreview>(), "_homeButton").onClick.Invoke();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location && gui.TryGet<ScreenLocal>() != null, "home", 60);
+			main = gui.TryGet<ScreenMain>();
+			Assert.Equal("Player", GameStart.Field<Text>(main, "_nameText").text);
+			Assert.True(GameStart.Field<RectTransform>(main, "_battleReportsContainer").gameObject.activeSelf);
+			Assert.True(GameStart.Field<Button>(main, "_levelButton").enabled);
 		}
 
 		/// <summary>The cup's indicator opens the cup, whose summary shows the player's row first, with its place icon.</summary>

@@ -19,15 +19,16 @@ namespace Rambo.Gui.Controllers
     public static class GuiManagerTools
     {
         /// <summary>
-        /// The main screen stays over the state screens, and is opened again when a battle has closed
-        /// it; the state screen replaces the open one. A previewed map gets its screen from the
-        /// caller, and a carrier shows the given clan.
+        /// The main screen stays over the state screens, a previewed map's too (the preview shows the
+        /// visited player on it), and is opened again when a battle or a loading has closed it; the
+        /// state screen replaces the open one. A previewed map gets its screen from the caller, and
+        /// a carrier shows the given clan, the own one with its main screen (the war panel).
         /// </summary>
         public static void ShowGui(this IGuiManager guiManager, IDataCenter dataCenter, ClanDataBase clanData = null)
         {
             var state = GameStateManager.GameState;
 
-            if (!GameStateTools.IsPreview(state) && guiManager.TryGet<ScreenMain>() == null)
+            if (guiManager.TryGet<ScreenMain>() == null)
             {
                 guiManager.ShowPersistent<ScreenMain>().Init();
             }
@@ -45,6 +46,10 @@ namespace Rambo.Gui.Controllers
                 if (clanData != null)
                 {
                     guiManager.ShowScreen<ScreenCarrier>().Init(clanData);
+                }
+                if (GameStateTools.IsOurCarrier(state) && guiManager.TryGet<ScreenCarrierMain>() == null)
+                {
+                    guiManager.ShowPersistent<ScreenCarrierMain>();
                 }
             }
             else if (GameStateTools.IsOurLocation(state))
