@@ -67,8 +67,8 @@ namespace Rambo.Tests
 		/// home screen's menu offers to strengthen the squads; the second ground's tab, past the first headquarters
 		/// level's limit, is locked: its tap offers no purchase. The strengthen tap starts training the riflemen, and the
 		/// menu then offers to speed it up; the dialog's speed-up button trains them at once for gems; its change button's
-		/// list trains machine gunners in their place, and the machine gunner picked again while they fill only goes
-		/// back.
+		/// list (the units only, a card each) trains machine gunners in their place, and the machine gunner picked again
+		/// while they fill only goes back.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
@@ -111,8 +111,10 @@ namespace Rambo.Tests
 
 			// The squad's change button opens the unit list, where the machine gunner's tap trains a squad of them in
 			// the riflemen's place and comes back to the ground's dialog; the machine gunner picked again while they
-			// fill only goes back: nothing recruited or paid, the training's end kept.
+			// fill only goes back: nothing recruited or paid, the training's end kept. The list holds the units, a card each.
 			GameStart.Tap(dialog, "SquadInfo/ChangeButton");
+			Assert.Equal(GameStart.Container.Use<IDataCenter>().ResearchModel.GetSortedUnits(), gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>()
+				.GetComponentsInChildren<Rambo.Gui.Controllers.UnitSelectItem>().Select(i => (string)GameStart.Field(i, "_unitDefId")));
 			GameStart.Tap(Unit(gui, "machineGunner"), "MainButton");
 			HeadlessPlayer.RunFrames(5);
 			var squad = logic.Data.self.squads[ground.ItemId].units;
