@@ -581,6 +581,43 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The medal chest's pack button: its 80 gems, past a new player's 50, refused (the shop offered in its stead,
+		/// whose gems, granted by the billing stand-in, bought there), then it buys the pack of ten for them, the first of
+		/// which opens with its medals.
+		/// </summary>
+		[Fact]
+		public void AChestPackPastTheGemsIsRefusedAndBoughtOnceTheyAreThere()
+		{
+			Start();
+			var self = GameStart.Logic.Data.self;
+			var gui = GameStart.Container.Use<IGuiManager>();
+			int real = self.player.resources["real"], medals = self.heroBoostConsumables.GetValueOrDefault("medal");
+			GameStart.Tap(GameStart.OpenTheChestDialog("medalChest"), "MultipleButton");
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/OkButton");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<ChestInfoDialog>());
+			Assert.Equal(real, self.player.resources["real"]);
+			Assert.DoesNotContain("buyChestPack", _host.Server.CommandNames);
+
+			// The shop it opens: its gems product (granted), then the chest there.
+			var elementType = typeof(GameStateManager).Assembly.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement");
+			Func<Func<object, bool>, Component> element = data => (Component)UnityEngine.Object.FindObjectsOfType(elementType).Single(e => data(elementType.GetProperty("Data").GetValue(e)));
+			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.gems.small");
+			GameStart.Tap(element(data => data is Rambo.Gui.Data.MarketInAppData inApp && inApp.DefId == "rambo.gems.small"), "MainButton");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 110, "the gems given");
+			GameStart.Tap(element(data => (data as Rambo.Gui.Data.MarketElementData)?.DefId == "medalChest"), "MainButton");
+			var chest = gui.TryGet<ChestInfoDialog>();
+			GameStart.Tap(chest, "MultipleButton");
+			var buy = GameStart.Field<SimpleDialog>(chest, "_buyDialog");
+			Assert.Equal("Buy the Medal chest x10 for 80 gems?", GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(buy, "_resourcesBlock"), "_label").text);
+			GameStart.Tap(buy, "ResourcesBlock/OkButton");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 110 - 80, "the pack bought");
+			GameStart.RunUntil(() => self.heroBoostConsumables.GetValueOrDefault("medal") == medals + 5, "the first chest's medals");
+			Assert.Equal(9, self.chests["medalChest"]);
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("buyChestPack"), "the pack's purchase sent");
+		}
+
+		/// <summary>
 		/// A player holding two heroes, the sniper and the subscription's rented sicario (the Premium tab's subscription, its
 		/// window's purchase button, the purchase granted; skills0 then set), back home from a won battle (the switch home
 		/// brings his data anew): the hero chest bought from its dialog reveals its hero by name once its folder's animation
