@@ -283,7 +283,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
-		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts.
+		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts. The builders' base's
+		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
+		/// upgrade and gives the base its second level.
 		/// </summary>
 		[Fact]
 		public void TheUpgradeDialogOpensForTheOwnedItemsAndTheHeadquartersUpgrades()
@@ -307,6 +309,30 @@ namespace Rambo.Tests
 			Assert.Equal(wood - 200, resources["wood"]);
 			Assert.Equal(bucks, resources["bucks"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("startMapItemUpgrade"), "the upgrade sent");
+
+			// The builders' base, upgraded by its instant button alone: while its one builder builds the headquarters,
+			// the price's OK is refused (the builders busy, the speed-up offered), nothing upgraded or paid; that
+			// offer's OK speeds the headquarters up and gives the base its second level.
+			var gui = GameStart.Container.Use<IGuiManager>();
+			int real = resources["real"];
+			var bases = TapUpgrade<BuildersBaseView>();
+			Assert.False(((Button)GameStart.Field(bases, "_upgradeButton")).gameObject.activeSelf);
+			GameStart.Tap(bases, "InstantUpgradeButton");
+			var price = gui.TryGet<SimpleDialog>();
+			GameStart.Tap(price, "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(3);
+			var busy = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(d => d != price);
+			Assert.Equal("BUILDERS ARE BUSY", GameStart.Field<Text>(busy, "_title").text);
+			Assert.Equal(0, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "buildersBase").level);
+			Assert.Equal(real, resources["real"]);
+			GameStart.Tap(busy, "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").level);
+			Assert.Equal(1, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "buildersBase").level);
+			Assert.True(resources["real"] < real - 30);
+			var baseId = GameStart.Logic.Data.map.items.Single(i => i.Value.defId == "buildersBase").Key.ToString();
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int?)_host.Server.StateOf(GameStart.Logic.Data.self.userId)["map"]["items"][baseId]["level"] == 1, "the stand-in upgraded the base");
 		}
 
 		/// <summary>
