@@ -177,8 +177,9 @@ namespace Rambo.Tests
 		/// points make, the steel, the medals, the ability card). Without a mercenary center its boost and fuse button asks to build
 		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
 		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
-		/// on the hero screen, and the sniper's two medals, tapped, and the boost button raise it a level; the medals spent,
-		/// the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
+		/// on the hero screen (the card then shows the sniper, not its "Choose a hero"), and the sniper's two medals, tapped,
+		/// and the boost button raise it a level; the medals spent, the tab lists nothing to sacrifice and offers no boost:
+		/// its disabled button's tooltip tells why, and its button opens the market's Premium tab. The sniper's info dialog (its card's info button): its
 		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
 		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
 		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab, where the medal chest, bought,
@@ -226,6 +227,9 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(3);
 			dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(sniper.heroId, dialog.HeroId);
+			var emptyText = GameStart.Field<Text>(dialog.HeroCard, "_emptyText");
+			Assert.Equal("Choose a hero", emptyText.text);
+			Assert.False(emptyText.gameObject.activeInHierarchy);
 			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>().Where(m => m.Data != null).ToArray();
 			Assert.Equal(new[] { "medal-0", "medal-1" }, medals.Select(m => m.Data.ButtonId).OrderBy(id => id));
 			foreach (var medal in medals)
@@ -241,7 +245,16 @@ namespace Rambo.Tests
 			Assert.True(((GameObject)GameStart.Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
 
-			GameStart.Tap(dialog, "Close");
+			// The disabled boost button tells why on its tooltip, whose button opens the market's Premium tab.
+			GameStart.Tap(dialog, "BoostContent/BoostDisabledButton");
+			var noMedals = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
+			Assert.Equal("No medals to boost with", ((Text)GameStart.Field(noMedals, "_text")).text);
+			GameStart.Tap(noMedals, "Button");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<BoostHeroDialog>());
+			var premium = (Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+			Assert.Equal("Premium", GameStart.Field(premium, "_curTabType").ToString());
+			GameStart.Tap(premium, "Close");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
