@@ -177,9 +177,11 @@ namespace Rambo.Tests
 		/// points make, the steel, the medals, the ability card). Without a mercenary center its boost and fuse button asks to build
 		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
 		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
-		/// on the hero screen, and the sniper's two medals, tapped, and the boost button, tapped twice while a batch is on its
-		/// way, raise it a level; the second boost, its medals spent by the first, is refused and leaves the rules' exp as the
-		/// first left it. The medals spent, the tab lists nothing to sacrifice and offers no boost. The sniper's info dialog (its card's info button): its
+		/// on the hero screen (the card then shows the sniper, not its "Choose a hero"), and the sniper's two medals, tapped,
+		/// and the boost button, tapped twice while a batch is on its way, raise it a level; the second boost, its medals spent
+		/// by the first, is refused and leaves the rules' exp as the first left it. The medals spent, the tab lists nothing to
+		/// sacrifice and offers no boost: its disabled button's tooltip tells why, and its button opens the market's Premium
+		/// tab. The sniper's info dialog (its card's info button): its
 		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
 		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
 		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab, where the medal chest, bought,
@@ -227,6 +229,9 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(3);
 			dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(sniper.heroId, dialog.HeroId);
+			var emptyText = GameStart.Field<Text>(dialog.HeroCard, "_emptyText");
+			Assert.Equal("Choose a hero", emptyText.text);
+			Assert.False(emptyText.gameObject.activeInHierarchy);
 			var medals = UnityEngine.Object.FindObjectsOfType<BoostHeroDialogSacrificeElement>().Where(m => m.Data != null).ToArray();
 			Assert.Equal(new[] { "medal-0", "medal-1" }, medals.Select(m => m.Data.ButtonId).OrderBy(id => id));
 			foreach (var medal in medals)
@@ -251,7 +256,16 @@ namespace Rambo.Tests
 			Assert.True(((GameObject)GameStart.Field(boost, "_boostDisabledButton")).activeSelf);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("boostHero"), "the boost sent");
 
-			GameStart.Tap(dialog, "Close");
+			// The disabled boost button tells why on its tooltip, whose button opens the market's Premium tab.
+			GameStart.Tap(dialog, "BoostContent/BoostDisabledButton");
+			var noMedals = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
+			Assert.Equal("No medals to boost with", ((Text)GameStart.Field(noMedals, "_text")).text);
+			GameStart.Tap(noMedals, "Button");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<BoostHeroDialog>());
+			var premium = (Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+			Assert.Equal("Premium", GameStart.Field(premium, "_curTabType").ToString());
+			GameStart.Tap(premium, "Close");
 			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
@@ -310,7 +324,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
-		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts.
+		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts. The builders' base's
+		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
+		/// upgrade and gives the base its second level.
 		/// </summary>
 		[Fact]
 		public void TheUpgradeDialogOpensForTheOwnedItemsAndTheHeadquartersUpgrades()
@@ -334,6 +350,30 @@ namespace Rambo.Tests
 			Assert.Equal(wood - 200, resources["wood"]);
 			Assert.Equal(bucks, resources["bucks"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("startMapItemUpgrade"), "the upgrade sent");
+
+			// The builders' base, upgraded by its instant button alone: while its one builder builds the headquarters,
+			// the price's OK is refused (the builders busy, the speed-up offered), nothing upgraded or paid; that
+			// offer's OK speeds the headquarters up and gives the base its second level.
+			var gui = GameStart.Container.Use<IGuiManager>();
+			int real = resources["real"];
+			var bases = TapUpgrade<BuildersBaseView>();
+			Assert.False(((Button)GameStart.Field(bases, "_upgradeButton")).gameObject.activeSelf);
+			GameStart.Tap(bases, "InstantUpgradeButton");
+			var price = gui.TryGet<SimpleDialog>();
+			GameStart.Tap(price, "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(3);
+			var busy = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(d => d != price);
+			Assert.Equal("BUILDERS ARE BUSY", GameStart.Field<Text>(busy, "_title").text);
+			Assert.Equal(0, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "buildersBase").level);
+			Assert.Equal(real, resources["real"]);
+			GameStart.Tap(busy, "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").level);
+			Assert.Equal(1, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "buildersBase").level);
+			Assert.True(resources["real"] < real - 30);
+			var baseId = GameStart.Logic.Data.map.items.Single(i => i.Value.defId == "buildersBase").Key.ToString();
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int?)_host.Server.StateOf(GameStart.Logic.Data.self.userId)["map"]["items"][baseId]["level"] == 1, "the stand-in upgraded the base");
 		}
 
 		/// <summary>
