@@ -184,7 +184,7 @@ namespace Rambo.Tests
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
 		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once and whose
 		/// chat button opens the chat panel, where the clan's next invitation's post opens the clan base's war panel (the
-		/// spent one's nothing), its clans and tops buttons the clan's info and the tops, its market button the
+		/// spent one's nothing), whose yes starts the next war, its clans and tops buttons the clan's info and the tops, its market button the
 		/// clan market, its heroes button the hero select for the carrier, its home button home; the soldier's clan base
 		/// offers him no market.
 		/// </summary>
@@ -318,7 +318,8 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the chat panel");
 
 			// The clan, at no war, has its next invitation, posted in its chat: the post's tap opens the clan base's war
-			// panel with the invitation's answers. The spent invitation's post (its day gone) opens nothing.
+			// panel with the invitation's answers, whose yes starts the next war. The spent invitation's post (its day gone)
+			// opens nothing.
 			Func<bool, Rambo.Gui.Controllers.Chat.ChatMessageView> posted = next => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatMessageView>()
 				.SingleOrDefault(v => GameStart.Field<long>(v, "_invitationExpireTime") != -1 && next == (GameStart.Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime));
 			GameStart.RunUntil(() => GameStart.Logic.Clan.warInvitation != null && posted(true) != null, "the next invitation's post");
@@ -329,6 +330,9 @@ namespace Rambo.Tests
 			Assert.True(warPanel.gameObject.activeInHierarchy);
 			Assert.Equal("Clan war", GameStart.Field<Text>(warPanel, "_label").text);
 			Assert.Equal(new[] { "Yes", "No" }, new[] { "_yesButtonLabel", "_noButtonLabel" }.Select(f => GameStart.Field<Text>(warPanel, f).text));
+			GameStart.Tap(warPanel, "YesButton");
+			GameStart.RunUntil(() => GameStart.Logic.Clan.war != null, "the next war, from the panel's yes");
+			Assert.Equal(clanId, (string)_host.Server.ClanOf(GameStart.Logic.Clan.war.enemyClanId)["war"]["enemyClanId"]);
 
 			// Its clans button: the clan's info, closed by its close; its tops button: the tops, closed by theirs.
 			var carrier = gui.TryGet<ScreenCarrier>();

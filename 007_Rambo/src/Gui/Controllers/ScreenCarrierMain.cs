@@ -4,7 +4,7 @@ namespace Rambo.Gui.Controllers
 {
     /// <summary>
     /// The main screen of the own clan's carrier: its info panels and the clan war panel, where a
-    /// war invitation from the chat is answered.
+    /// war invitation from the chat is answered (its yes starts the clan's matchmaking, its no stops it).
     /// </summary>
     [Resource("Gui/Clans/ScreenCarrierMain")]
     public class ScreenCarrierMain : GuiController
@@ -25,6 +25,20 @@ namespace Rambo.Gui.Controllers
             CloseInfoPanels();
             _warPanel.gameObject.SetActive(true);
             _warPanel.Init(_logic.Clan, _logic.TimeProvider, _logic.Data.self.userId, _logic.Defs.clanWar, _logic);
+            _warPanel.StartMatchmakingClick -= StartMatchmaking;
+            _warPanel.StartMatchmakingClick += StartMatchmaking;
+            _warPanel.StopMatchmakingClick -= StopMatchmaking;
+            _warPanel.StopMatchmakingClick += StopMatchmaking;
+        }
+
+        private void StartMatchmaking()
+        {
+            _logic.ServerCommands.StartClanMatchmaking();
+        }
+
+        private void StopMatchmaking()
+        {
+            _logic.ServerCommands.StopClanMatchmaking();
         }
 
         public void DestroyWarPanel()
