@@ -263,8 +263,10 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A tap on mine1 opens the mine's popup, whose attack (beside the preview, with no way home) starts the battle on
-		/// the mine's NPC base.
+		/// A tap on mine1 opens the mine's popup, titled by its def (the NPC holds it: no owner's name), whose attack (beside
+		/// the preview, with no way home) starts the battle on the mine's NPC base. Won, its end dialog leads to the player's
+		/// mine, the player's on the client and the stand-in; the mine screen's map button brings back the global map, where
+		/// the mine's popup offers its production and go home (no attack), which opens the mine again.
 		/// </summary>
 		[Fact]
 		public void TheMinesPopupOpensAndItsAttackStartsTheMinesBattle()
@@ -272,6 +274,7 @@ namespace Rambo.Tests
 			GameStart.ToHomeBase(_host);
 			GameStart.ToTheGlobalMap();
 			var popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");
+			Assert.Equal("Mine", GameStart.Field<UnityEngine.UI.Text>(popup, "_titleText").text);
 			Assert.True(popup.transform.Find("Back/Enemy/Buttons/PreviewButton").gameObject.activeSelf);
 			Assert.False(popup.transform.Find("Back/Owned/GoHomeButton").gameObject.activeSelf);
 			Assert.Matches("^Produces \\d+ iron$", GameStart.Field<UnityEngine.UI.Text>(popup, "_upperText").text);
@@ -281,6 +284,22 @@ namespace Rambo.Tests
 			Assert.Equal("npcMine", GameStart.Logic.Data.map.id);
 			var userId = GameStart.Logic.Data.self.userId;
 			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["currentBattle"]?["kind"]?["cellId"] == "mine1", "the stand-in keeps the mine's battle");
+			GameStart.WinTheBattle();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>(), "CloseButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.OurMine, "the player's mine", 60);
+			Assert.Equal(userId, GameStart.Logic.Data.self.globalMap.openCells["mine1"].playerId);
+			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["globalMap"]["openCells"]["mine1"]["playerId"] == userId, "the stand-in gives the player the mine");
+			var screen = GameStart.Container.Use<IGuiManager>().TryGet<ScreenMine>();
+			Assert.Equal("Player's mine", GameStart.Field<UnityEngine.UI.Text>(screen, "_nameText").text);
+			GameStart.Tap(screen, "MapButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map from the mine", 60);
+			popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");
+			Assert.False(popup.transform.Find("Back/Enemy").gameObject.activeSelf);
+			Assert.Equal("Produces 60 iron", GameStart.Field<UnityEngine.UI.Text>(popup, "_ownedText").text);
+			GameStart.Tap(popup, "Back/Owned/GoHomeButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.OurMine, "the player's mine by its go home", 60);
+			Assert.Equal(userId, GameStart.Logic.Data.map.owner);
 		}
 	}
 }

@@ -38,11 +38,12 @@ namespace Rambo.GlobalMap
             get
             {
                 // Name order: the player's name for their own mine, then the cell's owner name,
-                // then the localized prefab id.
+                // then the localized prefab id. A mine no player holds (an NPC's) has no owner's
+                // name: its cell's name is the NPC's key.
                 if (IsOwn && !string.IsNullOrEmpty(_dataCenter.PlayerModel.Name))
                     return "players_mine_name".Localize(_dataCenter.PlayerModel.Name);
 
-                if (!string.IsNullOrEmpty(_cell.name))
+                if (!string.IsNullOrEmpty(PlayerId) && !string.IsNullOrEmpty(_cell.name))
                     return "players_mine_name".Localize(_cell.name);
 
                 return Def.prefabId.Localize();

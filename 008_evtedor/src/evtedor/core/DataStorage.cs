@@ -35,7 +35,7 @@ namespace evtedor.core {
 		}
 
 		public override void _set(Array path, object value) {
-			this.checkModification(path);
+			this.checkModification(path, value);
 			// The wrappers dispatch a change only into keys that exist: where parents are missing, the change
 			// is recorded at the first missing level, with the new subtree.
 			int level = 1;
@@ -50,7 +50,7 @@ namespace evtedor.core {
 		}
 
 		public override void _delete(Array path) {
-			this.checkModification(path);
+			this.checkModification(path, null);
 			// Under a parent that does not exist nothing is removed, and no change is recorded.
 			if (GenericDataStorage.getPath(this.data, path.slice(0, path.length - 1)) == null) {
 				return;
@@ -59,12 +59,16 @@ namespace evtedor.core {
 			this.transaction.changes.push(Change.Delete(path.copy()));
 		}
 
-		void checkModification(Array path) {
+		void checkModification(Array path, object value) {
 			if (this.writeLock) {
 				throw HaxeException.wrap(Runtime.concat("Storage is locked, can't modify ", path.join(".")));
 			}
 			if (this.validateStorageModification && Runtime.toString(path.__get(0)) == "map" && Reflect.hasField(this.data, "owner")) {
-				throw HaxeException.wrap(Runtime.concat("Can't modify another player's map: ", path.join(".")));
+				// The map is the player's when its owner is the player; for a write of map.owner, the owner it sets.
+				object owner = path.length == 2 && Runtime.toString(path.__get(1)) == "owner" ? value : GenericDataStorage.getPath(this.data, new Array(new object[]{"map", "owner"}));
+				if (owner == null || Runtime.toString(owner) != Runtime.toString(GenericDataStorage.getPath(this.data, new Array(new object[]{"self", "userId"})))) {
+					throw HaxeException.wrap(Runtime.concat("Can't modify another player's map: ", path.join(".")));
+				}
 			}
 		}
 	}
