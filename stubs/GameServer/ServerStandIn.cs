@@ -347,6 +347,11 @@ namespace GameServer
 								// What the rules ask of the server for a clan war or a hunt.
 								Commands.FromRules(_store, user, context, answer, asked, (double)item["time"]);
 							}
+							else if (changes.__get(i) is evtedor.core.Change_CreateService capture && capture.type == "captureMine")
+							{
+								// The mine's map as the rules left it at the capture, the player its owner, is the player's mine.
+								user.Mines[haxe.lang.Runtime.toString(haxe.root.Reflect.field(capture.data, "mapId"))] = (JsonObject)Rules.State(context)["map"];
+							}
 							else if (changes.__get(i) is evtedor.core.Change_CreateService create && create.type == "getClan")
 							{
 								// The clan the player joined, for the purpose the rules asked it.
@@ -587,6 +592,10 @@ namespace GameServer
 			if (state.ContainsKey("owner"))
 			{
 				state.Remove("owner");
+				// On the player's own mine, its map is the mine's.
+				var mapId = (string)state["map"]?["id"];
+				if (mapId != null && (string)state["map"]["owner"] == user.Id && user.Mines.ContainsKey(mapId))
+					user.Mines[mapId] = (JsonObject)state["map"].DeepClone();
 				state["map"] = user.State["map"]?.DeepClone();
 			}
 			user.State = state;

@@ -21,6 +21,8 @@ namespace GameServer
 			public JsonArray Services = new JsonArray();
 			/// <summary>Changes of the user's clan made by other members since the user's init, sent with the next answer (not saved).</summary>
 			public JsonArray ClanChanges = new JsonArray();
+			/// <summary>The maps of the mines the user captured, by map id, as the rules left them (the user their owner).</summary>
+			public Dictionary<string, JsonObject> Mines = new Dictionary<string, JsonObject>();
 		}
 
 		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
@@ -73,6 +75,8 @@ namespace GameServer
 				var user = new User { Id = (string)u["id"], AuthKey = (string)u["authKey"], State = (JsonObject)u["state"]?.DeepClone() };
 				if (u["services"] is JsonArray services)
 					user.Services = (JsonArray)services.DeepClone();
+				foreach (var mine in u["mines"]?.AsObject() ?? new JsonObject())
+					user.Mines[mine.Key] = (JsonObject)mine.Value.DeepClone();
 				foreach (var link in u["links"].AsObject())
 					user.Links[link.Key] = (string)link.Value;
 				_users[user.Id] = user;
@@ -177,9 +181,10 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The state for a switch to mapId: the user's own ("-1" or the primary map), another user's
-		/// map with its owner, an NPC base's map from the defs (maps, with its npcId; the owner named
-		/// by npcBases), or an empty map of that id.
+		/// The state for a switch to mapId: the user's own ("-1" or the primary map), the map of a
+		/// mine the user holds (a cell of the user's with that playerMapId) with the user as its owner,
+		/// another user's map with its owner, an NPC base's map from the defs (maps, with its npcId; the
+		/// owner named by npcBases), or an empty map of that id.
 		/// </summary>
 		public JsonObject MapState(User user, string mapId, JsonObject defs)
 		{
@@ -187,11 +192,14 @@ namespace GameServer
 				return (JsonObject)user.State.DeepClone();
 
 			var other = _users.Values.FirstOrDefault(u => u.State != null && (string)Node(u.State, "self", "primaryMap") == mapId);
+			if (user != null && user.Mines.ContainsKey(mapId) && (Node(user.State, "self", "globalMap", "openCells")?.AsObject() ?? new JsonObject())
+				.Any(c => (string)c.Value["playerMapId"] == mapId && (string)c.Value["playerId"] == user.Id))
+				other = user;
 			JsonObject map;
 			var owner = new JsonObject();
 			if (other != null)
 			{
-				map = (JsonObject)other.State["map"].DeepClone();
+				map = (JsonObject)(other == user ? user.Mines[mapId] : other.State["map"]).DeepClone();
 				foreach (var field in new[] { "userId", "player", "heroes", "statues", "baseSkin", "clanPerksTrees", "clanId" })
 				{
 					var value = Node(other.State, "self", field);
@@ -282,7 +290,10 @@ namespace GameServer
 				var links = new JsonObject();
 				foreach (var link in user.Links)
 					links[link.Key] = link.Value;
-				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone(), ["services"] = user.Services.DeepClone() });
+				var mines = new JsonObject();
+				foreach (var mine in user.Mines)
+					mines[mine.Key] = mine.Value.DeepClone();
+				users.Add(new JsonObject { ["id"] = user.Id, ["authKey"] = user.AuthKey, ["links"] = links, ["state"] = user.State?.DeepClone(), ["services"] = user.Services.DeepClone(), ["mines"] = mines });
 			}
 			var clans = new JsonObject();
 			foreach (var clan in Clans)
