@@ -288,6 +288,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(1);
 			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>(), "CloseButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.OurMine, "the player's mine", 60);
+			Assert.Equal(userId, GameStart.Logic.Data.map.owner);
 			Assert.False(GameStart.Logic.Data.map.mineUpgrades.ContainsKey("mine1"));
 			Assert.Equal(userId, GameStart.Logic.Data.self.globalMap.openCells["mine1"].playerId);
 			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["globalMap"]["openCells"]["mine1"]["playerId"] == userId, "the stand-in gives the player the mine");
