@@ -38,14 +38,17 @@ namespace GameServer
 				["members"] = new JsonObject(),
 				["memberCount"] = 0,
 				["perksTrees"] = new JsonObject(),
-				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level and its club
-				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up.
+				// The factory's ticks are counted from the clan's making.
+				["lastFactoryTime"] = time,
+				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level, its club
+				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up, and its factory
+				// (mapItems.clanFactory), which makes the clan's ammo (ClanFactory.cs).
 				["map"] = new JsonObject
 				{
 					["id"] = id,
 					["owner"] = id,
 					["clanId"] = id,
-					["lastItemId"] = 1,
+					["lastItemId"] = 2,
 					["items"] = new JsonObject
 					{
 						["0"] = new JsonObject
@@ -62,6 +65,14 @@ namespace GameServer
 							["defId"] = "clanClub",
 							["level"] = 0,
 							["coords"] = new JsonObject { ["x"] = 12, ["y"] = 18 },
+							["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 },
+						},
+						["2"] = new JsonObject
+						{
+							["itemId"] = 2,
+							["defId"] = "clanFactory",
+							["level"] = 0,
+							["coords"] = new JsonObject { ["x"] = 24, ["y"] = 18 },
 							["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 },
 						},
 					},

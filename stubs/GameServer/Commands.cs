@@ -139,6 +139,12 @@ namespace GameServer
 					return FinalizeResearchPerkGrade(store, user, context, answer, time);
 				case "speedupPerkResearch":
 					return SpeedupPerkResearch(store, user, context, answer, (double)args[0], (bool)args[1]);
+				case "collectFactoryResources":
+					return CollectFactoryResources(store, user, context, answer, time);
+				case "speedUpFactory":
+					return SpeedUpFactory(store, user, context, answer, (int)args[0], (int)args[1], false);
+				case "speedUpFactoryWithoutOverhead":
+					return SpeedUpFactory(store, user, context, answer, (int)args[0], (int)args[1], true);
 				case "registerIap":
 					return Payments.RegisterIap(context, (string)args[0]);
 				case "registerSubscription":

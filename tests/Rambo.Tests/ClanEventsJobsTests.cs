@@ -359,6 +359,64 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The clan's factory stands on the clan base from the clan's making: an hour on (the stand-in's clock, at a restart)
+		/// its one collect gives the clan the hour's 50 ammo and moves its lastFactoryTime on by the hour. Its menu's speed-up
+		/// opens the factory dialog, whose x1 item confirmed gives the hour's 50 ammo at once for the item's price in gems;
+		/// the x4 item, beyond the gems left, is refused at its OK (not enough gems): nothing sent, nothing paid.
+		/// </summary>
+		[Fact]
+		public void TheClanFactoryMakesItsAmmoEachTickAndItsDialogSpeedsItUpForTheGems()
+		{
+			Start();
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Foxtrot", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
+			var made = GameStart.Logic.Clan.lastFactoryTime.Value;
+			var collects = _host.Server.CommandNames.Count(n => n == "collectFactoryResources");
+			try
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.FromHours(1);
+				GameStart.Restart();
+			}
+			finally
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.Zero;
+			}
+			GameStart.RunUntil(() => GameStart.Logic.Clan?.resources.ContainsKey("ammo") == true, "the factory's hour collected");
+			Assert.Equal(50, GameStart.Logic.Clan.resources["ammo"]);
+			Assert.Equal(made + 3600000, GameStart.Logic.Clan.lastFactoryTime);
+			Assert.Equal(collects + 1, _host.Server.CommandNames.Count(n => n == "collectFactoryResources"));
+			Assert.Equal(50, (int)_host.Server.ClanOf(clanId)["resources"]["ammo"]);
+
+			// The factory's speed-up: its dialog's x1 item, its price confirmed.
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanFactoryView>().Any() && !Rambo.Common.UiLockController.Locked, "the factory on the clan base", 60);
+			var factory = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanFactoryView>().Single();
+			GameStart.TapMenuButton(factory, Rambo.Views.Behaviours.CanvasButtonType.AmmoFactorySpeedUp);
+			var items = gui.TryGet<AmmoFactoryDialog>().GetComponentsInChildren<AmmoFactoryDialogItem>();
+			Assert.Equal(new[] { "x1", "x4", "x12" }, items.Select(i => GameStart.Field<Text>(i, "_speedUpsCount").text));
+			Assert.Equal("+50", GameStart.Field<Text>(items[0], "_ammo").text);
+			int real = GameStart.Logic.Data.self.player.resources["real"];
+			GameStart.Tap(items[0], "SpeedUpButton");
+			var price = int.Parse(gui.TryGet<SimpleDialog>().transform.Find("ResourcesBlock/OkButton").GetComponentInChildren<Text>().text);
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "ResourcesBlock/OkButton");
+			GameStart.RunUntil(() => GameStart.Logic.Clan.resources["ammo"] == 100, "the sped up hour's ammo");
+			Assert.Equal(real - price, GameStart.Logic.Data.self.player.resources["real"]);
+			Assert.Equal(100, (int)_host.Server.ClanOf(clanId)["resources"]["ammo"]);
+
+			// The x4 item, beyond the gems left: its OK refused for want of gems.
+			var sent = _host.Server.CommandNames.Count(n => n == "speedUpFactoryWithoutOverhead");
+			GameStart.Tap(items[1], "SpeedUpButton");
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(10);
+			Assert.Contains("Get more gems in the shop?", UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Select(d => GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(d, "_commonBlock"), "_label").text));
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "speedUpFactoryWithoutOverhead"));
+			Assert.Equal(100, GameStart.Logic.Clan.resources["ammo"]);
+			Assert.Equal(real - price, GameStart.Logic.Data.self.player.resources["real"]);
+		}
+
+		/// <summary>
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
 		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
 		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
