@@ -368,7 +368,7 @@ namespace Rambo.Tests
 		public void TheClanFactoryMakesItsAmmoEachTickAndItsDialogSpeedsItUpForTheGems()
 		{
 			Start();
-			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Foxtrot", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Kilo", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
 			var clanId = GameStart.Logic.Clan.id;
 			var made = GameStart.Logic.Clan.lastFactoryTime.Value;
