@@ -35,13 +35,15 @@ namespace GameServer
 		/// its factory makes in count ticks, for the gems the client prices it at (ResourceExchangeModule.exchangeTime of
 		/// the ticks' time, "clansSpeedups", times the factory level's speedUpCostMultiplier), which the rules take from the
 		/// player; without overhead, no more than the clan's storage holds. Refused for an item that is not the clan's
-		/// factory, and when the player lacks the gems.</summary>
+		/// factory, for no ticks, and when the player lacks the gems.</summary>
 		private static JsonNode SpeedUpFactory(Store store, Store.User user, evtedor.Context context, JsonObject answer, int itemId, int count, bool withoutOverhead)
 		{
 			var clan = Member(store, user);
 			var factory = Factory(clan);
-			if ((int)factory["itemId"] != itemId || count < 1)
+			if ((int)factory["itemId"] != itemId)
 				throw new Refused("dataError", "NoFactory");
+			if (count < 1)
+				throw new Refused("dataError", "NoSpeedUps");
 			var time = count * FactoryTick(context);
 			var cost = (int)(context.modules.resourceExchange.exchangeTime(time, time, "clansSpeedups") * haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(FactoryLevel(context, clan), "speedUpCostMultiplier")));
 			context.modules.player.spendResources(haxe.Json.parse(new JsonObject { ["real"] = cost }.ToJsonString()), evtedor.ResourceChangeReason.ClanFactorySpeedup, false, null);
@@ -91,7 +93,7 @@ namespace GameServer
 			var capacity = 0;
 			foreach (var item in clan["map"]["items"].AsObject().Select(i => i.Value))
 			{
-				var level = Node(context.defs._get(new Array(new object[] { "mapItems", (string)item["defId"], "levels", (int)item["level"] })));
+				var level = Node(context.defs._get(new Array(new object[] { "mapItems", (string)item["defId"], "levels", (int?)item["level"] ?? 0 })));
 				if ((string)item["state"]?["stateId"] != "building" && level?["rate"] == null)
 					capacity += (int?)level?["capacity"]?[resource] ?? 0;
 			}

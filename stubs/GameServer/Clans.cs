@@ -40,9 +40,8 @@ namespace GameServer
 				["perksTrees"] = new JsonObject(),
 				// The factory's ticks are counted from the clan's making.
 				["lastFactoryTime"] = time,
-				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level, its club
-				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up, and its factory
-				// (mapItems.clanFactory), which makes the clan's ammo (ClanFactory.cs).
+				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level and its club
+				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up.
 				["map"] = new JsonObject
 				{
 					["id"] = id,
@@ -67,6 +66,7 @@ namespace GameServer
 							["coords"] = new JsonObject { ["x"] = 12, ["y"] = 18 },
 							["state"] = new JsonObject { ["stateId"] = "idle", ["startTime"] = 0, ["endTime"] = 0 },
 						},
+						// Its factory (mapItems.clanFactory), which makes the clan's ammo (ClanFactory.cs).
 						["2"] = new JsonObject
 						{
 							["itemId"] = 2,
