@@ -523,6 +523,14 @@ namespace Rambo.Tests
 				Assert.False(indicator.ViewModel.Visible);
 				Assert.False(indicator.gameObject.activeSelf);
 
+				// The live statue's remove asks first, its yes held back a while: its no keeps it.
+				GameStart.TapMenuButton((Rambo.Views.Common.MapItemBase)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "cupStatue"), Rambo.Views.Behaviours.CanvasButtonType.RemoveTemporaryItem);
+				var ask = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single();
+				Assert.False(ask.transform.Find("CommonBlock/YesButton").GetComponent<Button>().interactable);
+				GameStart.Tap(ask, "CommonBlock/NoButton");
+				HeadlessPlayer.RunFrames(5);
+				Assert.Equal(1, GameStart.Count("cupStatue"));
+
 				// Its seven days past (the statue's expireDuration), the game started again expires it (expireMapItem); the
 				// next start, whose state holds it expired, reaches the home base, the statue shown expired.
 				ClockAt(GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "cupStatue").state.endTime + 60000);
@@ -536,6 +544,16 @@ namespace Rambo.Tests
 				HeadlessPlayer.RunFrames(2);
 				var labels = GameStart.Field<Rambo.Views.Behaviours.MapItemMenuLabels>(GameStart.Field(statue, "_menuManager"), "_labels");
 				Assert.Equal("Expired", GameStart.Field<Text>(labels, "_name").text);
+
+				// Its only button, the remove, takes it away at once and gives the debris' reward, 20 wood, on the client
+				// and the stand-in alike.
+				int wood = GameStart.Logic.Data.self.player.resources["wood"];
+				GameStart.TapMenuButton(statue, Rambo.Views.Behaviours.CanvasButtonType.RemoveTemporaryItem);
+				GameStart.RunUntil(() => GameStart.Count("cupStatue") == 0, "the statue removed");
+				Assert.Equal(wood + 20, GameStart.Logic.Data.self.player.resources["wood"]);
+				GameStart.Logic.SendBatchForce();
+				GameStart.RunUntil(() => (int)_host.Server.StateOf(firstId)["self"]["player"]["resources"]["wood"] == wood + 20, "the stand-in gives the reward");
+				Assert.DoesNotContain("cupStatue", _host.Server.StateOf(firstId)["map"].ToJsonString());
 			}
 			finally
 			{
