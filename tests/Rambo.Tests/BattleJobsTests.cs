@@ -97,8 +97,8 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The battle screen's retreat button: its first tap only asks to confirm, the battle goes on; the second
-		/// retreats the deployed squad and the battle ends lost.
+		/// The battle screen: a deploy tapped outside the deploy zone is refused with its alert; the retreat button's
+		/// first tap only asks to confirm, the battle goes on; the second retreats the deployed squad and the battle ends lost.
 		/// </summary>
 		[Fact]
 		public void TheRetreatButtonTappedTwiceEndsTheBattleLost()
@@ -111,6 +111,10 @@ namespace Rambo.Tests
 			var screen = Object.FindObjectsOfType<ScreenBattle>().First();
 			var tool = (Rambo.Battle.BattleTool)typeof(ScreenBattle).GetField("_battleTool", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
 			tool.Switch("deploy", 3);
+			// A tap outside the deploy zone deploys nothing and says where to deploy.
+			tool.OnClick(new Vector2(-20, -20));
+			HeadlessPlayer.RunFrames(2);
+			Assert.Equal("Deploy your troops in the deploy zone", ((UnityEngine.UI.Text)GameStart.Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text);
 			tool.OnClick(new Vector2(38, 38));
 			HeadlessPlayer.RunFrames(10);
 			GameStart.Tap(screen, "RetreatButton");

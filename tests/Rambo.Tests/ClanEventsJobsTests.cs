@@ -526,6 +526,7 @@ namespace Rambo.Tests
 				// The live statue's remove asks first, its yes held back a while: its no keeps it.
 				GameStart.TapMenuButton((Rambo.Views.Common.MapItemBase)Rambo.Tutorial.Helpers.MapHelper.FindItemView(GameStart.Container.Use<IDataCenter>(), "cupStatue"), Rambo.Views.Behaviours.CanvasButtonType.RemoveTemporaryItem);
 				var ask = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single();
+				Assert.Equal("Remove Cup statue? It will be gone for good.", GameStart.Field<Text>(GameStart.Field(ask, "_commonBlock"), "_label").text);
 				Assert.False(ask.transform.Find("CommonBlock/YesButton").GetComponent<Button>().interactable);
 				GameStart.Tap(ask, "CommonBlock/NoButton");
 				HeadlessPlayer.RunFrames(5);
