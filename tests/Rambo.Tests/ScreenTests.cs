@@ -343,6 +343,10 @@ namespace Rambo.Tests
 				Assert.True(Locale.Current.RTL);
 				Assert.Equal("موافق", "ok_button".TryGet());
 				Assert.Equal("بلا درع", ((Text)GameStart.Field(GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>(), "_shieldStatusText")).text);
+				var upgrade = TapUpgrade<HeadquartersView>();
+				Assert.Equal("قلب قاعدتك.", ((Text)GameStart.Field(upgrade, "_description")).text);
+				GameStart.Tap(upgrade, "Close");
+				HeadlessPlayer.RunFrames(3);
 				options = OpenOptions();
 				Assert.Equal("العربية", ((Text)GameStart.Field(options, "_curLanguageText")).text);
 				GameStart.Tap(options, "MainBlock/FaqButton");
