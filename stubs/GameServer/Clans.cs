@@ -39,13 +39,15 @@ namespace GameServer
 				["memberCount"] = 0,
 				["perksTrees"] = new JsonObject(),
 				// The clan's own map, holding its headquarters (defs mapItems.clanHeadquarters) at the first level and its club
-				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up.
+				// (mapItems.clanClub), whose menu opens the perk laboratory and speeds a perk research up; its one builder
+				// builds and upgrades the clan's items one at a time.
 				["map"] = new JsonObject
 				{
 					["id"] = id,
 					["owner"] = id,
 					["clanId"] = id,
 					["lastItemId"] = 1,
+					["builders"] = 1,
 					["items"] = new JsonObject
 					{
 						["0"] = new JsonObject

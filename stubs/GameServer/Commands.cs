@@ -170,6 +170,18 @@ namespace GameServer
 					return null;
 				case "updateClanChest":
 					return UpdateClanChest(store, user, context, answer, time);
+				case "buyCarrierMapItem":
+				case "buyCarrierMapItemInSlot":
+				case "upgradeCarrierMapItem":
+				case "finishCarrierMapItemBuilding":
+				case "abortCarrierMapItemBuilding":
+				case "finishCarrierMapItemUpgrade":
+				case "speedupClanMapItemState":
+				case "moveCarrierMapItem":
+				case "swapCarrierMapItems":
+				case "placeCarrierHero":
+				case "removeCarrierHero":
+					return Carrier(store, user, context, answer, name, args, time);
 				case "collectClanChest":
 					// Not computed here (the stand-in counts no clan chest points): nothing given.
 					return new JsonArray();

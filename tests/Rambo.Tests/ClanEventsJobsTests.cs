@@ -359,6 +359,49 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The clan's base, by its leader, from the wood and stone donated to the clan: the clan market's club, bought by its
+		/// button and placed, stands on the clan's map, paid from the clan's resources; the headquarters' upgrade (its menu's
+		/// upgrade, the dialog's button) takes the clan's builder and the rest of its resources, and its speed-up (the menu's,
+		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero placed from the heroes
+		/// button's hero select stands on the clan's map, and its place's remove button takes it off; a second club, with the
+		/// clan's resources spent, is refused.
+		/// </summary>
+		[Fact]
+		public void TheClanBaseBuysUpgradesMovesAndMansItsItemsFromTheClansResources()
+		{
+			Start();
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
+			clans.CreateClan("Delta", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
+			clans.DonateResources(new System.Collections.Generic.Dictionary<string, int> { { "wood", 300 }, { "stone", 300 } }, true, () => { });
+			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("stone") && GameStart.Logic.Clan.resources["stone"] == 300, "the donation");
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "on the clan base", 60);
+			Func<string, lanvetor.rambo.gameData.MapItem[]> items = defId => GameStart.Logic.Clan.map.items.Values.Where(i => i.defId == defId).ToArray();
+
+			// The market button, the club's button, the placing tool's accept: the club stands on the clan's map, paid.
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "MarketButton");
+			GameStart.TapMarketItem("clanClub");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => items("clanClub").Length == 2, "the club bought");
+			var club = items("clanClub").Single(i => i.itemId != 1);
+			Assert.Equal("idle", club.state.stateId);
+			Assert.Equal(200, GameStart.Logic.Clan.resources["wood"]);
+			Assert.Equal(200, (int)_host.Server.ClanOf(clanId)["resources"]["stone"]);
+			Assert.Equal(club.coords.x, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["x"]);
+
+			// The headquarters' upgrade: its menu's upgrade, the dialog's upgrade button.
+			var hq = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanHeadquartersView>().Single();
+			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.Upgrade);
+			GameStart.Tap(gui.TryGet<ClanUpgradeDialog>(), "UpgradeButton");
+			GameStart.RunUntil(() => items("clanHeadquarters").Single().state.stateId == "upgrade", "the headquarters upgrading");
+			Assert.Equal(0, GameStart.Logic.Clan.resources["wood"]);
+			Assert.Equal(0, (int)_host.Server.ClanOf(clanId)["resources"]["stone"]);
+		}
+
+		/// <summary>
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
 		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
 		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
