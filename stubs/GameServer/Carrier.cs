@@ -316,7 +316,8 @@ namespace GameServer
 
 		/// <summary>placeCarrierHero(heroId, x, y): the member's own hero, not placed elsewhere, on the clan's map (a heroPlace
 		/// by MapStorage.createHeroPlace, its ownerId the member): the clan's heroes hold it under the member's id, on the
-		/// clan's map; the player's hero has its mapItemId (no mapId: the carrier's). Refused for a second hero of the member.</summary>
+		/// clan's map; the player's hero has its mapItemId (no mapId: the carrier's). Refused for a second hero of the member,
+		/// and for a hero placed elsewhere.</summary>
 		private static void PlaceCarrierHero(Store store, Store.User user, evtedor.Context context, JsonObject answer, int heroId, int x, int y, double time)
 		{
 			var clan = Member(store, user);
@@ -333,7 +334,9 @@ namespace GameServer
 			context.storage._set(new Array(new object[] { "self", "heroes", heroId.ToString(), "placeTime" }), time);
 			var copy = Node(context.storage._get(heroPath)).AsObject();
 			copy["mapId"] = (string)clan["map"]["id"];
-			map.Changes.Add((new[] { "heroes", user.Id }, copy));
+			// The hero first, then its place (whose model takes the hero); a clan without heroes gets them whole.
+			var placed = clan["heroes"] == null ? (new[] { "heroes" }, (JsonNode)new JsonObject { [user.Id] = copy }) : (new[] { "heroes", user.Id }, (JsonNode)copy);
+			map.Changes.Insert(0, placed);
 			Changed(store, user, answer, clan, map.Changes);
 		}
 

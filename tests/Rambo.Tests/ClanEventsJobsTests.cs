@@ -399,6 +399,40 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => items("clanHeadquarters").Single().state.stateId == "upgrade", "the headquarters upgrading");
 			Assert.Equal(0, GameStart.Logic.Clan.resources["wood"]);
 			Assert.Equal(0, (int)_host.Server.ClanOf(clanId)["resources"]["stone"]);
+
+			// Its menu's speed-up (the finish step), the dialog's OK: paid in gems, the headquarters at the next level.
+			int gems = GameStart.Logic.Data.self.player.resources["real"];
+			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.SpeedUpByTime1);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
+			GameStart.RunUntil(() => items("clanHeadquarters").Single().level == 1 && items("clanHeadquarters").Single().state.stateId == "idle", "the headquarters sped up to its next level");
+			Assert.True(GameStart.Logic.Data.self.player.resources["real"] < gems);
+			Assert.Equal(1, (int)_host.Server.ClanOf(clanId)["map"]["items"]["0"]["level"]);
+
+			// The heroes button, the hero's card, the placing tool's accept: the hero stands on the clan's map; its place's
+			// remove button takes it off.
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => GameStart.Field<object>(c, "_hero") != null), "the hero select's cards");
+			var card = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => GameStart.Field<object>(c, "_hero") != null);
+			GameStart.Tap(card, "MainButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the hero's placing tool");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes != null && GameStart.Logic.Clan.heroes.Count == 1, "the hero on the clan base");
+			var heroId = ((lanvetor.rambo.gameData.HeroPlace)items("heroPlace").Single()).heroId;
+			Assert.Equal(items("heroPlace").Single().itemId, GameStart.Logic.Data.self.heroes[heroId].mapItemId);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Views.HeroPlaceView>().Length == 1, "the hero's place");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.HeroPlaceView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Cancel);
+			GameStart.RunUntil(() => items("heroPlace").Length == 0 && GameStart.Logic.Data.self.heroes[heroId].mapItemId == null, "the hero off the clan base");
+			Assert.Empty(GameStart.Logic.Clan.heroes);
+			Assert.Null(_host.Server.ClanOf(clanId)["heroes"][GameStart.Logic.Data.self.userId]);
+
+			// A second club, the clan's wood and stone spent: refused by its dialog, nothing sent.
+			var sent = _host.Server.CommandNames.Count(n => n == "buyCarrierMapItem");
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "MarketButton");
+			GameStart.TapMarketItem("clanClub");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => gui.TryGet<SimpleDialog>() != null, "the refusal's dialog");
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "buyCarrierMapItem"));
+			Assert.Equal(2, items("clanClub").Length);
 		}
 
 		/// <summary>

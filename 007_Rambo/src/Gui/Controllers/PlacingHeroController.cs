@@ -186,11 +186,12 @@ namespace Rambo.Gui.Controllers
                 if (targetHeroActionData.Type == HeroActionType.Base || targetHeroActionData.Type == HeroActionType.Mine || targetHeroActionData.Type == HeroActionType.Carrier)
                 {                    
                     // A free hero with room is placed directly; a full mine replaces an existing
-                    // hero; a full base or carrier was already handled above.
+                    // hero; a full base or carrier was already handled above. The hero select closes
+                    // first: its close brings the map's screen back, which clears the placing tool's selection.
                     if (count < limit)
                     {
-                        AddHeroOnBase(sharedLogic, heroActionData, targetHeroActionData, dataCenter, guiManager, heroId);
                         onClose();
+                        AddHeroOnBase(sharedLogic, heroActionData, targetHeroActionData, dataCenter, guiManager, heroId);
                     }
                     else if (targetHeroActionData.Type == HeroActionType.Mine)
                     {
