@@ -408,6 +408,19 @@ namespace Rambo.Tests
 			Assert.True(GameStart.Logic.Data.self.player.resources["real"] < gems);
 			Assert.Equal(1, (int)_host.Server.ClanOf(clanId)["map"]["items"]["0"]["level"]);
 
+			// The club dragged (pressed, drawn to the far corner, let go) stands there, on the client and the stand-in.
+			var clubView = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanClubView>().Single(v => v.ItemId == club.itemId);
+			clubView.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			var camera = Rambo.Common.CameraManager.Instance.ActiveCamera;
+			Func<Vector3, UnityEngine.EventSystems.PointerEventData> pointer = at => new UnityEngine.EventSystems.PointerEventData(null) { position = camera.WorldToScreenPoint(at) };
+			clubView.OnPointerDown(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(new Vector3(30, 0, 30)));
+			clubView.OnPointerUp(pointer(new Vector3(30, 0, 30)));
+			GameStart.RunUntil(() => club.coords.x == 30 && club.coords.y == 30, "the club moved");
+			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
+
 			// The heroes button, the hero's card, the placing tool's accept: the hero stands on the clan's map; its place's
 			// remove button takes it off.
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
