@@ -435,6 +435,96 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The clan's base, by its leader, from the wood and stone donated to the clan: the clan market's club, bought by its
+		/// button and placed, stands on the clan's map, paid from the clan's resources; the headquarters' upgrade (its menu's
+		/// upgrade, the dialog's button) takes the clan's builder and the rest of its resources, and its speed-up (the menu's,
+		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero placed from the heroes
+		/// button's hero select stands on the clan's map, and its place's remove button takes it off; a second club, with the
+		/// clan's resources spent, is refused.
+		/// </summary>
+		[Fact]
+		public void TheClanBaseBuysUpgradesMovesAndMansItsItemsFromTheClansResources()
+		{
+			Start();
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
+			clans.CreateClan("Delta", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
+			clans.DonateResources(new System.Collections.Generic.Dictionary<string, int> { { "wood", 300 }, { "stone", 300 } }, true, () => { });
+			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("stone") && GameStart.Logic.Clan.resources["stone"] == 300, "the donation");
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "on the clan base", 60);
+			Func<string, lanvetor.rambo.gameData.MapItem[]> items = defId => GameStart.Logic.Clan.map.items.Values.Where(i => i.defId == defId).ToArray();
+
+			// The market button, the club's button, the placing tool's accept: the club stands on the clan's map, paid.
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "MarketButton");
+			GameStart.TapMarketItem("clanClub");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => items("clanClub").Length == 2, "the club bought");
+			var club = items("clanClub").Single(i => i.itemId != 1);
+			Assert.Equal("idle", club.state.stateId);
+			Assert.Equal(200, GameStart.Logic.Clan.resources["wood"]);
+			Assert.Equal(200, (int)_host.Server.ClanOf(clanId)["resources"]["stone"]);
+			Assert.Equal(club.coords.x, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["x"]);
+
+			// The headquarters' upgrade: its menu's upgrade, the dialog's upgrade button.
+			var hq = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanHeadquartersView>().Single();
+			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.Upgrade);
+			GameStart.Tap(gui.TryGet<ClanUpgradeDialog>(), "UpgradeButton");
+			GameStart.RunUntil(() => items("clanHeadquarters").Single().state.stateId == "upgrade", "the headquarters upgrading");
+			Assert.Equal(0, GameStart.Logic.Clan.resources["wood"]);
+			Assert.Equal(0, (int)_host.Server.ClanOf(clanId)["resources"]["stone"]);
+
+			// Its menu's speed-up (the finish step), the dialog's OK: paid in gems, the headquarters at the next level.
+			int gems = GameStart.Logic.Data.self.player.resources["real"];
+			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.SpeedUpByTime1);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
+			GameStart.RunUntil(() => items("clanHeadquarters").Single().level == 1 && items("clanHeadquarters").Single().state.stateId == "idle", "the headquarters sped up to its next level");
+			Assert.True(GameStart.Logic.Data.self.player.resources["real"] < gems);
+			Assert.Equal(1, (int)_host.Server.ClanOf(clanId)["map"]["items"]["0"]["level"]);
+
+			// The club dragged (pressed, drawn to the far corner, let go) stands there, on the client and the stand-in.
+			var clubView = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanClubView>().Single(v => v.ItemId == club.itemId);
+			clubView.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			var camera = Rambo.Common.CameraManager.Instance.ActiveCamera;
+			Func<Vector3, UnityEngine.EventSystems.PointerEventData> pointer = at => new UnityEngine.EventSystems.PointerEventData(null) { position = camera.WorldToScreenPoint(at) };
+			clubView.OnPointerDown(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(new Vector3(30, 0, 30)));
+			clubView.OnPointerUp(pointer(new Vector3(30, 0, 30)));
+			GameStart.RunUntil(() => club.coords.x == 30 && club.coords.y == 30, "the club moved");
+			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
+
+			// The heroes button, the hero's card, the placing tool's accept: the hero stands on the clan's map; its place's
+			// remove button takes it off.
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => GameStart.Field<object>(c, "_hero") != null), "the hero select's cards");
+			var card = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => GameStart.Field<object>(c, "_hero") != null);
+			GameStart.Tap(card, "MainButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the hero's placing tool");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes != null && GameStart.Logic.Clan.heroes.Count == 1, "the hero on the clan base");
+			var heroId = ((lanvetor.rambo.gameData.HeroPlace)items("heroPlace").Single()).heroId;
+			Assert.Equal(items("heroPlace").Single().itemId, GameStart.Logic.Data.self.heroes[heroId].mapItemId);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Views.HeroPlaceView>().Length == 1, "the hero's place");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.HeroPlaceView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Cancel);
+			GameStart.RunUntil(() => items("heroPlace").Length == 0 && GameStart.Logic.Data.self.heroes[heroId].mapItemId == null, "the hero off the clan base");
+			Assert.Empty(GameStart.Logic.Clan.heroes);
+			Assert.Null(_host.Server.ClanOf(clanId)["heroes"][GameStart.Logic.Data.self.userId]);
+
+			// A second club, the clan's wood and stone spent: refused by its dialog, nothing sent.
+			var sent = _host.Server.CommandNames.Count(n => n == "buyCarrierMapItem");
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "MarketButton");
+			GameStart.TapMarketItem("clanClub");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => gui.TryGet<SimpleDialog>() != null, "the refusal's dialog");
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "buyCarrierMapItem"));
+			Assert.Equal(2, items("clanClub").Length);
+		}
+
+		/// <summary>
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
 		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
 		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
