@@ -14,11 +14,17 @@ namespace GameServer
 			return Node(context.storage._get(new Array(new object[] { "self", "events", eventId })));
 		}
 
-		/// <summary>The other players the stand-in keeps who are in the same run of the event (the same startData).</summary>
+		/// <summary>The other players the stand-in keeps who are in the same run of the event (the same startData, and the
+		/// same start of its activity's run, self.activities).</summary>
 		private static IEnumerable<Store.User> RunPlayers(Store store, Store.User user, evtedor.Context context, string eventId)
 		{
 			var startData = EventOf(context, eventId)?["startData"];
-			return store.Users.Where(u => u != user && startData != null && JsonNode.DeepEquals(Store.Node(u.State, "self", "events", eventId, "startData"), startData));
+			if (startData == null)
+				return Enumerable.Empty<Store.User>();
+			var activityId = (string)startData["parameters"]["activityId"];
+			var run = Node(context.storage._get(new Array(new object[] { "self", "activities", activityId, "startTime" })));
+			return store.Users.Where(u => u != user && JsonNode.DeepEquals(Store.Node(u.State, "self", "events", eventId, "startData"), startData)
+				&& JsonNode.DeepEquals(Store.Node(u.State, "self", "activities", activityId, "startTime"), run));
 		}
 
 		/// <summary>createEventOpponents(eventId): the event's opponents are the other players the stand-in keeps in the same
