@@ -8,9 +8,14 @@ namespace UnityEngine
 		private static readonly Stopwatch _clock = Stopwatch.StartNew();
 		private static double _lastFrameClock = -1;
 
-		public static float time { get; private set; }
+		// The clocks add up in double, as the engine keeps them: a float sum would stop taking the short frames'
+		// deltas once it is large (after many frames at a high timeScale), and time would stand still.
+		private static double _time;
+		private static double _unscaledTime;
+
+		public static float time { get { return (float)_time; } }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
+		public static float unscaledTime { get { return (float)_unscaledTime; } }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float smoothDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -31,9 +36,9 @@ namespace UnityEngine
 			_lastFrameClock = now;
 			frameCount++;
 			unscaledDeltaTime = delta;
-			unscaledTime += delta;
+			_unscaledTime += delta;
 			deltaTime = System.Math.Min(delta, maximumDeltaTime) * timeScale;
-			time += deltaTime;
+			_time += deltaTime;
 			smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime + (deltaTime - smoothDeltaTime) * 0.2f;
 		}
 	}
