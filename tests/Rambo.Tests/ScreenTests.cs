@@ -326,7 +326,8 @@ namespace Rambo.Tests
 		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
 		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts. The builders' base's
 		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
-		/// upgrade and gives the base its second level.
+		/// upgrade and gives the base its second level. A sawmill's instant upgrade charges the gems its dialog asks, on both
+		/// sides, and the upgraded sawmill shows its bubble once its wood is made, whose tap collects it.
 		/// </summary>
 		[Fact]
 		public void TheUpgradeDialogOpensForTheOwnedItemsAndTheHeadquartersUpgrades()
@@ -374,6 +375,48 @@ namespace Rambo.Tests
 			var baseId = GameStart.Logic.Data.map.items.Single(i => i.Value.defId == "buildersBase").Key.ToString();
 			GameStart.Logic.SendBatchForce();
 			GameStart.RunUntil(() => (int?)_host.Server.StateOf(GameStart.Logic.Data.self.userId)["map"]["items"][baseId]["level"] == 1, "the stand-in upgraded the base");
+
+			// A sawmill bought and built, upgraded by its instant button: the price its dialog asks is the price charged,
+			// by the client and by the stand-in. An hour later (the stand-in's clock, at a restart) the upgraded sawmill,
+			// a resGenerator_2, shows its bubble and a tap on it collects the hour's wood at the second level's rate.
+			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<ScreenLocal>(), "ShopButton");
+			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Economy");
+			GameStart.TapMarketItem("resGenerator");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), CanvasButtonType.Accept);
+			var logic = GameStart.Logic;
+			logic.TimeProvider.Sync(logic.TimeProvider.GetTime() + 11000);
+			GameStart.RunUntil(() => logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").state.stateId == "idle", "the sawmill built");
+			var mill = TapUpgrade<ResGeneratorView>();
+			int asked = int.Parse(GameStart.Field<Text>(mill, "_instantUpgradePrice").text);
+			real = resources["real"];
+			GameStart.Tap(mill, "InstantUpgradeButton");
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(3);
+			Assert.Equal(1, logic.Data.map.items.Values.Single(i => i.defId == "resGenerator").level);
+			Assert.Equal(real - asked, resources["real"]);
+			logic.SendBatchForce();
+			var userId = logic.Data.self.userId;
+			GameStart.RunUntil(() => _host.Server.StateOf(userId)["map"]["items"].AsObject().Any(i => (string)i.Value["defId"] == "resGenerator" && (int)i.Value["level"] == 1),
+				"the stand-in upgraded the sawmill");
+			Assert.Equal(real - asked, (int)_host.Server.StateOf(userId)["self"]["player"]["resources"]["real"]);
+			try
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.FromHours(1);
+				GameStart.Restart();
+			}
+			finally
+			{
+				_host.Server.ClockAheadForTest = TimeSpan.Zero;
+			}
+			var sawmill = UnityEngine.Object.FindObjectsOfType<ResGeneratorView>().Single();
+			var effects = GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().MapView.GetEffectsController();
+			GameStart.RunUntil(() => effects.HasEffect(sawmill.GetParent(Rambo.Fx.EffectType.Resource), Rambo.Fx.EffectType.Resource), "the upgraded sawmill's bubble");
+			resources = GameStart.Logic.Data.self.player.resources;
+			wood = resources["wood"];
+			sawmill.SetSelected();
+			HeadlessPlayer.RunFrames(1);
+			Assert.InRange(resources["wood"] - wood, 119, 120);
+			Assert.False(effects.HasEffect(sawmill.GetParent(Rambo.Fx.EffectType.Resource), Rambo.Fx.EffectType.Resource));
 		}
 
 		/// <summary>
