@@ -264,9 +264,11 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A tap on mine1 opens the mine's popup, titled by its def (the NPC holds it: no owner's name), whose attack (beside
-		/// the preview, with no way home) starts the battle on the mine's NPC base. Won, its end dialog leads to the player's
-		/// mine, the player's on the client and the stand-in; the mine screen's map button brings back the global map, where
-		/// the mine's popup offers its production and go home (no attack), which opens the mine again.
+		/// the preview, with no way home) starts the battle on the mine's NPC base. An attack retreated leaves the NPC's mine
+		/// named by its def (no player holds it) on the battle screen, its bubble and, after a restart, its popup. Won, its end
+		/// dialog leads to the player's mine, the player's on the client and the stand-in; the mine screen's map button brings
+		/// back the global map, where the mine's bubble is named by the player and its popup offers its production and go home
+		/// (no attack), which opens the mine again.
 		/// </summary>
 		[Fact]
 		public void TheMinesPopupOpensAndItsAttackStartsTheMinesBattle()
@@ -278,10 +280,46 @@ namespace Rambo.Tests
 			Assert.True(popup.transform.Find("Back/Enemy/Buttons/PreviewButton").gameObject.activeSelf);
 			Assert.False(popup.transform.Find("Back/Owned/GoHomeButton").gameObject.activeSelf);
 			Assert.Matches("^Produces \\d+ iron$", GameStart.Field<UnityEngine.UI.Text>(popup, "_upperText").text);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			// The first attack retreated: the mine stays the NPC's, named by its def.
+			GameStart.Tap(popup, "Back/Enemy/Buttons/AttackButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the mine's battle screen", 60);
+			var battle = UnityEngine.Object.FindObjectsOfType<ScreenBattle>().First();
+			Assert.Equal("Mine", GameStart.Field<UnityEngine.UI.Text>(battle, "_nameText").text);
+			Assert.Null(GameStart.Logic.Data.self.globalMap.openCells["mine1"].playerId);
+			var tool = GameStart.Field<Rambo.Battle.BattleTool>(battle, "_battleTool");
+			tool.Switch("deploy", 3);
+			tool.OnClick(new Vector2(38, 38));
+			HeadlessPlayer.RunFrames(10);
+			GameStart.Tap(battle, "RetreatButton");
+			HeadlessPlayer.RunFrames(10);
+			GameStart.Tap(battle, "RetreatButton");
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => gui.TryGet<BattleEndDialog>() != null, "the retreated battle's end dialog", 60);
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the retreat", 60);
+			Assert.Null(GameStart.Logic.Data.self.globalMap.openCells["mine1"].playerId);
+			GameStart.RunUntil(() => GameStart.Bubble("mine1") != null && GameStart.Bubble("mine1").Visible, "the mine's bubble", 60);
+			Assert.Equal("Mine", GameStart.Field<UnityEngine.UI.Text>(GameStart.Bubble("mine1"), "_name").text);
+			GameStart.Restart();
+			GameStart.ToTheGlobalMap();
+			popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");
+			Assert.Equal("Mine", GameStart.Field<UnityEngine.UI.Text>(popup, "_titleText").text);
+			Assert.Equal("Mine", GameStart.Field<UnityEngine.UI.Text>(GameStart.Bubble("mine1"), "_name").text);
 			GameStart.Tap(popup, "Back/Enemy/Buttons/AttackButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Fight, "the mine's battle", 60);
 			GameStart.RunUntil(() => GameStart.Logic.Data.self.currentBattle != null, "the mine battle's start command", 60);
 			Assert.Equal("npcMine", GameStart.Logic.Data.map.id);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null, "the mine's battle screen", 60);
+			Assert.Equal("Mine", GameStart.Field<UnityEngine.UI.Text>(UnityEngine.Object.FindObjectsOfType<ScreenBattle>().First(), "_nameText").text);
 			var userId = GameStart.Logic.Data.self.userId;
 			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["currentBattle"]?["kind"]?["cellId"] == "mine1", "the stand-in keeps the mine's battle");
 			GameStart.WinTheBattle();
@@ -297,6 +335,7 @@ namespace Rambo.Tests
 			GameStart.Tap(screen, "MapButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map from the mine", 60);
 			popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");
+			Assert.Equal("Player's mine", GameStart.Field<UnityEngine.UI.Text>(GameStart.Bubble("mine1"), "_name").text);
 			Assert.False(popup.transform.Find("Back/Enemy").gameObject.activeSelf);
 			Assert.Equal("Produces 60 iron", GameStart.Field<UnityEngine.UI.Text>(popup, "_ownedText").text);
 			GameStart.Tap(popup, "Back/Owned/GoHomeButton");
