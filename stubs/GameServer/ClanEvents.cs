@@ -13,6 +13,8 @@ namespace GameServer
 			{
 				case "startClanMatchmaking":
 					return StartClanMatchmaking(store, user, context, answer, time);
+				case "stopClanMatchmaking":
+					return StopClanMatchmaking(store, user, answer);
 				case "tickClanWar":
 					return TickClanWar(store, user, context, answer, time);
 				case "applyLastWarResult":
@@ -38,6 +40,19 @@ namespace GameServer
 				default:
 					return null;
 			}
+		}
+
+		/// <summary>stopClanMatchmaking(), a leader's or officer's no to the war challenge (or cancel of the clan's search): the
+		/// clan's invitation, search and sent invitation go, and the war schedule gives it no invitation before the declined
+		/// one's expireTime (kept with the clan as warInvitationDeclined).</summary>
+		private static JsonNode StopClanMatchmaking(Store store, Store.User user, JsonObject answer)
+		{
+			var clan = Officer(store, user);
+			var expireTime = Store.Node(clan, "warInvitation", "expireTime");
+			if (expireTime != null)
+				clan["warInvitationDeclined"] = (double)expireTime;
+			ChangeClan(store, user, answer, clan, (new[] { "warInvitation" }, null), (new[] { "findingEnemy" }, null), (new[] { "sentWarInvitation" }, null));
+			return null;
 		}
 
 		/// <summary>What the rules ask of the server in a batch (their ExecuteServerCommand changes) for a clan war or a

@@ -24,12 +24,12 @@ namespace GameServer
 		/// The war schedule, run at each answer to a clan member: a clan at no war whose invitation is gone or expired
 		/// gets its invitation to a war (warInvitation {clanId, expireTime}), a clan change sent to its members, and the
 		/// invitation's post in the clan's chat ({type: "warinvitation", value: expireTime}, which the clan's leader and
-		/// officers see and tap). StartClanMatchmaking clears it.
+		/// officers see and tap). StartClanMatchmaking clears it; StopClanMatchmaking declines it for its day.
 		/// </summary>
 		public static void WarSchedule(Store store, Store.User user, JsonObject answer, double time, ChatStandIn chat)
 		{
 			var clan = user == null || user.State == null ? null : ClanOf(store, user);
-			if (clan == null || clan["war"] != null || (double?)Store.Node(clan, "warInvitation", "expireTime") > time)
+			if (clan == null || clan["war"] != null || (double?)Store.Node(clan, "warInvitation", "expireTime") > time || (double?)clan["warInvitationDeclined"] > time)
 				return;
 			var expireTime = time + WarInvitationDuration;
 			ChangeClan(store, user, answer, clan, (new[] { "warInvitation" }, new JsonObject { ["clanId"] = (string)clan["id"], ["expireTime"] = expireTime }));

@@ -177,10 +177,11 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A clan of one is refused the war (the defs ask two members) at the challenge of the war invitation's post in the
-		/// clan's chat; with a second member, a soldier, who is shown no challenge, the leader takes it up at the war
-		/// indicator and it goes to war against a clan the stand-in keeps, its invitation gone (the indicator no longer
-		/// highlighted as the challenge): the war's indicator opens
-		/// the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
+		/// clan's chat; on the clan base, whose war panel shows only once the post opens it, the panel's no declines the
+		/// invitation on both sides for its day, and its start is refused the clan of one by the panel itself; with a
+		/// second member, a soldier, who is shown no challenge, once the declined one's day is over, the leader takes the
+		/// next invitation up at the war indicator and it goes to war against a clan the stand-in keeps, its invitation
+		/// gone (the indicator no longer highlighted as the challenge): the war's indicator opens the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
 		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once and whose
 		/// chat button opens the chat panel, where the clan's next invitation's post opens the clan base's war panel (the
@@ -218,8 +219,40 @@ namespace Rambo.Tests
 			Assert.Null(GameStart.Logic.Clan.war);
 			Assert.Null(_host.Server.ClanOf(clanId)["war"]);
 
-			// A second player joins, a soldier: the clan's invitation shows him no challenge. The leader, back, goes to war,
-			// which takes the invitation.
+			// The refusal closed by its OK, the clan base (the dock's clan button) shows no war panel until the invitation's
+			// post, in its chat, opens it with its yes and no. Its no declines the invitation: gone from the clan on both
+			// sides (with the search and a sent invitation), for the declined one's day; the panel then offers the start,
+			// which it refuses a clan of one itself: the refusal's dialog, nothing sent.
+			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/OkButton");
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "the clan of one on the clan base", 60);
+			var warPanel = GameStart.Field<ScreenCarrierMainMatchmakingPanel>(gui.TryGet<ScreenCarrierMain>(), "_warPanel");
+			Assert.False(warPanel.gameObject.activeInHierarchy);
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "ChatButton");
+			GameStart.RunUntil(() => post() != null, "the invitation's post on the clan base");
+			var declined = GameStart.Logic.Clan.warInvitation.expireTime;
+			GameStart.Tap(post(), "Message");
+			Assert.True(warPanel.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "Yes", "No" }, new[] { "_yesButtonLabel", "_noButtonLabel" }.Select(f => GameStart.Field<Text>(warPanel, f).text));
+			var stops = _host.Server.CommandNames.Count(n => n == "stopClanMatchmaking");
+			GameStart.Tap(warPanel, "NoButton");
+			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "stopClanMatchmaking") > stops && !Rambo.Common.UiLockController.Locked, "the no answered");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(GameStart.Logic.Clan.warInvitation);
+			Assert.Null(GameStart.Logic.Clan.findingEnemy);
+			Assert.Null(GameStart.Logic.Clan.sentWarInvitation);
+			Assert.All(new[] { "warInvitation", "findingEnemy", "sentWarInvitation" }, f => Assert.Null(_host.Server.ClanOf(clanId)[f]));
+			Assert.Equal("Clan war", GameStart.Field<Text>(warPanel, "_label").text);
+			Assert.Equal("Start", GameStart.Field<Text>(warPanel, "_yesButtonLabel").text);
+			Assert.False(warPanel.transform.Find("NoButton").gameObject.activeSelf);
+			GameStart.Tap(warPanel, "YesButton");
+			Assert.NotNull(gui.TryGet<SimpleDialog>());
+			Assert.Equal("A clan needs at least 2 members to go to war.", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
+			Assert.Equal(sent + 1, _host.Server.CommandNames.Count(n => n == "startClanMatchmaking"));
+
+			// The declined invitation's day over (the stand-in's clock), a second player joins, a soldier: the clan's next
+			// invitation shows him no challenge. The leader, back, goes to war, which takes the invitation.
+			ClockAt(declined + 1000);
 			var soldier = Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan?.warInvitation != null, "joined, the clan's invitation");
@@ -320,13 +353,16 @@ namespace Rambo.Tests
 			// The clan, at no war, has its next invitation, posted in its chat: the post's tap opens the clan base's war
 			// panel with the invitation's answers, whose yes starts the next war. The spent invitation's post (its day gone)
 			// opens nothing.
-			Func<bool, Rambo.Gui.Controllers.Chat.ChatMessageView> posted = next => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatMessageView>()
-				.SingleOrDefault(v => GameStart.Field<long>(v, "_invitationExpireTime") != -1 && next == (GameStart.Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime));
-			GameStart.RunUntil(() => GameStart.Logic.Clan.warInvitation != null && posted(true) != null, "the next invitation's post");
-			var warPanel = GameStart.Field<ScreenCarrierMainMatchmakingPanel>(gui.TryGet<ScreenCarrierMain>(), "_warPanel");
-			GameStart.Tap(posted(false), "Message");
+			Func<bool, Rambo.Gui.Controllers.Chat.ChatMessageView[]> posted = next => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Chat.ChatMessageView>()
+				.Where(v => GameStart.Field<long>(v, "_invitationExpireTime") != -1 && next == (GameStart.Field<long>(v, "_invitationExpireTime") == (long)GameStart.Logic.Clan.warInvitation.expireTime)).ToArray();
+			GameStart.RunUntil(() => GameStart.Logic.Clan.warInvitation != null && posted(true).Length == 1 && posted(false).Length > 0, "the next invitation's post");
+			warPanel = GameStart.Field<ScreenCarrierMainMatchmakingPanel>(gui.TryGet<ScreenCarrierMain>(), "_warPanel");
+			Assert.False(warPanel.gameObject.activeInHierarchy);
+			foreach (var spent in posted(false))
+				GameStart.Tap(spent, "Message");
+			Assert.False(warPanel.gameObject.activeInHierarchy);
 			Assert.Equal("", GameStart.Field<Text>(warPanel, "_label").text);
-			GameStart.Tap(posted(true), "Message");
+			GameStart.Tap(posted(true).Single(), "Message");
 			Assert.True(warPanel.gameObject.activeInHierarchy);
 			Assert.Equal("Clan war", GameStart.Field<Text>(warPanel, "_label").text);
 			Assert.Equal(new[] { "Yes", "No" }, new[] { "_yesButtonLabel", "_noButtonLabel" }.Select(f => GameStart.Field<Text>(warPanel, f).text));
@@ -374,6 +410,7 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "the soldier on the clan base", 60);
 			Assert.True(gui.TryGet<ScreenCarrier>().transform.Find("ChatButton").gameObject.activeInHierarchy);
 			Assert.False(gui.TryGet<ScreenCarrier>().transform.Find("MarketButton").gameObject.activeInHierarchy);
+			_host.Server.ClockAheadForTest = TimeSpan.Zero;
 		}
 
 		/// <summary>

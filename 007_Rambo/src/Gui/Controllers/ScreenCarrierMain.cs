@@ -1,3 +1,4 @@
+using Elravan.Locale;
 using UnityEngine;
 
 namespace Rambo.Gui.Controllers
@@ -11,6 +12,14 @@ namespace Rambo.Gui.Controllers
     {
         [SerializeField] private ScreenCarrierMainMatchmakingPanel _warPanel;
         [SerializeField] private GameObject[] _infoPanels;
+
+        /// <summary>
+        /// The war panel shows only once an invitation's post opens it.
+        /// </summary>
+        private void Awake()
+        {
+            CloseInfoPanels();
+        }
 
         /// <summary>
         /// Opens the war panel with the clan's current invitation and search state.
@@ -29,6 +38,10 @@ namespace Rambo.Gui.Controllers
             _warPanel.StartMatchmakingClick += StartMatchmaking;
             _warPanel.StopMatchmakingClick -= StopMatchmaking;
             _warPanel.StopMatchmakingClick += StopMatchmaking;
+            _warPanel.NotEnoughMembers -= NotEnoughMembers;
+            _warPanel.NotEnoughMembers += NotEnoughMembers;
+            _warPanel.NotEnoughRole -= NotEnoughRole;
+            _warPanel.NotEnoughRole += NotEnoughRole;
         }
 
         private void StartMatchmaking()
@@ -39,6 +52,25 @@ namespace Rambo.Gui.Controllers
         private void StopMatchmaking()
         {
             _logic.ServerCommands.StopClanMatchmaking();
+        }
+
+        /// <summary>
+        /// The panel's refusals, told as the clan's error handlers tell the server's (MinMembers, PermissionDenied).
+        /// </summary>
+        private void NotEnoughMembers()
+        {
+            ShowError("clan_war_declare_error_minmembers".Localize(_logic.Defs.clanWar.minMembersCount));
+        }
+
+        private void NotEnoughRole()
+        {
+            ShowError("clan_command_error_PermissionDenied".Localize());
+        }
+
+        private void ShowError(LocalizedString text)
+        {
+            _guiManager.CloseAllDialogs();
+            _guiManager.ShowDialog<SimpleDialog>().InitOkDialog("error_title".Localize(), text, "ok_button".Localize());
         }
 
         public void DestroyWarPanel()
