@@ -459,6 +459,7 @@ namespace Rambo.Tests
 
 			// The market button, the club's button, the placing tool's accept: the club stands on the clan's map, paid.
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "MarketButton");
+			DataJobsTests.AssertMarketItemShowsItsCost("clanClub");
 			GameStart.TapMarketItem("clanClub");
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
 			GameStart.RunUntil(() => items("clanClub").Length == 2, "the club bought");

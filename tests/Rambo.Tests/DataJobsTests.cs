@@ -38,8 +38,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The market's Economy tab, tapped in the market the shop button opens, lists the buyable producer and
-		/// storage; buying the producer (the buy tool's accept) starts building it; a second one while the only
-		/// builder is busy is refused.
+		/// storage, each showing its def's cost (a price slot's label and icon a resource); buying the producer (its
+		/// item's tap, the buy tool's accept) starts building it for the price shown; the storage, tapped while the
+		/// only builder is busy, is refused by the builders' dialog, nothing spent or sent.
 		/// </summary>
 		[Fact]
 		public void TheEconomyTabListsBuyableItemsAndBuyingOnePlacesIt()
@@ -54,11 +55,76 @@ namespace Rambo.Tests
 			Assert.Contains("resGenerator", listed);
 			Assert.Contains("resourceStorage", listed);
 
-			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;
-			Assert.Equal("building", Buy("resGenerator").state.stateId);
+			// Each item the tabs offer (not locked) shows its cost: the bucks', the wood's and the iron's.
+			var priced = new System.Collections.Generic.List<string>();
+			foreach (var tab in new[] { "Defense", "Support", "Economy" })
+			{
+				GameStart.TapTab(market, tab);
+				foreach (var element in UnityEngine.Object.FindObjectsOfType(ClientType("Rambo.Gui.Controllers.Elements.Market.MapItemElement")))
+				{
+					var data = (Rambo.Gui.Data.MarketElementData)element.GetType().GetProperty("Data").GetValue(element);
+					if (data != null && !(bool)element.GetType().GetProperty("Locked").GetValue(element))
+						priced.Add(AssertMarketItemShowsItsCost(data.DefId));
+				}
+			}
+			Assert.Contains("resGenerator", priced);
+			Assert.Contains("resourceStorage", priced);
+			Assert.Contains("machineGun", priced);
+
+			var logic = GameStart.Container.Use<ISharedLogic>();
+			var items = logic.Data.map.items;
+			var resources = logic.Data.self.player.resources;
+			var bucks = resources["bucks"];
+			Assert.Equal("building", BuyInTheMarket("resGenerator").state.stateId);
+			Assert.Equal(bucks - logic.Defs.mapItems["resGenerator"].buildCost["bucks"], resources["bucks"]);
 			Assert.False(GameStart.Container.Use<IDataCenter>().MapModel.HasFreeBuilders);
-			Assert.Null(Buy("resGenerator"));
+
+			// The storage, its price shown, tapped while the only builder is busy: the builders' dialog refuses it, closed nothing spent or sent.
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
+			GameStart.TapTab(gui.TryGet(ClientType("ScreenPlayerMarket")), "Economy");
+			AssertMarketItemShowsItsCost("resourceStorage");
+			var wood = resources["wood"];
+			var sent = _host.Server.CommandNames.Count;
+			Assert.Null(BuyInTheMarket("resourceStorage"));
+			var dialog = gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>();
+			Assert.Equal(Elravan.Locale.LocalizedStringExtensions.Localize("builders_required_dialog_label").ToString().ToUpper(), ((UnityEngine.UI.Text)GameStart.Field(dialog, "_title")).text);
+			GameStart.Tap(dialog, "CloseButton");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(wood, resources["wood"]);
+			Assert.Equal(sent, _host.Server.CommandNames.Count);
+			Assert.DoesNotContain(items.Values, i => i.defId == "resourceStorage");
 			Assert.Single(items.Values, i => i.defId == "resGenerator");
+		}
+
+		/// <summary>The market's element of the item shows its def's cost: a price slot for each resource, its label the amount, its icon the resource's.</summary>
+		internal static string AssertMarketItemShowsItsCost(string defId)
+		{
+			var elementType = ClientType("Rambo.Gui.Controllers.Elements.Market.MapItemElement");
+			var element = UnityEngine.Object.FindObjectsOfType(elementType)
+				.Single(e => ((Rambo.Gui.Data.MarketElementData)elementType.GetProperty("Data").GetValue(e))?.DefId == defId);
+			var cost = GameStart.Container.Use<ISharedLogic>().Defs.mapItems[defId].buildCost;
+			var slots = GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement[]>(element, "_resources");
+			Assert.True(slots.Length >= cost.Count, defId + " has a price slot for each resource of its cost");
+			var shown = slots.Take(cost.Count).Select(p =>
+			{
+				var label = (UnityEngine.UI.Text)GameStart.Field(p, "_valueLabel");
+				Assert.True(p.gameObject.activeInHierarchy && label.color.a > 0, defId + "'s price shown");
+				return (((UnityEngine.UI.Image)GameStart.Field(p, "_icon")).sprite?.name, label.text);
+			}).ToList();
+			Assert.Equal(cost.OrderBy(c => c.Key).Select(c => (c.Key, Rambo.Utils.Formatter.SplitNumber(c.Value))), shown.OrderBy(c => c.Item1));
+			return defId;
+		}
+
+		/// <summary>A buy as the player makes it in the market open on the item's tab: the item's tap, the buy tool's accept.</summary>
+		private static lanvetor.rambo.gameData.MapItem BuyInTheMarket(string defId)
+		{
+			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;
+			var before = items.Keys.ToList();
+			GameStart.TapMarketItem(defId);
+			HeadlessPlayer.RunFrames(5);
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			HeadlessPlayer.RunFrames(5);
+			return items.Where(p => !before.Contains(p.Key)).Select(p => p.Value).FirstOrDefault();
 		}
 
 		/// <summary>
@@ -550,17 +616,6 @@ namespace Rambo.Tests
 			{
 				_host.Server.ClockAheadForTest = TimeSpan.Zero;
 			}
-		}
-
-		private static lanvetor.rambo.gameData.MapItem Buy(string defId)
-		{
-			var items = GameStart.Container.Use<ISharedLogic>().Data.map.items;
-			var before = items.Keys.ToList();
-			GameStart.Container.Use<IBuyToolService>().BuyMapItem(defId, null);
-			HeadlessPlayer.RunFrames(5);
-			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
-			HeadlessPlayer.RunFrames(5);
-			return items.Where(p => !before.Contains(p.Key)).Select(p => p.Value).FirstOrDefault();
 		}
 	}
 }
