@@ -283,6 +283,8 @@ namespace Rambo.Tests
 			{
 				_host.Server.ClockAheadForTest = TimeSpan.Zero;
 			}
+			// The spawn is the global map's tick after the restart (GlobalMapModel), which may come a few frames after the home base.
+			GameStart.RunUntil(() => Use<ISharedLogic>().Data.self.battleReports.Count > 0, "the NPC's report of zone1 retaken");
 			var report = Use<ISharedLogic>().Data.self.battleReports.Values.Single();
 			Assert.Equal("npc", report.type);
 			var gui = Use<IGuiManager>();
