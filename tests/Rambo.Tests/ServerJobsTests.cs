@@ -94,6 +94,12 @@ namespace Rambo.Tests
 			GameStart.Tap(screen.TaskList, "InboxButton");
 			var inbox = GameStart.Container.Use<IGuiManager>().TryGet<InboxWindow>();
 			GameStart.Tap(Row(inbox, "welcome"), "");
+			// The row tapped shows selected (its back, its title's colour), the other not; each shows its type's icon.
+			Assert.Equal("back_selected", GameStart.Field<UnityEngine.UI.Image>(Row(inbox, "welcome"), "_back").sprite?.name);
+			Assert.Equal("back_unselected", GameStart.Field<UnityEngine.UI.Image>(Row(inbox, "raidChain"), "_back").sprite?.name);
+			Assert.NotEqual(GameStart.Field<UnityEngine.UI.Text>(Row(inbox, "raidChain"), "_title").color, GameStart.Field<UnityEngine.UI.Text>(Row(inbox, "welcome"), "_title").color);
+			Assert.Equal("limitedChest", GameStart.Field<UnityEngine.UI.Image>(Row(inbox, "welcome"), "_icon").sprite?.name);
+			Assert.Equal("inboxMessage", GameStart.Field<UnityEngine.UI.Image>(Row(inbox, "raidChain"), "_icon").sprite?.name);
 			GameStart.Tap(inbox, "Body/InboxCollectView(Clone)/ClaimButton");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
@@ -605,6 +611,12 @@ namespace Rambo.Tests
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.gems.small");
 			GameStart.Tap(element(data => data is Rambo.Gui.Data.MarketInAppData inApp && inApp.DefId == "rambo.gems.small"), "MainButton");
 			GameStart.RunUntil(() => self.player.resources["real"] == real + 110, "the gems given");
+			// Each item shows its price: the chest its gems, with the gem's icon; the gems product its store price, without it.
+			var chestPrice = GameStart.Field<Component>(element(data => (data as Rambo.Gui.Data.MarketElementData)?.DefId == "medalChest"), "_priceElement");
+			Assert.Equal("10", GameStart.Field<UnityEngine.UI.Text>(chestPrice, "_text").text);
+			Assert.True(chestPrice.transform.Find("RealIcon")?.gameObject.activeSelf == true, "the chest's price shows the gem's icon");
+			var gemsPrice = GameStart.Field<Component>(element(data => data is Rambo.Gui.Data.MarketInAppData inApp && inApp.DefId == "rambo.gems.small"), "_priceElement");
+			Assert.False(gemsPrice.transform.Find("RealIcon").gameObject.activeSelf);
 			GameStart.Tap(element(data => (data as Rambo.Gui.Data.MarketElementData)?.DefId == "medalChest"), "MainButton");
 			var chest = gui.TryGet<ChestInfoDialog>();
 			GameStart.Tap(chest, "MultipleButton");
