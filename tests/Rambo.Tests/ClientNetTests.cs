@@ -133,6 +133,24 @@ namespace Rambo.Tests
 					other.RecieveMessages();
 					return received.Any(m => m.Text == "hello from Alpha" && m.Name == "Alpha");
 				}, "the other user did not see the player's post");
+
+				// The home screen's chat button shows both posts: the player's name in his own colour, the other's in another.
+				GameStart.Tap(Use<IGuiManager>().TryGet<ScreenLocal>(), "ChatButton");
+				HeadlessPlayer.RunFrames(3);
+				var views = GameStart.Field<List<Rambo.Gui.Controllers.Chat.ChatMessageView>>(UnityEngine.Object.FindObjectOfType<Rambo.Gui.Controllers.Chat.ChatView>(), "_messageViews");
+				Func<string, Text> name = text => GameStart.Field<Text>(views.First(v => GameStart.Field<ChatMessage>(v, "_message").Text == text), "_name");
+				Assert.Equal("Alpha", name("hello from Alpha").text);
+				Assert.Equal("Bravo", name("hello from Bravo").text);
+				Assert.NotEqual(name("hello from Bravo").color, name("hello from Alpha").color);
+				// The other's post, tapped, offers its block and complaint; the block hides his posts.
+				var bravo = views.First(v => GameStart.Field<ChatMessage>(v, "_message").Text == "hello from Bravo");
+				GameStart.Tap(bravo, "Tooltip");
+				var tooltip = GameStart.Field<ButtonHelpTooltip>(bravo, "_tooltip");
+				var buttons = GameStart.Field<List<GameObject>>(tooltip.Content, "_buttons");
+				Assert.Equal(new[] { "Block", "Complain" }, buttons.Select(b => b.GetComponentInChildren<Text>().text));
+				GameStart.Tap(buttons[0].transform, "");
+				Assert.DoesNotContain(chat.GetFilteredMessages(ChatChannel.Country), m => m.Name == "Bravo");
+				Assert.Contains(chat.GetFilteredMessages(ChatChannel.Country), m => m.Text == "hello from Alpha");
 			}
 			finally
 			{
