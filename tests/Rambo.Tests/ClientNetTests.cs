@@ -142,13 +142,24 @@ namespace Rambo.Tests
 				Assert.Equal("Alpha", name("hello from Alpha").text);
 				Assert.Equal("Bravo", name("hello from Bravo").text);
 				Assert.NotEqual(name("hello from Bravo").color, name("hello from Alpha").color);
-				// The other's post, tapped, offers its block and complaint; the block hides his posts.
+				// The other's post, tapped, offers its block and complaint; the block hides his posts (the tooltip closed
+				// before the posts' views go, logging nothing).
 				var bravo = views.First(v => GameStart.Field<ChatMessage>(v, "_message").Text == "hello from Bravo");
 				GameStart.Tap(bravo, "Tooltip");
 				var tooltip = GameStart.Field<ButtonHelpTooltip>(bravo, "_tooltip");
 				var buttons = GameStart.Field<List<GameObject>>(tooltip.Content, "_buttons");
 				Assert.Equal(new[] { "Block", "Complain" }, buttons.Select(b => b.GetComponentInChildren<Text>().text));
+				var errors = new List<string>();
+				Application.LogCallback log = (condition, stack, type) =>
+				{
+					if (type == LogType.Error || type == LogType.Exception)
+						errors.Add(condition);
+				};
+				Application.logMessageReceived += log;
 				GameStart.Tap(buttons[0].transform, "");
+				HeadlessPlayer.RunFrames(2);
+				Application.logMessageReceived -= log;
+				Assert.Empty(errors);
 				Assert.DoesNotContain(chat.GetFilteredMessages(ChatChannel.Country), m => m.Name == "Bravo");
 				Assert.Contains(chat.GetFilteredMessages(ChatChannel.Country), m => m.Text == "hello from Alpha");
 			}

@@ -225,6 +225,8 @@ namespace Rambo.Gui.Controllers.Chat
 
 		private void OnBlock()
 		{
+			// Hidden first: the block rebuilds the chat's posts, this one's view with them.
+			_tooltip.Hide();
 			_dataCenter.Chat.BlockUser(_message);
 		}
 
