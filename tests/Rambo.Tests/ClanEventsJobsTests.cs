@@ -475,14 +475,43 @@ namespace Rambo.Tests
 		/// The clan's base, by its leader, from the wood and stone donated to the clan: the clan market's club, bought by its
 		/// button and placed, stands on the clan's map, paid from the clan's resources; the headquarters' upgrade (its menu's
 		/// upgrade, the dialog's button) takes the clan's builder and the rest of its resources, and its speed-up (the menu's,
-		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero placed from the heroes
-		/// button's hero select stands on the clan's map, and its place's remove button takes it off; a second club, with the
-		/// clan's resources spent, is refused.
+		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero hired in the raid chain's
+		/// squad, placed from the heroes button's hero select (its question's change takes it from the chain), stands on the
+		/// clan's map, and its place's remove button takes it off, after which it is placed again, free; a second club, with
+		/// the clan's resources spent, is refused.
 		/// </summary>
 		[Fact]
 		public void TheClanBaseBuysUpgradesMovesAndMansItsItemsFromTheClansResources()
 		{
 			Start();
+
+			// The sniper hired with the raid chain's squad (the Fight button's global map, the chain's go, its hire
+			// dialog's unit slot and hero card, its hire); the game started again, at home.
+			var chainGui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(chainGui.TryGet<ScreenLocal>(), "FightButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
+			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null), "Available/Preview/GoButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
+			GameStart.Tap(chainGui.TryGet<ScreenNpcChain>(), "Buttons/HireAndStart/HireButton");
+			var units = chainGui.TryGet<NpcChainUnitsDialog>();
+			GameStart.Field<Button>(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectUnitsButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(chainGui.TryGet<UnitSelectDialog>().GetComponentsInChildren<UnitSelectItem>().Single(i => GameStart.Field<string>(i, "_unitDefId") == "rifleman"), "MainButton");
+			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
+			units = chainGui.TryGet<NpcChainUnitsDialog>();
+			GameStart.Field<Button>(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(((Component)chainGui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
+			units = chainGui.TryGet<NpcChainUnitsDialog>();
+			var chainSquad = units.ViewModel.SquadBufferViewModels.Single().SquadId;
+			GameStart.Field<Button>(GameStart.Field(units, "_hireButton"), "_button").onClick.Invoke();
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[chainSquad].heroId == sniper, "the sniper hired");
+			var hired = false;
+			GameStart.Logic.SendBatchForce().Complete += _ => hired = true;
+			GameStart.RunUntil(() => hired, "the hire answered");
+			GameStart.Restart();
+
 			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
 			clans.CreateClan("Delta", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
@@ -535,15 +564,18 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => club.coords.x == 30 && club.coords.y == 30, "the club moved");
 			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
 
-			// The heroes button, the hero's card, the placing tool's accept: the hero stands on the clan's map; its place's
-			// remove button takes it off.
+			// The heroes button, the hero's card (the sniper, in the chain's squad), the placing tool's accept, the question's
+			// change (the hero taken from the chain): the hero stands on the clan's map; its place's remove button takes it off.
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => GameStart.Field<object>(c, "_hero") != null), "the hero select's cards");
 			var card = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => GameStart.Field<object>(c, "_hero") != null);
+			Assert.Equal(Rambo.Models.HeroActionType.NpcChain, GameStart.Container.Use<IDataCenter>().HeroesModel.GetHeroAction(sniper).Type);
 			GameStart.Tap(card, "MainButton");
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the hero's placing tool");
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/NoButton");
 			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes != null && GameStart.Logic.Clan.heroes.Count == 1, "the hero on the clan base");
+			Assert.Null(GameStart.Logic.Data.self.npcChains["raidChain"].squads[chainSquad].heroId);
 			var heroId = ((lanvetor.rambo.gameData.HeroPlace)items("heroPlace").Single()).heroId;
 			Assert.Equal(items("heroPlace").Single().itemId, GameStart.Logic.Data.self.heroes[heroId].mapItemId);
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Views.HeroPlaceView>().Length == 1, "the hero's place");
@@ -551,6 +583,14 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => items("heroPlace").Length == 0 && GameStart.Logic.Data.self.heroes[heroId].mapItemId == null, "the hero off the clan base");
 			Assert.Empty(GameStart.Logic.Clan.heroes);
 			Assert.Null(_host.Server.ClanOf(clanId)["heroes"][GameStart.Logic.Data.self.userId]);
+
+			// The hero, free now, placed again: its card, the placing tool's accept, no question.
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => c.HeroId == sniper), "the hero select's cards");
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => c.HeroId == sniper), "MainButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the free hero's placing tool");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes.Count == 1, "the free hero on the clan base");
 
 			// A second club, the clan's wood and stone spent: refused by its dialog, nothing sent.
 			var sent = _host.Server.CommandNames.Count(n => n == "buyCarrierMapItem");

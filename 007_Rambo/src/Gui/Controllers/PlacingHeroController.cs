@@ -196,8 +196,6 @@ namespace Rambo.Gui.Controllers
                     else if (targetHeroActionData.Type == HeroActionType.Mine)
                     {
                         OnChangeHeroPlace(sharedLogic, dataCenter, guiManager, heroActionData, targetHeroActionData, heroId, targetHeroActionData.ReplacingHeroId, onClose);
-                        // onClose may run here and again inside OnChangeHeroPlace.
-                        onClose();
                     }
                 }
                 else if (targetHeroActionData.Type == HeroActionType.NpcChain)
@@ -503,6 +501,9 @@ namespace Rambo.Gui.Controllers
             bool finishPlacement = true;
             if (targetHeroActionData.Type == HeroActionType.Base || targetHeroActionData.Type == HeroActionType.Mine || targetHeroActionData.Type == HeroActionType.Carrier)
             {                
+                // The hero select closes before the placing tool comes: its close clears the tool's selection.
+                finishPlacement = false;
+                onClose?.Invoke();
                 AddHeroOnBase(sharedLogic, currentHeroActionData, targetHeroActionData, dataCenter, guiManager, heroId, replacingHeroId);
             }
             else if (targetHeroActionData.Type == HeroActionType.Squad || targetHeroActionData.Type == HeroActionType.NpcChain)
