@@ -573,7 +573,11 @@ namespace Rambo.Tests
 			GameStart.Tap(card, "MainButton");
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the hero's placing tool");
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
-			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/NoButton");
+			var question = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single();
+			Assert.Equal("HERO IS BUSY", GameStart.Field<Text>(question, "_title").text);
+			Assert.Equal("Sniper leads a raid's squad. Move the hero here?", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(question, "_commonBlock"), "_label").text);
+			Assert.Equal("Move", question.transform.Find("CommonBlock/NoButton").GetComponentInChildren<Text>().text);
+			GameStart.Tap(question, "CommonBlock/NoButton");
 			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes != null && GameStart.Logic.Clan.heroes.Count == 1, "the hero on the clan base");
 			Assert.Null(GameStart.Logic.Data.self.npcChains["raidChain"].squads[chainSquad].heroId);
 			var heroId = ((lanvetor.rambo.gameData.HeroPlace)items("heroPlace").Single()).heroId;
