@@ -546,9 +546,11 @@ namespace Rambo.Tests
 			// Its menu's speed-up (the finish step), the dialog's OK: paid in gems, the headquarters at the next level.
 			int gems = GameStart.Logic.Data.self.player.resources["real"];
 			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.SpeedUpByTime1);
+			var asked = int.Parse(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().transform.Find("ResourcesBlock/OkButton").GetComponentInChildren<Text>().text);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			GameStart.RunUntil(() => items("clanHeadquarters").Single().level == 1 && items("clanHeadquarters").Single().state.stateId == "idle", "the headquarters sped up to its next level");
 			Assert.True(GameStart.Logic.Data.self.player.resources["real"] < gems);
+			Assert.Equal(gems - asked, GameStart.Logic.Data.self.player.resources["real"]);
 			Assert.Equal(1, (int)_host.Server.ClanOf(clanId)["map"]["items"]["0"]["level"]);
 
 			// The club dragged (pressed, drawn to the far corner, let go) stands there, on the client and the stand-in.
@@ -563,6 +565,19 @@ namespace Rambo.Tests
 			clubView.OnPointerUp(pointer(new Vector3(30, 0, 30)));
 			GameStart.RunUntil(() => club.coords.x == 30 && club.coords.y == 30, "the club moved");
 			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
+
+			// The club dragged onto the first club: the two swap places, on the client and the stand-in.
+			var first = items("clanClub").Single(i => i.itemId == 1);
+			int firstX = first.coords.x, firstY = first.coords.y;
+			clubView.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			clubView.OnPointerDown(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(new Vector3(firstX, 0, firstY)));
+			clubView.OnPointerUp(pointer(new Vector3(firstX, 0, firstY)));
+			GameStart.RunUntil(() => club.coords.x == firstX && club.coords.y == firstY && first.coords.x == 30 && first.coords.y == 30, "the clubs swapped");
+			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"]["1"]["coords"]["x"]);
+			Assert.Equal(firstY, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
 
 			// The heroes button, the hero's card (the sniper, in the chain's squad), the placing tool's accept, the question's
 			// change (the hero taken from the chain): the hero stands on the clan's map; its place's remove button takes it off.
