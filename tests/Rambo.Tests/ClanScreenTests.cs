@@ -55,7 +55,8 @@ namespace Rambo.Tests
 		/// clans the stand-in keeps; its top tab lists them too; a tap on the closed clan's row opens that clan's
 		/// window on its members (its leader), whose request form's button the player's rating cannot tap, and whose chest
 		/// tab, not the player's clan's, stays on them. Once the
-		/// player has a clan, the button opens its window, whose top tab ranks the player first.
+		/// player has a clan, the button opens its window, whose top tab ranks the player first and whose members tab's
+		/// clan block names the clan, its button going to the clan's base.
 		/// </summary>
 		[Fact]
 		public void TheClanButtonOpensTheClanWindowsAndTheirTabsSwitchByTheirTaps()
@@ -112,6 +113,13 @@ namespace Rambo.Tests
 			Assert.Equal(GameStart.Logic.Data.self.userId, first.Data.PlayerData.UserId);
 			Assert.Equal("1", GameStart.Field<Text>(first, "_place").text);
 			Assert.Equal("place1", GameStart.Field<Image>(first, "_placeImage").sprite.name);
+
+			// The members tab's clan block: the clan's name, and its button the clan's base.
+			GameStart.TapTab(info, "Members");
+			var clanInfo = GameStart.Field<ClanInfoElement>(GameStart.Field<ClanMembersContent>(info, "_membersContent"), "_clanInfo");
+			Assert.Equal("Alpha", GameStart.Field<Text>(clanInfo, "_nameText").text);
+			GameStart.Tap(clanInfo, "Button");
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && GameStateManager.GameState == GameState.OurCarrier, "the clan's base", 60);
 		}
 
 		/// <summary>
