@@ -625,15 +625,16 @@ namespace Rambo.Tests
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
 		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
 		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
-		/// tooltip collects its 300 bucks, then offers no collect, nor for the chest not reached; after its end the first
-		/// place's reward: the clan's bucks, and the member's statue from the final reward's row.
+		/// tooltip collects its 300 bucks, then offers no collect, nor for the chest not reached; a player who joins the
+		/// clan while the hunt runs is told on its board he takes no part in it; after its end the first place's reward: the clan's bucks, and the member's statue from the final reward's row.
 		/// </summary>
 		[Fact]
 		public void AClansHuntCountsAWonBattlesPointsAndItsFirstChestIsCollectedOnce()
 		{
-			Start();
+			var hunter = Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Foxtrot", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
 			try
 			{
 				// The hunt's next run started a minute ago: the clan's hunt, its rivals the clans the stand-in keeps.
@@ -695,6 +696,17 @@ namespace Rambo.Tests
 				Assert.False(GameStart.Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf);
 				gui.CloseAllDialogs();
 				HeadlessPlayer.RunFrames(2);
+
+				// A player who joins the clan while its hunt runs takes no part in it: his board tells him so.
+				Start();
+				GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
+				GameStart.RunUntil(() => GameStart.Logic.Clan?.headhunting?.rivalGroupId != null, "joined, the clan's hunt");
+				board = OpenTheHunt();
+				var notTaking = GameStart.Field<Text>(board, "_noResultText");
+				Assert.True(notTaking.gameObject.activeSelf);
+				Assert.Equal("You joined the clan after this headhunt began: you take part in the next one.", notTaking.text);
+				StartAgain(hunter);
+				gui = GameStart.Container.Use<IGuiManager>();
 
 				// Past the hunt's end: its result, the first place, whose reward gives the clan its 1000 bucks; the hunt's
 				// indicator opens the final reward, a row for each of the three places, whose first row's take button gives
