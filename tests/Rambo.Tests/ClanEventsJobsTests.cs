@@ -181,7 +181,8 @@ namespace Rambo.Tests
 		/// invitation on both sides for its day, and its start is refused the clan of one by the panel itself; with a
 		/// second member, a soldier, who is shown no challenge, once the declined one's day is over, the leader takes the
 		/// next invitation up at the war indicator and it goes to war against a clan the stand-in keeps, its invitation
-		/// gone (the indicator no longer highlighted as the challenge): the war's indicator opens the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
+		/// gone (the indicator no longer highlighted as the challenge): the war's indicator opens the clan war map with its war screen (its top button
+		/// the war's top of the members at war, its chat button the chat panel), a district's label its preview, whose attack starts the rules' battle; at
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
 		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once and whose
 		/// chat button opens the chat panel, where the clan's next invitation's post opens the clan base's war panel (the
@@ -287,6 +288,14 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "Scout day", "Battle day" }, GameStart.Field<Transform>(help, "_container").GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t.EndsWith(" day")));
 			GameStart.Tap(help, "Close");
 
+			// Its top button: the war's top, both clans' members at war, each with his attacks' successes and failures;
+			// its close.
+			GameStart.Tap(screen, "TopButton");
+			var warTop = gui.TryGet<WarTopDialog>();
+			GameStart.RunUntil(() => warTop.GetComponentsInChildren<WarMemberElement>().Count(m => m.Data != null) == 3, "the war's top");
+			Assert.All(warTop.GetComponentsInChildren<WarMemberElement>().Where(m => m.Data != null), m => Assert.Equal("0/0", GameStart.Field<Text>(m, "_successFailedAttacks").text));
+			GameStart.Tap(warTop, "Close");
+
 			// The easy district's label tapped, its preview's attack: the rules' battle, won; back on the map the district
 			// is done and the war counts the member's points.
 			Tap(label.GetComponent<Rambo.Input.ExtendedEventTrigger>());
@@ -311,6 +320,9 @@ namespace Rambo.Tests
 			Assert.Equal("Attacks available", GameStart.Field<Text>(screen, "_remainAttacksText").text);
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ClanLightShip>().Length == 3, "the members' ships");
 			Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ClanHeavyShip>().Length);
+			// Its chat button: the chat panel.
+			GameStart.Tap(screen, "ChatButton");
+			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the war screen's chat panel");
 			BackHome(screen);
 
 			// The war's end: won, 10 points to none; its end window, the member's reward.
