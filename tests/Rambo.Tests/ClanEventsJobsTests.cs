@@ -181,7 +181,8 @@ namespace Rambo.Tests
 		/// invitation on both sides for its day, and its start is refused the clan of one by the panel itself; with a
 		/// second member, a soldier, who is shown no challenge, once the declined one's day is over, the leader takes the
 		/// next invitation up at the war indicator and it goes to war against a clan the stand-in keeps, its invitation
-		/// gone (the indicator no longer highlighted as the challenge): the war's indicator opens the clan war map with its war screen, a district's label its preview, whose attack starts the rules' battle; at
+		/// gone (the indicator no longer highlighted as the challenge): the war's indicator opens the clan war map with its war screen (its top button
+		/// the war's top of the members at war, its chat button the chat panel), a district's label its preview, whose attack starts the rules' battle; at
 		/// each stage's end the client's tick moves the war on, and at the last it is won on the points: its end window
 		/// shows, the member has his reward and the clan's waits on the clan base, whose truck unloads it once and whose
 		/// chat button opens the chat panel, where the clan's next invitation's post opens the clan base's war panel (the
@@ -287,6 +288,14 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "Scout day", "Battle day" }, GameStart.Field<Transform>(help, "_container").GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t.EndsWith(" day")));
 			GameStart.Tap(help, "Close");
 
+			// Its top button: the war's top, both clans' members at war, each with his attacks' successes and failures;
+			// its close.
+			GameStart.Tap(screen, "TopButton");
+			var warTop = gui.TryGet<WarTopDialog>();
+			GameStart.RunUntil(() => warTop.GetComponentsInChildren<WarMemberElement>().Count(m => m.Data != null) == 3, "the war's top");
+			Assert.All(warTop.GetComponentsInChildren<WarMemberElement>().Where(m => m.Data != null), m => Assert.Equal("0/0", GameStart.Field<Text>(m, "_successFailedAttacks").text));
+			GameStart.Tap(warTop, "Close");
+
 			// The easy district's label tapped, its preview's attack: the rules' battle, won; back on the map the district
 			// is done and the war counts the member's points.
 			Tap(label.GetComponent<Rambo.Input.ExtendedEventTrigger>());
@@ -311,6 +320,9 @@ namespace Rambo.Tests
 			Assert.Equal("Attacks available", GameStart.Field<Text>(screen, "_remainAttacksText").text);
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ClanLightShip>().Length == 3, "the members' ships");
 			Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ClanHeavyShip>().Length);
+			// Its chat button: the chat panel.
+			GameStart.Tap(screen, "ChatButton");
+			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the war screen's chat panel");
 			BackHome(screen);
 
 			// The war's end: won, 10 points to none; its end window, the member's reward.
@@ -475,14 +487,43 @@ namespace Rambo.Tests
 		/// The clan's base, by its leader, from the wood and stone donated to the clan: the clan market's club, bought by its
 		/// button and placed, stands on the clan's map, paid from the clan's resources; the headquarters' upgrade (its menu's
 		/// upgrade, the dialog's button) takes the clan's builder and the rest of its resources, and its speed-up (the menu's,
-		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero placed from the heroes
-		/// button's hero select stands on the clan's map, and its place's remove button takes it off; a second club, with the
-		/// clan's resources spent, is refused.
+		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero hired in the raid chain's
+		/// squad, placed from the heroes button's hero select (its question's change takes it from the chain), stands on the
+		/// clan's map, and its place's remove button takes it off, after which it is placed again, free; a second club, with
+		/// the clan's resources spent, is refused.
 		/// </summary>
 		[Fact]
 		public void TheClanBaseBuysUpgradesMovesAndMansItsItemsFromTheClansResources()
 		{
 			Start();
+
+			// The sniper hired with the raid chain's squad (the Fight button's global map, the chain's go, its hire
+			// dialog's unit slot and hero card, its hire); the game started again, at home.
+			var chainGui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(chainGui.TryGet<ScreenLocal>(), "FightButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
+			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null), "Available/Preview/GoButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
+			GameStart.Tap(chainGui.TryGet<ScreenNpcChain>(), "Buttons/HireAndStart/HireButton");
+			var units = chainGui.TryGet<NpcChainUnitsDialog>();
+			GameStart.Field<Button>(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectUnitsButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(chainGui.TryGet<UnitSelectDialog>().GetComponentsInChildren<UnitSelectItem>().Single(i => GameStart.Field<string>(i, "_unitDefId") == "rifleman"), "MainButton");
+			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
+			units = chainGui.TryGet<NpcChainUnitsDialog>();
+			GameStart.Field<Button>(units.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_selectHeroButton").onClick.Invoke();
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(((Component)chainGui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
+			units = chainGui.TryGet<NpcChainUnitsDialog>();
+			var chainSquad = units.ViewModel.SquadBufferViewModels.Single().SquadId;
+			GameStart.Field<Button>(GameStart.Field(units, "_hireButton"), "_button").onClick.Invoke();
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.npcChains["raidChain"].squads[chainSquad].heroId == sniper, "the sniper hired");
+			var hired = false;
+			GameStart.Logic.SendBatchForce().Complete += _ => hired = true;
+			GameStart.RunUntil(() => hired, "the hire answered");
+			GameStart.Restart();
+
 			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
 			clans.CreateClan("Delta", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
@@ -517,9 +558,11 @@ namespace Rambo.Tests
 			// Its menu's speed-up (the finish step), the dialog's OK: paid in gems, the headquarters at the next level.
 			int gems = GameStart.Logic.Data.self.player.resources["real"];
 			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.SpeedUpByTime1);
+			var asked = int.Parse(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().transform.Find("ResourcesBlock/OkButton").GetComponentInChildren<Text>().text);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/OkButton");
 			GameStart.RunUntil(() => items("clanHeadquarters").Single().level == 1 && items("clanHeadquarters").Single().state.stateId == "idle", "the headquarters sped up to its next level");
 			Assert.True(GameStart.Logic.Data.self.player.resources["real"] < gems);
+			Assert.Equal(gems - asked, GameStart.Logic.Data.self.player.resources["real"]);
 			Assert.Equal(1, (int)_host.Server.ClanOf(clanId)["map"]["items"]["0"]["level"]);
 
 			// The club dragged (pressed, drawn to the far corner, let go) stands there, on the client and the stand-in.
@@ -535,15 +578,35 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => club.coords.x == 30 && club.coords.y == 30, "the club moved");
 			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
 
-			// The heroes button, the hero's card, the placing tool's accept: the hero stands on the clan's map; its place's
-			// remove button takes it off.
+			// The club dragged onto the first club: the two swap places, on the client and the stand-in.
+			var first = items("clanClub").Single(i => i.itemId == 1);
+			int firstX = first.coords.x, firstY = first.coords.y;
+			clubView.SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			clubView.OnPointerDown(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(clubView.transform.position));
+			clubView.OnDrag(pointer(new Vector3(firstX, 0, firstY)));
+			clubView.OnPointerUp(pointer(new Vector3(firstX, 0, firstY)));
+			GameStart.RunUntil(() => club.coords.x == firstX && club.coords.y == firstY && first.coords.x == 30 && first.coords.y == 30, "the clubs swapped");
+			Assert.Equal(30, (int)_host.Server.ClanOf(clanId)["map"]["items"]["1"]["coords"]["x"]);
+			Assert.Equal(firstY, (int)_host.Server.ClanOf(clanId)["map"]["items"][club.itemId.ToString()]["coords"]["y"]);
+
+			// The heroes button, the hero's card (the sniper, in the chain's squad), the placing tool's accept, the question's
+			// change (the hero taken from the chain): the hero stands on the clan's map; its place's remove button takes it off.
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => GameStart.Field<object>(c, "_hero") != null), "the hero select's cards");
 			var card = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => GameStart.Field<object>(c, "_hero") != null);
+			Assert.Equal(Rambo.Models.HeroActionType.NpcChain, GameStart.Container.Use<IDataCenter>().HeroesModel.GetHeroAction(sniper).Type);
 			GameStart.Tap(card, "MainButton");
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the hero's placing tool");
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			var question = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single();
+			Assert.Equal("HERO IS BUSY", GameStart.Field<Text>(question, "_title").text);
+			Assert.Equal("Sniper leads a raid's squad. Move the hero here?", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(question, "_commonBlock"), "_label").text);
+			Assert.Equal("Move", question.transform.Find("CommonBlock/NoButton").GetComponentInChildren<Text>().text);
+			GameStart.Tap(question, "CommonBlock/NoButton");
 			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes != null && GameStart.Logic.Clan.heroes.Count == 1, "the hero on the clan base");
+			Assert.Null(GameStart.Logic.Data.self.npcChains["raidChain"].squads[chainSquad].heroId);
 			var heroId = ((lanvetor.rambo.gameData.HeroPlace)items("heroPlace").Single()).heroId;
 			Assert.Equal(items("heroPlace").Single().itemId, GameStart.Logic.Data.self.heroes[heroId].mapItemId);
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Views.HeroPlaceView>().Length == 1, "the hero's place");
@@ -551,6 +614,14 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => items("heroPlace").Length == 0 && GameStart.Logic.Data.self.heroes[heroId].mapItemId == null, "the hero off the clan base");
 			Assert.Empty(GameStart.Logic.Clan.heroes);
 			Assert.Null(_host.Server.ClanOf(clanId)["heroes"][GameStart.Logic.Data.self.userId]);
+
+			// The hero, free now, placed again: its card, the placing tool's accept, no question.
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "HeroesButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => c.HeroId == sniper), "the hero select's cards");
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => c.HeroId == sniper), "MainButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the free hero's placing tool");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => items("heroPlace").Length == 1 && GameStart.Logic.Clan.heroes.Count == 1, "the free hero on the clan base");
 
 			// A second club, the clan's wood and stone spent: refused by its dialog, nothing sent.
 			var sent = _host.Server.CommandNames.Count(n => n == "buyCarrierMapItem");
@@ -566,15 +637,16 @@ namespace Rambo.Tests
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
 		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
 		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
-		/// tooltip collects its 300 bucks, then offers no collect, nor for the chest not reached; after its end the first
-		/// place's reward: the clan's bucks, and the member's statue from the final reward's row.
+		/// tooltip collects its 300 bucks, then offers no collect, nor for the chest not reached; a player who joins the
+		/// clan while the hunt runs is told on its board he takes no part in it; after its end the first place's reward: the clan's bucks, and the member's statue from the final reward's row.
 		/// </summary>
 		[Fact]
 		public void AClansHuntCountsAWonBattlesPointsAndItsFirstChestIsCollectedOnce()
 		{
-			Start();
+			var hunter = Start();
 			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Foxtrot", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
 			try
 			{
 				// The hunt's next run started a minute ago: the clan's hunt, its rivals the clans the stand-in keeps.
@@ -636,6 +708,17 @@ namespace Rambo.Tests
 				Assert.False(GameStart.Field<Button>(tooltip, "_collectBtn").gameObject.activeSelf);
 				gui.CloseAllDialogs();
 				HeadlessPlayer.RunFrames(2);
+
+				// A player who joins the clan while its hunt runs takes no part in it: his board tells him so.
+				Start();
+				GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
+				GameStart.RunUntil(() => GameStart.Logic.Clan?.headhunting?.rivalGroupId != null, "joined, the clan's hunt");
+				board = OpenTheHunt();
+				var notTaking = GameStart.Field<Text>(board, "_noResultText");
+				Assert.True(notTaking.gameObject.activeSelf);
+				Assert.Equal("You joined the clan after this headhunt began: you take part in the next one.", notTaking.text);
+				StartAgain(hunter);
+				gui = GameStart.Container.Use<IGuiManager>();
 
 				// Past the hunt's end: its result, the first place, whose reward gives the clan its 1000 bucks; the hunt's
 				// indicator opens the final reward, a row for each of the three places, whose first row's take button gives
