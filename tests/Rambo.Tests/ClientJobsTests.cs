@@ -63,11 +63,11 @@ namespace Rambo.Tests
 			var upgrade = Find<ResearchItemUpgradeDialog>();
 			var logic = upgrade.ViewModel.Logic;
 			var resources = logic.Data.self.player.resources;
-			int iron = resources["iron"];
+			int bucks = resources["bucks"];
 			GameStart.Tap(upgrade, "UpgradeButton");
 
 			Assert.Equal("upgrade", logic.Data.self.units["rifleman"].stateId);
-			Assert.Equal(iron - 50, resources["iron"]);
+			Assert.Equal(bucks - 50, resources["bucks"]);
 
 			// Back in the research dialog the running research's row is locked: its tap opens no upgrade dialog.
 			HeadlessPlayer.RunFrames(1);

@@ -115,6 +115,14 @@ namespace Rambo.Tests
 			return defId;
 		}
 
+		/// <summary>A price slot as the player sees it: shown, its amount's label in colour; its resource (its icon's) and amount.</summary>
+		internal static (string, string) PriceShown(Rambo.Gui.Controllers.Elements.PriceElement price)
+		{
+			var label = GameStart.Field<UnityEngine.UI.Text>(price, "_valueLabel");
+			Assert.True(price.gameObject.activeInHierarchy && label.color.a > 0, "the price " + label.text + " shown");
+			return (GameStart.Field<UnityEngine.UI.Image>(price, "_icon").sprite?.name, label.text);
+		}
+
 		/// <summary>A buy as the player makes it in the market open on the item's tab: the item's tap, the buy tool's accept.</summary>
 		private static lanvetor.rambo.gameData.MapItem BuyInTheMarket(string defId)
 		{
@@ -129,11 +137,12 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// A new player has a training ground and its squad; after a won battle and home (the player's data anew), the
-		/// ground's buy units button opens its dialog on the first ground's tab, the riflemen with 7 places free, and the
-		/// home screen's menu offers to strengthen the squads; the second ground's tab, past the first headquarters
+		/// ground's buy units button opens its dialog on the first ground's tab, the riflemen with 7 places free at the 70
+		/// bucks it shows (in colour, the bucks' icon), which its strengthen takes, and the home screen's menu offers to
+		/// strengthen the squads; the second ground's tab, past the first headquarters
 		/// level's limit, is locked: its tap offers no purchase. The strengthen tap starts training the riflemen, and the
 		/// menu then offers to speed it up; the dialog's speed-up button trains them at once for gems; its change button's
-		/// list (the units only, a card each) trains machine gunners in their place, and the machine gunner picked again
+		/// list (the units only, a card each) trains machine gunners in their place for the price the list shows, and the machine gunner picked again
 		/// while they fill only goes back.
 		/// </summary>
 		[Fact]
@@ -150,6 +159,9 @@ namespace Rambo.Tests
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
 			Assert.Equal("Rifleman", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadName")).text);
 			Assert.Equal("+7", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadEmptySpaces")).text);
+			// The 7 riflemen's price, 70 bucks, the price the strengthen takes.
+			Assert.Equal(("bucks", "70"), PriceShown(GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement>(dialog, "_priceField")));
+			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 			var menuButtons = (GameObject[])GameStart.Field(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu"), "_buttons");
 			Assert.True(menuButtons.Single(b => b.name == "StrengthenSquadsButton").activeSelf);
 			Assert.False(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
@@ -161,6 +173,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("training", ground.State.stateId);
 			Assert.Equal("rifleman", GameStart.Container.Use<ISharedLogic>().Data.self.squads[ground.ItemId].units.defId);
+			Assert.Equal(bucks - 70, GameStart.Logic.Data.self.player.resources["bucks"]);
 			Assert.True(((GameObject)GameStart.Field(dialog, "_squadBottomTrainingBlock")).activeSelf);
 			Assert.True(menuButtons.Single(b => b.name == "SpeedupTrainingButton").activeSelf);
 
@@ -179,6 +192,9 @@ namespace Rambo.Tests
 			// the riflemen's place and comes back to the ground's dialog; the machine gunner picked again while they
 			// fill only goes back: nothing recruited or paid, the training's end kept. The list holds the units, a card each.
 			GameStart.Tap(dialog, "SquadInfo/ChangeButton");
+			// The machine gunners' price in the list (5 at 20 bucks, less the riflemen's given back) is what their training takes.
+			int shown = int.Parse(GameStart.Field<UnityEngine.UI.Text>(Unit(gui, "machineGunner"), "_price").text);
+			bucks = logic.Data.self.player.resources["bucks"];
 			Assert.Equal(GameStart.Container.Use<IDataCenter>().ResearchModel.GetSortedUnits(), gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>()
 				.GetComponentsInChildren<Rambo.Gui.Controllers.UnitSelectItem>().Select(i => (string)GameStart.Field(i, "_unitDefId")));
 			GameStart.Tap(Unit(gui, "machineGunner"), "MainButton");
@@ -186,17 +202,18 @@ namespace Rambo.Tests
 			var squad = logic.Data.self.squads[ground.ItemId].units;
 			Assert.Equal("machineGunner", squad.defId);
 			Assert.Equal(5, squad.trainingCount);
+			Assert.Equal(bucks - shown, logic.Data.self.player.resources["bucks"]);
+			bucks = logic.Data.self.player.resources["bucks"];
 			Assert.Equal("training", ground.State.stateId);
 			dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
 			Assert.Equal("Machine gunner", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadName")).text);
 			GameStart.Tap(dialog, "SquadInfo/ChangeButton");
 			var gunner = Unit(gui, "machineGunner");
 			var endTime = ground.State.endTime;
-			int iron = logic.Data.self.player.resources["iron"];
 			GameStart.Tap(gunner, "MainButton");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal(5, logic.Data.self.squads[ground.ItemId].units.trainingCount);
-			Assert.Equal(iron, logic.Data.self.player.resources["iron"]);
+			Assert.Equal(bucks, logic.Data.self.player.resources["bucks"]);
 			Assert.Equal(endTime, ground.State.endTime);
 			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>());
 			Assert.NotNull(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>());
@@ -250,7 +267,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The layouts dialog opens by the headquarters' menu button, with its six slots (the last opened at the second
-		/// headquarters level). The achievements button opens the achievements dialog, whose skins tab's tap lists the
+		/// headquarters level), their buttons named in colour, a locked one by the headquarters level that opens it. The achievements button opens the achievements dialog, whose skins tab's tap lists the
 		/// base skins, the desert's progress counting the rock the tutorial cleared; the stone skin, unlocked by it, is
 		/// applied by its card's button, the locked desert offering none; the dialog's close button closes it, no
 		/// exception logged.
@@ -263,7 +280,12 @@ namespace Rambo.Tests
 			Assert.Equal(1, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(0));
 			Assert.Equal(6, logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(2));
 			var gui = GameStart.Container.Use<IGuiManager>();
-			Assert.NotNull(OpenTheLayouts(gui));
+			// Its slot buttons name each slot in colour: the first empty, the locked ones by the headquarters level that opens them.
+			var slots = OpenTheLayouts(gui).GetComponentsInChildren<Rambo.Gui.Controllers.MapLayouts.LayoutSlotButtonView>()
+				.Select(b => GameStart.Field<UnityEngine.UI.Text>(b, "text")).ToList();
+			Assert.All(slots, text => Assert.True(text.color.a > 0, "the slot's " + text.text + " shown"));
+			Assert.Equal(new[] { "Empty slot", "Needs headquarters level 2", "Needs headquarters level 2", "Needs headquarters level 3", "Needs headquarters level 3", "Needs headquarters level 3" },
+				slots.Select(text => text.text));
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "AchievementsButton");
 			var achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
 			GameStart.TapTab(achievements, "Skins");
@@ -455,8 +477,8 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// A new player's workshop opens from its craft button on its craft tab, which lists the medal's blueprint,
-		/// and switches to its abilities tab; the medal is crafted from a blueprint and the tutorial's ability
+		/// A new player's workshop opens from its craft button on its craft tab, which lists the medal's blueprint with
+		/// its price (50 bucks, in colour, the bucks' icon), and switches to its abilities tab; the medal is crafted from a blueprint and the tutorial's ability
 		/// cards carry their effects.
 		/// </summary>
 		[Fact]
@@ -469,6 +491,9 @@ namespace Rambo.Tests
 			var craft = GameStart.Field(dialog, "_craftContent");
 			Assert.Same(craft, GameStart.Field(dialog, "_currentContent"));
 			Assert.True(((System.Collections.IDictionary)GameStart.Field(craft, "_items")).Contains("medalBlueprint"));
+			// Each blueprint shows its craft's price: the medal's 50 bucks.
+			var medal = ((System.Collections.IDictionary)GameStart.Field(craft, "_items"))["medalBlueprint"];
+			Assert.Equal(("bucks", "50"), PriceShown(GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement>(medal, "_price")));
 			GameStart.TapTab(dialog, "Abilities");
 			Assert.Same(GameStart.Field(dialog, "_abilitiesContent"), GameStart.Field(dialog, "_currentContent"));
 			Assert.True(logic.Queries.IsCraftable("medal"));
@@ -478,8 +503,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The academy's research button opens its dialog on the units tab, the rifleman and the machine gunner;
-		/// its actions tab lists the actions; the rifleman's next level is researched in the academy, and the
-		/// artillery's meanwhile is refused.
+		/// its actions tab lists the actions; the rifleman's next level, its price 50 bucks on its row and in its upgrade
+		/// dialog, is researched in the academy by the dialog's upgrade button for that price, and the artillery's
+		/// meanwhile is refused.
 		/// </summary>
 		[Fact]
 		public void TheAcademyResearchesUnitsAndActions()
@@ -493,13 +519,25 @@ namespace Rambo.Tests
 			GameStart.TapTab(dialog, "Actions");
 			Assert.Contains("artillery", rows());
 
-			logic.Commands.StartUnitUpgrade("rifleman", false, false, null);
+			// The rifleman's research asks 50 bucks on its row and in its upgrade dialog, the price its upgrade button takes.
+			GameStart.TapTab(dialog, "Units");
+			var row = ((System.Collections.Generic.List<Rambo.Gui.Controllers.Elements.Upgrade.ResearchElementView>)GameStart.Field(dialog, "_upgradeItems")).Single(r => r.ViewModel.DefId == "rifleman");
+			var price = GameStart.Field<UnityEngine.UI.Text>(row, "_price");
+			Assert.Equal("50", price.text);
+			Assert.True(price.color.a > 0, "the research's price shown");
+			GameStart.Tap(row, "_upgradeButton");
+			var upgrade = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.ResearchItemUpgradeDialog>();
+			Assert.Equal(("bucks", "50"), PriceShown(GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement>(upgrade, "_goldPrice")));
+			var resources = logic.Data.self.player.resources;
+			int bucks = resources["bucks"], iron = resources["iron"];
+			GameStart.Tap(upgrade, "UpgradeButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal("researching", logic.Data.map.items[2].state.stateId);
-			Assert.Equal(250, logic.Data.self.player.resources["iron"]);
+			Assert.Equal(bucks - 50, resources["bucks"]);
+			Assert.Equal(iron, resources["iron"]);
 			logic.Commands.StartActionUpgrade("artillery", false, false, null);
 			HeadlessPlayer.RunFrames(3);
-			Assert.Equal(250, logic.Data.self.player.resources["iron"]);
+			Assert.Equal(bucks - 50, resources["bucks"]);
 		}
 
 		/// <summary>

@@ -50,10 +50,10 @@ namespace Rambo.Tests
 		{
 			Session session = new Session();
 			session.Run(Day, "sessionStart", 0);
-			int iron = session.Resource("iron");
+			int bucks = session.Resource("bucks");
 
 			session.Run(Day + 1000, "startUnitUpgrade", "rifleman", false, false);
-			Assert.Equal(iron - 50, session.Resource("iron"));
+			Assert.Equal(bucks - 50, session.Resource("bucks"));
 			Assert.Equal("upgrade", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
 			Assert.Equal("researching", Runtime.toString(session.Get("map", "items", "2", "state", "stateId")));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 2000, "startUnitUpgrade", "rifleman", false, false));
@@ -65,10 +65,10 @@ namespace Rambo.Tests
 			Assert.Equal("idle", Runtime.toString(session.Get("map", "items", "2", "state", "stateId")));
 
 			// The next level is started and aborted: half its cost comes back and the level stays.
-			iron = session.Resource("iron");
+			bucks = session.Resource("bucks");
 			session.Run(Day + 62000, "startUnitUpgrade", "rifleman", false, false);
 			session.Run(Day + 63000, "abortUnitUpgrade", "rifleman");
-			Assert.Equal(iron - 100 + 50, session.Resource("iron"));
+			Assert.Equal(bucks - 100 + 50, session.Resource("bucks"));
 			Assert.Equal(1, Runtime.toInt(session.Get("self", "units", "rifleman", "level")));
 			Assert.Equal("idle", Runtime.toString(session.Get("self", "units", "rifleman", "stateId")));
 		}

@@ -142,7 +142,7 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The shop button of the home screen opens the market on its Premium tab (the chests); a tap on each tab's
+		/// The shop button of the home screen opens the market on its Premium tab (the chests, the shield with its icon); a tap on each tab's
 		/// button lists its items: Economy the producer, Defense the tower, Support the dock; a tap on the tab shown
 		/// changes nothing.
 		/// </summary>
@@ -157,6 +157,12 @@ namespace Rambo.Tests
 				.Select(e => (string)e.GetType().GetField("DefId").GetValue(e)).ToList();
 			Assert.Equal("Premium", GameStart.Field(market, "_curTabType").ToString());
 			Assert.Contains("heroChest", listed());
+			// The shield's card shows its icon.
+			var premiumType = typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement");
+			var shield = (Component)UnityEngine.Object.FindObjectsOfType(premiumType).Single(e => ((Rambo.Gui.Data.MarketElementData)premiumType.GetProperty("Data").GetValue(e))?.DefId == "shield");
+			var shieldIcon = GameStart.Field<Image>(shield, "_itemIcon");
+			Assert.True(shieldIcon.enabled && shieldIcon.sprite != null, "the shield's icon shown");
+			Assert.Equal("shield", shieldIcon.sprite.name);
 
 			GameStart.TapTab(market, "Economy");
 			Assert.Equal("Economy", GameStart.Field(market, "_curTabType").ToString());
@@ -178,12 +184,12 @@ namespace Rambo.Tests
 		/// one: the prompt's yes opens the market over the hero screen on its Support tab, whose mercenary center's card starts its
 		/// build tool, accepted and sent. With it built, the button opens the boost dialog on its Boost tab; its hero card's add button picks the sniper
 		/// on the hero screen (the card then shows the sniper, not its "Choose a hero"), and the sniper's two medals, tapped,
-		/// and the boost button, tapped twice while a batch is on its way, raise it a level; the second boost, its medals spent
+		/// and the boost button, tapped twice while a batch is on its way, raise it a level for the price it shows; the second boost, its medals spent
 		/// by the first, is refused and leaves the rules' exp as the first left it. The medals spent, the tab lists nothing to
 		/// sacrifice and offers no boost: its disabled button's tooltip tells why, and its button opens the market's Premium
 		/// tab. The sniper's info dialog (its card's info button): its
 		/// expertise card button's tooltip spends the two cards the free points make, one a tap, to the level its rank allows,
-		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab; the fuse, blocked for want
+		/// then offers no spend but its go to button, which opens the boost dialog on the fuse tab, its price shown; the fuse, blocked for want
 		/// of medals, tells why on its tooltip, whose button opens the market's Premium tab, where the medal chest, bought,
 		/// opens and gives its medals. One of them, on the boost dialog, gives the sniper 150 exp, on the client and the stand-in.
 		/// </summary>
@@ -238,6 +244,9 @@ namespace Rambo.Tests
 				GameStart.Tap(medal, "SelectButton");
 			var boost = (HeroBoostController)GameStart.Field(dialog, "_boostContent");
 			Assert.True(((GameObject)GameStart.Field(boost, "_boostButton")).activeSelf);
+			// The boost's price in bucks, shown in colour, is what the boost takes.
+			var boostPrice = DataJobsTests.PriceShown(GameStart.Field<PriceElement>(boost, "_priceElement")).Item2;
+			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 			// The boost button tapped twice while a batch is on its way: both boosts wait behind it, and the second, the
 			// medals spent by the first, is refused and leaves the exp in the rules where the first put it.
 			var queue = (Elravan.Server.ProcessingQueue)GameStart.Field(GameStart.Logic, "_processingQueue");
@@ -248,6 +257,7 @@ namespace Rambo.Tests
 			boostButton.onClick.Invoke();
 			GameStart.RunUntil(() => sniper.level == 1, "the boost");
 			HeadlessPlayer.RunFrames(2);
+			Assert.Equal(boostPrice, Rambo.Utils.Formatter.SplitNumber(bucks - GameStart.Logic.Data.self.player.resources["bucks"]));
 			var rules = (evtedor.Context)GameStart.Field(GameStart.Logic, "_context");
 			Assert.Equal(100, Convert.ToInt32(rules.storage._get(new haxe.root.Array(new object[] { "self", "heroes", sniper.heroId.ToString(), "exp" }))));
 			Assert.Equal(0, GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("medal"));
@@ -282,6 +292,8 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 			dialog = gui.TryGet<BoostHeroDialog>();
 			Assert.Equal(sniper.heroId, dialog.HeroId);
+			// The fuse's price, the defs' 1 000 bucks, shown in colour.
+			Assert.Equal(Rambo.Utils.Formatter.SplitNumber(1000), DataJobsTests.PriceShown(GameStart.Field<PriceElement>(GameStart.Field(dialog, "_fuseContent"), "_fusePriceElement")).Item2);
 			GameStart.Tap(dialog, "FuseContent/FuseDisabledButton");
 			var blocked = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
 			Assert.Equal("hero_boost_dialog_not_enought_materials_for_fuse".Localize().ToString(), ((Text)GameStart.Field(blocked, "_text")).text);
@@ -324,7 +336,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
-		/// for the second headquarters level and offer no upgrade; the headquarters' upgrade starts. The builders' base's
+		/// for the second headquarters level and offer no upgrade; the headquarters' dialog shows its price (each resource's
+		/// amount in colour, its icon) and what its next level opens, and its upgrade starts for that price. The builders' base's
 		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
 		/// upgrade and gives the base its second level. A sawmill's instant upgrade charges the gems its dialog asks, on both
 		/// sides, and the upgraded sawmill shows its bubble once its wood is made, whose tap collects it.
@@ -345,10 +358,21 @@ namespace Rambo.Tests
 				HeadlessPlayer.RunFrames(3);
 			}
 
-			GameStart.Tap(TapUpgrade<HeadquartersView>(), "UpgradeButton");
+			// The headquarters' price, 200 wood and 200 stone, shown by its price slots (an amount in colour, the resource's
+			// icon), is what its upgrade takes.
+			int stone = resources["stone"];
+			var headquarters = TapUpgrade<HeadquartersView>();
+			Assert.Equal(new[] { ("stone", "200"), ("wood", "200") }, GameStart.Field<RectTransform>(headquarters, "_priceContainer")
+				.GetComponentsInChildren<PriceElement>().Select(DataJobsTests.PriceShown).OrderBy(p => p.Item1));
+			// What its next level opens, a tile each, its icon and label in colour.
+			var opens = GameStart.Field<RectTransform>(GameStart.Field(headquarters, "_newItemsBlock"), "_container").GetComponentsInChildren<UpgradeNewElement>();
+			Assert.All(opens, tile => Assert.True(GameStart.Field<Text>(tile, "_numberField").color.a > 0 && GameStart.Field<Image>(tile, "_icon").color.a > 0, "the tile " + GameStart.Field<Image>(tile, "_icon").sprite?.name + " shown"));
+			Assert.Equal(new[] { "airport", "layouts", "machineGun", "resGenerator", "trainingGround", "troopsTemplates" }, opens.Select(tile => GameStart.Field<Image>(tile, "_icon").sprite?.name).OrderBy(id => id));
+			GameStart.Tap(headquarters, "UpgradeButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal("upgrade", GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").state.stateId);
 			Assert.Equal(wood - 200, resources["wood"]);
+			Assert.Equal(stone - 200, resources["stone"]);
 			Assert.Equal(bucks, resources["bucks"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("startMapItemUpgrade"), "the upgrade sent");
 

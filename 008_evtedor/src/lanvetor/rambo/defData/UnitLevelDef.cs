@@ -40,9 +40,9 @@ namespace lanvetor.rambo.defData
 				this._trainDuration = global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(value, "trainDuration", 658794300, true));
 			}
 			
-			if (global::haxe.root.Reflect.hasField(value, "cost"))
+			if (global::haxe.root.Reflect.hasField(value, "buyCost"))
 			{
-				this._cost = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "cost", 1103412813, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
+				this._cost = global::lanvetor.DataConvert.dictionary<string, int>(global::haxe.lang.Runtime.getField(value, "buyCost", 185780403, true), (k) => k, (v) => global::haxe.lang.Runtime.toInt(v));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "upgrade"))
