@@ -266,7 +266,8 @@ namespace Rambo.Tests
 		/// A tap on mine1 opens the mine's popup, titled by its def (the NPC holds it: no owner's name), whose attack (beside
 		/// the preview, with no way home) starts the battle on the mine's NPC base. An attack retreated leaves the NPC's mine
 		/// named by its def (no player holds it) on the battle screen, its bubble and, after a restart, its popup. Won, its end
-		/// dialog leads to the player's mine, the player's on the client and the stand-in; the mine screen's map button brings
+		/// dialog leads to the player's mine, the player's on the client and the stand-in, whose hero slot's tap opens the hero
+		/// select for the mine, whose card's placing tool puts the hero on it (Heroes: 1/1); the mine screen's map button brings
 		/// back the global map, where the mine's bubble is named by the player and its popup offers its production and go home
 		/// (no attack), which opens the mine again.
 		/// </summary>
@@ -332,6 +333,24 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["globalMap"]["openCells"]["mine1"]["playerId"] == userId, "the stand-in gives the player the mine");
 			var screen = GameStart.Container.Use<IGuiManager>().TryGet<ScreenMine>();
 			Assert.Equal("Player's mine", GameStart.Field<UnityEngine.UI.Text>(screen, "_nameText").text);
+			// The mine's hero slot: its tap opens the hero select for the mine, whose card's placing tool's accept puts the
+			// hero on the mine, on the client and the stand-in.
+			Assert.Equal("Heroes: 0/1", GameStart.Field<UnityEngine.UI.Text>(screen, "_unitsHeader").text);
+			GameStart.Tap(GameStart.Field<RectTransform>(screen, "_unitsContainer"), "UnitItem(Clone)");
+			gui = GameStart.Container.Use<IGuiManager>();
+			var heroSelect = typeof(ScreenMine).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect");
+			GameStart.RunUntil(() => gui.TryGet(heroSelect) != null, "the hero select");
+			Assert.Equal(Rambo.Models.HeroActionType.Mine, GameStart.Field<Rambo.Models.HeroActionData>(gui.TryGet(heroSelect), "_data").Type);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Any(c => GameStart.Field<object>(c, "_hero") != null), "the hero select's cards");
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroSelectItem>().First(c => GameStart.Field<object>(c, "_hero") != null), "MainButton");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Length == 1, "the hero's placing tool");
+			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Tools.HeroTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);
+			GameStart.RunUntil(() => GameStart.Logic.Data.self.heroes.Values.Any(h => h.mapId == GameStart.Logic.Data.map.id), "the hero on the mine");
+			var mineHero = GameStart.Logic.Data.self.heroes.Keys.Single(id => GameStart.Logic.Data.self.heroes[id].mapId == GameStart.Logic.Data.map.id);
+			GameStart.RunUntil(() => (string)_host.Server.StateOf(userId)["self"]["heroes"][mineHero.ToString()]["mapId"] == GameStart.Logic.Data.map.id, "the stand-in puts the hero on the mine");
+			GameStart.RunUntil(() => gui.TryGet<ScreenMine>() != null, "the mine screen again");
+			screen = gui.TryGet<ScreenMine>();
+			Assert.Equal("Heroes: 1/1", GameStart.Field<UnityEngine.UI.Text>(screen, "_unitsHeader").text);
 			GameStart.Tap(screen, "MapButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map from the mine", 60);
 			popup = GameStart.TapCell<Rambo.GlobalMap.MineGlobalItemPopup>("mine1");

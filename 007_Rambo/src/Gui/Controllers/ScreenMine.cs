@@ -171,9 +171,12 @@ public class ScreenMine : GuiController
         data.MapId = _id;
         data.ReplacingHeroId = heroId;
         data.ShowAddHero = false;
+        // Showing the hero screen closes this one: what it reads of the data center is taken first.
+        var isPrimaryOwnedMap = _dataCenter.MapModel.IsPrimaryOwnedMap();
+        var disabler = _dataCenter.HeroesModel.HeroDisablers.CommonDisabler;
         var screen = _guiManager.ShowScreen<Heroes.Select.ScreenHeroSelect>();
-        screen.Init(data, true, null, _dataCenter.MapModel.IsPrimaryOwnedMap(),
-            heroDisabler: _dataCenter.HeroesModel.HeroDisablers.CommonDisabler
+        screen.Init(data, true, null, isPrimaryOwnedMap,
+            heroDisabler: disabler
         );
     }
 
