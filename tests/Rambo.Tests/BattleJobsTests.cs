@@ -99,6 +99,7 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The battle screen: a deploy tapped outside the deploy zone is refused with its alert; the retreat button's
 		/// first tap only asks to confirm, the battle goes on; the second retreats the deployed squad and the battle ends lost.
+		/// Back on the map, the cell's popup shows the reward at stake the attack drew, each amount beside its resource's icon.
 		/// </summary>
 		[Fact]
 		public void TheRetreatButtonTappedTwiceEndsTheBattleLost()
@@ -132,6 +133,24 @@ namespace Rambo.Tests
 			}
 			var defeat = (UnityEngine.UI.Text)typeof(BattleEndDialog).GetField("_defeatText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui.TryGet<BattleEndDialog>());
 			Assert.True(defeat.gameObject.activeSelf);
+
+			// Back on the map, zone1's popup shows the reward at stake the attack drew: each resource's amount beside its
+			// resource's icon.
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the retreat", 60);
+			var reward = GameStart.Logic.Data.self.globalMap.openCells["zone1"].battleReward.resources;
+			var popup = GameStart.TapCell<GlobalItemPopup>("zone1");
+			var rows = GameStart.Field<RectTransform>(GameStart.Field<GlobalItemPopupRewardsContainer>(popup, "_rewards"), "_resourceRewardsContainer").GetComponentsInChildren<Rambo.Gui.Controllers.Elements.RewardElement>();
+			Assert.Equal(new[] { "bucks", "iron" }, reward.Keys.OrderBy(k => k));
+			Assert.Equal(2, rows.Length);
+			foreach (var row in rows)
+			{
+				Assert.NotNull(row.RewardIcon.sprite);
+				Assert.Equal(Vector3.one, row.RewardIcon.transform.localScale);
+				Assert.Equal(Rambo.Utils.Formatter.SplitNumber(reward[row.RewardIcon.sprite.name]), GameStart.Field<UnityEngine.UI.Text>(row, "_value").text);
+			}
+			Assert.Equal(new[] { "bucks", "iron" }, rows.Select(r => r.RewardIcon.sprite.name).OrderBy(n => n));
 		}
 	}
 }
