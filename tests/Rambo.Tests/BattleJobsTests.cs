@@ -99,7 +99,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The battle screen: a deploy tapped outside the deploy zone is refused with its alert; the retreat button's
 		/// first tap only asks to confirm, the battle goes on; the second retreats the deployed squad and the battle ends lost.
-		/// Back on the map, the cell's popup shows the reward at stake the attack drew, each amount beside its resource's icon.
+		/// The artillery's button takes the battle's tool, whose shot without energy is refused with its alert. Back on the map,
+		/// the cell's popup shows the reward at stake the attack drew, each amount beside its resource's icon.
 		/// </summary>
 		[Fact]
 		public void TheRetreatButtonTappedTwiceEndsTheBattleLost()
@@ -118,6 +119,24 @@ namespace Rambo.Tests
 			Assert.Equal("Deploy your troops in the deploy zone", ((UnityEngine.UI.Text)GameStart.Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text);
 			tool.OnClick(new Vector2(38, 38));
 			HeadlessPlayer.RunFrames(10);
+			// The artillery's button (its cost 5) takes the battle's tool; with no energy (a new player's battle has none), its
+			// shot on the map is refused and says why, the energy untouched.
+			var actions = GameStart.Field<UnityEngine.UI.GridLayoutGroup>(screen, "_actionsContainer");
+			Assert.Equal("5", GameStart.Field<UnityEngine.UI.Text>(actions.GetComponentInChildren<Rambo.Gui.Controllers.Elements.BattleActionButton>(), "_energy").text);
+			GameStart.Tap(actions, "ActionButton(Clone)");
+			Assert.Equal("artillery", GameStart.Field<Rambo.Battle.BattleAction>(tool, "_currentTool").Name);
+			Assert.Equal(0, evtedor.battle.State.instance.getEnergy());
+			tool.OnClick(new Vector2(20, 20));
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => ((UnityEngine.UI.Text)GameStart.Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text == "Not enough energy", "the artillery's refusal");
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			Assert.Equal(0, evtedor.battle.State.instance.getEnergy());
 			GameStart.Tap(screen, "RetreatButton");
 			HeadlessPlayer.RunFrames(10);
 			Assert.Null(gui.TryGet<BattleEndDialog>());
