@@ -99,7 +99,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The battle screen: a deploy tapped outside the deploy zone is refused with its alert; the retreat button's
 		/// first tap only asks to confirm, the battle goes on; the second retreats the deployed squad and the battle ends lost.
-		/// The artillery's button takes the battle's tool, whose shot without energy is refused with its alert. Back on the map,
+		/// The artillery's button takes the battle's tool, whose shot without energy is refused with its alert, and the squad's
+		/// button takes it back. Back on the map,
 		/// the cell's popup shows the reward at stake the attack drew, each amount beside its resource's icon.
 		/// </summary>
 		[Fact]
@@ -137,6 +138,10 @@ namespace Rambo.Tests
 				Time.timeScale = 1;
 			}
 			Assert.Equal(0, evtedor.battle.State.instance.getEnergy());
+			// The squad's button takes the tool back for the deployed squad (its flare).
+			GameStart.Tap(GameStart.Field<RectTransform>(screen, "_squadsContainer"), "SquadButton(Clone)");
+			Assert.Equal("flare", GameStart.Field<Rambo.Battle.BattleAction>(tool, "_currentTool").Name);
+			Assert.False(actions.GetComponentInChildren<Rambo.Gui.Controllers.Elements.BattleActionButton>().Selected);
 			GameStart.Tap(screen, "RetreatButton");
 			HeadlessPlayer.RunFrames(10);
 			Assert.Null(gui.TryGet<BattleEndDialog>());
