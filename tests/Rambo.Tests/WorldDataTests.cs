@@ -214,7 +214,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// On the Fight button's global map a tap on zone1 opens its popup, whose attack (beside the preview, with no way
-		/// home) starts the battle on its outpost, which is won; back on the map the won cell's popup offers neither attack
+		/// home) starts the battle on its outpost, which is won (the end dialog's rating row beside its icon); back on the map the won cell's popup offers neither attack
 		/// nor preview, and the home cell's popup offers only the way home, which it takes. Once the rules' spawn brings an
 		/// NPC back on zone1 (the stand-in's clock two hours ahead), its popup offers the attack again.
 		/// </summary>
@@ -231,7 +231,12 @@ namespace Rambo.Tests
 			GameStart.WinTheBattle();
 
 			HeadlessPlayer.RunFrames(1);
-			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>(), "CloseButton");
+			// The end dialog's rating row: the rating won beside the rating's icon.
+			var end = GameStart.Container.Use<IGuiManager>().TryGet<BattleEndDialog>();
+			var rating = GameStart.Field<RectTransform>(end, "_ratingItemContainer").GetComponentsInChildren<Rambo.Gui.Controllers.Elements.RewardElement>().Single();
+			Assert.Equal("+" + GameStart.Field<lanvetor.rambo.modules.battleModule.EndBattleResult>(end, "_battleReward").rating, GameStart.Field<Text>(rating, "_value").text);
+			Assert.Equal("rating", rating.RewardIcon.sprite?.name);
+			GameStart.Tap(end, "CloseButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the battle", 60);
 			Assert.True(DataCenter().GlobalMapModel.GetOpenCell("zone1").IsEverTakeover);
 			// The won cell, its NPC gone, offers neither attack nor preview.
