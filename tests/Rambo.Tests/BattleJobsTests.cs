@@ -99,6 +99,9 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The battle screen: a deploy tapped outside the deploy zone is refused with its alert; the retreat button's
 		/// first tap only asks to confirm, the battle goes on; the second retreats the deployed squad and the battle ends lost.
+		/// The artillery's button takes the battle's tool, whose shot without energy is refused with its alert, and the squad's
+		/// button takes it back. Back on the map,
+		/// the cell's popup shows the reward at stake the attack drew, each amount beside its resource's icon.
 		/// </summary>
 		[Fact]
 		public void TheRetreatButtonTappedTwiceEndsTheBattleLost()
@@ -117,6 +120,28 @@ namespace Rambo.Tests
 			Assert.Equal("Deploy your troops in the deploy zone", ((UnityEngine.UI.Text)GameStart.Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text);
 			tool.OnClick(new Vector2(38, 38));
 			HeadlessPlayer.RunFrames(10);
+			// The artillery's button (its cost 5) takes the battle's tool; with no energy (a new player's battle has none), its
+			// shot on the map is refused and says why, the energy untouched.
+			var actions = GameStart.Field<UnityEngine.UI.GridLayoutGroup>(screen, "_actionsContainer");
+			Assert.Equal("5", GameStart.Field<UnityEngine.UI.Text>(actions.GetComponentInChildren<Rambo.Gui.Controllers.Elements.BattleActionButton>(), "_energy").text);
+			GameStart.Tap(actions, "ActionButton(Clone)");
+			Assert.Equal("artillery", GameStart.Field<Rambo.Battle.BattleAction>(tool, "_currentTool").Name);
+			Assert.Equal(0, evtedor.battle.State.instance.getEnergy());
+			tool.OnClick(new Vector2(20, 20));
+			Time.timeScale = 100;
+			try
+			{
+				GameStart.RunUntil(() => ((UnityEngine.UI.Text)GameStart.Field(Object.FindObjectsOfType<ScreenMessage>().Single(), "_messageText")).text == "Not enough energy", "the artillery's refusal");
+			}
+			finally
+			{
+				Time.timeScale = 1;
+			}
+			Assert.Equal(0, evtedor.battle.State.instance.getEnergy());
+			// The squad's button takes the tool back for the deployed squad (its flare).
+			GameStart.Tap(GameStart.Field<RectTransform>(screen, "_squadsContainer"), "SquadButton(Clone)");
+			Assert.Equal("flare", GameStart.Field<Rambo.Battle.BattleAction>(tool, "_currentTool").Name);
+			Assert.False(actions.GetComponentInChildren<Rambo.Gui.Controllers.Elements.BattleActionButton>().Selected);
 			GameStart.Tap(screen, "RetreatButton");
 			HeadlessPlayer.RunFrames(10);
 			Assert.Null(gui.TryGet<BattleEndDialog>());
@@ -132,6 +157,24 @@ namespace Rambo.Tests
 			}
 			var defeat = (UnityEngine.UI.Text)typeof(BattleEndDialog).GetField("_defeatText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui.TryGet<BattleEndDialog>());
 			Assert.True(defeat.gameObject.activeSelf);
+
+			// Back on the map, zone1's popup shows the reward at stake the attack drew: each resource's amount beside its
+			// resource's icon.
+			HeadlessPlayer.RunFrames(1);
+			GameStart.Tap(gui.TryGet<BattleEndDialog>(), "CloseButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map after the retreat", 60);
+			var reward = GameStart.Logic.Data.self.globalMap.openCells["zone1"].battleReward.resources;
+			var popup = GameStart.TapCell<GlobalItemPopup>("zone1");
+			var rows = GameStart.Field<RectTransform>(GameStart.Field<GlobalItemPopupRewardsContainer>(popup, "_rewards"), "_resourceRewardsContainer").GetComponentsInChildren<Rambo.Gui.Controllers.Elements.RewardElement>();
+			Assert.Equal(new[] { "bucks", "iron" }, reward.Keys.OrderBy(k => k));
+			Assert.Equal(2, rows.Length);
+			foreach (var row in rows)
+			{
+				Assert.NotNull(row.RewardIcon.sprite);
+				Assert.Equal(Vector3.one, row.RewardIcon.transform.localScale);
+				Assert.Equal(Rambo.Utils.Formatter.SplitNumber(reward[row.RewardIcon.sprite.name]), GameStart.Field<UnityEngine.UI.Text>(row, "_value").text);
+			}
+			Assert.Equal(new[] { "bucks", "iron" }, rows.Select(r => r.RewardIcon.sprite.name).OrderBy(n => n));
 		}
 	}
 }
