@@ -112,6 +112,13 @@ namespace Rambo.Tests
 			GameStart.Tap(GameStart.TapCell<GlobalItemPopup>("zone1"), "Back/Buttons/AttackButton");
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
 			var screen = Object.FindObjectsOfType<ScreenBattle>().First();
+			var errors = new System.Collections.Generic.List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type == LogType.Error || type == LogType.Exception)
+					errors.Add(condition);
+			};
+			Application.logMessageReceived += log;
 			var tool = (Rambo.Battle.BattleTool)typeof(ScreenBattle).GetField("_battleTool", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen);
 			tool.Switch("deploy", 3);
 			// A tap outside the deploy zone deploys nothing and says where to deploy.
@@ -155,6 +162,9 @@ namespace Rambo.Tests
 			{
 				Time.timeScale = 1;
 			}
+			// The battle's screen, its buttons and squad button among them, logged no error.
+			Application.logMessageReceived -= log;
+			Assert.Empty(errors.Distinct());
 			var defeat = (UnityEngine.UI.Text)typeof(BattleEndDialog).GetField("_defeatText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui.TryGet<BattleEndDialog>());
 			Assert.True(defeat.gameObject.activeSelf);
 
