@@ -145,7 +145,9 @@ namespace Rambo.Tests
 		/// level's limit, is locked: its tap offers no purchase. The strengthen tap starts training the riflemen, and the
 		/// menu then offers to speed it up; the dialog's speed-up button trains them at once for gems; its change button's
 		/// list (the units only, a card each) trains machine gunners in their place for the price the list shows, and the machine gunner picked again
-		/// while they fill only goes back.
+		/// while they fill only goes back. The dialog's empty hero card's add button opens the hero select for the squad,
+		/// where the sniper's tap puts him in the squad (client and stand-in) and the dialog's card shows him; its change
+		/// button's select, the sniper picked again, sends nothing; its info button opens his info.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
@@ -219,6 +221,35 @@ namespace Rambo.Tests
 			Assert.Equal(endTime, ground.State.endTime);
 			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.UnitSelectDialog>());
 			Assert.NotNull(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>());
+			// The ground's hero card, empty: its add button opens the hero select for the squad, where the sniper's tap
+			// puts him in the squad, on the client and the stand-in, and comes back to the dialog, whose card shows him.
+			var heroCard = GameStart.Field<Rambo.Gui.Controllers.Elements.HeroCardElement>(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>(), "_heroCard");
+			int sniper = logic.Data.self.heroes.Keys.Single();
+			Assert.Null(logic.Data.self.squads[ground.ItemId].heroId);
+			GameStart.Tap(heroCard, "NoHero/AddHeroButton");
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>());
+			var heroScreen = (Component)gui.TryGet(ClientType("ScreenHeroSelect"));
+			GameStart.Tap(heroScreen.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>() != null, "the training dialog back");
+			Assert.Equal(sniper, logic.Data.self.squads[ground.ItemId].heroId);
+			GameStart.RunUntil(() => _host.Server.StateOf(logic.Data.self.userId)["self"]["squads"][ground.ItemId.ToString()]["heroId"] != null, "the stand-in keeps the squad's hero");
+			Assert.Equal(sniper, (int)_host.Server.StateOf(logic.Data.self.userId)["self"]["squads"][ground.ItemId.ToString()]["heroId"]);
+			heroCard = GameStart.Field<Rambo.Gui.Controllers.Elements.HeroCardElement>(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>(), "_heroCard");
+			Assert.Equal(sniper, heroCard.Hero.Id);
+			Assert.False(GameStart.Field<GameObject>(heroCard, "_noHeroContent").activeSelf);
+			// His change button opens the hero select again; the sniper picked again only goes back: nothing sent, he stays.
+			int sent = _host.Server.CommandNames.Count(n => n == "addHeroToTrainingGround");
+			GameStart.Tap(heroCard, "Hero/ChangeButton");
+			heroScreen = (Component)gui.TryGet(ClientType("ScreenHeroSelect"));
+			GameStart.Tap(heroScreen.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>() != null, "the training dialog back");
+			HeadlessPlayer.RunFrames(5);
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "addHeroToTrainingGround"));
+			Assert.Equal(sniper, logic.Data.self.squads[ground.ItemId].heroId);
+			// His info button opens his info.
+			GameStart.Tap(GameStart.Field<Rambo.Gui.Controllers.Elements.HeroCardElement>(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>(), "_heroCard"), "Hero/InfoButton");
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>());
+			Assert.Equal(sniper, GameStart.Field<int>(gui.TryGet<Rambo.Gui.Controllers.InfoHeroDialog>(), "_heroId"));
 		}
 
 		/// <summary>The unit list's item of the unit.</summary>

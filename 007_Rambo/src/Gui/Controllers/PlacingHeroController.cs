@@ -218,8 +218,8 @@ namespace Rambo.Gui.Controllers
                     TrainingGroundModel groundModel = dataCenter.MapModel.GetMapItem<TrainingGroundModel>(squadId);
                     if (groundModel != null)
                     {
-                        var slotPos = dataCenter.LocationView.LevelLocation.GetSlotPosition(groundModel.SlotId);
-                        CameraManager.Instance.SetLookPoint(slotPos.position);
+                        // The ground stands on its coords, in no slot.
+                        CameraManager.Instance.SetLookPoint(new Vector3(groundModel.Coords.x, 0f, groundModel.Coords.y));
                     }
                     else
                     {
@@ -461,8 +461,7 @@ namespace Rambo.Gui.Controllers
                 Action focusOnTrainigGround = () =>
                 {
                     TrainingGroundModel trainingGroundModel = dataCenter.MapModel.GetMapItem<TrainingGroundModel>(groundId);
-                    var slotPos = dataCenter.LocationView.LevelLocation.GetSlotPosition(trainingGroundModel.SlotId);
-                    CameraManager.Instance.SetLookPoint(slotPos.position);
+                    CameraManager.Instance.SetLookPoint(new Vector3(trainingGroundModel.Coords.x, 0f, trainingGroundModel.Coords.y));
                     dataCenter.MapView.GetMapItemView(groundId).SetSelected();
                 };
 

@@ -284,11 +284,13 @@ namespace Rambo.Gui.Controllers
         private void OnHeroInfoClicked()
         {
             // The dialog closes before the hero info opens. _heroId must be set here, since the
-            // card offers info only for an owned hero.
+            // card offers info only for an owned hero. The heroes are read before the close, which
+            // may dispose the view model.
+            var heroes = _logic.Data.self.heroes.Values;
             Close();
             //инициализация инфо герой диалога
             var infoHeroDialog = _guiManager.ShowDialog<InfoHeroDialog>();
-            infoHeroDialog.Init(_heroId.Value, _logic.Data.self.heroes.Values, true);
+            infoHeroDialog.Init(_heroId.Value, heroes, true);
         }
 
         /// <summary>
@@ -310,8 +312,9 @@ namespace Rambo.Gui.Controllers
 
         private void OnHeroChangeClicked()
         {
+            var heroesModel = _dataCenter.HeroesModel;
             Close();
-            ShowHeroScreen();
+            ShowHeroScreen(heroesModel);
         }
 
         private void OnHeroAvailabilityChanged()
@@ -322,7 +325,7 @@ namespace Rambo.Gui.Controllers
                 _heroCard.Init(_dataCenter, _logic, null, _guiManager, true, true, false, true);
         }
 
-        private void ShowHeroScreen()
+        private void ShowHeroScreen(HeroesModel heroesModel)
         {
             var screenHeroSelect = _guiManager.ShowScreen<Controllers.Heroes.Select.ScreenHeroSelect>();
 
@@ -331,7 +334,7 @@ namespace Rambo.Gui.Controllers
                 , true
                 , OnHeroChanged
                 , true
-                , _dataCenter.HeroesModel.HeroDisablers.CommonDisabler);
+                , heroesModel.HeroDisablers.CommonDisabler);
 
             screenHeroSelect.LockTabs(new List<HeroSelectType> { HeroSelectType.HeroPart, HeroSelectType.Consumable });
         }
@@ -386,11 +389,13 @@ namespace Rambo.Gui.Controllers
 
         private void OnAddHeroClicked()
         {
+            // The heroes model is taken before the close, which may dispose the view model.
+            var heroesModel = _dataCenter.HeroesModel;
             Close();
             // With no heroes owned, the premium market opens instead of hero selection.
-            if (_dataCenter.HeroesModel.Heroes.Count > 0)
+            if (heroesModel.Heroes.Count > 0)
             {
-                ShowHeroScreen();
+                ShowHeroScreen(heroesModel);
             }
             else
             {
