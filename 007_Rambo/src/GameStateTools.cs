@@ -10,7 +10,7 @@ namespace Rambo
         /// </summary>
         public static bool IsOurLocation(this GameState state)
         {
-            return state == GameState.Location;
+            return state == GameState.Location || state == GameState.LocationLoading;
         }
 
         /// <summary>

@@ -365,6 +365,44 @@ namespace Rambo.Tests
 			GameStart.Tap(popup, "Back/Owned/GoHomeButton");
 			GameStart.RunUntil(() => GameStateManager.GameState == GameState.OurMine, "the player's mine by its go home", 60);
 			Assert.Equal(userId, GameStart.Logic.Data.map.owner);
+
+			// The mine's iron comes to the home base by truck. Home by the map's home popup, the iron truck stands there. An
+			// hour on the stand-in's clock, it brings the hour's production (the rules' tribute, its popup's 60 iron), which its
+			// tap puts in the player's iron, on the client and the stand-in; its second tap, nothing produced since, collects
+			// nothing and sends nothing.
+			GameStart.Tap(gui.TryGet<ScreenMine>(), "MapButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map from the mine again", 60);
+			GameStart.Tap(GameStart.TapCell<GlobalItemPopup>("home"), "Back/Buttons/GoHomeButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home from the mine", 60);
+			System.Func<Rambo.Views.Transport.PickupView> ironTruck = () => UnityEngine.Object.FindObjectsOfType<Rambo.Views.Transport.PickupView>()
+				.SingleOrDefault(t => t.ViewModel != null && t.ViewModel._resourceType == "iron");
+			GameStart.RunUntil(() => ironTruck() != null, "the iron truck at home", 60);
+			try
+			{
+				_host.Server.ClockAheadForTest = System.TimeSpan.FromHours(1);
+				GameStart.Restart();
+			}
+			finally
+			{
+				_host.Server.ClockAheadForTest = System.TimeSpan.Zero;
+			}
+			GameStart.RunUntil(() => ironTruck() != null && !Rambo.Common.UiLockController.Locked, "the iron truck an hour on", 60);
+			Assert.Equal(60, GameStart.Logic.Queries.GetMinesTribute("iron", GameStart.Logic.TimeProvider.GetTime()).tribute);
+			var resources = GameStart.Logic.Data.self.player.resources;
+			int iron = resources["iron"];
+			int collects = _host.Server.CommandNames.Count(n => n == "collectTribute");
+			var truck = ironTruck();
+			truck.OnClicked();
+			GameStart.RunUntil(() => resources["iron"] > iron, "the truck's iron collected");
+			Assert.Equal(iron + 60, resources["iron"]);
+			Assert.Equal(0, GameStart.Logic.Queries.GetMinesTribute("iron", GameStart.Logic.TimeProvider.GetTime()).tribute);
+			Assert.True(truck != null && truck.ViewModel.Collected);
+			truck.OnClicked();
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(iron + 60, resources["iron"]);
+			GameStart.Logic.SendBatchForce();
+			GameStart.RunUntil(() => (int?)_host.Server.StateOf(userId)["self"]["player"]["resources"]["iron"] == iron + 60, "the stand-in gives the player the truck's iron");
+			Assert.Equal(collects + 1, _host.Server.CommandNames.Count(n => n == "collectTribute"));
 		}
 	}
 }

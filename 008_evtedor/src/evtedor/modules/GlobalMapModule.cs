@@ -1803,7 +1803,7 @@ namespace evtedor.modules
 			// callback.
 			double produceAdd = new global::evtedor.modules.perks.SelfPerkProvider(queries.storage, queries.defs, queries.idsProvider).getValue(global::evtedor.modules.perks.PerkProviderBase.getMineProduceEffectId(resType));
 			this.doForOwnCells(openCells, ((global::haxe.lang.Function) (new global::evtedor.modules.GlobalMapModule_getMinesTribute_783__Fun(capacity, overflow, resType, remainCapacity, produceAdd, commandTime, tribute, __hx_this)) ));
-			return new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{580645039, 996960205, 1094293975}, new double[]{capacity[0], tribute[0], overflow[0]});
+			return new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{580645039, 996960205, 1094293975}, new double[]{( capacity[0] + tribute[0] ), tribute[0], overflow[0]});
 		}
 		
 		
