@@ -274,7 +274,8 @@ namespace Rambo.Tests
 		/// dialog leads to the player's mine, the player's on the client and the stand-in, whose hero slot's tap opens the hero
 		/// select for the mine, whose card's placing tool puts the hero on it (Heroes: 1/1); the mine screen's map button brings
 		/// back the global map, where the mine's bubble is named by the player and its popup offers its production and go home
-		/// (no attack), which opens the mine again.
+		/// (no attack), which opens the mine again. Home by the map, the mine's iron truck stands at the home base; an hour on,
+		/// its tap gives the hour's production (60 iron) on the client and the stand-in, and its second tap nothing.
 		/// </summary>
 		[Fact]
 		public void TheMinesPopupOpensAndItsAttackStartsTheMinesBattle()
