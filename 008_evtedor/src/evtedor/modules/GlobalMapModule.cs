@@ -1775,9 +1775,9 @@ namespace evtedor.modules
 		
 		
 		/// <summary>
-		/// Preview of mine tribute for resType. Pending sale pickup fills storage first, and the
-		/// result holds that filled part, the tribute and the overflow. The arrays give the
-		/// callback one mutable cell each.
+		/// Preview of mine tribute for resType. Pending sale pickup fills storage first; the
+		/// result's tribute is that filled part with the mines' tribute (cellCount the mines' part
+		/// alone), its overfill the overflow. The arrays give the callback one mutable cell each.
 		/// </summary>
 		public virtual object getMinesTribute(object openCells, string resType, double commandTime)
 		{
