@@ -51,6 +51,8 @@ namespace UnityEngine
 			if (_quitSent)
 				return;
 			_frameClock.Restart();
+			// What the host did between frames (a tap it sent) ends the last frame: the objects it destroyed go now.
+			Runtime.RunPendingDestroys();
 			Time.BeginFrame();
 			Runtime.RunStarts();
 			Runtime.RunMessage("FixedUpdate");

@@ -578,12 +578,19 @@ namespace Rambo.Tests
 		/// opens the offer dialog with the 500 gems and 50 more it gives, which billing, unpaid, does not buy. A deep
 		/// link campaign's offer has a badge of its own which opens the dialog on its product. After the tutorial, the
 		/// next start opens the global offer's dialog on its own, where the purchase granted gives the 550 gems and the
-		/// offer goes, its dialog and badge with it.
+		/// offer goes, its dialog and badge with it. Neither the dialog's close nor the restart logs an error.
 		/// </summary>
 		[Fact]
 		public void TheGlobalOfferShowsItsBadgeWhichOpensItsDialog()
 		{
 			GameStart.ToHomeBase(_host);
+			var logged = new System.Collections.Generic.List<string>();
+			Application.LogCallback log = (condition, stack, type) =>
+			{
+				if (type == LogType.Error || type == LogType.Exception)
+					logged.Add(condition);
+			};
+			Application.logMessageReceived += log;
 			var badge = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.GlobalOfferIndicatorView>().Single();
 			((Rambo.Tutorial.SpecialButton)GameStart.Field(badge, "_button")).onClick.Invoke();
 			var dialog = GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>();
@@ -622,6 +629,8 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.OfferDialog>() == null, "the offer dialog closed");
 			Assert.Empty(self.offers.current["globalOffer"].Keys);
 			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Indicators.GlobalOfferIndicatorView>(), b => b.gameObject.activeInHierarchy);
+			Application.logMessageReceived -= log;
+			Assert.Empty(logged);
 		}
 
 		/// <summary>
