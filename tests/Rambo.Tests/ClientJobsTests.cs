@@ -237,8 +237,9 @@ namespace Rambo.Tests
 			Assert.False(Find<ScreenMain>().GetComponentInChildren<PiggyBankIndicatorView>(true).gameObject.activeSelf);
 
 			GameStart.WinTheOutpostBattle();
-			// A tenth of the outpost's bucks, shown in the dialog's safe while the player looks at it.
+			// A tenth of the outpost's bucks, shown in the dialog's safe while the player looks at it, by the bucks' icon.
 			Assert.NotNull(Find<PiggyBankSafeView>());
+			Assert.Equal("bucks", GameStart.Field<Image>(GameStart.Field(Find<PiggyBankSafeItemView>(), "_progressBar"), "_valueImage").sprite?.name);
 			int tenth = haxe.lang.Runtime.toInt(haxe.root.Reflect.field(GameStart.Logic.Data.self.rewardedVideoData.lastBattleReward, "bucks")) / 10;
 			Assert.Equal(tenth, bank.GetResourceValue("bucks"));
 			HeadlessPlayer.RunFrames(5);
