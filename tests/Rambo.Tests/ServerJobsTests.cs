@@ -453,9 +453,9 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The wheel lottery from the start: the first day's reward gives a wheel token, the black market the wheel asks
-		/// for is built, the hero screen's consumables tab shows the token and its dialog's yes opens the wheel, whose
-		/// sectors the stand-in draws from the lottery's chest (one of each reward category); the play button spends the
+		/// The wheel lottery from the start: the first day's reward gives the 100 gems its day shows and a wheel token, the
+		/// black market the wheel asks for is built, the hero screen's consumables tab shows the token and its dialog's yes
+		/// opens the wheel, whose sectors the stand-in draws from the lottery's chest (one of each reward category); the play button spends the
 		/// token and the sector won gives its reward; the reset button without tokens buys its ten with 20 gems and
 		/// draws the sectors anew; a spin sent without its price is refused, nothing taken or given.
 		/// </summary>
@@ -471,12 +471,19 @@ namespace Rambo.Tests
 			GameStart.Tap(GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null), "");
 			var day = GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
 			Assert.True(day.IsReadyToClaim);
+			// The day shows its 100 gems (as gems, the code's one resource of a day), which its tap gives, its effect flying
+			// them by their icon.
+			Assert.Equal("x100", GameStart.Field<UnityEngine.UI.Text>(day, "_quantityText").text);
+			int gems = self.player.resources["real"];
 			GameStart.Tap(day, "Button");
+			Assert.Equal("real", GameStart.Field<UnityEngine.UI.Image>(UnityEngine.Object.FindObjectsOfType<Rambo.Fx.GrabResourceGuiEffect>()
+				.Single(e => GameStart.Field<UnityEngine.UI.Text>(e, "_text").text == "+100"), "_resourceIcon").sprite?.name);
 			var effect = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
 			GameStart.RunUntil(() => GameStart.Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
 			Assert.False(day.IsReadyToClaim);
 			gui.CloseAllDialogs();
 			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
+			Assert.Equal(gems + 100, self.player.resources["real"]);
 
 			// The black market, bought and placed from the market.
 			GameStart.Container.Use<IBuyToolService>().BuyMapItem("blackMarket", null);
