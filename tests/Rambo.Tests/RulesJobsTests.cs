@@ -328,6 +328,10 @@ namespace Rambo.Tests
 			var dialog = gui.TryGet<InformersView>();
 			Assert.Equal("rifleman", dialog.ViewModel.LuckyUnitsIcon);
 			Assert.Equal("Win with 2 squads of Rifleman to find more informers.", dialog.ViewModel.LuckyUnitsDescription);
+			// The informers found so far, in the colour of a base still locked (not the blank, unseen one).
+			var count = (Text)GameStart.Field(dialog, "_informersCount");
+			Assert.Equal(dialog.ViewModel.InformersCountText, count.text);
+			Assert.Equal(Color.white, count.color);
 			Assert.Empty(warned);
 			// One squad of the lucky unit: an informer may drop, never the lucky two.
 			Assert.InRange(GameStart.Logic.Data.self.heroBoostConsumables.GetValueOrDefault("informer"), 0, 1);
