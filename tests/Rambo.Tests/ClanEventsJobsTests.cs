@@ -772,6 +772,16 @@ namespace Rambo.Tests
 				Assert.Equal("10", GameStart.Field<Text>(rows[0], "_scoreText").text);
 				Assert.NotEmpty(summary.GetComponentsInChildren<CompetitionSummaryProgressView>());
 				Assert.Empty(UnityEngine.Object.FindObjectsOfType<CompetitionSummaryResultView>());
+				// The cup's tabs read in their colours (the selected one white); its rewards tab lists the places' rewards, each
+				// place's label in its header's colour and size.
+				var tabs = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Tabs.TextTab>();
+				Assert.Equal(Color.white, GameStart.Field<Text>(tabs.Single(t => GameStart.Field<Text>(t, "_tabTitle").text == "Summary"), "_tabTitle").color);
+				Assert.All(tabs, t => Assert.Equal(1, GameStart.Field<Text>(t, "_tabTitle").color.a));
+				Press(GameStart.Field<Button>(tabs.Single(t => GameStart.Field<Text>(t, "_tabTitle").text == "Rewards"), "_button"));
+				HeadlessPlayer.RunFrames(3);
+				var places = UnityEngine.Object.FindObjectsOfType<CompetitionRewardsItemView>().Select(i => GameStart.Field<Text>(i, "_headerPlaceText")).ToArray();
+				Assert.Equal("Place 1", places.Single().text);
+				Assert.True(places.Single().color.a == 1 && places.Single().fontSize > 0, "the place's label shown");
 
 				// The second player, later: his cup lists both, with their 10 points.
 				Start();
