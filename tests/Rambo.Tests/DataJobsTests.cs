@@ -301,7 +301,8 @@ namespace Rambo.Tests
 		/// <summary>
 		/// The layouts dialog opens by the headquarters' menu button, with its six slots (the last opened at the second
 		/// headquarters level), their buttons named in colour, a locked one by the headquarters level that opens it. The achievements button opens the achievements dialog, whose skins tab's tap lists the
-		/// base skins, the desert's progress counting the rock the tutorial cleared; the stone skin, unlocked by it, is
+		/// base skins, the desert's progress counting the rock the tutorial cleared; the stone skin's preview button shows it on the
+		/// preview screen, whose home button comes back to the dialog; the stone skin, unlocked by the rock, is
 		/// applied by its card's button, the locked desert offering none; the dialog's close button closes it, no
 		/// exception logged.
 		/// </summary>
@@ -339,6 +340,19 @@ namespace Rambo.Tests
 			};
 			Application.logMessageReceived += log;
 			Assert.False(Skin(achievements, "desert").transform.Find("ApplySkinButton").gameObject.activeSelf);
+			// The stone's preview button shows the base in the skin's location on the skin preview screen, whose home
+			// button brings the player home to the dialog's skins tab.
+			GameStart.Tap(Skin(achievements, "stone"), "PreviewButton");
+			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.PreviewScreens.ScreenBaseSkinPreview>() != null, "the stone skin's preview", 60);
+			var preview = gui.TryGet<Rambo.Gui.Controllers.PreviewScreens.ScreenBaseSkinPreview>();
+			Assert.Equal(GameState.MapPreview, GameStateManager.GameState);
+			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>());
+			Assert.Equal("STONE BASE", GameStart.Field<UnityEngine.UI.Text>(preview, "_skinName").text);
+			GameStart.Field<Rambo.Gui.Controllers.PreviewScreens.LocalScreenBackButton>(preview, "_homeButton").onClick.Invoke();
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location && gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>() != null, "home from the preview", 60);
+			HeadlessPlayer.RunFrames(1);
+			achievements = gui.TryGet<Rambo.Gui.Controllers.AchievementsDialog>();
+			Assert.Equal("base", logic.Data.self.primaryLocation);
 			GameStart.Tap(Skin(achievements, "stone"), "ApplySkinButton");
 			Assert.Equal("Change your base's skin to Stone base?", GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "_commonBlock"), "_label").text);
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "CommonBlock/YesButton");

@@ -58,7 +58,7 @@ namespace Rambo.Services.ViewServices
 
         private bool IsInformersMap()
         {
-            string informersCellId = Use<ISharedLogic>().Data.self.informers.baseCellId;
+            string informersCellId = Use<ISharedLogic>().Data.self.informers?.baseCellId;
             GameData data = Use<ISharedLogic>().Data;
 
             // The null check covers only the cell id; an id missing from openCells throws.
