@@ -286,6 +286,8 @@ namespace Rambo.Tests
 			Assert.Equal("Hired hands.", GameStart.Field<Text>(dialog, "_reward2Text").text);
 			var force = GameStart.Field<List<TutorialDialog.NpcRewardSelectionLayout>>(dialog, "_npcRewards").Single(r => r.reputationType == "force");
 			Assert.Equal("+100", GameStart.Field<Text>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_amount").text);
+			// The reward's wood icon beside its amount.
+			Assert.Equal("wood", GameStart.Field<Image>(force.selectionPanel.GetComponentInChildren<Rambo.Gui.Controllers.Elements.DailyQuestRewardElement>(), "_icon").sprite?.name);
 			GameStart.Tap(dialog, "ForcePanel");
 			HeadlessPlayer.RunFrames(3);
 			var mission = logic.Data.self.missions.currentMissions["clearing"];
