@@ -464,6 +464,9 @@ namespace Rambo.Tests
 			var items = gui.TryGet<AmmoFactoryDialog>().GetComponentsInChildren<AmmoFactoryDialogItem>();
 			Assert.Equal(new[] { "x1", "x4", "x12" }, items.Select(i => GameStart.Field<Text>(i, "_speedUpsCount").text));
 			Assert.Equal("+50", GameStart.Field<Text>(items[0], "_ammo").text);
+			// Its price in gems, visible and with the gems' icon.
+			var speedUpPrice = GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement>(items[0], "_price");
+			Assert.Equal((true, "real"), (GameStart.Field<Text>(speedUpPrice, "_valueLabel").color.a > 0, GameStart.Field<Image>(speedUpPrice, "_icon").sprite?.name));
 			int real = GameStart.Logic.Data.self.player.resources["real"];
 			GameStart.Tap(items[0], "SpeedUpButton");
 			var price = int.Parse(gui.TryGet<SimpleDialog>().transform.Find("ResourcesBlock/OkButton").GetComponentInChildren<Text>().text);
@@ -550,6 +553,9 @@ namespace Rambo.Tests
 			// The headquarters' upgrade: its menu's upgrade, the dialog's upgrade button.
 			var hq = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanHeadquartersView>().Single();
 			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.Upgrade);
+			// Its price: each resource's amount visible, beside the resource's icon.
+			var upgradePrices = GameStart.Field<GridLayoutGroup>(gui.TryGet<ClanUpgradeDialog>(), "_priceContainer").GetComponentsInChildren<Rambo.Gui.Controllers.Elements.PriceElement>();
+			Assert.Equal(new[] { (true, "wood"), (true, "stone") }, upgradePrices.Select(p => (GameStart.Field<Text>(p, "_valueLabel").color.a > 0, GameStart.Field<Image>(p, "_icon").sprite?.name)));
 			GameStart.Tap(gui.TryGet<ClanUpgradeDialog>(), "UpgradeButton");
 			GameStart.RunUntil(() => items("clanHeadquarters").Single().state.stateId == "upgrade", "the headquarters upgrading");
 			Assert.Equal(0, GameStart.Logic.Clan.resources["wood"]);

@@ -118,6 +118,8 @@ namespace Rambo.Tests
 			GameStart.TapTab(info, "Members");
 			var clanInfo = GameStart.Field<ClanInfoElement>(GameStart.Field<ClanMembersContent>(info, "_membersContent"), "_clanInfo");
 			Assert.Equal("Alpha", GameStart.Field<Text>(clanInfo, "_nameText").text);
+			// The new clan's level: the first.
+			Assert.Equal("1", GameStart.Field<Text>(clanInfo, "_levelText").text);
 			GameStart.Tap(clanInfo, "Button");
 			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && GameStateManager.GameState == GameState.OurCarrier, "the clan's base", 60);
 		}
@@ -320,6 +322,8 @@ namespace Rambo.Tests
 			Assert.True(donate.gameObject.activeSelf);
 			Assert.Equal("DONATE", GameStart.Field<Text>(bank, "_title").text);
 			var wood = GameStart.Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources")["wood"];
+			// Each donate row beside its own resource's icon: the wood row's and the stone row's differ.
+			Assert.Equal(new[] { "bucks", "wood", "stone", "iron" }, GameStart.Field<System.Collections.Generic.Dictionary<string, ResourceDonateElement>>(donate, "_donateResources").Values.Select(r => GameStart.Field<Image>(r, "_image").sprite?.name));
 			var slider = GameStart.Field<DonateSlider>(wood, "_slider");
 			Assert.Equal(500, slider.maxValue);
 			// Nothing drawn yet: the donate button cannot be tapped.
