@@ -28,11 +28,11 @@ namespace GameServer
 
 		/// <summary>
 		/// checkPaymentStatus(purchaseId, currency, amount): the pending payment's product given as its defs give it (the
-		/// instant reward's resources and bonus), and for an offer's product (one with an offerSlot) the offer the player
-		/// holds for it now (the rules' active offer of its tier, the product's valueId, in that slot) given too, its
-		/// rewards' realBonus in gems (the rules hold no function that applies an offer's purchase), and gone from
-		/// self.offers.current; the purchase counted (counterIapPurchased) and the payment no longer pending; refused for a
-		/// payment not pending.
+		/// instant reward's resources, its bonus counted in them as the market's card shows it), and for an offer's
+		/// product (one with an offerSlot) the offer the player holds for it now (the rules' active offer of its tier, the
+		/// product's valueId, in that slot) given too, its rewards' realBonus in gems (the rules hold no function that
+		/// applies an offer's purchase), and gone from self.offers.current; the purchase counted (counterIapPurchased) and
+		/// the payment no longer pending; refused for a payment not pending.
 		/// </summary>
 		public static void CheckPaymentStatus(evtedor.Context context, string purchaseId, double time)
 		{
@@ -42,11 +42,8 @@ namespace GameServer
 				throw HaxeException.wrap("no pending payment " + purchaseId);
 			var productId = Runtime.toString(Runtime.getField(Runtime.getField(payment, "android", 480549679, true), "productId", 1698535658, true));
 			var instant = Reward(context, productId, "instant");
-			foreach (var part in new[] { "resources", "bonus" })
-			{
-				if (Reflect.field(instant, part) != null)
-					context.modules.player.addResources(Reflect.field(instant, part), evtedor.ResourceChangeReason.PaymentService(productId));
-			}
+			if (Reflect.field(instant, "resources") != null)
+				context.modules.player.addResources(Reflect.field(instant, "resources"), evtedor.ResourceChangeReason.PaymentService(productId));
 			var tier = Runtime.toString(context.defs._get(new Array(new object[] { "products", productId, "valueId" })));
 			var slot = Runtime.toString(context.defs._get(new Array(new object[] { "products", productId, "offerSlot" })));
 			var offers = context.modules.offers.getActiveOffers(time);

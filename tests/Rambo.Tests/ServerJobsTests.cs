@@ -393,9 +393,9 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The gems product bought from the market's Premium tab: unpaid the purchase fails and nothing is registered;
-		/// once the billing stand-in grants it, its receipt is registered, the purchase consumed and its 100 gems and 10
-		/// bonus given; the subscription granted, bought by its window's purchase button, gives its tier and its rented
-		/// hero; a receipt the billing never granted is refused, nothing given.
+		/// once the billing stand-in grants it, its receipt is registered, the purchase consumed and its 100 gems (its 10
+		/// bonus counted in them) given, as its card shows them; the subscription granted, bought by its window's purchase
+		/// button, gives its tier and its rented hero; a receipt the billing never granted is refused, nothing given.
 		/// </summary>
 		[Fact]
 		public void AGrantedTestPurchaseGivesItsGemsAndAnUngrantedReceiptNothing()
@@ -413,7 +413,7 @@ namespace Rambo.Tests
 
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.gems.small");
 			BuyFromThePremiumTab("rambo.gems.small");
-			GameStart.RunUntil(() => self.player.resources["real"] == real + 110, "the gems given");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 100, "the gems given");
 			Assert.Equal(1, self.counterIapPurchased);
 			Assert.Empty(self.pendingPayments);
 
@@ -425,6 +425,10 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "ShopButton");
 			GameStart.TapTab(gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Premium");
 			var client = typeof(ScreenLocal).Assembly;
+			// The gems given are what the gems product's card shows: its amount and its "+ bonus".
+			var gems = (Component)UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
+				.Single(e => e.GetType().GetProperty("Data").GetValue(e) is Rambo.Gui.Data.MarketInAppData data && data.DefId == "rambo.gems.small");
+			Assert.Equal(real + int.Parse(GameStart.Field<UnityEngine.UI.Text>(gems, "_topText").text) + int.Parse(GameStart.Field<UnityEngine.UI.Text>(gems, "_bonusText").text.TrimStart('+', ' ')), self.player.resources["real"]);
 			var element = UnityEngine.Object.FindObjectsOfType(client.GetType("Rambo.Gui.Controllers.Elements.Market.PremiumElement"))
 				.Single(e => e.GetType().GetProperty("Data").GetValue(e)?.GetType().Name == "MarketSubscriptionData");
 			GameStart.Tap((Component)element, "MainButton");
@@ -449,7 +453,7 @@ namespace Rambo.Tests
 			Assert.False(refused.success);
 			HeadlessPlayer.RunFrames(5);
 			Assert.Empty(self.pendingPayments);
-			Assert.Equal(real + 110, self.player.resources["real"]);
+			Assert.Equal(real + 100, self.player.resources["real"]);
 		}
 
 		/// <summary>
@@ -617,7 +621,7 @@ namespace Rambo.Tests
 			Func<Func<object, bool>, Component> element = data => (Component)UnityEngine.Object.FindObjectsOfType(elementType).Single(e => data(elementType.GetProperty("Data").GetValue(e)));
 			Prime31.GoogleIAB.GrantPurchaseForTest("rambo.gems.small");
 			GameStart.Tap(element(data => data is Rambo.Gui.Data.MarketInAppData inApp && inApp.DefId == "rambo.gems.small"), "MainButton");
-			GameStart.RunUntil(() => self.player.resources["real"] == real + 110, "the gems given");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 100, "the gems given");
 			// Each item shows its price: the chest its gems, with the gem's icon; the gems product its store price, without it.
 			var chestPrice = GameStart.Field<Component>(element(data => (data as Rambo.Gui.Data.MarketElementData)?.DefId == "medalChest"), "_priceElement");
 			Assert.Equal("10", GameStart.Field<UnityEngine.UI.Text>(chestPrice, "_text").text);
@@ -630,7 +634,7 @@ namespace Rambo.Tests
 			var buy = GameStart.Field<SimpleDialog>(chest, "_buyDialog");
 			Assert.Equal("Buy the Medal chest x10 for 80 gems?", GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(buy, "_resourcesBlock"), "_label").text);
 			GameStart.Tap(buy, "ResourcesBlock/OkButton");
-			GameStart.RunUntil(() => self.player.resources["real"] == real + 110 - 80, "the pack bought");
+			GameStart.RunUntil(() => self.player.resources["real"] == real + 100 - 80, "the pack bought");
 			GameStart.RunUntil(() => self.heroBoostConsumables.GetValueOrDefault("medal") == medals + 5, "the first chest's medals");
 			Assert.Equal(9, self.chests["medalChest"]);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("buyChestPack"), "the pack's purchase sent");
