@@ -479,6 +479,7 @@ namespace Rambo.Tests
 				Assert.Equal("بلا درع", ((Text)GameStart.Field(GameStart.Container.Use<IGuiManager>().TryGet<ScreenMain>(), "_shieldStatusText")).text);
 				var upgrade = TapUpgrade<HeadquartersView>();
 				Assert.Equal("قلب قاعدتك.", ((Text)GameStart.Field(upgrade, "_description")).text);
+				Assert.Equal("1د 0ث", ((Text)GameStart.Field(upgrade, "_upgradeDuration")).text);
 				GameStart.Tap(upgrade, "Close");
 				HeadlessPlayer.RunFrames(3);
 				options = OpenOptions();
