@@ -3,6 +3,7 @@
 // One file a prefab: 007_Rambo/Resources/<the prefab's resource path>.prefab.json, holding one node, the prefab's root object.
 // A node: { "<ComponentType>": { "<field>": <value>, ... }, ..., "children": [ <node>, ... ] } (a child node also has "name", and
 // "position": [ x, y, z ] where it stands in its parent).
+// "active": false in a node: the object starts inactive, as after SetActive(false); Instantiate'd copies keep it.
 // A component it names (short or full type name) is on the placeholder from the start, before Awake; one asked of it later
 // (GetComponent adds it) gets its fields then; Instantiate'd copies keep them. All else stays a blank placeholder.
 // A field's value, by the field's type (a serialized field: public or [SerializeField], of the type or its bases):
@@ -55,6 +56,8 @@ namespace UnityEngine
 						ApplyNode(Child(go, (string)child["name"]), child);
 				else if (p.Name == "position")
 					go.transform.localPosition = new Vector3((float)p.Value[0], (float)p.Value[1], (float)p.Value[2]);
+				else if (p.Name == "active")
+					go.SetActive((bool)p.Value);
 				else if (p.Name != "name")
 				{
 					var type = ComponentType(p.Name);

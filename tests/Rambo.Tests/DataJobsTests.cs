@@ -96,8 +96,8 @@ namespace Rambo.Tests
 			Assert.Single(items.Values, i => i.defId == "resGenerator");
 		}
 
-		/// <summary>The market's element of the item shows its def's cost: a price slot for each resource, its label the amount, its icon the resource's;
-		/// and its description.</summary>
+		/// <summary>The market's element of the item shows its def's cost: a price slot for each resource, its label the amount, its icon the resource's,
+		/// the slots left over hidden; and its description.</summary>
 		internal static string AssertMarketItemShowsItsCost(string defId)
 		{
 			var elementType = ClientType("Rambo.Gui.Controllers.Elements.Market.MapItemElement");
@@ -113,6 +113,7 @@ namespace Rambo.Tests
 				return (((UnityEngine.UI.Image)GameStart.Field(p, "_icon")).sprite?.name, label.text);
 			}).ToList();
 			Assert.Equal(cost.OrderBy(c => c.Key).Select(c => (c.Key, Rambo.Utils.Formatter.SplitNumber(c.Value))), shown.OrderBy(c => c.Item1));
+			Assert.All(slots.Skip(cost.Count), p => Assert.False(p.gameObject.activeInHierarchy, defId + "'s spare price slot hidden"));
 			Assert.Equal(Elravan.Locale.LocalizedStringExtensions.Localize(defId + "_desc").ToString(), GameStart.Field<UnityEngine.UI.Text>(element, "_descText").text);
 			return defId;
 		}
