@@ -331,6 +331,8 @@ namespace Rambo.Tests
 			int woodHeld = GameStart.Logic.Data.self.player.resources["wood"];
 			GameStart.Tap(donate, "DonateButton");
 			HeadlessPlayer.RunFrames(2);
+			// The question shows the 100 wood by the wood's icon.
+			Assert.Equal("wood", GameStart.Field<Image>(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single().GetComponentsInChildren<ProgressValue>().Single(v => v.Text.text == "100"), "_valueImage").sprite?.name);
 			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(), "ResourcesBlock/YesButton");
 			GameStart.RunUntil(() => GameStart.Logic.Clan.resources.ContainsKey("wood") && GameStart.Logic.Clan.resources["wood"] == 100, "the clan given the wood");
 			Assert.Equal(woodHeld - 100, GameStart.Logic.Data.self.player.resources["wood"]);

@@ -186,6 +186,7 @@ namespace Rambo.Tests
 			int real = logic.Data.self.player.resources["real"];
 			GameStart.Tap(dialog, "TrainingBlock/SpeedUpButton");
 			Assert.Matches(@"^Finish training Rifleman now for \d+ gems\?$", GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "_resourcesBlock"), "_label").text);
+			Assert.Equal("real", GameStart.Field<UnityEngine.UI.Image>(GameStart.Field(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "_resourcesBlock"), "_okButtonIcon").sprite?.name);
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.SimpleDialog>(), "ResourcesBlock/OkButton");
 			HeadlessPlayer.RunFrames(5);
 			Assert.Equal("idle", ground.State.stateId);

@@ -246,6 +246,7 @@ namespace Rambo.Tests
 			Assert.True(((GameObject)GameStart.Field(boost, "_boostButton")).activeSelf);
 			// The boost's price in bucks, shown in colour, is what the boost takes.
 			var boostPrice = DataJobsTests.PriceShown(GameStart.Field<PriceElement>(boost, "_priceElement")).Item2;
+			Assert.Equal("bucks", GameStart.Field<PriceElement>(boost, "_priceElement").transform.Find("Icon").GetComponent<Image>().sprite?.name);
 			int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 			// The boost button tapped twice while a batch is on its way: both boosts wait behind it, and the second, the
 			// medals spent by the first, is refused and leaves the exp in the rules where the first put it.
@@ -294,6 +295,7 @@ namespace Rambo.Tests
 			Assert.Equal(sniper.heroId, dialog.HeroId);
 			// The fuse's price, the defs' 1 000 bucks, shown in colour.
 			Assert.Equal(Rambo.Utils.Formatter.SplitNumber(1000), DataJobsTests.PriceShown(GameStart.Field<PriceElement>(GameStart.Field(dialog, "_fuseContent"), "_fusePriceElement")).Item2);
+			Assert.Equal("bucks", GameStart.Field<PriceElement>(GameStart.Field(dialog, "_fuseContent"), "_fusePriceElement").transform.Find("Icon").GetComponent<Image>().sprite?.name);
 			GameStart.Tap(dialog, "FuseContent/FuseDisabledButton");
 			var blocked = UnityEngine.Object.FindObjectOfType<BoostHeroNotAvailableTooltip>();
 			Assert.Equal("hero_boost_dialog_not_enought_materials_for_fuse".Localize().ToString(), ((Text)GameStart.Field(blocked, "_text")).text);

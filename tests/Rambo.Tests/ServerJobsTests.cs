@@ -468,8 +468,11 @@ namespace Rambo.Tests
 			// The day's reward: the home screen's daily panel opens its dialog, whose day's tap claims it; its effect shows
 			// the token.
 			var panel = GameStart.Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(gui.TryGet<ScreenLocal>(), "_freeDailyPanel");
-			GameStart.Tap(GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null), "");
+			var tile = GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null);
+			GameStart.Tap(tile, "");
 			var day = GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(gui.TryGet<DailyRewardDialog>(), "_items").Single();
+			// The first day's gems shown by their icon, on the panel's tile as on the dialog's.
+			Assert.Equal(new[] { "real", "real" }, new[] { tile, day }.Select(i => GameStart.Field<UnityEngine.UI.Image>(i, "_itemImage").sprite?.name));
 			Assert.True(day.IsReadyToClaim);
 			// The day shows its 100 gems (as gems, the code's one resource of a day), which its tap gives, its effect flying
 			// them by their icon.
@@ -481,6 +484,9 @@ namespace Rambo.Tests
 			var effect = gui.TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>();
 			GameStart.RunUntil(() => GameStart.Field<UnityEngine.UI.Text>(effect, "_text").gameObject.activeSelf, "the token shown");
 			Assert.False(day.IsReadyToClaim);
+			// The dialog's close button closes it.
+			GameStart.Tap(gui.TryGet<DailyRewardDialog>(), "Close");
+			Assert.Null(gui.TryGet<DailyRewardDialog>());
 			gui.CloseAllDialogs();
 			Assert.Equal(1, self.heroBoostConsumables["lotteryToken"]);
 			Assert.Equal(gems + 100, self.player.resources["real"]);
