@@ -196,6 +196,9 @@ namespace Rambo.Tests
 			Assert.Equal(GameStart.Logic.Data.self.player.region, asked()["region"]);
 			Assert.True(dialog._regionalTop.Selected);
 			Assert.False(dialog._globalTop.Selected);
+			// The tabs' titles show, the chosen one's in another colour than the other's.
+			var titles = new[] { dialog._regionalTop, dialog._globalTop }.Select(b => GameStart.Field<Text>(b, "_text").color).ToArray();
+			Assert.True(titles[0].a > 0 && titles[0] != titles[1], "the tabs' titles shown in their selected and deselected colours");
 			before = asked();
 			GameStart.Tap(dialog, "GlobalTop/Button");
 			GameStart.RunUntil(() => asked() != before && frames().Any(), "the global top listed");

@@ -413,6 +413,9 @@ namespace Rambo.Tests
 			// The tier's body lists its features, the piggy bank and the rented hero, on its feature rows.
 			var feature = (Component)Object.FindObjectOfType(windowType.Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionFeatureView"));
 			Assert.True(feature.gameObject.activeInHierarchy);
+			// The tier's purchase button shows its price.
+			var purchase = (Component)Object.FindObjectOfType(windowType.Assembly.GetType("Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPurchaseButtonView"));
+			Assert.True(GameStart.Field<Text>(purchase, "_priceText").color.a > 0, "the purchase button's price shown");
 		}
 
 		/// <summary>
