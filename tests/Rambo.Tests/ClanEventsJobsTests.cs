@@ -335,6 +335,8 @@ namespace Rambo.Tests
 			Assert.Equal("10", GameStart.Field<Text>(end, "_clanScore1").text);
 			Assert.Equal("0", GameStart.Field<Text>(end, "_clanScore2").text);
 			Assert.True(GameStart.Field<Image>(end, "_clanIsDead2").enabled);
+			// The clan's reward and the member's, each beside the bucks' icon.
+			Assert.Equal(new[] { "bucks", "bucks" }, new[] { "_clanRewardsContainer", "_selfRewardsContainer" }.SelectMany(c => GameStart.Field<GameObject>(end, c).GetComponentsInChildren<BattleEndDialogIconCountItem>()).Select(i => GameStart.Field<Image>(i, "_icon").sprite?.name));
 			Assert.Equal(1, GameStart.Logic.Clan.warsWon);
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 			Assert.Equal(500, GameStart.Logic.Clan.unusedReward["bucks"]);
@@ -556,6 +558,9 @@ namespace Rambo.Tests
 			// Its price: each resource's amount visible, beside the resource's icon.
 			var upgradePrices = GameStart.Field<GridLayoutGroup>(gui.TryGet<ClanUpgradeDialog>(), "_priceContainer").GetComponentsInChildren<Rambo.Gui.Controllers.Elements.PriceElement>();
 			Assert.Equal(new[] { (true, "wood"), (true, "stone") }, upgradePrices.Select(p => (GameStart.Field<Text>(p, "_valueLabel").color.a > 0, GameStart.Field<Image>(p, "_icon").sprite?.name)));
+			// Its new items block: each item's label and images visible.
+			var newItems = GameStart.Field<RectTransform>(GameStart.Field<Rambo.Gui.Controllers.Upgrade.UpgradeNewItemsElement>(gui.TryGet<ClanUpgradeDialog>(), "_newItemsBlock"), "_container").GetComponentsInChildren<Rambo.Gui.Controllers.Upgrade.UpgradeNewElement>();
+			Assert.True(newItems.Length > 0 && newItems.All(e => GameStart.Field<Text>(e, "_numberField").color.a > 0 && new[] { "_back", "_front", "_icon" }.All(f => GameStart.Field<Image>(e, f).color.a > 0)), "the new items shown");
 			GameStart.Tap(gui.TryGet<ClanUpgradeDialog>(), "UpgradeButton");
 			GameStart.RunUntil(() => items("clanHeadquarters").Single().state.stateId == "upgrade", "the headquarters upgrading");
 			Assert.Equal(0, GameStart.Logic.Clan.resources["wood"]);
@@ -700,9 +705,13 @@ namespace Rambo.Tests
 				var milestones = GameStart.Field<System.Collections.Generic.List<MilestoneView>>(own, "_milestonesCache");
 				var first = (UserMilestoneView)milestones.Single(m => m.ViewModel.Points == 10);
 				Assert.True(GameStart.Field<Image>(first, "_glow").enabled);
+				// Its 10 points readable (the reached milestone's colour).
+				Assert.Equal(1, GameStart.Field<Text>(first, "_pointsText").color.a);
 				Press(GameStart.Field<Button[]>(first, "_chestButtons").Single());
 				HeadlessPlayer.RunFrames(1);
 				var tooltip = GameStart.Field<MilestoneRewardTooltip>(gui.TryGet<MilestoneInfoView>(), "_tooltip");
+				// The chest's 300 bucks beside the bucks' icon.
+				Assert.Equal("bucks", GameStart.Field<Image>(tooltip.GetComponentsInChildren<BattleEndDialogIconCountItem>().Single(), "_icon").sprite?.name);
 				int bucks = GameStart.Logic.Data.self.player.resources["bucks"];
 				Press(GameStart.Field<Button>(tooltip, "_collectBtn"));
 				GameStart.RunUntil(() => GameStart.Logic.Data.self.player.resources["bucks"] == bucks + 300, "the chest's bucks");
@@ -743,6 +752,7 @@ namespace Rambo.Tests
 				var row = final.GetComponentsInChildren<ClanHeadhuntingFinalRewardItemView>().Single(r => r.ViewModel.IsRewardReady);
 				Assert.Equal("Places 1", GameStart.Field<Text>(row, "_conditionText").text);
 				Assert.Equal("1 000", GameStart.Field<Text>(row, "_resourceAmountText").text);
+				Assert.Equal("bucks", GameStart.Field<Image>(row, "_resourceImage").sprite?.name);
 				Press(GameStart.Field<Rambo.Tutorial.SpecialButton>(row, "_takeRewardButton"));
 				HeadlessPlayer.RunFrames(5);
 				GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<BuyTool>().Single(), Rambo.Views.Behaviours.CanvasButtonType.Accept);

@@ -347,11 +347,14 @@ namespace Rambo.Tests
 			Assert.Equal("DONATIONS", GameStart.Field<Text>(bank, "_title").text);
 			GameStart.RunUntil(() => Shown<ClanBankTopElement>(log).Any(), "the donations' top listed");
 			var first = Shown<ClanBankTopElement>(log).Single();
+			Assert.Equal("save", GameStart.Field<Image>(first, "_valueIcon").sprite?.name);
 			Assert.Equal("1", GameStart.Field<Text>(first, "_placeText").text);
 			Assert.Equal("place1", GameStart.Field<Image>(first, "_placeImage").sprite.name);
 			GameStart.TapTab(log, "History");
 			GameStart.RunUntil(() => Shown<DonateHistoryElement>(log).Any(), "the donation in the history");
 			Assert.Equal(100, Shown<DonateHistoryElement>(log).Single().Data.Resources.GetResource("wood"));
+			// The row's resources, each beside its icon.
+			Assert.Equal(new[] { "bucks", "wood", "stone", "iron" }, GameStart.Field<ResourcesElement>(Shown<DonateHistoryElement>(log).Single(), "_resources").GetComponentsInChildren<ResourceElement>().Select(r => GameStart.Field<Image>(r, "_image").sprite?.name));
 		}
 
 		/// <summary>A tap on the button of that type in the menu the item's view shows.</summary>
