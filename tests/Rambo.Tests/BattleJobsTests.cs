@@ -112,6 +112,9 @@ namespace Rambo.Tests
 			GameStart.Tap(GameStart.TapCell<GlobalItemPopup>("zone1"), "Back/Buttons/AttackButton");
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScreenBattle>().FirstOrDefault() != null && evtedor.battle.State.instance != null, "the battle screen", 60);
 			var screen = Object.FindObjectsOfType<ScreenBattle>().First();
+			// The squad's button, in its deploy mode, shows its frames and the deploy action's image.
+			Assert.Equal(("squad_frame_deploy", "action_frame_deploy", "deploy"), GameStart.Field<RectTransform>(screen, "_squadsContainer").GetComponentsInChildren<ScreenBattleGroup>()
+				.Select(g => (GameStart.Field<UnityEngine.UI.Image>(g, "_frameImage").sprite?.name, GameStart.Field<UnityEngine.UI.Image>(g, "_actionFrame").sprite?.name, GameStart.Field<UnityEngine.UI.Image>(g, "_actionImage").sprite?.name)).Single());
 			var errors = new System.Collections.Generic.List<string>();
 			Application.LogCallback log = (condition, stack, type) =>
 			{

@@ -322,6 +322,7 @@ namespace Rambo.Tests
 			Application.logMessageReceived += log;
 			var indicator = Object.FindObjectsOfType<ScreenMain>().First().GetComponentInChildren<InformersIndicatorView>(true);
 			Assert.True(indicator.gameObject.activeSelf);
+			Assert.Equal(Color.white, GameStart.Field<Text>(indicator, "_informersCountLabel").color);
 			((SpecialButton)typeof(BaseIndicatorView<InformersIndicatorViewModel>).GetField("_button", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(indicator)).onClick.Invoke();
 			HeadlessPlayer.RunFrames(1);
 			Application.logMessageReceived -= log;

@@ -205,6 +205,8 @@ namespace Rambo.Tests
 			Assert.Null(gui.TryGet<ScreenLocal>());
 			Assert.Equal("HeroContent", GameStart.Field(screen, "_content").GetType().Name);
 			Assert.Contains(((Component)screen).GetComponentsInChildren<HeroSelectItem>(), i => i.HeroId == sniper.heroId);
+			Assert.Equal(new[] { ("attack", "attack_back", 1f) }, GameStart.Field<RectTransform>(GameStart.Field(screen, "_heroesCounter"), "_heroCounterContainer").GetComponentsInChildren<RewardElement>()
+				.Select(c => (c.RewardIcon.sprite?.name, GameStart.Field<Image>(c, "_background").sprite?.name, c.RewardIcon.transform.localScale.x)));
 			GameStart.TapTab(screen, "HeroPart");
 			Assert.Equal("HeroPartContent", GameStart.Field(screen, "_content").GetType().Name);
 			GameStart.TapTab(screen, "Consumable");
@@ -549,6 +551,7 @@ namespace Rambo.Tests
 				.Where(c => c is Rambo.Gui.Controllers.NpcChain.MilestoneItem || c is Rambo.Gui.Controllers.NpcChain.TopRewardItem || c is Rambo.Gui.Controllers.NpcChain.StreakItem).ToArray();
 			Assert.Equal("MILESTONE REWARDS", ((Text)GameStart.Field(dialog, "_title")).text);
 			Assert.Equal(2, items("_milestoneRewardsContent").Length);
+			Assert.Equal(new[] { "bucks", "iron" }, items("_milestoneRewardsContent").Select(i => GameStart.Field<RectTransform>(i, "_resourcesContainer").GetComponentInChildren<Rambo.Gui.Controllers.Elements.RewardElement>().RewardIcon.sprite?.name));
 			GameStart.TapTab(dialog, "Top");
 			Assert.Equal("TOP REWARDS", ((Text)GameStart.Field(dialog, "_title")).text);
 			Assert.False(((Component)GameStart.Field(dialog, "_milestoneRewardsContent")).gameObject.activeSelf);

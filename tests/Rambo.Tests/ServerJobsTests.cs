@@ -518,6 +518,8 @@ namespace Rambo.Tests
 			var slots = GameStart.Field<Rambo.Gui.Controllers.Lottery.WheelSlotController[]>(GameStart.Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController"), "_slotItems");
 			Assert.Equal(2, slots.Length);
 			Assert.All(slots, slot => Assert.True(GameStart.Field<Rambo.Gui.Controllers.Lottery.WheelHeroSlot>(slot, "_heroSlot").gameObject.activeSelf));
+			Assert.Equal(new[] { ("1", 1f) }, slots.Select(slot => GameStart.Field<UnityEngine.UI.Text>(GameStart.Field(slot, "_heroSlot"), "_starsAmount"))
+				.Where(stars => stars.gameObject.activeSelf).Select(stars => (stars.text, stars.color.a)));
 
 			// The play button: the token spent, the wheel turns to the sector won, whose hero or hero parts are given.
 			int won = (self.heroParts?.Values.Sum() ?? 0) + self.heroes.Count;
