@@ -113,6 +113,13 @@ namespace Rambo.Tests
 			Assert.Equal(GameStart.Logic.Data.self.userId, first.Data.PlayerData.UserId);
 			Assert.Equal("1", GameStart.Field<Text>(first, "_place").text);
 			Assert.Equal("place1", GameStart.Field<Image>(first, "_placeImage").sprite.name);
+			// The speed-ups tab re-sorts the list by speed-ups: that tab selected, the donations' one no longer.
+			GameStart.Tap(topContent, "_speedUpValue/Button");
+			Assert.Equal("SpeedUpValue", GameStart.Field<object>(topContent, "_currentSort").ToString());
+			Assert.True(GameStart.Field<TopButton>(topContent, "_speedUpValue").Selected);
+			Assert.False(GameStart.Field<TopButton>(topContent, "_donateExp").Selected);
+			GameStart.RunUntil(() => Shown<ClanTopMemberElement>(topContent).Any(), "the clan's top listed by speed-ups");
+			Assert.Equal("1", GameStart.Field<Text>(Shown<ClanTopMemberElement>(topContent).Single(), "_place").text);
 
 			// The members tab's clan block: the clan's name, and its button the clan's base.
 			GameStart.TapTab(info, "Members");
