@@ -68,6 +68,12 @@ namespace Rambo.Tests
 
 			Assert.Equal("upgrade", logic.Data.self.units["rifleman"].stateId);
 			Assert.Equal(bucks - 50, resources["bucks"]);
+			// The academy's menu (hidden under the dialog), the research running: its buttons' icons, its speed-up's gem price beside the gem icon.
+			var menu = GameStart.Field<Dictionary<Rambo.Views.Behaviours.CanvasButtonType, Rambo.Views.Behaviours.MapItemMenuButton>>(
+				GameStart.Field<Rambo.Views.Behaviours.LocationMapItemMenuManager>(Find<AcademyView>(), "_menuManager"), "_buttons");
+			var gem = GameStart.Field<GameObject>(menu[Rambo.Views.Behaviours.CanvasButtonType.SpeedUp], "_currencyIcon");
+			Assert.Equal(new[] { "Research", "SpeedUp", "real" }, new[] { GameStart.Field<Image>(menu[Rambo.Views.Behaviours.CanvasButtonType.Research], "_icon").sprite?.name,
+				GameStart.Field<Image>(menu[Rambo.Views.Behaviours.CanvasButtonType.SpeedUp], "_icon").sprite?.name, gem.activeSelf ? gem.GetComponent<Image>().sprite?.name : null });
 
 			// Back in the research dialog the running research's row is locked: its tap opens no upgrade dialog.
 			HeadlessPlayer.RunFrames(1);

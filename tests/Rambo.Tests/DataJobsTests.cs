@@ -70,6 +70,10 @@ namespace Rambo.Tests
 			Assert.Contains("resGenerator", priced);
 			Assert.Contains("resourceStorage", priced);
 			Assert.Contains("machineGun", priced);
+			// The Economy tab's new items (each item the rules let the player build) show the "new" badge.
+			Assert.Equal(new[] { "status_new" }, UnityEngine.Object.FindObjectsOfType(ClientType("Rambo.Gui.Controllers.Elements.Market.MapItemElement"))
+				.Where(e => e.GetType().GetProperty("Data").GetValue(e) != null).Select(e => GameStart.Field<UnityEngine.UI.Image>(e, "_statusIcon"))
+				.Where(i => i.enabled).Select(i => i.sprite?.name).Distinct());
 
 			var logic = GameStart.Container.Use<ISharedLogic>();
 			var items = logic.Data.map.items;
@@ -605,6 +609,7 @@ namespace Rambo.Tests
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.ResourceSaleDialog>();
 			Assert.Equal("500", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_resAmount")).text);
 			Assert.Equal("4", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_discountedPrice")).text);
+			Assert.Equal("wood", ((UnityEngine.UI.Image)GameStart.Field(dialog, "_smallIcon")).sprite?.name);
 
 			var self = GameStart.Logic.Data.self;
 			int wood = self.player.resources["wood"], real = self.player.resources["real"];

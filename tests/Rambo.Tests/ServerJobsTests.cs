@@ -105,6 +105,7 @@ namespace Rambo.Tests
 			Assert.Equal(bucks + 100, GameStart.Logic.Data.self.player.resources["bucks"]);
 			// What it gave shows, with no chest.
 			Assert.NotNull(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.Elements.UiEffectModal>());
+			Assert.Equal("bucks", GameStart.Field<UnityEngine.UI.Image>(UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.Elements.HeroBoostConsumableElement>().Single(), "_icon").sprite?.name);
 			Assert.False(GameStart.Logic.Data.self.inboxMessages.ContainsKey("welcome"));
 
 			// The window stays with the raid chain's news: its row offers no claim, its button opens the chain's screen, then its map.
