@@ -340,7 +340,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
-		/// for the second headquarters level and offer no upgrade; the headquarters' dialog shows its price (each resource's
+		/// for the second headquarters level and offer no upgrade, their Go button the headquarters'; the headquarters' dialog shows its price (each resource's
 		/// amount in colour, its icon) and what its next level opens, and its upgrade starts for that price. The builders' base's
 		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
 		/// upgrade and gives the base its second level. A sawmill's instant upgrade charges the gems its dialog asks, on both
@@ -358,6 +358,12 @@ namespace Rambo.Tests
 				var dialog = tap();
 				Assert.True(((Text)GameStart.Field(dialog, "_headquartersRestriction")).gameObject.activeSelf);
 				Assert.False(((Button)GameStart.Field(dialog, "_upgradeButton")).gameObject.activeSelf);
+				// Its Go button shows the headquarters' upgrade there: its price slots, its upgrade button.
+				GameStart.Tap(dialog, "GotoHeadquartersButton");
+				Assert.Same(GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().MapModel.HeadquartersModel, GameStart.Field(dialog, "_model"));
+				Assert.Equal(new[] { ("stone", "200"), ("wood", "200") }, GameStart.Field<RectTransform>(dialog, "_priceContainer")
+					.GetComponentsInChildren<PriceElement>().Select(DataJobsTests.PriceShown).OrderBy(p => p.Item1));
+				Assert.True(((Button)GameStart.Field(dialog, "_upgradeButton")).gameObject.activeSelf);
 				GameStart.Tap(dialog, "Close");
 				HeadlessPlayer.RunFrames(3);
 			}

@@ -333,7 +333,7 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The medal blueprint crafted from the workshop's dialog for its 50 bucks and steel; while it runs the
-		/// dialog's button is not shown and the craft sent anyway is refused; a minute on it is ready and the workshop's
+		/// dialog's button is not shown, its finish button asks the speed-up's gems, and the craft sent anyway is refused; a minute on it is ready and the workshop's
 		/// bubble collects the medal; sent again without the steel it is refused, nothing paid.
 		/// </summary>
 		[Fact]
@@ -353,7 +353,12 @@ namespace Rambo.Tests
 
 			// While it runs: the dialog's craft button is not shown; the craft sent anyway is refused.
 			var sent = _host.Server.CommandNames.Count(n => n == "startCraft");
-			Assert.False(GameStart.Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"].transform.Find("CraftButtonsSlot/CraftButton").gameObject.activeInHierarchy);
+			var row = GameStart.Field<Dictionary<string, WorkshopDialogItem>>(OpenTheWorkshopsCraft(view), "_items")["medalBlueprint"];
+			Assert.False(row.transform.Find("CraftButtonsSlot/CraftButton").gameObject.activeInHierarchy);
+			// Its finish button asks to speed the craft up for the gems its time costs.
+			GameStart.Tap(row, "SpeedupButtonsSlot/FinishButton");
+			var asked = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.SimpleDialog>().Single().transform.Find("ResourcesBlock/OkButton").GetComponentInChildren<UnityEngine.UI.Text>().text;
+			Assert.Equal(model.SpeedUpCost.GetResource("real").ToString(), asked);
 			GameStart.Container.Use<IGuiManager>().CloseAllDialogs();
 			model.Craft("medalBlueprint", true);
 			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "startCraft") > sent, "sent");
