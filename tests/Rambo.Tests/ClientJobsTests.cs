@@ -199,6 +199,10 @@ namespace Rambo.Tests
 			var dialog = gui.TryGet<BoostHeroDialog>();
 			GameStart.TapTab(dialog, "SkillSlots");
 			GameStart.Tap(Object.FindObjectsOfType<Rambo.Gui.Carousel.BoostHeroDialogSacrificeElement>().Single(e => e.Data?.ButtonId == "hero-" + second), "SelectButton");
+			// The sacrifice's price in bucks, shown in colour by the bucks' icon.
+			var sacrificePrice = GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement>(GameStart.Field(dialog, "_skillSlotsContent"), "_priceElement");
+			DataJobsTests.PriceShown(sacrificePrice);
+			Assert.Equal("bucks", sacrificePrice.transform.Find("Icon")?.GetComponent<Image>().sprite?.name);
 			GameStart.Tap(dialog, "SkillSlotsContent/SacrificeButton");
 			GameStart.Tap(Object.FindObjectsOfType<SimpleDialog>().Single(), "CommonBlock/YesButton");
 			HeadlessPlayer.RunFrames(1);

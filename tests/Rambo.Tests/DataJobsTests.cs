@@ -243,6 +243,8 @@ namespace Rambo.Tests
 			heroCard = GameStart.Field<Rambo.Gui.Controllers.Elements.HeroCardElement>(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>(), "_heroCard");
 			Assert.Equal(sniper, heroCard.Hero.Id);
 			Assert.False(GameStart.Field<GameObject>(heroCard, "_noHeroContent").activeSelf);
+			// His card on the back of his kind, a common hero's.
+			Assert.Equal("common", GameStart.Field<UnityEngine.UI.Image>(heroCard, "_backImage").sprite?.name);
 			// His change button opens the hero select again; the sniper picked again only goes back: nothing sent, he stays.
 			int sent = _host.Server.CommandNames.Count(n => n == "addHeroToTrainingGround");
 			GameStart.Tap(heroCard, "Hero/ChangeButton");

@@ -205,6 +205,8 @@ namespace Rambo.Tests
 			Assert.Null(gui.TryGet<ScreenLocal>());
 			Assert.Equal("HeroContent", GameStart.Field(screen, "_content").GetType().Name);
 			Assert.Contains(((Component)screen).GetComponentsInChildren<HeroSelectItem>(), i => i.HeroId == sniper.heroId);
+			// The sniper's card on the back of his kind, a common hero's.
+			Assert.Equal("common", GameStart.Field<Image>(((Component)screen).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "_back").sprite?.name);
 			Assert.Equal(new[] { ("attack", "attack_back", 1f) }, GameStart.Field<RectTransform>(GameStart.Field(screen, "_heroesCounter"), "_heroCounterContainer").GetComponentsInChildren<RewardElement>()
 				.Select(c => (c.RewardIcon.sprite?.name, GameStart.Field<Image>(c, "_background").sprite?.name, c.RewardIcon.transform.localScale.x)));
 			GameStart.TapTab(screen, "HeroPart");
