@@ -78,6 +78,8 @@ namespace Rambo.Tests
 			Assert.True(top.gameObject.activeSelf);
 			var rows = Shown<TopClanElement>(top);
 			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, rows.Select(r => r.Data.ClanData.name).ToHashSet());
+			// The first row's place medal.
+			Assert.Equal("place1", GameStart.Field<Image>(rows.Single(r => r.Data.Place == 1), "_placeImage").sprite?.name);
 
 			GameStart.Tap(rows.Single(r => r.Data.ClanData.name == "Night Owls"), "");
 			GameStart.RunUntil(() => gui.TryGet<ClanInfoDialog>() != null, "the clan's window opens");
@@ -125,6 +127,9 @@ namespace Rambo.Tests
 			GameStart.TapTab(info, "Members");
 			var clanInfo = GameStart.Field<ClanInfoElement>(GameStart.Field<ClanMembersContent>(info, "_membersContent"), "_clanInfo");
 			Assert.Equal("Alpha", GameStart.Field<Text>(clanInfo, "_nameText").text);
+			// Its logo, drawn from the defs' parts (clan.fronts, clan.backs).
+			var logo = GameStart.Field<ClanLogoRenderer>(clanInfo, "_logoRenderer");
+			Assert.Equal(new[] { "front_1", "back_1" }, new[] { "_front", "_back" }.Select(f => GameStart.Field<Image>(logo, f).sprite?.name));
 			// The new clan's level: the first.
 			Assert.Equal("1", GameStart.Field<Text>(clanInfo, "_levelText").text);
 			GameStart.Tap(clanInfo, "Button");
@@ -145,6 +150,10 @@ namespace Rambo.Tests
 			var search = GameStart.Field<MonoBehaviour>(gui.TryGet<ClanDialog>(), "_searchContent");
 			Func<string[]> listed = () => Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToArray();
 			GameStart.RunUntil(() => listed().Length >= 2, "the search lists clans");
+			// The "only open" toggle, switched on, asks the list again of the open clans only.
+			Func<string> filters = () => _host.Server.Received.Last(r => r.Name == "getClans").Fields["filters"];
+			GameStart.Field<Toggle>(search, "_onlyOpenToggle").isOn = true;
+			GameStart.RunUntil(() => filters().Contains("\"open\":true"), "the list asked again of the open clans");
 			var name = GameStart.Field<InputField>(GameStart.Field<CustomInputField>(search, "_allianceField"), "_field");
 			name.text = "   ";
 			Assert.False(GameStart.Field<Button>(search, "_searchButton").interactable);
