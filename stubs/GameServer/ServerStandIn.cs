@@ -445,9 +445,18 @@ namespace GameServer
 				}
 				case "getClans":
 				case "clansTop":
-					// getClans' name filter (in lower case, as the search sends it): the clans whose name holds it.
-					var sought = (string)JsonNode.Parse(Field(f, "filters") ?? "{}")["name"] ?? "";
-					return new JsonArray(_store.Clans.Values.Where(c => ((string)c["name"]).ToLower().Contains(sought)).OrderByDescending(c => (int)c["rating"]).Select(c => (JsonNode)Store.View(c)).ToArray()).ToJsonString();
+				{
+					// getClans' filters: the clans whose name holds the name (in lower case, as the search sends it), only
+					// the open ones when open is true, and those whose minLevel and minRating the level and rating sent reach.
+					var filters = JsonNode.Parse(Field(f, "filters") ?? "{}");
+					var sought = (string)filters["name"] ?? "";
+					var onlyOpen = (bool?)filters["open"] == true;
+					var level = (int?)filters["level"];
+					var rating = (int?)filters["rating"];
+					return new JsonArray(_store.Clans.Values.Where(c => ((string)c["name"]).ToLower().Contains(sought) && (!onlyOpen || (bool)c["open"])
+						&& (level == null || (int)c["minLevel"] <= level) && (rating == null || (int)c["minRating"] <= rating))
+						.OrderByDescending(c => (int)c["rating"]).Select(c => (JsonNode)Store.View(c)).ToArray()).ToJsonString();
+				}
 				case "clanInfo":
 				{
 					JsonObject clan;

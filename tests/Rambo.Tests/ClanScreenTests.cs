@@ -70,7 +70,10 @@ namespace Rambo.Tests
 			GameStart.RunUntil(() => Listed(search, "_carousel").Cast<object>().Any(), "the search lists clans");
 			Assert.True(search.gameObject.activeSelf);
 			Assert.False(top.gameObject.activeSelf);
-			Assert.Superset(new HashSet<string> { "Iron Wolves", "Night Owls" }, Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToHashSet());
+			// The search opens with its "only open" and "only available" filters on: the closed clan, whose rating the
+			// player's does not reach, is not listed.
+			GameStart.RunUntil(() => Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).Contains("Iron Wolves"), "the open clan listed");
+			Assert.DoesNotContain("Night Owls", Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name));
 
 			GameStart.TapTab(window, "Top");
 			GameStart.RunUntil(() => Listed(top, "_carousel").Cast<object>().Any(), "the top lists clans");
@@ -150,10 +153,13 @@ namespace Rambo.Tests
 			var search = GameStart.Field<MonoBehaviour>(gui.TryGet<ClanDialog>(), "_searchContent");
 			Func<string[]> listed = () => Listed(search, "_carousel").Cast<lanvetor.rambo.clanData.ClanDataBase>().Select(c => c.name).ToArray();
 			GameStart.RunUntil(() => listed().Length >= 2, "the search lists clans");
-			// The "only open" toggle, switched on, asks the list again of the open clans only.
+			// The "only open" and "only available" toggles, switched off, ask the list again with no such filter: the
+			// closed clan is listed too.
+			Assert.DoesNotContain("Night Owls", listed());
 			Func<string> filters = () => _host.Server.Received.Last(r => r.Name == "getClans").Fields["filters"];
-			GameStart.Field<Toggle>(search, "_onlyOpenToggle").isOn = true;
-			GameStart.RunUntil(() => filters().Contains("\"open\":true"), "the list asked again of the open clans");
+			GameStart.Field<Toggle>(search, "_onlyOpenToggle").isOn = false;
+			GameStart.Field<Toggle>(search, "_onlyAvailableToggle").isOn = false;
+			GameStart.RunUntil(() => filters().Contains("\"open\":false") && listed().Contains("Night Owls"), "the closed clan listed with the filters off");
 			var name = GameStart.Field<InputField>(GameStart.Field<CustomInputField>(search, "_allianceField"), "_field");
 			name.text = "   ";
 			Assert.False(GameStart.Field<Button>(search, "_searchButton").interactable);
