@@ -266,7 +266,7 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
-		/// The clearing mission from the task list: its row opens the mission's dialog, whose speech a tap on the
+		/// The task list's daily panel shows the first day's gems by their icon. The clearing mission from the task list: its row opens the mission's dialog, whose speech a tap on the
 		/// screen ends; the choice's panels show the quest's reward, and the soldiers' one starts its stage; a
 		/// collect before the quest is done is refused; a building's 100 bucks count the quest's 50, and the row's
 		/// tap then collects its 100 wood and finishes the mission.
@@ -278,6 +278,10 @@ namespace Rambo.Tests
 			var logic = GameStart.Logic;
 			var screen = Find<ScreenMain>();
 			GameStart.Tap(screen, "Tasks/TasksButton");
+			// The task list's daily panel: the first day's tile shows its gems by their icon.
+			var panel = GameStart.Field<Rambo.Gui.Controllers.Elements.FreeDailyPanel>(GameStart.Field<Rambo.Network.Commands.DailyRewardsMediator>(screen.TaskList, "_dailyRewards"), "_panel");
+			var tile = GameStart.Field<List<Rambo.Gui.Controllers.NpcChain.DailyRewardItem>>(panel, "_dailyItems").Single(i => i.RewardDef != null);
+			Assert.Equal("real", GameStart.Field<Image>(tile, "_itemImage").sprite?.name);
 			var rows = GameStart.Field<Dictionary<string, Text>>(GameStart.Field<Rambo.Network.Commands.MissionsMediator>(screen.TaskList, "_missions"), "_rows");
 			Assert.Equal("Clear the way", rows["clearing"].text);
 			rows["clearing"].GetComponent<Button>().onClick.Invoke();

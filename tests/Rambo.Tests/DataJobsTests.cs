@@ -146,13 +146,14 @@ namespace Rambo.Tests
 		/// A new player has a training ground and its squad; after a won battle and home (the player's data anew), the
 		/// ground's buy units button opens its dialog on the first ground's tab, the riflemen with 7 places free at the 70
 		/// bucks it shows (in colour, the bucks' icon), which its strengthen takes, and the home screen's menu offers to
-		/// strengthen the squads; the second ground's tab, past the first headquarters
+		/// strengthen the squads (its button, the ground selected, opens the strengthen dialog at those 70 bucks); the second ground's tab, past the first headquarters
 		/// level's limit, is locked: its tap offers no purchase. The strengthen tap starts training the riflemen, and the
 		/// menu then offers to speed it up; the dialog's speed-up button trains them at once for gems; its change button's
 		/// list (the units only, a card each) trains machine gunners in their place for the price the list shows, and the machine gunner picked again
 		/// while they fill only goes back. The dialog's empty hero card's add button opens the hero select for the squad,
 		/// where the sniper's tap puts him in the squad (client and stand-in) and the dialog's card shows him; its change
-		/// button's select, the sniper picked again, sends nothing; its info button opens his info.
+		/// button's select, the sniper picked again, sends nothing; its info button opens his info. The
+		/// machine gunners training, the menu's speed-up button opens the speed-up dialog asking its gems.
 		/// </summary>
 		[Fact]
 		public void TheTrainingGroundRecruitsItsSquad()
@@ -164,6 +165,14 @@ namespace Rambo.Tests
 			Assert.Equal(10, ground.CalculateUnitCapacity("rifleman"));
 			Assert.Equal(5, ground.CalculateUnitCapacity("machineGunner"));
 			var gui = GameStart.Container.Use<IGuiManager>();
+			// The ground selected, the home screen's menu's strengthen button opens the strengthen squads dialog, at the
+			// riflemen's 70 bucks.
+			UnityEngine.Object.FindObjectsOfType<Rambo.Views.TrainingGroundView>().Single().SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			var menu = GameStart.Field<Component>(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu");
+			GameStart.Tap(menu, "StrengthenSquadsButton");
+			Assert.Equal("70", GameStart.Field<UnityEngine.UI.Text>(gui.TryGet<Rambo.Gui.Controllers.StrengthenSquadsDialogView>(), "_textPrice").text);
+			gui.Close<Rambo.Gui.Controllers.StrengthenSquadsDialogView>();
 			GameStart.TapMenuButton(UnityEngine.Object.FindObjectsOfType<Rambo.Views.TrainingGroundView>().Single(), Rambo.Views.Behaviours.CanvasButtonType.BuyUnits);
 			var dialog = gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>();
 			Assert.Equal("Rifleman", ((UnityEngine.UI.Text)GameStart.Field(dialog, "_squadName")).text);
@@ -256,6 +265,14 @@ namespace Rambo.Tests
 			GameStart.Tap(GameStart.Field<Rambo.Gui.Controllers.Elements.HeroCardElement>(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>(), "_heroCard"), "Hero/InfoButton");
 			Assert.Null(gui.TryGet<Rambo.Gui.Controllers.TrainingDialog>());
 			Assert.Equal(sniper, GameStart.Field<int>(gui.TryGet<Rambo.Gui.Controllers.InfoHeroDialog>(), "_heroId"));
+			// The machine gunners training, the ground selected: the menu's speed-up button opens the speed-up dialog, which
+			// asks its gems for them.
+			gui.CloseAllDialogs();
+			UnityEngine.Object.FindObjectsOfType<Rambo.Views.TrainingGroundView>().Single().SetSelected();
+			HeadlessPlayer.RunFrames(2);
+			menu = GameStart.Field<Component>(gui.TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "_trainSquadsMenu");
+			GameStart.Tap(menu, "SpeedupTrainingButton");
+			Assert.Matches(@"^Finish training .+ now for \d+ gems\?", GameStart.Field<UnityEngine.UI.Text>(gui.TryGet<Rambo.Gui.Controllers.Speedup.SpeedupDialogView>(), "_bodyText").text);
 		}
 
 		/// <summary>The unit list's item of the unit.</summary>

@@ -216,7 +216,8 @@ namespace Rambo.Tests
 		/// On the Fight button's global map a tap on zone1 opens its popup, whose attack (beside the preview, with no way
 		/// home) starts the battle on its outpost, which is won (the end dialog's rating row beside its icon); back on the map the won cell's popup offers neither attack
 		/// nor preview, and the home cell's popup offers only the way home, which it takes. Once the rules' spawn brings an
-		/// NPC back on zone1 (the stand-in's clock two hours ahead), its popup offers the attack again.
+		/// NPC back on zone1 (the stand-in's clock two hours ahead), its popup offers the attack again; the map screen's menu's
+		/// strengthen button opens the strengthen dialog, and its home button brings the player home.
 		/// </summary>
 		[Fact]
 		public void ZoneOneIsAttackedFromItsCellsPopupAndThePlayerComesHomeByTheHomeCells()
@@ -265,6 +266,14 @@ namespace Rambo.Tests
 			Assert.NotNull(DataCenter().GlobalMapModel.GetOpenCell("zone1").NpcMapId);
 			Assert.True(popup.transform.Find("Back/Buttons/AttackButton").gameObject.activeSelf);
 			Assert.True(popup.transform.Find("Back/Buttons/PreviewButton").gameObject.activeSelf);
+			// The map screen's menu offers to strengthen the squads the battle thinned: its button opens the strengthen dialog.
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenGlobal>(), "TrainSquadsMenu/StrengthenSquadsButton");
+			Assert.NotNull(gui.TryGet<Rambo.Gui.Controllers.StrengthenSquadsDialogView>());
+			gui.Close<Rambo.Gui.Controllers.StrengthenSquadsDialogView>();
+			// The map screen's home button brings the player home too.
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ScreenGlobal>(), "HomeButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.Location, "home by the map's home button", 60);
 		}
 
 		/// <summary>
