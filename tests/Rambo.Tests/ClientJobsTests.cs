@@ -442,6 +442,13 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "attack", "defend" }, slots.Take(2).Select(slot => slot.SlotType.ToString().ToLowerInvariant()));
 			Assert.Equal(3, slots.Count);
 			Assert.All(slots, slot => Assert.Equal(Rambo.Gui.Controllers.Elements.AbilitiesSlot.SlotState.Blocked, slot.State));
+			// Its place button asks the base for a hero place, which the defs give the home base none of: refused by its
+			// dialog, no placing tool, the hero free.
+			GameStart.Tap(gui.TryGet<InfoHeroDialog>(), "PlaceButton");
+			Assert.NotNull(gui.TryGet<SimpleDialog>());
+			Assert.Equal("NO ROOM FOR HEROES", GameStart.Field<Text>(gui.TryGet<SimpleDialog>(), "_title").text);
+			Assert.Empty(Object.FindObjectsOfType<Rambo.Tools.HeroTool>());
+			Assert.Equal(HeroActionType.Free, GameStart.Container.Use<IDataCenter>().HeroesModel.GetHeroAction(GameStart.Logic.Data.self.heroes.Keys.Single()).Type);
 		}
 
 		/// <summary>

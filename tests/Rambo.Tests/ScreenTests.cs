@@ -283,6 +283,24 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
 			HeadlessPlayer.RunFrames(2);
+			// The hero's info: its stat rows' icons (the recommendation's none), its lock's icon, whose tap sends the lock; its
+			// level button opens the boost dialog on the hero, whose close leads back to the info.
+			var info = gui.TryGet<InfoHeroDialog>();
+			Assert.Equal(new[] { "level", "attack", "health", "speed", "range", null }, GameStart.Field<GridLayoutGroup>(info, "_grid")
+				.GetComponentsInChildren<Rambo.Gui.Data.InfoDetailsElement>().Select(row => GameStart.Field<Image>(row, "_icon").sprite?.name));
+			Assert.Equal("unlocked", GameStart.Field<Image>(info, "_lockIcon").sprite?.name);
+			GameStart.Tap(info, "LockButton");
+			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setHeroLocked"), "the lock sent");
+			GameStart.RunUntil(() => gui.TryGet<BlockingOverlay>() == null, "the lock answered");
+			GameStart.Tap(info, "LevelButton");
+			HeadlessPlayer.RunFrames(2);
+			Assert.Null(gui.TryGet<InfoHeroDialog>());
+			Assert.Equal(sniper.heroId, gui.TryGet<BoostHeroDialog>().HeroId);
+			GameStart.Tap(gui.TryGet<BoostHeroDialog>(), "Close");
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
+			HeadlessPlayer.RunFrames(2);
 			GameStart.Tap(gui.TryGet<InfoHeroDialog>(), "Expertise/SpendCardButton");
 			var cards = UnityEngine.Object.FindObjectOfType<SpendExpertiseCardTooltip>();
 			GameStart.Tap(cards, "Button");
