@@ -188,6 +188,16 @@ namespace GameServer
 				case "placeCarrierHero":
 				case "removeCarrierHero":
 					return Carrier(store, user, context, answer, name, args, time);
+				case "setHeroLocked":
+				{
+					// setHeroLocked(heroId, locked): the player's hero marked locked or not (the rules hold no such command).
+					var heroPath = new Array(new object[] { "self", "heroes", ((int)args[0]).ToString() });
+					if (context.storage._get(heroPath) == null)
+						throw new Refused("dataError", "HeroNotFound");
+					heroPath.push("locked");
+					context.storage._set(heroPath, (bool)args[1]);
+					return null;
+				}
 				case "collectClanChest":
 					// Not computed here (the stand-in counts no clan chest points): nothing given.
 					return new JsonArray();

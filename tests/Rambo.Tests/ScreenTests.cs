@@ -285,7 +285,7 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
 			GameStart.Tap(((Component)gui.TryGet(screenType)).GetComponentsInChildren<HeroSelectItem>().Single(i => i.HeroId == sniper.heroId), "InfoButton");
 			HeadlessPlayer.RunFrames(2);
-			// The hero's info: its stat rows' icons (the recommendation's none), its lock's icon, whose tap sends the lock; its
+			// The hero's info: its stat rows' icons (the recommendation's none), its lock's icon, whose tap locks the hero (client and stand-in); its
 			// level button opens the boost dialog on the hero, whose close leads back to the info.
 			var info = gui.TryGet<InfoHeroDialog>();
 			Assert.Equal(new[] { "level", "attack", "health", "speed", "range", null }, GameStart.Field<GridLayoutGroup>(info, "_grid")
@@ -294,6 +294,8 @@ namespace Rambo.Tests
 			GameStart.Tap(info, "LockButton");
 			GameStart.RunUntil(() => _host.Server.CommandNames.Contains("setHeroLocked"), "the lock sent");
 			GameStart.RunUntil(() => gui.TryGet<BlockingOverlay>() == null, "the lock answered");
+			Assert.Equal("locked", GameStart.Field<Image>(info, "_lockIcon").sprite?.name);
+			Assert.True((bool)_host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["heroes"][sniper.heroId.ToString()]["locked"]);
 			GameStart.Tap(info, "LevelButton");
 			HeadlessPlayer.RunFrames(2);
 			Assert.Null(gui.TryGet<InfoHeroDialog>());
