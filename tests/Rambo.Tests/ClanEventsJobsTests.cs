@@ -277,6 +277,10 @@ namespace Rambo.Tests
 			var screen = OpenTheWar();
 			Assert.Equal(war.enemyClanId, GameStart.Field<lanvetor.rambo.clanData.ClanDataBase>(screen, "_enemyClan").id);
 			Assert.Equal("Scout day: take the district bases", GameStart.Field<Text>(screen, "_remainAttacksText").text);
+			// Its damage top: the members at war, each row's name shown (in his clan's colour).
+			var damageTop = GameStart.Field<RectTransform>(screen, "_topDamageContainer");
+			GameStart.RunUntil(() => damageTop.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.TopDamageElement>().Length == 3, "the war's damage top");
+			Assert.All(damageTop.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.TopDamageElement>(), e => Assert.True(GameStart.Field<Text>(e, "_name").color.a > 0));
 			var labels = UnityEngine.Object.FindObjectsOfType<WarFirstDayBaseElement>();
 			Assert.Equal(new[] { 0, 1 }, labels.Select(l => GameStart.Field<int>(l, "_districtId")).OrderBy(i => i));
 			var label = labels.Single(l => GameStart.Field<int>(l, "_districtId") == 0);
@@ -392,6 +396,12 @@ namespace Rambo.Tests
 			GameStart.Tap(gui.TryGet<ClanInfoDialog>(), "Close");
 			GameStart.Tap(carrier, "TopsButton");
 			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TopDialog>() != null, "the tops");
+			// Their clans tab: the player's clan's row in its own colour, apart from another clan's.
+			GameStart.TapTab(gui.TryGet<Rambo.Gui.Controllers.TopDialog>(), "Clans");
+			var clansTop = GameStart.Field<ClansRatingList>(gui.TryGet<Rambo.Gui.Controllers.TopDialog>(), "_clansRatingBlock");
+			Func<TopClanElement[]> clanRows = () => clansTop.GetComponentsInChildren<TopClanElement>().Where(r => r.Data != null).ToArray();
+			GameStart.RunUntil(() => clanRows().Any(r => r.Data.ClanData.id == clanId) && clanRows().Any(r => r.Data.ClanData.id != clanId), "the clans' top");
+			Assert.NotEqual(GameStart.Field<Image>(clanRows().First(r => r.Data.ClanData.id != clanId), "_back").color, GameStart.Field<Image>(clanRows().Single(r => r.Data.ClanData.id == clanId), "_back").color);
 			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.TopDialog>(), "Close");
 			GameStart.RunUntil(() => gui.TryGet<Rambo.Gui.Controllers.TopDialog>() == null, "the tops closed by their close");
 
@@ -804,6 +814,8 @@ namespace Rambo.Tests
 				rows = Rows(OpenTheCup(), 2);
 				Assert.Equal(new[] { firstId, GameStart.Logic.Data.self.userId }.OrderBy(i => i), rows.Select(r => r.Data.PlayerData.UserId).OrderBy(i => i));
 				Assert.All(rows, r => Assert.Equal("10", GameStart.Field<Text>(r, "_scoreText").text));
+				// His own row in its own colour, apart from the first's.
+				Assert.NotEqual(GameStart.Field<Image>(rows.Single(r => r.Data.PlayerData.UserId == firstId), "_background").color, GameStart.Field<Image>(rows.Single(r => r.Data.PlayerData.UserId == GameStart.Logic.Data.self.userId), "_background").color);
 
 				// The rewarding stage: the second's cup places him second, which no reward holds: its reward button gives
 				// nothing and sends no collect.

@@ -240,9 +240,11 @@ namespace Rambo.Tests
 				GameStart.RunUntil(() => gui.TryGet<ChooseProgressDialog>() != null, "the choice of progress shown");
 				var choice = gui.TryGet<ChooseProgressDialog>();
 				Assert.Equal("Facebook", ChoiceField<Text>("_socialText").text);
+				Assert.True(ChoiceField<Text>("_socialText").color.a > 0);
 				Assert.Equal("Continue with Facebook", ChoiceField<Text>("_selectButtonText").text);
 				GameStart.Tap(choice, "SwitchButton");
 				Assert.Equal("Device", ChoiceField<Text>("_socialText").text);
+				Assert.True(ChoiceField<Text>("_socialText").color.a > 0);
 				Assert.Equal("Continue with this device", ChoiceField<Text>("_selectButtonText").text);
 
 				// Kept: asked first; No leaves the choice, Yes links the id to the player.
