@@ -539,6 +539,8 @@ namespace Rambo.Tests
 			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<ScreenLocal>(), "ChatButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.True(GameStart.Logic.Data.self.tutorialStagesDone.ContainsKey(evtedor.ReservedTutorId.Clan3Chat), "opening the chat ends its tutorial stage");
+			// The country channel's tab shows its icon.
+			Assert.Contains("country", UnityEngine.Object.FindObjectsOfType<ChatTabView>().Select(tab => GameStart.Field<Image>(tab, "_icon").sprite?.name));
 			var view = UnityEngine.Object.FindObjectOfType<ChatView>();
 			var input = (InputField)GameStart.Field(view, "_input");
 			var send = (Button)GameStart.Field(view, "_sendButton");
