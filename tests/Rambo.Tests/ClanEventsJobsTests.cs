@@ -699,6 +699,8 @@ namespace Rambo.Tests
 				Assert.Equal("place1", GameStart.Field<Image>(own, "_placeImage").sprite.name);
 				var rivals = UnityEngine.Object.FindObjectsOfType<HeadhuntingCompetitionEnemyElementView>().Where(r => r.ViewModel != null).ToArray();
 				Assert.Equal(Enumerable.Range(2, hunt.rivalClansData.Count).Select(p => p.ToString()), rivals.Select(r => GameStart.Field<Text>(r, "_placeText").text).OrderBy(t => t));
+				// Each row shows its clan's logo.
+				Assert.All(rivals.Cast<UnityEngine.MonoBehaviour>().Prepend(own), row => Assert.Equal("front_1", GameStart.Field<Image>(GameStart.Field(row, "_clanLogo"), "_front").sprite?.name));
 
 				// The first chest's milestone (10 points, reached): its tooltip, whose collect gives its 300 bucks; then the
 				// chest is struck out and no collect is offered, nor for the next chest (50 points), not reached.
