@@ -533,6 +533,8 @@ namespace Rambo.Tests
 			GameStart.Tap(((Component)gui.TryGet(ClientType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"))).GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Single(i => i.HeroId == sniper), "MainButton");
 			dialog = gui.TryGet<Rambo.Gui.Controllers.TroopsTemplates.TroopsTemplatesDialog>();
 			Assert.Equal(sniper, dialog.ViewModel.SquadBufferViewModels.Single().HeroId);
+			// Its card's skill back, the common hero's.
+			Assert.Equal("common_skill_back", GameStart.Field<UnityEngine.UI.Image>(GameStart.Field(dialog.GetComponentInChildren<Rambo.Gui.Controllers.TroopsTemplates.SquadBufferView>(), "_heroCard"), "_skillsBackImage").sprite?.name);
 
 			// The save button's slot selector: the first slot's tap saves the squad's units and hero as its template.
 			((Component)GameStart.Field(dialog, "_saveTemplateTooltipButton")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
