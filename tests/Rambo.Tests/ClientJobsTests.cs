@@ -211,6 +211,8 @@ namespace Rambo.Tests
 			Assert.False(logic.Data.self.heroes.ContainsKey(second));
 			// The skill the slot drew, set into the first slot by its choose button.
 			string skill = sniper.notAppliedSlotSkill.skillId;
+			// The drawn skill's tile, its counter's back.
+			Assert.Equal("simpleCounter", GameStart.Field<Image>(GameStart.Field(GameStart.Field(dialog, "_skillSlotsContent"), "_newSlotSkill"), "_counterBack").sprite?.name);
 			var slot = Object.FindObjectsOfType<HeroBoostDialogSkillSlotView>().OrderBy(v => v.transform.GetSiblingIndex()).First();
 			GameStart.Field<Button>(slot, "_chooseButton").onClick.Invoke();
 			Assert.Equal("Sniper", GameStart.RevealedHero());
