@@ -214,6 +214,8 @@ namespace Rambo.Tests
 			// The drawn skill's tile, its counter's back.
 			Assert.Equal("simpleCounter", GameStart.Field<Image>(GameStart.Field(GameStart.Field(dialog, "_skillSlotsContent"), "_newSlotSkill"), "_counterBack").sprite?.name);
 			var slot = Object.FindObjectsOfType<HeroBoostDialogSkillSlotView>().OrderBy(v => v.transform.GetSiblingIndex()).First();
+			// The first slot, empty, on its empty back.
+			Assert.Equal("empty", GameStart.Field<Image>(slot, "_slotBackImage").sprite?.name);
 			GameStart.Field<Button>(slot, "_chooseButton").onClick.Invoke();
 			Assert.Equal("Sniper", GameStart.RevealedHero());
 			GameStart.CloseTheReveal();
