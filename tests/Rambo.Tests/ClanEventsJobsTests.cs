@@ -478,7 +478,7 @@ namespace Rambo.Tests
 			Assert.Equal("+50", GameStart.Field<Text>(items[0], "_ammo").text);
 			// Its price in gems, visible and with the gems' icon.
 			var speedUpPrice = GameStart.Field<Rambo.Gui.Controllers.Elements.PriceElement>(items[0], "_price");
-			Assert.Equal((true, "real"), (GameStart.Field<Text>(speedUpPrice, "_valueLabel").color.a > 0, GameStart.Field<Image>(speedUpPrice, "_icon").sprite?.name));
+			Assert.Equal("real", DataJobsTests.PriceShown(speedUpPrice).Item1);
 			int real = GameStart.Logic.Data.self.player.resources["real"];
 			GameStart.Tap(items[0], "SpeedUpButton");
 			var price = int.Parse(gui.TryGet<SimpleDialog>().transform.Find("ResourcesBlock/OkButton").GetComponentInChildren<Text>().text);
@@ -567,7 +567,7 @@ namespace Rambo.Tests
 			GameStart.TapMenuButton(hq, Rambo.Views.Behaviours.CanvasButtonType.Upgrade);
 			// Its price: each resource's amount visible, beside the resource's icon.
 			var upgradePrices = GameStart.Field<GridLayoutGroup>(gui.TryGet<ClanUpgradeDialog>(), "_priceContainer").GetComponentsInChildren<Rambo.Gui.Controllers.Elements.PriceElement>();
-			Assert.Equal(new[] { (true, "wood"), (true, "stone") }, upgradePrices.Select(p => (GameStart.Field<Text>(p, "_valueLabel").color.a > 0, GameStart.Field<Image>(p, "_icon").sprite?.name)));
+			Assert.Equal(new[] { "wood", "stone" }, upgradePrices.Select(p => DataJobsTests.PriceShown(p).Item1));
 			// Its new items block: each item's label and images visible.
 			var newItems = GameStart.Field<RectTransform>(GameStart.Field<Rambo.Gui.Controllers.Upgrade.UpgradeNewItemsElement>(gui.TryGet<ClanUpgradeDialog>(), "_newItemsBlock"), "_container").GetComponentsInChildren<Rambo.Gui.Controllers.Upgrade.UpgradeNewElement>();
 			Assert.True(newItems.Length > 0 && newItems.All(e => GameStart.Field<Text>(e, "_numberField").color.a > 0 && new[] { "_back", "_front", "_icon" }.All(f => GameStart.Field<Image>(e, f).color.a > 0)), "the new items shown");
