@@ -18,11 +18,13 @@ namespace GameServer
 		private sealed class ClanMap : evtedor.MapStorage
 		{
 			private readonly object _root;
+			private int _exp;
 			public readonly List<(string[] path, JsonNode value)> Changes = new List<(string[] path, JsonNode value)>();
 
 			public ClanMap(evtedor.Context context, JsonObject clan) : base(context.defs)
 			{
 				_root = haxe.Json.parse(clan["map"].ToJsonString());
+				_exp = (int?)clan["exp"] ?? 0;
 			}
 
 			public override object getRoot()
@@ -75,9 +77,11 @@ namespace GameServer
 				return levels.__get(haxe.lang.Runtime.toInt(haxe.root.Reflect.field(hq, "level")));
 			}
 
-			/// <summary>The upgrade done: idle, a level up.</summary>
+			/// <summary>The upgrade done: the level's upgrade exp to the clan, idle, a level up.</summary>
 			public override void completeUpgradeItem(double time, object mapItem)
 			{
+				_exp += haxe.lang.Runtime.toInt(defs._get(new Array(new object[] { "mapItems", haxe.lang.Runtime.toString(haxe.root.Reflect.field(mapItem, "defId")), "levels", haxe.lang.Runtime.toInt(haxe.root.Reflect.field(mapItem, "level")), "upgrade", "exp" })));
+				Changes.Add((new[] { "exp" }, (JsonNode)_exp));
 				setMapItemState(mapItem, haxe.Json.parse(new JsonObject { ["stateId"] = "idle", ["startTime"] = time, ["endTime"] = 0 }.ToJsonString()));
 				changeItemLevel(haxe.lang.Runtime.toInt(haxe.root.Reflect.field(mapItem, "itemId")), haxe.lang.Runtime.toInt(haxe.root.Reflect.field(mapItem, "level")) + 1);
 			}

@@ -87,7 +87,7 @@ namespace GameServer
 		/// <summary>A member's entry as the clan keeps it.</summary>
 		public static JsonObject MemberEntry(string userId, string role, double time)
 		{
-			return new JsonObject { ["userId"] = userId, ["role"] = role, ["creationTime"] = time, ["donateCount"] = 0, ["speedupCount"] = 0, ["damageCount"] = 0 };
+			return new JsonObject { ["userId"] = userId, ["role"] = role, ["creationTime"] = time, ["donateCount"] = new JsonObject(), ["speedupCount"] = 0, ["damageCount"] = 0 };
 		}
 
 		/// <summary>Adds the member to a clan being made.</summary>

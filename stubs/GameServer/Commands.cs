@@ -129,6 +129,10 @@ namespace GameServer
 					foreach (var pair in resources)
 						log["resources"][pair.Key] = ((int?)log["resources"][pair.Key] ?? 0) + (int)pair.Value;
 					changes.Add((new[] { "donateLogs", user.Id }, log));
+					var count = (clan["members"][user.Id]["donateCount"] as JsonObject)?.DeepClone().AsObject() ?? new JsonObject();
+					foreach (var pair in resources)
+						count[pair.Key] = ((int?)count[pair.Key] ?? 0) + (int)pair.Value;
+					changes.Add((new[] { "members", user.Id, "donateCount" }, count));
 					answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, changes.ToArray()), user.Id));
 					store.Log(clan, new JsonObject { ["type"] = 3, ["userId"] = user.Id, ["time"] = time, ["resources"] = resources.DeepClone() });
 					return null;

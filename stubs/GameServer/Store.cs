@@ -244,6 +244,13 @@ namespace GameServer
 				foreach (var ev in Node(user.State, "self", "events")?.AsObject() ?? new JsonObject())
 					events[ev.Key] = new JsonObject { ["points"] = ev.Value["score"]?.DeepClone(), ["pointsChangeTime"] = ev.Value["scoreChangeTime"]?.DeepClone() };
 				info["events"] = events;
+				// The clan the player is in, which a top's row shows.
+				JsonObject clan;
+				if (Clans.TryGetValue((string)Node(user.State, "self", "clanId") ?? "", out clan) && clan["members"][user.Id] != null)
+				{
+					info["clanName"] = clan["name"]?.DeepClone();
+					info["clanLogo"] = clan["logo"]?.DeepClone();
+				}
 			}
 			return info;
 		}

@@ -502,10 +502,10 @@ namespace Rambo.Tests
 		/// The clan's base, by its leader, from the wood and stone donated to the clan: the clan market's club, bought by its
 		/// button and placed, stands on the clan's map, paid from the clan's resources; the headquarters' upgrade (its menu's
 		/// upgrade, the dialog's button) takes the clan's builder and the rest of its resources, and its speed-up (the menu's,
-		/// paid in gems) brings it to the next level; the club dragged stands at its new place; a hero hired in the raid chain's
-		/// squad, placed from the heroes button's hero select (its question's change takes it from the chain), stands on the
-		/// clan's map, and its place's remove button takes it off, after which it is placed again, free; a second club, with
-		/// the clan's resources spent, is refused.
+		/// paid in gems) brings it to the next level (the clan given its upgrade exp); the club dragged stands at its new place;
+		/// a hero hired in the raid chain's squad, placed from the heroes button's hero select (its question's change takes it
+		/// from the chain), stands on the clan's map, and its place's remove button takes it off, after which it is placed
+		/// again, free; a second club, with the clan's resources spent, is refused.
 		/// </summary>
 		[Fact]
 		public void TheClanBaseBuysUpgradesMovesAndMansItsItemsFromTheClansResources()
@@ -585,6 +585,8 @@ namespace Rambo.Tests
 			Assert.True(GameStart.Logic.Data.self.player.resources["real"] < gems);
 			Assert.Equal(gems - asked, GameStart.Logic.Data.self.player.resources["real"]);
 			Assert.Equal(1, (int)_host.Server.ClanOf(clanId)["map"]["items"]["0"]["level"]);
+			// The clan given the first level's upgrade exp (the dialog's "Experience 50").
+			Assert.Equal(GameStart.Logic.Defs.mapItems["clanHeadquarters"].levels[0].upgrade.exp, GameStart.Logic.Clan.exp);
 
 			// The club dragged (pressed, drawn to the far corner, let go) stands there, on the client and the stand-in.
 			var clubView = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanClubView>().Single(v => v.ItemId == club.itemId);

@@ -275,6 +275,8 @@ namespace Rambo.Tests
 			GameStart.TapTab(dialog, "Top");
 			GameStart.RunUntil(() => frames().Any(f => f.Data.PlayerData.Name == "Wolf"), "the top lists the other player");
 			var wolf = frames().First(f => f.Data.PlayerData.Name == "Wolf");
+			// His row names his clan.
+			Assert.Equal("Iron Wolves", GameStart.Field<Text>(wolf, "_clanName").text);
 			GameStart.Tap(wolf, "HelpTooltip");
 			var tooltip = (HelpTooltipButton)GameStart.Field<ButtonHelpTooltip>(wolf, "_buttonHelpTooltip").Content;
 			Assert.Equal("Wolf", GameStart.Field<Text>(tooltip, "_title").text);
@@ -318,7 +320,7 @@ namespace Rambo.Tests
 		/// stone its clan lacks: the refusal's go-to opens the clan bank on its donate tab, whose donate button cannot
 		/// be tapped while nothing is drawn. The wood row's slider drawn to 100, the donate button and the donation
 		/// confirmed give the clan the wood; the log tab's history lists it, its top
-		/// ranks the player first.
+		/// ranks the player first; the clan top's donations column shows the wood's exp.
 		/// </summary>
 		[Fact]
 		public void TheClanBankOpensFromTheUpgradeItsClanCannotPayAndTakesADonationByItsSlider()
@@ -380,6 +382,15 @@ namespace Rambo.Tests
 			Assert.Equal(100, Shown<DonateHistoryElement>(log).Single().Data.Resources.GetResource("wood"));
 			// The row's resources, each beside its icon.
 			Assert.Equal(new[] { "bucks", "wood", "stone", "iron" }, GameStart.Field<ResourcesElement>(Shown<DonateHistoryElement>(log).Single(), "_resources").GetComponentsInChildren<ResourceElement>().Select(r => GameStart.Field<Image>(r, "_image").sprite?.name));
+
+			// The clan's top, by the clan base's clans button: the player's donations column, the 100 wood's exp.
+			bank.Close();
+			HeadlessPlayer.RunFrames(2);
+			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "ClansButton");
+			GameStart.TapTab(gui.TryGet<ClanInfoDialog>(), "Top");
+			var top = GameStart.Field<ClanTopContent>(gui.TryGet<ClanInfoDialog>(), "_topContent");
+			GameStart.RunUntil(() => Shown<ClanTopMemberElement>(top).Any(), "the clan's top listed");
+			Assert.Equal(GameStart.Logic.Queries.ClanDonateResourcesToExp(new Dictionary<string, int> { { "wood", 100 } }).ToString(), GameStart.Field<Text>(Shown<ClanTopMemberElement>(top).Single(), "_donateExp").text);
 		}
 
 		/// <summary>A tap on the button of that type in the menu the item's view shows.</summary>
