@@ -441,7 +441,8 @@ namespace Rambo.Tests
 		/// The clan's factory stands on the clan base from the clan's making: an hour on (the stand-in's clock, at a restart)
 		/// its one collect gives the clan the hour's 50 ammo and moves its lastFactoryTime on by the hour. Its menu's speed-up
 		/// opens the factory dialog, whose x1 item confirmed gives the hour's 50 ammo at once for the item's price in gems;
-		/// the x4 item, beyond the gems left, is refused at its OK (not enough gems): nothing sent, nothing paid.
+		/// the x4 item, beyond the gems left, is refused at its OK (not enough gems): nothing sent, nothing paid; that
+		/// dialog's Shop button opens the premium market at the product sold for gems.
 		/// </summary>
 		[Fact]
 		public void TheClanFactoryMakesItsAmmoEachTickAndItsDialogSpeedsItUpForTheGems()
@@ -496,6 +497,12 @@ namespace Rambo.Tests
 			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "speedUpFactoryWithoutOverhead"));
 			Assert.Equal(100, GameStart.Logic.Clan.resources["ammo"]);
 			Assert.Equal(real - price, GameStart.Logic.Data.self.player.resources["real"]);
+
+			// The not-enough-gems dialog's Shop button: the premium market, set up at the product sold for gems.
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(d => d.transform.Find("CommonBlock").gameObject.activeSelf), "CommonBlock/OkButton");
+			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
+			Assert.Equal(DefTools.GetPurchasableInAppDefId(GameStart.Logic), ((System.Collections.IEnumerable)GameStart.Field(GameStart.Field(market, "_curContent"), "_entries"))
+				.Cast<Rambo.Gui.Data.MarketElementData>().Single(e => e.Highlight).DefId);
 		}
 
 		/// <summary>

@@ -368,10 +368,11 @@ namespace Rambo.Gui.Controllers
 
 		private void OnEnterShop()
 		{
-			// Closes first so the close callback runs before the market screen opens and shop
-			// listeners are told.
+			// The product is read before Close, which disposes a dialog without a close animation at once;
+			// closing comes before the market screen opens so the close callback runs first.
+			var product = DefTools.GetPurchasableInAppDefId(_logic);
 			Close();
-			_guiManager.TryGetOrCreate<ScreenPlayerMarket>().Init(MarketType.Premium, DefTools.GetPurchasableInAppDefId(_logic));
+			_guiManager.TryGetOrCreate<ScreenPlayerMarket>().Init(MarketType.Premium, product);
 			InvokeCallbackOnce(ref OnShopEntered);
 		}
 
