@@ -442,7 +442,7 @@ namespace Rambo.Tests
 		/// its one collect gives the clan the hour's 50 ammo and moves its lastFactoryTime on by the hour. Its menu's speed-up
 		/// opens the factory dialog, whose x1 item confirmed gives the hour's 50 ammo at once for the item's price in gems;
 		/// the x4 item, beyond the gems left, is refused at its OK (not enough gems): nothing sent, nothing paid; that
-		/// dialog's Shop button opens the premium market at the product sold for gems.
+		/// dialog's Shop button opens the premium market at the product sold for gems, whose Close shows the factory again.
 		/// </summary>
 		[Fact]
 		public void TheClanFactoryMakesItsAmmoEachTickAndItsDialogSpeedsItUpForTheGems()
@@ -503,6 +503,9 @@ namespace Rambo.Tests
 			var market = gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket"));
 			Assert.Equal(DefTools.GetPurchasableInAppDefId(GameStart.Logic), ((System.Collections.IEnumerable)GameStart.Field(GameStart.Field(market, "_curContent"), "_entries"))
 				.Cast<Rambo.Gui.Data.MarketElementData>().Single(e => e.Highlight).DefId);
+			// Its Close: back to a fresh factory dialog.
+			GameStart.Tap((Component)market, "Close");
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<AmmoFactoryDialog>(), d => d.gameObject.activeInHierarchy);
 		}
 
 		/// <summary>

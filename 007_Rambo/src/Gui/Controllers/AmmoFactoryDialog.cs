@@ -131,16 +131,17 @@ namespace Rambo.Gui.Controllers
         {
             var dialog = SpeedupDialog.Show(_guiManager, parameters);
             // Going to the shop closes this dialog; when the market closes, the clan GUI and a
-            // fresh factory dialog are shown again.
+            // fresh factory dialog are shown again (from what is read before Close disposes this one).
             dialog.OnShopEntered += delegate
             {
+                var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
                 Close();
-                _guiManager.TryGet<ScreenPlayerMarket>(market =>
+                guiManager.TryGet<ScreenPlayerMarket>(market =>
                 {
                     market.CloseCallback += () =>
                     {
-                        GuiManagerTools.ShowGui(_guiManager, _dataCenter, _logic.Clan);
-                        _guiManager.ShowDialog<AmmoFactoryDialog>(true).Init();
+                        GuiManagerTools.ShowGui(guiManager, dataCenter, logic.Clan);
+                        guiManager.ShowDialog<AmmoFactoryDialog>(true).Init();
                     };
                 });
             };
