@@ -366,7 +366,8 @@ namespace Rambo.Tests
 		/// amount in colour, its icon) and what its next level opens, and its upgrade starts for that price. The builders' base's
 		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
 		/// upgrade and gives the base its second level. A sawmill's instant upgrade charges the gems its dialog asks, on both
-		/// sides, and the upgraded sawmill shows its bubble once its wood is made, whose tap collects it.
+		/// sides, and the upgraded sawmill shows its bubble once its wood is made, whose tap collects it. Short of gems, the
+		/// command post's upgrade offers the market, whose Close shows its upgrade dialog again.
 		/// </summary>
 		[Fact]
 		public void TheUpgradeDialogOpensForTheOwnedItemsAndTheHeadquartersUpgrades()
@@ -473,6 +474,23 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(1);
 			Assert.InRange(resources["wood"] - wood, 119, 120);
 			Assert.False(effects.HasEffect(sawmill.GetParent(Rambo.Fx.EffectType.Resource), Rambo.Fx.EffectType.Resource));
+
+			// With 15 of its 16 gems spent on a hero chest, the command post's upgrade lacks 150 bucks, 2 gems: its price's OK asks
+			// for gems, whose Shop button opens the market; the market's Close shows the command post's upgrade dialog again.
+			GameStart.BuyOneChest(GameStart.OpenTheChestDialog("heroChest"));
+			GameStart.RevealedHero();
+			GameStart.CloseTheReveal();
+			gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<Rambo.Gui.Controllers.ChestInfo.ChestInfoDialog>(), "Close");
+			GameStart.Tap((Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
+			var post = TapUpgrade<CommandPostView>();
+			var postModel = GameStart.Field(post, "_model");
+			GameStart.Tap(post, "UpgradeButton");
+			var useGems = gui.TryGet<SimpleDialog>();
+			GameStart.Tap(useGems, "ResourcesBlock/OkButton");
+			GameStart.Tap(UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(d => d != useGems), "CommonBlock/OkButton");
+			GameStart.Tap((Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
+			Assert.Same(postModel, GameStart.Field(gui.TryGet<UpgradeDialog>(), "_model"));
 		}
 
 		/// <summary>

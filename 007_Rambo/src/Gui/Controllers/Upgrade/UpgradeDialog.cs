@@ -408,16 +408,17 @@ namespace Rambo.Gui.Controllers.Upgrade
 				if (simpleDialog != null) 
 				{
 					// Both shop paths reopen a fresh UpgradeDialog for the same model when the
-					// market closes.
+					// market closes (the Shop one from what is read before Close disposes this one).
 					simpleDialog.OnShopEntered += () =>
 					{
-						_guiManager.TryGet<ScreenMarket>(screenMarket => {
+						var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
+						guiManager.TryGet<ScreenMarket>(screenMarket => {
 							screenMarket.CloseCallback += () => 
 							{
-								_guiManager.ShowGui(_dataCenter, _logic.Clan);
+								guiManager.ShowGui(dataCenter, logic.Clan);
 								if (upgradedModel != null)
 								{
-									_guiManager.TryGetOrCreate<UpgradeDialog>(DisplayMode.DialogAddFront).Init(upgradedModel);
+									guiManager.TryGetOrCreate<UpgradeDialog>(DisplayMode.DialogAddFront).Init(upgradedModel);
 								}
 							};
 						});
