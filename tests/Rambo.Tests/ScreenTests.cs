@@ -364,7 +364,7 @@ namespace Rambo.Tests
 		/// The upgrade dialog, from the upgrade button of an item's menu: the academy's and the workshop's ask
 		/// for the second headquarters level and offer no upgrade, their Go button the headquarters'; the headquarters' dialog shows its price (each resource's
 		/// amount in colour, its icon) and what its next level opens, and its upgrade starts for that price. The builders' base's
-		/// instant upgrade, while its builder builds, is refused, and the speed-up it offers instead ends the headquarters'
+		/// instant upgrade, while its builder builds, is refused (its add-builders market, closed, brings the dialog back), and the speed-up it offers instead ends the headquarters'
 		/// upgrade and gives the base its second level. A sawmill's instant upgrade charges the gems its dialog asks, on both
 		/// sides, and the upgraded sawmill shows its bubble once its wood is made, whose tap collects it. Short of gems, the
 		/// command post's upgrade offers the market, whose Close shows its upgrade dialog again.
@@ -424,6 +424,17 @@ namespace Rambo.Tests
 			Assert.Equal("BUILDERS ARE BUSY", GameStart.Field<Text>(busy, "_title").text);
 			Assert.Equal(0, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "buildersBase").level);
 			Assert.Equal(real, resources["real"]);
+			// Its add-builders button opens the market, whose Close shows the base's upgrade dialog again, to be asked once more.
+			var baseModel = GameStart.Field(bases, "_model");
+			GameStart.Tap(busy, "ResourcesBlock/OptionalButton");
+			GameStart.Tap((Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.ScreenPlayerMarket")), "Close");
+			bases = gui.TryGet<UpgradeDialog>();
+			Assert.Same(baseModel, GameStart.Field(bases, "_model"));
+			GameStart.Tap(bases, "InstantUpgradeButton");
+			price = gui.TryGet<SimpleDialog>();
+			GameStart.Tap(price, "ResourcesBlock/OkButton");
+			HeadlessPlayer.RunFrames(3);
+			busy = UnityEngine.Object.FindObjectsOfType<SimpleDialog>().Single(d => d != price);
 			GameStart.Tap(busy, "ResourcesBlock/OkButton");
 			HeadlessPlayer.RunFrames(3);
 			Assert.Equal(1, GameStart.Logic.Data.map.items.Values.Single(i => i.defId == "headquarters").level);

@@ -408,7 +408,7 @@ namespace Rambo.Gui.Controllers.Upgrade
 				if (simpleDialog != null) 
 				{
 					// Both shop paths reopen a fresh UpgradeDialog for the same model when the
-					// market closes (the Shop one from what is read before Close disposes this one).
+					// market closes, from what is read before Close disposes this one.
 					simpleDialog.OnShopEntered += () =>
 					{
 						var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
@@ -425,14 +425,15 @@ namespace Rambo.Gui.Controllers.Upgrade
 						Close();
 					};
 					simpleDialog.OnOptionalCallback += () => {
+						var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
 						Close();
-						_guiManager.TryGet<ScreenMarket>(screenMarket => {
+						guiManager.TryGet<ScreenMarket>(screenMarket => {
 							screenMarket.CloseCallback += () => 
 							{
-								_guiManager.ShowGui(_dataCenter, _logic.Clan);
+								guiManager.ShowGui(dataCenter, logic.Clan);
 								if (upgradedModel != null)
 								{
-									_guiManager.TryGetOrCreate<UpgradeDialog>(DisplayMode.DialogAddFront).Init(upgradedModel);
+									guiManager.TryGetOrCreate<UpgradeDialog>(DisplayMode.DialogAddFront).Init(upgradedModel);
 								}
 							};
 						});
