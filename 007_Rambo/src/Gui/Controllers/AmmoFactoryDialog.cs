@@ -134,7 +134,9 @@ namespace Rambo.Gui.Controllers
             // fresh factory dialog are shown again (from what is read before Close disposes this one).
             dialog.OnShopEntered += delegate
             {
-                var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
+                var guiManager = _guiManager;
+                var dataCenter = _dataCenter;
+                var logic = _logic;
                 Close();
                 guiManager.TryGet<ScreenPlayerMarket>(market =>
                 {

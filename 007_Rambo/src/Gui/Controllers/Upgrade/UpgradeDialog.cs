@@ -411,7 +411,9 @@ namespace Rambo.Gui.Controllers.Upgrade
 					// market closes, from what is read before Close disposes this one.
 					simpleDialog.OnShopEntered += () =>
 					{
-						var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
+						var guiManager = _guiManager;
+						var dataCenter = _dataCenter;
+						var logic = _logic;
 						guiManager.TryGet<ScreenMarket>(screenMarket => {
 							screenMarket.CloseCallback += () => 
 							{
@@ -425,7 +427,9 @@ namespace Rambo.Gui.Controllers.Upgrade
 						Close();
 					};
 					simpleDialog.OnOptionalCallback += () => {
-						var guiManager = _guiManager; var dataCenter = _dataCenter; var logic = _logic;
+						var guiManager = _guiManager;
+						var dataCenter = _dataCenter;
+						var logic = _logic;
 						Close();
 						guiManager.TryGet<ScreenMarket>(screenMarket => {
 							screenMarket.CloseCallback += () => 
