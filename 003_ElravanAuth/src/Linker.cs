@@ -76,6 +76,12 @@ namespace Elravan.Auth
 
                     var queue = new List<LinkData>(_linkData);
 
+                    if (queue.Count == 0)
+                    {
+                        onComplete.Invoke();
+                        return;
+                    }
+
                     foreach (var item in queue)
                     {
                         var linkData = item;
