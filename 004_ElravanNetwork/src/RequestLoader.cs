@@ -64,6 +64,7 @@ namespace Elravan.Network
             Close();
 
             _loader = request;
+            _rawData = string.Empty;
 
             _loader.OnDone += LoaderOnDone;
             _loader.OnError += LoaderOnError;
