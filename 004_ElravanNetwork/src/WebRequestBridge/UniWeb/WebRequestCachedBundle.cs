@@ -75,8 +75,8 @@ namespace Elravan.Network.WebRequestBridge.UniWeb
             
             try
             {
-                // Subscribed only around the load call so that error logs raised during it become
-                // InvalidBundle errors.
+                // Subscribed from the load call until the load finishes so that error logs raised
+                // during it become InvalidBundle errors.
                 Application.logMessageReceived += LogMessageReceivedCallback;
                 Tracer.Log(string.Format("Loading bundle from loaded cache name: {0} version: {1}", _name, _version),
                     TagType.WWW);
@@ -90,7 +90,10 @@ namespace Elravan.Network.WebRequestBridge.UniWeb
             }
             finally
             {
-                Application.logMessageReceived -= LogMessageReceivedCallback;
+                if (_bundleRequest == null)
+                {
+                    Application.logMessageReceived -= LogMessageReceivedCallback;
+                }
             }
         }
 
@@ -111,6 +114,7 @@ namespace Elravan.Network.WebRequestBridge.UniWeb
             {
                 // An error set before or during loading clears the entry so the next request
                 // downloads again.
+                Application.logMessageReceived -= LogMessageReceivedCallback;
                 WebRequestFormBased._cache.ClearCache(_name);
                 InvokeError();
                 return true;
@@ -121,6 +125,7 @@ namespace Elravan.Network.WebRequestBridge.UniWeb
                 // Cached loads skip the base update and finish only when the bundle load is done.
                 if (AdditionalLoadingActionsDone())
                 {
+                    Application.logMessageReceived -= LogMessageReceivedCallback;
                     if (ErrorCode != LoaderErrorCode.None)
                     {
                         Tracer.LogWarning(string.Format("Failed to load bundle from cache ({0}), clearing cache, name: {1}",ErrorCode, _name), TagType.WWW);
