@@ -155,8 +155,8 @@ namespace Elravan.Server
                         }
                         break;
                     case ServerError.DuplicatedCommandId:
-                        // A duplicate id finishes nothing and raises no events, leaving the task
-                        // without a result.
+                        // A duplicate id goes to the error path like any other failure.
+                        OnBatchRequestError(request);
                         break;
                     case ServerError.LongDeliveryTime:
                         // Turns off the time sending globally and resends the same batch.

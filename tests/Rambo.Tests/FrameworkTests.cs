@@ -150,6 +150,14 @@ namespace Rambo.Tests
 			Assert.Equal(new[] { "train" }, Items(sent[2]).Select(i => (string)i["name"]));
 			Assert.Equal("gold: 1 -> 0", Items(sent[2])[0]["changesDescription"]);
 			Assert.Equal(ServerError.HashMismatch, failed.Result.Error);
+
+			// A duplicated command id fails the batch as well; it is not left unfinished.
+			failed = null;
+			_host.Server.ReplyOnce("batch", "{\"error\":\"duplicatedCommandId\"}");
+			queue.AddBatchItem(new BatchItem(4, 4000, "collect", "[\"mine\"]", 14, "gold: 0 -> 5"));
+			queue.SendBatch();
+			RunFramesUntil(() => failed != null);
+			Assert.Equal(ServerError.DuplicatedCommandId, failed.Result.Error);
 			queue.Dispose();
 		}
 
