@@ -167,6 +167,7 @@ namespace Assets.Rambo.Gui.Controllers
 			}
 			else
 			{
+				_buttonHelpTooltip.enabled = true;
 				// The handler is added on each Init without being removed.
 				_buttonHelpTooltip.OnTooltipCreated += (tooltip) => (tooltip as HelpTooltipButton).Init(data.PlayerData.Name, new List<ButtonCallbackEntry>(){
 				new ButtonCallbackEntry("visit_player_button_text".Localize(), VisitPlayer)
