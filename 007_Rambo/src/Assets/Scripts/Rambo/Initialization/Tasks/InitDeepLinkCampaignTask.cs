@@ -75,9 +75,9 @@ namespace Assets.Scripts.Rambo.Initialization.Tasks
                 && _initSharedLogicTask.Logic != null)
             {
                 string url = _initPluginTask.DeviceInfo.getLauncherURI();
-                if (!string.IsNullOrEmpty(url))
+                Uri uri;
+                if (!string.IsNullOrEmpty(url) && Uri.TryCreate(url, UriKind.Absolute, out uri))
                 {
-                    Uri uri = new Uri(url);
                     // Other hosts are ignored; the host test is case-insensitive.
                     if (uri.Host.ToLower() == "remerge")
                     {
