@@ -67,6 +67,7 @@ namespace Rambo.Auth
                     {
                         //select other one
                         var simpleDialog = _guiManager.ShowDialog<SimpleDialog>();
+                        simpleDialog.IsModal = true;
                         // The warning text always names Facebook here, regardless of which
                         // platform the other account uses.
                         simpleDialog.InitYesNoDialog("choose_progress_alert_title".Localize(),
@@ -85,6 +86,7 @@ namespace Rambo.Auth
                     // select current one
                     {
                         var simpleDialog = _guiManager.ShowDialog<SimpleDialog>();
+                        simpleDialog.IsModal = true;
                         simpleDialog.InitYesNoDialog("choose_progress_alert_title".Localize(),
                             "choose_progress_select_current_warning".Localize("social_facebook".Localize())
                             ,"yes_button".Localize(), "no_button".Localize());

@@ -39,6 +39,7 @@ namespace Rambo.Auth
                 {
                     ButtonsController.Instance.SetArrowsVisibility(false);
                     var simpleDialog = _guiManager.ShowDialog<SimpleDialog>();
+                    simpleDialog.IsModal = true;
                     simpleDialog.InitYesNoDialog("choose_progress_alert_title".Localize(),
                         "choose_progress_select_current_warning".Localize(SocialPlatformDataProvider.GetSocialPlatformLabel(_otherPlayerData.Platform))
                         ,"yes_button".Localize(), "no_button".Localize());
