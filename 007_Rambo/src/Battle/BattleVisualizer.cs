@@ -134,6 +134,9 @@ namespace Rambo.Battle {
 			// destroy units
 			foreach (var pair in _units) {
 				if (pair.Value != null) {
+					if (pair.Value.Animator != null) {
+						CameraManager.Instance.GetCamera(CameraType.LocalIsland).SwithToLow -= pair.Value.Animator.SwitchToLow;
+					}
 					UnityEngine.Object.Destroy(pair.Value.gameObject);
 				}
 			}
@@ -757,7 +760,8 @@ namespace Rambo.Battle {
         /// </summary>
         private void EndBattle() {
             foreach (var unit in _units.Values) {
-                unit.Animator.StopAnimation();
+                if (unit.Animator != null)
+                    unit.Animator.StopAnimation();
             }
             _battleTool.LockBattleActions = true;
             if (BattleEnded != null) {
@@ -1116,6 +1120,9 @@ namespace Rambo.Battle {
                     break;
                 case evtedor.battle.EffectState.AttackDecrease:
                     RemoveObjectStateEffect(objId, LocationEffectType.AttackDecrease);
+                    break;
+                case evtedor.battle.EffectState.ActionStunBullet:
+                    RemoveObjectStateEffect(objId, LocationEffectType.ActionStunBullet);
                     break;
 				case evtedor.battle.EffectState.Smoke:
 					break;
