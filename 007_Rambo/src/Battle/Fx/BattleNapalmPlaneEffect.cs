@@ -29,6 +29,7 @@ namespace Rambo.Battle.Fx
 
         public override void Init(State state, haxe.root.Array args, IFxDataProvider fxDataProvider)
         {
+            _stopped = true;
             gameObject.SetActive(true);
             // Args: [0] target positions (Vec2f), [1] hit times in milliseconds, matched by index.
             int visualszeStartTime = fxDataProvider.getDelay();
