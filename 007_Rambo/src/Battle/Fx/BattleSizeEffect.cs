@@ -114,7 +114,7 @@ namespace Rambo.Battle.Fx
                     {
                         // Map items with no Definition are skipped, since the prefab depends on
                         // their size.
-                        handler(GetBuildingEffect(item.Definition.getRealSize()), _material, apllyState);
+                        handler?.Invoke(GetBuildingEffect(item.Definition.getRealSize()), _material, apllyState);
                     }
                 }
             }
