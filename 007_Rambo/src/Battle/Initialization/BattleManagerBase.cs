@@ -199,7 +199,7 @@ namespace Rambo.Battle.Initialization
             _queue.Add(_loadLocationTask);
 
             // Global ticks pause once the location has loaded and stay paused for the battle. The
-            // token is disposed in EndBattle or OnBatchComplete.
+            // token is disposed in EndBattle, OnBatchComplete or Dispose.
             _loadLocationTask.Complete += delegate
             {
                 _globalTicksPauseToken = Logic.GlobalTicks.Pause();
@@ -465,6 +465,11 @@ namespace Rambo.Battle.Initialization
                 _batchAutoSendDisableToken.Dispose();
                 _batchAutoSendDisableToken = null;
             }
+            if (_globalTicksPauseToken != null)
+            {
+                _globalTicksPauseToken.Dispose();
+                _globalTicksPauseToken = null;
+            }
             if (_queue != null)
             {
                 _queue.StopImmediately();
@@ -541,6 +546,7 @@ namespace Rambo.Battle.Initialization
             // The global ticks pause token is set only in the LoadLocationTask.Complete handler,
             // so this path assumes location loading finished before the battle ended.
             _globalTicksPauseToken.Dispose();
+            _globalTicksPauseToken = null;
             DoEndBattle();
         }
 
@@ -579,6 +585,7 @@ namespace Rambo.Battle.Initialization
             // Global ticks resume only after the server accepts the batch. On batch error this
             // token is not disposed here.
             _globalTicksPauseToken.Dispose();
+            _globalTicksPauseToken = null;
             ShowChestResults(ShowBattleEndDialog);
         }
 
