@@ -174,8 +174,11 @@ namespace Rambo.Battle.Initialization
 					var sniperTower = mapItem as SniperTower;
 					if (sniperTower != null)
 					{
-						IResource<GameObject> unitLoader = AddLoader(sniperTower.BattleUnitPrefabId);
-						unitLoader.GetAsset(towerUnit => OnLoaded(towerUnit, unitLoader));
+						if (!_loaders.ContainsKey(sniperTower.BattleUnitPrefabId))
+						{
+							IResource<GameObject> unitLoader = AddLoader(sniperTower.BattleUnitPrefabId);
+							unitLoader.GetAsset(towerUnit => OnLoaded(towerUnit, unitLoader));
+						}
 					}
 				}
 			}
