@@ -51,6 +51,9 @@ namespace Rambo.Battle {
             }
 
             var projectile = GetBattleProjectile(attackType);
+            if (projectile == null || projectile.Projectile == null) {
+                return null;
+            }
             var projectileObject = projectile.Projectile.Reuse ? GetProjectileFromPool(attackType) : CreateProjectile(projectile);
             return projectileObject;
         }
