@@ -129,8 +129,9 @@ namespace Rambo.Battle.View
 			}
 
 			// Rotate without target.
-			if (_target == null)
-				StartCoroutine(RotateGun(UnityEngine.Random.Range(_minRotateDelay, _maxRotateDelay)));
+			while (_target != null)
+				yield return null;
+			StartCoroutine(RotateGun(UnityEngine.Random.Range(_minRotateDelay, _maxRotateDelay)));
 		}
 
 		public virtual void Update()

@@ -197,7 +197,7 @@ namespace Rambo.Battle.View
 
         /// <summary>
         /// With no target, looks at a random point between the edges, or within ±25 on X and Z,
-        /// then re-arms itself. Getting a target ends the loop.
+        /// then re-arms itself. With a target it waits until the target is lost, then re-arms.
         /// </summary>
         protected override IEnumerator RotateGun(float delay)
         {
@@ -221,6 +221,9 @@ namespace Rambo.Battle.View
             else
             {
                 _mustUpdateCurLookToPosition = false;
+                while (_target != null)
+                    yield return null;
+                this.StartCoroutine(RotateGun(UnityEngine.Random.Range(_minRotateDelay, _maxRotateDelay)));
             }
         }
 
