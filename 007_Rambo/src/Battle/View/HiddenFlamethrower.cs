@@ -44,8 +44,11 @@ namespace Rambo.Battle.View
 			if (target == null)
 			{
 				_targetCollider = null;
-				// Each loss of target starts a new hide coroutine, and only the latest one is
-				// tracked.
+				// Each loss of target replaces any pending hide coroutine with a new one.
+				if (_hide != null)
+				{
+					StopCoroutine(_hide);
+				}
 				_hide = HideFlamegun();
 				StartCoroutine(_hide);
 				_lookAtController.StopRotation();
