@@ -66,9 +66,15 @@ namespace Rambo.Battle.View
             }
             else
             {
-                // The added RenderHelper is not stored, so _renderHelper stays null and the
-                // material, highlight and heal calls skip or log an error.
-                gameObject.AddComponent<RenderHelper>();
+                // The added RenderHelper is stored once set up with the item's renderer, so the
+                // material, highlight and heal calls can use it.
+                var addedHelper = gameObject.AddComponent<RenderHelper>();
+                var itemRenderer = gameObject.GetComponentInChildren<Renderer>();
+                if (itemRenderer != null)
+                {
+                    addedHelper.Init(itemRenderer, itemRenderer.sharedMaterial);
+                    _renderHelper = addedHelper;
+                }
             }
         }
 
