@@ -77,7 +77,7 @@ namespace Rambo.Battle.View
         /// </summary>
         private void DestroySoldier()
         {
-            if (_solderView != null && CameraManager.Instance != null)
+            if (_solderView != null && _solderView.Animator != null && CameraManager.Instance != null)
             {
                 var cam = CameraManager.Instance.GetCamera(Rambo.Common.CameraType.LocalIsland);
                 cam.SwithToLow -= _solderView.Animator.SwitchToLow;
