@@ -209,6 +209,11 @@ namespace Rambo.Battle.Visualization
                                 Time = Time.time + (_animation[result].length / _animation[result].speed) - _crossFadeLength
                             });
                     }
+                    else if (onPlayed != null)
+                    {
+                        // Without a clip to wait for, the callback runs at once.
+                        onPlayed(animationType);
+                    }
 
                     // Sound plays even when the clip is missing.
                     PlaySound(skinMeshAnimation.Sound, skinMeshAnimation.LoopSound, muteSound);
@@ -221,15 +226,18 @@ namespace Rambo.Battle.Visualization
                 if (animationType == AnimationType.FirePrepare)
                 {
                     var skinMeshAnimation = GetSkinMeshAnimation(AnimationType.Fire);
-                    result = skinMeshAnimation.ClipName;
-                    _animation.Play(result);
-                    _animation[result].speed = GetAnimationSpeed(animationType);
-                    _animation[result].time = 0;
-                    _animation[result].enabled = true;
-                    _animation.Sample();
-                    _animation[result].enabled = false;
+                    if (skinMeshAnimation != null)
+                    {
+                        result = skinMeshAnimation.ClipName;
+                        _animation.Play(result);
+                        _animation[result].speed = GetAnimationSpeed(animationType);
+                        _animation[result].time = 0;
+                        _animation[result].enabled = true;
+                        _animation.Sample();
+                        _animation[result].enabled = false;
 
-                    PlaySound(skinMeshAnimation.Sound, skinMeshAnimation.LoopSound, muteSound);
+                        PlaySound(skinMeshAnimation.Sound, skinMeshAnimation.LoopSound, muteSound);
+                    }
                 }
 
                 // With no animation of this type the callback runs at once.
