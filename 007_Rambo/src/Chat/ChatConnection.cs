@@ -172,7 +172,7 @@ namespace Rambo.Chat
 			}
             finally
             {
-				if (bNewTimer)
+				if (bNewTimer && !_closed)
 				{
 					Tracer.Log("not Connected... retry after 10 seconds", TagType.Chat);
 					// One retry after 10000 ms; RetryTimerCallback calls Connect again, whose
@@ -188,7 +188,7 @@ namespace Rambo.Chat
 				// connected.
 				_pingTimer = new Timer(PingTimerCallback, so, _pingTime, _pingTime);
 
-				so.WorkSocket.BeginReceive(so.Buffer, 0, StateObject.BUFFER_SIZE, SocketFlags.None, BeginRecieveCallback, so);
+				so.WorkSocket.BeginReceive(so.Buffer, 0, StateObject.BUFFER_SIZE, SocketFlags.None, BeginRecieveCallback, new KeyValuePair<StateObject, Socket>(so, so.WorkSocket));
 
 				lock (_locker)
 				{
@@ -201,16 +201,23 @@ namespace Rambo.Chat
 
 		void RetryTimerCallback(object state)
 		{
-			Connect(state as StateObject);
-			// Connect only starts an async connect, so its callback can have set a new _retryTimer
-			// before this line clears the field.
-			_retryTimer.Dispose();
+			// The field is cleared before Connect, because Connect only starts an async connect
+			// and its callback can set a new _retryTimer.
+			Timer timer = _retryTimer;
 			_retryTimer = null;
+			if (timer != null)
+				timer.Dispose();
+			if (_closed)
+				return;
+			Connect(state as StateObject);
 		}
 		
 		void BeginRecieveCallback(IAsyncResult ar)
 		{
-			StateObject so = ar.AsyncState as StateObject;
+			var receiveState = (KeyValuePair<StateObject, Socket>)ar.AsyncState;
+			StateObject so = receiveState.Key;
+			if (so.WorkSocket != receiveState.Value)
+				return;
 			if (!so.WorkSocket.Connected) {
 				Reconnect(so);
 				return;
@@ -256,7 +263,7 @@ namespace Rambo.Chat
 						separatorIndex = so.BufferedString.IndexOf(_pckgSeparator);
 					}
 					
-					so.WorkSocket.BeginReceive(so.Buffer, 0, StateObject.BUFFER_SIZE, SocketFlags.None, BeginRecieveCallback, so);
+					so.WorkSocket.BeginReceive(so.Buffer, 0, StateObject.BUFFER_SIZE, SocketFlags.None, BeginRecieveCallback, new KeyValuePair<StateObject, Socket>(so, so.WorkSocket));
 				}
 				else
 				{
@@ -334,8 +341,15 @@ namespace Rambo.Chat
 		void SendBeginCallback(IAsyncResult ar)
 		{
 			StateObject so = ar.AsyncState as StateObject;
-			so.WorkSocket.EndSend(ar);
-			Tracer.Log("Send done", TagType.Chat);
+			try
+			{
+				so.WorkSocket.EndSend(ar);
+				Tracer.Log("Send done", TagType.Chat);
+			}
+			catch (Exception e)
+			{
+				SendDisconnectedMessage(e.Message);
+			}
 		}
 
 		private bool _closed;
