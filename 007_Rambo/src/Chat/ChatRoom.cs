@@ -175,7 +175,7 @@ namespace Rambo.Chat
             ServerMessageType type = action == SubscriptionAction.Subscribe ? ServerMessageType.subscribe : ServerMessageType.unsubscribe;
             ServerMessage msg = new ServerMessage(type);
             msg.Init(channel, id);
-            _connection.Send(msg);
+            _connection?.Send(msg);
         }
 
         private void SendClanSubscriptionMessage(SubscriptionAction subscriptionAction, string clanId)
@@ -726,6 +726,7 @@ namespace Rambo.Chat
             {
                 _viewedMessages.Add(chnl, new List<int>{messageHash});
             }
+            msg.isMentionRead = IsMentionRead(chnl, msg);
             OnNewMessagesCountChanged?.Invoke();
             Save();
         }
