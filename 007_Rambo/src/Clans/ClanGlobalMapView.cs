@@ -278,9 +278,11 @@ namespace Rambo.Clans {
 
         var isEnemy = clanInfo.id != _logic.Clan.id;
         // The ship is added to the list and the task completes only once the prefab asset has
-        // loaded asynchronously. A null ship is still added.
+        // loaded asynchronously. A null ship is not added.
         _globalMap.CreateClanBattleItem(clanInfo.clanData, placement.MainItemPosition, isEnemy, ship => {
-          _clanShips.Add(ship);
+          if (ship != null) {
+            _clanShips.Add(ship);
+          }
           onDone();
         });
         return true;
@@ -446,9 +448,11 @@ namespace Rambo.Clans {
       }
 
       private void ReleaseCreationFleetCounter(ClanShip clanShip) {
-        // Ships are added even when null, since a failed prefab load still calls back with null so
-        // the counter can reach zero.
-        _clanShips.AddLast(clanShip);
+        // A failed prefab load still calls back with null so the counter can reach zero; the null
+        // is not added to the list.
+        if (clanShip != null) {
+          _clanShips.AddLast(clanShip);
+        }
         --_creationFleetCounter;
         // The callback is cleared after it fires, so later releases cannot call onDone again.
         if (_creationFleetCounter <= 0) {
