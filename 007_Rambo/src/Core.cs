@@ -66,7 +66,9 @@ namespace Rambo
 
             _sw.Start();
             
+#if UNITY_ANDROID && !UNITY_EDITOR
             InitializeFabricAndroid();
+#endif
 
             ShaderQualitySwitcher.SetupShaderQuality(ShaderQualitySwitcher.GetQuality());
 
