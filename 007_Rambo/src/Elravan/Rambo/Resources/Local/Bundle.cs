@@ -122,7 +122,7 @@ namespace Elravan.Rambo.Resources.Local
             {
                 string url = Url + @"\" + _nameToFileDictionary[request.ResourceName];
                 url = url.Replace('\\', '/');
-                return true;
+                return false;
             }
 
             return false;
