@@ -151,9 +151,9 @@ namespace Rambo.Fx.Chest
                     .Then<IChest>(folder => _folder = folder);
             
             // Every non-hero type, and a hero type whose folder exists, lands here. A fresh
-            // ChestMedal folder is made only when the current one is not a ChestMedal, so an
-            // existing medal folder is reused whatever its id.
-            if (_folder as ChestMedal == null)
+            // ChestMedal folder is made only for a non-hero type when the current one is not a
+            // ChestMedal, so an existing medal folder is reused whatever its id.
+            if (type != FolderType.Hero && _folder as ChestMedal == null)
                 return InitFolderAnimation<ChestMedal>(_foldersIds[type])
                     .Then<IChest>(folder => _folder = folder);
 
