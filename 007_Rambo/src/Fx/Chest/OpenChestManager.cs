@@ -209,6 +209,7 @@ namespace Rambo.Fx.Chest
 
 		public void ShowPackResults(string packId, OpenChestResult[] result)
 		{
+			_withDrum = false;
 			_result = result;
 			// Pack results reuse the gold chest prefab.
 			Init(Logic.Defs.chests["goldChest"].prefabId);
