@@ -101,7 +101,7 @@ namespace Rambo.Fx
 				yield return null;
 				stateInfo = _animator.GetCurrentAnimatorStateInfo(0);
 			}
-			while(stateInfo.normalizedTime > 1.0f && !_animator.IsInTransition(0));
+			while(stateInfo.normalizedTime < 1.0f || _animator.IsInTransition(0));
 			
 			Destroy(this.gameObject);
 		}
