@@ -42,7 +42,7 @@ namespace Rambo.Fx
         /// <summary>
         /// Releases and destroys the render texture this component created, so it is not leaked.
         /// </summary>
-        private void OnDestory()
+        private void OnDestroy()
         {
             if(_camera.targetTexture == null)
             {
