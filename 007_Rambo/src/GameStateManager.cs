@@ -844,7 +844,7 @@ namespace Rambo
 
 		static private void OnReplayFinished(Action cb)
 		{
-			_battleManager.Dispose();
+			UninitBattleManager();
 
 			// After a replay on the primary map, the map view and model are rebuilt from fresh
 			// parameters.
