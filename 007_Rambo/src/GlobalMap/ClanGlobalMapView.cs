@@ -374,7 +374,9 @@ namespace Rambo.GlobalMap {
                 }
                 var isEnemy = clanInfo.id != _logic.Clan.id;
                 _globalMap.CreateClanBattleItem(clanInfo.clanData, placement.MainItemPosition, isEnemy, ship => {
-                    _clanShips.Add(ship);
+                    if(ship != null) {
+                        _clanShips.Add(ship);
+                    }
                     onDone();
                 });
                 return true;
@@ -544,8 +546,10 @@ namespace Rambo.GlobalMap {
             }
 
             private void ReleaseCreationFleetCounter(ClanShip clanShip) {
-                // Null ships from missing prefabs are still added to the list.
-                _clanShips.AddLast(clanShip);
+                // Null ships from missing prefabs are not added to the list, but still count down.
+                if(clanShip != null) {
+                    _clanShips.AddLast(clanShip);
+                }
                 --_creationFleetCounter;
                 if(_creationFleetCounter <= 0) {
                     if(_onCreateFleetDone != null) {
