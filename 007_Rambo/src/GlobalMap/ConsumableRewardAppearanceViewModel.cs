@@ -28,6 +28,7 @@ namespace Rambo.GlobalMap
             PropertyChanged(() => Count);
             PropertyChanged(() => IsGuaranteed);
             PropertyChanged(() => CountAvailable);
+            PropertyChanged(() => AppearanceTypeType);
         }
 
         /// <summary>
