@@ -73,7 +73,7 @@ namespace Rambo.GlobalMap
             DisposeTick();
             // Only a null map id schedules the tick, at the same takeover-plus-cooldown time as
             // AvailableAt.
-            if (npcMapId == null)
+            if (npcMapId == null && _cell.takeoverTime.HasValue && Def.cooldownTime.HasValue)
             {
                 double respawnTime = _cell.takeoverTime.Value + Def.cooldownTime.Value;
                 _tick = _tickScheduler.AddAt(respawnTime, OnTick);
