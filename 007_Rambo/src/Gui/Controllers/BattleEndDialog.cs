@@ -941,6 +941,10 @@ namespace Rambo.Gui.Controllers
             // The bonus is added only to resources the battle already granted. A bonus key with no
             // base reward is dropped. This copy leaves _battleReward.resources as it was, so a
             // later bonus is added to the original amounts and not stacked on an earlier bonus.
+            if (_battleReward == null || _battleReward.resources == null)
+            {
+                return;
+            }
             Dictionary<string, int> dictionary = new Dictionary<string, int>(_battleReward.resources);
             bonus.ForEach(delegate (KeyValuePair<string, int> kvp)
             {
