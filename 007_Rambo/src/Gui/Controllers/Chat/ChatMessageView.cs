@@ -411,6 +411,7 @@ namespace Rambo.Gui.Controllers.Chat
 			else
 			{
 				_text.text = _message.Text;
+				_invitationExpireTime = -1;
 			}
 			// The highlight applies only when an expiry is set (-1 means none), the expiry is
 			// still in the future, and the clan has an open invitation.
