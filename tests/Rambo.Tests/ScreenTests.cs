@@ -556,7 +556,8 @@ namespace Rambo.Tests
 
 		/// <summary>
 		/// The chat panel of the home screen: a message typed over the length the defs allow is cut to it,
-		/// not emptied, and goes out as cut; a blank one is not sent.
+		/// not emptied, and goes out as cut; a blank one is not sent. Its clan channel, opened with no clan, shows the
+		/// announcement of the clan then made.
 		/// </summary>
 		[Fact]
 		public void AChatMessageOverTheLengthIsCutToItAndSent()
@@ -582,6 +583,17 @@ namespace Rambo.Tests
 			Func<IEnumerable<string>> posted = () => chat.GetFilteredMessages(Rambo.Chat.ChatChannel.Country).Where(m => m.Name == "Alpha").Select(m => m.Text);
 			GameStart.RunUntil(() => posted().Any(), "the message reaches the chat");
 			Assert.Equal(new[] { new string('a', 200) }, posted());
+
+			// The clan channel of a player with no clan, then his clan made with its announcement: the channel shows it.
+			var clanTab = UnityEngine.Object.FindObjectsOfType<ChatTabView>().Single(tab => GameStart.Field<Image>(tab, "_icon").sprite?.name == "clan");
+			GameStart.Field<Button>(clanTab, "_button").onClick.Invoke();
+			HeadlessPlayer.RunFrames(3);
+			var clanChannel = UnityEngine.Object.FindObjectOfType<ClanChatChannelView>();
+			Assert.False(GameStart.Field<GameObject>(clanChannel, "_announcementContainer").activeSelf);
+			GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>().ClanManager.CreateClan("Alpha", "", "Welcome", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			Assert.True(GameStart.Field<GameObject>(clanChannel, "_announcementContainer").activeSelf, "the clan's announcement shown");
+			Assert.Equal("Welcome", GameStart.Field<Text>(clanChannel, "_announcementText").text);
 		}
 
 		/// <summary>

@@ -12,6 +12,7 @@ namespace Rambo.Gui.Controllers.Chat
         /// </summary>
         private readonly string _clanMention = "cartel";
         private readonly string _mentionId = "0";
+        private ClanDataBase _subscribedClan;
         protected override ChatChannel ChatChannel => ChatChannel.Clan;
         public override LocalizedString Title => "chat_title_clan".Localize();
 
@@ -56,12 +57,17 @@ namespace Rambo.Gui.Controllers.Chat
         }
 
         /// <summary>
-        /// Only the restriction is refreshed here; announcement handlers stay attached to the clan
-        /// that was current when the container was set.
+        /// Announcement handlers move from the previous clan to the current one, and the restriction
+        /// and announcement are refreshed.
         /// </summary>
         private void OnClanChanged(ClanData data)
         {
+            Unsubscribe(_subscribedClan);
+            _subscribedClan = Logic.Clan;
+            Subscribe(_subscribedClan);
             PropertyChanged(() => HasRestriction);
+            PropertyChanged(() => Announcement);
+            PropertyChanged(() => AnnouncementVisible);
         }
 
         private void OnAnnouncementChanged(string announcement)
@@ -71,13 +77,12 @@ namespace Rambo.Gui.Controllers.Chat
         }
 
         /// <summary>
-        /// Unsubscribes from whatever clan is current now, which matches the subscription only if
-        /// the clan did not change meanwhile.
+        /// Unsubscribes from the clan the announcement handlers are attached to.
         /// </summary>
         protected override void OnDispose()
         {
             Logic.ClanChanged -= OnClanChanged;
-            Unsubscribe(Logic.Clan);
+            Unsubscribe(_subscribedClan);
             base.OnDispose();
         }
 
@@ -85,7 +90,8 @@ namespace Rambo.Gui.Controllers.Chat
         {
             base.OnContainerSet();
             Logic.ClanChanged += OnClanChanged;
-            Subscribe(Logic.Clan);
+            _subscribedClan = Logic.Clan;
+            Subscribe(_subscribedClan);
         }
     }
 }
