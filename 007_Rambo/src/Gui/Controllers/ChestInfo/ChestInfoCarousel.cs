@@ -148,9 +148,14 @@ namespace Rambo.Gui.Controllers.ChestInfo
                 targetIdx = Mathf.Clamp(itemIdx + direction * _layout.constraintCount, 0, _items.Count - 1);
 
                 ChestItemData nextItem = _items[targetIdx];
-                // Null if the next item has no visible view, which MoveLayout would then
-                // dereference.
+                // Falls back to the visible item nearest in index when the next item has no
+                // visible view.
                 target = VisibleItems.FirstOrDefault(x => x.Data == nextItem);
+                if (target == null)
+                {
+                    target = VisibleItems.SelectMinArg(x => Mathf.Abs(_items.IndexOf(x.Data) - targetIdx));
+                    targetIdx = _items.IndexOf(target.Data);
+                }
             }
         }
 
