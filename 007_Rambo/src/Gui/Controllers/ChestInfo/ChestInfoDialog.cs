@@ -413,9 +413,8 @@ namespace Rambo.Gui.Controllers.ChestInfo
         {
             itemRestrictionMessage = null;
 
-            // rewardLogic is dereferenced without a null check, so this requires a chest with
-            // rewardLogic set.
-            bool unlocked = _chestDef.rewardLogic.league != null || type != ChestElementType.consumableCard || CheckIfChestItemRestrictionSatisfied(defId, out itemRestrictionMessage);
+            // A chest without rewardLogic is treated as a non-league chest.
+            bool unlocked = (_chestDef.rewardLogic != null && _chestDef.rewardLogic.league != null) || type != ChestElementType.consumableCard || CheckIfChestItemRestrictionSatisfied(defId, out itemRestrictionMessage);
 
             return !unlocked;
         }

@@ -190,7 +190,7 @@ namespace Rambo.Gui.Controllers.Elements
 
             // The league name is added on a second line only for league-based rewards when
             // tournament data exists.
-            if (chest.rewardLogic.league != null && _logic.Data.self.tournament != null)
+            if (chest.rewardLogic != null && chest.rewardLogic.league != null && _logic.Data.self.tournament != null)
             {
                 leagueStr = "\n(" + _logic.Defs.tournament.leagues[_logic.Data.self.tournament.league].name.Localize() + ")";
             }
