@@ -12,6 +12,12 @@ namespace Rambo.Gui.Controllers.ChestInfo
         /// </summary>
         private TaskQueue<IBattleEndRewardAnimationTask> _taskQueue;
 
+        private readonly List<Action<IBattleEndRewardAnimationTask>> _startCompleteHandlers =
+            new List<Action<IBattleEndRewardAnimationTask>>();
+
+        private readonly List<Action<IBattleEndRewardAnimationTask>> _startErrorHandlers =
+            new List<Action<IBattleEndRewardAnimationTask>>();
+
         public OpenChestQueue()
         {
         }
@@ -44,10 +50,16 @@ namespace Rambo.Gui.Controllers.ChestInfo
                 ResetQueue();
             
             if(onComplete != null)
+            {
                 Complete += onComplete;
+                _startCompleteHandlers.Add(onComplete);
+            }
             
             if(onError != null)
+            {
                 Error += onError;
+                _startErrorHandlers.Add(onError);
+            }
 
             foreach (var task in tasks)
             {
@@ -71,10 +83,15 @@ namespace Rambo.Gui.Controllers.ChestInfo
 
         private void ClearEvents()
         {
-            // Assigns the queue's events directly, removing every subscriber, including ones added
-            // through Complete or Error.
-            _taskQueue.Complete = null;
-            _taskQueue.Error = null;
+            // Removes only the handlers passed to Start; subscribers added through Complete or
+            // Error stay.
+            foreach (var handler in _startCompleteHandlers)
+                _taskQueue.Complete -= handler;
+            _startCompleteHandlers.Clear();
+
+            foreach (var handler in _startErrorHandlers)
+                _taskQueue.Error -= handler;
+            _startErrorHandlers.Clear();
         }
 
         public void Reset()
