@@ -443,7 +443,7 @@ namespace Rambo.Gui.Controllers
 
             // Locked styling applies only to non-league chests; league chests show every
             // consumable as available.
-            if (_chestDef.rewardLogic.league == null && type == ChestElementType.consumableCard && !CheckIfChestItemRestrictionSatisfied(item, out lockedItemRestrictionMessage))
+            if ((_chestDef.rewardLogic == null || _chestDef.rewardLogic.league == null) && type == ChestElementType.consumableCard && !CheckIfChestItemRestrictionSatisfied(item, out lockedItemRestrictionMessage))
             {
                 GuiEffect.Desaturate(consumableObject, false);
                 var heroBoostConsumableElement = itemRenderer as HeroBoostConsumableElement;
@@ -593,18 +593,18 @@ namespace Rambo.Gui.Controllers
                     // by one column, so the carousel bounces at either end instead of indexing out
                     // of range.
                     if (_scrollTargetIndex < 0)
-                        _scrollTargetIndex = _itemsRoot.constraintCount;
+                        _scrollTargetIndex = Math.Min(_itemsRoot.constraintCount, _items.Count - 1);
                     else if (_scrollTargetIndex > _items.Count - 1)
-                        _scrollTargetIndex = _items.Count - 1 - _itemsRoot.constraintCount;
+                        _scrollTargetIndex = Math.Max(_items.Count - 1 - _itemsRoot.constraintCount, 0);
 
                     // Positive distance means the target card sits left of the center point; the
                     // sign of this value later chooses which way to step to the next target.
                     _distToTarget = ScrollCenterPoint - _items[_scrollTargetIndex.Value].View.position.x;
 
-                    // When the chosen card is already centered within precision, the setter
-                    // recurses to the neighbouring column so auto-scroll always has somewhere to
-                    // move.
-                    if (Mathf.Abs(_distToTarget) < _scrollPrecision)
+                    // When the chosen card is already centered within precision and another column
+                    // exists, the setter recurses to the neighbouring column so auto-scroll has
+                    // somewhere to move.
+                    if (Mathf.Abs(_distToTarget) < _scrollPrecision && _items.Count > _itemsRoot.constraintCount)
                         ScrollTargetIndex -= (int)Mathf.Sign(_distToTarget) * _itemsRoot.constraintCount;
                 }
             }
