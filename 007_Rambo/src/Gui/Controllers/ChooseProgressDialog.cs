@@ -61,7 +61,7 @@ namespace Rambo.Gui.Controllers
             
             // Equal experience recommends second; only strictly more experience makes first the
             // recommended record.
-            if (first.InfoData.Experience > second.InfoData.Experience)
+            if (first.InfoData != null && (second.InfoData == null || first.InfoData.Experience > second.InfoData.Experience))
             {
                 recommended = first;
                 another = second;
