@@ -47,6 +47,9 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
             // The title reflects whether the donation limit is reached, and is set before the
             // content is shown.
             OnDonateTimerChanged(_dataCenter.ClanManager.DonateLimitReached());
+            // A log tab hid the timer, which stopped its ticking, so it is started again.
+            _resetTimer.gameObject.SetActive(true);
+            _resetTimer.Init(_logic, OnDonateTimerChanged);
             
             // Shows only the donate content and hides every other object in the group.
             _group.SetActive(go => go == _donateContent.gameObject);
@@ -62,8 +65,8 @@ namespace Rambo.Gui.Controllers.ClanBankDialog
             }
             
             _title.text = "clan_donate_window_title_logs".Localize().ToUpper();
-            // Log tabs hide the reset timer. Nothing here turns it back on when returning to the
-            // donate tab.
+            // Log tabs hide the reset timer, which stops its ticking. The donate tab turns it
+            // back on and restarts it when it is selected again.
             _resetTimer.gameObject.SetActive(false);
             
             _group.SetActive(go => go == _donateLogContent.gameObject);
