@@ -121,7 +121,7 @@ namespace Rambo.Gui.Controllers
         private void InitializeContextOffer()
         {
             // Only the first overhead resource type decides which upgrade offer is shown.
-            if (_battleReport.achieveResourcesOverhead == null) return;
+            if (_battleReport.achieveResourcesOverhead == null || _battleReport.achieveResourcesOverhead.Count == 0) return;
 
             string resourcesType = _battleReport.achieveResourcesOverhead.Keys.First();
 
@@ -237,7 +237,7 @@ namespace Rambo.Gui.Controllers
             if (_battleReport.achieveResources != null && _battleReport.achieveResources.Count > 0)
             {
                 var data = new Dictionary<string, int>();
-                if (_battleReport.achieveResourcesOverhead != null)
+                if (_battleReport.achieveResourcesOverhead != null && _battleReport.achieveResourcesOverhead.Count > 0)
                 {
                     data = _battleReport.achieveResourcesOverhead.Values.First();
                 }
