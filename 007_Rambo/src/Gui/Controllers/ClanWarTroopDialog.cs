@@ -341,19 +341,22 @@ namespace Rambo.Gui.Controllers
 					// Cleared first so a later top change no longer closes the dialog, whatever
 					// the scenario result.
 					_hireScenarioProcessing = false;
-					if (scenario.Result == HireScenarioResult.Success)
-					{
-						// The troop buffer is refreshed only on success; on any other result it
-						// keeps its previous contents.
-						ViewModel.RefreshTroopBuffer();
-					}
+					var isSuccess = scenario.Result == HireScenarioResult.Success;
 
 					// When disposed, this instance's view model must not be refreshed; the
 					// reopened dialog receives the restored state instead.
 					if (IsDisposed)
 					{
-						ReopenDialog(guiManager).ViewModel.Restore(clanWarStateBackup);
+						var reopenedViewModel = ReopenDialog(guiManager).ViewModel;
+						reopenedViewModel.Restore(clanWarStateBackup);
+						if (isSuccess) reopenedViewModel.RefreshTroopBuffer();
 						return;
+					}
+					if (isSuccess)
+					{
+						// The troop buffer is refreshed only on success; on any other result it
+						// keeps its previous contents.
+						ViewModel.RefreshTroopBuffer();
 					}
 					ViewModel.Refresh();
 				});
