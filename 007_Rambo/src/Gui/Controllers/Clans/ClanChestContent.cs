@@ -311,6 +311,8 @@ namespace Rambo.Gui.Controllers.Clans
 
         private void OnDestroy()
         {
+            if (_dataCenter != null)
+                _dataCenter.ClanChestModel.ClanChestStateChanged -= UpdateContent;
             CleanUp();
 
             _destroyed = true;
