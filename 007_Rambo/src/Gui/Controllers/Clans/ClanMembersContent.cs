@@ -57,8 +57,8 @@ namespace Rambo.Gui.Controllers.Clans
 			InitClanInfo();
 			InitClanRequests();
 			// Only one of the two events is subscribed, chosen by whether requests already exist.
-			// CleanUp must make the same choice when unsubscribing, so if requests change from
-			// null in between, the handler added here is not the one removed.
+			// CleanUp always removes the requestsChanged handler, so a change from null in between
+			// leaves no handler behind.
 			if (_logic.Clan != null)
 			{
 				if (_logic.Clan.requests != null)
@@ -363,8 +363,9 @@ namespace Rambo.Gui.Controllers.Clans
 			_logic.Data.self.clanRequestIdChanged -= OnClanRequestIdChangedWhileWithdrawing;
 			if (_requestForm != null)
 			{
-				_requestForm.Init(_clan.open, IsRequestSent, GetUnavailableJoinReason());
-				_requestForm.InitButton(OnClanJoinConfirmed, "clan_send_request");
+				var unavailableJoinReason = GetUnavailableJoinReason();
+				_requestForm.Init(_clan.open, IsRequestSent, unavailableJoinReason);
+				_requestForm.InitButton(String.IsNullOrEmpty(unavailableJoinReason) ? (Action<string>) OnClanJoinClicked : null, "clan_send_request");
 			}
 		}
 
@@ -671,10 +672,7 @@ namespace Rambo.Gui.Controllers.Clans
 					{
 						_logic.Clan.requests.ItemChanged -= Reinit;
 					}
-					else
-					{
-						_logic.Clan.requestsChanged -= Reinit;
-					}
+					_logic.Clan.requestsChanged -= Reinit;
 				}
 				// _logic is cleared last in this block, because the unsubscriptions above still
 				// read through it.
