@@ -99,6 +99,7 @@ namespace Rambo.Gui.Controllers.Clans
         private void UpdateContent()
         {
             CleanUp();
+            _topPlayers = null;
             _scroller.Clear();
             _carousel = new Carousel<ClanTopMemberData>(_scroller, this);
             _taskQueue = _playerInfoManager.GetClanMemberTop(_clan.id, _clan.members, false,
@@ -242,7 +243,8 @@ namespace Rambo.Gui.Controllers.Clans
             
             // Re-sorts the data already loaded instead of requesting it again; only the carousel
             // is rebuilt.
-            CleanUp();
+            if (_topPlayers != null)
+                CleanUp();
             _scroller.Clear();
             _carousel = new Carousel<ClanTopMemberData>(_scroller, this);
             SortAndShow(sortType);
