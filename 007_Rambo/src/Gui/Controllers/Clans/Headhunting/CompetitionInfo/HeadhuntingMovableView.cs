@@ -26,7 +26,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 			set
 			{
 				// Coroutines cannot start on inactive objects, so updates while hidden are dropped
-				// until Start reapplies them.
+				// until Start or OnEnable reapplies them.
 				if (gameObject.activeInHierarchy)
 				{
 					StartCoroutine(Move(value));
@@ -52,6 +52,15 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 			if (ContainsViewModel)
 			{
 				// Applies progress that may have been set before the object became active.
+				Progress = ViewModel.Progress;
+			}
+		}
+
+		private void OnEnable()
+		{
+			// Reapplies progress that may have changed while the object was hidden.
+			if (_firstMoveComplete && ContainsViewModel)
+			{
 				Progress = ViewModel.Progress;
 			}
 		}
