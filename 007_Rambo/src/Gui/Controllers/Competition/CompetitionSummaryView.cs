@@ -148,7 +148,7 @@ namespace Rambo.Gui.Controllers.Competition
 
             // Searches the view model's current list. If the user is absent, for example when the
             // list is restricted or only the placeholder exists, nothing scrolls.
-            var opponent = ViewModel.Opponents.FirstOrDefault(data => data.PlayerData.UserId == parameters.UserId);
+            var opponent = ViewModel.Opponents?.FirstOrDefault(data => data.PlayerData.UserId == parameters.UserId);
             if (opponent == null)
                 return;
 
