@@ -249,6 +249,8 @@ namespace Rambo.Gui.Controllers {
         private void UpdatePrevNextButtons() {
             // One or zero eligible defs leave nothing to cycle through, so both buttons are
             // hidden.
+            if(_sortedDefs == null)
+                return;
             var hideButtons = _sortedDefs.Count <= 1;
             _nextButton.gameObject.SetActive(!hideButtons);
             _prevButton.gameObject.SetActive(!hideButtons);
