@@ -201,8 +201,8 @@ namespace Rambo.Gui.Controllers
         }
 
         /// <summary>
-        /// Uses Dictionary.Add, so the same chest or resource id appearing in two gifts of one
-        /// group throws ArgumentException.
+        /// Sums the amounts when the same chest or resource id appears in two gifts of one
+        /// group.
         /// </summary>
         private void AddGiftContents(Dictionary<string, int> chests, Dictionary<string, int> resources, CommonRewardDef gift)
         {
@@ -210,7 +210,7 @@ namespace Rambo.Gui.Controllers
             {
                 foreach (var chest in gift.chests)
                 {
-                    chests.Add(chest.Key, chest.Value);
+                    chests[chest.Key] = (chests.ContainsKey(chest.Key) ? chests[chest.Key] : 0) + chest.Value;
                 }
             }
 
@@ -218,7 +218,7 @@ namespace Rambo.Gui.Controllers
             {
                 foreach (var resource in gift.resources)
                 {
-                    resources.Add(resource.Key, resource.Value);
+                    resources[resource.Key] = (resources.ContainsKey(resource.Key) ? resources[resource.Key] : 0) + resource.Value;
                 }
             }
         }
