@@ -176,13 +176,14 @@ namespace Rambo.Gui.Controllers.Elements
     }
 
     /// <summary>
-    /// Removed is raised after SlotItem is cleared, so handlers always receive null. When
+    /// Removed is raised after SlotItem is cleared, and handlers receive the removed item. When
     /// defaultSlotTypeFrame is true, the frame is redrawn as an empty "all" slot.
     /// </summary>
     public void RemoveItem(bool defaultSlotTypeFrame = false)
     {
       if (this.SlotItem == null)
         return;
+      AbilitiesSlot.AbilitiesSlotItem removedItem = this.SlotItem;
       this.SlotItem = (AbilitiesSlot.AbilitiesSlotItem) null;
       this.State = AbilitiesSlot.SlotState.Empty;
       if ((UnityEngine.Object) this._icon != (UnityEngine.Object) null)
@@ -193,7 +194,7 @@ namespace Rambo.Gui.Controllers.Elements
         this.Init(this._logic, AbilitiesSlot.SlotAbilityType.all.ToString(), this.State.ToString());
       if (this.Removed == null)
         return;
-      this.Removed(this.SlotItem);
+      this.Removed(removedItem);
     }
 
     public void SetSelected(bool value)
