@@ -50,7 +50,7 @@ namespace Rambo.Gui.Controllers.Elements
 		/// Builds the ability cards, then greys out each card the user lacks and rewires its
 		/// tooltip to either insert an owned card or open the shop. userAbilityCards maps card id
 		/// to level to count and is decremented here, so pass a copy if the caller still needs the
-		/// counts. selectedSlot is dereferenced without a null check.
+		/// counts. When selectedSlot is null, the insert button is disabled.
 		/// </summary>
 		public void Init(ISharedLogic logic, Services.ViewServices.IGuiManager guiManager, string bonusId, int rank, Dictionary<string, Dictionary<int, int>> userAbilityCards, Action<string, int> insertBonus = null, Action<string, int> insertAbility = null, Action disabledAction = null, AbilitiesSlot selectedSlot = null)
 		{
@@ -69,7 +69,7 @@ namespace Rambo.Gui.Controllers.Elements
 
 				// The insert button is disabled unless the selected slot has the same type as this
 				// card and is not blocked.
-				bool actionDisabled = selectedSlot.SlotType != abilityItem.SlotType || selectedSlot.State == AbilitiesSlot.SlotState.Blocked;
+				bool actionDisabled = selectedSlot == null || selectedSlot.SlotType != abilityItem.SlotType || selectedSlot.State == AbilitiesSlot.SlotState.Blocked;
 
 				// A card counts as owned when the user has at least one copy at its level or
 				// higher. For example, a level 2 card is satisfied by {3: 1} but not by {1: 5} or
