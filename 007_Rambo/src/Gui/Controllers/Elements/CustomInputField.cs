@@ -162,7 +162,7 @@ namespace Rambo.Gui.Controllers.Elements
             _blinkCnt = 0;
             float timePass = 0;
             
-            LerpColorData placeholderLerpData = new LerpColorData
+            LerpColorData placeholderLerpData = _placeholder == null ? null : new LerpColorData
             {
                 Text = _placeholder,
                 InitialColor = _placeholderColor1,
@@ -181,7 +181,10 @@ namespace Rambo.Gui.Controllers.Elements
             {
                 timePass += Time.deltaTime;
 
-                LerpTextColor(placeholderLerpData, timePass);
+                if (placeholderLerpData != null)
+                {
+                    LerpTextColor(placeholderLerpData, timePass);
+                }
                 LerpTextColor(textLerpData, timePass);
                 
 
