@@ -21,6 +21,7 @@ namespace Rambo.Gui.Controllers.Elements {
         private DataCenter _dataCenter;
         private GuiManager _guiManager;
         private ITickEvent _nextChestTick;
+        private bool _hiddenByPanel;
 
         private readonly List<FreeChestPanelItem> _chestItems = new List<FreeChestPanelItem>();
 
@@ -62,10 +63,10 @@ namespace Rambo.Gui.Controllers.Elements {
         }
 
         /// <summary>
-        /// Rebuilds every item from scratch; an inactive panel skips this and stays hidden.
+        /// Rebuilds every item from scratch; a panel hidden from outside skips this and stays hidden.
         /// </summary>
         private void Init() {
-            if (!gameObject.activeSelf) {
+            if (!gameObject.activeSelf && !_hiddenByPanel) {
                 return;
             }
             // Drop the pending tick before rescheduling so only one refresh timer is ever live.
@@ -171,6 +172,7 @@ namespace Rambo.Gui.Controllers.Elements {
                 showPanel = false;
             }
 
+            _hiddenByPanel = !showPanel;
             gameObject.SetActive(showPanel);
 
             var screenLocal = _guiManager.TryGet<ScreenLocal>();
