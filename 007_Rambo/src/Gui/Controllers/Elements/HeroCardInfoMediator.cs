@@ -359,6 +359,7 @@ namespace Rambo.Gui.Controllers.Elements
     /// </summary>
     public void Clear()
     {
+      RemoveOwnedHeroListeners();
       _hero = null;
       ShowDeathTimer(false);
       _stars.Clear();
