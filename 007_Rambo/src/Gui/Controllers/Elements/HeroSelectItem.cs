@@ -410,10 +410,7 @@ namespace Rambo.Gui.Controllers.Elements
 			SetActiveBlock(_heroBlock);
 
 			_showInfoButton = showInfoButton;
-			if(!_showInfoButton)
-			{
-				_infoButton.gameObject.SetActive(false);
-			}
+			_infoButton.gameObject.SetActive(_showInfoButton);
 
 			// Clan war and rare comparers, or an NPC chain assignment, make the hero info view use
 			// its specific display.
