@@ -192,8 +192,11 @@ namespace Rambo.Gui.Controllers.Elements
             });
 
             Locked = false;
-            // Compares against _curHeadquartersLevel before Init sets it below, so on a first call
-            // the field still holds its default of 0.
+            // Reads the current headquarters level the same way Init does, before comparing.
+            if (GameStateTools.IsCarrier(GameStateManager.GameState))
+                _curHeadquartersLevel = _dataCenter.MapModel.HeadquartersModel.Level;
+            else
+                _curHeadquartersLevel = _dataCenter.MapModel.OwnHeadquartersLevel;
             if(lockedAreaModel.Def.levels[lockedAreaModel.Level].upgrade.restriction.headquarterLevel > _curHeadquartersLevel)
             {
                 Locked = true;
