@@ -45,6 +45,7 @@ namespace Rambo.Gui.Controllers.Elements
                             CurrentPage = indx;
                         });
                         newButton.onClick = clickEvent;
+                        newButton.image.overrideSprite = i == _currentPage ? _selected : null;
                         _buttons[i] = newButton;
                     }
                 }
