@@ -219,15 +219,19 @@ namespace Rambo.Gui.Controllers.Elements {
                 if (discount != null) {
                     var discountTuple = discount.FirstOrDefault(d => d.Value == _productId);
                     if(discountTuple.Key != null) {
-                        // First() throws if either product is missing from the payment store
-                        // items, so this relies on payments being loaded.
-                        var discountItemPrice = _payments.InAppItems.First(i => i.ProductId == discountTuple.Key).Price;
-                        var curItemPrice = _payments.InAppItems.First(i => i.ProductId == _productId).Price;
-                        // Percent saved against the pricier item, e.g. price 4 vs 5 gives round((1
-                        // - 0.8) * 100) = 20, shown as "-20%".
-                        var calculatedDiscount = Mathf.RoundToInt((1f - (float)curItemPrice/discountItemPrice) * 100);
-                        discountText = string.Format("-{0}\n%", calculatedDiscount);
-                        isDiscount = true;
+                        // No discount badge is shown while either product is missing from the
+                        // payment store items, e.g. before payments are loaded.
+                        var discountStoreItem = _payments.InAppItems.FirstOrDefault(i => i.ProductId == discountTuple.Key);
+                        var curStoreItem = _payments.InAppItems.FirstOrDefault(i => i.ProductId == _productId);
+                        if (discountStoreItem != null && curStoreItem != null) {
+                            var discountItemPrice = discountStoreItem.Price;
+                            var curItemPrice = curStoreItem.Price;
+                            // Percent saved against the pricier item, e.g. price 4 vs 5 gives round((1
+                            // - 0.8) * 100) = 20, shown as "-20%".
+                            var calculatedDiscount = Mathf.RoundToInt((1f - (float)curItemPrice/discountItemPrice) * 100);
+                            discountText = string.Format("-{0}\n%", calculatedDiscount);
+                            isDiscount = true;
+                        }
                     }
                 } else {
                     DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>> bonus = null;
