@@ -58,9 +58,10 @@ namespace Rambo.Gui.Controllers.Elements
             if (_listener != null)
                 _listener.ProgressChanged(_curProgress);
 
-            // The animation ends when the shown progress reaches the target; Completed fires once
-            // and Update then does nothing until the next Recalculate.
-            _recalculated = Math.Abs(_curProgress - _progress) <= Mathf.Epsilon;
+            // The animation ends when the shown progress reaches the target or the fill duration
+            // has passed; Completed fires once and Update then does nothing until the next Recalculate.
+            _recalculated = Math.Abs(_curProgress - _progress) <= Mathf.Epsilon
+                || Time.time - _startTime >= _fillDuration;
 
             if (_recalculated && _listener != null)
                 _listener.Completed();
@@ -88,9 +89,8 @@ namespace Rambo.Gui.Controllers.Elements
             // smoothly.
             _startProgress = _curProgress;
 
-            // With no positive capacity the bar drops to zero, unless immediate, which divides
-            // anyway.
-            if (_capacity > Mathf.Epsilon || immediate)
+            // With no positive capacity the bar drops to zero.
+            if (_capacity > Mathf.Epsilon)
                 _progress = (float)_currentValue / _capacity;
             else
                 _progress = _startProgress = 0;
