@@ -42,10 +42,9 @@ namespace Rambo.Gui.Controllers.Elements
             int numOfRow = Mathf.CeilToInt((float)capacity / numOfCol);
             Vector2 spriteSize = GetSize();
             // Spacing fills the available width but is capped at element size plus margin. With
-            // one column or one row the divisor is zero, so the float result is infinite or NaN
-            // and the Min falls to the cap.
-            float horizontalSpacing = Mathf.Min((_rectTransform.sizeDelta.x - spriteSize.x * scale) / (numOfCol - 1), spriteSize.x * scale + _maxMargin.x);
-            float verticalSpacing = Mathf.Min((_rectTransform.sizeDelta.y - spriteSize.y * scale) / (numOfRow- 1), spriteSize.y * scale + _maxMargin.y);
+            // one column or one row the divisor would be zero, so the cap is used directly.
+            float horizontalSpacing = numOfCol > 1 ? Mathf.Min((_rectTransform.sizeDelta.x - spriteSize.x * scale) / (numOfCol - 1), spriteSize.x * scale + _maxMargin.x) : spriteSize.x * scale + _maxMargin.x;
+            float verticalSpacing = numOfRow > 1 ? Mathf.Min((_rectTransform.sizeDelta.y - spriteSize.y * scale) / (numOfRow- 1), spriteSize.y * scale + _maxMargin.y) : spriteSize.y * scale + _maxMargin.y;
             // Rows are centred vertically around the parent's origin, starting from the top.
             float verticalBegin = verticalSpacing * (numOfRow - 1) / 2;
 
