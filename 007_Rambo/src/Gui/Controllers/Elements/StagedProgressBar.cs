@@ -58,6 +58,7 @@ namespace Rambo.Gui.Controllers.Elements
         {
             // The animation starts from the value currently shown, so interrupting one animation
             // continues smoothly from the present point.
+            _errorMode = false;
             if (withAnimation)
             {
                 _startValue = _currentValue;
@@ -116,6 +117,7 @@ namespace Rambo.Gui.Controllers.Elements
                 _progressImage.SetNativeSize();
                 // A custom sprite is shown full and taken as the new reference size for sliced
                 // drawing.
+                _startRect = _progressImage.rectTransform.rect;
                 _currentProgress = 1f;
             }
             else
@@ -124,7 +126,6 @@ namespace Rambo.Gui.Controllers.Elements
             }
 
             UpdateProgressBar();
-            _startRect = _progressImage.rectTransform.rect;
         }
 
         private void Awake()
@@ -147,8 +148,8 @@ namespace Rambo.Gui.Controllers.Elements
 
         private void Update()
         {
-            // Once a value falls outside every stage, animation stops for good, since _errorMode
-            // is never cleared.
+            // Once a value falls outside every stage, animation stops until the next SetValue
+            // clears _errorMode.
             if (!_isAnimationInProgress || _errorMode)
             {
                 return;
