@@ -23,7 +23,7 @@ namespace Rambo.Gui.Controllers.Elements.Tooltips
 			
 			// If the popup was hidden, the mouse release that opened it must not close it; the
 			// first release only sets this to true.
-			_canDisable = !gameObject.activeSelf;
+			_canDisable = gameObject.activeSelf;
 			gameObject.SetActive(true);
 
 
