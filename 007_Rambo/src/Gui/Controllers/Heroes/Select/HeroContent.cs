@@ -96,9 +96,8 @@ namespace Rambo.Gui.Controllers.Heroes.Select
 
                 var timeA = a.Hero.RentData.RemainingUnlockTime.Value;
                 var timeB = b.Hero.RentData.RemainingUnlockTime.Value;
-                // Equal times return 1 instead of 0, so two heroes with the same remaining time
-                // compare inconsistently in both directions.
-                return timeA < timeB ? -1 : 1;
+                // Equal times return 0, so two heroes with the same remaining time compare equal.
+                return timeA < timeB ? -1 : (timeA > timeB ? 1 : 0);
             }
         }
 
@@ -333,7 +332,10 @@ namespace Rambo.Gui.Controllers.Heroes.Select
         public override void Clear()
         {
             base.Clear();
-            _filterView.SetActive(false);
+            if (_filterView != null)
+            {
+                _filterView.SetActive(false);
+            }
             RemoveListeners();
         }
 
@@ -585,6 +587,11 @@ namespace Rambo.Gui.Controllers.Heroes.Select
 
         private void AddListeners()
         {
+            if (_logic.Data.self.heroes == null)
+            {
+                return;
+            }
+
             foreach (var pair in _logic.Data.self.heroes)
             {
                 _logic.Data.self.heroes[pair.Key].lockedChanged += OnHeroLocked;
@@ -613,10 +620,13 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                 return;
             }
 
-            foreach (var pair in _logic.Data.self.heroes)
+            if (_logic.Data.self.heroes != null)
             {
-                _logic.Data.self.heroes[pair.Key].lockedChanged -= OnHeroLocked;
-                _logic.Data.self.heroes[pair.Key].labelChanged -= HeroLabelChanged;
+                foreach (var pair in _logic.Data.self.heroes)
+                {
+                    _logic.Data.self.heroes[pair.Key].lockedChanged -= OnHeroLocked;
+                    _logic.Data.self.heroes[pair.Key].labelChanged -= HeroLabelChanged;
+                }
             }
 
             if (_filterView != null && _filterView.ContainsViewModel)
