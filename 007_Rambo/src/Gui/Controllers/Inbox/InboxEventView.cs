@@ -38,8 +38,9 @@ namespace Rambo.Gui.Controllers.Inbox
             set
             {
                 _parameters = value;
-                // The checkmarks are rebuilt on every assignment; a null value throws here.
-                _checkmarks.Init(value.TotlaCount, value.CompleteCount, value.Text);
+                // The checkmarks are rebuilt on every non-null assignment.
+                if (value != null)
+                    _checkmarks.Init(value.TotlaCount, value.CompleteCount, value.Text);
             }
         }
  
