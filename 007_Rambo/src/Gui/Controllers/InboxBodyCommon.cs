@@ -142,7 +142,7 @@ namespace Rambo.Gui.Controllers
             // then.
             dataCenter.InboxModel.TryLoadSpriteToImage(_inboxItemData, _image, () =>
             {
-                if (gameObject != null)
+                if (this != null)
                 {
                     StartCoroutine(SetupScrollBar());
                 }
@@ -281,6 +281,11 @@ namespace Rambo.Gui.Controllers
 
         void OnTimeChanged(long time)
         {
+	        if (this == null)
+	        {
+		        return;
+	        }
+
 	        // Reaching zero closes the inbox, except while counting down to an npcChain start,
 	        // when SetupNpcChain's tick switches the panel instead.
 	        var closeInbox = true;
