@@ -137,6 +137,15 @@ namespace Rambo.Gui.Controllers
 
 			_listItems.Clear();
 
+			// The group is rebuilt together with the list items.
+			if (_news != null)
+			{
+				_news.Changed -= OnNewsSelected;
+				_news.Dispose();
+			}
+			_news = new SelectableGroup();
+			_news.Changed += OnNewsSelected;
+
 			// Newest first, so index 0 is always the most recent message.
 			List<InboxMessage> list = _dataCenter.InboxModel.GetItems().OrderByDescending(z => z.time).ToList();
 
@@ -250,8 +259,8 @@ namespace Rambo.Gui.Controllers
 		private void CreateBody(InboxListItem item)
 		{
 			_bodyCommon.Init(_logic, _dataCenter, item.InboxItemData, this, ref _timeChanged, true);
-			// Adds a handler each time a message is shown, so the same body can hold more than one
-			// subscription.
+			// Removing before adding keeps a single subscription on the shared body.
+			_bodyCommon.HeroPresentationClicked -= GoToPresentation;
 			_bodyCommon.HeroPresentationClicked += GoToPresentation;
 			_bodyCommon.gameObject.SetActive(true);
 		}
