@@ -79,6 +79,7 @@ namespace Rambo.Gui.Controllers.Indicators
             // through the watcher.
             if (!_npcChainNewsWatcher.HasNews())
             {
+                PropertyChanged(() => Visible);
                 return;
             }
 
