@@ -27,7 +27,8 @@ namespace Rambo.Gui.Controllers.Indicators
 
         public override void RemoveIndicator(IIndicatorView indicator)
         {
-            // Active-change handler stays attached; only the close handler is detached here.
+            // Both the active-change and close handlers are detached here.
+            indicator.OnActiveChange -= OnIndicatorActiveChange;
             indicator.CloseHandler -= OnIndicatorClose;
             _indicators.Remove(indicator);
             _activeIndicators.Remove(indicator);
