@@ -121,6 +121,7 @@ namespace Rambo.Gui.Controllers.Indicators
 
         public override void RemoveIndicator(IIndicatorView indicator)
         {
+            indicator.OnActiveChange -= OnIndicatorActiveChange;
             _indicators.Remove(indicator);
             _activeIndicators.Remove(indicator);
 
