@@ -119,6 +119,7 @@ namespace Rambo.Gui.Controllers.Indicators
             // Disabling ends coroutines, so alpha stays wherever the tween was until the next Fade
             // or SkipAnimation.
             StopAllCoroutines();
+            alphaTweenCoroutine = null;
         }
 
         private IEnumerator AlphaTweenCoroutine()
