@@ -360,8 +360,8 @@ namespace Rambo.Gui.Controllers
             if (inboxItem.type == "event")
             {
                 MissionState eventMission = _dataCenter.Missions.GetActiveEventMission();
-                // This never creates a badge for an "event" message; it only updates or removes a
-                // badge that already exists.
+                // A badge for an "event" message is created only while an event mission is running
+                // or scheduled; otherwise an existing badge is removed.
                 IIndicatorView iconView = GetInboxIndicator(inboxItem, false);
                 if (eventMission != null)
                 {
@@ -373,6 +373,7 @@ namespace Rambo.Gui.Controllers
                     }
                     else
                     {
+                        iconView = GetInboxIndicator(inboxItem, true);
                         if (iconView != null)
                             (iconView.GetViewModel() as InboxEventIndicatorViewModel).SetUp(inboxItem, 
                                 eventMission.defId, eventMission.endTime.GetValueOrDefault());
@@ -388,6 +389,7 @@ namespace Rambo.Gui.Controllers
                         missions[mId].startTime <= time && time < missions[mId].startTime + missions[mId].duration);
                     if (missionId != null)
                     {
+                        iconView = GetInboxIndicator(inboxItem, true);
                         if (iconView != null)
                             (iconView.GetViewModel() as InboxEventIndicatorViewModel).SetUp(inboxItem, missionId,
                                 missions[missionId].startTime.GetValueOrDefault() +
