@@ -532,6 +532,9 @@ namespace Rambo.Tests
 			GameStart.Tap(wheel, "PlayButton");
 			var turning = GameStart.Field<Rambo.Gui.Controllers.Lottery.LotteryWheelController>(wheel, "_wheelController");
 			GameStart.RunUntil(() => GameStart.Field<string>(turning, "_currentState") == "play", "the wheel turns");
+			// The back button while it turns, its close button locked: the wheel stays.
+			gui.OnAndroidBackButtonPressed();
+			Assert.NotNull(gui.TryGet<Rambo.Gui.Controllers.Lottery.WheelLotteryPresentation>());
 			Time.timeScale = 100;
 			try
 			{

@@ -63,6 +63,8 @@ namespace Rambo.Gui.Controllers.Lottery
 
         private int _realTokenCost;
 
+        private bool _closeAllowed = true;
+
         private void LoadTokenIcons(HeroBoostConsumableDef consumable)
         {
             foreach (Icon icon in _tokenIcons)
@@ -359,6 +361,7 @@ namespace Rambo.Gui.Controllers.Lottery
             // Close is locked during server calls and animations so the screen cannot close
             // mid-spin.
             _closeButton.Lock(!enabled, this);
+            _closeAllowed = enabled;
         }
 
         private void SetTokensValue(int newTokensCount)
@@ -406,6 +409,11 @@ namespace Rambo.Gui.Controllers.Lottery
 
         public override bool OnAndroidBackButton()
         {
+            if (!_closeAllowed)
+            {
+                return true;
+            }
+
             Close();
             return true;
         }
