@@ -26,6 +26,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         private void OnStageChanged(MiniGameStageChanged parameters)
         {
             RefreshContent();
+            OnMiniGameChanged();
         }
         
         /// <summary>
