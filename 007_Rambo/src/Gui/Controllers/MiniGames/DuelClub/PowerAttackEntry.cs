@@ -79,9 +79,9 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
                 sb.AppendLine(BattleModifierHelper.GetEffectText(Use<SharedLogic.ISharedLogic>(), modifierIdx, _descriptionValueColor));
             }
 
-            // Drops the final newline added by AppendLine; with no modifiers, the length would
-            // become -1 and throw.
-            sb.Length -= 1; //remove last \n
+            // Drops the final newline added by AppendLine; with no modifiers, there is nothing
+            // to drop.
+            if (sb.Length > 0) sb.Length -= 1; //remove last \n
             return sb.ToString().AsLocalized();
         }
 
