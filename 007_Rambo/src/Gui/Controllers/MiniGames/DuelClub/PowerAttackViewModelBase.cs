@@ -56,6 +56,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         public void SetOpponentId(string opponentId)
         {
             _opponentId = opponentId;
+            if (_entries != null)
             foreach (var entry in _entries)
             {
                 entry.SetOpponentId(opponentId);
@@ -83,9 +84,10 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
             Subscribe<ModifierGenerated>(OnModifierGenerated);
             Subscribe<ModifierRemoved>(OnModifierRemoved);
 
-            // If there is no power attack entry, FindIndex returns -1 and SetEntry would index the
-            // list with -1.
-            SetEntry(GetDefaultEntryIndex());
+            // If there is no power attack entry, FindIndex returns -1, so the first entry is used,
+            // and an empty list leaves no entry selected.
+            if (_entries.Count > 0)
+                SetEntry(Math.Max(0, GetDefaultEntryIndex()));
         }
 
         /// <summary>
@@ -152,7 +154,7 @@ namespace Rambo.Gui.Controllers.MiniGames.DuelClub
         /// </summary>
         private void UpdateButton()
         {
-            if (ButtonViewModel == null) return;
+            if (ButtonViewModel == null || _currentIndex < 0) return;
             ButtonViewModel.SetIsEnabled(CurrentEntry.IsButtonEnabled);
         }
 
