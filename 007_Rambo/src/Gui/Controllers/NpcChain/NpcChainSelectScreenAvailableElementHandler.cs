@@ -75,6 +75,8 @@ namespace Rambo.Gui.Controllers.NpcChain
             }
             else
             {
+                _selectDifficultyContainer.gameObject.SetActive(true);
+                _previewPanel.SetActive(false);
                 _previewNormalHeader.text = data.ChainEventDef.name.Localize();
                 _previewHardHeader.text = data.ChainEventDef.name.Localize();
                 InitNormalTooltipValues();
