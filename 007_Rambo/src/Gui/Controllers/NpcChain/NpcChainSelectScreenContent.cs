@@ -75,6 +75,7 @@ namespace Rambo.Gui.Controllers.NpcChain {
 		}
 
 		private void FillEntries() {
+			_npcChainsSets.Clear();
 			List<NpcChainSelectScreenElementData> entries = new List<NpcChainSelectScreenElementData>();
 			Dictionary<string, NpcChainEntity> events = _logic.Defs.npcChains.events;
 			foreach (KeyValuePair<string, NpcChainEntity> entity in events) {
@@ -140,9 +141,10 @@ namespace Rambo.Gui.Controllers.NpcChain {
 
 		private void Reinit() {
 			StopAllCoroutines();
-			// Nothing to rebuild before the carousel exists, which happens while waiting for chain
-			// data.
+			// Before the carousel exists, which happens while waiting for chain data, there is
+			// nothing to clear, so Init simply builds it.
 			if (_carousel == null) {
+				Init();
 				return;
 			}
 			_carousel.Clear();
