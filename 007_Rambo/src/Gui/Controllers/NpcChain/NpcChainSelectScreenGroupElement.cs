@@ -50,7 +50,7 @@ namespace Rambo.Gui.Controllers.NpcChain
                 // Each child gets the same services as its parent and is scaled down; with the
                 // default scale, a 100-unit tile becomes 84.
                 NpcChainSelectScreenElement item = _itemPrefab.gameObject.InstantiateInParent<NpcChainSelectScreenElement>(_setItemsContainer, false);
-                item.transform.localScale = new Vector3(_childItemsScale, _childItemsScale);
+                item.transform.localScale = new Vector3(_childItemsScale, _childItemsScale, 1f);
                 item.SetEnvironment(_dataCenter, _guiManager, _logic);
                 // A child whose event has vanished raises ReinitRequired, but nobody here
                 // subscribes, so it just stays on its prefab state.
