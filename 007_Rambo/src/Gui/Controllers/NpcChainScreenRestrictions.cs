@@ -49,6 +49,15 @@ namespace Rambo.Gui.Controllers
             _unitsContainer.RemoveAllChildren(z => z.gameObject.activeSelf);
             _actionsContainer.RemoveAllChildren(z => z.gameObject.activeSelf);
 
+            _unitsContainer.gameObject.SetActive(true);
+            _unitsLabel.gameObject.SetActive(true);
+            _actionsContainer.gameObject.SetActive(true);
+            _actionsLabel.gameObject.SetActive(true);
+            _heroesContainer.gameObject.SetActive(true);
+            _heroLabel.gameObject.SetActive(true);
+            _stars.gameObject.SetActive(true);
+            _levelRestrictionValue.gameObject.SetActive(true);
+
             gameObject.SetActive(false);
         }
 
