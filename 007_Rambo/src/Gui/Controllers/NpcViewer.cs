@@ -135,7 +135,10 @@ namespace Rambo.Gui.Controllers
 		/// </summary>
 		public void LoadNpcFromPrefab(GameObject prefab)
 		{
+			var resourceNpc = _resourceNpc;
+			_resourceNpc = null;
 			UnloadNpc();
+			_resourceNpc = resourceNpc;
 
 			GameObject npcGO = Instantiate(prefab);
 			_npc = npcGO.GetComponent<TutorialNpc>();
