@@ -164,17 +164,19 @@ namespace Rambo.Gui.Controllers {
 
 		private void ForbidBuyOnForeignLocation()
 		{			
-			buyButton.onClick.RemoveAllListeners();
 			_purcahseView.ViewModel.Deactivate();
 			
-			// All existing listeners were removed above, so the buy button now only returns the
+			// The purchase view is deactivated above, so the buy button now only returns the
 			// player home. It then reopens the dialog with local offers, not the tab that was
-			// showing.
-			buyButton.onClick.AddListener(() => {
-				GameStateManager.ReturnHome(() =>
-				{
-					GuiManager.ShowDialog<OfferDialog>().InitLocal();
-				});
+			// showing. SetCurTab removes this listener again on the next tab.
+			buyButton.onClick.AddListener(ReturnHomeForLocalOffers);
+		}
+
+		private void ReturnHomeForLocalOffers()
+		{
+			GameStateManager.ReturnHome(() =>
+			{
+				GuiManager.ShowDialog<OfferDialog>().InitLocal();
 			});
 		}
 
@@ -320,6 +322,7 @@ namespace Rambo.Gui.Controllers {
 			}
 
 			InitContent();
+			buyButton.onClick.RemoveListener(ReturnHomeForLocalOffers);
 			_purcahseView.ViewModel.Activate(GetProductId());
 
 			if (NeedReturnHome())
