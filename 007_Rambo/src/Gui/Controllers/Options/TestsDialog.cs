@@ -29,7 +29,7 @@ namespace Rambo.Gui.Controllers.Options
 		private void AddButton(string text, UnityEngine.Events.UnityAction onClick)
 		{
 			GameObject button = _buttonPrefab.gameObject.InstantiateInParent(_buttonsContainer, false);
-			Text buttonText = button.GetComponentInChildren<Text>();
+			Text buttonText = button.GetComponentInChildren<Text>(true);
 			buttonText.text = text;
 			// The prefab may be inactive, so every copy is switched on explicitly.
 			button.GetComponent<Button>().onClick.AddListener(onClick);
