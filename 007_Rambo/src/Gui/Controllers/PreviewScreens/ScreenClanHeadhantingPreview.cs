@@ -163,9 +163,8 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
         protected override PlayerResources GetTotalResources()
         {
-            // The reward is looked up by the map id, while the level and name use the headhunting
-            // id.
-            return PlayerResources.Create(Model.GetMapRewardByIndex(_mapId));
+            // The reward is looked up by the headhunting id, as the level and name are.
+            return PlayerResources.Create(Model.GetMapRewardByIndex(_hhId));
         }
 
         protected override int GetWinRating()
