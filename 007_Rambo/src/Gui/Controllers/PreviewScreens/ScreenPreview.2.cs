@@ -259,7 +259,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
                 if (squad.heroId != null)
                 {
                     var hero = _dataCenter.HeroesModel.Heroes[(int)squad.heroId];
-                    heroIcon = hero.Def.smallIcon;
+                    heroIcon = hero != null ? hero.Def.smallIcon : null;
 
                     // Dead state is shown only when the subclass does not opt into using dead
                     // heroes.

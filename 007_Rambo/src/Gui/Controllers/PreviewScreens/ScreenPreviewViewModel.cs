@@ -244,10 +244,9 @@ namespace Rambo.Gui.Controllers.PreviewScreens
                 if (squad.heroId != null)
 			    {
 				    var hero = DataCenter.HeroesModel.Heroes[squad.heroId.Value];
-				    heroIcon = hero.Def.smallIcon;
-				    // The hero is indexed before the null check, so a hero missing from the model
-				    // fails before this check runs. Dead heroes count as dead only when
-				    // UseDeadHeroes is false.
+				    heroIcon = hero != null ? hero.Def.smallIcon : null;
+				    // A hero missing from the model fails at the indexing above. Dead heroes count
+				    // as dead only when UseDeadHeroes is false.
 				    isHeroDead = hero != null && !UseDeadHeroes && hero.Dead;
 				}
 
