@@ -205,8 +205,8 @@ namespace Rambo.Gui.Controllers
         protected override void OnDispose()
         {
             base.OnDispose();
-            // Unsubscribed before the null check below, so this line needs _dataCenter to be set.
-            _dataCenter.SalesModel.Updated -= UpdateSaleTag;
+            // Unsubscribed before the other handlers, only when _dataCenter is set.
+            if (_dataCenter != null) _dataCenter.SalesModel.Updated -= UpdateSaleTag;
             _freeDailyPanel.Dispose();
             DisposeTopRefresher();
             
