@@ -198,6 +198,7 @@ namespace Rambo.Gui.Controllers
                 // null.
                 if (availableResources != null && (availableResources.Contains(id) || id == "real"))
                 {
+                    progres.gameObject.SetActive(true);
                     progres.SetCapacity(_dataCenter.PlayerModel.GetCapacity(id));
                     progres.SetValue(_dataCenter.PlayerModel.GetResource(id), true);
                 }
