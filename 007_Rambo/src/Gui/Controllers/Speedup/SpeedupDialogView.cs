@@ -92,6 +92,7 @@ namespace Rambo.Gui.Controllers.Speedup
 				var mem = _currentButtons[newIndex];
 				_currentButtons[newIndex] = _currentButtons[i];
 				_currentButtons[i] = mem;
+				i--;
 			}
 
 			for (int i = 0; i < _currentButtons.Count; i++)
