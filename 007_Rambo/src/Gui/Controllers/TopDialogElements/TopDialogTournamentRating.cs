@@ -423,7 +423,7 @@ namespace Rambo.Gui.Controllers.TopDialogElements
 		{
 			// The timer runs only on the ratings tab and during an active tournament. It updates
 			// about once a second, with times in milliseconds.
-			if (_curTab != _ratingsButton || _dataCenter.Data.self.tournament.current == null)
+			if (_curTab != _ratingsButton || _dataCenter.Data.self.tournament == null || _dataCenter.Data.self.tournament.current == null)
 			{
 				return;
 			}
