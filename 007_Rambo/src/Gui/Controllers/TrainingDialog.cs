@@ -461,6 +461,7 @@ namespace Rambo.Gui.Controllers
                         OnTabSelected(_prevSelectedTab.GetComponent<TrainingDialogTab>());
                     };
                     squad.units.trainingCountChanged += cb;
+                    _trainingCountWaitCancel += () => { squad.units.trainingCountChanged -= cb; };
                     return;
                 }
             }
@@ -529,6 +530,11 @@ namespace Rambo.Gui.Controllers
             {
                 _trainingGround.UnitsChanged -= OnUnitChanged;
                 _trainingGround.StateChanged -= OnStateChanged;
+            }
+            if(_trainingCountWaitCancel != null)
+            {
+                _trainingCountWaitCancel();
+                _trainingCountWaitCancel = null;
             }
             // The unit def id is cleared so a rebuild never reuses the previous ground's unit.
             _unitDefId = null;
@@ -605,6 +611,7 @@ namespace Rambo.Gui.Controllers
         private string _trainingGroundDefId;
         private int _trainingGroundsLimit;
         private HeroRentableChecker _heroRentableChecker;
+        private Action _trainingCountWaitCancel;
 
         #endregion
     }
