@@ -74,12 +74,18 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
 
         private void StartWatching()
         {
+            if (_checkers == null)
+                return;
+            
             foreach (var checker in _checkers)
                 checker.HeroAvailabilityChanged += OnHeroAvailabilityChanged;
         }
 
         private void StopWatching()
         {
+            if (_checkers == null)
+                return;
+            
             foreach (var checker in _checkers)
                 checker.HeroAvailabilityChanged -= OnHeroAvailabilityChanged;
         }
