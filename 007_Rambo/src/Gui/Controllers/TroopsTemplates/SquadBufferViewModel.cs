@@ -216,7 +216,8 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
         /// </summary>
         protected override void OnDispose()
         {
-            _heroAvailabilityWatcher.Dispose();
+            if (_heroAvailabilityWatcher != null)
+                _heroAvailabilityWatcher.Dispose();
             
             Unsubscribe();
             SquadAvailabilityChanged = null;
@@ -228,7 +229,8 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
             if (_squadBuffer != null)
                 UnsubscribeFromSquadBufferEvents();
             
-            UnsubscribeFromSquadEvents();
+            if (_squadBuffer != null)
+                UnsubscribeFromSquadEvents();
         }
 
         private void UnsubscribeFromSquadBufferEvents()
