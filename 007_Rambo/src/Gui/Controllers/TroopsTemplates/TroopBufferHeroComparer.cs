@@ -23,7 +23,7 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
 
         /// <summary>
         /// Not a strict total order. Two troop members where neither is the current hero compare
-        /// equal. If both are current, each compares greater than the other.
+        /// equal. If both are current, they compare equal.
         /// </summary>
         public int Compare(ScreenHeroSelectData x, ScreenHeroSelectData y)
         {
@@ -60,7 +60,7 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
 
             if (IsCurrentHero(heroDataX))
             {
-                return 1;
+                return IsCurrentHero(heroDataY) ? 0 : 1;
             }
 
             if (IsCurrentHero(heroDataY))
