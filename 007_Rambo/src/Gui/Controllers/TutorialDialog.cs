@@ -241,6 +241,7 @@ namespace Rambo.Gui.Controllers
         {
             StopFadeInBack();
 
+            _background.enabled = true;
             _fadeInBlackAnimation = FadeInBlackAnimation(time);
             StartCoroutine(_fadeInBlackAnimation);
         }
