@@ -175,8 +175,8 @@ namespace Rambo.Gui.Controllers.Upgrade
             _upgradeDurationIcon.gameObject.SetActive(duration > 0);
             _upgradeLabel.text = "upgrade_button".Localize();
 			
-			// HandleRestrictions dereferences restriction, so a level without an upgrade block
-			// must not reach this call.
+			// A level without an upgrade block passes a null restriction, which HandleRestrictions
+			// tolerates.
 			HandleRestrictions(isUpgradable, isRestrictedWithPlayerLevel, isRestrictedWithClanLevel, isRestrictedWithHeadquartersLevel, restriction);
 
 			// Collapses the left column by moving offsetMin to the scaled offsetMax, used when no
@@ -210,7 +210,7 @@ namespace Rambo.Gui.Controllers.Upgrade
 		{       
 			var headquartersLevelRestricted = 0;
 			// Fills headquartersLevelRestricted, which is shown as + 1 as a one-based level.
-			restriction.HasHeadquartersRestriction(out headquartersLevelRestricted);
+			restriction?.HasHeadquartersRestriction(out headquartersLevelRestricted);
 			_headquartersRestriction.gameObject.SetActive(isUpgradable && isRestrictedWithHeadquartersLevel);
 			_restrictionsLabel.gameObject.SetActive(isUpgradable && (isRestrictedWithPlayerLevel || isRestrictedWithClanLevel));
 			_restrictionLevelObject.gameObject.gameObject.SetActive(isUpgradable && (isRestrictedWithPlayerLevel || isRestrictedWithClanLevel));
