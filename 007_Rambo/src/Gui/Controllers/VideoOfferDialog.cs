@@ -149,6 +149,7 @@ namespace Rambo.Gui.Controllers
             if (shouldTakeReward)
             {
                 SetModeReciveReward();
+                return;
             }
             else if (_logic.Data.self.rewardedVideoData == null || _logic.Data.self.rewardedVideoData.currentAdContentId == null)
             {
