@@ -62,7 +62,8 @@ namespace Rambo.Gui.Controllers
                 Highlight(true);
 
             // Cards locked by a filter show no tooltip.
-            _tooltip.enabled = Data.LockedByFilterReasonKey == null;
+            if (_tooltip != null)
+                _tooltip.enabled = Data.LockedByFilterReasonKey == null;
         }
 
         public static string GetGameObjectName(string defId, int level)
