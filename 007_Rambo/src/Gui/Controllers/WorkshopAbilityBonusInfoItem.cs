@@ -247,7 +247,8 @@ namespace Rambo.Gui.Controllers
 							{
 								string id = null;
 								int level = -1;
-								int bonusSlotIndex = freeSlotTypes.IndexOf(hero.abilitySlots[index].type);
+								int bonusSlotIndex = AbilitiesSlot.ParseSlotState(hero.abilitySlots[index].state) == AbilitiesSlot.SlotState.Blocked
+									? -1 : freeSlotTypes.IndexOf(hero.abilitySlots[index].type);
 								if (bonusSlotIndex >= 0)
 								{
 									id = abilityIds[bonusSlotIndex].DefId;
@@ -359,9 +360,9 @@ namespace Rambo.Gui.Controllers
 				}
 
 				// Card counts are rebuilt for each rank, so every rank is checked on its own
-				// against the full collection rather than against what earlier ranks used. Rank
-				// index i is passed as the minimum card level.
-				var abilityData = FormAbilityData(resultIds, GetAvailableAbilityCards(logic), i);
+				// against the full collection rather than against what earlier ranks used. The
+				// larger of rank index i and the required level is passed as the minimum card level.
+				var abilityData = FormAbilityData(resultIds, GetAvailableAbilityCards(logic), Math.Max(i, def.ranks[i].abilitiesLevel));
 				// Once set to false it is never reset, so the available ranks always form a prefix
 				// starting at rank 0.
 				if (abilityData.Any(z => z.Count <= 0 || z.Level < def.ranks[i].abilitiesLevel))
