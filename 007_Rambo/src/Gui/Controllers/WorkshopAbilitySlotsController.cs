@@ -100,6 +100,7 @@ namespace Rambo.Gui.Controllers {
 					tooltip.enabled = false;
 				}
 			}
+			UpdateFiltersValues();
 			SelectFreeSlot();
 			RemoveEventsSuppressed = false;
 			AllSlotsFilled = false;
