@@ -509,7 +509,7 @@ namespace Rambo.Gui.Controllers
                 if(element == null || element.Data == null)
                     return;
                 
-                if (element.Data != null)
+                if (element.Data.LockedByFilterReasonKey != null)
                 {
                     _guiManager.ShowAlert(element.Data.LockedByFilterReasonKey.Localize());
                 }
