@@ -466,9 +466,10 @@ namespace Rambo.Gui.Controllers {
 
                 var consumable = _logic.Defs.heroBoostConsumables[c.Key];
                 if (consumable.IsClanMaterial()) {
-                    // Indexes members by the player's id without checking the key, unlike the
+                    // Indexes members by the player's id only after checking the key, like the
                     // refresh above.
-                    if (_logic.Clan != null && _logic.Clan.members[_logic.Data.self.userId].clanHeroBoostConsumables != null
+                    if (_logic.Clan != null && _logic.Clan.members.ContainsKey(_logic.Data.self.userId)
+                        && _logic.Clan.members[_logic.Data.self.userId].clanHeroBoostConsumables != null
                         && _logic.Clan.members[_logic.Data.self.userId].clanHeroBoostConsumables.ContainsKey(c.Key)) {
                         result.AvailableCount = _logic.Clan.members[_logic.Data.self.userId].clanHeroBoostConsumables[c.Key];
                     }
