@@ -33,7 +33,7 @@ namespace Rambo.Gui.Data {
 		/// </summary>
 		public void Awake()
 		{
-			UnityEngine.Object target = _component ?? _target;
+			UnityEngine.Object target = _component != null ? _component : _target;
 			_action = (System.Action)Delegate.CreateDelegate(
 				typeof(Action), 
 				target, 
