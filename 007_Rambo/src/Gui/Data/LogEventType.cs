@@ -26,8 +26,7 @@ namespace Rambo.Gui.Data
 		private SharedLogic.ISharedLogic _logic;
 
 		/// <summary>
-		/// An unknown report type is logged but leaves res null, so the assignment to its fields
-		/// then throws.
+		/// An unknown report type is logged and shown with the generic player report layout.
 		/// </summary>
 		public static LogEventType Create(BattleReport battleReport, SharedLogic.ISharedLogic logic)
 		{
@@ -55,6 +54,7 @@ namespace Rambo.Gui.Data
 					break;
 				default:
 					Elravan.Log.Tracer.LogError("unknown battle report type: " + battleReport, Elravan.Log.TagType.SHARED | Elravan.Log.TagType.GUI);
+					res = new PlayerLogEventType();
 					break;
 			}
 			res._battleReport = battleReport;
