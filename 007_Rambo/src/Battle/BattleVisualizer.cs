@@ -274,7 +274,8 @@ namespace Rambo.Battle {
 				UnityEngine.Object loadedPrefab = ResourceStorage.Instance.Get<UnityEngine.Object>(prefabs.DestroyedPrefabId).Asset;
 				if (loadedPrefab != null) {
 					UnityEngine.GameObject deadMapItem = UnityEngine.Object.Instantiate(loadedPrefab, new UnityEngine.Vector3((float)pos.x, 0, (float)pos.y), UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
-					MapItem mapItem = deadMapItem.GetComponent<View.MapItem>() ?? deadMapItem.AddComponent<MapItem>();
+					MapItem mapItem = deadMapItem.GetComponent<View.MapItem>();
+					if (mapItem == null) mapItem = deadMapItem.AddComponent<MapItem>();
 					_deadMapItems [objId] = mapItem;
 					GameObjectManager.Instance.MoveToParent(GoType.Battle, deadMapItem.transform);
 					deadMapItem.SetActive (false);
@@ -346,7 +347,8 @@ namespace Rambo.Battle {
 			if (obj == null) {
 				throw new System.Exception("Can't instantiate object");
 			}
-			MapItem mapItem = obj.GetComponent<MapItem>() ?? obj.AddComponent<MapItem>();
+			MapItem mapItem = obj.GetComponent<MapItem>();
+			if (mapItem == null) mapItem = obj.AddComponent<MapItem>();
 			_mapItems[objId] = mapItem;
 
 			mapItem.ObjectId = objId;

@@ -96,8 +96,8 @@ namespace Rambo.Gui
         public static Rambo.Input.ExtendedEventTrigger InitEventTrigger(GameObject gameObject,
             Dictionary<UnityEngine.EventSystems.EventTriggerType, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>> callbacks)
         {
-            var trigger = gameObject.GetComponent<Rambo.Input.ExtendedEventTrigger>() ??
-                          gameObject.AddComponent<Rambo.Input.ExtendedEventTrigger>();
+            var trigger = gameObject.GetComponent<Rambo.Input.ExtendedEventTrigger>();
+            if (trigger == null) trigger = gameObject.AddComponent<Rambo.Input.ExtendedEventTrigger>();
 
             // A newly added component may have a null list.
             trigger.triggers ??= new List<UnityEngine.EventSystems.EventTrigger.Entry>();
