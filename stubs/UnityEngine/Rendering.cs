@@ -243,6 +243,15 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>The engine's sorting layers: the stand-in defines no layers of its own, so each layer's order is its id.</summary>
+	public static class SortingLayer
+	{
+		public static int GetLayerValueFromID(int id)
+		{
+			return id;
+		}
+	}
+
 	public sealed class CanvasGroup : Behaviour
 	{
 		[SerializeField] private float _alpha = 1f;

@@ -175,7 +175,7 @@ namespace Rambo.Gui
         public IGuiView GetTopVisibleDialog()
         {
             int topSiblingIndex = -1;
-            int topLayer = -1;
+            int topLayer = int.MinValue;
             int topOrder = -1;
             
             IGuiView topView = null;
@@ -191,7 +191,7 @@ namespace Rambo.Gui
                 // Assumes every dialog has a Canvas on itself or a parent; without one this
                 // throws.
                 Canvas elementCanvas = elementTransform.GetComponentInParent<Canvas>();
-                int elementLayer = elementCanvas.sortingLayerID;
+                int elementLayer = SortingLayer.GetLayerValueFromID(elementCanvas.sortingLayerID);
                 int elementOrder = elementCanvas.sortingOrder;
                 int elementSiblingIndex = elementTransform.GetSiblingIndex();
                 
