@@ -55,10 +55,9 @@ namespace Rambo.Gui
                     var heroDead = false;
                     if(squadData.heroId != null)
                     {
-                        // The icon is read before the null check, so the check only guards reading
-                        // Dead.
+                        // The icon and Dead are read only when the hero exists.
                         var hero = _dataCenter.HeroesModel.Heroes[(int)squadData.heroId];
-                        heroIcon = hero.Def.smallIcon;
+                        heroIcon = hero?.Def.smallIcon;
                         if(hero != null)
                             heroDead = hero.Dead;
                     }
