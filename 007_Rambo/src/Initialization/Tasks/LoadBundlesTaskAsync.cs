@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RSG;
 using Rambo.Initialization.Abstract;
+using Rambo.Initialization.Promise;
 using Elravan.Common;
 using Elravan.Resources;
 using Elravan.Log;
@@ -58,7 +59,8 @@ namespace Rambo.Initialization.Tasks
 				OnComplete();
 				return;
 			})
-			.Then(_=>LoadCommon());
+			.Then(_=>LoadCommon())
+			.Catch(ex => OnError(new LoadingNodeFailedException(this, exception: ex)));
 		}
 
 		protected override float GetTotalVolume()
