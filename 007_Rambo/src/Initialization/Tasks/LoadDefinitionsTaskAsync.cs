@@ -68,11 +68,12 @@ namespace Rambo.Initialization.Tasks
 			}
 			catch (Exception e)
 			{
-				// The request is marked with a JSON format error before the exception is rethrown,
+				// The request is marked with a JSON format error before the failure is reported,
 				// so OnComplete never runs for a body that fails to parse.
 				_request.SetError(LoaderErrorCode.JSON_BAD_FORMAT, e.ToString());
 
-				throw;
+				OnError(new LoadingNodeFailedException(this, null));
+				return;
 			}
 
 			OnComplete();
