@@ -176,7 +176,7 @@ namespace Rambo.Locales
 					var goToNewLine = false;
 					// Only detects whether a link starts on one line and ends past the next line's
 					// start.
-					for (var line = 0; line < textGenerator.lineCount - 2; line++)
+					for (var line = 0; line < textGenerator.lineCount - 1; line++)
 					{
 						if (textGenerator.lines[line].startCharIdx <= charsId[0] &&
 						    textGenerator.lines[line + 1].startCharIdx > charsId[0])
@@ -234,17 +234,17 @@ namespace Rambo.Locales
 								// is used instead.
 								if (charsId[1]*4 + 3 > textGenerator.vertexCount - 1)
 								{
-									areaForClass[pair.Key][charsSeparationId].Add(new Rect( textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x ,
-										textGenerator.verts[textGenerator.vertexCount - 5].position.y,
-										textGenerator.verts[textGenerator.vertexCount - 3].position.x - textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x,
-										textGenerator.lines[line+1].height));
+									areaForClass[pair.Key][charsSeparationId].Add(new Rect( textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x * scaleFactor,
+										textGenerator.verts[textGenerator.vertexCount - 5].position.y * scaleFactor,
+										(textGenerator.verts[textGenerator.vertexCount - 3].position.x - textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x) * scaleFactor,
+										textGenerator.lines[line+1].height * scaleFactor));
 								}
 								else
 								{
-									areaForClass[pair.Key][charsSeparationId].Add(new Rect(textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x,
-										textGenerator.verts[charsId[1]*4+3].position.y,
-										textGenerator.verts[charsId[1]*4+1].position.x - textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x,
-										textGenerator.lines[line+1].height));
+									areaForClass[pair.Key][charsSeparationId].Add(new Rect(textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x * scaleFactor,
+										textGenerator.verts[charsId[1]*4+3].position.y * scaleFactor,
+										(textGenerator.verts[charsId[1]*4+1].position.x - textGenerator.verts[textGenerator.lines[line+1].startCharIdx*4].position.x) * scaleFactor,
+										textGenerator.lines[line+1].height * scaleFactor));
 								}
 
 							}
@@ -358,7 +358,7 @@ namespace Rambo.Locales
 						for (var ide = 0; ide < id.Length; ide++)
 						{
 							var orgCharId = id[ide];
-							if (orgCharId >= nextStrIndex && orgCharId <= lastIndex)
+							if (orgCharId >= nextStrIndex && orgCharId < lastIndex)
 							{
 								var itemGap = lastIndex - orgCharId;
 								processedTextCharsIdForClass[pair.Key][idId][ide] = strBuilder.Length - itemGap+2;
