@@ -48,6 +48,7 @@ namespace Rambo.Models
             Logic.Data.self.buffsChanged += OnBuffsChanged;
             if (Logic.Data.self.buffs != null)
             {
+                Logic.Data.self.buffs.ItemChanged -= BuffsOnItemChanged;
                 Logic.Data.self.buffs.ItemChanged += BuffsOnItemChanged;
             }
             // The player's data comes anew (self) with each switch back to his own map: its buffs
