@@ -179,6 +179,24 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// A clan's info asked again while its first answer is on its way (as a second tap on its row asks it) answers
+		/// both; asked then with its members' profiles, the info kept without them is asked anew: its leader's profile is in.
+		/// </summary>
+		[Fact]
+		public void AClansInfoAskedTwiceAnswersBothAndAskedWithProfilesHasThem()
+		{
+			GameStart.ToHomeBase(_host);
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
+			Rambo.Models.ClanInfoManager.ClanInfo first = null, second = null, full = null;
+			clans.GetClanInfo("c1", false, i => first = i);
+			clans.GetClanInfo("c1", false, i => second = i);
+			GameStart.RunUntil(() => first != null && second != null, "both answered");
+			clans.GetClanInfo("c1", true, i => full = i, false);
+			GameStart.RunUntil(() => full != null, "the info with the profiles");
+			Assert.Contains(full.memberInfos.Values, m => m.playerInfo != null);
+		}
+
+		/// <summary>
 		/// The top button opens the top dialog on its tournament tab, which tells a player below the tournament's
 		/// level of it and marks no league of the two it shows; the top tab ranks the players the stand-in keeps
 		/// with the place icons, its regional and global buttons switch the list (the region asked for, or none), the

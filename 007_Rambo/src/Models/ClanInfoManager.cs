@@ -39,6 +39,7 @@ namespace Rambo.Models
 
 		private List<ClanInfo> _cachedClanInfos = new List<ClanInfo>();
 		private Dictionary<string, List<HttpRequest>> _clanInfoRequests = new Dictionary<string, List<HttpRequest>>();
+		private Dictionary<string, List<CancelableAction<ClanInfo>>> _clanInfoWaiters = new Dictionary<string, List<CancelableAction<ClanInfo>>>();
 		
 		public ClanInfoManager(ISharedLogic sharedLogic)
 		{
@@ -47,7 +48,7 @@ namespace Rambo.Models
 		
 		/// <summary>
 		/// Answers from cache unless a refresh is forced or full data is wanted and the cached
-		/// entry has no members. A cached entry that cannot serve is dropped and fetched again.
+		/// entry has no player profiles. A cached entry that cannot serve is dropped and fetched again.
 		/// </summary>
 		public ICancelable GetClanInfo(string clanId, bool requestFullData, Action<ClanInfo> onDone, bool forceRequest)
 		{
@@ -55,7 +56,7 @@ namespace Rambo.Models
 			var cancelableAction = new CancelableAction<ClanInfo>(onDone);
 			if (cachedClanInfo != null)
 			{
-				if (!requestFullData || cachedClanInfo.memberInfos.Count > 0)
+				if (!requestFullData || cachedClanInfo.memberInfos.Values.Any(x => x.playerInfo != null))
 				{
 					if (!forceRequest)
 					{
@@ -78,10 +79,15 @@ namespace Rambo.Models
 		
 		private void RequestClanInfo(string clanId, bool requestFullData, CancelableAction<ClanInfo> onDone)
 		{
-			// A fetch already running for this team is not restarted; the new callback is not
-			// attached to it and is never called.
+			// A fetch already running for this team is not restarted; the new callback is
+			// attached to it and called when it finishes.
 			if (_clanInfoRequests.ContainsKey(clanId))
+			{
+				if (!_clanInfoWaiters.ContainsKey(clanId))
+					_clanInfoWaiters[clanId] = new List<CancelableAction<ClanInfo>>();
+				_clanInfoWaiters[clanId].Add(onDone);
 				return;
+			}
 
 			_clanInfoRequests[clanId] = new List<HttpRequest>();
 			// The player's own team is already loaded locally, so no server request is made for
@@ -153,18 +159,30 @@ namespace Rambo.Models
 
 					// The pending record is cleared before caching and the callback, so a call
 					// from inside the callback can start a new fetch.
+					var waiters = TakeWaiters(clanId);
 					_clanInfoRequests.Remove(clanId);
 					_cachedClanInfos.Add(result);
 					onDone.Handle(result);
+					waiters.ForEach(x => x.Handle(result));
 				});
 				_clanInfoRequests[clanId].Add(request);
 			}
 			else
 			{
+				var waiters = TakeWaiters(clanId);
 				_clanInfoRequests.Remove(clanId);
 				_cachedClanInfos.Add(result);
 				onDone.Handle(result);
+				waiters.ForEach(x => x.Handle(result));
 			}
+		}
+
+		private List<CancelableAction<ClanInfo>> TakeWaiters(string clanId)
+		{
+			List<CancelableAction<ClanInfo>> waiters;
+			if (_clanInfoWaiters.TryGetValue(clanId, out waiters))
+				_clanInfoWaiters.Remove(clanId);
+			return waiters ?? new List<CancelableAction<ClanInfo>>();
 		}
 
 		/// <summary>
@@ -180,6 +198,7 @@ namespace Rambo.Models
 				listRequest.Stop();
 			}
 			_clanInfoRequests.Remove(clanId);
+			_clanInfoWaiters.Remove(clanId);
 		}
 
 		private PlayerInfoRequest<PlayerInfoResult> RequestPlayerInfos(string[] users, Action<Dictionary<string, PlayerInfoResult>> onDone)
