@@ -14,6 +14,7 @@ namespace Rambo.Models
     public class ClanWarSquadsModel : SquadsModel<ClanWarSquad>
     {
         private int? attackIndex;
+        private DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>> subscribedAttacks;
 
         public ClanWarSquadsModel()
         {
@@ -50,7 +51,7 @@ namespace Rambo.Models
 
         private void Unscribe(PlayerData playerData)
         {
-            playerData.clanWarSquadsChanged -= Subscribe;
+            playerData.clanWarSquadsChanged -= OnClanWarSquadsChanged;
 
             if (playerData.clanWarSquads == null) return;
 
@@ -63,12 +64,21 @@ namespace Rambo.Models
         /// </summary>
         private void Subscribe(PlayerData playerData)
         {
-            playerData.clanWarSquadsChanged += Subscribe;
+            playerData.clanWarSquadsChanged += OnClanWarSquadsChanged;
             Subscribe(playerData.clanWarSquads);
+        }
+
+        private void OnClanWarSquadsChanged(DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>> attacksData)
+        {
+            Subscribe(attacksData);
+            ResetData();
         }
 
         private void Subscribe(DispatchingDictionary<int, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>, DispatchingDictionary<int, ClanWarSquad, ClanWarSquad>> attacksData)
         {
+            if (subscribedAttacks != null) subscribedAttacks.ItemChanged -= OnAttackChanged;
+            subscribedAttacks = attacksData;
+
             if (attacksData == null) return;
 
             attacksData.ItemChanged += OnAttackChanged;
