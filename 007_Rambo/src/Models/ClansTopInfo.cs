@@ -44,11 +44,16 @@ namespace Rambo.Models
                     List<ClanDataTopEntry> res = request.Entries;
                     // The cache is replaced even if the new list is empty, so an empty result is
                     // reused until a forced reload.
-                    DisposeClansTopRequest(keyRegion);
+                    ClansTopRequest tracked;
+                    if (_clansTopRequests.TryGetValue(keyRegion, out tracked) && tracked == request)
+                    {
+                        DisposeClansTopRequest(keyRegion);
+                    }
 
                     _cachedClansDataTopEntries[keyRegion] = res;
                     callback.Handle(res);
                 };
+                _clansTopRequests[keyRegion] = request;
                 request.Start();
             }
             else
@@ -64,7 +69,7 @@ namespace Rambo.Models
         {
             if (_clansTopRequests != null)
             {
-                foreach (var key in _clansTopRequests.Keys)
+                foreach (var key in new List<string>(_clansTopRequests.Keys))
                 {
                     DisposeClansTopRequest(key);
                 }
