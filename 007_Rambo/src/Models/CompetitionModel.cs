@@ -342,7 +342,7 @@ namespace Rambo.Models
 		/// </summary>
 		private void TryCollectRewards(CommonRewardDef rewards, Action<bool> collected)
 		{
-			if (Data.commonRewardCollected)
+			if (HasData && Data.commonRewardCollected)
 			{
 				collected.Invoke(false);
 				return;
