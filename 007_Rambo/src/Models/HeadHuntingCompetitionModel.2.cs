@@ -56,7 +56,7 @@ namespace Rambo.Models {
                 var maxChestValue = MaxChestPoints;
                 // Progress is measured relative to the top chest and never goes below 1, so the
                 // map length grows only once the clan's points pass the top chest.
-                var maxPointsMapValue = Math.Max(ConvertToProgressPoints(OvergrowthPoints)/maxChestValue, 1);
+                var maxPointsMapValue = maxChestValue > 0 ? Math.Max(ConvertToProgressPoints(OvergrowthPoints)/maxChestValue, 1) : 1;
                 return (float) (Use<ISharedLogic>().Defs.clanHeadhunting.scrollMapScale * maxPointsMapValue) - MinPosition;
             }
         }
@@ -88,9 +88,8 @@ namespace Rambo.Models {
                     return;
 
                 _competitionScrollPosition = newValue;
-                // The event carries the raw requested value rather than the clamped value that was
-                // stored.
-                Use<IEventDispatcher>().Dispatch(new PositionChangedEvent(value));
+                // The event carries the clamped value that was stored.
+                Use<IEventDispatcher>().Dispatch(new PositionChangedEvent(newValue));
             }
         }
 
