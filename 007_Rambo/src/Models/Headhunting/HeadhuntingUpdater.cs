@@ -230,8 +230,8 @@ namespace Rambo.Models.Headhunting
 			}
 
 			_stateRequest = new ClanHeadhuntingStateRequest(Logic.SessionId, Data.startTime);
-			// On error the callback is never invoked, so the done continuation does not run and no
-			// reschedule follows from this path.
+			// On error the callback reports matching as not finished, so the done continuation
+			// still runs and the next check is scheduled.
 			_stateRequest.Complete += request =>
 			{
 				callback.Invoke(_stateRequest.IsMatchingFinished);
@@ -241,6 +241,7 @@ namespace Rambo.Models.Headhunting
 			{
 				Tracer.LogError("Headhunting state info request error!", TagType.Error);
 				_stateRequest = null;
+				callback.Invoke(false);
 			};
 
 			_stateRequest.Start();
