@@ -101,8 +101,8 @@ namespace Rambo.Models
             }
 
             _competitionScrollPosition = newPosition;
-            // The event carries the unclamped argument, which can differ from the stored value.
-            this.Use<IEventDispatcher>().Dispatch(new PositionChangedEvent(position));
+            // The event carries the clamped position, matching the stored value.
+            this.Use<IEventDispatcher>().Dispatch(new PositionChangedEvent(newPosition));
         }
 
         public override void OnContainerSet()
