@@ -68,7 +68,7 @@ namespace Rambo.Models
             get
             {
                 ClanHeadhuntingData headhunting = Logic.Clan.headhunting;
-                return Enumerable.Range(0, headhunting.chests.Count - 1)
+                return Enumerable.Range(0, headhunting.chests.Count)
                     .Where(index => headhunting.chests[index].points <= headhunting.points);
             }
         }
