@@ -121,13 +121,15 @@ namespace Rambo.Models
       // initial sync.
       OnExpertisePointsChanged( null );
 
-      Data.npcChainIdChanged += _ =>
-      {
-        if ( HeroNpcChainSlotIdChanged != null ) 
-            HeroNpcChainSlotIdChanged(); 
-      };
+      Data.npcChainIdChanged += OnNpcChainIdChanged;
 
       _logic.HeroAbilitiesChanged += OnHeroAbilitiesChanged;
+    }
+
+    private void OnNpcChainIdChanged( string npcChainId )
+    {
+      if ( HeroNpcChainSlotIdChanged != null )
+          HeroNpcChainSlotIdChanged();
     }
 
     private void OnHeroAbilitiesChanged( int heroId )
@@ -400,6 +402,11 @@ namespace Rambo.Models
     /// </summary>
     public void Dispose()
     {
+      Data.rareSkillIdChanged -= OnRareSkillChanged;
+      Data.skillSlotsChanged -= OnSkillSlotsChanged;
+      Data.deathEndTimeChanged -= OnDeathEndTimeChanged;
+      Data.expertisePointsChanged -= OnExpertisePointsChanged;
+      Data.npcChainIdChanged -= OnNpcChainIdChanged;
       if( SlotSkills != null )
       {
         SlotSkills.Clear();
