@@ -68,12 +68,15 @@ namespace Rambo.Models
         _dataCenter.HeroesModel.CurrentLocationHeroes.TryGetValue( HeroId, out Hero );
       }
 
-      // Hero is dereferenced without a check, so a failed lookup throws in the constructor.
-      Hero.RareSkillChanged += UpdateBoostStats;
-      Hero.SkillSlotsChanged += UpdateBoostStats;
-      Hero.Data.fusionCounterChanged += OnFusionCounterChanged;
-      
-      UpdateBoostStats();
+      // A failed lookup leaves Hero null, and then no handlers are attached.
+      if( Hero != null )
+      {
+        Hero.RareSkillChanged += UpdateBoostStats;
+        Hero.SkillSlotsChanged += UpdateBoostStats;
+        Hero.Data.fusionCounterChanged += OnFusionCounterChanged;
+        
+        UpdateBoostStats();
+      }
     }
 
     private void UpdateBoostStats()
@@ -170,10 +173,15 @@ namespace Rambo.Models
     }
 
     /// <summary>
-    /// Only the fusion handler is removed. The skill-event handlers stay attached to Hero.
+    /// Removes the skill-event and fusion handlers attached to Hero.
     /// </summary>
     public override void Dispose()
     {
+      if( Hero != null )
+      {
+        Hero.RareSkillChanged -= UpdateBoostStats;
+        Hero.SkillSlotsChanged -= UpdateBoostStats;
+      }
       if( Hero != null && Hero.Data != null )
       {
         Hero.Data.fusionCounterChanged -= OnFusionCounterChanged;
