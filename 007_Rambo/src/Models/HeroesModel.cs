@@ -73,6 +73,8 @@ namespace Rambo.Models
             if (Logic.Data != null)
             {
                 Logic.Data.ownerChanged -= OnOwnerChanged;
+                Logic.Data.selfChanged -= OnSelfChanged;
+                Logic.Data.self.heroes.ItemChanged -= OnHeroChanged;
             }
 
             // Only HeroMapIdChanged is cleared here. OnHeroesChanged keeps its subscribers.
@@ -442,7 +444,7 @@ namespace Rambo.Models
             // ClanHeroes is keyed by user id, and each member has at most one hero on the carrier.
             // The user id must parse as an int.
             int userId = int.Parse(Logic.Data.self.userId);
-            return ClanHeroes.ContainsKey(userId) && ClanHeroes[userId].Data.mapItemId == heroPlaceId;
+            return ClanHeroes != null && ClanHeroes.ContainsKey(userId) && ClanHeroes[userId].Data.mapItemId == heroPlaceId;
         }
 
         private void OnClanHeroesChanged(Dictionary<string, Hero> heroes)
