@@ -40,7 +40,8 @@ namespace Rambo.Tests
 		/// The market's Economy tab, tapped in the market the shop button opens, lists the buyable producer and
 		/// storage, each showing its def's cost (a price slot's label and icon a resource); buying the producer (its
 		/// item's tap, the buy tool's accept) starts building it for the price shown; the storage, tapped while the
-		/// only builder is busy, is refused by the builders' dialog, nothing spent or sent.
+		/// only builder is busy, is refused by the builders' dialog, nothing spent or sent. After a restart the tab's items,
+		/// seen in the session before, are no longer new.
 		/// </summary>
 		[Fact]
 		public void TheEconomyTabListsBuyableItemsAndBuyingOnePlacesIt()
@@ -98,6 +99,14 @@ namespace Rambo.Tests
 			Assert.Equal(sent, _host.Server.CommandNames.Count);
 			Assert.DoesNotContain(items.Values, i => i.defId == "resourceStorage");
 			Assert.Single(items.Values, i => i.defId == "resGenerator");
+
+			// The tab's items, new in the session that first showed them, are no longer new in the next.
+			GameStart.Restart();
+			GameStart.Tap(GameStart.Container.Use<IGuiManager>().TryGet<Rambo.Gui.Controllers.ScreenLocal>(), "ShopButton");
+			GameStart.TapTab(GameStart.Container.Use<IGuiManager>().TryGet(ClientType("ScreenPlayerMarket")), "Economy");
+			Assert.DoesNotContain("status_new", UnityEngine.Object.FindObjectsOfType(ClientType("Rambo.Gui.Controllers.Elements.Market.MapItemElement"))
+				.Where(e => e.GetType().GetProperty("Data").GetValue(e) != null).Select(e => GameStart.Field<UnityEngine.UI.Image>(e, "_statusIcon"))
+				.Where(i => i.enabled).Select(i => i.sprite?.name));
 		}
 
 		/// <summary>The market's element of the item shows its def's cost: a price slot for each resource, its label the amount, its icon the resource's,

@@ -329,9 +329,9 @@ namespace Rambo.Models
             {
                 return false;
             }
-            // Viewed is not checked here, so any item that passes the restrictions and is not
-            // force-disabled counts as new.
-            return true;
+            // An item that passes the restrictions and is not force-disabled counts as new until
+            // the session after the one it was first viewed in.
+            return !item.Viewed || item.ViewedInSession == _sharedLogic.Data.self.sessionNumber;
         }
 
         public bool IsItemLimitedTime(MarketType type, string name)
