@@ -328,11 +328,12 @@ namespace Rambo.Models
             DisposeTickEvent(ref _regularTickEvent);
             DisposeTickEvent(ref _temporaryTickEvent);
 
-            // Unsubscribing is skipped when Data is already gone; the child models below are still
-            // disposed.
-            if (Logic.Data != null)
+            // Unsubscribing is skipped when Data or its missions are already gone; the child models
+            // below are still disposed.
+            if (Logic.Data != null && Logic.Data.self.missions != null)
             {
-                Logic.Data.self.missions.currentMissions.ItemChanged -= OnCurrentMissionsChanged;
+                if (Logic.Data.self.missions.currentMissions != null)
+                    Logic.Data.self.missions.currentMissions.ItemChanged -= OnCurrentMissionsChanged;
                 Logic.Data.self.missions.processedMissions.ItemChanged -= OnProcessedMissionsChanged;
                 Logic.Data.self.missions.nextRegularMissionTimeChanged -= OnNextRegularMissionTimeChanged;
                 Logic.Data.self.missions.nextTemporaryMissionTimeChanged -= OnNextTemporaryMissionTimeChanged;
@@ -410,6 +411,8 @@ namespace Rambo.Models
 
             private void OnCountChanged(int count)
             {
+                if (_missionState.currentStageIndex == -1 || string.IsNullOrEmpty(_missionState.currentStageReputationType))
+                    return;
                 var state = _missionState.questStates[_missionState.currentStageIndex][_missionState.currentStageReputationType];
                 if (state.count >= state.requiredCount)
                 {
