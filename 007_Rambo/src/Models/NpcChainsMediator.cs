@@ -17,6 +17,7 @@ namespace Rambo.Models
 		private readonly IPlayerInfoManager _playerInfoManager;
 
 		private readonly List<int> _pendingRewards = new List<int>();
+		private bool _presentationHandlerAdded;
 
 		public NpcChainsMediator(NpcChainsModel model, IGuiManager guiManager, IDataCenter dataCenter,
 		                         IPlayerInfoManager playerInfoManager)
@@ -71,10 +72,15 @@ namespace Rambo.Models
 				_dataCenter.Tutorial.TutorStageDone -= ShowNpcChainEndDialog;
 				if (_guiManager.IsPresentation)
 				{
-					_guiManager.PresentationModeChanged += _ =>
+					if (!_presentationHandlerAdded)
 					{
-						DoShowNpcChainEndDialog();
-					};
+						_presentationHandlerAdded = true;
+						_guiManager.PresentationModeChanged += _ =>
+						{
+							if (!_guiManager.IsPresentation)
+								DoShowNpcChainEndDialog();
+						};
+					}
 				}
 				else
 					DoShowNpcChainEndDialog();
