@@ -377,9 +377,19 @@ namespace Rambo.Models
         private void OnNpcChainsChanged(Dictionary<string, ChainEvent> chains)
         {
             // A full replacement of the chains rebuilds every child model. Clear also drops all
-            // data subscriptions, including those for rewards and scores.
+            // data subscriptions, so those for rewards and scores are restored afterwards.
             Clear();
             InitChainModels();
+
+            if (Logic.Data.self.npcChainRewards != null)
+                Logic.Data.self.npcChainRewards.ItemChanged += RewardChanged;
+            else
+                Logic.Data.self.npcChainRewardsChanged += InitRewards;
+
+            if (Logic.Data.self.npcChainScores != null)
+                Logic.Data.self.npcChainScores.ItemChanged += InitScore;
+            else
+                Logic.Data.self.npcChainScoresChanged += InitScores;
         }
 
         private void InitChainModels()
@@ -529,9 +539,9 @@ namespace Rambo.Models
             // are released either way.
             if (Logic.Data != null)
             {
-                // When npcChains is null this dereference throws, so Clear expects chain data to
-                // be present whenever Logic.Data is set.
-                Logic.Data.self.npcChains.ItemChanged -= OnNpcChainsItemChanged;
+                // The chain data may not have arrived yet.
+                if (Logic.Data.self.npcChains != null)
+                    Logic.Data.self.npcChains.ItemChanged -= OnNpcChainsItemChanged;
                 Logic.Data.self.npcChainsChanged -= OnNpcChainsChanged;
                 
                 Logic.Data.self.npcChainRewardsChanged -= InitRewards;
@@ -645,6 +655,8 @@ namespace Rambo.Models
             var cellsLeft = Logic.Defs.npcChains.chains[Logic.Queries.NpcChain.GetCurrentStage(DataCenter.NpcChainsModel.LastOpenedNpcChainEventId).chain].Count - chainData.completedCells.Length;
             // GetNextStreakMilestone throws when no milestone lies above the current streak, so it
             // must stay reachable only while one exists.
+            if (!milestones.Any(z => z.Key > chainData.streakCount))
+                return false;
             var streakLeft = GetNextStreakMilestone(eventDefId) - chainData.streakCount;
             if (cellsLeft < streakLeft)
                 return false;
