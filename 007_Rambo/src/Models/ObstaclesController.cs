@@ -234,7 +234,10 @@ namespace Rambo.Models
               var checkX = mapX + dx;
               var checkY = mapY + dy;
 
-              if (checkX >= 0 && checkY >= 0 && checkX < _mapWidth && checkY < _mapHeight && map[checkX, checkY] == 0)
+              if (checkX < 0 || checkY < 0 || checkX >= _mapWidth || checkY >= _mapHeight)
+                return false;
+
+              if (map[checkX, checkY] == 0)
               {
                 if (checkX < originalMapX || checkX >= (originalMapX + size) || checkY < originalMapY || checkY >= (originalMapY + size))
                   return false;
@@ -248,6 +251,9 @@ namespace Rambo.Models
 
       // Otherwise the cell's stored size alone decides, since it already is the largest square
       // that fits there.
+      if (mapX < 0 || mapY < 0 || mapX >= _mapWidth || mapY >= _mapHeight)
+        return false;
+
       return map[mapX, mapY] >= size;
     }
 
