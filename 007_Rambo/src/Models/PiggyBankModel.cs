@@ -175,6 +175,11 @@ namespace Rambo.Models
             // Unsubscribes only the current bank. Any earlier instance that was subscribed in
             // piggyBankChanged stays attached.
             Unscribe(Data);
+            if (Logic.Data != null)
+            {
+                Logic.Data.self.piggyBankChanged -= Subscribe;
+                Logic.Data.selfChanged -= OnSelfChanged;
+            }
         }
         #endregion
 
@@ -213,10 +218,9 @@ namespace Rambo.Models
         
         public bool CheckStorageOverhead()
         {
-            // With no data, the default argument of GetResourcesOverhead is null. Any() would then
-            // be called on that null.
-            return GetFromData(data => DataCenter.PlayerModel.GetResourcesOverhead(data.resources))
-                .Any();
+            // With no data, the result is false.
+            return GetFromData(data => DataCenter.PlayerModel.GetResourcesOverhead(data.resources)
+                .Any());
         }
 
         public void OpenPiggyBank()
