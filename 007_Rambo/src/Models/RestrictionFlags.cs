@@ -6,8 +6,8 @@ namespace Rambo.Models {
 		None = 0, 
 		PlayerLevel = 1,
 		OpenCell = 2,
-		CaptureCell = 3,
+		CaptureCell = 8,
 		BuildingsLevel = 4,
-	    ClanLevel = 5
+	    ClanLevel = 16
 	}
 }
