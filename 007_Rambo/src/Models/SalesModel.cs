@@ -182,7 +182,7 @@ namespace Rambo.Models
 		{
 			if (sale != null)
 			{
-				_sales.Add(saleId, sale);
+				_sales[saleId] = sale;
 			}
 			InitSale(saleId, sale);
 			if (_sales[saleId].slot == SLOT_UPGRADES)
@@ -234,7 +234,7 @@ namespace Rambo.Models
 				sale.boughtChanged += OnSaleBoughtChanged;
 				InitGemTick(sale.type.gem);
 			}
-			else if(sale.type.upgrades != null || sale.type.research != null || sale.type.skillRerandom != null)
+			else if(sale.type.upgrades != null || sale.type.research != null || sale.type.skillRerandom != null || sale.type.craft != null)
 			{
 				sale.typeChanged += OnSaleDataTypeChanged;
 			}
