@@ -110,12 +110,10 @@ namespace Rambo.Models
 		void OnSquadDataChanged(int id, TSquadData data)
 		{
 			SquadModel model = null;
-			// Remove returns true but the entry is already gone, so DisposeModel finds nothing to
-			// dispose.
-			if (_models.Remove(id))
-			{
-				DisposeModel(id);
-			}
+			// The old model is disposed while its entry is still present, then the entry is
+			// removed.
+			DisposeModel(id);
+			_models.Remove(id);
 
 			if (data != null)
 			{
