@@ -145,6 +145,7 @@ namespace Rambo.Models {
         private void SignOnMutatorsItemChange() {
             // _signed keeps the handler from being attached twice to the same collection.
             if( _sharedLogic.Data.self.unitMutators != null && !_signed ) {
+                _sharedLogic.Data.self.unitMutators.ItemChanged -= OnMutatorsItemChanged;
                 _sharedLogic.Data.self.unitMutators.ItemChanged += OnMutatorsItemChanged;
                 _signed = true;
             }
@@ -159,6 +160,9 @@ namespace Rambo.Models {
         /// pass.
         /// </summary>
         private void OnMutatorsChanged( Dictionary<string, double> mutators = null ) {
+            if (mutators != null) {
+                _signed = false;
+            }
             if (!_signed) {
                 SignOnMutatorsItemChange();
             }
