@@ -58,7 +58,7 @@ namespace Rambo.Models
             if (_sharedLogic.Clan != null && _sharedLogic.Clan.members.ContainsKey(userId))
             {
                 _sharedLogic.Clan.members[userId].clanHeroBoostConsumablesChanged += OnClanHeroBoostConsumablesChanged;
-                _sharedLogic.Clan.warChanged += clanWarData => OnHeroBoostConsumableChanged();
+                _sharedLogic.Clan.warChanged += OnClanWarChanged;
             }
 
             // Hooks ItemChanged on the clan material dictionary if it already exists; later
@@ -247,6 +247,8 @@ namespace Rambo.Models
             {
 
                 _sharedLogic.Clan.members[_sharedLogic.Data.self.userId]
+                    .clanHeroBoostConsumablesChanged -= OnClanHeroBoostConsumablesChanged;
+                _sharedLogic.Clan.members[_sharedLogic.Data.self.userId]
                     .clanHeroBoostConsumablesChanged += OnClanHeroBoostConsumablesChanged;
                 
             }
@@ -265,8 +267,14 @@ namespace Rambo.Models
         {
             if (_sharedLogic.Clan != null && _sharedLogic.Clan.members[_sharedLogic.Data.self.userId].clanHeroBoostConsumables != null)
             {
+                _sharedLogic.Clan.members[_sharedLogic.Data.self.userId].clanHeroBoostConsumables.ItemChanged -= OnHeroBoostConsumableChanged;
                 _sharedLogic.Clan.members[_sharedLogic.Data.self.userId].clanHeroBoostConsumables.ItemChanged += OnHeroBoostConsumableChanged;
             }
+        }
+
+        private void OnClanWarChanged<T>(T clanWarData)
+        {
+            OnHeroBoostConsumableChanged();
         }
         
         private void OnHeroBoostConsumableChanged(string id = null, int? value = null)
@@ -379,6 +387,24 @@ namespace Rambo.Models
             if (_sharedLogic.Data.self.heroBoostConsumables != null)
             {
                 _sharedLogic.Data.self.heroBoostConsumables.ItemChanged -= OnHeroBoostConsumableChanged;
+            }
+
+            var userId = _sharedLogic.Data.self.userId;
+
+            if (_sharedLogic.Clan != null && _sharedLogic.Clan.members.ContainsKey(userId))
+            {
+                var member = _sharedLogic.Clan.members[userId];
+                member.clanHeroBoostConsumablesChanged -= OnClanHeroBoostConsumablesChanged;
+
+                if (member.clanHeroBoostConsumables != null)
+                {
+                    member.clanHeroBoostConsumables.ItemChanged -= OnHeroBoostConsumableChanged;
+                }
+            }
+
+            if (_sharedLogic.Clan != null)
+            {
+                _sharedLogic.Clan.warChanged -= OnClanWarChanged;
             }
 
             base.Dispose();
