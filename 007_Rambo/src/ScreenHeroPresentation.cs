@@ -88,7 +88,7 @@ public class ScreenHeroPresentation : GuiController
         var expertiseLevel = _logic.Queries.Heroes.GetExpertiseLevel(GetPreviewHeroExpertisePoints(boostData));
 
         SlotSkillItemData[] slotSkillItems = null;
-        if (boostData != null)
+        if (boostData != null && boostData.skillSlots != null)
         {
             slotSkillItems =
                 boostData.skillSlots
