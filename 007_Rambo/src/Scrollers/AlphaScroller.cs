@@ -64,7 +64,7 @@ namespace Rambo.Scrollers
 				var targetPage = Mathf.RoundToInt(value);
 				var offset = value - targetPage;
 
-				_currentAlpha = 1 - 2 * offset;
+				_currentAlpha = 1 - 2 * Mathf.Abs(offset);
 				if (offset >= 0)
 				{
 					_applyAlphaFunction = DisappearApplyAlpha;
