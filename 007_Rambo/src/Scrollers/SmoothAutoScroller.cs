@@ -214,10 +214,21 @@ namespace Rambo.Scrollers
 			var lastScrollTime = _currentScrollTime;
 			_currentScrollTime += deltaTime;
 
-			// The last partial tick is not applied, and FinishAutoScroll snaps to the nearest
-			// whole value instead.
+			// The last partial tick is clamped to the end of the duration, and FinishAutoScroll
+			// then snaps to the nearest whole value.
 			if (_currentScrollTime >= _duration)
 			{
+				var remainingAmount = 1f;
+				if (_duration <= 0)
+				{
+					remainingAmount = _animationCurve != null ? _animationCurve.Evaluate(1) - _animationCurve.Evaluate(0) : 1f;
+				}
+				else
+				{
+					remainingAmount = _animationCurve != null ? GetCurveScrollAmount(lastScrollTime, _duration) : (_duration - lastScrollTime) / _duration;
+				}
+
+				_scroller.Scroll(remainingAmount * _targetScrollAmount);
 				FinishAutoScroll();
 				return;
 			}
