@@ -705,7 +705,7 @@ namespace Rambo.Chat
             if (_numConnectionAttempts == 0)
             {
                 CurrentChannel =
-                    _sharedLogic.Data.self.clanId != null ? ChatChannel.Clan : ChatChannel.Country;
+                    !string.IsNullOrEmpty(_sharedLogic.Data.self.clanId) ? ChatChannel.Clan : ChatChannel.Country;
             }
             _numConnectionAttempts++;
         }

@@ -252,7 +252,7 @@ namespace Rambo.Services
         public void Init()
         {
             // A player already in a clan at start never gets invitations this session.
-            WasInClanThisSession = Logic.Data.self.clanId != null;
+            WasInClanThisSession = !string.IsNullOrEmpty( Logic.Data.self.clanId );
             Logic.Data.self.clanIdChanged += OnClanIdChanged;
             // The player's data comes anew (self) with each switch back to his own map.
             Logic.Data.selfChanged -= OnSelfChanged;
