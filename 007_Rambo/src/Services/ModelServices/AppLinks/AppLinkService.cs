@@ -36,11 +36,16 @@ namespace Rambo.Services.ModelServices.AppLinks
 
 		private void InitHandlers()
 		{
-			// A "giftcampaign" link must carry a "campaign" parameter; without it the indexer
-			// throws inside HandleLink. The other four parameters are optional and become null
+			// A "giftcampaign" link must carry a "campaign" parameter; without it the link is
+			// logged and ignored. The other four parameters are optional and become null
 			// when absent.
 			_handlers.Add("giftcampaign", (link, parameters) =>
 			{
+				if (!parameters.ContainsKey(CAMPAIGN_PARAM))
+				{
+					Tracer.LogWarning("Icorrect deeplink!! " + link, Elravan.Log.TagType.ERROR);
+					return;
+				}
 				ApplyDeepLinkCampaign(link, parameters[CAMPAIGN_PARAM], parameters.ContainsKey("deviceid") ? parameters["deviceid"] : null, parameters.ContainsKey("campaignid") ? parameters["campaignid"] : null, parameters.ContainsKey("creative") ? parameters["creative"] : null, parameters.ContainsKey("publisher") ? parameters["publisher"] : null);
 			});
 		}
