@@ -253,7 +253,10 @@ namespace Rambo.Services.ModelServices
             }
 
             if (IsHashChanged)
+            {
                 Cache.Clear();
+                _cache = null;
+            }
 
             return LoadOpponentsData(opponentsData =>
             {
