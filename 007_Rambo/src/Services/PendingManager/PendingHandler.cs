@@ -24,8 +24,8 @@ namespace Rambo.Services.PendingManager
         }
 
         /// <summary>
-        /// Drains the whole queue in one pass; an action enqueued by a running action also runs in
-        /// this pass if still ready.
+        /// Drains the queue in one pass while IsReady stays true; an action enqueued by a running action
+        /// also runs in this pass if still ready.
         /// </summary>
         protected void CheckReady()
         {
@@ -34,7 +34,7 @@ namespace Rambo.Services.PendingManager
                 return;
             }
 
-            while (_pendingActions.Count > 0)
+            while (IsReady && _pendingActions.Count > 0)
             {
                 _pendingActions.Dequeue().Invoke();
             }
