@@ -104,12 +104,17 @@ namespace Rambo.SharedLogic
             // batches before the explicit send.
             System.IDisposable autoSending =  _processing.DisableAutoSending("ExecuteAndSendBatch");
             
-            command();
-            SendBatchTask sendBatch = _processing.SendBatch();
-            
-            // Disposed after the send; if the command throws, auto-sending stays disabled.
-            autoSending.Dispose();
-            return sendBatch;
+            try
+            {
+                command();
+                SendBatchTask sendBatch = _processing.SendBatch();
+                return sendBatch;
+            }
+            finally
+            {
+                // Disposed after the send, and also if the command throws.
+                autoSending.Dispose();
+            }
         }
 
         void IContainerDependent.SetContainer(IServiceContainer container)
