@@ -63,8 +63,8 @@ namespace Rambo.Statistic
 				return;
 			}
 			_fbId = _authManager.AuthData.Links["FB"];
-			// Only the latest request is kept. A newer change replaces _request before an older
-			// one completes, and the completion handler reads _request, not its argument.
+			// Only the latest request is kept. A newer change may replace _request before an older
+			// one completes, so the completion handler reads its argument, not _request.
 			_request = new PlayerInfoRequest<PlayerInfoResult>(invitersUserId);
 			_request.Complete += OnPlayerInfoRequestComplete;
 			_request.Start();
@@ -73,7 +73,7 @@ namespace Rambo.Statistic
 		private void OnPlayerInfoRequestComplete(HttpRequest request)
 		{
 			var invitersFbIds = new List<string>();
-			foreach (var info in _request.PlayerInfos)
+			foreach (var info in ((PlayerInfoRequest<PlayerInfoResult>)request).PlayerInfos)
 			{
 				var links = info.Value.Links;
 				// Inviters without a Facebook link are skipped. If none have one, nothing is sent.
