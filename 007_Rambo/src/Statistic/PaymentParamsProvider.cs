@@ -38,7 +38,7 @@ namespace Rambo.Statistic
             stats["timezone"] = GetTimezone();
             stats["price"] = GetPrice(productId);
             stats["currency"] = GetCurrency(productId);
-            // Unlike the other getters, this one throws when the product id is not in Defs.
+            // Like the other getters, this one returns an empty string when the product id is not in Defs.
             stats["usdPrice"] = GetUsdPrice(productId);
             stats["userLevel"] = GetUserLevel();
             stats["country"] = GetUserCountry();
@@ -165,7 +165,9 @@ namespace Rambo.Statistic
 
         private string GetUsdPrice(string productId)
         {
-            // First throws InvalidOperationException when no product has this id.
+            // An empty string is returned when no product has this id.
+            if (!_logic.Defs.products.Any(kvp => kvp.Key == productId))
+                return string.Empty;
             var productValueId = _logic.Defs.products.First(kvp => kvp.Key == productId).Value.valueId;
             var productValueDef = _logic.Defs.productValues[productValueId];
             var usdPrice = productValueDef.usdPrice;
