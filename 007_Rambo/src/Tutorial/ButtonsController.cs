@@ -32,6 +32,8 @@ namespace Rambo.Tutorial
         private TopCanvas _topCanvas;
         private IDictionary<int, SpecialToggle> _toggles;
         private IDictionary<int, SpecialButton> _buttons;
+        private Dictionary<SpecialButton, int> _registrationOrder;
+        private int _registrationCounter;
         private bool? _newButtonEnableStatus;
 
         private List<SetupButton> _setupButtons;
@@ -79,8 +81,9 @@ namespace Rambo.Tutorial
         {
             _toggles = new Dictionary<int, SpecialToggle>();
             // Sorted by instance id, so the enumeration order of _buttons is the id order, not the
-            // registration order; the LastAdded chooser ranks by this enumeration.
+            // registration order; the LastAdded chooser ranks by _registrationOrder instead.
             _buttons = new SortedDictionary<int, SpecialButton>();
+            _registrationOrder = new Dictionary<SpecialButton, int>();
             _setupButtons = new List<SetupButton>();
             _arrows = new Dictionary<int, GameObject>();
             _imagesWithMaterials = new Dictionary<int, Image>();
@@ -249,6 +252,7 @@ namespace Rambo.Tutorial
                 return;
 
             _buttons[id] = button;
+            _registrationOrder[button] = ++_registrationCounter;
 
             // The tutorial default lock is applied before pending setups, so an Enable setup that
             // matches overrides the default.
@@ -281,6 +285,7 @@ namespace Rambo.Tutorial
             if (!_buttons.Remove(button.gameObject.GetInstanceID()))
                 return;
 
+            _registrationOrder.Remove(button);
             DropButtonEffects(button);
         }
 
@@ -406,11 +411,9 @@ namespace Rambo.Tutorial
                         if ( buttonsFound.Count > 1 )
                         {
                             
-                            // index is the position in _buttons enumeration, which follows
-                            // instance id order because the dictionary is sorted. A button missing
-                            // from it ranks as 0.
-                            int index = 0;
-                            var buttonsOrder = _buttons.ToDictionary(b => b.Value ,b => index++ );
+                            // The rank is the registration sequence number of the button. A button
+                            // missing from it ranks as 0.
+                            var buttonsOrder = _registrationOrder;
                             
                             buttonsFound.Sort((x, y) =>
                             {
@@ -528,6 +531,7 @@ namespace Rambo.Tutorial
             ClearCurrentSetups();
 
             _buttons.Clear();
+            _registrationOrder.Clear();
         }
 
         public void ClearCurrentSetups()
@@ -684,8 +688,9 @@ namespace Rambo.Tutorial
 
             arrowRTransform.anchoredPosition = coordinates;
 
-            // Only one arrow is kept per button. A second arrow replaces the entry, so the earlier
-            // one is no longer reachable through _arrows.
+            // Only one arrow is kept per button. An earlier arrow on the same button is destroyed
+            // before the new one is stored.
+            RemoveButtonArrow(button.gameObject.GetInstanceID());
             _arrows[button.gameObject.GetInstanceID()] = arrow;
         }
 
