@@ -134,6 +134,9 @@ namespace Rambo.Battle {
 			// destroy units
 			foreach (var pair in _units) {
 				if (pair.Value != null) {
+					if (pair.Value.Animator != null) {
+						CameraManager.Instance.GetCamera(CameraType.LocalIsland).SwithToLow -= pair.Value.Animator.SwitchToLow;
+					}
 					UnityEngine.Object.Destroy(pair.Value.gameObject);
 				}
 			}
@@ -271,7 +274,8 @@ namespace Rambo.Battle {
 				UnityEngine.Object loadedPrefab = ResourceStorage.Instance.Get<UnityEngine.Object>(prefabs.DestroyedPrefabId).Asset;
 				if (loadedPrefab != null) {
 					UnityEngine.GameObject deadMapItem = UnityEngine.Object.Instantiate(loadedPrefab, new UnityEngine.Vector3((float)pos.x, 0, (float)pos.y), UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
-					MapItem mapItem = deadMapItem.GetComponent<View.MapItem>() ?? deadMapItem.AddComponent<MapItem>();
+					MapItem mapItem = deadMapItem.GetComponent<View.MapItem>();
+					if (mapItem == null) mapItem = deadMapItem.AddComponent<MapItem>();
 					_deadMapItems [objId] = mapItem;
 					GameObjectManager.Instance.MoveToParent(GoType.Battle, deadMapItem.transform);
 					deadMapItem.SetActive (false);
@@ -343,7 +347,8 @@ namespace Rambo.Battle {
 			if (obj == null) {
 				throw new System.Exception("Can't instantiate object");
 			}
-			MapItem mapItem = obj.GetComponent<MapItem>() ?? obj.AddComponent<MapItem>();
+			MapItem mapItem = obj.GetComponent<MapItem>();
+			if (mapItem == null) mapItem = obj.AddComponent<MapItem>();
 			_mapItems[objId] = mapItem;
 
 			mapItem.ObjectId = objId;
@@ -757,7 +762,8 @@ namespace Rambo.Battle {
         /// </summary>
         private void EndBattle() {
             foreach (var unit in _units.Values) {
-                unit.Animator.StopAnimation();
+                if (unit.Animator != null)
+                    unit.Animator.StopAnimation();
             }
             _battleTool.LockBattleActions = true;
             if (BattleEnded != null) {
@@ -1116,6 +1122,9 @@ namespace Rambo.Battle {
                     break;
                 case evtedor.battle.EffectState.AttackDecrease:
                     RemoveObjectStateEffect(objId, LocationEffectType.AttackDecrease);
+                    break;
+                case evtedor.battle.EffectState.ActionStunBullet:
+                    RemoveObjectStateEffect(objId, LocationEffectType.ActionStunBullet);
                     break;
 				case evtedor.battle.EffectState.Smoke:
 					break;

@@ -175,7 +175,7 @@ namespace Rambo.Chat
             ServerMessageType type = action == SubscriptionAction.Subscribe ? ServerMessageType.subscribe : ServerMessageType.unsubscribe;
             ServerMessage msg = new ServerMessage(type);
             msg.Init(channel, id);
-            _connection.Send(msg);
+            _connection?.Send(msg);
         }
 
         private void SendClanSubscriptionMessage(SubscriptionAction subscriptionAction, string clanId)
@@ -705,7 +705,7 @@ namespace Rambo.Chat
             if (_numConnectionAttempts == 0)
             {
                 CurrentChannel =
-                    _sharedLogic.Data.self.clanId != null ? ChatChannel.Clan : ChatChannel.Country;
+                    !string.IsNullOrEmpty(_sharedLogic.Data.self.clanId) ? ChatChannel.Clan : ChatChannel.Country;
             }
             _numConnectionAttempts++;
         }
@@ -726,6 +726,7 @@ namespace Rambo.Chat
             {
                 _viewedMessages.Add(chnl, new List<int>{messageHash});
             }
+            msg.isMentionRead = IsMentionRead(chnl, msg);
             OnNewMessagesCountChanged?.Invoke();
             Save();
         }
