@@ -604,6 +604,7 @@ namespace Rambo.Tests
 			HeadlessPlayer.RunFrames(2);
 			var camera = Rambo.Common.CameraManager.Instance.ActiveCamera;
 			Func<Vector3, UnityEngine.EventSystems.PointerEventData> pointer = at => new UnityEngine.EventSystems.PointerEventData(null) { position = camera.WorldToScreenPoint(at) };
+			GameStart.RunUntil(() => !Rambo.Common.UiLockController.Locked, "the UI unlocked");
 			clubView.OnPointerDown(pointer(clubView.transform.position));
 			clubView.OnDrag(pointer(clubView.transform.position));
 			clubView.OnDrag(pointer(new Vector3(30, 0, 30)));
@@ -616,6 +617,7 @@ namespace Rambo.Tests
 			int firstX = first.coords.x, firstY = first.coords.y;
 			clubView.SetSelected();
 			HeadlessPlayer.RunFrames(2);
+			GameStart.RunUntil(() => !Rambo.Common.UiLockController.Locked, "the UI unlocked");
 			clubView.OnPointerDown(pointer(clubView.transform.position));
 			clubView.OnDrag(pointer(clubView.transform.position));
 			clubView.OnDrag(pointer(new Vector3(firstX, 0, firstY)));
