@@ -272,7 +272,7 @@ namespace Rambo.Models
             }
         }
 
-        private void OnClanWarChanged<T>(T clanWarData)
+        private void OnClanWarChanged(ClanWarData clanWarData)
         {
             OnHeroBoostConsumableChanged();
         }
