@@ -416,7 +416,12 @@ namespace Rambo.Tutorial.Helpers
         protected void EnableIndicator(string value, Dictionary<string, string> additionalParams)
         {
             // Indicators are matched by exact TutorialName.
-            var indicators = _guiManager.TryGet<ScreenMain>().indicatorsCollection.GetIndicators(i => i.TutorialName == value);
+            var screenMain = _guiManager.TryGet<ScreenMain>();
+            if (screenMain == null)
+            {
+                return;
+            }
+            var indicators = screenMain.indicatorsCollection.GetIndicators(i => i.TutorialName == value);
             if (indicators != null)
             {
                 indicators.ForEach(new Action<IIndicatorView>((i) =>
@@ -514,12 +519,12 @@ namespace Rambo.Tutorial.Helpers
             AdditionalParams parameters = new AdditionalParams(additionalParams);
             // Several buttons can be given, separated by '|'. A tap on any one of them ends the
             // step.
-            _skipButtonNames = value.Split('|');
+            _skipButtonNames = value.Split('|').Select(b => _buttonNameProcessor.GetName(b)).ToArray();
             foreach (var button in _skipButtonNames)
             {
                 // Each name goes through the button name processor before the listener is
                 // registered.
-                string skipButtonName = _buttonNameProcessor.GetName(button);
+                string skipButtonName = button;
                 ButtonsController.Instance.AddButtonListener(skipButtonName, OnSkipButtonClick, parameters);
             }
         }
@@ -665,8 +670,8 @@ namespace Rambo.Tutorial.Helpers
 
         protected void OnLocationModeChanged(LocationMode mode, Vector3 a)
         {
-            // Checks the view's current mode against the mode reported by the event.
-            if(_dataCenter.LocationView.LocationMode == mode)
+            // Checks the mode reported by the event against the awaited mode.
+            if(_awatingLocationMode == mode)
             {
                 _awatingLocationMode = null;
                 _dataCenter.LocationView.LocationModeChanged -= OnLocationModeChanged;
@@ -713,6 +718,8 @@ namespace Rambo.Tutorial.Helpers
                 }
                 _skipButtonNames = null;
             }
+
+            _guiManager.PresentationModeChanged -= OnGuiPresentationModeChanged;
 
             // Each branch below undoes one wait state only if it is active, so calling this when
             // nothing is pending does nothing.
