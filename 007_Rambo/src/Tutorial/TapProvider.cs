@@ -155,9 +155,9 @@ namespace Rambo.Tutorial
 				}
 			}
 
-			// A callback that subscribes a new handler here would change the list while it is
-			// enumerated and throw.
-			foreach (var tapHandler in _targetTapHandlers)
+			// A callback that subscribes a new handler here does not affect this pass, which
+			// enumerates a snapshot of the list.
+			foreach (var tapHandler in _targetTapHandlers.ToArray())
 			{
 				if (CheckGlobalTap(tapHandler, tapPosition))
 				{
