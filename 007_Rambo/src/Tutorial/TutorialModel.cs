@@ -293,6 +293,8 @@ namespace Rambo.Tutorial
 
 			IsTutorActive = false;
 
+			_guiManager.OnGuiStackChanged -= OnGuiStackChangedHandler;
+
 			ButtonsController.Instance.SetAllButtonsEnabled(true);
 			ButtonsController.Instance.SetNewButtonEnableStatus(true);
 			ButtonsController.Instance.ClearCurrentSetups();
@@ -411,7 +413,7 @@ namespace Rambo.Tutorial
             }
 
 			// A stage already marked done is not launched again.
-			if (Logic.Data.self.tutorialStagesDone.ContainsKey(Logic.Data.self.tutorialStage))
+			if (Logic.Data.self.tutorialStagesDone != null && Logic.Data.self.tutorialStagesDone.ContainsKey(Logic.Data.self.tutorialStage))
 			{
 				return;
 			}

@@ -369,7 +369,7 @@ namespace Rambo.Gui.Controllers
             }
 
             // A stage listed in tutorialStagesDone counts only when its value is true.
-            if(_logic.Data.self.tutorialStagesDone.ContainsKey(evtedor.ReservedTutorId.Clan3Chat)
+            if(_logic.Data.self.tutorialStagesDone != null && _logic.Data.self.tutorialStagesDone.ContainsKey(evtedor.ReservedTutorId.Clan3Chat)
                 && _logic.Data.self.tutorialStagesDone[evtedor.ReservedTutorId.Clan3Chat])
             {
                 return;
