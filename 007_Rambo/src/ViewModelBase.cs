@@ -223,8 +223,8 @@ public class ViewModelBase : IViewModel, IEventSubscriber
 
     /// <summary>
     /// Edits the existing list in place so that bound views get minimal add and remove events.
-    /// Example: old [A,B,C], new [C,A] gives a move of C to front with no event, then a removal of
-    /// B at index 2.
+    /// Example: old [A,B,C], new [C,A] gives a move of C to front, reported as a reset (resort), then
+    /// a removal of B at index 2.
     /// </summary>
     protected void ChangeItems<TValue>(Expression<Func<IList<TValue>>> listExpression, IList<TValue> newItems) where TValue : class
     {
@@ -247,8 +247,8 @@ public class ViewModelBase : IViewModel, IEventSubscriber
                 if (newItem == oldItem)
                     continue;
 
-                // An item found further on is moved forward without any event. Bound views only
-                // see adds and removes, not moves.
+                // An item found further on is moved forward and reported as a reset, not as a
+                // removal and an add: a bound view disposes what is removed.
                 var newItemIndexInOldItems = oldItems.IndexOf(newItem);
                 if (newItemIndexInOldItems < 0)
                 {
@@ -259,6 +259,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
                 {
                     oldItems.RemoveAt(newItemIndexInOldItems);
                     oldItems.Insert(i, newItem);
+                    ListSorted(listExpression);
                 }
             }
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Linq.Expressions;
 using Elravan.Common;
 using Rambo.Common.Tasks;
@@ -159,7 +160,7 @@ namespace Rambo.Gui.Controllers
         protected override void PrepareBindings()
         {
             base.PrepareBindings();
-            BindList<IViewModel>(vm => vm.Tabs, TabAdded, TabRemoved, null);
+            BindList<IViewModel>(vm => vm.Tabs, TabAdded, TabRemoved, TabsSorted);
             Bind(() => TabsVisible, vm => vm.TabsVisible);
             Bind(() => SelectedTab, vm => vm.SelectedTab);
             Bind(() => SelectedBody, vm => vm.SelectedBody);
@@ -173,6 +174,14 @@ namespace Rambo.Gui.Controllers
         void TabAdded(int index, IViewModel viewModel)
         {
             TabManager.AddTab(viewModel, CreateNewTab(index, viewModel));
+        }
+
+        void TabsSorted(System.Func<IViewModel, int> indexOf)
+        {
+            // A moved tab keeps its view; the strip takes the list's order again.
+            SetSiblingIndexes(_tabsContainer.Cast<Transform>().Select(t => t.GetComponent<IView>())
+                .Where(v => v != null && v.ContainsViewModel && indexOf(v.GetViewModel()) >= 0)
+                .OrderBy(v => indexOf(v.GetViewModel())).ToList());
         }
     }
 }
