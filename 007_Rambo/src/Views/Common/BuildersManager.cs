@@ -54,7 +54,8 @@ namespace Rambo.Views.Common
 
                 // Recorded so that a builder still loading for this item is dropped when the
                 // prefab arrives.
-                _buildersForRemove.Add(mapItemId);
+                if (_callback != null)
+                    _buildersForRemove.Add(mapItemId);
             }
         }
         
@@ -100,6 +101,7 @@ namespace Rambo.Views.Common
             _callback(builderPrefab);
             // Cleared after running so each queued spawn happens only once.
             _callback = null;   
+            _buildersForRemove.Clear();
         }
 
         void OnBuilderReleased(BuilderView builder)
