@@ -236,6 +236,7 @@ namespace Rambo.Views.Common
             }
             UnityEngine.Object.Destroy(LevelLocation.gameObject);
             LevelLocation = null;
+            _pathes = null;
         }
 
         public void SetEnabled(bool enabled)
