@@ -54,7 +54,7 @@ namespace Rambo.Views.Common
                 {
                     // Anchors that already exist are moved instead of replaced, so effects
                     // attached to them survive a prefab swap.
-                    if (_effectPoint.ContainsKey(link.Key))
+                    if (_effectPoint.ContainsKey(link.Key) && link.Value.EffectPoint != null)
                     {
                         _effectPoint[link.Key].transform.position = link.Value.EffectPoint.transform.position;
                     }
@@ -71,11 +71,12 @@ namespace Rambo.Views.Common
                 if (_deferredEffects.Count > 0)
                 {
                     // The queue is copied because CreateEffect can write back into
-                    // _deferredEffects while this loop runs. Entries that are still unresolved
-                    // stay queued, and entries that get created are not removed here.
+                    // _deferredEffects while this loop runs. Each entry is dequeued before it is
+                    // retried, and CreateEffect queues it again if it is still unresolved.
                     var newDelayed = new Dictionary<EffectType, Action<GameObject>>(_deferredEffects);
                     foreach (var effect in newDelayed)
                     {
+                        _deferredEffects.Remove(effect.Key);
                         CreateEffect(effect.Key, effect.Value);
                     }
                 }
@@ -297,6 +298,10 @@ namespace Rambo.Views.Common
 
         public void HideArrow()
         {
+            if (ViewData == null)
+            {
+                OnViewDataInited = null;
+            }
             DestroyEffect(EffectType.Arrow);
         }
 
