@@ -456,8 +456,8 @@ namespace Rambo.Views.Common {
       var affectedEffectTypes = affectedEffects.GetEffectTypes().ToList();
 
       // An entry whose value is null is an effect that has been requested but not created yet.
-      // Entries that are null or no longer affected are stopped and removed.
-      var unsetEffectKeys = _locationEffects.Where(effect => effect.Value == null || !affectedEffectTypes.Contains(effect.Key))
+      // Entries that are no longer affected are stopped and removed.
+      var unsetEffectKeys = _locationEffects.Where(effect => !affectedEffectTypes.Contains(effect.Key))
                                             .Select(effect => effect.Key).ToList();
 
       foreach (var effectType in unsetEffectKeys) {
@@ -796,6 +796,7 @@ namespace Rambo.Views.Common {
 
       _model.CoordsChanged -= OnCoordsChanged;
       _model.StateChanged -= OnModelStateChanged;
+      _model.DamageStateChanged -= OnDamageStateChanged;
       _model.LevelChanged -= OnLevelChanged;
       _model.UpgradeStatusChanged -= OnUpgradeStatusChanged;
 
