@@ -98,10 +98,11 @@ namespace Rambo.Views.Common
             // Drops any load still in flight so a late callback cannot attach a stale prefab.
             DisposeLoadingAsset();
 
-            // An empty prefab id for this state leaves _currentPrefabId as before, so switching
+            // An empty prefab id for this state clears _currentPrefabId, so switching
             // back to that prefab reloads it.
             if (String.IsNullOrEmpty(newPrefabId))
             {
+                _currentPrefabId = null;
                 return;
             }
 
@@ -178,7 +179,20 @@ namespace Rambo.Views.Common
         protected virtual void TryShowTooltip(ViewData viewData)
         {
             // Only one menu manager is added per slot. An unavailable slot shows no tooltip.
-            if (!_model.Available || GetComponent<LocationMapItemMenuManager>() != null)
+            if (!_model.Available)
+            {
+                if (_menuManager != null)
+                {
+                    _menuManager.HideTooltip();
+                }
+                return;
+            }
+            if (_menuManager != null)
+            {
+                _menuManager.ShowTooltip("build_tooltip".Localize());
+                return;
+            }
+            if (GetComponent<LocationMapItemMenuManager>() != null)
             {
                 return;
             }
