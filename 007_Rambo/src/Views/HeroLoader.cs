@@ -23,6 +23,7 @@ namespace Rambo.Views
         private IDataCenter _dataCenter;
         private bool _checkChild;
         private GameObject _preloadedHero;
+        private bool _heroLoaded;
         private GameCamera _camera;
 
         public event Action<GameObject> Complete;
@@ -38,6 +39,7 @@ namespace Rambo.Views
         public void RemoveHero()
         {
             StopLoadingHero();
+            _heroLoaded = false;
             var children = new List<Transform>();
             // Children are collected first because the destroy loop below reparents them.
             foreach (Transform child in _heroPlace)
@@ -88,6 +90,11 @@ namespace Rambo.Views
                 return;
             }
 
+            if (reloadingHero && _heroLoaded)
+            {
+                return;
+            }
+
             // With checkChild, an occupied spot is left as it is.
             if (_checkChild && _heroPlace.childCount > 0)
                 return;
@@ -104,6 +111,7 @@ namespace Rambo.Views
                 DestroyPreload();
 
                 GameObject hero = UnityEngine.Object.Instantiate(prefab);
+                _heroLoaded = true;
 
                 UnitPlacement.PrepareAndPlaceUnit(hero, _camera, _heroPlace);
 
