@@ -114,6 +114,7 @@ namespace Rambo.Views
                     // A club that is researching cannot be upgraded, so the upgrade button added
                     // by the base is removed.
                     buttons.Remove(CanvasButtonType.Upgrade);
+                    buttons.Remove(CanvasButtonType.UpgradeDiscount);
                 }
 
                 if (!_model.State.IsBuilding() && !_model.State.IsUpgrading())
@@ -149,7 +150,12 @@ namespace Rambo.Views
                 // otherwise the building speed-up costs are kept.
                 if (_isInSpeedupResearchMode || !isInResearchState)
                 {
+                    bool wasInSpeedupResearchMode = _isInSpeedupResearchMode;
                     base.UpdateSpeedupCost(tickInfo);
+                    if (wasInSpeedupResearchMode && !_isInSpeedupResearchMode && isInResearchState)
+                    {
+                        OnSpeedUpResearchClicked();
+                    }
                 }
             }
 
@@ -310,10 +316,10 @@ namespace Rambo.Views
                 speedupValue = (long)_speedupValues[index];
                 enabled = true;
                 finish = false;
-                // Only the smallest step that is larger than the remaining time becomes a finish
+                // Only the smallest step that is not smaller than the remaining time becomes a finish
                 // for the exact time left; larger steps are disabled. With steps 5, 30, 60 and 20
                 // left: step 30 finishes at 20, step 60 is off.
-                if (speedupValue > timeLeft)
+                if (speedupValue >= timeLeft)
                 {
                     long prevTime = -1;
                     if ((index - 1) >= 0)
@@ -321,7 +327,7 @@ namespace Rambo.Views
                         prevTime = (long)_speedupValues[index - 1];
                     }
 
-                    if (prevTime == -1 || prevTime <= timeLeft)
+                    if (prevTime == -1 || prevTime < timeLeft)
                     {
                         speedupValue = timeLeft;
                         finish = true;
