@@ -121,6 +121,7 @@ namespace Rambo.Views
                     }
                 }
                 this.UpdateUnits(true);
+                this._model.UnitsChanged -= this.OnUnitsChanged;
                 this._model.UnitsChanged += this.OnUnitsChanged;
             }
         }
@@ -186,6 +187,11 @@ namespace Rambo.Views
             }
             else
             {
+                if (newUnitDefInfoProvider == null)
+                {
+                    this._currentUnitDefId = null;
+                    return;
+                }
                 // The prefab task is queued before the placement task. The queue's Complete
                 // handler needs both the prefab and the placement.
                 var loadTask = new AssetLoadingTask(ResourceStorage.Instance.Get<UnityEngine.Object>(newUnitDefInfoProvider.PrefabId));
