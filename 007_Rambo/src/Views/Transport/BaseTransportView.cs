@@ -242,6 +242,7 @@ namespace Rambo.Views.Transport
 						{
 							_departing = true;
 							Arriving = false;
+							StartCoroutine(OnMovedAway());
 						}
 						else
 						{
