@@ -749,8 +749,8 @@ namespace Rambo.Models
         {
             ExecuteServerCommand(() =>
             {
-                return _sharedLogic.ServerCommands.UseClanWarReward(resType);
-            }, onDone);
+                return _sharedLogic.ServerCommands.UseClanWarReward(resType, onDone);
+            }, null);
         }
 
         /// <summary>

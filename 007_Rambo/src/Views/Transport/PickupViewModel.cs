@@ -123,6 +123,11 @@ namespace Rambo.Views.Transport
             {
                 CollectedHandler(delta);
             }
+
+            if (CollectedChanged != null)
+            {
+                CollectedChanged(this);
+            }
         }
 
         public override bool ContainsResource(string resource)
@@ -170,10 +175,10 @@ namespace Rambo.Views.Transport
 
         public override bool CanCollect(out bool overfiled)
         {
-            overfiled = DataCenter.ClanManager.IsStorageFilledForTribute(_resourceType,
-                DataCenter.ClanManager.GetClanWarUnusedResources()[_resourceType]);
-            // Collectible while storage still has room for at least one unit.
-            return !DataCenter.ClanManager.IsStorageFilledForTribute(_resourceType, 1);
+            var unused = DataCenter.ClanManager.GetClanWarUnusedResources()[_resourceType];
+            overfiled = DataCenter.ClanManager.IsStorageFilledForTribute(_resourceType, unused);
+            // Collectible while rewards remain and storage still has room for at least one unit.
+            return unused > 0 && !DataCenter.ClanManager.IsStorageFilledForTribute(_resourceType, 1);
         }
     }
 }
