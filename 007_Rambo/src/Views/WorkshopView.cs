@@ -39,10 +39,16 @@ namespace Rambo.Views
         /// </summary>
         protected override void OnDispose()
         {
-            _model.StateChanged -= OnModelStateChanged;
-            _model.AvailableConsumablesChanged -= UpdateTooltip;
-            DataCenter.SalesModel.CraftSaleChanged -= OnSaleChanged;
-            DataCenter.Data.self.tutorialStageChanged -= OnTutorialStageChanged;
+            if (_model != null)
+            {
+                _model.StateChanged -= OnModelStateChanged;
+                _model.AvailableConsumablesChanged -= UpdateTooltip;
+            }
+            if (DataCenter != null)
+            {
+                DataCenter.SalesModel.CraftSaleChanged -= OnSaleChanged;
+                DataCenter.Data.self.tutorialStageChanged -= OnTutorialStageChanged;
+            }
             base.OnDispose();
         }
 
