@@ -545,8 +545,8 @@ namespace evtedor {
 
 		/// <summary>
 		/// Walks the damage map of the stored battle result by item key. Only entries that still
-		/// exist on the map and whose damage value equals 0 get a damageState. The stored result is
-		/// always deleted at the end, so each result is applied once.
+		/// exist on the map and have a damage value below full health (10000) get a damageState.
+		/// The stored result is always deleted at the end, so each result is applied once.
 		/// </summary>
 		public void applyLastBattleResult(object result) {
 			int index = 0;
@@ -559,7 +559,7 @@ namespace evtedor {
 				object entry = (itemsObj != null) ? Reflect.field(itemsObj, entryKey) : null;
 				// Items that were removed from the map since the battle are skipped, because their
 				// entry is null.
-				if((entry != null) && Runtime.eq(Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey), 0)) {
+				if((entry != null) && (Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey) != null) && (Runtime.toInt(Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey)) < 10000)) {
 					applyBuildingDamage(entry, Runtime.toInt(Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey)));
 				}
 			}
