@@ -34,7 +34,7 @@ namespace evtedor
 		public virtual   int getNextItemId()
 		{
 			object root = this.getRoot();
-			object lastItemId = ( (( root != null )) ? (((object) (global::haxe.lang.Runtime.getField_f(root, "lastItemId", 1407488708, true)) )) : (null) );
+			object lastItemId = ( (( root != null )) ? (global::haxe.lang.Runtime.getField(root, "lastItemId", 1407488708, true)) : (null) );
 			// A missing "lastItemId" falls back to -1, which makes the method scan the existing
 			// item keys for the highest id.
 			int highestId = ( (( lastItemId != null )) ? (global::haxe.lang.Runtime.toInt(lastItemId)) : (-1) );
