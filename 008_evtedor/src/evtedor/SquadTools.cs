@@ -45,8 +45,8 @@ namespace evtedor{
 				object value2 = ((object) (( value1 == default(object) ? ((object) (default(object))) : global::haxe.lang.Runtime.getField(value1, "heroes", 138740456, true) )) );
 				object value3 = ((object) (( value2 == default(object) ? ((object) (default(object))) : global::haxe.root.Reflect.field(value2, global::haxe.root.Std.@string(((object) (global::haxe.lang.Runtime.toInt(value)) ))) )) );
 				// A missing self, missing heroes map or missing hero entry gives null here, which
-				// compares equal to null and returns true.
-				return ( ( value3 == default(object) ? ((object) (default(object))) : global::haxe.lang.Runtime.getField(value3, "deathEndTime", 823340212, true) ) == default(object) );
+				// returns false.
+				return ( ( value3 != default(object) ) && ( global::haxe.lang.Runtime.getField(value3, "deathEndTime", 823340212, true) == default(object) ) );
 			}
 			 else {
 				return false;
