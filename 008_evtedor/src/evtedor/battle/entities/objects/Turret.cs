@@ -1626,10 +1626,10 @@ namespace evtedor.battle.entities.objects {
 		
 		public override double __hx_invoke2_f(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2) {
 			unchecked {
-				global::evtedor.battle.entities.objects.AfterHitProcessorType b = ( (global::evtedor.battle.entities.objects.AfterHitProcessorType) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((object) (__fn_float1)) : __fn_dyn1) );
-				global::evtedor.battle.entities.objects.AfterHitProcessorType a = ( (global::evtedor.battle.entities.objects.AfterHitProcessorType) (global::haxe.lang.Runtime.undefined == __fn_dyn2 ? ((object) (__fn_float2)) : __fn_dyn2) );
-				// Haxe comparator: negative puts b's element first. The arguments are unpacked as
-				// b then a, so the sort runs in descending getOrder order.
+				global::evtedor.battle.entities.objects.AfterHitProcessorType a = ( (global::evtedor.battle.entities.objects.AfterHitProcessorType) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((object) (__fn_float1)) : __fn_dyn1) );
+				global::evtedor.battle.entities.objects.AfterHitProcessorType b = ( (global::evtedor.battle.entities.objects.AfterHitProcessorType) (global::haxe.lang.Runtime.undefined == __fn_dyn2 ? ((object) (__fn_float2)) : __fn_dyn2) );
+				// Haxe comparator: negative puts a's element first. The arguments are unpacked as
+				// a then b, so the sort runs in descending getOrder order.
 				return ( ( (double) (global::evtedor.battle.entities.objects.AfterHitProcessorTypes.getOrder(b)) ) - global::evtedor.battle.entities.objects.AfterHitProcessorTypes.getOrder(a) );
 			}
 		}
