@@ -50,7 +50,8 @@ public  class NearestTargetChooser : global::evtedor.battle.entities.selection.T
 			// The score is squared distance times 100 divided by priority, done twice, which is
 			// about distSq * 10000 / priority². Example: distSq 400 with priority 2 gives 40000/2
 			// = 20000, then 2000000/2 = 1000000. A priority of 0 throws a divide-by-zero.
-			int distSq = ( ( ( ( target.pointDistSq(((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posY", 1247577157, true)) )) * 100 ) / target.get_priority() ) * 100 ) / target.get_priority() );
+			long scoreSq = ( ( ( ( ((long) (target.pointDistSq(((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posY", 1247577157, true)) ))) ) * 100 ) / target.get_priority() ) * 100 ) / target.get_priority() );
+			int distSq = ((int) (global::System.Math.Min(scoreSq, ((long) (int.MaxValue) ))) );
 			// The first target is always taken. After that, a tie replaces the current best, so
 			// the last equal candidate wins.
 			if (( ( this.bestTarget != default(global::evtedor.battle.entities.IBattleMember) ) && ( distSq > this.bestValSq ) )) {

@@ -43,7 +43,8 @@ namespace evtedor.battle.entities.selection{
 			// Divides by priority twice, so the squared distance shrinks by priority squared (in
 			// hundredths), keeping it comparable to a squared range. For example, 400 at priority
 			// 200 gives 400*100/200 = 200, then 200*100/200 = 100. A priority of zero would throw.
-			int distSq = ( ( ( ( target.pointDistSq(((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posY", 1247577157, true)) )) * 100 ) / target.get_priority() ) * 100 ) / target.get_priority() );
+			long scoreSq = ( ( ( ( ((long) (target.pointDistSq(((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posX", 1247577156, true)) ), ((int) (global::haxe.lang.Runtime.getField_f(this.searchPlace, "posY", 1247577157, true)) ))) ) * 100 ) / target.get_priority() ) * 100 ) / target.get_priority() );
+			int distSq = ((int) (global::System.Math.Min(scoreSq, ((long) (int.MaxValue) ))) );
 			int i = 3;
 			// Once all four slots are full, a candidate worse than the fourth is ignored and does
 			// not count toward found.
