@@ -83,9 +83,8 @@ namespace evtedor.battle.entities.selection{
 			// candidates with values up to 225 stay in the draw.
 			int clampSearchRange = ( ((int) (System.Math.Sqrt(((double) (this.bestValSq[0]) ))) ) + this.targetThreshold );
 			int clampSearchRangeSq = ( clampSearchRange * clampSearchRange );
-			// Always stops at index 0, since bestValSq[0] is at most the square of its own root
-			// plus a threshold that is not negative.
-			while (( ( this.bestValSq[( this.found - 1 )] > clampSearchRangeSq ) )) {
+			// Always keeps at least the best candidate at index 0.
+			while (( ( this.found > 1 ) && ( this.bestValSq[( this.found - 1 )] > clampSearchRangeSq ) )) {
 				this.found--;
 			}
 			// Linear congruential step on the shared game state, so every client that runs the
