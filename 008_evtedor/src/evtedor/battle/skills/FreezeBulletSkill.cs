@@ -37,6 +37,15 @@ namespace evtedor.battle.skills{
 						// processor, including its duration, unchanged.
 						if (( global::haxe.lang.Runtime.toInt(stats.get(this.stat)) < power )) {
 							global::haxe.ds.StringMap boosted = new global::haxe.ds.StringMap();
+							{
+								object keys = new global::haxe.ds._StringMap.StringMapKeyIterator(stats);
+								while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(keys, "hasNext", 407283053, default(object[])))) {
+									string key = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(keys, "next", 1224901875, default(object[])));
+									boosted.set(key, global::haxe.lang.Runtime.toInt(stats.get(key)));
+								}
+								
+							}
+							
 							boosted.set(this.stat, power);
 							obj.stats.afterHitProcessors.__set(i, global::evtedor.battle.entities.objects.AfterHitProcessorType.FreezeBullet(boosted, ((int) (duration) )));
 						}
