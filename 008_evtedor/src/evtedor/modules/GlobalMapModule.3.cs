@@ -94,11 +94,10 @@ namespace evtedor.modules {
 											if (match) {
 												match1 = true;
 											}else {
-												match1 = true;
+												match1 = !Reflect.hasField(increase, "resourceId");
 											}
-											// match1 is true on both branches, so the resourceId
-											// check does not restrict which resource gets the
-											// bonus.
+											// match1 is false when resourceId names a different
+											// resource, so only that resource gets the bonus.
 											if ((match1) && Reflect.hasField(heroVO, "placeTime")) {
 												double placeTime = time;
 												double matchVar = 0.0;
