@@ -1572,7 +1572,7 @@ namespace evtedor.modules
 		
 		/// <summary>
 		/// Settles zone tribute, pays sale pickup first, then pays as much tribute as fits. The
-		/// part that does not fit stays in zoneTribute.
+		/// part that does not fit is carried over by moving the tribute clock back.
 		/// </summary>
 		public virtual void collectZonesTribute(object openCells, double commandTime)
 		{
@@ -1609,7 +1609,7 @@ namespace evtedor.modules
 			
 			if (( takeValue > 0 )) {
 				this.context.modules.player.addOneResource(resType, takeValue, global::evtedor.ResourceChangeReason.TributeCollect);
-				this.context.storage._set(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"self", "globalMap", "zoneTribute"})) ), ( zoneTribute - takeValue ));
+				this.context.storage._set(((global::haxe.root.Array<object>) (new global::haxe.root.Array<object>(new string[]{"self", "globalMap", "zoneTribute"})) ), ( zoneTribute - takeValue - ( (( overflow > 0 )) ? (overflow) : (0) ) ));
 			}
 			
 		}
