@@ -1216,6 +1216,11 @@ namespace evtedor.modules
 					// The search starts at 0,0 on the cell's player location; the rectangle found
 					// is used only if a level is accepted.
 					object free = mstorage.getNearestFreeRect(0, 0, size, global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(location, "player")));
+					if (( free == default(object) )) {
+						availableKeys.remove(defId);
+						continue;
+					}
+					
 					int level = 0;
 					int startPower = curPower;
 					global::haxe.Log.trace.__hx_invoke2_o(0d, "try to select defence level", 0d, new haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"AddNewDefense", "rambo.modules.MapModule", "MapModule.hx"}, new int[]{1981972957}, new double[]{690}));
