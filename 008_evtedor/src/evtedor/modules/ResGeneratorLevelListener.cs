@@ -118,8 +118,13 @@ namespace evtedor.modules
 		
 		public   virtual   void itemLevelChanged(object item, int oldLevel)
 		{
-			// There is no building-state check here. The old level's rate is swapped for the new
-			// level's.
+			// Like added and removed, this skips an item still in the building state, which has no
+			// rate added yet. Otherwise the old level's rate is swapped for the new level's.
+			if (haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(item, "state", 67859985, true), "stateId", 912399436, true)) == "building")
+			{
+				return;
+			}
+			
 			object defAny = this.defs._get(new haxe.root.Array(new object[]{"mapItems", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))}));
 			
 			object def = ((object) (defAny) );

@@ -127,8 +127,13 @@ namespace evtedor.modules
 		
 		public   virtual   void itemLevelChanged(object item, int oldLevel)
 		{
-			// Unlike added and removed, this does not check the building state. The old level's
-			// capacity is swapped for the new level's whatever state the item is in.
+			// Like added and removed, this skips an item still in the building state, which has no
+			// capacity added yet. Otherwise the old level's capacity is swapped for the new level's.
+			if (haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(haxe.lang.Runtime.getField(item, "state", 67859985, true), "stateId", 912399436, true)) == "building")
+			{
+				return;
+			}
+			
 			object defAny = this.defs._get(new haxe.root.Array(new object[]{"mapItems", haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(item, "defId", 1461859584, true))}));
 			
 			object def = ((object) (defAny) );
