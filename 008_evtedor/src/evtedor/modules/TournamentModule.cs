@@ -885,11 +885,11 @@ namespace evtedor.modules {
 		
 		public override double __hx_invoke2_f(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2) {
 			unchecked {
-				// The arguments are taken in swapped order (a from the second, b from the first).
-				// As a result, keys sort by descending remaining count, and ties sort by
-				// descending key string.
-				string a = ( ( __fn_dyn2 == global::haxe.lang.Runtime.undefined ) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float2) ))) : (global::haxe.lang.Runtime.toString(((object) (__fn_dyn2) ))) );
-				string b = ( ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(((object) (__fn_dyn1) ))) );
+				// The arguments are taken in order (a from the first, b from the second).
+				// As a result, keys sort by ascending remaining count, and ties sort by
+				// ascending key string.
+				string a = ( ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float1) ))) : (global::haxe.lang.Runtime.toString(((object) (__fn_dyn1) ))) );
+				string b = ( ( __fn_dyn2 == global::haxe.lang.Runtime.undefined ) ? (global::haxe.lang.Runtime.toString(((object) (__fn_float2) ))) : (global::haxe.lang.Runtime.toString(((object) (__fn_dyn2) ))) );
 				if ((!(global::haxe.lang.Runtime.eq(global::haxe.root.Reflect.field(((object) (this.excludes) ), ((string) (a) )), global::haxe.root.Reflect.field(((object) (this.excludes) ), ((string) (b) )))))) {
 					// The difference of two int counts gives the sort sign; counts are small
 					// tournament tallies.
