@@ -275,9 +275,11 @@ namespace evtedor.modules
 			}
 			// А теперь к делу
 			object state = null;
-			// Runs from the given time, so any earlier training state on the ground is replaced.
-			var endTime = time + ToDouble(Field(recruitData, "duration"));
-			state = MakeObject("stateId", "training", "startTime", time, "endTime", endTime);
+			// Runs from the given time; a refill on a ground that is still training extends the running span instead.
+			var extendTraining = (RecruitType)Field(recruitData, "type") == RecruitType.Refill && GetStateId(ground) == "training";
+			var startTime = extendTraining ? ToDouble(StateField(ground, "startTime")) : time;
+			var endTime = (extendTraining ? System.Math.Max(ToDouble(StateField(ground, "endTime")), time) : time) + ToDouble(Field(recruitData, "duration"));
+			state = MakeObject("stateId", "training", "startTime", startTime, "endTime", endTime);
 			// Начинаем тренировку
 			mapStorage.setMapItemState(ground, state);
 			var recruitType = (RecruitType)Field(recruitData, "type");
@@ -287,10 +289,10 @@ namespace evtedor.modules
 			}
 			else if (recruitType == RecruitType.Refill)
 			{
-				// A refill keeps the existing defId and count. It overwrites trainingCount instead
-				// of adding to it, because the recruit count was already reduced by units in
-				// training.
-				storage._set(Path("self", "squads", Key(groundId), "units", "trainingCount"), ToInt(Field(recruitData, "count")));
+				// A refill keeps the existing defId and count. It adds to trainingCount, because
+				// the recruit count was already reduced by units in training.
+				var prevTraining = Field(GetSquadUnits(groundId), "trainingCount");
+				storage._set(Path("self", "squads", Key(groundId), "units", "trainingCount"), ToInt(Field(recruitData, "count")) + (prevTraining == null ? 0 : ToInt(prevTraining)));
 			}
 			else if (recruitType == RecruitType.Change)
 			{
