@@ -124,7 +124,7 @@ namespace evtedor.modules.heroes{
 		
 		/// <summary>
 		/// Sums the expertisePoints of the heroBoostLevels entries after prevLevel, for each level
-		/// the hero gained. The upper bound is level+1, clamped to the last table index.
+		/// the hero gained. The upper bound is level+1, with level clamped to the last table index.
 		/// </summary>
 		public virtual void addBoostExpertise(int heroId, int prevLevel, bool checkMaxExpertiseLevel, object stat) {
 			unchecked {
@@ -137,9 +137,9 @@ namespace evtedor.modules.heroes{
 				
 				global::haxe.root.Array heroBoostLevels = ( (global::haxe.root.Array) (this.context.defs._get(new global::haxe.root.Array(new object[]{"heroBoostLevels"}))) );
 				// Because the upper bound is excluded, the loop covers levels prevLevel+1 through
-				// level. When the hero is at the last table index, that final level is left out by
-				// the clamp. If prevLevel is already at or past the bound, the sum is 0.
-				int expertisePointsOnMaxPossibleLevel = ( ((int) (global::System.Math.Min(((double) (( ((int) (global::haxe.lang.Runtime.getField_f(hero, "level", 1919096196, true)) ) + 1 )) ), ((double) (( heroBoostLevels.length - 1 )) )) )) );
+				// level. A level past the last table index is clamped to that index, which is still
+				// included. If prevLevel is already at or past the bound, the sum is 0.
+				int expertisePointsOnMaxPossibleLevel = ( ((int) (global::System.Math.Min(((double) (((int) (global::haxe.lang.Runtime.getField_f(hero, "level", 1919096196, true)) )) ), ((double) (( heroBoostLevels.length - 1 )) )) )) + 1 );
 				int sumExpertisePoints = 0;
 				int level = ( prevLevel + 1 );
 				while (( level < expertisePointsOnMaxPossibleLevel )) {
