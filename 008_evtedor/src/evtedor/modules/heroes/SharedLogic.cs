@@ -217,7 +217,7 @@ namespace evtedor.modules.heroes {
                     // Exp added in this step: up to the next level's threshold, or only up to
                     // wantedHeroExp on the last, partial level. With prevHeroExp 130, threshold
                     // 160, wanted 145 and coef 1, the step adds 15.
-                    int expAfterLevel = ((int) (global::System.Math.Min(((double) (wantedHeroExp)), ((double) (((int) (haxe.lang.Runtime.getField_f(nextLvlBoostInfo, ( "requiredExp" ), 231610494, true)))))) * coef) ) - prevHeroExp;
+                    int expAfterLevel = ((int) (global::System.Math.Min(((double) (wantedHeroExp)), ((double) (((int) (haxe.lang.Runtime.getField_f(nextLvlBoostInfo, ( "requiredExp" ), 231610494, true))))) * coef)) ) - prevHeroExp;
                     // Cost is charged pro rata on the current level's boostCost, so topping up
                     // half a level costs half of that level's price. For 15 of 60 exp at 40 bucks,
                     // the step adds 10.
