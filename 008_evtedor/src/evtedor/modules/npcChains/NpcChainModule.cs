@@ -1740,12 +1740,11 @@ namespace evtedor.modules.npcChains{
 			while (Runtime.toBool(Runtime.callField(groupKeys, "hasNext", 407283053, ((object[]) (null) ))))
 			{
 				HxArray group = ((HxArray) (groups.get(Runtime.toInt(Runtime.callField(groupKeys, "next", 1224901875, ((object[]) (null) ))))) );
-				int maxIndex = group.length - 1;
-				// The index is the truncated product random() * (group.length - 1). A group of one
-				// cell gives maxIndex 0, so its only cell is always chosen. A group of 5 with
-				// random() = 0.6 gives (int)(0.6 * 4) = 2, the third cell. Each group writes a
+				// The index is the truncated product random() * group.length. A group of one
+				// cell always gives index 0, so its only cell is always chosen. A group of 5 with
+				// random() = 0.6 gives (int)(0.6 * 5) = 3, the fourth cell. Each group writes a
 				// different key, so groups cannot overwrite each other's pick.
-				Reflect.setField(nightmareCells, Runtime.toString(group.__get(((int) (this.random.random() * maxIndex) ))), new DynamicObject(new int[]{1749832776}, new object[]{false}, new int[]{1919096196}, new double[1]));
+				Reflect.setField(nightmareCells, Runtime.toString(group.__get(((int) (this.random.random() * group.length) ))), new DynamicObject(new int[]{1749832776}, new object[]{false}, new int[]{1919096196}, new double[1]));
 			}
 			
 			HxArray createdParams = new HxArray(new object[]{haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(nightmareCells)});
