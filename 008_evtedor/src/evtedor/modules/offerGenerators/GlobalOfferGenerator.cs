@@ -213,10 +213,10 @@ namespace evtedor.modules.offerGenerators
 					{
 						global::evtedor.modules.RestrictionsModule restrictions = this.restrictions;
 						object restriction = global::haxe.lang.Runtime.getField(offerPack, "restriction", 996864012, true);
-						// The result of areRestrictionsMet is stored as _restricted. A true value
+						// The negated result of areRestrictionsMet is stored as _restricted. A true value
 						// makes the return below stop the whole loop, so no later pack is
 						// processed either.
-						_restricted = restrictions.areRestrictionsMet(restriction);
+						_restricted =  ! (restrictions.areRestrictionsMet(restriction)) ;
 					}
 					else
 					{
