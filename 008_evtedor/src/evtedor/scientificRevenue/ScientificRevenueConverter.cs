@@ -69,16 +69,15 @@ namespace evtedor.scientificRevenue
 						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "bucksAmt", 1678310416), getAmount(resources, "bucksAmtMax", 1837805684)), productParams.get_name()));
 						break;
 					case "force":
-						// Force and loyality have no separate max field, so the current amount is
-						// passed as its own cap. The new amount can therefore never exceed the
-						// pre-change balance.
-						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "forceAmt", 708232413), getAmount(resources, "forceAmt", 708232413)), productParams.get_name()));
+						// Force and loyality have no separate max field, so no cap is passed and
+						// the new amount is not clamped.
+						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "forceAmt", 708232413), null), productParams.get_name()));
 						break;
 					case "iron":
 						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "ironAmt", 1432249760), getAmount(resources, "ironAmtMax", 99328228)), productParams.get_name()));
 						break;
 					case "loyality":
-						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "loyalityAmt", 1065738811), getAmount(resources, "loyalityAmt", 1065738811)), productParams.get_name()));
+						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "loyalityAmt", 1065738811), null), productParams.get_name()));
 						break;
 					case "product":
 						result.push(createSrEventData(false, delta, getNewAmount(delta, getAmount(resources, "productAmt", 815933977), getAmount(resources, "productAmtMax", 877997579)), productParams.get_name()));
