@@ -82,10 +82,9 @@ namespace lanvetor.rambo.defData {
 						#line 8 "lanvetor/rambo/defData/CompetitionGameConditionDef.hx"
 						if (isFinalTarget) {
 							#line 8 "lanvetor/rambo/defData/CompetitionGameConditionDef.hx"
-							// A deeper path such as "game.duelClub" also throws rather than being
-							// forwarded to the existing game object. Only a whole replacement of
-							// game is accepted, and it builds a new object, which drops any
-							// handlers that were attached to the old one.
+							// A deeper path such as "game.duelClub" is forwarded to the existing
+							// game object instead. A whole replacement of game builds a new
+							// object, which drops any handlers that were attached to the old one.
 							this._game = new global::lanvetor.rambo.defData.CompetitionGameConditionDef_game(value);
 							#line 25 "lanvetor/rambo/defData/CompetitionGameConditionDef.hx"
 							// The handler is called after the field is assigned, so listeners that
@@ -98,7 +97,9 @@ namespace lanvetor.rambo.defData {
 						}
 						else {
 							#line 8 "lanvetor/rambo/defData/CompetitionGameConditionDef.hx"
-							throw new global::System.Exception("Invalid change dispatch: game");
+							if (!this._game.Dispatch(path, value)) {
+								throw new global::System.Exception("Invalid change dispatch: game");
+							}
 						}
 						
 						break;
