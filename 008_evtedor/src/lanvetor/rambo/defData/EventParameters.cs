@@ -254,14 +254,14 @@ namespace lanvetor.rambo.defData {
 			case "startType":
 				{
 					if (!hasPath) {
-						// startType is always rebuilt from the value; its own fields can only
-						// change by sending the whole object again.
+						// startType is always rebuilt from the value when the whole object is
+						// sent; a deeper path changes one of its own fields in place.
 						this._startType = new EventParameters_startType(value);
 						if (this.startTypeChanged != null) {
 							this.startTypeChanged(this._startType);
 						}
 					} else {
-						throw new System.Exception("Invalid change dispatch: startType");
+						this.startType.Dispatch(path, value);
 					}
 					break;
 				}
