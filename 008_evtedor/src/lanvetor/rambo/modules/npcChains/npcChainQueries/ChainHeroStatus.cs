@@ -6,15 +6,15 @@ namespace lanvetor.rambo.modules.npcChains.npcChainQueries {
 		protected System.Nullable<int> _squadId;
 		
 		/// <summary>
-		/// All fields are read without presence checks.
+		/// All fields but squadId are read without presence checks.
 		/// </summary>
 		public ChainHeroStatus(object value) {
 			_chainDefId = (string) haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(value, "chainDefId", 786123839, true));
 			_eventCompleted = (bool) haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "eventCompleted", 1476257297, true));
 			_eventStarted = (bool) haxe.lang.Runtime.toBool(haxe.lang.Runtime.getField(value, "eventStarted", 1164976199, true));
-			// squadId is cast to int before it is stored in a Nullable, so once built it always
-			// holds a value and is never null.
-			_squadId = (int) haxe.lang.Runtime.toInt(haxe.lang.Runtime.getField(value, "squadId", 2059653429, true));
+			// squadId is stored in a Nullable and stays null when the payload carries no value for it.
+			object squadIdRaw = haxe.lang.Runtime.getField(value, "squadId", 2059653429, true);
+			_squadId = (squadIdRaw == null) ? (System.Nullable<int>) null : (int) haxe.lang.Runtime.toInt(squadIdRaw);
 		}
 		
 		public System.Nullable<int> squadId { get {
