@@ -28,8 +28,8 @@ namespace lanvetor.rambo.prizeReward {
 		public virtual bool Dispatch(global::System.Collections.Generic.Stack<string> path, object value) {
 			string key = path.Pop();
 			bool hasMore = (path.Count > 0);
-			// Only a full replacement of choice is accepted here. A deeper path under choice
-			// throws instead of being forwarded.
+			// A full replacement of choice is applied here. A deeper path under choice is
+			// forwarded to the choice object.
 			if ((key == "choice")) {
 				if ((!hasMore)) {
 					this._choice = new lanvetor.rambo.prizeReward.PrizeReward_choice(value);
@@ -38,7 +38,10 @@ namespace lanvetor.rambo.prizeReward {
 						this.choiceChanged(this._choice);
 					}
 				} else {
-					throw new global::System.Exception("Invalid change dispatch: choice");
+					if ((!this._choice.Dispatch(path, value))) {
+						path.Push(key);
+						return false;
+					}
 				}
 			} else {
 				path.Push(key);
