@@ -127,6 +127,24 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The skills stage queued behind the promotion the start shows, the idle timeout's reload dialog shows (the
+		/// tutorial, turned off before it, leaves no queued launch behind).
+		/// </summary>
+		[Fact]
+		public void TheSkillsStageQueuedBehindAWindowLetsTheTimeoutDialogShow()
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = GameStart.Logic;
+			logic.Commands.BuyChest("heroChest", () => logic.ServerCommands.OpenChest("heroChest", null));
+			GameStart.RunUntil(() => logic.Data.self.heroes.Count == 2, "a second hero from the chest");
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<Rambo.Gui.Controllers.SubscriptionWindow.SubscriptionPromotionWindow>() != null, "the promotion shown");
+
+			var dialog = GameStart.Container.Use<Rambo.Services.IReloader>().ReloadAppDialog(new Rambo.Utils.ComplexErrorCode(Rambo.Utils.GameErrorCode.GameTimeout), "timeout_title", false);
+			Assert.NotNull(dialog);
+			Assert.False(GameStart.Tutorial.IsTutorActive);
+		}
+
+		/// <summary>
 		/// At level 4 the rules set the name stage, whose step opens the name dialog: a blank name is refused (its done
 		/// button stays off), a name typed and done sets it (setPlayerName), which ends the stage. Level 4 (shown 5) asks 1500
 		/// exp, more than the defs' builds give a new player: the player has 1495, and the mercenary center's build gives 5.
