@@ -347,7 +347,7 @@ namespace Rambo.Tests
 			end.Close();
 
 			// The clan base, by the dock's clan button: its truck holds the clan's reward; a tap unloads it into the clan's
-			// bucks; a second tap's collect is refused (no reward left; its error dialog), the clan's bucks stay.
+			// bucks; emptied, it counts as collected and takes no second tap (nothing sent), the clan's bucks stay.
 			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
 			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "on the clan base", 60);
 			var truck = UnityEngine.Object.FindObjectsOfType<Rambo.Views.Transport.PickupView>().Single();
@@ -357,14 +357,15 @@ namespace Rambo.Tests
 			Assert.Equal(500, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
 			sent = _host.Server.CommandNames.Count(n => n == "useClanWarReward");
 			GameStart.RunUntil(() => !Rambo.Common.UiLockController.Locked, "the collect answered");
+			Assert.True(truck.Collected);
 			truck.OnClicked();
-			GameStart.RunUntil(() => _host.Server.CommandNames.Count(n => n == "useClanWarReward") > sent && gui.TryGet<SimpleDialog>() != null, "the second collect's refusal");
-			Assert.Equal("Something went wrong. Try again.", GameStart.Field<Text>(GameStart.Field<SimpleDialogControlsBlock>(gui.TryGet<SimpleDialog>(), "_commonBlock"), "_label").text);
+			HeadlessPlayer.RunFrames(10);
+			Assert.Equal(sent, _host.Server.CommandNames.Count(n => n == "useClanWarReward"));
+			Assert.Null(gui.TryGet<SimpleDialog>());
 			Assert.Equal(500, GameStart.Logic.Clan.resources["bucks"]);
 			Assert.Equal(500, (int)_host.Server.ClanOf(clanId)["resources"]["bucks"]);
 
-			// The refusal closed by its OK, the clan base screen's chat button opens the chat panel.
-			GameStart.Tap(gui.TryGet<SimpleDialog>(), "CommonBlock/OkButton");
+			// The clan base screen's chat button opens the chat panel.
 			GameStart.Tap(gui.TryGet<ScreenCarrier>(), "ChatButton");
 			GameStart.RunUntil(() => gui.TryGet(typeof(ScreenCarrier).Assembly.GetType("Rambo.Gui.Controllers.Chat.ChatChannelSelectorView")) != null, "the chat panel");
 
