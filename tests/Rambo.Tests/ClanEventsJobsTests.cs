@@ -670,6 +670,32 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The clan club researching a perk (an hour): its menu's speed-up opens the research's steps, the 5, 30 and 60
+		/// minutes (the last the finish); half an hour on (the client's clock) the steps are two, and still the research's.
+		/// </summary>
+		[Fact]
+		public void TheResearchingClubsSpeedUpStepsFollowTheTimeLeft()
+		{
+			Start();
+			var clans = GameStart.Container.Use<IDataCenter>().ClanManager;
+			clans.CreateClan("Lima", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			clans.ResearchPerkPackNextGrade("defense", "hqHealth", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan.perkGradeResearch != null, "the perk researching");
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.TapMenuButton(GameStart.Container.Use<IDataCenter>().MapView.GetDock(), Rambo.Views.Behaviours.CanvasButtonType.Clan);
+			GameStart.RunUntil(() => gui.TryGet<ScreenCarrier>() != null && !Rambo.Common.UiLockController.Locked, "on the clan base", 60);
+			var club = UnityEngine.Object.FindObjectsOfType<Rambo.Views.ClanBase.ClanClubView>().Single();
+			GameStart.TapMenuButton(club, Rambo.Views.Behaviours.CanvasButtonType.SpeedUp);
+			Func<System.Collections.IDictionary> menu = () => (System.Collections.IDictionary)GameStart.Field(GameStart.Field(club, "_menuManager"), "_buttons");
+			Func<string> steps = () => string.Join(",", menu().Keys.Cast<object>().OrderBy(k => k.ToString()));
+			Assert.Equal("SpeedUpByTime1,SpeedUpByTime2,SpeedUpByTime3", steps());
+			GameStart.Logic.TimeProvider.Sync(GameStart.Logic.TimeProvider.GetTime() + 31 * 60000);
+			GameStart.RunUntil(() => steps() != "SpeedUpByTime1,SpeedUpByTime2,SpeedUpByTime3", "the menu built again", 10);
+			Assert.Equal("SpeedUpByTime1,SpeedUpByTime2", steps());
+		}
+
+		/// <summary>
 		/// A clan made before the hunt's next run: at its start (the stand-in's clock run ahead) the clan gets its hunt, the
 		/// stand-in's clans its rivals; the hunt's indicator opens its board, whose base's attack (its preview's) wins its
 		/// points for the member and the clan, which the competition tab places first; the first chest's (10 points)
