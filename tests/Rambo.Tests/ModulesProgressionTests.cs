@@ -161,6 +161,20 @@ namespace Rambo.Tests
 			Assert.Equal(-1, Runtime.toInt(session.Get("self", "missions", "currentMissions", "clearing", "currentStageIndex")));
 		}
 
+		/// <summary>
+		/// A stored defence result leaves its partial damage on the building at session start; an
+		/// untouched building gets none.
+		/// </summary>
+		[Fact]
+		public void SessionStartKeepsAStoredDefencesPartialDamage()
+		{
+			Session session = new Session();
+			session.context.storage._set(Path("self", "lastBattleResult"), haxe.Json.parse("{\"damage\": {\"2\": 2500, \"3\": 10000}, \"time\": 0}"));
+			session.Run(Day, "sessionStart", 0);
+			Assert.Equal(2500, Runtime.toInt(session.Get("map", "items", "2", "damageState", "startPercent")));
+			Assert.Null(session.Get("map", "items", "3", "damageState"));
+		}
+
 		[Fact]
 		public void MissionQuestCountsItsConditionAndGivesItsReward()
 		{
@@ -221,6 +235,20 @@ namespace Rambo.Tests
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 30000, "finishMapItemUpgrade", 0));
 			session.Run(Day + 80000, "finishMapItemUpgrade", 0);
 			Assert.Equal(1, Runtime.toInt(session.Get("map", "items", "0", "level")));
+		}
+
+		/// <summary>
+		/// A map stored without lastItemId gives a new item the id after its highest item.
+		/// </summary>
+		[Fact]
+		public void AnItemBoughtOnAMapWithoutLastItemIdTakesTheNextFreeId()
+		{
+			Session session = new Session();
+			session.context.storage._delete(Path("map", "lastItemId"));
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 200, "buyMapItemInSlot", "dock", "dock", false);
+			Assert.Equal(7, Runtime.toInt(session.Get("map", "lastItemId")));
+			Assert.Equal("rock", Runtime.toString(session.Get("map", "items", "1", "defId")));
 		}
 
 		[Fact]
