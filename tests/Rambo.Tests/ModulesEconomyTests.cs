@@ -161,5 +161,21 @@ namespace Rambo.Tests
 			Assert.Null(session.Get("self", "heroAbilityCards", "tutorialDefendCard", "0"));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "sellHeroAbilityCard", "tutorialDefendCard", 0, 1));
 		}
+
+		/// <summary>
+		/// A squad that lost its riflemen while 7 more train is refilled with 3: all 10 train and join it.
+		/// </summary>
+		[Fact]
+		public void SquadRefilledWhileItTrainsKeepsTheUnitsInTraining()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "recruitUnits", 3, "rifleman", false, false);
+			session.context.storage._set(ModulesProgressionTests.Path("self", "squads", "3", "units", "count"), 0);
+			session.Run(Day + 2000, "recruitUnits", 3, "rifleman", false, false);
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "squads", "3", "units", "trainingCount")));
+			session.Run(Day * 2, "updateAllSquads");
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "squads", "3", "units", "count")));
+		}
 	}
 }
