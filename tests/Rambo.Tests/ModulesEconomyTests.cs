@@ -177,5 +177,25 @@ namespace Rambo.Tests
 			session.Run(Day * 2, "updateAllSquads");
 			Assert.Equal(10, Runtime.toInt(session.Get("self", "squads", "3", "units", "count")));
 		}
+
+		/// <summary>
+		/// A zone's 600 bucks of tribute (its limit, at 60 an hour) collected with room for 100: the 500 left over
+		/// are collected later, once, the storage emptied.
+		/// </summary>
+		[Fact]
+		public void ZoneTributeThatDoesNotFitIsCollectedLaterOnce()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.context.storage._set(ModulesProgressionTests.Path("self", "globalMap", "capturedZoneCount"), 1);
+			session.context.storage._set(ModulesProgressionTests.Path("self", "globalMap", "lastZoneTributeTime"), Day);
+			int bucks = session.Resource("bucks") + session.context.modules.player.getRemainStorageCapacity("bucks") - 100;
+			session.context.storage._set(ModulesProgressionTests.Path("self", "player", "resources", "bucks"), bucks);
+			session.Run(Day + 36000000, "collectTribute", "bucks");
+			Assert.Equal(bucks + 100, session.Resource("bucks"));
+			session.context.storage._set(ModulesProgressionTests.Path("self", "player", "resources", "bucks"), 0);
+			session.Run(Day + 36000000, "collectTribute", "bucks");
+			Assert.Equal(500, session.Resource("bucks"));
+		}
 	}
 }
