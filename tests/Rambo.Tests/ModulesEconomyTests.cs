@@ -96,6 +96,19 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void GlobalOfferPackIsOfferedWhenItsRestrictionIsMet()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			// A restriction every player meets (player level 0 and up) lets the pack be offered.
+			Reflect.setField(session.context.defs._get(ModulesProgressionTests.Path("offerPacks", "globalPack")), "restriction", haxe.Json.parse("{\"playerLevel\": {\"minLevel\": 0}}"));
+			var offers = session.context.modules.offers;
+			offers.globalGenerator.globalOfferIndex = 0;
+			offers.globalGenerator.createOffer(null, offers.getUserPaymentStatus(Day + 1000), Day + 1000);
+			Assert.NotEmpty(Reflect.fields(session.Get("self", "offers", "current", "globalOffer")).toNative());
+		}
+
+		[Fact]
 		public void ChestIsBoughtWhileItIsOnSale()
 		{
 			Session session = new Session();
