@@ -109,6 +109,21 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void RareHeroBoostPaysOnlyForTheExpItAdds()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			// The sniper made rare with its thresholds doubled (level 1 at 200 exp), level 0 priced 40 bucks.
+			Reflect.setField(session.context.defs._get(ModulesProgressionTests.Path("heroes", "sniper")), "rareReceipt", new Array());
+			Reflect.setField(session.context.defs._get(ModulesProgressionTests.Path("rareHeroesSettings", "rareHeroCoefs")), "boostCoef", 2);
+			Reflect.setField(((Array)session.context.defs._get(ModulesProgressionTests.Path("heroBoostLevels"))).__get(0), "boostCost", haxe.Json.parse("{\"bucks\": 40}"));
+			// Two medals (100 exp) fill half of level 0, for half its price.
+			object boost = session.context.modules.heroBoost.calculateHeroBoost(1, haxe.Json.parse("{\"medal\": 2}"), new Array());
+			Assert.Equal(100, Runtime.toInt(Reflect.field(boost, "newExp")));
+			Assert.Equal(20, Runtime.toInt(Reflect.field(boost, "cost")));
+		}
+
+		[Fact]
 		public void ChestIsBoughtWhileItIsOnSale()
 		{
 			Session session = new Session();
