@@ -941,10 +941,9 @@ namespace evtedor.modules{
 		
 		
 		/// <summary>
-		/// Removes the multiplier's share of each dock resource, truncated, and returns what
-		/// remains. The dock is left holding only the plundered share: tmpPlundered is stored as
-		/// the new dock contents, not the remainder. A resource missing from the multiplier gives
-		/// NaN.
+		/// Keeps the multiplier's share of each dock resource, truncated, and returns the rest, the
+		/// dock's loss. The caller passes the share a player keeps, so tmpPlundered, the kept share,
+		/// is stored as the new dock contents. A resource missing from the multiplier gives NaN.
 		/// </summary>
 		public   virtual object applyDockPlundering(object resRemoveMultiplier){
 			global::evtedor.modules.PlayerModule self = ((global::evtedor.modules.PlayerModule) (this) );

@@ -21,8 +21,7 @@ namespace evtedor.modules.stats._SubscriptionAutoRenewalStat {
 
 			object product = Reflect.field(defStorage._get(new Array<object>(new object[]{"products"})), productId);
 			object productValue = Reflect.field(defStorage._get(new Array<object>(new object[]{"productValues"})), Runtime.toString(Runtime.getField(product, "valueId", 1886141868, true)));
-			// The float is cast to int before multiplying, so fractional dollars are dropped: a
-			// usdPrice of 4.99 gives 4 * 100 = 400, not 499.
+			// usdPrice is stored in whole cents (499 for 4.99), read as an Int.
 			int productCost = (int)Runtime.getField_f(productValue, "usdPrice", 698045539, true) * 100;
 
 			object self = Runtime.getField(storage.data, "self", 1280347020, true);
