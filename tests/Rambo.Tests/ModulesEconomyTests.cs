@@ -96,6 +96,34 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void GlobalOfferPackIsOfferedWhenItsRestrictionIsMet()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			// A restriction every player meets (player level 0 and up) lets the pack be offered.
+			Reflect.setField(session.context.defs._get(ModulesProgressionTests.Path("offerPacks", "globalPack")), "restriction", haxe.Json.parse("{\"playerLevel\": {\"minLevel\": 0}}"));
+			var offers = session.context.modules.offers;
+			offers.globalGenerator.globalOfferIndex = 0;
+			offers.globalGenerator.createOffer(null, offers.getUserPaymentStatus(Day + 1000), Day + 1000);
+			Assert.NotEmpty(Reflect.fields(session.Get("self", "offers", "current", "globalOffer")).toNative());
+		}
+
+		[Fact]
+		public void RareHeroBoostPaysOnlyForTheExpItAdds()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			// The sniper made rare with its thresholds doubled (level 1 at 200 exp), level 0 priced 40 bucks.
+			Reflect.setField(session.context.defs._get(ModulesProgressionTests.Path("heroes", "sniper")), "rareReceipt", new Array());
+			Reflect.setField(session.context.defs._get(ModulesProgressionTests.Path("rareHeroesSettings", "rareHeroCoefs")), "boostCoef", 2);
+			Reflect.setField(((Array)session.context.defs._get(ModulesProgressionTests.Path("heroBoostLevels"))).__get(0), "boostCost", haxe.Json.parse("{\"bucks\": 40}"));
+			// Two medals (100 exp) fill half of level 0, for half its price.
+			object boost = session.context.modules.heroBoost.calculateHeroBoost(1, haxe.Json.parse("{\"medal\": 2}"), new Array());
+			Assert.Equal(100, Runtime.toInt(Reflect.field(boost, "newExp")));
+			Assert.Equal(20, Runtime.toInt(Reflect.field(boost, "cost")));
+		}
+
+		[Fact]
 		public void ChestIsBoughtWhileItIsOnSale()
 		{
 			Session session = new Session();
@@ -160,6 +188,42 @@ namespace Rambo.Tests
 			Assert.Equal(bucks + 15, session.Resource("bucks"));
 			Assert.Null(session.Get("self", "heroAbilityCards", "tutorialDefendCard", "0"));
 			Assert.ThrowsAny<System.Exception>(() => session.Run(Day + 3000, "sellHeroAbilityCard", "tutorialDefendCard", 0, 1));
+		}
+
+		/// <summary>
+		/// A squad that lost its riflemen while 7 more train is refilled with 3: all 10 train and join it.
+		/// </summary>
+		[Fact]
+		public void SquadRefilledWhileItTrainsKeepsTheUnitsInTraining()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.Run(Day + 1000, "recruitUnits", 3, "rifleman", false, false);
+			session.context.storage._set(ModulesProgressionTests.Path("self", "squads", "3", "units", "count"), 0);
+			session.Run(Day + 2000, "recruitUnits", 3, "rifleman", false, false);
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "squads", "3", "units", "trainingCount")));
+			session.Run(Day * 2, "updateAllSquads");
+			Assert.Equal(10, Runtime.toInt(session.Get("self", "squads", "3", "units", "count")));
+		}
+
+		/// <summary>
+		/// A zone's 600 bucks of tribute (its limit, at 60 an hour) collected with room for 100: the 500 left over
+		/// are collected later, once, the storage emptied.
+		/// </summary>
+		[Fact]
+		public void ZoneTributeThatDoesNotFitIsCollectedLaterOnce()
+		{
+			Session session = new Session();
+			session.Run(Day, "sessionStart", 0);
+			session.context.storage._set(ModulesProgressionTests.Path("self", "globalMap", "capturedZoneCount"), 1);
+			session.context.storage._set(ModulesProgressionTests.Path("self", "globalMap", "lastZoneTributeTime"), Day);
+			int bucks = session.Resource("bucks") + session.context.modules.player.getRemainStorageCapacity("bucks") - 100;
+			session.context.storage._set(ModulesProgressionTests.Path("self", "player", "resources", "bucks"), bucks);
+			session.Run(Day + 36000000, "collectTribute", "bucks");
+			Assert.Equal(bucks + 100, session.Resource("bucks"));
+			session.context.storage._set(ModulesProgressionTests.Path("self", "player", "resources", "bucks"), 0);
+			session.Run(Day + 36000000, "collectTribute", "bucks");
+			Assert.Equal(500, session.Resource("bucks"));
 		}
 	}
 }
