@@ -557,10 +557,11 @@ namespace evtedor {
 				object mapObj = Runtime.getField(context.storage.data,"map",5442204,true);
 				object itemsObj = (mapObj != null) ? Runtime.getField(mapObj,"items",1108126720,true) : null;
 				object entry = (itemsObj != null) ? Reflect.field(itemsObj, entryKey) : null;
+				object damage = Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey);
 				// Items that were removed from the map since the battle are skipped, because their
 				// entry is null.
-				if((entry != null) && (Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey) != null) && (Runtime.toInt(Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey)) < 10000)) {
-					applyBuildingDamage(entry, Runtime.toInt(Reflect.field(Runtime.getField(result,"damage",501518447,true), entryKey)));
+				if((entry != null) && (damage != null) && (Runtime.toInt(damage) < 10000)) {
+					applyBuildingDamage(entry, Runtime.toInt(damage));
 				}
 			}
 			context.storage._delete(new Array(new object[]{"self", "lastBattleResult"}));
