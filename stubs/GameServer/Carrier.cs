@@ -134,7 +134,7 @@ namespace GameServer
 
 			private static object Arg(double f, object d)
 			{
-				return d == haxe.lang.Runtime.undefined ? (object)f : d;
+				return d == haxe.lang.Runtime.undefined ? f : d;
 			}
 		}
 

@@ -87,7 +87,7 @@ namespace GameServer
 						throw new Refused("dataError", "MinRating");
 					if (clan["members"].AsObject().Count >= ((int?)context.defs._get(new Array(new object[] { "clan", "maxMembers" })) ?? 0))
 						throw new Refused("dataError", "MaxMembers");
-					store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", user.Id }, (JsonNode)Clans.MemberEntry(user.Id, "soldier", time))), user.Id);
+					store.ClanChanged(clan, Clans.Change(clan, (new[] { "members", user.Id }, Clans.MemberEntry(user.Id, "soldier", time))), user.Id);
 					Deliver(store, user, context, answer, Clans.Service("joinClanSuccess", new JsonObject { ["clanId"] = (string)clan["id"] }));
 					return null;
 				}
@@ -249,7 +249,7 @@ namespace GameServer
 				["gradeIndex"] = gradeIndex,
 				["endTime"] = time + haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(grade, "researchTime")),
 			};
-			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, (JsonNode)research)), user.Id));
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, research)), user.Id));
 			return null;
 		}
 
@@ -297,7 +297,7 @@ namespace GameServer
 			context.modules.player.spendResources(haxe.Json.parse(new JsonObject { ["real"] = cost }.ToJsonString()), evtedor.ResourceChangeReason.ClanPerkResearchSpeedup, false, null);
 			var sped = (JsonObject)research.DeepClone();
 			sped["endTime"] = (double)research["endTime"] - speedupValue;
-			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, (JsonNode)sped)), user.Id));
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "perkGradeResearch" }, sped)), user.Id));
 			return null;
 		}
 
@@ -325,7 +325,7 @@ namespace GameServer
 				["points"] = 0,
 				["members"] = new JsonObject(),
 			};
-			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "clanChest" }, (JsonNode)chest)), user.Id));
+			answer["clanChanges"] = new JsonArray(store.ClanChanged(clan, Clans.Change(clan, (new[] { "clanChest" }, chest)), user.Id));
 			return null;
 		}
 

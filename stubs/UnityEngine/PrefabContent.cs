@@ -108,7 +108,7 @@ namespace UnityEngine
 			{
 				var et = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
 				var items = ((JArray)token).Select(t => Value(et, t, name, go)).ToList();
-				var list = type.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(type);
+				var list = type.IsArray ? Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(type);
 				for (var i = 0; i < items.Count; i++)
 					if (type.IsArray)
 						list[i] = items[i];

@@ -655,7 +655,7 @@ namespace UnityEngine
 			}
 			MoveToScene(root, scene);
 			UpdateActivation(root);
-			return component != null ? (Object)map[component] : root;
+			return component != null ? map[component] : root;
 		}
 
 		private static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)

@@ -19,7 +19,7 @@ namespace haxe
 
 			public override object __hx_invoke2_o(double __fn_float1, object __fn_dyn1, double __fn_float2, object __fn_dyn2)
 			{
-				object v = __fn_dyn1 == Runtime.undefined ? (object) __fn_float1 : __fn_dyn1;
+				object v = __fn_dyn1 == Runtime.undefined ? __fn_float1 : __fn_dyn1;
 				object infos = __fn_dyn2 == Runtime.undefined ? null : __fn_dyn2;
 				string message = haxe.root.Std.@string(v);
 				if (infos != null)

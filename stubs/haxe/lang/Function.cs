@@ -22,7 +22,7 @@ namespace haxe.lang
 
 		static object arg(double f, object d)
 		{
-			return d == Runtime.undefined ? (object) f : d;
+			return d == Runtime.undefined ? f : d;
 		}
 
 		public virtual object __hx_invokeDynamic(object[] dynargs)
@@ -45,7 +45,7 @@ namespace haxe.lang
 
 		public virtual object __hx_invoke0_o()
 		{
-			return this.__fn_type == 1 ? (object) this.__hx_invoke0_f() : this.__hx_invokeDynamic(new object[0]);
+			return this.__fn_type == 1 ? this.__hx_invoke0_f() : this.__hx_invokeDynamic(new object[0]);
 		}
 
 		public virtual double __hx_invoke0_f()

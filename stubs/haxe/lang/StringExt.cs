@@ -62,7 +62,7 @@ namespace haxe.lang
 				}
 				return new Array<object>(chars);
 			}
-			return new Array<object>((object[]) me.Split(new string[]{delimiter}, StringSplitOptions.None));
+			return new Array<object>(me.Split(new string[]{delimiter}, StringSplitOptions.None));
 		}
 
 		/// <summary>

@@ -176,7 +176,7 @@ namespace haxe.root
 		public static Array<object> getEnumConstructs(System.Type e)
 		{
 			FieldInfo f = e.GetField("__hx_constructs", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-			return new Array<object>((object[]) (f == null ? new string[0] : (string[]) f.GetValue(null)));
+			return new Array<object>(f == null ? new string[0] : (string[]) f.GetValue(null));
 		}
 
 		/// <summary>
