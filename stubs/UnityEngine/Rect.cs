@@ -186,8 +186,7 @@ namespace UnityEngine
 
 		public bool IntersectRay(Ray ray)
 		{
-			float d;
-			return IntersectRay(ray, out d);
+			return IntersectRay(ray, out _);
 		}
 
 		public override string ToString() { return string.Format("Center: {0}, Extents: {1}", _center, _extents); }

@@ -116,8 +116,7 @@ namespace haxe.lang
 			{
 				return hx.__hx_getField(field, FieldLookup.hash(field), false, true, false) != undefined;
 			}
-			object value;
-			return clrGetField(obj, field, out value);
+			return clrGetField(obj, field, out _);
 		}
 
 		public static object slowSetField(object obj, string field, object value)
