@@ -326,12 +326,12 @@ namespace GameServer
 								if (used != null)
 									user.Services.Remove(used);
 							}
-							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand store && store.name.StartsWith("storeReplay"))
+							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand storeReplay && storeReplay.name.StartsWith("storeReplay"))
 							{
 								// storeReplay(reportId, replay, startTime), storeReplayAndSendBattleResult(..., replay, revengeId, startTime):
 								// the replay the rules made at the battle's end, under its battleId (userId_startTime).
-								var replay = store.args.__get(store.name == "storeReplay" ? 1 : 6);
-								var startTime = store.args.__get(store.args.length - 1);
+								var replay = storeReplay.args.__get(storeReplay.name == "storeReplay" ? 1 : 6);
+								var startTime = storeReplay.args.__get(storeReplay.args.length - 1);
 								_store.Replays[user.Id + "_" + haxe.lang.Runtime.toString(startTime)] = haxe.lang.Runtime.toString(replay);
 							}
 							else if (changes.__get(i) is evtedor.core.Change_ExecuteServerCommand finish && finish.name == "finishNpcChain")
