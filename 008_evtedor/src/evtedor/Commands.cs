@@ -522,8 +522,7 @@ namespace evtedor {
 			object captureMine = ((mineUpgrades != null) ? Reflect.field(mineUpgrades, captureMineCellId) : null);
 			if(captureMine == null){ throw 
 			   HaxeException.wrap("Value is null! (at src/evtedor/Commands.hx:213: characters 24-76)"); }
-			object map1 = Runtime.getField(context.storage.data,"map",5442204,true);
-			object items = ((map1 != null) ? Runtime.getField(map1,"items",1108126720,true) : null);
+			object items = ((map != null) ? Runtime.getField(map,"items",1108126720,true) : null);
 			if(items == null){ throw 
 			   HaxeException.wrap("Value is null! (at src/evtedor/Commands.hx:215: characters 24-61)"); }
 			{
@@ -696,16 +695,14 @@ namespace evtedor {
 		public void skipTutorStage() {
 			object selfObj = Runtime.getField(context.storage.data,"self",1280347020,true);
 			string currentStage = ((selfObj != null) ? Runtime.toString(Runtime.getField(selfObj,"tutorialStage",1499459136,true)) : null);
-			string currentStage1 = ((currentStage != null) ? currentStage : null);
-			if(currentStage1 != null) {
+			if(currentStage != null) {
 				var tutorialModule = context.modules.tutorial;
-				string stage = currentStage1;
 				object selfObject = Runtime.getField(tutorialModule.context.storage.data,"self",1280347020,true);
 				string tutorialStage = (selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) : null; 
-				if(tutorialStage != null && tutorialStage == stage) {
+				if(tutorialStage != null && tutorialStage == currentStage) {
 					tutorialModule.context.storage._delete(new Array(new object[]{"self", "tutorialStage"}));
 				}
-				tutorialModule.context.storage._set(new Array(new object[]{"self", "tutorialStagesDone", stage}), true);
+				tutorialModule.context.storage._set(new Array(new object[]{"self", "tutorialStagesDone", currentStage}), true);
 			}
 			context.modules.tutorial.releaseTutorStage();
 		}
@@ -1120,18 +1117,8 @@ namespace evtedor {
 		/// </summary>
 		public void activateBuff(string buffId, bool free) {
 			if(free) {
-				bool tmp;
 				object selfObject = Runtime.getField(context.modules.tutorial.context.storage.data,"self",1280347020,true);
-				
-					if(((selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) :
-						 null) != null) {
-						tmp = true;
-					}
-					else {
-						tmp = false;
-					}
-				
-				free = tmp;
+				free = ((selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) : null) != null;
 			}
 			context.modules.buffs.activateBuff(buffId, commandTime, free);
 		}
@@ -1180,13 +1167,12 @@ namespace evtedor {
 			object missions = (selfObj != null) ? Runtime.getField(selfObj, "missions", 1621328551, true) : null;
 			object currentMissions = (missions != null) ? Runtime.getField(missions, "currentMissions", 888486912, true) : null;
 			if(currentMissions != null) {
-				object currentMissions1 = currentMissions;
 				int index = 0;
-				Array missionTypes = DynamicObject.orderedKeys(currentMissions1);
+				Array missionTypes = DynamicObject.orderedKeys(currentMissions);
 				while((index < missionTypes.length)) {
 					string missionType = Runtime.toString(missionTypes.__get(index));
 					index = (index + 1);
-					if(!Runtime.toBool(Runtime.getField(Reflect.field(currentMissions1, missionType),"seen",1280345467,true))) {
+					if(!Runtime.toBool(Runtime.getField(Reflect.field(currentMissions, missionType),"seen",1280345467,true))) {
                         context.storage._set(new Array(new object[]{"self", "missions", "currentMissions", missionType, "seen"}), true);
                     }
 				}
