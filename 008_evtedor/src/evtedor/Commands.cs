@@ -646,12 +646,12 @@ namespace evtedor {
 		public void setPlayerName(string name) {
 			object selfObj = Runtime.getField(context.storage.data,"self",1280347020,true);
 			object playerObj = ((selfObj != null) ? Runtime.getField(selfObj,"player",934865761,true) : null);
-			string oldName = ((playerObj != null) ? Runtime.toString(Runtime.getField(playerObj,"name",1224700491,true)) : null);
+			string storedName = ((playerObj != null) ? Runtime.toString(Runtime.getField(playerObj,"name",1224700491,true)) : null);
 			// A missing name is treated as empty. A first name set from empty therefore never
 			// creates renamesCount.
-			string oldName1 = ((oldName != null) ? oldName : "");
+			string oldName = ((storedName != null) ? storedName : "");
 			bool renameCountIsNull = false;
-			if(oldName1 != "") {
+			if(oldName != "") {
 				object selfObj1 = Runtime.getField(context.storage.data,"self",1280347020,true);
 				object playerObj1 = ((selfObj1 != null) ? Runtime.getField(selfObj1,"player",934865761,true) : null);
 				renameCountIsNull = ((playerObj1 != null) ? ((object)Runtime.getField(playerObj1,"renamesCount",1199903066,true)) : null) == null;
@@ -664,7 +664,7 @@ namespace evtedor {
 			}
 			// This check runs after renamesCount may already have been written. A rejected rename
 			// can still leave that count stored if the whole transaction is not rolled back.
-			if(name == oldName1) {
+			if(name == oldName) {
 				throw 
 				   HaxeException.wrap(Runtime.concat(Runtime.concat("Попытка сменить имя на такое же, как и было: ", name), "."));
 			}
@@ -679,7 +679,7 @@ namespace evtedor {
 			object renamesCount = ((playerObj2 != null) ? Runtime.getField(playerObj2,"renamesCount",1199903066,true) : null);
 			// The event carries the old name, the new name, the current renamesCount (0 if
 			// missing) and the cost. It is pushed before updateName runs.
-			context.modules.transaction.changes.push(Change.ClientEvent(ClientEvent.NameChanged(oldName1, name, ((renamesCount != null) ? Runtime.toInt(renamesCount) : 0), cost)));
+			context.modules.transaction.changes.push(Change.ClientEvent(ClientEvent.NameChanged(oldName, name, ((renamesCount != null) ? Runtime.toInt(renamesCount) : 0), cost)));
 			context.modules.player.updateName(name);
 		}
 
