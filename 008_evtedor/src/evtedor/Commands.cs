@@ -654,7 +654,7 @@ namespace evtedor {
 			if(oldName != "") {
 				object selfObj1 = Runtime.getField(context.storage.data,"self",1280347020,true);
 				object playerObj1 = ((selfObj1 != null) ? Runtime.getField(selfObj1,"player",934865761,true) : null);
-				renameCountIsNull = ((playerObj1 != null) ? ((object)Runtime.getField(playerObj1,"renamesCount",1199903066,true)) : null) == null;
+				renameCountIsNull = ((playerObj1 != null) ? Runtime.getField(playerObj1,"renamesCount",1199903066,true) : null) == null;
 			}
 			else {
 				renameCountIsNull = false;
@@ -1491,7 +1491,7 @@ namespace evtedor {
 			string eventId = (stateEventId != null) ? stateEventId : defEventId;
 
 			EventsModule eventsModule = competition.eventsModule;
-			haxe.ds.StringMap events = (haxe.ds.StringMap)(object)eventsModule.events;
+			haxe.ds.StringMap events = eventsModule.events;
 			evtedor.modules.Event competitionEvent;
 			if (events.exists(eventId)) {
 				competitionEvent = (evtedor.modules.Event)events.get(eventId);

@@ -69,7 +69,7 @@ namespace evtedor {
 			
 			private global::evtedor.modules.Event lookupEvent(string eventId) {
 				global::evtedor.modules.EventsModule eventsModule = this.context.modules.events;
-				global::haxe.ds.StringMap events = (global::haxe.ds.StringMap) (object) eventsModule.events;
+				global::haxe.ds.StringMap events = eventsModule.events;
 				if (events.exists(eventId)) {
 					return (global::evtedor.modules.Event) events.@get(eventId);
 				}
@@ -89,7 +89,7 @@ namespace evtedor {
 
 			
 			private static global::evtedor.modules.Activity lookupActivity(global::evtedor.modules.ActivitiesModule activitiesModule, string activityId) {
-				global::haxe.ds.StringMap activities = (global::haxe.ds.StringMap) (object) activitiesModule.activities;
+				global::haxe.ds.StringMap activities = activitiesModule.activities;
 				if (activities.exists(activityId)) {
 					return (global::evtedor.modules.Activity) activities.@get(activityId);
 				}

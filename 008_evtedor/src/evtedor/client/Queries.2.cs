@@ -547,8 +547,8 @@ namespace evtedor.client {
         public virtual haxe.root.Array getCompetitionRewards(string competitionId) {
             evtedor.modules.CompetitionsModule competitions = this.context.modules.competitions;
             evtedor.modules.CompetitionModule competition = default(evtedor.modules.CompetitionModule);
-            if (((haxe.ds.StringMap)(object)competitions.competitions).exists(competitionId)) {
-                competition = ((evtedor.modules.CompetitionModule)(((haxe.ds.StringMap)(object)competitions.competitions).get(competitionId)));
+            if (competitions.competitions.exists(competitionId)) {
+                competition = ((evtedor.modules.CompetitionModule)(competitions.competitions.get(competitionId)));
             }
             else {
                 haxe.IMap competitionMap = competitions.competitions;
@@ -557,7 +557,7 @@ namespace evtedor.client {
                 }
                 
                 evtedor.modules.CompetitionModule created = new evtedor.modules.CompetitionModule(competitionId, competitions.context.storage, competitions.context.defs, competitions.conditionProcessor, competitions.context.modules.player, competitions.context.modules.statuesModule, competitions.context.modules.events, competitions.context.modules.miniGames, competitions.context.modules.chests);
-                ((haxe.ds.StringMap)(object)competitionMap).set(competitionId, ((object)(created)));
+                ((haxe.ds.StringMap)competitionMap).set(competitionId, created);
                 competition = created;
             }
             
@@ -567,8 +567,8 @@ namespace evtedor.client {
         public virtual int getCompetitionMinScore(string competitionId) {
             evtedor.modules.CompetitionsModule competitions = this.context.modules.competitions;
             evtedor.modules.CompetitionModule competition = default(evtedor.modules.CompetitionModule);
-            if (((haxe.ds.StringMap)(object)competitions.competitions).exists(competitionId)) {
-                competition = ((evtedor.modules.CompetitionModule)(((haxe.ds.StringMap)(object)competitions.competitions).get(competitionId)));
+            if (competitions.competitions.exists(competitionId)) {
+                competition = ((evtedor.modules.CompetitionModule)(competitions.competitions.get(competitionId)));
             }
             else {
                 haxe.IMap competitionMap = competitions.competitions;
@@ -577,7 +577,7 @@ namespace evtedor.client {
                 }
                 
                 evtedor.modules.CompetitionModule created = new evtedor.modules.CompetitionModule(competitionId, competitions.context.storage, competitions.context.defs, competitions.conditionProcessor, competitions.context.modules.player, competitions.context.modules.statuesModule, competitions.context.modules.events, competitions.context.modules.miniGames, competitions.context.modules.chests);
-                ((haxe.ds.StringMap)(object)competitionMap).set(competitionId, ((object)(created)));
+                ((haxe.ds.StringMap)competitionMap).set(competitionId, created);
                 competition = created;
             }
             
@@ -597,8 +597,8 @@ namespace evtedor.client {
             // returning null.
             evtedor.modules.CompetitionsModule competitions = this.context.modules.competitions;
             evtedor.modules.CompetitionModule competition = default(evtedor.modules.CompetitionModule);
-            if (((haxe.ds.StringMap)(object)competitions.competitions).exists(competitionId)) {
-                competition = ((evtedor.modules.CompetitionModule)(((haxe.ds.StringMap)(object)competitions.competitions).get(competitionId)));
+            if (competitions.competitions.exists(competitionId)) {
+                competition = ((evtedor.modules.CompetitionModule)(competitions.competitions.get(competitionId)));
             }
             else {
                 haxe.IMap competitionMap = competitions.competitions;
@@ -607,7 +607,7 @@ namespace evtedor.client {
                 }
                 
                 evtedor.modules.CompetitionModule created = new evtedor.modules.CompetitionModule(competitionId, competitions.context.storage, competitions.context.defs, competitions.conditionProcessor, competitions.context.modules.player, competitions.context.modules.statuesModule, competitions.context.modules.events, competitions.context.modules.miniGames, competitions.context.modules.chests);
-                ((haxe.ds.StringMap)(object)competitionMap).set(competitionId, ((object)(created)));
+                ((haxe.ds.StringMap)competitionMap).set(competitionId, created);
                 competition = created;
             }
             
@@ -630,8 +630,8 @@ namespace evtedor.client {
             evtedor.modules.Event competitionEvent = default(evtedor.modules.Event);
             // The events map is filled lazily. Asking for an id it does not hold builds a new
             // Event and stores it, so repeated calls share one instance.
-            if (((haxe.ds.StringMap)(object)eventsModule.events).exists(eventId)) {
-                competitionEvent = ((evtedor.modules.Event)(((haxe.ds.StringMap)(object)eventsModule.events).get(eventId)));
+            if (eventsModule.events.exists(eventId)) {
+                competitionEvent = ((evtedor.modules.Event)(eventsModule.events.get(eventId)));
             }
             else {
                 haxe.IMap eventMap = eventsModule.events;
@@ -640,7 +640,7 @@ namespace evtedor.client {
                 }
                 
                 evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-                ((haxe.ds.StringMap)(object)eventMap).set(eventId, ((object)(createdEvent)));
+                ((haxe.ds.StringMap)eventMap).set(eventId, createdEvent);
                 competitionEvent = createdEvent;
             }
             
@@ -655,8 +655,8 @@ namespace evtedor.client {
         public virtual double getEventStartTime(string eventId) {
             evtedor.modules.EventsModule eventsModule = this.context.modules.events;
             evtedor.modules.Event gameEvent = default(evtedor.modules.Event);
-            if (((haxe.ds.StringMap)(object)eventsModule.events).exists(eventId)) {
-                gameEvent = ((evtedor.modules.Event)(((haxe.ds.StringMap)(object)eventsModule.events).get(eventId)));
+            if (eventsModule.events.exists(eventId)) {
+                gameEvent = ((evtedor.modules.Event)(eventsModule.events.get(eventId)));
             }
             else {
                 haxe.IMap eventMap = eventsModule.events;
@@ -665,7 +665,7 @@ namespace evtedor.client {
                 }
                 
                 evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-                ((haxe.ds.StringMap)(object)eventMap).set(eventId, ((object)(createdEvent)));
+                ((haxe.ds.StringMap)eventMap).set(eventId, createdEvent);
                 gameEvent = createdEvent;
             }
             
@@ -686,8 +686,8 @@ namespace evtedor.client {
             // only when no startData exists.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(((startData != null) ? haxe.lang.Runtime.getField(startData, "parameters", 1367260842, true) : eventDef), "activityId", 1492434826, true));
             evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-            if (((haxe.ds.StringMap)(object)activitiesModule.activities).exists(activityId)) {
-                activity = ((evtedor.modules.Activity)(((haxe.ds.StringMap)(object)activitiesModule.activities).get(activityId)));
+            if (activitiesModule.activities.exists(activityId)) {
+                activity = ((evtedor.modules.Activity)(activitiesModule.activities.get(activityId)));
             }
             else {
                 haxe.IMap activityMap = activitiesModule.activities;
@@ -696,7 +696,7 @@ namespace evtedor.client {
                 }
                 
                 evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(activitiesModule, activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-                ((haxe.ds.StringMap)(object)activityMap).set(activityId, ((object)(createdActivity)));
+                ((haxe.ds.StringMap)activityMap).set(activityId, createdActivity);
                 activity = createdActivity;
             }
             

@@ -175,7 +175,7 @@ namespace evtedor.client {
         /// from the activities definitions throws instead of caching anything.
         /// </summary>
         private static evtedor.modules.Activity resolveActivity(evtedor.modules.ActivitiesModule activities, string activityId) {
-            haxe.ds.StringMap cache = (haxe.ds.StringMap)(object)activities.activities;
+            haxe.ds.StringMap cache = activities.activities;
             if (cache.exists(activityId)) {
                 return (evtedor.modules.Activity)cache.@get(activityId);
             }
@@ -231,7 +231,7 @@ namespace evtedor.client {
         /// events module.
         /// </summary>
         private static evtedor.modules.Event resolveEvent(evtedor.modules.EventsModule events, string eventId) {
-            haxe.ds.StringMap cache = (haxe.ds.StringMap)(object)events.events;
+            haxe.ds.StringMap cache = events.events;
             if (cache.exists(eventId)) {
                 return (evtedor.modules.Event)cache.@get(eventId);
             }
@@ -289,7 +289,7 @@ namespace evtedor.client {
         /// Same caching rule for competitions; an undefined id throws before anything is stored.
         /// </summary>
         private static evtedor.modules.CompetitionModule resolveCompetition(evtedor.modules.CompetitionsModule competitions, string competitionId) {
-            haxe.ds.StringMap cache = (haxe.ds.StringMap)(object)competitions.competitions;
+            haxe.ds.StringMap cache = competitions.competitions;
             if (cache.exists(competitionId)) {
                 return (evtedor.modules.CompetitionModule)cache.@get(competitionId);
             }
