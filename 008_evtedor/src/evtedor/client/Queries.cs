@@ -318,18 +318,18 @@ namespace evtedor.client{
 		/// regular cost minus any refund.
 		/// </summary>
 		public virtual object calculatePlayerSquadsUnitRecruitCost(int groundId, string unitDefId, bool instant) {
-			object ground = global::haxe.lang.Runtime.getField(this.context.storage.data, @"map", 5442204, true);
-			object slots = ((ground != default(object))?(global::haxe.lang.Runtime.getField(ground, @"items", 1108126720, true)):((default(object))));
-			object slotObj = ((slots != default(object))?(global::haxe.root.Reflect.field(slots, global::haxe.root.Std.@string(((object) (groundId) )))):((default(object))));
-			object slot = default(object);
-			if (( slotObj != default(object) )) {
-				slot = slotObj;
+			object map = global::haxe.lang.Runtime.getField(this.context.storage.data, @"map", 5442204, true);
+			object items = ((map != default(object))?(global::haxe.lang.Runtime.getField(map, @"items", 1108126720, true)):((default(object))));
+			object item = ((items != default(object))?(global::haxe.root.Reflect.field(items, global::haxe.root.Std.@string(((object) (groundId) )))):((default(object))));
+			object groundItem = default(object);
+			if (( item != default(object) )) {
+				groundItem = item;
 			}
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:238: characters 22-69)") ));
 			}
-			object slotCast = global::evtedor.CastTools.to_TrainingGround(slot);
-			object playerRecruit = this.context.modules.units.calculatePlayerSquadsUnitRecruit(slotCast, unitDefId, instant);
+			object trainingGround = global::evtedor.CastTools.to_TrainingGround(groundItem);
+			object playerRecruit = this.context.modules.units.calculatePlayerSquadsUnitRecruit(trainingGround, unitDefId, instant);
 			if (instant) {
 				return global::haxe.root._DynamicObject.DynamicObject_Impl_.make(((string) (@"real") ), ((object) (((int) (global::haxe.lang.Runtime.getField_f(playerRecruit, @"instantCost", 1552172494, true)) )) ));
 			}
@@ -347,18 +347,18 @@ namespace evtedor.client{
 		/// has no map item.
 		/// </summary>
 		public virtual int calculateUnitRecruitCount(int groundId, string unitDefId) {
-			object ground = global::haxe.lang.Runtime.getField(this.context.storage.data, @"map", 5442204, true);
-			object slots = ((ground != default(object))?(global::haxe.lang.Runtime.getField(ground, @"items", 1108126720, true)):((default(object))));
-			object slotObj = ((slots != default(object))?(global::haxe.root.Reflect.field(slots, global::haxe.root.Std.@string(((object) (groundId) )))):((default(object))));
-			object slot = default(object);
-			if (( slotObj != default(object) )) {
-				slot = slotObj;
+			object map = global::haxe.lang.Runtime.getField(this.context.storage.data, @"map", 5442204, true);
+			object items = ((map != default(object))?(global::haxe.lang.Runtime.getField(map, @"items", 1108126720, true)):((default(object))));
+			object item = ((items != default(object))?(global::haxe.root.Reflect.field(items, global::haxe.root.Std.@string(((object) (groundId) )))):((default(object))));
+			object groundItem = default(object);
+			if (( item != default(object) )) {
+				groundItem = item;
 			}
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:250: characters 22-69)") ));
 			}
-			object slotCast = global::evtedor.CastTools.to_TrainingGround(slot);
-			return this.context.modules.units.calculateUnitRecruitCount(slotCast, unitDefId);
+			object trainingGround = global::evtedor.CastTools.to_TrainingGround(groundItem);
+			return this.context.modules.units.calculateUnitRecruitCount(trainingGround, unitDefId);
 		}
 		
 		
@@ -400,8 +400,8 @@ namespace evtedor.client{
 		/// Returns 0 when there is no map or no mineLevel.
 		/// </summary>
 		public virtual int getMineLevel() {
-			object value = global::haxe.lang.Runtime.getField(this.context.storage.data, @"map", 5442204, true);
-			object mineLevel = ((value != default(object))?(global::haxe.lang.Runtime.getField(value, @"mineLevel", 206537201, true)):((default(object))));
+			object map = global::haxe.lang.Runtime.getField(this.context.storage.data, @"map", 5442204, true);
+			object mineLevel = ((map != default(object))?(global::haxe.lang.Runtime.getField(map, @"mineLevel", 206537201, true)):((default(object))));
 			if (( mineLevel != default(object) )) {
 				return global::haxe.lang.Runtime.toInt(mineLevel);
 			}
@@ -475,8 +475,8 @@ namespace evtedor.client{
 		public virtual int getUnitsCapacity(int squadId, string unitDefId) {
 			object self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object squads = ((self != default(object))?(global::haxe.lang.Runtime.getField(self, @"squads", 1492251769, true)):((default(object))));
-			object obj = ((squads != default(object))) ? (global::haxe.root.Reflect.field(squads, global::haxe.root.Std.@string(((object) (squadId) )))) : (((object) (null) ));
-			object levelField = ((obj != default(object))?(((object) (global::haxe.lang.Runtime.getField_f(obj, @"trainingGroundLevel", 1854885251, true)) )):(((object) (null) )));
+			object squad = ((squads != default(object))) ? (global::haxe.root.Reflect.field(squads, global::haxe.root.Std.@string(((object) (squadId) )))) : (((object) (null) ));
+			object levelField = ((squad != default(object))?(((object) (global::haxe.lang.Runtime.getField_f(squad, @"trainingGroundLevel", 1854885251, true)) )):(((object) (null) )));
 			int level = 0;
 			if (( levelField != default(object) )) {
 				level = global::haxe.lang.Runtime.toInt(levelField);
@@ -532,7 +532,7 @@ namespace evtedor.client{
 		/// keys "0" and "2", so slot positions are preserved.
 		/// </summary>
 		public virtual global::haxe.root.Array getAbilitySetBonuses(global::haxe.root.Array abilities, global::haxe.root.Array levels) {
-			object adStat = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
+			object slots = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			if (( abilities.length != levels.length )) {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Invalid input parameters") ));
 			}
@@ -555,11 +555,11 @@ namespace evtedor.client{
 					int lvl = global::haxe.lang.Runtime.toInt(levels.__get(n));
 					arAbObj = new global::haxe.lang.DynamicObject(new int[]{23515}, new object[]{cardId}, new int[]{1919096196}, new double[]{((double) (lvl) )});
 					object arAbs = arAbObj;
-					object abil = new global::haxe.lang.DynamicObject(new int[]{67859985, 761356714, 1292432058}, new object[]{"Filled", arAbs, abilityType}, new int[]{}, new double[]{});
-					global::haxe.root.Reflect.setField(adStat, global::haxe.root.Std.@string(((object) (n) )), abil);
+					object slot = new global::haxe.lang.DynamicObject(new int[]{67859985, 761356714, 1292432058}, new object[]{"Filled", arAbs, abilityType}, new int[]{}, new double[]{});
+					global::haxe.root.Reflect.setField(slots, global::haxe.root.Std.@string(((object) (n) )), slot);
 				}
 			}
-			return this.context.modules.heroAbilities.getAbilitySetBonuses(adStat);
+			return this.context.modules.heroAbilities.getAbilitySetBonuses(slots);
 		}
 		
 		
@@ -571,10 +571,10 @@ namespace evtedor.client{
 		/// </summary>
 		public virtual object tryGetNextHeroSlotFusionCounter(int heroFusionCounter, int currentSlots) {
 			global::haxe.root.Array heroFuses = ((global::haxe.root.Array) (this.context.defs._get(new global::haxe.root.Array(new object[]{@"heroFuses"}))) );
-			int fConter = heroFusionCounter;
+			int fusionCounter = heroFusionCounter;
 			int fuseCount = heroFuses.length;
-			while (( fConter < fuseCount )) {
-				int index = fConter++;
+			while (( fusionCounter < fuseCount )) {
+				int index = fusionCounter++;
 				int fuseSlots = ((int) (global::haxe.lang.Runtime.getField_f(heroFuses.__get(index), @"skillSlots", 1302228324, true)) );
 				if (( fuseSlots > currentSlots )) {
 					return ((object) (index) );
@@ -592,10 +592,10 @@ namespace evtedor.client{
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object globalMap = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"globalMap", 1487753465, true)):((default(object))));
 			object cells = ((globalMap != default(object))?(global::haxe.lang.Runtime.getField(globalMap, @"openCells", 921025639, true)):((default(object))));
-			object def = ((cells != default(object))) ? (global::haxe.root.Reflect.field(cells, cellId)) : (((object) (null) ));
+			object openCell = ((cells != default(object))) ? (global::haxe.root.Reflect.field(cells, cellId)) : (((object) (null) ));
 			object reward = default(object);
-			if (( def != default(object) )) {
-				object battleReward = global::haxe.lang.Runtime.getField(def, @"battleReward", 2141130439, true);
+			if (( openCell != default(object) )) {
+				object battleReward = global::haxe.lang.Runtime.getField(openCell, @"battleReward", 2141130439, true);
 				if (( battleReward != default(object) )) {
 					reward = battleReward;
 				}
@@ -603,24 +603,24 @@ namespace evtedor.client{
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:388: characters 27-87)") ));
 			}
-			object defBonus = this.calculateRewardWithBonus(reward);
-			object mapDef = this.context.defs._get(new global::haxe.root.Array(new object[]{@"globalMap", @"cells", cellId}));
-			if (( mapDef == default(object) )) {
+			object rewardWithBonus = this.calculateRewardWithBonus(reward);
+			object cellDef = this.context.defs._get(new global::haxe.root.Array(new object[]{@"globalMap", @"cells", cellId}));
+			if (( cellDef == default(object) )) {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:390: characters 23-71)") ));
 			}
 			// The league resource bonus applies only on top of an existing reward, only for cells
 			// with a playerMapId, and never to mine cells. It is applied to the copy made by
 			// calculateRewardWithBonus.
-			if (((( defBonus != default(object) ) && (( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(def, @"playerMapId", 167693942, true)) != default(string) )))) && (( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapDef, @"type", 1292432058, true)) != @"mine" ))) {
-				object resources = global::haxe.lang.Runtime.getField(defBonus, @"resources", 967890917, true);
+			if (((( rewardWithBonus != default(object) ) && (( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(openCell, @"playerMapId", 167693942, true)) != default(string) )))) && (( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(cellDef, @"type", 1292432058, true)) != @"mine" ))) {
+				object resources = global::haxe.lang.Runtime.getField(rewardWithBonus, @"resources", 967890917, true);
 				if (( resources != default(object) )) {
-					global::haxe.lang.Runtime.setField(defBonus, @"resources", 967890917, this.context.modules.battle.applyLeagueResourceRewardBonus(resources));
+					global::haxe.lang.Runtime.setField(rewardWithBonus, @"resources", 967890917, this.context.modules.battle.applyLeagueResourceRewardBonus(resources));
 				}
 			}
 			// Informers are applied last, after all resource bonuses. They are called even when
 			// the reward is null.
-			defBonus = this.context.modules.informers.tryAddInformersToBattleReward(cellId, time, defBonus);
-			return defBonus;
+			rewardWithBonus = this.context.modules.informers.tryAddInformersToBattleReward(cellId, time, rewardWithBonus);
+			return rewardWithBonus;
 		}
 		
 		
@@ -631,10 +631,10 @@ namespace evtedor.client{
 		public virtual object calculateBattleReportRewardWithBonus(int battleReportId) {
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object battleReports = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"battleReports", 755030759, true)):((default(object))));
-			object def = ((battleReports != default(object))?(global::haxe.root.Reflect.field(battleReports, global::haxe.root.Std.@string(((object) (battleReportId) )))):((default(object))));
+			object battleReport = ((battleReports != default(object))?(global::haxe.root.Reflect.field(battleReports, global::haxe.root.Std.@string(((object) (battleReportId) )))):((default(object))));
 			object reward = default(object);
-			if (( def != default(object) )) {
-				object battleReward = global::haxe.lang.Runtime.getField(def, @"battleReward", 2141130439, true);
+			if (( battleReport != default(object) )) {
+				object battleReward = global::haxe.lang.Runtime.getField(battleReport, @"battleReward", 2141130439, true);
 				if (( battleReward != default(object) )) {
 					reward = battleReward;
 				}
@@ -691,16 +691,16 @@ namespace evtedor.client{
 		/// </summary>
 		public virtual object getZoneTribute(double commandTime) {
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
-			object map = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"globalMap", 1487753465, true)):((default(object))));
-			object playerCells = ((map != default(object))?(global::haxe.lang.Runtime.getField(map, @"openCells", 921025639, true)):((default(object))));
-			object playerCell = default(object);
+			object globalMap = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"globalMap", 1487753465, true)):((default(object))));
+			object playerCells = ((globalMap != default(object))?(global::haxe.lang.Runtime.getField(globalMap, @"openCells", 921025639, true)):((default(object))));
+			object openCells = default(object);
 			if (( playerCells != default(object) )) {
-				playerCell = playerCells;
+				openCells = playerCells;
 			}
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:424: characters 25-77)") ));
 			}
-			return this.context.modules.globalMap.getZoneTribute(playerCell, commandTime);
+			return this.context.modules.globalMap.getZoneTribute(openCells, commandTime);
 		}
 		
 		
@@ -714,16 +714,16 @@ namespace evtedor.client{
 		/// </summary>
 		public virtual object getMinesTribute(string resType, double commandTime) {
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
-			object map = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"globalMap", 1487753465, true)):((default(object))));
-			object playerCells = ((map != default(object))?(global::haxe.lang.Runtime.getField(map, @"openCells", 921025639, true)):((default(object))));
-			object playerCell = default(object);
+			object globalMap = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"globalMap", 1487753465, true)):((default(object))));
+			object playerCells = ((globalMap != default(object))?(global::haxe.lang.Runtime.getField(globalMap, @"openCells", 921025639, true)):((default(object))));
+			object openCells = default(object);
 			if (( playerCells != default(object) )) {
-				playerCell = playerCells;
+				openCells = playerCells;
 			}
 			else {
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:433: characters 25-77)") ));
 			}
-			return this.context.modules.globalMap.getMinesTribute(playerCell, resType, commandTime);
+			return this.context.modules.globalMap.getMinesTribute(openCells, resType, commandTime);
 		}
 		
 		
