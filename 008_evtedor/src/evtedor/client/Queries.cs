@@ -172,13 +172,12 @@ namespace evtedor.client{
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object currentOffset = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"tzOffset", 1357535673, true)):((default(object))));
 			double offsetTime = ((currentOffset != default(object))?(global::haxe.lang.Runtime.toDouble(currentOffset)):(0.0));
-			double now = time;
 			// 8.64E7 is one day in milliseconds. The sum is shifted into local time, cut back to
 			// local midnight, shifted back, then one day is added. With offset 10,800,000 and time
 			// 100,000,000: 110,800,000 % 86,400,000 = 24,400,000, giving midnight 75,600,000 in
 			// UTC terms, so the result is 162,000,000. Adding 0.5 before Floor absorbs
 			// floating-point error in the subtraction.
-			return (System.Math.Floor(((((now + offsetTime) - ((now + offsetTime) % 8.64E7)) - offsetTime) + 0.5)) + 8.64E7);
+			return (System.Math.Floor(((((time + offsetTime) - ((time + offsetTime) % 8.64E7)) - offsetTime) + 0.5)) + 8.64E7);
 		}
 		
 		
@@ -196,9 +195,7 @@ namespace evtedor.client{
 		/// instead of storage. The offset is in the same millisecond units as time.
 		/// </summary>
 		public virtual double getNextDayStartTime(double time, double timeOffset) {
-			double offsetTime = timeOffset;
-			double now = time;
-			return (System.Math.Floor(((((now + offsetTime) - ((now + offsetTime) % 8.64E7)) - offsetTime) + 0.5)) + 8.64E7);
+			return (System.Math.Floor(((((time + timeOffset) - ((time + timeOffset) % 8.64E7)) - timeOffset) + 0.5)) + 8.64E7);
 		}
 		
 		
@@ -296,8 +293,7 @@ namespace evtedor.client{
 				cost = global::evtedor.ResourceTools.sub(cost, refund);
 			}
 			int count = ((int) (global::haxe.lang.Runtime.getField_f(recruitment, @"count", 1248019663, true)) );
-			object retVal = new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
-			return retVal;
+			return new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
 		}
 		
 		
@@ -463,8 +459,7 @@ namespace evtedor.client{
 				throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:318: characters 23-61)") ));
 			}
 			object cost = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(def, @"levels", 609205871, true)) ).__get(this.context.modules.research.queries.getUnitLevel(unitId)), @"buyCost", 185780403, true), count);
-			object retVal = new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
-			return retVal;
+			return new global::haxe.lang.DynamicObject(new int[]{1103412813}, new object[]{cost}, new int[]{1248019663}, new double[]{((double) (count) )});
 		}
 		
 		
@@ -551,11 +546,9 @@ namespace evtedor.client{
 					if (( abilityType == default(string) )) {
 						throw global::haxe.lang.HaxeException.wrap(((string) (@"Value is null! (at src/evtedor/client/Queries.hx:366: characters 23-80)") ));
 					}
-					object arAbObj = default(object);
 					int lvl = global::haxe.lang.Runtime.toInt(levels.__get(n));
-					arAbObj = new global::haxe.lang.DynamicObject(new int[]{23515}, new object[]{cardId}, new int[]{1919096196}, new double[]{((double) (lvl) )});
-					object arAbs = arAbObj;
-					object slot = new global::haxe.lang.DynamicObject(new int[]{67859985, 761356714, 1292432058}, new object[]{"Filled", arAbs, abilityType}, new int[]{}, new double[]{});
+					object ability = new global::haxe.lang.DynamicObject(new int[]{23515}, new object[]{cardId}, new int[]{1919096196}, new double[]{((double) (lvl) )});
+					object slot = new global::haxe.lang.DynamicObject(new int[]{67859985, 761356714, 1292432058}, new object[]{"Filled", ability, abilityType}, new int[]{}, new double[]{});
 					global::haxe.root.Reflect.setField(slots, global::haxe.root.Std.@string(((object) (n) )), slot);
 				}
 			}
