@@ -98,7 +98,7 @@ namespace evtedor.client {
             // offset 82800000, plus a day 169200000, then the offset from defs. The +0.5 before
             // Floor absorbs floating-point error so an exact boundary does not drop a whole
             // millisecond.
-            return System.Math.Floor((time + tzOffset) - ((time + tzOffset) % ((double)(86400000))) - tzOffset + 0.5) + ((double)(86400000)) + haxe.lang.Runtime.toDouble(timeZone.defs._get(new haxe.root.Array(new object[]{"commonVariables", "globalUpdateTimeOffset"})));
+            return System.Math.Floor((time + tzOffset) - ((time + tzOffset) % evtedor.modules.TimeZoneModule.DAY) - tzOffset + 0.5) + evtedor.modules.TimeZoneModule.DAY + haxe.lang.Runtime.toDouble(timeZone.defs._get(new haxe.root.Array(new object[]{"commonVariables", "globalUpdateTimeOffset"})));
         }
         
         public virtual string getCellIdByMapId(string mapId) {

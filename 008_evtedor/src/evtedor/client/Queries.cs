@@ -172,12 +172,12 @@ namespace evtedor.client{
 			object _self = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object currentOffset = ((_self != default(object))?(global::haxe.lang.Runtime.getField(_self, @"tzOffset", 1357535673, true)):((default(object))));
 			double offsetTime = ((currentOffset != default(object))?(global::haxe.lang.Runtime.toDouble(currentOffset)):(0.0));
-			// 8.64E7 is one day in milliseconds. The sum is shifted into local time, cut back to
-			// local midnight, shifted back, then one day is added. With offset 10,800,000 and time
-			// 100,000,000: 110,800,000 % 86,400,000 = 24,400,000, giving midnight 75,600,000 in
-			// UTC terms, so the result is 162,000,000. Adding 0.5 before Floor absorbs
-			// floating-point error in the subtraction.
-			return (System.Math.Floor(((((time + offsetTime) - ((time + offsetTime) % 8.64E7)) - offsetTime) + 0.5)) + 8.64E7);
+			// TimeZoneModule.DAY is one day in milliseconds. The sum is shifted into local time, cut
+			// back to local midnight, shifted back, then one day is added. With offset 10,800,000
+			// and time 100,000,000: 110,800,000 % 86,400,000 = 24,400,000, giving midnight
+			// 75,600,000 in UTC terms, so the result is 162,000,000. Adding 0.5 before Floor
+			// absorbs floating-point error in the subtraction.
+			return (System.Math.Floor(((((time + offsetTime) - ((time + offsetTime) % global::evtedor.modules.TimeZoneModule.DAY)) - offsetTime) + 0.5)) + global::evtedor.modules.TimeZoneModule.DAY);
 		}
 		
 		
@@ -195,7 +195,7 @@ namespace evtedor.client{
 		/// instead of storage. The offset is in the same millisecond units as time.
 		/// </summary>
 		public virtual double getNextDayStartTime(double time, double timeOffset) {
-			return (System.Math.Floor(((((time + timeOffset) - ((time + timeOffset) % 8.64E7)) - timeOffset) + 0.5)) + 8.64E7);
+			return (System.Math.Floor(((((time + timeOffset) - ((time + timeOffset) % global::evtedor.modules.TimeZoneModule.DAY)) - timeOffset) + 0.5)) + global::evtedor.modules.TimeZoneModule.DAY);
 		}
 		
 		
