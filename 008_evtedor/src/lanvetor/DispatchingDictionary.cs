@@ -66,35 +66,35 @@ namespace lanvetor
 				return ((global::lanvetor.rambo.gameData.IDispatcher) ((object) (this[convertKey(key)]) )).Dispatch(path, value);
 			}
 			
-			K key1 = convertKey(key);
+			K typedKey = convertKey(key);
 			// A null value removes the key. Events still fire if the key was absent, with a
 			// default old value.
 			if (( value == default(object) ))
 			{
-				V oldValue_ = ( (this.ContainsKey(key1)) ? (this[key1]) : (default(V)) );
-				this.Remove(key1);
+				V removedValue = ( (this.ContainsKey(typedKey)) ? (this[typedKey]) : (default(V)) );
+				this.Remove(typedKey);
 				if (( this.ItemChanged != default(global::System.Action<K,VD>) )){
-					this.ItemChanged(key1, default(VD));
+					this.ItemChanged(typedKey, default(VD));
 				}
 				
 				if (( this.ItemChangedWithValues != default(global::System.Action<K,VD,VD>) )){
-					this.ItemChangedWithValues(key1, (VD) (object) oldValue_, default(VD));
+					this.ItemChangedWithValues(typedKey, (VD) (object) removedValue, default(VD));
 				}
 				
 			}
 			else
 			{
 				V newValue = convertValue(value);
-				V oldValue = ( (this.ContainsKey(key1)) ? (this[key1]) : (default(V)) );
-				this[key1] = newValue;
+				V oldValue = ( (this.ContainsKey(typedKey)) ? (this[typedKey]) : (default(V)) );
+				this[typedKey] = newValue;
 				// ItemChanged always fires before ItemChangedWithValues, and both fire after the
 				// dictionary is updated.
 				if (( this.ItemChanged != default(global::System.Action<K,VD>) )){
-					this.ItemChanged(key1, (VD) (object) newValue);
+					this.ItemChanged(typedKey, (VD) (object) newValue);
 				}
 				
 				if (( this.ItemChangedWithValues != default(global::System.Action<K,VD,VD>) )){
-					this.ItemChangedWithValues(key1, (VD) (object) oldValue, (VD) (object) newValue);
+					this.ItemChangedWithValues(typedKey, (VD) (object) oldValue, (VD) (object) newValue);
 				}
 				
 			}
