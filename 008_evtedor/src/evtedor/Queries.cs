@@ -169,5 +169,5 @@ namespace evtedor {
 
 			
 		}
-	} // end namespace rambo.client
-} // end namespace rambo
+	} // end namespace evtedor.client
+} // end namespace evtedor

@@ -482,4 +482,4 @@ public class GlobalMapModule_chooseTemporaryBuffCellRewardConsumable_297__Fun : 
 }
 
 
-} // end namespace rambo.modules
+} // end namespace evtedor.modules

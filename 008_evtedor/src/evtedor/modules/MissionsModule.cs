@@ -140,7 +140,7 @@ public class MissionsModule_processMissionStartConditions_732__Fun : global::hax
 }
 
 
-} // end namespace rambo.modules
+} // end namespace evtedor.modules
 
 
 namespace evtedor.modules {

@@ -137,4 +137,4 @@ public class PlayerLevelInviteListener : global::haxe.lang.HxObject, IPlayerChan
 }
 
 
-} // end namespace rambo.modules._InvitesModule
+} // end namespace evtedor.modules._InvitesModule
