@@ -16,11 +16,11 @@ namespace lanvetor
 			{
 				return null;
 			}
-			global::haxe.root.Array a = (global::haxe.root.Array) value;
-			T[] result = new T[a.length];
-			for (int i = 0; i < a.length; i++)
+			global::haxe.root.Array source = (global::haxe.root.Array) value;
+			T[] result = new T[source.length];
+			for (int i = 0; i < source.length; i++)
 			{
-				result[i] = convert(a.__get(i));
+				result[i] = convert(source.__get(i));
 			}
 			return result;
 		}

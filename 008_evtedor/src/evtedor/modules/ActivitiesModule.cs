@@ -64,9 +64,9 @@ namespace evtedor.modules {
 			if (!(global::haxe.root.Reflect.hasField(this.defs._get(new global::haxe.root.Array(new object[]{"activities"})), id))) {
 				throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", id), "\""));
 			}
-			global::evtedor.modules.Activity v = new global::evtedor.modules.Activity(((global::evtedor.modules.IActivityListener) (this) ), id, this.defs, this.storage, this.scheduler);
-			this.activities.@set(id, v);
-			return v;
+			global::evtedor.modules.Activity created = new global::evtedor.modules.Activity(((global::evtedor.modules.IActivityListener) (this) ), id, this.defs, this.storage, this.scheduler);
+			this.activities.@set(id, created);
+			return created;
 		}
 		
 		

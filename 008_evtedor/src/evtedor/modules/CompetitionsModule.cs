@@ -71,9 +71,9 @@ namespace evtedor.modules {
                 }
                 // The shared storage and defs are passed to every competition, so each one
                 // reads its own branch under self.competitions.<id>.
-                evtedor.modules.CompetitionModule c = new evtedor.modules.CompetitionModule(competitionId, this.context.storage, this.context.defs, this.conditionProcessor, this.context.modules.player, this.context.modules.statuesModule, this.context.modules.events, this.context.modules.miniGames, this.context.modules.chests);
-                ((haxe.ds.StringMap) (((object) (_g) ))).set(competitionId, c);
-                competition = c;
+                evtedor.modules.CompetitionModule created = new evtedor.modules.CompetitionModule(competitionId, this.context.storage, this.context.defs, this.conditionProcessor, this.context.modules.player, this.context.modules.statuesModule, this.context.modules.events, this.context.modules.miniGames, this.context.modules.chests);
+                ((haxe.ds.StringMap) (((object) (_g) ))).set(competitionId, created);
+                competition = created;
             }
             return competition;
         }
