@@ -18,8 +18,8 @@ namespace evtedor.client {
             evtedor.modules.Event @event = null;
             // Events are created on first use and kept in the module map, so this query registers
             // the event as a side effect. Later calls then reuse the same instance.
-            if (((haxe.ds.StringMap)em.events).exists(eventId)) {
-                @event = (evtedor.modules.Event) ((haxe.ds.StringMap)em.events).get(eventId);
+            if (em.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) em.events.get(eventId);
             } else {
                 haxe.IMap eventMap = em.events;
                 // An id that is absent from the "events" definitions throws here, before any Event
@@ -54,8 +54,8 @@ namespace evtedor.client {
             // with its own activityId keeps that activity even if the definition later changes.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData != null ? haxe.lang.Runtime.getField(eventStartData, "parameters", 1367260842, true) : eventDef, "activityId", 1492434826, true));
             evtedor.modules.Activity mainActivity = null;
-            if (((haxe.ds.StringMap)am.activities).exists(activityId)) {
-                mainActivity = (evtedor.modules.Activity) ((haxe.ds.StringMap)am.activities).get(activityId);
+            if (am.activities.exists(activityId)) {
+                mainActivity = (evtedor.modules.Activity) am.activities.get(activityId);
             } else {
                 haxe.IMap activityMap = am.activities;
                 // The activity is resolved the same lazy way as the event. It throws if the id is
@@ -127,8 +127,8 @@ namespace evtedor.client {
 
                 string activityId2 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData2 != null ? haxe.lang.Runtime.getField(eventStartData2, "parameters", 1367260842, true) : eventDef2, "activityId", 1492434826, true));
                 evtedor.modules.Activity mainActivity2 = null;
-                if (((haxe.ds.StringMap)am2.activities).exists(activityId2)) {
-                    mainActivity2 = (evtedor.modules.Activity) ((haxe.ds.StringMap)am2.activities).get(activityId2);
+                if (am2.activities.exists(activityId2)) {
+                    mainActivity2 = (evtedor.modules.Activity) am2.activities.get(activityId2);
                 } else {
                     haxe.IMap activityMap2 = am2.activities;
                     if (!haxe.root.Reflect.hasField(am2.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId2)) {
@@ -186,8 +186,8 @@ namespace evtedor.client {
 
                     string activityId3 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData3 != null ? haxe.lang.Runtime.getField(eventStartData3, "parameters", 1367260842, true) : eventDef3, "activityId", 1492434826, true));
                     evtedor.modules.Activity mainActivity3 = null;
-                    if (((haxe.ds.StringMap)am3.activities).exists(activityId3)) {
-                        mainActivity3 = (evtedor.modules.Activity) ((haxe.ds.StringMap)am3.activities).get(activityId3);
+                    if (am3.activities.exists(activityId3)) {
+                        mainActivity3 = (evtedor.modules.Activity) am3.activities.get(activityId3);
                     } else {
                         haxe.IMap activityMap3 = am3.activities;
                         if (!haxe.root.Reflect.hasField(am3.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId3)) {
@@ -251,8 +251,8 @@ namespace evtedor.client {
 
                     string activityId4 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData4 != null ? haxe.lang.Runtime.getField(eventStartData4, "parameters", 1367260842, true) : eventDef4, "activityId", 1492434826, true));
                     evtedor.modules.Activity mainActivity4 = null;
-                    if (((haxe.ds.StringMap)am4.activities).exists(activityId4)) {
-                        mainActivity4 = (evtedor.modules.Activity) ((haxe.ds.StringMap)am4.activities).get(activityId4);
+                    if (am4.activities.exists(activityId4)) {
+                        mainActivity4 = (evtedor.modules.Activity) am4.activities.get(activityId4);
                     } else {
                         haxe.IMap activityMap4 = am4.activities;
                         if (!haxe.root.Reflect.hasField(am4.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId4)) {
@@ -310,8 +310,8 @@ namespace evtedor.client {
 
                         string activityId5 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData5 != null ? haxe.lang.Runtime.getField(eventStartData5, "parameters", 1367260842, true) : eventDef5, "activityId", 1492434826, true));
                         evtedor.modules.Activity mainActivity5 = null;
-                        if (((haxe.ds.StringMap)am5.activities).exists(activityId5)) {
-                            mainActivity5 = (evtedor.modules.Activity) ((haxe.ds.StringMap)am5.activities).get(activityId5);
+                        if (am5.activities.exists(activityId5)) {
+                            mainActivity5 = (evtedor.modules.Activity) am5.activities.get(activityId5);
                         } else {
                             haxe.IMap activityMap5 = am5.activities;
                             if (!haxe.root.Reflect.hasField(am5.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId5)) {
@@ -372,8 +372,8 @@ namespace evtedor.client {
             EventsModule em = this.context.modules.events;
             evtedor.modules.Event @event = null;
             // Resolving the event creates and caches it if needed, as getEventPeriod does.
-            if (((haxe.ds.StringMap)em.events).exists(eventId)) {
-                @event = (evtedor.modules.Event) ((haxe.ds.StringMap)em.events).get(eventId);
+            if (em.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) em.events.get(eventId);
             } else {
                 haxe.IMap eventMap = em.events;
                 if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
@@ -399,8 +399,8 @@ namespace evtedor.client {
             // follows the activity the event actually started with.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData != null ? haxe.lang.Runtime.getField(eventStartData, "parameters", 1367260842, true) : eventDef, "activityId", 1492434826, true));
             evtedor.modules.Activity mainActivity = null;
-            if (((haxe.ds.StringMap)am.activities).exists(activityId)) {
-                mainActivity = (evtedor.modules.Activity) ((haxe.ds.StringMap)am.activities).get(activityId);
+            if (am.activities.exists(activityId)) {
+                mainActivity = (evtedor.modules.Activity) am.activities.get(activityId);
             } else {
                 haxe.IMap activityMap = am.activities;
                 if (!haxe.root.Reflect.hasField(am.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
@@ -459,8 +459,8 @@ namespace evtedor.client {
             evtedor.modules.Event @event = null;
             // Asking for an event's stage index registers the event in the module map as a side
             // effect.
-            if (((haxe.ds.StringMap)em.events).exists(eventId)) {
-                @event = (evtedor.modules.Event) ((haxe.ds.StringMap)em.events).get(eventId);
+            if (em.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) em.events.get(eventId);
             } else {
                 haxe.IMap eventMap = em.events;
                 if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
@@ -486,8 +486,8 @@ namespace evtedor.client {
             // first, then the definition.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData != null ? haxe.lang.Runtime.getField(eventStartData, "parameters", 1367260842, true) : eventDef, "activityId", 1492434826, true));
             evtedor.modules.Activity mainActivity = null;
-            if (((haxe.ds.StringMap)am.activities).exists(activityId)) {
-                mainActivity = (evtedor.modules.Activity) ((haxe.ds.StringMap)am.activities).get(activityId);
+            if (am.activities.exists(activityId)) {
+                mainActivity = (evtedor.modules.Activity) am.activities.get(activityId);
             } else {
                 haxe.IMap activityMap = am.activities;
                 if (!haxe.root.Reflect.hasField(am.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
@@ -551,8 +551,8 @@ namespace evtedor.client {
             evtedor.modules.Event @event = null;
             // Even a score lookup creates and caches the event, and it throws for ids missing from
             // the definitions.
-            if (((haxe.ds.StringMap)em.events).exists(eventId)) {
-                @event = (evtedor.modules.Event) ((haxe.ds.StringMap)em.events).get(eventId);
+            if (em.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) em.events.get(eventId);
             } else {
                 haxe.IMap eventMap = em.events;
                 if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {

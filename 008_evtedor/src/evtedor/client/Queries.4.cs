@@ -17,9 +17,9 @@ namespace evtedor.client
 			evtedor.modules.Event ev = null;
 			// Reuses the cached Event when there is one. Otherwise an Event is created and cached,
 			// but only if the id is defined in defs.events.
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
@@ -32,7 +32,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -54,9 +54,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
@@ -67,7 +67,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -87,9 +87,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
@@ -100,7 +100,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -131,9 +131,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
@@ -144,7 +144,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -174,9 +174,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
@@ -187,7 +187,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -224,9 +224,9 @@ namespace evtedor.client
 			// fails and throws "Undefined activity id".
 			string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(( startData1 != null ) ? haxe.lang.Runtime.getField(startData1, "parameters", 1367260842, true) : eventDef1, "activityId", 1492434826, true));
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
@@ -237,7 +237,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap1)) ).set(activityId, ((object) (newactivity) ));
+				((haxe.ds.StringMap) mmap1).set(activityId, newactivity);
 				activity = newactivity;
 			}
 			
@@ -313,9 +313,9 @@ namespace evtedor.client
 				
 				string activityId1 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(( startData2 != null ) ? haxe.lang.Runtime.getField(startData2, "parameters", 1367260842, true) : eventDef2, "activityId", 1492434826, true));
 				evtedor.modules.Activity activity1 = null;
-				if (((haxe.ds.StringMap) ((object) (activitiesModule1.activities)) ).exists(activityId1))
+				if (activitiesModule1.activities.exists(activityId1))
 				{
-					activity1 = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule1.activities)) ).get(activityId1)) );
+					activity1 = ((evtedor.modules.Activity) (activitiesModule1.activities.get(activityId1)) );
 				}
 				else
 				{
@@ -326,7 +326,7 @@ namespace evtedor.client
 					}
 					
 					evtedor.modules.Activity newactivity1 = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule1) ), activityId1, activitiesModule1.defs, activitiesModule1.storage, activitiesModule1.scheduler);
-					((haxe.ds.StringMap) ((object) (mmap2)) ).set(activityId1, ((object) (newactivity1) ));
+					((haxe.ds.StringMap) mmap2).set(activityId1, newactivity1);
 					activity1 = newactivity1;
 				}
 				
@@ -398,9 +398,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
@@ -411,7 +411,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -440,9 +440,9 @@ namespace evtedor.client
 			evtedor.modules.Activity activity = null;
 			// An activity id missing from defs.activities throws. A known id is created and cached
 			// on first use, even though this is a query.
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
@@ -453,7 +453,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
+				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
 				activity = newactivity;
 			}
 			
@@ -517,9 +517,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
@@ -530,7 +530,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
+				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
 				activity = newactivity;
 			}
 			
@@ -579,9 +579,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
@@ -592,7 +592,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
+				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
 				activity = newactivity;
 			}
 			
@@ -641,9 +641,9 @@ namespace evtedor.client
 		{
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
@@ -654,7 +654,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
+				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
 				activity = newactivity;
 			}
 			

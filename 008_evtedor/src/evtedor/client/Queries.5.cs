@@ -9,8 +9,8 @@ namespace evtedor.client {
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
 			// A cached Activity is reused, so every query for the same id works on the one
 			// instance held in the module's activities map.
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				// An Activity is created only for an id that appears as a field of the
@@ -23,7 +23,7 @@ namespace evtedor.client {
 				// as its listener and the module's defs, storage and scheduler, so asking about a
 				// new id grows the module's map.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			// Saved state is read from self.activities.<activityId>. A missing self or activities
 			// object yields null instead of throwing, which sends the code to the definition
@@ -107,8 +107,8 @@ namespace evtedor.client {
 		public virtual double getActivityStageDuration(string activityId, int stageIndex) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -117,7 +117,7 @@ namespace evtedor.client {
 				// As in getActivityStagesCount, this query may add the activity to the module's
 				// map.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -181,8 +181,8 @@ namespace evtedor.client {
 		public virtual double getActivityStageStartTime(string activityId, int stageIndex) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -190,7 +190,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -253,8 +253,8 @@ namespace evtedor.client {
 		public virtual double getActivityStageFinishTime(string activityId, int stageIndex) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -262,7 +262,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -324,8 +324,8 @@ namespace evtedor.client {
 		public virtual double getActivityStartTime(string activityId) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -333,7 +333,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -393,8 +393,8 @@ namespace evtedor.client {
 		public virtual double getActivityDuration(string activityId) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -402,7 +402,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -462,8 +462,8 @@ namespace evtedor.client {
 		public virtual double getActivityFinishTime(string activityId) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -471,7 +471,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -531,8 +531,8 @@ namespace evtedor.client {
 		public virtual object getActivityStageIndex(string activityId, double time) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -540,7 +540,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -615,8 +615,8 @@ namespace evtedor.client {
 		public virtual object getActivityCurrentStageFinishTime(string activityId, double time) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -624,7 +624,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -698,8 +698,8 @@ namespace evtedor.client {
 		public virtual object getActivityCurrentStageRemainingTime(string activityId, double time) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -707,7 +707,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
@@ -780,8 +780,8 @@ namespace evtedor.client {
 		public virtual double getActivityCurrentPeriodFinishTime(string activityId, double time) {
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = default(evtedor.modules.Activity);
-			if (((haxe.ds.StringMap) (activitiesModule.activities) ).exists(activityId)) {
-				activity = ( (evtedor.modules.Activity) (((haxe.ds.StringMap) (activitiesModule.activities) ).@get(activityId)) );
+			if (activitiesModule.activities.exists(activityId)) {
+				activity = ( (evtedor.modules.Activity) (activitiesModule.activities.@get(activityId)) );
 			}
 			else {
 				if (! (global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[]{"activities"})), activityId))) {
@@ -789,7 +789,7 @@ namespace evtedor.client {
 				}
 				// Creating and caching the Activity here is a side effect of the query.
 				activity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) (activitiesModule.activities) ).@set(activityId, activity);
+				activitiesModule.activities.@set(activityId, activity);
 			}
 			object dynamicGet = ( activity.storage.data );
 			object self = haxe.lang.Runtime.getField(dynamicGet, "self", 1280347020, true);
