@@ -23,7 +23,7 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				// Rejects ids that are not defined in defs, so the cache never holds an Event for
 				// an undefined id.
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
@@ -32,7 +32,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -60,14 +60,14 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -93,14 +93,14 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -137,14 +137,14 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -180,14 +180,14 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -230,15 +230,15 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap1 = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) mmap1).set(activityId, newactivity);
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -319,15 +319,15 @@ namespace evtedor.client
 				}
 				else
 				{
-					haxe.IMap mmap2 = activitiesModule1.activities;
+					haxe.IMap activityMap1 = activitiesModule1.activities;
 					if (!(global::haxe.root.Reflect.hasField(activitiesModule1.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId1)))
 					{
 						throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId1), "\""));
 					}
 					
-					evtedor.modules.Activity newactivity1 = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule1) ), activityId1, activitiesModule1.defs, activitiesModule1.storage, activitiesModule1.scheduler);
-					((haxe.ds.StringMap) mmap2).set(activityId1, newactivity1);
-					activity1 = newactivity1;
+					evtedor.modules.Activity createdActivity1 = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule1) ), activityId1, activitiesModule1.defs, activitiesModule1.storage, activitiesModule1.scheduler);
+					((haxe.ds.StringMap) activityMap1).set(activityId1, createdActivity1);
+					activity1 = createdActivity1;
 				}
 				
 				object activitySelf1 = haxe.lang.Runtime.getField(activity1.storage.data, "self", 1280347020, true);
@@ -404,14 +404,14 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) mmap).set(eventId, newEvent);
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -446,15 +446,15 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -523,15 +523,15 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -585,15 +585,15 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -647,15 +647,15 @@ namespace evtedor.client
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) mmap).set(activityId, newactivity);
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
