@@ -14,21 +14,21 @@ namespace evtedor.client {
         /// Rewarding.
         /// </summary>
         public virtual string getEventPeriod(string eventId, double time) {
-            EventsModule em = this.context.modules.events;
+            EventsModule eventsModule = this.context.modules.events;
             evtedor.modules.Event @event = null;
             // Events are created on first use and kept in the module map, so this query registers
             // the event as a side effect. Later calls then reuse the same instance.
-            if (em.events.exists(eventId)) {
-                @event = (evtedor.modules.Event) em.events.get(eventId);
+            if (eventsModule.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) eventsModule.events.get(eventId);
             } else {
-                haxe.IMap eventMap = em.events;
+                haxe.IMap eventMap = eventsModule.events;
                 // An id that is absent from the "events" definitions throws here, before any Event
                 // is built. Unknown ids are never cached.
-                if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
+                if (!haxe.root.Reflect.hasField(eventsModule.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create event: Undefined event id \"" + eventId) + "\""));
                 }
 
-                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, em.defs, em.storage, em.activities, em.restrictions, em.player);
+                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
                 ((haxe.ds.StringMap)eventMap).set(eventId, createdEvent);
                 @event = createdEvent;
             }
@@ -36,7 +36,7 @@ namespace evtedor.client {
             // This starting value is always overwritten by one of the branches below. It only
             // takes effect if none of them assigns.
             evtedor.modules.EventPeriod period = EventPeriod.Expected;
-            ActivitiesModule am = @event.activities;
+            ActivitiesModule activitiesModule = @event.activities;
             // Every step of the stored-state path may be missing. A null at any level falls
             // through to the event definition instead of throwing.
             object eventSelf = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
@@ -54,17 +54,17 @@ namespace evtedor.client {
             // with its own activityId keeps that activity even if the definition later changes.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData != null ? haxe.lang.Runtime.getField(eventStartData, "parameters", 1367260842, true) : eventDef, "activityId", 1492434826, true));
             evtedor.modules.Activity mainActivity = null;
-            if (am.activities.exists(activityId)) {
-                mainActivity = (evtedor.modules.Activity) am.activities.get(activityId);
+            if (activitiesModule.activities.exists(activityId)) {
+                mainActivity = (evtedor.modules.Activity) activitiesModule.activities.get(activityId);
             } else {
-                haxe.IMap activityMap = am.activities;
+                haxe.IMap activityMap = activitiesModule.activities;
                 // The activity is resolved the same lazy way as the event. It throws if the id is
                 // not under "activities" and caches the instance once it is created.
-                if (!haxe.root.Reflect.hasField(am.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
+                if (!haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId) + "\""));
                 }
 
-                evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(am, activityId, am.defs, am.storage, am.scheduler);
+                evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(activitiesModule, activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
                 ((haxe.ds.StringMap)activityMap).set(activityId, createdActivity);
                 mainActivity = createdActivity;
             }
@@ -115,7 +115,7 @@ namespace evtedor.client {
                 // Each branch resolves the event's activity again from scratch. All of them see
                 // the same activity as long as storage and definitions do not change during the
                 // call.
-                ActivitiesModule am2 = @event.activities;
+                ActivitiesModule activitiesModule2 = @event.activities;
                 object eventSelf2 = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
                 object eventsData2 = eventSelf2 != null ? haxe.lang.Runtime.getField(eventSelf2, "events", 376065817, true) : null;
                 object eventData2 = eventsData2 != null ? haxe.root.Reflect.field(eventsData2, @event.eventId) : null;
@@ -127,15 +127,15 @@ namespace evtedor.client {
 
                 string activityId2 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData2 != null ? haxe.lang.Runtime.getField(eventStartData2, "parameters", 1367260842, true) : eventDef2, "activityId", 1492434826, true));
                 evtedor.modules.Activity mainActivity2 = null;
-                if (am2.activities.exists(activityId2)) {
-                    mainActivity2 = (evtedor.modules.Activity) am2.activities.get(activityId2);
+                if (activitiesModule2.activities.exists(activityId2)) {
+                    mainActivity2 = (evtedor.modules.Activity) activitiesModule2.activities.get(activityId2);
                 } else {
-                    haxe.IMap activityMap2 = am2.activities;
-                    if (!haxe.root.Reflect.hasField(am2.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId2)) {
+                    haxe.IMap activityMap2 = activitiesModule2.activities;
+                    if (!haxe.root.Reflect.hasField(activitiesModule2.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId2)) {
                         throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId2) + "\""));
                     }
 
-                    evtedor.modules.Activity createdActivity2 = new evtedor.modules.Activity(am2, activityId2, am2.defs, am2.storage, am2.scheduler);
+                    evtedor.modules.Activity createdActivity2 = new evtedor.modules.Activity(activitiesModule2, activityId2, activitiesModule2.defs, activitiesModule2.storage, activitiesModule2.scheduler);
                     ((haxe.ds.StringMap)activityMap2).set(activityId2, createdActivity2);
                     mainActivity2 = createdActivity2;
                 }
@@ -174,7 +174,7 @@ namespace evtedor.client {
                 if (ActivityTools.isPassed(activityStartData2, time)) {
                     period = EventPeriod.Passed;
                 } else {
-                    ActivitiesModule am3 = @event.activities;
+                    ActivitiesModule activitiesModule3 = @event.activities;
                     object eventSelf3 = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
                     object eventsData3 = eventSelf3 != null ? haxe.lang.Runtime.getField(eventSelf3, "events", 376065817, true) : null;
                     object eventData3 = eventsData3 != null ? haxe.root.Reflect.field(eventsData3, @event.eventId) : null;
@@ -186,15 +186,15 @@ namespace evtedor.client {
 
                     string activityId3 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData3 != null ? haxe.lang.Runtime.getField(eventStartData3, "parameters", 1367260842, true) : eventDef3, "activityId", 1492434826, true));
                     evtedor.modules.Activity mainActivity3 = null;
-                    if (am3.activities.exists(activityId3)) {
-                        mainActivity3 = (evtedor.modules.Activity) am3.activities.get(activityId3);
+                    if (activitiesModule3.activities.exists(activityId3)) {
+                        mainActivity3 = (evtedor.modules.Activity) activitiesModule3.activities.get(activityId3);
                     } else {
-                        haxe.IMap activityMap3 = am3.activities;
-                        if (!haxe.root.Reflect.hasField(am3.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId3)) {
+                        haxe.IMap activityMap3 = activitiesModule3.activities;
+                        if (!haxe.root.Reflect.hasField(activitiesModule3.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId3)) {
                             throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId3) + "\""));
                         }
 
-                        evtedor.modules.Activity createdActivity3 = new evtedor.modules.Activity(am3, activityId3, am3.defs, am3.storage, am3.scheduler);
+                        evtedor.modules.Activity createdActivity3 = new evtedor.modules.Activity(activitiesModule3, activityId3, activitiesModule3.defs, activitiesModule3.storage, activitiesModule3.scheduler);
                         ((haxe.ds.StringMap)activityMap3).set(activityId3, createdActivity3);
                         mainActivity3 = createdActivity3;
                     }
@@ -239,7 +239,7 @@ namespace evtedor.client {
                         throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/modules/EventsModule.hx:184: characters 26-52)");
                     }
 
-                    ActivitiesModule am4 = @event.activities;
+                    ActivitiesModule activitiesModule4 = @event.activities;
                     object eventSelf4 = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
                     object eventsData4 = eventSelf4 != null ? haxe.lang.Runtime.getField(eventSelf4, "events", 376065817, true) : null;
                     object eventData4 = eventsData4 != null ? haxe.root.Reflect.field(eventsData4, @event.eventId) : null;
@@ -251,15 +251,15 @@ namespace evtedor.client {
 
                     string activityId4 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData4 != null ? haxe.lang.Runtime.getField(eventStartData4, "parameters", 1367260842, true) : eventDef4, "activityId", 1492434826, true));
                     evtedor.modules.Activity mainActivity4 = null;
-                    if (am4.activities.exists(activityId4)) {
-                        mainActivity4 = (evtedor.modules.Activity) am4.activities.get(activityId4);
+                    if (activitiesModule4.activities.exists(activityId4)) {
+                        mainActivity4 = (evtedor.modules.Activity) activitiesModule4.activities.get(activityId4);
                     } else {
-                        haxe.IMap activityMap4 = am4.activities;
-                        if (!haxe.root.Reflect.hasField(am4.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId4)) {
+                        haxe.IMap activityMap4 = activitiesModule4.activities;
+                        if (!haxe.root.Reflect.hasField(activitiesModule4.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId4)) {
                             throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId4) + "\""));
                         }
 
-                        evtedor.modules.Activity createdActivity4 = new evtedor.modules.Activity(am4, activityId4, am4.defs, am4.storage, am4.scheduler);
+                        evtedor.modules.Activity createdActivity4 = new evtedor.modules.Activity(activitiesModule4, activityId4, activitiesModule4.defs, activitiesModule4.storage, activitiesModule4.scheduler);
                         ((haxe.ds.StringMap)activityMap4).set(activityId4, createdActivity4);
                         mainActivity4 = createdActivity4;
                     }
@@ -298,7 +298,7 @@ namespace evtedor.client {
                     if (activeStageIndex1 == ((global::haxe.root.Array) haxe.lang.Runtime.getField(activityStartData4, "stageDurations", 957253633, true)).length - 2) {
                         period = EventPeriod.Calculating;
                     } else {
-                        ActivitiesModule am5 = @event.activities;
+                        ActivitiesModule activitiesModule5 = @event.activities;
                         object eventSelf5 = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
                         object eventsData5 = eventSelf5 != null ? haxe.lang.Runtime.getField(eventSelf5, "events", 376065817, true) : null;
                         object eventData5 = eventsData5 != null ? haxe.root.Reflect.field(eventsData5, @event.eventId) : null;
@@ -310,15 +310,15 @@ namespace evtedor.client {
 
                         string activityId5 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData5 != null ? haxe.lang.Runtime.getField(eventStartData5, "parameters", 1367260842, true) : eventDef5, "activityId", 1492434826, true));
                         evtedor.modules.Activity mainActivity5 = null;
-                        if (am5.activities.exists(activityId5)) {
-                            mainActivity5 = (evtedor.modules.Activity) am5.activities.get(activityId5);
+                        if (activitiesModule5.activities.exists(activityId5)) {
+                            mainActivity5 = (evtedor.modules.Activity) activitiesModule5.activities.get(activityId5);
                         } else {
-                            haxe.IMap activityMap5 = am5.activities;
-                            if (!haxe.root.Reflect.hasField(am5.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId5)) {
+                            haxe.IMap activityMap5 = activitiesModule5.activities;
+                            if (!haxe.root.Reflect.hasField(activitiesModule5.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId5)) {
                                 throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId5) + "\""));
                             }
 
-                            evtedor.modules.Activity createdActivity5 = new evtedor.modules.Activity(am5, activityId5, am5.defs, am5.storage, am5.scheduler);
+                            evtedor.modules.Activity createdActivity5 = new evtedor.modules.Activity(activitiesModule5, activityId5, activitiesModule5.defs, activitiesModule5.storage, activitiesModule5.scheduler);
                             ((haxe.ds.StringMap)activityMap5).set(activityId5, createdActivity5);
                             mainActivity5 = createdActivity5;
                         }
@@ -369,23 +369,23 @@ namespace evtedor.client {
         /// result, because nothing here clamps it.
         /// </summary>
         public virtual int getEventActiveStagesCount(string eventId) {
-            EventsModule em = this.context.modules.events;
+            EventsModule eventsModule = this.context.modules.events;
             evtedor.modules.Event @event = null;
             // Resolving the event creates and caches it if needed, as getEventPeriod does.
-            if (em.events.exists(eventId)) {
-                @event = (evtedor.modules.Event) em.events.get(eventId);
+            if (eventsModule.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) eventsModule.events.get(eventId);
             } else {
-                haxe.IMap eventMap = em.events;
-                if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
+                haxe.IMap eventMap = eventsModule.events;
+                if (!haxe.root.Reflect.hasField(eventsModule.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create event: Undefined event id \"" + eventId) + "\""));
                 }
 
-                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, em.defs, em.storage, em.activities, em.restrictions, em.player);
+                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
                 ((haxe.ds.StringMap)eventMap).set(eventId, createdEvent);
                 @event = createdEvent;
             }
 
-            ActivitiesModule am = @event.activities;
+            ActivitiesModule activitiesModule = @event.activities;
             object eventSelf = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
             object eventsData = eventSelf != null ? haxe.lang.Runtime.getField(eventSelf, "events", 376065817, true) : null;
             object eventData = eventsData != null ? haxe.root.Reflect.field(eventsData, @event.eventId) : null;
@@ -399,15 +399,15 @@ namespace evtedor.client {
             // follows the activity the event actually started with.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData != null ? haxe.lang.Runtime.getField(eventStartData, "parameters", 1367260842, true) : eventDef, "activityId", 1492434826, true));
             evtedor.modules.Activity mainActivity = null;
-            if (am.activities.exists(activityId)) {
-                mainActivity = (evtedor.modules.Activity) am.activities.get(activityId);
+            if (activitiesModule.activities.exists(activityId)) {
+                mainActivity = (evtedor.modules.Activity) activitiesModule.activities.get(activityId);
             } else {
-                haxe.IMap activityMap = am.activities;
-                if (!haxe.root.Reflect.hasField(am.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
+                haxe.IMap activityMap = activitiesModule.activities;
+                if (!haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId) + "\""));
                 }
 
-                evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(am, activityId, am.defs, am.storage, am.scheduler);
+                evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(activitiesModule, activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
                 ((haxe.ds.StringMap)activityMap).set(activityId, createdActivity);
                 mainActivity = createdActivity;
             }
@@ -455,24 +455,24 @@ namespace evtedor.client {
         /// throw when the time falls outside the activity.
         /// </summary>
         public virtual object getEventStageIndex(string eventId, double time) {
-            EventsModule em = this.context.modules.events;
+            EventsModule eventsModule = this.context.modules.events;
             evtedor.modules.Event @event = null;
             // Asking for an event's stage index registers the event in the module map as a side
             // effect.
-            if (em.events.exists(eventId)) {
-                @event = (evtedor.modules.Event) em.events.get(eventId);
+            if (eventsModule.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) eventsModule.events.get(eventId);
             } else {
-                haxe.IMap eventMap = em.events;
-                if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
+                haxe.IMap eventMap = eventsModule.events;
+                if (!haxe.root.Reflect.hasField(eventsModule.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create event: Undefined event id \"" + eventId) + "\""));
                 }
 
-                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, em.defs, em.storage, em.activities, em.restrictions, em.player);
+                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
                 ((haxe.ds.StringMap)eventMap).set(eventId, createdEvent);
                 @event = createdEvent;
             }
 
-            ActivitiesModule am = @event.activities;
+            ActivitiesModule activitiesModule = @event.activities;
             object eventSelf = haxe.lang.Runtime.getField(@event.storage.data, "self", 1280347020, true);
             object eventsData = eventSelf != null ? haxe.lang.Runtime.getField(eventSelf, "events", 376065817, true) : null;
             object eventData = eventsData != null ? haxe.root.Reflect.field(eventsData, @event.eventId) : null;
@@ -486,15 +486,15 @@ namespace evtedor.client {
             // first, then the definition.
             string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(eventStartData != null ? haxe.lang.Runtime.getField(eventStartData, "parameters", 1367260842, true) : eventDef, "activityId", 1492434826, true));
             evtedor.modules.Activity mainActivity = null;
-            if (am.activities.exists(activityId)) {
-                mainActivity = (evtedor.modules.Activity) am.activities.get(activityId);
+            if (activitiesModule.activities.exists(activityId)) {
+                mainActivity = (evtedor.modules.Activity) activitiesModule.activities.get(activityId);
             } else {
-                haxe.IMap activityMap = am.activities;
-                if (!haxe.root.Reflect.hasField(am.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
+                haxe.IMap activityMap = activitiesModule.activities;
+                if (!haxe.root.Reflect.hasField(activitiesModule.defs._get(new haxe.root.Array(new object[] {"activities"})), activityId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create activity: Undefined activity id \"" + activityId) + "\""));
                 }
 
-                evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(am, activityId, am.defs, am.storage, am.scheduler);
+                evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(activitiesModule, activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
                 ((haxe.ds.StringMap)activityMap).set(activityId, createdActivity);
                 mainActivity = createdActivity;
             }
@@ -547,19 +547,19 @@ namespace evtedor.client {
         /// resolved.
         /// </summary>
         public virtual int getEventScore(string eventId) {
-            EventsModule em = this.context.modules.events;
+            EventsModule eventsModule = this.context.modules.events;
             evtedor.modules.Event @event = null;
             // Even a score lookup creates and caches the event, and it throws for ids missing from
             // the definitions.
-            if (em.events.exists(eventId)) {
-                @event = (evtedor.modules.Event) em.events.get(eventId);
+            if (eventsModule.events.exists(eventId)) {
+                @event = (evtedor.modules.Event) eventsModule.events.get(eventId);
             } else {
-                haxe.IMap eventMap = em.events;
-                if (!haxe.root.Reflect.hasField(em.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
+                haxe.IMap eventMap = eventsModule.events;
+                if (!haxe.root.Reflect.hasField(eventsModule.defs._get(new haxe.root.Array(new object[] {"events"})), eventId)) {
                     throw haxe.lang.HaxeException.wrap((("Can\'t create event: Undefined event id \"" + eventId) + "\""));
                 }
 
-                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, em.defs, em.storage, em.activities, em.restrictions, em.player);
+                evtedor.modules.Event createdEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
                 ((haxe.ds.StringMap)eventMap).set(eventId, createdEvent);
                 @event = createdEvent;
             }
