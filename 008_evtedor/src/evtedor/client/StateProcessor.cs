@@ -41,12 +41,12 @@ namespace evtedor.client
 		public virtual  void  spawnEvent(string id, int minLevel, object maxLevel, double now, double endTime, int userLevel)
 		{
 			// Throws when self, globalMap or openCells is missing, before anything is written.
-			object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-			object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-			object globalMap;
-			if ((maybeGlobalMap2 != null)){
-				globalMap = maybeGlobalMap2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+			object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+			object openCells;
+			if ((maybeOpenCells != null)){
+				openCells = maybeOpenCells;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:166: characters 32-76)");
@@ -54,7 +54,7 @@ namespace evtedor.client
 			
 			// The open cells are copied, the new cell is added to the copy, and the copy is
 			// written back whole through storage._set.
-			object copy = evtedor.core.CopyObject.copyObjectDynamic(globalMap);
+			object copy = evtedor.core.CopyObject.copyObjectDynamic(openCells);
 			// The cell key and its stored value are the same fixed string; running this again
 			// overwrites that cell rather than adding a second one.
 			Reflect.setField(copy, "-11; 4", new DynamicObject(new int[]{75664925}, new object[]{"-11; 4"}, new int[]{}, new double[]{}));
@@ -75,12 +75,12 @@ namespace evtedor.client
 		{
 			this.storage._delete(new Array<object>(new object[]{"self", "npcChains"}));
 			{
-				object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-				object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-				object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-				object globalMap;
-				if ((maybeGlobalMap2 != null)){
-					globalMap = maybeGlobalMap2;
+				object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+				object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+				object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+				object openCells;
+				if ((maybeOpenCells != null)){
+					openCells = maybeOpenCells;
 				}
 				else {
 					throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:177: characters 21-65)");
@@ -89,11 +89,11 @@ namespace evtedor.client
 				int _g1 = 0;
 				// Keys are read once before the loop; each cell is written back under its own path
 				// rather than the whole map being replaced.
-				Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (globalMap) ))) );
+				Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (openCells) ))) );
 				while (( _g1 < keys.length )){
 					string key = Runtime.toString(keys[ _g1++ ]);
 					{
-						object value = ((object) (Reflect.field(globalMap, key)) );
+						object value = ((object) (Reflect.field(openCells, key)) );
 						// Deleting the field from the object read out of storage changes it in
 						// place, and the following _set also records the change through the
 						// storage path.
@@ -440,18 +440,18 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  void  addLinkToGlobalMap(string playerId, string mapId)
 		{
-			object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-			object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-			object globalMap;
-			if ((maybeGlobalMap2 != null)){
-				globalMap = maybeGlobalMap2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+			object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+			object openCells;
+			if ((maybeOpenCells != null)){
+				openCells = maybeOpenCells;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:129: characters 84-128)");
 			}
 			
-			object copy = evtedor.core.CopyObject.copyObjectDynamic(globalMap);
+			object copy = evtedor.core.CopyObject.copyObjectDynamic(openCells);
 			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (copy) ))) );
 			{
 				int _g = 0;
@@ -483,18 +483,18 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  void  addNpcLinksToGlobalMap(string npcBase)
 		{
-			object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-			object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-			object globalMap;
-			if ((maybeGlobalMap2 != null)){
-				globalMap = maybeGlobalMap2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+			object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+			object openCells;
+			if ((maybeOpenCells != null)){
+				openCells = maybeOpenCells;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:144: characters 84-128)");
 			}
 			
-			object copy = evtedor.core.CopyObject.copyObjectDynamic(globalMap);
+			object copy = evtedor.core.CopyObject.copyObjectDynamic(openCells);
 			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (copy) ))) );
 			{
 				int _g = 0;
