@@ -39,17 +39,17 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  haxe.root.Array getSquadsKeys()
 		{
-			object maybe = haxe.lang.Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (haxe.lang.Runtime.getField(maybe, "squads", 1492251769, true)) : (((object) (null) )) );
-			object maybeSelf;
-			if ((maybe1 != null)){
-				maybeSelf = maybe1;
+			object maybeSelf = haxe.lang.Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeSquads = ( (( maybeSelf != null )) ? (haxe.lang.Runtime.getField(maybeSelf, "squads", 1492251769, true)) : (((object) (null) )) );
+			object squads;
+			if ((maybeSquads != null)){
+				squads = maybeSquads;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateSquads.hx:20: characters 16-47)");
 			}
 			
-			return haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (maybeSelf) ));
+			return haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (squads) ));
 		}
 		
 		
@@ -58,18 +58,18 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  object getSquad(string key)
 		{
-			object maybe = haxe.lang.Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (haxe.lang.Runtime.getField(maybe, "squads", 1492251769, true)) : (((object) (null) )) );
-			object maybe2 = ( (( maybe1 != null )) ? (haxe.root.Reflect.field(maybe1, key)) : (((object) (null) )) );
-			object maybeSelf;
-			if ((maybe2 != null)){
-				maybeSelf = maybe2;
+			object maybeSelf = haxe.lang.Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeSquads = ( (( maybeSelf != null )) ? (haxe.lang.Runtime.getField(maybeSelf, "squads", 1492251769, true)) : (((object) (null) )) );
+			object maybeSquad = ( (( maybeSquads != null )) ? (haxe.root.Reflect.field(maybeSquads, key)) : (((object) (null) )) );
+			object squad;
+			if ((maybeSquad != null)){
+				squad = maybeSquad;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateSquads.hx:24: characters 16-52)");
 			}
 			
-			return maybeSelf;
+			return squad;
 		}
 		
 		
