@@ -201,12 +201,12 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  string getMapId()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "primaryMap", 1995130874, true)) : (((object) (null) )) );
-			string maybe2 = ( ((maybe1 != null)) ? (Runtime.toString(maybe1)) : (((string) (null) )) );
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybePrimaryMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "primaryMap", 1995130874, true)) : (((object) (null) )) );
+			string mapId = ( ((maybePrimaryMap != null)) ? (Runtime.toString(maybePrimaryMap)) : (((string) (null) )) );
 			string result;
-			if ((maybe2 != null)){
-				result = maybe2;
+			if ((mapId != null)){
+				result = mapId;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:52: characters 21-56)");
@@ -218,12 +218,12 @@ namespace evtedor.client
 		
 		public virtual  string getUserId()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "userId", 1106197254, true)) : (((object) (null) )) );
-			string maybe2 = ( ((maybe1 != null)) ? (Runtime.toString(maybe1)) : (((string) (null) )) );
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeUserId = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "userId", 1106197254, true)) : (((object) (null) )) );
+			string userId = ( ((maybeUserId != null)) ? (Runtime.toString(maybeUserId)) : (((string) (null) )) );
 			string result;
-			if ((maybe2 != null)){
-				result = maybe2;
+			if ((userId != null)){
+				result = userId;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:56: characters 21-52)");
@@ -238,10 +238,10 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  object getTournament()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "tournament", 1585520105, true)) : (((object) (null) )) );
-			if ((maybe1 != null)){
-				return maybe1;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeTournament = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "tournament", 1585520105, true)) : (((object) (null) )) );
+			if ((maybeTournament != null)){
+				return maybeTournament;
 			}
 			else {
 				return null;
@@ -274,10 +274,10 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  double getSeed()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? ((object) (Runtime.getField_f(maybe, "randomSeed", 1009094932, true))) : ((object) (null)) );
-			if ((maybe1 != null)){
-				return Runtime.toDouble(maybe1);
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeRandomSeed = ( (( maybeSelf != null )) ? ((object) (Runtime.getField_f(maybeSelf, "randomSeed", 1009094932, true))) : ((object) (null)) );
+			if ((maybeRandomSeed != null)){
+				return Runtime.toDouble(maybeRandomSeed);
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:74: characters 46-81)");
@@ -294,10 +294,10 @@ namespace evtedor.client
 		
 		public virtual  double getRegDate()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? ((object) (Runtime.getField_f(maybe, "registerDate", 1045599793, true))) : ((object) (null)) );
-			if ((maybe1 != null)){
-				return Runtime.toDouble(maybe1);
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeRegisterDate = ( (( maybeSelf != null )) ? ((object) (Runtime.getField_f(maybeSelf, "registerDate", 1045599793, true))) : ((object) (null)) );
+			if ((maybeRegisterDate != null)){
+				return Runtime.toDouble(maybeRegisterDate);
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:78: characters 47-84)");
@@ -333,21 +333,21 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  void  updateMapIdForHeroes(string newMapId)
 		{
-			object map;
+			object items;
 			object maybeMap = Runtime.getField(storage.data, "map", 5442204, true);
-			object maybeMap1 = ( (( maybeMap != null )) ? (Runtime.getField(maybeMap, "items", 1108126720, true)) : (((object) (null) )) );
-			if ((maybeMap1 != null)){
-				map = maybeMap1;
+			object maybeItems = ( (( maybeMap != null )) ? (Runtime.getField(maybeMap, "items", 1108126720, true)) : (((object) (null) )) );
+			if ((maybeItems != null)){
+				items = maybeItems;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:92: characters 21-50)");
 			}
 			
-			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (map) ))) );
+			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (items) ))) );
 			int _g = 0;
 			while (( _g < keys.length )){
 				int i = _g++;
-				object maybeItem = CastTools.as_HeroPlace(Reflect.field(map, Runtime.toString(keys[i])));
+				object maybeItem = CastTools.as_HeroPlace(Reflect.field(items, Runtime.toString(keys[i])));
 				object item;
 				if ((maybeItem != null)){
 					item = maybeItem;
@@ -372,11 +372,11 @@ namespace evtedor.client
 		
 		public virtual  string getClanId()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "clanId", 84724049, true)) : (((object) (null) )) );
-			string maybe2 = ( ((maybe1 != null)) ? (Runtime.toString(maybe1)) : (((string) (null) )) );
-			if ((maybe2 != null)){
-				return maybe2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeClanId = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "clanId", 84724049, true)) : (((object) (null) )) );
+			string clanId = ( ((maybeClanId != null)) ? (Runtime.toString(maybeClanId)) : (((string) (null) )) );
+			if ((clanId != null)){
+				return clanId;
 			}
 			else {
 				return null;
@@ -424,13 +424,13 @@ namespace evtedor.client
 		
 		public virtual  int getPerkState(string treeId, string perkId)
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "clanPerksTrees", 1311026886, true)) : (((object) (null) )) );
-			object maybe2 = ( ((maybe1 != null)) ? (Reflect.field(maybe1, treeId)) : (((object) (null) )) );
-			object maybe3 = ( ((maybe2 != null)) ? (Reflect.field(maybe2, perkId)) : (((object) (null) )) );
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeClanPerksTrees = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "clanPerksTrees", 1311026886, true)) : (((object) (null) )) );
+			object maybeTree = ( ((maybeClanPerksTrees != null)) ? (Reflect.field(maybeClanPerksTrees, treeId)) : (((object) (null) )) );
+			object maybePerk = ( ((maybeTree != null)) ? (Reflect.field(maybeTree, perkId)) : (((object) (null) )) );
 			// A missing tree or perk reads as -1 + 1 = 0, the same as an explicit 0 passed to
 			// setPerkState.
-			return ( ((maybe3 != null)) ? (Runtime.toInt(maybe3)) : (((int) (-1) )) ) + 1;
+			return ( ((maybePerk != null)) ? (Runtime.toInt(maybePerk)) : (((int) (-1) )) ) + 1;
 		}
 		
 		
