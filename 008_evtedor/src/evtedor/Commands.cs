@@ -522,8 +522,7 @@ namespace evtedor {
 			object captureMine = ((mineUpgrades != null) ? Reflect.field(mineUpgrades, captureMineCellId) : null);
 			if(captureMine == null){ throw 
 			   HaxeException.wrap("Value is null! (at src/evtedor/Commands.hx:213: characters 24-76)"); }
-			object map1 = Runtime.getField(context.storage.data,"map",5442204,true);
-			object items = ((map1 != null) ? Runtime.getField(map1,"items",1108126720,true) : null);
+			object items = ((map != null) ? Runtime.getField(map,"items",1108126720,true) : null);
 			if(items == null){ throw 
 			   HaxeException.wrap("Value is null! (at src/evtedor/Commands.hx:215: characters 24-61)"); }
 			{
@@ -647,15 +646,15 @@ namespace evtedor {
 		public void setPlayerName(string name) {
 			object selfObj = Runtime.getField(context.storage.data,"self",1280347020,true);
 			object playerObj = ((selfObj != null) ? Runtime.getField(selfObj,"player",934865761,true) : null);
-			string oldName = ((playerObj != null) ? Runtime.toString(Runtime.getField(playerObj,"name",1224700491,true)) : null);
+			string storedName = ((playerObj != null) ? Runtime.toString(Runtime.getField(playerObj,"name",1224700491,true)) : null);
 			// A missing name is treated as empty. A first name set from empty therefore never
 			// creates renamesCount.
-			string oldName1 = ((oldName != null) ? oldName : "");
+			string oldName = ((storedName != null) ? storedName : "");
 			bool renameCountIsNull = false;
-			if(oldName1 != "") {
+			if(oldName != "") {
 				object selfObj1 = Runtime.getField(context.storage.data,"self",1280347020,true);
 				object playerObj1 = ((selfObj1 != null) ? Runtime.getField(selfObj1,"player",934865761,true) : null);
-				renameCountIsNull = ((playerObj1 != null) ? ((object)Runtime.getField(playerObj1,"renamesCount",1199903066,true)) : null) == null;
+				renameCountIsNull = ((playerObj1 != null) ? Runtime.getField(playerObj1,"renamesCount",1199903066,true) : null) == null;
 			}
 			else {
 				renameCountIsNull = false;
@@ -665,7 +664,7 @@ namespace evtedor {
 			}
 			// This check runs after renamesCount may already have been written. A rejected rename
 			// can still leave that count stored if the whole transaction is not rolled back.
-			if(name == oldName1) {
+			if(name == oldName) {
 				throw 
 				   HaxeException.wrap(Runtime.concat(Runtime.concat("Попытка сменить имя на такое же, как и было: ", name), "."));
 			}
@@ -680,7 +679,7 @@ namespace evtedor {
 			object renamesCount = ((playerObj2 != null) ? Runtime.getField(playerObj2,"renamesCount",1199903066,true) : null);
 			// The event carries the old name, the new name, the current renamesCount (0 if
 			// missing) and the cost. It is pushed before updateName runs.
-			context.modules.transaction.changes.push(Change.ClientEvent(ClientEvent.NameChanged(oldName1, name, ((renamesCount != null) ? Runtime.toInt(renamesCount) : 0), cost)));
+			context.modules.transaction.changes.push(Change.ClientEvent(ClientEvent.NameChanged(oldName, name, ((renamesCount != null) ? Runtime.toInt(renamesCount) : 0), cost)));
 			context.modules.player.updateName(name);
 		}
 
@@ -696,16 +695,14 @@ namespace evtedor {
 		public void skipTutorStage() {
 			object selfObj = Runtime.getField(context.storage.data,"self",1280347020,true);
 			string currentStage = ((selfObj != null) ? Runtime.toString(Runtime.getField(selfObj,"tutorialStage",1499459136,true)) : null);
-			string currentStage1 = ((currentStage != null) ? currentStage : null);
-			if(currentStage1 != null) {
+			if(currentStage != null) {
 				var tutorialModule = context.modules.tutorial;
-				string stage = currentStage1;
 				object selfObject = Runtime.getField(tutorialModule.context.storage.data,"self",1280347020,true);
 				string tutorialStage = (selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) : null; 
-				if(tutorialStage != null && tutorialStage == stage) {
+				if(tutorialStage != null && tutorialStage == currentStage) {
 					tutorialModule.context.storage._delete(new Array(new object[]{"self", "tutorialStage"}));
 				}
-				tutorialModule.context.storage._set(new Array(new object[]{"self", "tutorialStagesDone", stage}), true);
+				tutorialModule.context.storage._set(new Array(new object[]{"self", "tutorialStagesDone", currentStage}), true);
 			}
 			context.modules.tutorial.releaseTutorStage();
 		}
@@ -1120,18 +1117,8 @@ namespace evtedor {
 		/// </summary>
 		public void activateBuff(string buffId, bool free) {
 			if(free) {
-				bool tmp;
 				object selfObject = Runtime.getField(context.modules.tutorial.context.storage.data,"self",1280347020,true);
-				
-					if(((selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) :
-						 null) != null) {
-						tmp = true;
-					}
-					else {
-						tmp = false;
-					}
-				
-				free = tmp;
+				free = ((selfObject != null) ? Runtime.toString(Runtime.getField(selfObject, "tutorialStage", 1499459136, true)) : null) != null;
 			}
 			context.modules.buffs.activateBuff(buffId, commandTime, free);
 		}
@@ -1180,13 +1167,12 @@ namespace evtedor {
 			object missions = (selfObj != null) ? Runtime.getField(selfObj, "missions", 1621328551, true) : null;
 			object currentMissions = (missions != null) ? Runtime.getField(missions, "currentMissions", 888486912, true) : null;
 			if(currentMissions != null) {
-				object currentMissions1 = currentMissions;
 				int index = 0;
-				Array missionTypes = DynamicObject.orderedKeys(currentMissions1);
+				Array missionTypes = DynamicObject.orderedKeys(currentMissions);
 				while((index < missionTypes.length)) {
 					string missionType = Runtime.toString(missionTypes.__get(index));
 					index = (index + 1);
-					if(!Runtime.toBool(Runtime.getField(Reflect.field(currentMissions1, missionType),"seen",1280345467,true))) {
+					if(!Runtime.toBool(Runtime.getField(Reflect.field(currentMissions, missionType),"seen",1280345467,true))) {
                         context.storage._set(new Array(new object[]{"self", "missions", "currentMissions", missionType, "seen"}), true);
                     }
 				}
@@ -1505,7 +1491,7 @@ namespace evtedor {
 			string eventId = (stateEventId != null) ? stateEventId : defEventId;
 
 			EventsModule eventsModule = competition.eventsModule;
-			haxe.ds.StringMap events = (haxe.ds.StringMap)(object)eventsModule.events;
+			haxe.ds.StringMap events = eventsModule.events;
 			evtedor.modules.Event competitionEvent;
 			if (events.exists(eventId)) {
 				competitionEvent = (evtedor.modules.Event)events.get(eventId);

@@ -17,13 +17,13 @@ namespace evtedor.client
 			evtedor.modules.Event ev = null;
 			// Reuses the cached Event when there is one. Otherwise an Event is created and cached,
 			// but only if the id is defined in defs.events.
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				// Rejects ids that are not defined in defs, so the cache never holds an Event for
 				// an undefined id.
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
@@ -32,7 +32,7 @@ namespace evtedor.client
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -54,20 +54,20 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -87,20 +87,20 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -131,20 +131,20 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -174,20 +174,20 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -224,21 +224,21 @@ namespace evtedor.client
 			// fails and throws "Undefined activity id".
 			string activityId = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(( startData1 != null ) ? haxe.lang.Runtime.getField(startData1, "parameters", 1367260842, true) : eventDef1, "activityId", 1492434826, true));
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
-				haxe.IMap mmap1 = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap1)) ).set(activityId, ((object) (newactivity) ));
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -313,21 +313,21 @@ namespace evtedor.client
 				
 				string activityId1 = haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(( startData2 != null ) ? haxe.lang.Runtime.getField(startData2, "parameters", 1367260842, true) : eventDef2, "activityId", 1492434826, true));
 				evtedor.modules.Activity activity1 = null;
-				if (((haxe.ds.StringMap) ((object) (activitiesModule1.activities)) ).exists(activityId1))
+				if (activitiesModule1.activities.exists(activityId1))
 				{
-					activity1 = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule1.activities)) ).get(activityId1)) );
+					activity1 = ((evtedor.modules.Activity) (activitiesModule1.activities.get(activityId1)) );
 				}
 				else
 				{
-					haxe.IMap mmap2 = activitiesModule1.activities;
+					haxe.IMap activityMap1 = activitiesModule1.activities;
 					if (!(global::haxe.root.Reflect.hasField(activitiesModule1.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId1)))
 					{
 						throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId1), "\""));
 					}
 					
-					evtedor.modules.Activity newactivity1 = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule1) ), activityId1, activitiesModule1.defs, activitiesModule1.storage, activitiesModule1.scheduler);
-					((haxe.ds.StringMap) ((object) (mmap2)) ).set(activityId1, ((object) (newactivity1) ));
-					activity1 = newactivity1;
+					evtedor.modules.Activity createdActivity1 = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule1) ), activityId1, activitiesModule1.defs, activitiesModule1.storage, activitiesModule1.scheduler);
+					((haxe.ds.StringMap) activityMap1).set(activityId1, createdActivity1);
+					activity1 = createdActivity1;
 				}
 				
 				object activitySelf1 = haxe.lang.Runtime.getField(activity1.storage.data, "self", 1280347020, true);
@@ -398,20 +398,20 @@ namespace evtedor.client
 		{
 			evtedor.modules.EventsModule eventsModule = this.context.modules.events;
 			evtedor.modules.Event ev = null;
-			if (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).exists(eventId))
+			if (eventsModule.events.exists(eventId))
 			{
-				ev = ((evtedor.modules.Event) (((haxe.ds.StringMap) ((object) (eventsModule.events)) ).get(eventId)) );
+				ev = ((evtedor.modules.Event) (eventsModule.events.get(eventId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = eventsModule.events;
+				haxe.IMap eventMap = eventsModule.events;
 				if (!(global::haxe.root.Reflect.hasField(eventsModule.defs._get(new global::haxe.root.Array(new object[]{"events"})), eventId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create event: Undefined event id \"", eventId), "\""));
 				}
 				
 				evtedor.modules.Event newEvent = new evtedor.modules.Event(eventId, eventsModule.defs, eventsModule.storage, eventsModule.activities, eventsModule.restrictions, eventsModule.player);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(eventId, ((object) (newEvent) ));
+				((haxe.ds.StringMap) eventMap).set(eventId, newEvent);
 				ev = newEvent;
 			}
 			
@@ -440,21 +440,21 @@ namespace evtedor.client
 			evtedor.modules.Activity activity = null;
 			// An activity id missing from defs.activities throws. A known id is created and cached
 			// on first use, even though this is a query.
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -517,21 +517,21 @@ namespace evtedor.client
 		{
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -579,21 +579,21 @@ namespace evtedor.client
 		{
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);
@@ -641,21 +641,21 @@ namespace evtedor.client
 		{
 			evtedor.modules.ActivitiesModule activitiesModule = this.context.modules.activities;
 			evtedor.modules.Activity activity = null;
-			if (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).exists(activityId))
+			if (activitiesModule.activities.exists(activityId))
 			{
-				activity = ((evtedor.modules.Activity) (((haxe.ds.StringMap) ((object) (activitiesModule.activities)) ).get(activityId)) );
+				activity = ((evtedor.modules.Activity) (activitiesModule.activities.get(activityId)) );
 			}
 			else
 			{
-				haxe.IMap mmap = activitiesModule.activities;
+				haxe.IMap activityMap = activitiesModule.activities;
 				if (!(global::haxe.root.Reflect.hasField(activitiesModule.defs._get(new global::haxe.root.Array(new object[]{"activities"})), activityId)))
 				{
 					throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("Can\'t create activity: Undefined activity id \"", activityId), "\""));
 				}
 				
-				evtedor.modules.Activity newactivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
-				((haxe.ds.StringMap) ((object) (mmap)) ).set(activityId, ((object) (newactivity) ));
-				activity = newactivity;
+				evtedor.modules.Activity createdActivity = new evtedor.modules.Activity(((evtedor.modules.IActivityListener) (activitiesModule) ), activityId, activitiesModule.defs, activitiesModule.storage, activitiesModule.scheduler);
+				((haxe.ds.StringMap) activityMap).set(activityId, createdActivity);
+				activity = createdActivity;
 			}
 			
 			object activitySelf = haxe.lang.Runtime.getField(activity.storage.data, "self", 1280347020, true);

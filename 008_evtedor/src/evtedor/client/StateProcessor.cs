@@ -41,12 +41,12 @@ namespace evtedor.client
 		public virtual  void  spawnEvent(string id, int minLevel, object maxLevel, double now, double endTime, int userLevel)
 		{
 			// Throws when self, globalMap or openCells is missing, before anything is written.
-			object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-			object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-			object globalMap;
-			if ((maybeGlobalMap2 != null)){
-				globalMap = maybeGlobalMap2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+			object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+			object openCells;
+			if ((maybeOpenCells != null)){
+				openCells = maybeOpenCells;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:166: characters 32-76)");
@@ -54,7 +54,7 @@ namespace evtedor.client
 			
 			// The open cells are copied, the new cell is added to the copy, and the copy is
 			// written back whole through storage._set.
-			object copy = evtedor.core.CopyObject.copyObjectDynamic(globalMap);
+			object copy = evtedor.core.CopyObject.copyObjectDynamic(openCells);
 			// The cell key and its stored value are the same fixed string; running this again
 			// overwrites that cell rather than adding a second one.
 			Reflect.setField(copy, "-11; 4", new DynamicObject(new int[]{75664925}, new object[]{"-11; 4"}, new int[]{}, new double[]{}));
@@ -75,12 +75,12 @@ namespace evtedor.client
 		{
 			this.storage._delete(new Array<object>(new object[]{"self", "npcChains"}));
 			{
-				object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-				object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-				object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-				object globalMap;
-				if ((maybeGlobalMap2 != null)){
-					globalMap = maybeGlobalMap2;
+				object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+				object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+				object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+				object openCells;
+				if ((maybeOpenCells != null)){
+					openCells = maybeOpenCells;
 				}
 				else {
 					throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:177: characters 21-65)");
@@ -89,11 +89,11 @@ namespace evtedor.client
 				int _g1 = 0;
 				// Keys are read once before the loop; each cell is written back under its own path
 				// rather than the whole map being replaced.
-				Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (globalMap) ))) );
+				Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (openCells) ))) );
 				while (( _g1 < keys.length )){
 					string key = Runtime.toString(keys[ _g1++ ]);
 					{
-						object value = ((object) (Reflect.field(globalMap, key)) );
+						object value = ((object) (Reflect.field(openCells, key)) );
 						// Deleting the field from the object read out of storage changes it in
 						// place, and the following _set also records the change through the
 						// storage path.
@@ -201,12 +201,12 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  string getMapId()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "primaryMap", 1995130874, true)) : (((object) (null) )) );
-			string maybe2 = ( ((maybe1 != null)) ? (Runtime.toString(maybe1)) : (((string) (null) )) );
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybePrimaryMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "primaryMap", 1995130874, true)) : (((object) (null) )) );
+			string mapId = ( ((maybePrimaryMap != null)) ? (Runtime.toString(maybePrimaryMap)) : (((string) (null) )) );
 			string result;
-			if ((maybe2 != null)){
-				result = maybe2;
+			if ((mapId != null)){
+				result = mapId;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:52: characters 21-56)");
@@ -218,12 +218,12 @@ namespace evtedor.client
 		
 		public virtual  string getUserId()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "userId", 1106197254, true)) : (((object) (null) )) );
-			string maybe2 = ( ((maybe1 != null)) ? (Runtime.toString(maybe1)) : (((string) (null) )) );
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeUserId = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "userId", 1106197254, true)) : (((object) (null) )) );
+			string userId = ( ((maybeUserId != null)) ? (Runtime.toString(maybeUserId)) : (((string) (null) )) );
 			string result;
-			if ((maybe2 != null)){
-				result = maybe2;
+			if ((userId != null)){
+				result = userId;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:56: characters 21-52)");
@@ -238,10 +238,10 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  object getTournament()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "tournament", 1585520105, true)) : (((object) (null) )) );
-			if ((maybe1 != null)){
-				return maybe1;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeTournament = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "tournament", 1585520105, true)) : (((object) (null) )) );
+			if ((maybeTournament != null)){
+				return maybeTournament;
 			}
 			else {
 				return null;
@@ -274,10 +274,10 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  double getSeed()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? ((object) (Runtime.getField_f(maybe, "randomSeed", 1009094932, true))) : ((object) (null)) );
-			if ((maybe1 != null)){
-				return Runtime.toDouble(maybe1);
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeRandomSeed = ( (( maybeSelf != null )) ? ((object) (Runtime.getField_f(maybeSelf, "randomSeed", 1009094932, true))) : ((object) (null)) );
+			if ((maybeRandomSeed != null)){
+				return Runtime.toDouble(maybeRandomSeed);
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:74: characters 46-81)");
@@ -294,10 +294,10 @@ namespace evtedor.client
 		
 		public virtual  double getRegDate()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? ((object) (Runtime.getField_f(maybe, "registerDate", 1045599793, true))) : ((object) (null)) );
-			if ((maybe1 != null)){
-				return Runtime.toDouble(maybe1);
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeRegisterDate = ( (( maybeSelf != null )) ? ((object) (Runtime.getField_f(maybeSelf, "registerDate", 1045599793, true))) : ((object) (null)) );
+			if ((maybeRegisterDate != null)){
+				return Runtime.toDouble(maybeRegisterDate);
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:78: characters 47-84)");
@@ -333,21 +333,21 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  void  updateMapIdForHeroes(string newMapId)
 		{
-			object map;
+			object items;
 			object maybeMap = Runtime.getField(storage.data, "map", 5442204, true);
-			object maybeMap1 = ( (( maybeMap != null )) ? (Runtime.getField(maybeMap, "items", 1108126720, true)) : (((object) (null) )) );
-			if ((maybeMap1 != null)){
-				map = maybeMap1;
+			object maybeItems = ( (( maybeMap != null )) ? (Runtime.getField(maybeMap, "items", 1108126720, true)) : (((object) (null) )) );
+			if ((maybeItems != null)){
+				items = maybeItems;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:92: characters 21-50)");
 			}
 			
-			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (map) ))) );
+			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (items) ))) );
 			int _g = 0;
 			while (( _g < keys.length )){
 				int i = _g++;
-				object maybeItem = CastTools.as_HeroPlace(Reflect.field(map, Runtime.toString(keys[i])));
+				object maybeItem = CastTools.as_HeroPlace(Reflect.field(items, Runtime.toString(keys[i])));
 				object item;
 				if ((maybeItem != null)){
 					item = maybeItem;
@@ -372,11 +372,11 @@ namespace evtedor.client
 		
 		public virtual  string getClanId()
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "clanId", 84724049, true)) : (((object) (null) )) );
-			string maybe2 = ( ((maybe1 != null)) ? (Runtime.toString(maybe1)) : (((string) (null) )) );
-			if ((maybe2 != null)){
-				return maybe2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeClanId = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "clanId", 84724049, true)) : (((object) (null) )) );
+			string clanId = ( ((maybeClanId != null)) ? (Runtime.toString(maybeClanId)) : (((string) (null) )) );
+			if ((clanId != null)){
+				return clanId;
 			}
 			else {
 				return null;
@@ -424,13 +424,13 @@ namespace evtedor.client
 		
 		public virtual  int getPerkState(string treeId, string perkId)
 		{
-			object maybe = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybe1 = ( (( maybe != null )) ? (Runtime.getField(maybe, "clanPerksTrees", 1311026886, true)) : (((object) (null) )) );
-			object maybe2 = ( ((maybe1 != null)) ? (Reflect.field(maybe1, treeId)) : (((object) (null) )) );
-			object maybe3 = ( ((maybe2 != null)) ? (Reflect.field(maybe2, perkId)) : (((object) (null) )) );
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeClanPerksTrees = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "clanPerksTrees", 1311026886, true)) : (((object) (null) )) );
+			object maybeTree = ( ((maybeClanPerksTrees != null)) ? (Reflect.field(maybeClanPerksTrees, treeId)) : (((object) (null) )) );
+			object maybePerk = ( ((maybeTree != null)) ? (Reflect.field(maybeTree, perkId)) : (((object) (null) )) );
 			// A missing tree or perk reads as -1 + 1 = 0, the same as an explicit 0 passed to
 			// setPerkState.
-			return ( ((maybe3 != null)) ? (Runtime.toInt(maybe3)) : (((int) (-1) )) ) + 1;
+			return ( ((maybePerk != null)) ? (Runtime.toInt(maybePerk)) : (((int) (-1) )) ) + 1;
 		}
 		
 		
@@ -440,18 +440,18 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  void  addLinkToGlobalMap(string playerId, string mapId)
 		{
-			object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-			object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-			object globalMap;
-			if ((maybeGlobalMap2 != null)){
-				globalMap = maybeGlobalMap2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+			object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+			object openCells;
+			if ((maybeOpenCells != null)){
+				openCells = maybeOpenCells;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:129: characters 84-128)");
 			}
 			
-			object copy = evtedor.core.CopyObject.copyObjectDynamic(globalMap);
+			object copy = evtedor.core.CopyObject.copyObjectDynamic(openCells);
 			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (copy) ))) );
 			{
 				int _g = 0;
@@ -483,18 +483,18 @@ namespace evtedor.client
 		/// </summary>
 		public virtual  void  addNpcLinksToGlobalMap(string npcBase)
 		{
-			object maybeGlobalMap = Runtime.getField(storage.data, "self", 1280347020, true);
-			object maybeGlobalMap1 = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "globalMap", 1487753465, true)) : (((object) (null) )) );
-			object maybeGlobalMap2 = ( (( maybeGlobalMap1 != null )) ? (Runtime.getField(maybeGlobalMap1, "openCells", 921025639, true)) : (((object) (null) )) );
-			object globalMap;
-			if ((maybeGlobalMap2 != null)){
-				globalMap = maybeGlobalMap2;
+			object maybeSelf = Runtime.getField(storage.data, "self", 1280347020, true);
+			object maybeGlobalMap = ( (( maybeSelf != null )) ? (Runtime.getField(maybeSelf, "globalMap", 1487753465, true)) : (((object) (null) )) );
+			object maybeOpenCells = ( (( maybeGlobalMap != null )) ? (Runtime.getField(maybeGlobalMap, "openCells", 921025639, true)) : (((object) (null) )) );
+			object openCells;
+			if ((maybeOpenCells != null)){
+				openCells = maybeOpenCells;
 			}
 			else {
 				throw haxe.lang.HaxeException.wrap("Value is null! (at src/rambo/client/StateProcessor.hx:144: characters 84-128)");
 			}
 			
-			object copy = evtedor.core.CopyObject.copyObjectDynamic(globalMap);
+			object copy = evtedor.core.CopyObject.copyObjectDynamic(openCells);
 			Array<object> keys = ((Array<object>) (haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(((object) (copy) ))) );
 			{
 				int _g = 0;
