@@ -19,10 +19,10 @@ namespace Elravan.Utils
             byte[] hash = _md5.ComputeHash(Encoding.UTF8.GetBytes(input));
 
             StringBuilder sb = new StringBuilder();
-            foreach (var t in hash)
+            foreach (var hashByte in hash)
             {
                 // "x2" gives two lowercase hex digits per byte, so 16 bytes become 32 characters.
-                sb.Append(t.ToString("x2"));
+                sb.Append(hashByte.ToString("x2"));
             }
             return sb.ToString();
 

@@ -194,11 +194,11 @@ namespace Elravan.Auth
             });
             _request = request;
 
-            request.Start(newWorld =>
+            request.Start(newAuthData =>
             {
-                _storage.Save(newWorld);
+                _storage.Save(newAuthData);
 
-                LinkAll(newWorld, () =>
+                LinkAll(newAuthData, () =>
                 {
                     loadingUi.Close();
 

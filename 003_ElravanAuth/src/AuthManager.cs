@@ -35,11 +35,11 @@ namespace Elravan.Auth
         private LinkGetter _linkGetter;
 
         /// <summary>
-        /// Handlers run one at a time. _handlers records which platforms are already queued, so
-        /// repeated login events in one run are ignored.
+        /// Handlers run one at a time. A platform whose handler is already queued is not queued
+        /// again, so repeated login events in one run are ignored.
         /// </summary>
         private readonly TaskQueue<AuthHandlerBase> _queue = new TaskQueue<AuthHandlerBase>();
-        private readonly List<SocialPlatform> _handlers = new List<SocialPlatform>();
+        private readonly List<SocialPlatform> _queuedPlatforms = new List<SocialPlatform>();
         private AuthConfig _authConfig;
 
         public bool IsLinkable(SocialPlatform platform)
@@ -63,7 +63,7 @@ namespace Elravan.Auth
             _socialManager.LoggedIn += OnLogin;
 
             // Once the whole queue finishes, platforms may be handled again on their next login.
-            _queue.Complete += t => _handlers.Clear();
+            _queue.Complete += t => _queuedPlatforms.Clear();
         }
 
         private void OnAuthDataSaved()
@@ -183,7 +183,7 @@ namespace Elravan.Auth
 
             var linkData = new LinkData(platform, _socialManager.GetId(platform));
 
-            if (!_handlers.Contains(platform))
+            if (!_queuedPlatforms.Contains(platform))
             {
                 AuthHandlerBase handler;
 
@@ -209,7 +209,7 @@ namespace Elravan.Auth
                 handler.Error += OnError;
                 // Marked before queueing, so a login event raised while the handler starts is not
                 // queued twice.
-                _handlers.Add(platform);
+                _queuedPlatforms.Add(platform);
 
                 Tracer.Log("-------- lib.AuthManager.OnLogin: adding handler to queue: "+ handler + ", " + _queue.IsRunning + ", "+ _queue.TaskCount, TagType.Error);
 
@@ -298,7 +298,7 @@ namespace Elravan.Auth
 
             _queue.StopImmediately();
             _queue.Clear();
-            _handlers.Clear();
+            _queuedPlatforms.Clear();
         }
     }
 }

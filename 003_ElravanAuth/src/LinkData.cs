@@ -48,8 +48,8 @@ namespace Elravan.Auth
         {
             if (obj is LinkData)
             {
-                LinkData tmp = (LinkData)obj;
-                return LinkCode == tmp.LinkCode && LinkId == tmp.LinkId;
+                LinkData other = (LinkData)obj;
+                return LinkCode == other.LinkCode && LinkId == other.LinkId;
             }
             else
                 return false;

@@ -74,15 +74,15 @@ namespace Elravan.Auth
                         }
                     }
 
-                    var queue = new List<LinkData>(_linkData);
+                    var pendingLinks = new List<LinkData>(_linkData);
 
-                    if (queue.Count == 0)
+                    if (pendingLinks.Count == 0)
                     {
                         onComplete.Invoke();
                         return;
                     }
 
-                    foreach (var item in queue)
+                    foreach (var item in pendingLinks)
                     {
                         var linkData = item;
 

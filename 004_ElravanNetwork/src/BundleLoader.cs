@@ -16,10 +16,10 @@ namespace Elravan.Network
         {
             get
             {
-                if (_loader == null)
+                if (_request == null)
                     return null;
 
-                return _loader.AssetBundle;
+                return _request.AssetBundle;
             }
         }
 
@@ -36,16 +36,16 @@ namespace Elravan.Network
         /// </summary>
         protected override void PrintLoadedDebug()
         {
-            if (_loader != null)
-                Elravan.Log.Tracer.Log ( $"    <- Bundle loaded ({_loader.Url})", Elravan.Log.TagType.Network);
+            if (_request != null)
+                Elravan.Log.Tracer.Log ( $"    <- Bundle loaded ({_request.Url})", Elravan.Log.TagType.Network);
         }
 
         public override string ToString()
         {
-            if (_loader == null)
+            if (_request == null)
                 return "empty loader";
 
-            return _loader.Url;
+            return _request.Url;
         }
     }
 }

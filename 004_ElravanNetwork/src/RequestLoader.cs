@@ -16,7 +16,7 @@ namespace Elravan.Network
         /// The action name is appended, so "Bad" for action "Login" reads "Bad: Login".
         /// </summary>
         public string ErrorMessage => _errorMessage + ": " + ActionName;
-        public byte[] Bytes => _loader == null ? null : _loader.Bytes;
+        public byte[] Bytes => _request == null ? null : _request.Bytes;
 
         /// <summary>
         /// Decoded once from UTF-8 and cached; an empty body is decoded again on every read. Use
@@ -28,8 +28,8 @@ namespace Elravan.Network
             {
                 if (string.IsNullOrEmpty(_rawData))
                 {
-                    if (_loader.Bytes != null)
-                        _rawData = Encoding.UTF8.GetString(_loader.Bytes);
+                    if (_request.Bytes != null)
+                        _rawData = Encoding.UTF8.GetString(_request.Bytes);
                     else
                         _rawData = string.Empty;
                 }
@@ -38,12 +38,12 @@ namespace Elravan.Network
             }
         }
 
-        public Dictionary<string, string> ResponseHeaders => _loader.ResponseHeaders;
-        public WebRequestBridge.WebRequestBase WebRequest => _loader;
+        public Dictionary<string, string> ResponseHeaders => _request.ResponseHeaders;
+        public WebRequestBridge.WebRequestBase WebRequest => _request;
 
         private float _timeToStart;
-        private bool _dalayedStart;
-        protected WebRequestBridge.WebRequestBase _loader;
+        private bool _delayedStart;
+        protected WebRequestBridge.WebRequestBase _request;
 
         private bool _printLoadedData;
 
@@ -63,11 +63,11 @@ namespace Elravan.Network
             // Disposes any previous request first, so one loader never drives two requests.
             Close();
 
-            _loader = request;
+            _request = request;
             _rawData = string.Empty;
 
-            _loader.OnDone += LoaderOnDone;
-            _loader.OnError += LoaderOnError;
+            _request.OnDone += RequestOnDone;
+            _request.OnError += RequestOnError;
 
             // Compared with Time.time later, so this is an absolute start time, not a delay; zero
             // or less starts now.
@@ -75,7 +75,7 @@ namespace Elravan.Network
                 StartLoading();
             else
             {
-                _dalayedStart = true;
+                _delayedStart = true;
                 _timeToStart = unityTimeToStart;
             }
 
@@ -86,7 +86,7 @@ namespace Elravan.Network
         private void StartLoading()
         {
             PrintLoadDebug();
-            _loader.StartRequest();
+            _request.StartRequest();
         }
 
         public void Load(WebRequestBridge.WebRequestBase request)
@@ -96,19 +96,19 @@ namespace Elravan.Network
 
         protected virtual void PrintLoadDebug()
         {
-            string debugMessage = System.Text.Encoding.UTF8.GetString(_loader.RequestBody);
+            string debugMessage = System.Text.Encoding.UTF8.GetString(_request.RequestBody);
             if (!string.IsNullOrEmpty(debugMessage))
-                Log.Tracer.Log($"    -> Send ({_loader.Url}) body:\n{debugMessage}", Log.TagType.Network);
+                Log.Tracer.Log($"    -> Send ({_request.Url}) body:\n{debugMessage}", Log.TagType.Network);
             else
-                Log.Tracer.Log($"    -> Send ({_loader.Url})", Log.TagType.Network);
+                Log.Tracer.Log($"    -> Send ({_request.Url})", Log.TagType.Network);
         }
 
         protected virtual void PrintLoadedDebug()
         {
             if (_printLoadedData)
-                Log.Tracer.Log($"    <- Response ({_loader.Url}) received:\n{RawData}", Log.TagType.Network);
+                Log.Tracer.Log($"    <- Response ({_request.Url}) received:\n{RawData}", Log.TagType.Network);
             else
-                Log.Tracer.Log($"    <- Response ({_loader.Url}) received", Log.TagType.Network);
+                Log.Tracer.Log($"    <- Response ({_request.Url}) received", Log.TagType.Network);
         }
 
         /// <summary>
@@ -117,19 +117,19 @@ namespace Elravan.Network
         /// </summary>
         internal bool Done()
         {
-            if (_dalayedStart && _timeToStart < Time.time)
+            if (_delayedStart && _timeToStart < Time.time)
             {
-                _dalayedStart = false;
+                _delayedStart = false;
                 StartLoading();
                 return false;
             }
-            else if (_dalayedStart)
+            else if (_delayedStart)
                 return false;
 
-            if (_loader == null)
+            if (_request == null)
                 return true;
 
-            return _loader.Update();
+            return _request.Update();
         }
 
         /// <summary>
@@ -137,20 +137,20 @@ namespace Elravan.Network
         /// </summary>
         public bool Close()
         {
-            _dalayedStart = false;
-            bool complete = false;
-            if (_loader != null)
+            _delayedStart = false;
+            bool disposed = false;
+            if (_request != null)
             {
-                _loader.Dispose();
-                _loader = null;
-                complete = true;
+                _request.Dispose();
+                _request = null;
+                disposed = true;
             }
-            return complete;
+            return disposed;
         }
 
         public float GetProgress()
         {
-            return _loader == null ? 0.0f : _loader.Progress;
+            return _request == null ? 0.0f : _request.Progress;
         }
 
         /// <summary>
@@ -159,8 +159,8 @@ namespace Elravan.Network
         /// </summary>
         public virtual void SetError(LoaderErrorCode errorCode, string errorMessage)
         {
-            if (_loader != null)
-                _loader.SetError(errorCode, errorMessage);
+            if (_request != null)
+                _request.SetError(errorCode, errorMessage);
 
             ErrorCode = errorCode;
             if (string.IsNullOrEmpty(_errorMessage))
@@ -169,11 +169,11 @@ namespace Elravan.Network
                 _errorMessage = $"{_errorMessage}{Environment.NewLine}{errorMessage}";
         }
 
-        private void LoaderOnDone(WebRequestBridge.WebRequestBase request)
+        private void RequestOnDone(WebRequestBridge.WebRequestBase request)
         {
             // Unsubscribes first, so no later callback from the request can fire the handlers a
             // second time.
-            UnsubscribeLoader();
+            UnsubscribeRequest();
             PrintLoadedDebug();
             if (Parse())
                 InvokeOnComplete();
@@ -181,10 +181,10 @@ namespace Elravan.Network
                 InvokeOnError();
         }
 
-        protected void UnsubscribeLoader()
+        protected void UnsubscribeRequest()
         {
-            _loader.OnDone -= LoaderOnDone;
-            _loader.OnError -= LoaderOnError;
+            _request.OnDone -= RequestOnDone;
+            _request.OnError -= RequestOnError;
         }
 
         /// <summary>
@@ -207,11 +207,11 @@ namespace Elravan.Network
             Error = null;
         }
 
-        private void LoaderOnError(WebRequestBridge.WebRequestBase request)
+        private void RequestOnError(WebRequestBridge.WebRequestBase request)
         {
-            UnsubscribeLoader();
+            UnsubscribeRequest();
             // SetError also passes the request's own code and message back to it.
-            SetError(_loader.ErrorCode, _loader.ErrorMessage);
+            SetError(_request.ErrorCode, _request.ErrorMessage);
             InvokeOnError();
         }
     }

@@ -38,9 +38,9 @@ namespace Elravan.Server
 			};
 			// A string key is sent as a plain variable, and any other object is sent as JSON under
 			// the same name.
-			var authKey = _key as string;
-			if (authKey != null)
-				result.Add(new HttpVariable("linkKey", authKey));
+			var linkKey = _key as string;
+			if (linkKey != null)
+				result.Add(new HttpVariable("linkKey", linkKey));
 			else
 				result.Add(new HttpJson("linkKey", _key));
 

@@ -43,11 +43,10 @@ namespace Elravan.Server
 				new HttpVariable("linkCode", _code),
 				new HttpVariable("linkId", _id),
 			};
-			// This local holds the link key, not the account authKey field. Non-string keys are
-			// sent as JSON.
-			var authKey = _key as string;
-			if (authKey != null)
-				result.Add(new HttpVariable("linkKey", authKey));
+			// Non-string keys are sent as JSON.
+			var linkKey = _key as string;
+			if (linkKey != null)
+				result.Add(new HttpVariable("linkKey", linkKey));
 			else
 				result.Add(new HttpJson("linkKey", _key));
 

@@ -111,7 +111,7 @@ namespace Elravan.Server
             _version = version;
         }
 
-        public static void DiableAddingTimeGlobal()
+        public static void DisableAddingTimeGlobal()
         {
             _addTimeGlobal = false;
         }
@@ -140,12 +140,12 @@ namespace Elravan.Server
 
         private void SendWebRequest(float time)
         {
-            var webR = _method == "POST"
+            var webRequest = _method == "POST"
                 ? CreatePostRequest()
                 : CreateGetRequest();
 
             // An empty URL only logs a warning, and neither Complete nor Error fires.
-            if (string.IsNullOrEmpty(webR.Url))
+            if (string.IsNullOrEmpty(webRequest.Url))
             {
                 Tracer.LogWarning($"Can't create request with following params:\nurl: {Url}\nmethod: {_method}\nversion: {_version}", TagType.Network);
                 return;
@@ -163,11 +163,11 @@ namespace Elravan.Server
             if (time > 0)
             {
                 // The relative delay becomes an absolute time on Unity's clock.
-                _request.Load(webR, UnityEngine.Time.time + time);
+                _request.Load(webRequest, UnityEngine.Time.time + time);
             }
             else
             {
-                _request.Load(webR);
+                _request.Load(webRequest);
             }
         }
 
@@ -300,7 +300,7 @@ namespace Elravan.Server
             handler.Handle(this);
         }
 
-        private void RespHandlerOnHandleDone(bool b)
+        private void RespHandlerOnHandleDone(bool keepProcessing)
         {
             // Unsubscribes from both handlers because either may be the one in use.
             if (_respHandler != null)
@@ -310,7 +310,7 @@ namespace Elravan.Server
                 _commonRespHandler.HandleDone -= RespHandlerOnHandleDone;
 
             // False drops Complete and Error, so the caller gets no further callback.
-            if (b)
+            if (keepProcessing)
             {
                 if (Complete != null) Complete(this);
             }

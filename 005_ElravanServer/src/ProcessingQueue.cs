@@ -71,7 +71,7 @@ namespace Elravan.Server
             _delayedPing = false;
         }
 
-        private void OnIntenalQueueComplete(ITask<IProcessingTask> task)
+        private void OnInternalQueueComplete(ITask<IProcessingTask> task)
         {
             if (QueueComplete != null)
             {
@@ -93,7 +93,7 @@ namespace Elravan.Server
             _batchSize = batchSize;
             _batchStorage = new BatchStorage();
             _queue = new TaskQueue<IProcessingTask>(1);
-            _queue.Complete += OnIntenalQueueComplete;
+            _queue.Complete += OnInternalQueueComplete;
             _blocker = new Blocker("Batch autosend");
             _blocker.Unblocked += OnAutoSendReset;
 
@@ -307,7 +307,7 @@ namespace Elravan.Server
             _blockingTokens.Add(task, newToken);
         }
 
-        private void DisposeAllBLockingTokens()
+        private void DisposeAllBlockingTokens()
         {
             // Copied and cleared before disposing, since a dispose can release the blocker and run
             // OnAutoSendReset, which may queue a new send and add a token.
@@ -369,7 +369,7 @@ namespace Elravan.Server
         /// </summary>
         private void OnProcessingTaskError(IProcessingTask task)
         {
-            DisposeAllBLockingTokens();
+            DisposeAllBlockingTokens();
             task.Complete -= OnBatchTaskComplete;
             task.Complete -= OnSwitchRoomTaskComplete;
             task.Error -= OnProcessingTaskError;

@@ -160,7 +160,7 @@ namespace Elravan.Server
                         break;
                     case ServerError.LongDeliveryTime:
                         // Turns off the time sending globally and resends the same batch.
-                        HttpRequest.DiableAddingTimeGlobal();
+                        HttpRequest.DisableAddingTimeGlobal();
                         _request = new BatchRequest(_sessionId, _batch, false, _unsent);
                         _request.Complete += OnNormalBatchRequestComplete;
                         _request.Error += OnBatchRequestError;

@@ -44,10 +44,10 @@ namespace Elravan.SharedLogic
     {
       // The changes description is appended only on request, e.g. ",\"changesDescription\":\"x\""
       // before the closing brace.
-      var format = !includeChangeDescription ? string.Empty : ",\"changesDescription\":" + JsonWriter.Serialize(ChangesDescription);
+      var changesDescriptionField = !includeChangeDescription ? string.Empty : ",\"changesDescription\":" + JsonWriter.Serialize(ChangesDescription);
       // CommandParams is spliced in unquoted, so it must already hold valid JSON; the other
       // strings go through the serializer to get quoted and escaped.
-      return string.Format("{{\"id\":{0},\"time\":{1},\"name\":{2},\"params\":{3},\"hash\":{4}{5}}}", CommandId, CommandTime, JsonWriter.Serialize(CommandName), CommandParams, Hash, format);
+      return string.Format("{{\"id\":{0},\"time\":{1},\"name\":{2},\"params\":{3},\"hash\":{4}{5}}}", CommandId, CommandTime, JsonWriter.Serialize(CommandName), CommandParams, Hash, changesDescriptionField);
     }
   }
 }

@@ -210,7 +210,7 @@ namespace Elravan.Network.WebRequestBridge
         /// needs an assembly-qualified name unless the type lives in the calling assembly or
         /// mscorlib.
         /// </summary>
-        public static void Init(string factoryClass, string bundleNameProviderClass, ICacheProvider cacheProviderClass, Application.LogCallback customCallback)
+        public static void Init(string factoryClass, string bundleNameProviderClass, ICacheProvider cacheProvider, Application.LogCallback customCallback)
         {
             _customCallback = customCallback;
             Type factory = Type.GetType(factoryClass);
@@ -236,7 +236,7 @@ namespace Elravan.Network.WebRequestBridge
             if (_nameProvider == null)
                 throw new ArgumentException("wrong _nameProvider class name");            
 
-            _cacheProvider = cacheProviderClass;
+            _cacheProvider = cacheProvider;
 
             if (_cacheProvider == null)
                 throw new ArgumentException("wrong cacheProvider class name");
@@ -254,9 +254,9 @@ namespace Elravan.Network.WebRequestBridge
             Init(factoryClass, typeof(BundleNameProvider).FullName, new CacheProvider(), customCallback);
         }
 
-        public static void Init(string factoryClass, ICacheProvider cacheProviderClass, Application.LogCallback customCallback)
+        public static void Init(string factoryClass, ICacheProvider cacheProvider, Application.LogCallback customCallback)
         {
-            Init(factoryClass, typeof(BundleNameProvider).FullName, cacheProviderClass, customCallback);
+            Init(factoryClass, typeof(BundleNameProvider).FullName, cacheProvider, customCallback);
         }
 
         public static void Init(string factoryClass)

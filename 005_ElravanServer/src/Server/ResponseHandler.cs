@@ -39,7 +39,7 @@ namespace Server
             HandleDone = null;
         }
 
-        protected abstract void ProcessAction(HttpRequest requset);
+        protected abstract void ProcessAction(HttpRequest request);
 
         public void Handle(HttpRequest request)
         {

@@ -37,11 +37,11 @@ namespace Elravan.Network.WebRequestBridge.Unity
             }
             else
             {
-                uint ui;
+                uint crcValue;
                 // A crc that does not parse as uint is dropped and the download goes ahead with
                 // version-only caching rather than failing.
-                if(uint.TryParse(_crc, out ui) == true){
-                    _wwwLoader = WWW.LoadFromCacheOrDownload(Url, _version, ui);
+                if(uint.TryParse(_crc, out crcValue) == true){
+                    _wwwLoader = WWW.LoadFromCacheOrDownload(Url, _version, crcValue);
                 }else{
                     _wwwLoader = WWW.LoadFromCacheOrDownload(Url, _version);
                 }

@@ -51,9 +51,9 @@ namespace Elravan.Network.WebRequestBridge.Unity
         /// </summary>
         public override WebRequestBase CreateBundleRequest(string url, int version)
         {
-            var r = new WebRequestCachedBundle(url);
-            r.Init(version,string.Empty);
-            return r;
+            var request = new WebRequestCachedBundle(url);
+            request.Init(version,string.Empty);
+            return request;
         }
 
         /// <summary>
@@ -67,9 +67,9 @@ namespace Elravan.Network.WebRequestBridge.Unity
 
         public override WebRequestBase CreateBundleRequest(string url, int version, string crc)
         {
-            var r = new WebRequestCachedBundle(url);
-            r.Init(version,crc);
-            return r;
+            var request = new WebRequestCachedBundle(url);
+            request.Init(version,crc);
+            return request;
         }
     }
 }
