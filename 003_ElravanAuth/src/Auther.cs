@@ -51,8 +51,7 @@ namespace Elravan.Auth
             request.Complete -= AuthComplete;
             request.Error -= AuthError;
 
-            var r = (CheckLinkRequest)request;
-            var result = r.Result;
+            var result = ((CheckLinkRequest)request).Result;
 
             // A null result is reported as completion with null AuthData, not as an error. Callers
             // must treat null as "no account for this link".

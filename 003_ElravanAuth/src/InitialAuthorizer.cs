@@ -52,8 +52,7 @@ namespace Elravan.Auth
             request.Complete -= OnOdinAuthComplete;
             request.Error -= OnRequestError;
 
-            var r = request as CheckLinkRequest;
-            var result = r.Result;
+            var result = (request as CheckLinkRequest).Result;
 
             // A null result means the ODIN id is linked to no account, so a new one is registered.
             if (result == null)
@@ -91,9 +90,7 @@ namespace Elravan.Auth
             request.Complete -= OnDevAuthComplete;
             request.Error -= OnRequestError;
 
-            var r = request as RegisterRequest;
-
-            var result = r.Result;
+            var result = (request as RegisterRequest).Result;
 
             if (String.IsNullOrEmpty(result.UserId))
             {

@@ -39,8 +39,7 @@ namespace Elravan.Auth
             request.Complete -= OnRequestComplete;
             request.Error -= OnRequestError;
 
-			Server.CreateLinkRequest linkRequest = (Server.CreateLinkRequest) request;
-			var result = linkRequest.Result;
+			var result = ((Server.CreateLinkRequest) request).Result;
             
             if (result == null)
             {

@@ -64,9 +64,7 @@ namespace Elravan.Auth
                         _authData.SetLink(link);
                         for (var i = _linkData.Count - 1; i >= 0; i--)
                         {
-                            var link_data = _linkData[i];
-
-                            if (link_data == link)
+                            if (_linkData[i] == link)
                             {
                                 _linkData.RemoveAt(i);
                                 break;
@@ -82,11 +80,9 @@ namespace Elravan.Auth
                         return;
                     }
 
-                    foreach (var item in pendingLinks)
+                    foreach (var linkData in pendingLinks)
                     {
-                        var linkData = item;
-
-                        _keyProvider.GetLinkKey(item, linkKey =>
+                        _keyProvider.GetLinkKey(linkData, linkKey =>
                         {
                             var task = new LinkTask(_authData, _storage, linkData, linkKey);
                         

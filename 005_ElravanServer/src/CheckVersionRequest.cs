@@ -30,11 +30,10 @@ namespace Elravan.Server
 
         protected override List<IHttpField> GenerateRequestFields()
         {
-            var fields = new List<IHttpField>
+            return new List<IHttpField>
             {
                 new HttpVariable("id", _userId),
             };
-            return fields;
         }
     }
 }

@@ -25,14 +25,12 @@ namespace Elravan.Server
         protected override List<IHttpField> GenerateRequestFields()
         {
             // These fields come after platform, version, lang and requestId from the base.
-            var fields = new List<IHttpField>
+            return new List<IHttpField>
             {
                 new HttpVariable("userId", _userId),
                 new HttpVariable("authKey", _authKey),
                 new HttpVariable("logicBuildId",_logicBuildId),
             };
-
-            return fields;
         }
     }
 }

@@ -53,11 +53,10 @@ namespace Elravan.Server
 
 		protected override List<IHttpField> GenerateRequestFields()
 		{
-			var fields = new List<IHttpField>
+			return new List<IHttpField>
 			{
 				new HttpJson("users", _users),
 			};
-			return fields;
 		}
 	}
 }

@@ -56,12 +56,11 @@ namespace Elravan.Server
 
 		protected override List<IHttpField> GenerateRequestFields()
 		{
-			var fields = new List<IHttpField>
+			return new List<IHttpField>
 			{
 				new HttpVariable("userId", _userId),
 				new HttpVariable("authKey", _authKey),
 			};
-			return fields;
 		}
 	}
 }

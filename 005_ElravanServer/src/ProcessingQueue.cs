@@ -162,11 +162,10 @@ namespace Elravan.Server
             sendBatch.Complete += OnBatchTaskComplete;
             sendBatch.Error += OnProcessingTaskError;
 
-            var url = UrlType.ExecuteCommand;
             _queue.AddFront(sendBatch);
             if (_processingListener != null)
             {
-                _processingListener.ProcessingAction(url);
+                _processingListener.ProcessingAction(UrlType.ExecuteCommand);
             }
             var task = new ExecuteCommandTask<T>(name, args, callback, execute);
             _queue.AddFront(task);

@@ -89,10 +89,9 @@ namespace Elravan.Network.WebRequestBridge.Unity
             if (_wwwLoader == null)
                 return true;
 
-            var timeInterval = Time.time;
             // Measures time since the last rise in progress, not total time. With a limit of 30, a
             // download that gains progress every 10 seconds never times out.
-            if ((_timeoutStartTime > 0) && ((timeInterval - _timeoutStartTime) > _maxTimerInterval))
+            if ((_timeoutStartTime > 0) && ((Time.time - _timeoutStartTime) > _maxTimerInterval))
             {
                 // Later Update calls return true at the null check and fire no more callbacks.
                 _wwwLoader = null;

@@ -61,8 +61,7 @@ namespace Elravan.Network.WebRequestBridge.Unity
         /// </summary>
         public override WebRequestBase CreateBundleRequest(string url, string crc)
         {
-            var r = new WebRequestBundle(url);
-            return r;
+            return new WebRequestBundle(url);
         }
 
         public override WebRequestBase CreateBundleRequest(string url, int version, string crc)
