@@ -96,7 +96,7 @@ namespace Elravan.Network.WebRequestBridge
                     if (value == null)
                         throw new Exception(string.Format("Field value is null for param '{0}'", item.Name));
 
-                    form.AddField(item.Name, item.ContentToString(), Encoding.UTF8);
+                    form.AddField(item.Name, value, Encoding.UTF8);
 
                     // Right after a createTime field, the helper's last server time is added as
                     // sendTime, if the helper knows one.
@@ -109,7 +109,7 @@ namespace Elravan.Network.WebRequestBridge
                 // Headers go into the form's own header table.
                 foreach (var header in _headers)
                 {
-                    form.headers.Add(header.HeaderType.ToString(), header.Value);
+                    form.headers.Add(header.HeaderType, header.Value);
                 }
 
                 return form;
