@@ -16,7 +16,7 @@ namespace Elravan.Auth
 
         private readonly AuthData _authData;
         private readonly AuthDataStorage _storage;
-        private readonly List<LinkData> _linkData = new List<LinkData>();
+        private readonly List<LinkData> _linksToAdd = new List<LinkData>();
         
         private LinkGetter _linkGetter;
         private LinkKeyProvider _keyProvider;
@@ -34,7 +34,7 @@ namespace Elravan.Auth
             if (IsLinkExist(platform))
                 return;
 
-            _linkData.Add(new LinkData(platform, linkId));
+            _linksToAdd.Add(new LinkData(platform, linkId));
         }
 
         public void Add(LinkData linkData)
@@ -44,7 +44,7 @@ namespace Elravan.Auth
 
         private bool IsLinkExist(SocialPlatform platform)
         {
-            foreach (var data in _linkData)
+            foreach (var data in _linksToAdd)
             {
                 if (data.LinkCode == platform)
                     return true;
@@ -62,17 +62,17 @@ namespace Elravan.Auth
                     foreach (var link in links)
                     {
                         _authData.SetLink(link);
-                        for (var i = _linkData.Count - 1; i >= 0; i--)
+                        for (var i = _linksToAdd.Count - 1; i >= 0; i--)
                         {
-                            if (_linkData[i] == link)
+                            if (_linksToAdd[i] == link)
                             {
-                                _linkData.RemoveAt(i);
+                                _linksToAdd.RemoveAt(i);
                                 break;
                             }
                         }
                     }
 
-                    var pendingLinks = new List<LinkData>(_linkData);
+                    var pendingLinks = new List<LinkData>(_linksToAdd);
 
                     if (pendingLinks.Count == 0)
                     {
@@ -90,9 +90,9 @@ namespace Elravan.Auth
                             task.Error += t => OnError();
 
                             _queue.Add(task);
-                            _linkData.Remove(linkData);
+                            _linksToAdd.Remove(linkData);
 
-                            if (_linkData.Count == 0)
+                            if (_linksToAdd.Count == 0)
                             {
                                 _queue.Complete += t => onComplete.Invoke();
                                 _queue.Start();

@@ -10,7 +10,7 @@ namespace Elravan.Server
     {
         private JsonLoader<RequestResult> _loader = null;
         private Dictionary<string, Dictionary<string, string>> _infos = null;
-        private readonly Dictionary<string, List<string>> _users;
+        private readonly Dictionary<string, List<string>> _userIds;
         public RequestResult Result { get { return _loader.Data; } }
         /// <summary>
         /// Parsed lazily and cached. When the result reports any error, an empty map is returned
@@ -42,7 +42,7 @@ namespace Elravan.Server
 
         public LinkUsersRequest(Dictionary<string, List<string>> userIds) : base(UrlType.StateLink, "Link Users Request")
         {
-            _users = userIds;
+            _userIds = userIds;
         }
 
         protected override RequestLoader CreateLoader()
@@ -55,7 +55,7 @@ namespace Elravan.Server
         {
             return new List<IHttpField>
             {
-                new HttpJson("links", _users),
+                new HttpJson("links", _userIds),
             };
         }
     }

@@ -13,7 +13,7 @@ namespace Elravan.Server
     {
         private JsonLoader<RequestResult> _loader = null;
         private Dictionary<string, T> _infos = null;
-        private readonly string[] _users;
+        private readonly string[] _userIds;
         public RequestResult Result { get { return _loader.Data; } }
         /// <summary>
         /// Parsed once from the raw body and cached. Unlike LinkUsersRequest, the result error is
@@ -42,7 +42,7 @@ namespace Elravan.Server
 
         public PlayerInfoRequest(string[] userIds) : base(UrlType.UsersInfo, "Player info request")
 		{
-			_users = userIds;
+			_userIds = userIds;
 		}
 
         protected override RequestLoader CreateLoader()
@@ -55,7 +55,7 @@ namespace Elravan.Server
 		{
 			return new List<IHttpField>
 			{
-				new HttpJson("users", _users),
+				new HttpJson("users", _userIds),
 			};
 		}
 	}

@@ -145,15 +145,14 @@ namespace Elravan.Network.WebRequestBridge.Unity
             return true; // or check errors here and change to false
         }
 
-        private float _oldProgress;
+        private float _highestProgress;
         private bool IsProgressChanged()
         {
-            // _oldProgress is never reset. Progress counts only when it passes the highest value
-            // already seen.
+            // _highestProgress is never reset. Progress counts only when it passes it.
             var progress = _wwwLoader == null ? 0 : _wwwLoader.progress;
-            if (progress > _oldProgress)
+            if (progress > _highestProgress)
             {
-                _oldProgress = progress;
+                _highestProgress = progress;
                 return true;
             }
 
