@@ -9,11 +9,11 @@ namespace Elravan.Utils
     {
         public static List<LocaleInfo> Parse(string json, List<string> languages = null)
         {
-            var info = JsonReader.Deserialize<Dictionary<string, string> []>(json);
+            var entries = JsonReader.Deserialize<Dictionary<string, string> []>(json);
 
             var infos = new List<LocaleInfo>();
 
-            foreach (Dictionary<string,string> localeInfo in info)
+            foreach (Dictionary<string,string> localeInfo in entries)
             {
                 // A null list keeps every entry; otherwise an entry stays if either its name or
                 // its shortcut matches, ignoring case.
