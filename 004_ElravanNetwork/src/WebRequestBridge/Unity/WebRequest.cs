@@ -89,10 +89,9 @@ namespace Elravan.Network.WebRequestBridge.Unity
             if (_wwwLoader == null)
                 return true;
 
-            var timeInterval = Time.time;
             // Measures time since the last rise in progress, not total time. With a limit of 30, a
             // download that gains progress every 10 seconds never times out.
-            if ((_timeoutStartTime > 0) && ((timeInterval - _timeoutStartTime) > _maxTimerInterval))
+            if ((_timeoutStartTime > 0) && ((Time.time - _timeoutStartTime) > _maxTimerInterval))
             {
                 // Later Update calls return true at the null check and fire no more callbacks.
                 _wwwLoader = null;
@@ -146,15 +145,14 @@ namespace Elravan.Network.WebRequestBridge.Unity
             return true; // or check errors here and change to false
         }
 
-        private float _oldProgress;
+        private float _highestProgress;
         private bool IsProgressChanged()
         {
-            // _oldProgress is never reset. Progress counts only when it passes the highest value
-            // already seen.
+            // _highestProgress is never reset. Progress counts only when it passes it.
             var progress = _wwwLoader == null ? 0 : _wwwLoader.progress;
-            if (progress > _oldProgress)
+            if (progress > _highestProgress)
             {
-                _oldProgress = progress;
+                _highestProgress = progress;
                 return true;
             }
 
