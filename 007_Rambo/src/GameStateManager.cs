@@ -1376,10 +1376,10 @@ namespace Rambo
 				networkType = _initializer.DeviceInfo.GetNetworkType();
 			}
 
-			Tracer.LogError("Bundle loading error : " + bundle.Name + ". " + ((LoaderErrorCode) bundle.ErrorCode) +
+			Tracer.LogError("Bundle loading error : " + bundle.Name + ". " + bundle.ErrorCode +
 			                ". NetworkType = " + networkType);
 
-			Reloader.ReloadAppDialog(new ComplexErrorCode(GameErrorCode.BundleLoadError, ((LoaderErrorCode) bundle.ErrorCode)));
+			Reloader.ReloadAppDialog(new ComplexErrorCode(GameErrorCode.BundleLoadError, bundle.ErrorCode));
 		}
 
 		public static void Uninit()

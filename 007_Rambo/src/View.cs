@@ -286,10 +286,10 @@ public abstract partial class View<T> : MonoBehaviour, IView, IEventSubscriber, 
         Action<Func<object, int>> sortedHandler = null;
 
         if (added != null)
-            addedHandler = (i, p) => { added((int)i, (TValue)p); };
+            addedHandler = (i, p) => { added(i, (TValue)p); };
 
         if (removed != null)
-            removedHandler = (i, p) => { removed((int)i, (TValue)p); };
+            removedHandler = (i, p) => { removed(i, (TValue)p); };
 
         if (sorted != null)
             sortedHandler = p => { sorted(item => p(item)); };

@@ -106,7 +106,7 @@ public class ViewModelBase : IViewModel, IEventSubscriber
     public T FindParent<T>() where T : class, IViewModel
     {
         if (Parent == null)
-            return null as T;
+            return null;
 
         var result = Parent as T;
         return result ?? Parent.FindParent<T>();

@@ -90,7 +90,7 @@ namespace Rambo.Battle
             else if (_pointsType == ShootPointsType.Sequential) {
                 // Sequential mode indexes _shootPoints directly, so the array must hold at least
                 // one point.
-                VisualizeShot(target,hitDelay, damageType, (LocationEffect)_shootPoints[_curShootPoint]._shotEffect, _shootPoints[_curShootPoint]._effectPoint);
+                VisualizeShot(target,hitDelay, damageType, _shootPoints[_curShootPoint]._shotEffect, _shootPoints[_curShootPoint]._effectPoint);
                 _curShootPoint++;
                 // With 3 points the index runs 0, 1, 2, 0, ...
                 if (_curShootPoint >= _shootPoints.Length) {
@@ -174,7 +174,7 @@ namespace Rambo.Battle
                 return;
             }
             if (_pointsType == ShootPointsType.Sequential) {
-                VisualizeShot(targetPoint, hitDelay, damageType, (LocationEffect)_shootPoints[_curShootPoint]._shotEffect, _shootPoints[_curShootPoint]._effectPoint);
+                VisualizeShot(targetPoint, hitDelay, damageType, _shootPoints[_curShootPoint]._shotEffect, _shootPoints[_curShootPoint]._effectPoint);
                 _curShootPoint++;
                 if (_curShootPoint >= _shootPoints.Length) {
                     _curShootPoint = 0;

@@ -164,7 +164,7 @@ namespace Rambo.Common
 			{
 				// The raycaster mask is reset on every switch so pointer events hit only these
 				// three layers on the newly active camera.
-				physicsRaycaster.eventMask = (int)LayerMask.GetMask("Active", "Ground", "Interactive");
+				physicsRaycaster.eventMask = LayerMask.GetMask("Active", "Ground", "Interactive");
 			}
 
 			// Shadows and fog are refreshed right away so they match the new camera before its

@@ -23,7 +23,7 @@ namespace Rambo.Common
 			where T : IHandler<THandleable>, new()
 		{
 			var handler = new T();
-			_containerDependent.ShareContainer((IContainerDependent)handler);
+			_containerDependent.ShareContainer(handler);
 			return handler;
 		}
 		/// <summary>

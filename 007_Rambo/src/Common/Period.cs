@@ -122,7 +122,7 @@ namespace Rambo.Common
         /// </summary>
         public LocalizedString ToLocalizedString(String suffix = "")
         {
-            var localized = Converter.PeriodToFormattedString(this, suffix) as String;
+            var localized = Converter.PeriodToFormattedString(this, suffix);
             return localized.AsLocalized();
         }
 

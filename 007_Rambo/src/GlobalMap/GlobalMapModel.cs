@@ -372,7 +372,7 @@ namespace Rambo.GlobalMap
                 // minTributeAmount at its summed hourly rate. For example, a minimum of 100, a
                 // stored 40 and a rate of 20 per hour give 10800000 ms. The largest wait wins, so
                 // the delay covers every source.
-                maxDelay = (long)Math.Max(maxDelay, 3600000L * (minTributeAmount - storage[resType.Key]) / tribute[resType.Key]);
+                maxDelay = Math.Max(maxDelay, 3600000L * (minTributeAmount - storage[resType.Key]) / tribute[resType.Key]);
             }
 
             return maxDelay;

@@ -31,7 +31,7 @@ namespace Rambo.GlobalMap
                 _bubble = Settings.BubblePrefab.InstantiateInParent<GlobalItemBubble>(_dynamicCanvas.NpcChainGlobalPersistentContainer, false);
                 // Drawn last so it sits above the other children of the container.
                 _bubble.transform.SetAsLastSibling();
-                _bubbleTransform = ((MonoBehaviour)_bubble).transform as RectTransform;
+                _bubbleTransform = _bubble.transform as RectTransform;
             }
 
             _inited = false;

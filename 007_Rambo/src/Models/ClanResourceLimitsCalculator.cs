@@ -87,7 +87,7 @@ namespace Rambo.Models
         {
             long res = 0;
 
-            var clanItems = _sharedLogic.Clan.map as MapData;
+            var clanItems = _sharedLogic.Clan.map;
             var provider = _dataCenter.PerkManager.GetClanPerkProvider();
             if (clanItems != null)
             {
@@ -110,7 +110,7 @@ namespace Rambo.Models
                 
                 foreach (var itemPair in clanItems.items)
                 {
-                    var item = (MapItem) itemPair.Value;
+                    var item = itemPair.Value;
                     // Items whose def is not a resource storage def are skipped, so plain
                     // buildings add nothing.
                     var def = _sharedLogic.Defs.mapItems[item.defId] as ResourceStorageBaseDef;

@@ -149,7 +149,7 @@ namespace Rambo.Perks
 
 			if (_logic.Clan != null)
 			{
-				_clanData = (ClanData)_logic.Clan;
+				_clanData = _logic.Clan;
 				_clanData.perkGradeResearchChanged += OnResearchChanged;
 			}
 		}

@@ -27,7 +27,7 @@ namespace Rambo.Server
 			get
 			{
 				object finished;
-				return ((Dictionary<string, object>)JsonBody).TryGetValue("finished", out finished) && (bool)finished;
+				return JsonBody.TryGetValue("finished", out finished) && (bool)finished;
 			}
 		}
 

@@ -74,12 +74,11 @@ namespace Rambo.SharedLogic
             _context = new evtedor.Context(new LogicLogger(TagType.LOGIC));
             _api = evtedor.client.ClientApi.create(_context);
             // Client commands go through Execute, which routes them via the processing queue
-            // before they reach DoExecute. Args are cast to a Haxe array, so callers must pass
-            // one.
-            Commands = new GameCommandAPI((name, args, callback) => Execute(name, args as haxe.root.Array, callback));
+            // before they reach DoExecute.
+            Commands = new GameCommandAPI((name, args, callback) => Execute(name, args, callback));
             Queries = new lanvetor.QueryAPI(new evtedor.client.Queries(_context));
             ServerCommands = new ServerCommandAPI<ServerCommandTask>((name, args, callback) =>
-                ServerExecute(name, args as haxe.root.Array, callback));
+                ServerExecute(name, args, callback));
         }
 
         public override void OnContainerSet()

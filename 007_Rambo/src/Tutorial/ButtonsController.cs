@@ -846,8 +846,7 @@ namespace Rambo.Tutorial
         {
             foreach (var img in _imagesWithMaterials.Values)
             {
-                Image _img = (Image)img;
-                GuiEffect.Reset(_img.gameObject, _tutorialMaterialToken);
+                GuiEffect.Reset(img.gameObject, _tutorialMaterialToken);
             }
 
             _imagesWithMaterials.Clear();

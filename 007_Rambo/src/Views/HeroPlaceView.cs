@@ -210,7 +210,7 @@ namespace Rambo.Views
                             {
                                 var moveEffect = effect.GetComponent<MoveEffect>();
                                 if (moveEffect != null)
-                                    moveEffect.SetSize((int)Size);
+                                    moveEffect.SetSize(Size);
                             });
 
                             if (_hasRangeEffect)

@@ -196,7 +196,7 @@ namespace Rambo.Battle.Initialization {
                     };
                 } else if (GameStateTools.IsPreview(GameStateManager.GameState)) {
                     screenMarket.CloseCallback += () => {
-                        ((Gui.Controllers.PreviewScreens.ScreenPreviewViewModel)((IView)GuiManager.Show(GameStateManager.LastScreenPreviewType)).GetViewModel()).Reinit();
+                        ((Gui.Controllers.PreviewScreens.ScreenPreviewViewModel)GuiManager.Show(GameStateManager.LastScreenPreviewType).GetViewModel()).Reinit();
                     };
                 }
             });

@@ -160,7 +160,7 @@ namespace Rambo.Battle.Initialization
 			for (var i = 0; i < state.objects.length; i++)
 			{
 				var objState = (evtedor.battle.ObjectState)state.objects[i];
-				result += (int)(Logic.Defs.mapItems[objState.def].levels[objState.level].defensePower ?? 0);
+				result += Logic.Defs.mapItems[objState.def].levels[objState.level].defensePower ?? 0;
 			}
 			return result;
 		}
@@ -325,7 +325,7 @@ namespace Rambo.Battle.Initialization
 				eEvent.DestroyProgress = (10000f - _resultingClanBattleData.CarrierHqHealth) / 10000f;
 				eEvent.MinClanLevel = Logic.Clan.minLevel;
 				eEvent.MinClanRating = Logic.Clan.minRating;
-				FillSkillData(eEvent as IBattleSkillData);
+				FillSkillData(eEvent);
 				FillSquadsData(eEvent, initSquads, true);
                 if ( evtedor.battle.State.instance != null )
                 {

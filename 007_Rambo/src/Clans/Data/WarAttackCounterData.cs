@@ -29,7 +29,7 @@ namespace Rambo.Clans.Data
 
             // One deploy state per attack in the same order: success or failed.
             Deploys = attacksInfo
-                .Select(i => (ClanDeployState)(i.Success ? ClanDeployState.Success : ClanDeployState.Fail))
+                .Select(i => i.Success ? ClanDeployState.Success : ClanDeployState.Fail)
                 .ToList();
         }
 

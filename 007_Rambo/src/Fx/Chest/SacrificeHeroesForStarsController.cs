@@ -186,7 +186,7 @@ namespace Rambo.Fx.Chest
             foreach (var victimId in _selectedSacrifices.Value)
             {
                 var victim = _logic.Data.self.heroes[victimId];
-                var victimStars = (int)victim.fusionCounter + 1;
+                var victimStars = victim.fusionCounter + 1;
                 stars += victim.defId == hero.defId ? victimStars * 2 : victimStars;
             }
 

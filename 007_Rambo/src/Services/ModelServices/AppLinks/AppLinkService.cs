@@ -141,7 +141,7 @@ namespace Rambo.Services.ModelServices.AppLinks
 			Tracer.Log("Apply deeplink campaign " + campaign, Elravan.Log.TagType.FB);
 			try
 			{
-				((Elravan.SharedLogic.ISharedLogicBase<SharedLogic.GameCommandAPI, lanvetor.QueryAPI, lanvetor.rambo.defData.DefData, lanvetor.rambo.gameData.GameData>)_logic).Commands.ApplyDeepLinkCampaign(campaign, r => OnDeepLinkCampaignApplied(r, attributionData, campaign, deviceId, campaignId, creative, publisher));
+				_logic.Commands.ApplyDeepLinkCampaign(campaign, r => OnDeepLinkCampaignApplied(r, attributionData, campaign, deviceId, campaignId, creative, publisher));
 			}
 			catch (Exception e)
 			{
