@@ -57,8 +57,7 @@ public class AspectPreservableLayoutElement : UIBehaviour, ILayoutElement
         get
         {
             var spriteRect = Image.sprite.rect;
-            var aspect = spriteRect.width / spriteRect.height;
-            return aspect;
+            return spriteRect.width / spriteRect.height;
         }
     }
 

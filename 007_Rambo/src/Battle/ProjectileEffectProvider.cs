@@ -54,8 +54,7 @@ namespace Rambo.Battle {
             if (projectile == null || projectile.Projectile == null) {
                 return null;
             }
-            var projectileObject = projectile.Projectile.Reuse ? GetProjectileFromPool(attackType) : CreateProjectile(projectile);
-            return projectileObject;
+            return projectile.Projectile.Reuse ? GetProjectileFromPool(attackType) : CreateProjectile(projectile);
         }
 
         /// <summary>

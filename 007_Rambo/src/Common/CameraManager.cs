@@ -250,8 +250,7 @@ namespace Rambo.Common
 			{
 				if (time > 0f)
 				{
-					MovementAnimation result = _activeCamera.StartMoveAnimated(to, time, withAcceleration);
-					return result;
+					return _activeCamera.StartMoveAnimated(to, time, withAcceleration);
 				}
 				else
 				{

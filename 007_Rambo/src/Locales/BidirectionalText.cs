@@ -389,9 +389,7 @@ public class BidirectionalText : Text
 	//This function is executed when a match is found
 	private string Evaluator(Match match)
 	{
-		string fixedInner = FixTags(match.Groups[2].Value);
-		string newVal = fixedInner;
-		return newVal;
+		return FixTags(match.Groups[2].Value);
 	}
 
 	protected override void OnDestroy()

@@ -299,8 +299,7 @@ namespace Rambo.Locales
 			var minY = Mathf.Min(ys);
 			var maxY = Mathf.Max(ys);
 			
-			var r = new Rect((minX) * scaleFactor, (minY) * scaleFactor, (maxX - minX) * scaleFactor, (maxY - minY) * scaleFactor);
-			return r;
+			return new Rect((minX) * scaleFactor, (minY) * scaleFactor, (maxX - minX) * scaleFactor, (maxY - minY) * scaleFactor);
 		}
 
 		public void ChangeTextColor(string linkName, int id, string colorInHex)

@@ -199,8 +199,7 @@ namespace Rambo.Models
 
         private bool IsLockedByNpcChain(string heroId)
         {
-            var result = Logic.Queries.NpcChain.IsHeroLocked(heroId);
-            return result;
+            return Logic.Queries.NpcChain.IsHeroLocked(heroId);
         }
 
         public bool IsLockedByClanWar(int? heroId)

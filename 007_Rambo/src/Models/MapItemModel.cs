@@ -465,8 +465,7 @@ namespace Rambo.Models
 
         public MapObjectStatsBoost CreateEmptyBoost()
         {
-            var boost = new MapObjectStatsBoost();
-            return boost;
+            return new MapObjectStatsBoost();
         }
 
         public MapObjectStatsBoost GetPerksBoost()
@@ -768,15 +767,13 @@ namespace Rambo.Models
         public virtual string GetPrefabId()
         {
             MapItemStateDef itemStateDef = MapItemDef.GetLevelDef(Level).states[State.stateId];
-            string prefabId = itemStateDef.prefabId;
-            return prefabId;
+            return itemStateDef.prefabId;
         }
 
         public virtual string GetExtraPrefabId()
         {
             MapItemStateDef itemStateDef = MapItemLevelDef.states[State.stateId];
-            string extraPrefabId = itemStateDef.extraPrefabId;
-            return extraPrefabId;
+            return itemStateDef.extraPrefabId;
         }
 
         public virtual string GetDestroyedPrefabId()

@@ -624,8 +624,7 @@ namespace Rambo.Models
 
         public bool TryGetNearestFreeRect(Vector2 point, int size, out Vector2 rectPos)
         {
-            bool res = _obstaclesMap.GetNearestFreeRect((int)point.x, (int)point.y, size, out rectPos);
-            return res;
+            return _obstaclesMap.GetNearestFreeRect((int)point.x, (int)point.y, size, out rectPos);
         }
 
         public int GetMapItemsCountByType(string defType)

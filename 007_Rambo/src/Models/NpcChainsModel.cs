@@ -524,8 +524,7 @@ namespace Rambo.Models
         public string GetChainCellAmbientPrefab(int chainMapCellId)
         {
             var eventDefId = DataCenter.NpcChainsModel.LastOpenedNpcChainEventId;
-            var ambientPrefab = Queries.GetAmbientPrefab(eventDefId, chainMapCellId.ToString());
-            return ambientPrefab;
+            return Queries.GetAmbientPrefab(eventDefId, chainMapCellId.ToString());
         }
 
         public QueryAPI_npcChain Queries
@@ -628,8 +627,7 @@ namespace Rambo.Models
         {
             var eventData = Logic.Data.self.npcChains[eventSlotId];
             // A streak whose expiry is at or before now counts as 0.
-            var streak = eventData.streakExpires <= Logic.TimeProvider.GetTime() ? 0 : eventData.streakCount;
-            return streak;
+            return eventData.streakExpires <= Logic.TimeProvider.GetTime() ? 0 : eventData.streakCount;
         }
 
         public MapItemStatModifier GetMapItemStatModifier(int cellId)

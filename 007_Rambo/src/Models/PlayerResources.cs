@@ -102,8 +102,7 @@ namespace Rambo.Models
 
         public List<KeyValuePair<string, int>> GetDataSorted()
         {
-            var result = _resources.Where(p => ResourceFilter.IsAvailable(p.Key)).OrderBy(p => p.Key, ResourceComparer).ToList();
-            return result;
+            return _resources.Where(p => ResourceFilter.IsAvailable(p.Key)).OrderBy(p => p.Key, ResourceComparer).ToList();
         }
 
 

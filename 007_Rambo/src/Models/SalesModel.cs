@@ -366,8 +366,7 @@ namespace Rambo.Models
 		{
 			if (Logic == null) 
 				return null;
-			var sale = Logic.Queries.GetFirstSaleBySlot(slot);
-			return sale;
+			return Logic.Queries.GetFirstSaleBySlot(slot);
 		}
 
 		public SaleData GetActiveGemSale()

@@ -29,8 +29,7 @@ namespace Rambo.Server
 
 		protected override RequestLoader CreateLoader()
 		{
-			var loader = new JsonLoader<string[]>(_debugInfo, PrintLoadedData);
-			return loader;
+			return new JsonLoader<string[]>(_debugInfo, PrintLoadedData);
 		}
 
 		protected override List<IHttpField> GenerateRequestFields()

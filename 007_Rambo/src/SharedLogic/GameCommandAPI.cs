@@ -107,8 +107,7 @@ namespace Rambo.SharedLogic
             try
             {
                 command();
-                SendBatchTask sendBatch = _processing.SendBatch();
-                return sendBatch;
+                return _processing.SendBatch();
             }
             finally
             {

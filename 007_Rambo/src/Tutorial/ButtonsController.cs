@@ -351,11 +351,10 @@ namespace Rambo.Tutorial
 
         private List<SpecialButton> GetNamedButtons()
         {
-            var buttons = _buttons
+            return _buttons
                 .Select(b => b.Value)
                 .Where(b => !string.IsNullOrEmpty(b.TutorialName))
                 .ToList();
-            return buttons;
         }
 
         private List<SpecialButton> GetTargetButtons(SetupButton setup)
@@ -419,8 +418,7 @@ namespace Rambo.Tutorial
                             {
                                 int ox = buttonsOrder.TryGetValue(x, out ox) ? ox : 0;
                                 int oy = buttonsOrder.TryGetValue(y, out oy) ? oy : 0;
-                                var res = ox.CompareTo(oy);
-                                return res;
+                                return ox.CompareTo(oy);
                             });
                         }
 

@@ -40,8 +40,7 @@ namespace Rambo.Utils.UIPool
 				((RectTransform)spawnObject.transform).offsetMax = ((RectTransform)_prefab.transform).offsetMax;
 			}
 			// Null when the spawned object has no T component.
-			T result = spawnObject.GetComponent<T>();
-			return result;
+			return spawnObject.GetComponent<T>();
 		}
 
         private PoolObject CreateObject()

@@ -128,8 +128,7 @@ namespace Rambo.Views.Common
                 throw new ArgumentNullException("MapItemBase:: can't instantiate null");
             }
 
-            var instance = UnityEngine.Object.Instantiate(proto);
-            return instance;
+            return UnityEngine.Object.Instantiate(proto);
         }
         
         protected virtual void AddChild(GameObject target)
