@@ -122,8 +122,8 @@ public class StatueInfoTooltip : HelpTooltipContentBase, IContainerDependent
         {
             // Each row is a copy of the template, added under the template's parent; the template
             // is only copied, never filled in.
-            GameObject obj = _effectDescriptionBlank.InstantiateInParent(parent);
-            Text[] texts = obj.GetComponentsInChildren<Text>();
+            GameObject row = _effectDescriptionBlank.InstantiateInParent(parent);
+            Text[] texts = row.GetComponentsInChildren<Text>();
             // The template needs at least two Text children: the first gets the description, the
             // second the value.
             texts[0].text = GetEffectDescription(effect);

@@ -142,14 +142,14 @@ namespace Rambo.Common
             return String.Empty;
         }
 
-        void OnPlaneLoaded(UnityEngine.Object obj)
+        void OnPlaneLoaded(UnityEngine.Object asset)
         {
             // The reference is dropped once loading is done, so OnDestroy no longer disposes it.
             _resource = null;
 
-            if (obj == null) return;
+            if (asset == null) return;
 
-            GameObject go = Instantiate(obj) as GameObject;
+            GameObject go = Instantiate(asset) as GameObject;
             UpdatePlane(go);
         }
 

@@ -108,11 +108,11 @@ namespace Rambo.GlobalMap
             }
         }
 
-        private void MenuManagerOnMenuStatusChanged(bool b)
+        private void MenuManagerOnMenuStatusChanged(bool menuShown)
         {
             if (MenuStatusChanged != null && _model != null)
             {
-                MenuStatusChanged(_model.CellId, b);
+                MenuStatusChanged(_model.CellId, menuShown);
             }
         }
 

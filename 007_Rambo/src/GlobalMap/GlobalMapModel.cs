@@ -80,7 +80,7 @@ namespace Rambo.GlobalMap
             return Logic.Defs.globalMap.cells[cellId].openCells;
         }
 
-        private void GlobalMapOnLastSpawnTimeChanged(double d)
+        private void GlobalMapOnLastSpawnTimeChanged(double lastSpawnTime)
         {
             // The previous timer is dropped so that only one spawn is ever pending when the spawn
             // time changes.
@@ -89,7 +89,7 @@ namespace Rambo.GlobalMap
 
             // lastSpawnTime is in milliseconds, so secondsToSpawn is scaled by 1000. For example,
             // 300 s schedules the spawn 300000 ms after the last one.
-            _tickEvent = Logic.GlobalTicks.AddAt(d + (Logic.Defs.spawnSettings.secondsToSpawn * 1000), OnComplete);
+            _tickEvent = Logic.GlobalTicks.AddAt(lastSpawnTime + (Logic.Defs.spawnSettings.secondsToSpawn * 1000), OnComplete);
         }
 
         private void OnComplete()

@@ -308,19 +308,19 @@ namespace Rambo.Initialization
         /// A cancelled run is logged only. The node in the message is null when the exception is
         /// not a LoadingNodeFailedException.
         /// </summary>
-        private void OnExceptionPromise(Exception obj)
+        private void OnExceptionPromise(Exception exception)
         {
-            bool isException = obj is LoadingCanceledException;
-            if (isException)
+            bool isCanceled = exception is LoadingCanceledException;
+            if (isCanceled)
             {
                 Tracer.Log("Loading canceled exception", TagType.Loading);
             }
             else
             {
-                LoadingNodeFailedException ex = obj as LoadingNodeFailedException;
+                LoadingNodeFailedException ex = exception as LoadingNodeFailedException;
                 ILoadingNode node = ex?.Node;
                 Tracer.LogError(
-                    $"Initializing queue error in node {node},{Environment.NewLine} message {obj?.Message},{Environment.NewLine} inner: {obj?.InnerException},{Environment.NewLine} exception: {obj}", TagType.Initialization);
+                    $"Initializing queue error in node {node},{Environment.NewLine} message {exception?.Message},{Environment.NewLine} inner: {exception?.InnerException},{Environment.NewLine} exception: {exception}", TagType.Initialization);
                 // Error is raised only when the failure carries a node.
                 if (Error != null && ex != null)
                 {

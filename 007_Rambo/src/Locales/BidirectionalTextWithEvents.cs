@@ -139,8 +139,8 @@ namespace Rambo.Locales
 
 		private void ValidateChildButtons()
 		{
-			var tmp = GetComponentsInChildren<TextEventButton>();
-			foreach (var t in tmp)
+			var buttons = GetComponentsInChildren<TextEventButton>();
+			foreach (var t in buttons)
 			{
 				t.WrapperForValidation();
 			}

@@ -386,8 +386,8 @@ namespace Rambo.Models
 
 		private void LoadLocale(string url)
 		{
-			var tmpUrl = CreateUrl(url);
-			var req = WebRequestFactory.Instance.CreateWebRequest(tmpUrl);
+			var resolvedUrl = CreateUrl(url);
+			var req = WebRequestFactory.Instance.CreateWebRequest(resolvedUrl);
 			var loader = new JsonLoader<Dictionary<string, Dictionary<string, string>>>("inbox locale", false);
 			loader.Complete += r =>
 			{
@@ -404,11 +404,11 @@ namespace Rambo.Models
 					UpdateMessages();
 				}
 				else
-					Tracer.LogError($"cant find locale {Locale.Current.Shortcut} in {tmpUrl}", TagType.LOCALE);
+					Tracer.LogError($"cant find locale {Locale.Current.Shortcut} in {resolvedUrl}", TagType.LOCALE);
 			};
 			loader.Error += r =>
 			{
-				Tracer.Log($"cant load locale {tmpUrl} with error {r.ErrorCode} : {r.ErrorMessage}", TagType.LOCALE);
+				Tracer.Log($"cant load locale {resolvedUrl} with error {r.ErrorCode} : {r.ErrorMessage}", TagType.LOCALE);
 			};
 			loader.Load(req);
 		}

@@ -145,10 +145,10 @@ namespace Rambo.Models
             InitTimer(informersData.endTime);
         }
 
-        private void InformersDataOnEndTimeChanged(double d)
+        private void InformersDataOnEndTimeChanged(double endTime)
         {
             InformersChanged.Invoke();
-            InitTimer(d);
+            InitTimer(endTime);
         }
 
         private void InitTimer(double endTime)

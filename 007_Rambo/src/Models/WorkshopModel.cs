@@ -369,9 +369,9 @@ namespace Rambo.Models
                     SpeedUp();
                     ShowBoostConsumablesRewardCollected(guiManager);
                 });
-            var tmpDialog = SpeedupDialog.Show(guiManager, parameters);
-            if (tmpDialog != null && onShopEnteredCallback != null)
-                tmpDialog.OnShopEntered += onShopEnteredCallback;
+            var dialog = SpeedupDialog.Show(guiManager, parameters);
+            if (dialog != null && onShopEnteredCallback != null)
+                dialog.OnShopEntered += onShopEnteredCallback;
         }
 
 

@@ -83,17 +83,17 @@ namespace Rambo.Statistic
 			_tasks.Clear();
 		}
 
-		void UnscribeChestQueue(IBattleEndRewardAnimationTask a)
+		void UnscribeChestQueue(IBattleEndRewardAnimationTask task)
 		{
 			// Detaches from both outcomes, so one completion or error leaves no handler attached.
 			_dataCenter.OpenChestQueue.Complete -= UnscribeChestQueue;
 			_dataCenter.OpenChestQueue.Error -= UnscribeChestQueue;
 		}
 
-		void ShowOfferPurchasedMessage(IBattleEndRewardAnimationTask a)
+		void ShowOfferPurchasedMessage(IBattleEndRewardAnimationTask task)
 		{
 			// The cleanup handler runs first, then this handler detaches itself.
-			UnscribeChestQueue(a);
+			UnscribeChestQueue(task);
 
 			_dataCenter.OpenChestQueue.Complete -= ShowOfferPurchasedMessage;
 			_needToShowOfferPurchasedMessage = false;

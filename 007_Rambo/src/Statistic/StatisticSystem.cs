@@ -61,13 +61,13 @@ namespace Rambo.Statistic
             _pendingDdnaEvents = new List<Pair<TrackEventRequest, Dictionary<string, string>>>();
         }
 
-        private static void AdjustProviderOnAttributionChanged(Dictionary<string, object> obj)
+        private static void AdjustProviderOnAttributionChanged(Dictionary<string, object> attributionData)
         {
-            if (obj == null)
+            if (attributionData == null)
             {
                 return;
             }
-           AdjustAttributionData = obj;
+           AdjustAttributionData = attributionData;
         }
 
         private static void AdjustOnDeepLink(string link)

@@ -41,14 +41,14 @@ namespace Rambo.Views
 
 		protected virtual void Awake()
 		{
-			foreach (var tmp in _resourceEffectLinks)
+			foreach (var resourceLink in _resourceEffectLinks)
 			{
 				// For a duplicate resource or effect type, only the first entry is kept.
-				if (!_resourceEffects.ContainsKey(tmp.Resource))
+				if (!_resourceEffects.ContainsKey(resourceLink.Resource))
 				{
 					var effect = new Dictionary<EffectType, Effects.EffectLink>();
-					_resourceEffects.Add(tmp.Resource, effect);
-					foreach (var link in tmp.Link)
+					_resourceEffects.Add(resourceLink.Resource, effect);
+					foreach (var link in resourceLink.Link)
 					{
 						if (!effect.ContainsKey(link.EffectType))
 						{
@@ -63,9 +63,9 @@ namespace Rambo.Views
 		{
 			if (_fxController != null && _resourceEffects != null)
 			{
-				foreach (KeyValuePair<string, Dictionary<EffectType, Effects.EffectLink>> tmp in _resourceEffects)
+				foreach (KeyValuePair<string, Dictionary<EffectType, Effects.EffectLink>> resourceEffect in _resourceEffects)
 				{
-					foreach (KeyValuePair<EffectType, Effects.EffectLink> link in tmp.Value)
+					foreach (KeyValuePair<EffectType, Effects.EffectLink> link in resourceEffect.Value)
 					{
 						if (link.Value != null && link.Value.EffectPoint != null)
 						{

@@ -381,14 +381,14 @@ namespace Rambo.Views
 		{
 			// A negative elapsed time is added to the duration and elapsed is clamped to 0.
 			// Example: duration 60 and elapsed -5 give a bar of 65 starting at 0.
-			double num = (double)hero.DeadDuration;
-			int num2 = hero.GetElapsedDeathTime();
-			if (num2 < 0)
+			double duration = (double)hero.DeadDuration;
+			int elapsed = hero.GetElapsedDeathTime();
+			if (elapsed < 0)
 			{
-				num += (double)(-(double)num2);
-				num2 = 0;
+				duration += (double)(-(double)elapsed);
+				elapsed = 0;
 			}
-			this._menuManager.AddTimeProgressBar((int)num, num2, "hero", true, false);
+			this._menuManager.AddTimeProgressBar((int)duration, elapsed, "hero", true, false);
 		}
 
 		private void RemoveHero()
@@ -429,14 +429,14 @@ namespace Rambo.Views
 				this._heroMaxLevelReason = null;
 				// A negative mercenary center level grays out Boost without a reason, so a click
 				// goes straight to the dialog path.
-				bool flag = this.DataCenter.PlayerModel.MercenaryCenterLevel < 0;
+				bool grayOutBoost = this.DataCenter.PlayerModel.MercenaryCenterLevel < 0;
 				ReturnType_getMaxHeroLevel returnType_getMaxHeroLevel;
-				if (!flag && !this._hero.CanBoost(out returnType_getMaxHeroLevel) && !this._hero.CanFuse())
+				if (!grayOutBoost && !this._hero.CanBoost(out returnType_getMaxHeroLevel) && !this._hero.CanFuse())
 				{
 					this._heroMaxLevelReason = BoostHeroDialog.GetMaxHeroLevelReason(returnType_getMaxHeroLevel);
-					flag = true;
+					grayOutBoost = true;
 				}
-				this._menuManager.GrayOutButton(CanvasButtonType.BoostHero, flag);
+				this._menuManager.GrayOutButton(CanvasButtonType.BoostHero, grayOutBoost);
 			}
 			this._menuManager.ShowMenu(this.IsThisSelected);
 		}

@@ -161,8 +161,8 @@ namespace Rambo.Views
             UnitDefInfoProvider newUnitDefInfoProvider = this._model.GetNewUnitDefInfoProvider();
             // Unchanged means the same unit def, and either no provider or a loaded prefab whose
             // name matches the provider's prefab id.
-            bool flag = this._model.UnitDefId == this._currentUnitDefId && (newUnitDefInfoProvider == null || (this._unitPrefab != null && this._unitPrefab.name == newUnitDefInfoProvider.PrefabId));
-            if (force || !flag)
+            bool unitsUnchanged = this._model.UnitDefId == this._currentUnitDefId && (newUnitDefInfoProvider == null || (this._unitPrefab != null && this._unitPrefab.name == newUnitDefInfoProvider.PrefabId));
+            if (force || !unitsUnchanged)
             {
                 // A forced or changed update cancels pending loads before the placement is
                 // destroyed, so a late callback cannot build the old placement.
@@ -175,7 +175,7 @@ namespace Rambo.Views
                 return;
             }
             this._currentUnitDefId = this._model.UnitDefId;
-            if (!force && flag)
+            if (!force && unitsUnchanged)
             {
                 if (this._unitLoadingQueue.IsRunning)
                 {
@@ -255,23 +255,23 @@ namespace Rambo.Views
 			}
 			// The hint is hidden during any tutorial stage, outside the idle state, or while the
 			// building is selected.
-			bool flag = this.DataCenter.Data.self.tutorialStage != null;
-			if (flag || this._model.State.stateId != "idle" || this.IsThisSelected)
+			bool inTutorial = this.DataCenter.Data.self.tutorialStage != null;
+			if (inTutorial || this._model.State.stateId != "idle" || this.IsThisSelected)
 			{
 				this._menuManager.HideTooltip();
 				return;
 			}
-			bool flag2;
+			bool showHint;
 			if (this._model.UnitDefId == null)
 			{
-				flag2 = true;
+				showHint = true;
 			}
 			else
 			{
 				// The hint shows when there is no unit type yet or the squad has free space.
-				flag2 = (this._model.EmptyUnitFreeSpace() > 0);
+				showHint = (this._model.EmptyUnitFreeSpace() > 0);
 			}
-			if (flag2)
+			if (showHint)
 			{
 				this._menuManager.ShowTooltip("squad_strengthen_button".Localize());
 				return;

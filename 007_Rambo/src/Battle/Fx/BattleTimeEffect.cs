@@ -50,12 +50,12 @@ namespace Rambo.Battle.Fx
         {
             // The base shake is suppressed here so that the shake happens in OnEffectStarted,
             // after the start delay.
-            var temp = _cameraShake;
+            var cameraShake = _cameraShake;
             _cameraShake = false;
 
             base.StartEffect();
 
-            _cameraShake = temp;
+            _cameraShake = cameraShake;
 
             gameObject.SetActive(true);
 

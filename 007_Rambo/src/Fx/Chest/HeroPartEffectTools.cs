@@ -15,28 +15,28 @@ namespace Rambo.Fx.Chest
 	{
 		public static void SendStats(AddHeroPartsClientResult data, global::Rambo.SharedLogic.ISharedLogic logic, string sourceId)
 		{
-			HeroPartRevealEvent obj = StatisticSystem.CreateEvent<HeroPartRevealEvent>(false);
-			obj.HeroId = data.defId;
+			HeroPartRevealEvent partRevealEvent = StatisticSystem.CreateEvent<HeroPartRevealEvent>(false);
+			partRevealEvent.HeroId = data.defId;
 			// Rank falls back to 0 when the result carries no hero id or the hero is not yet in
 			// the player's hero table.
-			obj.HeroRank = ((!data.heroId.HasValue || !logic.Data.self.heroes.ContainsKey(data.heroId.Value)) ? 0 : logic.Data.self.heroes[data.heroId.Value].fusionCounter);
-			obj.SourceId = sourceId;
-			StatisticSystem.SendEvent(obj, null);
+			partRevealEvent.HeroRank = ((!data.heroId.HasValue || !logic.Data.self.heroes.ContainsKey(data.heroId.Value)) ? 0 : logic.Data.self.heroes[data.heroId.Value].fusionCounter);
+			partRevealEvent.SourceId = sourceId;
+			StatisticSystem.SendEvent(partRevealEvent, null);
 			// A second reveal event goes out only when the shards completed a hero; it reads
 			// heroId.Value and the hero table without the guard above.
 			if (data.result.addedHero.HasValue)
 			{
-				HeroRevealEvent obj2 = StatisticSystem.CreateEvent<HeroRevealEvent>(false);
-				obj2.HeroId = data.defId;
+				HeroRevealEvent heroRevealEvent = StatisticSystem.CreateEvent<HeroRevealEvent>(false);
+				heroRevealEvent.HeroId = data.defId;
 				// Always false here, because this branch runs only when addedHero has a value.
-				obj2.Exists = !data.result.addedHero.HasValue;
-				obj2.FromParts = true;
-				obj2.HeroRank = logic.Data.self.heroes[data.heroId.Value].fusionCounter;
+				heroRevealEvent.Exists = !data.result.addedHero.HasValue;
+				heroRevealEvent.FromParts = true;
+				heroRevealEvent.HeroRank = logic.Data.self.heroes[data.heroId.Value].fusionCounter;
 				// The stored level is offset by one for the reported value, so a stored 0 is sent
 				// as 1.
-				obj2.HeroLevel = logic.Data.self.heroes[data.heroId.Value].level + 1;
-				obj2.SourceId = "ContractAccumulation";
-				StatisticSystem.SendEvent(obj2, null);
+				heroRevealEvent.HeroLevel = logic.Data.self.heroes[data.heroId.Value].level + 1;
+				heroRevealEvent.SourceId = "ContractAccumulation";
+				StatisticSystem.SendEvent(heroRevealEvent, null);
 			}
 		}
 

@@ -62,9 +62,9 @@ namespace Rambo.Fx.ClanChestPoints
 
 			while(time < _startTime + _moveTime)
 			{
-				var tmp = Time.time;
-				var dT = tmp - time;
-				time = tmp;
+				var now = Time.time;
+				var dT = now - time;
+				time = now;
 
 				// Movement is proportional to the elapsed time, so 0.5 seconds moves the label
 				// about 22.5 px.

@@ -29,12 +29,12 @@ namespace Rambo.Statistic.Events
             // Round trip through a dictionary so that null-valued keys can be dropped from the
             // request body.
             string json = JsonWriter.Serialize(this);
-            Dictionary<string, object> tempArray = JsonReader.Deserialize<Dictionary<string, object>>(json);
+            Dictionary<string, object> fields = JsonReader.Deserialize<Dictionary<string, object>>(json);
 
-            List<string> keysToRemove = tempArray.Keys.Where(s => tempArray[s] == null).ToList();
-            keysToRemove.ForEach(s => tempArray.Remove(s));
+            List<string> keysToRemove = fields.Keys.Where(s => fields[s] == null).ToList();
+            keysToRemove.ForEach(s => fields.Remove(s));
 
-            return JsonWriter.Serialize(tempArray);
+            return JsonWriter.Serialize(fields);
         }
 
         public override void AddDDnaParams(GameEvent gameEvent, Rambo.SharedLogic.ISharedLogic logic)

@@ -28,15 +28,15 @@ namespace Rambo.Statistic.Events
 
             // The body is read back as a dictionary so nulls can be found by key. Only top-level
             // keys are checked.
-            var temp = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(body);
+            var fields = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(body);
 
             // The keys are copied to a list first, because removing entries while enumerating Keys
             // would throw.
-            List<string> keysToRemove = temp.Keys.Where(s => temp[s] == null).ToList();
+            List<string> keysToRemove = fields.Keys.Where(s => fields[s] == null).ToList();
 
-            keysToRemove.ForEach(s => temp.Remove(s));
+            keysToRemove.ForEach(s => fields.Remove(s));
 
-            body = JsonFx.Json.JsonWriter.Serialize(temp);
+            body = JsonFx.Json.JsonWriter.Serialize(fields);
 
             return body;
         }

@@ -27,15 +27,15 @@ namespace Rambo.Statistic.Events
         {
             var body = JsonWriter.Serialize(this);
 
-            var temp = JsonReader.Deserialize<Dictionary<string, object>>(body);
+            var fields = JsonReader.Deserialize<Dictionary<string, object>>(body);
 
             // ToList takes a snapshot so the removal below does not change the collection being
             // enumerated.
-            var keysToRemove = temp.Keys.Where(s => temp[s] == null).ToList();
+            var keysToRemove = fields.Keys.Where(s => fields[s] == null).ToList();
 
-            keysToRemove.ForEach(s => temp.Remove(s));
+            keysToRemove.ForEach(s => fields.Remove(s));
 
-            body = JsonWriter.Serialize(temp);
+            body = JsonWriter.Serialize(fields);
 
             return body;
         }

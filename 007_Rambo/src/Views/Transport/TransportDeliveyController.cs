@@ -154,11 +154,11 @@ namespace Rambo.Views.Transport
         }
 
 
-        private void ViewClosed(IView obj)
+        private void ViewClosed(IView view)
         {
-            obj.CloseHandler -= ViewClosed;
-            _viewModels.Remove(obj.GetViewModel() as BaseTransportViewModel);
-            _transports.Remove(obj as ITransportView);
+            view.CloseHandler -= ViewClosed;
+            _viewModels.Remove(view.GetViewModel() as BaseTransportViewModel);
+            _transports.Remove(view as ITransportView);
         }
 
         /// <summary>
