@@ -381,11 +381,11 @@ namespace Rambo.Views
 		{
 			// A negative elapsed time is added to the duration and elapsed is clamped to 0.
 			// Example: duration 60 and elapsed -5 give a bar of 65 starting at 0.
-			double duration = (double)hero.DeadDuration;
+			double duration = hero.DeadDuration;
 			int elapsed = hero.GetElapsedDeathTime();
 			if (elapsed < 0)
 			{
-				duration += (double)(-(double)elapsed);
+				duration += -(double)elapsed;
 				elapsed = 0;
 			}
 			this._menuManager.AddTimeProgressBar((int)duration, elapsed, "hero", true, false);

@@ -128,7 +128,7 @@ namespace Rambo.Battle.Initialization
             {
                 EnemyName = _cell.Name,
                 EnemyLevel = _cell.Level,
-                EnemyRating = _cell.NpcMapId == null ? (int?) Logic.Data.owner.player.rating : null
+                EnemyRating = _cell.NpcMapId == null ? Logic.Data.owner.player.rating : null
             };
 
             return screenEntry;

@@ -82,7 +82,7 @@ namespace Rambo.Battle.Initialization
 			var lastWarStage = ClanManager.WAR_STAGES[ClanManager.WAR_STAGES.Count - 1];
 			if (Logic.Clan.war.stage.id == lastWarStage)
 			{
-				var attackDisabledTime = (double)Logic.Defs.clanWar.attackDisabledTime;
+				var attackDisabledTime = Logic.Defs.clanWar.attackDisabledTime;
 				var stageEndTime = Logic.Clan.war.stage.endTime - attackDisabledTime;
 				var curTime = Logic.TimeProvider.GetTime();
 				if (curTime >= stageEndTime)

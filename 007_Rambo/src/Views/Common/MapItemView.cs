@@ -921,7 +921,7 @@ namespace Rambo.Views.Common {
 
         // Items with an expire duration get no health or damage bonus figures.
         if (!_model.MapItemDef.expireDuration.HasValue) {
-          boostedHealth = (float)(maxHealth * healthInPercent * ((heroBoost == null ? 0 : heroBoost.health) + perksBoost.health) / 100);
+          boostedHealth = maxHealth * healthInPercent * ((heroBoost == null ? 0 : heroBoost.health) + perksBoost.health) / 100;
 
           if (defenseView != null) {
             var emptyBoost = _model.CreateEmptyBoost();
