@@ -184,7 +184,7 @@ namespace Rambo.Views
 				this._menuManager.SetupLabels(LocalizedStringExtensions.Localize("choose_squad_hero"), null, null, null, null, null, null);
 				return;
 			}
-			List<string> list = new List<string>();
+			List<string> bonusTexts = new List<string>();
 			List<KeyValuePair<int, string>> allSkillsList = hero.GetAllSkillsList();
 			for (int i = 0; i < allSkillsList.Count; i++)
 			{
@@ -199,17 +199,17 @@ namespace Rambo.Views
 					// already has units.
 					if (heroSkillEffectDef == null || string.IsNullOrEmpty(heroSkillEffectDef.unitBoost.unitId) || heroSkillEffectDef.unitBoost.unitId == this.DataCenter.Data.self.squads[this._trainingGroundId].units.defId)
 					{
-						list.Add(hero.GetSkillDescription(keyValuePair.Value, true, keyValuePair.Key));
+						bonusTexts.Add(hero.GetSkillDescription(keyValuePair.Value, true, keyValuePair.Key));
 					}
 				}
 			}
-			List<MapItemMenuLabels.EffectData> list2 = new List<MapItemMenuLabels.EffectData>();
+			List<MapItemMenuLabels.EffectData> setBonusEffects = new List<MapItemMenuLabels.EffectData>();
 			foreach (HeroAbilityBonusData heroAbilityBonusData in hero.GetAbilitySetBonuses())
 			{
 				HeroAbilitySetBonusDef heroAbilitySetBonusDef = this.DataCenter.Defs.heroAbilitySetBonuses[heroAbilityBonusData.id];
 				if (DefTools.IsAttack(heroAbilitySetBonusDef))
 				{
-					list2.Add(new MapItemMenuLabels.EffectData
+					setBonusEffects.Add(new MapItemMenuLabels.EffectData
 					{
 						Icon = heroAbilitySetBonusDef.icon,
 						Text = heroAbilitySetBonusDef.name.Localize()
@@ -217,7 +217,7 @@ namespace Rambo.Views
 				}
 			}
 			// Level is stored zero-based, so level 0 is shown as 1.
-			this._menuManager.SetupLabels(hero.Def.name.Localize(), "lvl_formatted".Localize(new object[] { hero.Data.level + 1 }), new int?(hero.Data.fusionCounter), list, null, null, list2);
+			this._menuManager.SetupLabels(hero.Def.name.Localize(), "lvl_formatted".Localize(new object[] { hero.Data.level + 1 }), new int?(hero.Data.fusionCounter), bonusTexts, null, null, setBonusEffects);
 		}
 
 		/// <summary>

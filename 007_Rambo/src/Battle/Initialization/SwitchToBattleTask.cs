@@ -83,8 +83,8 @@ namespace Rambo.Battle.Initialization
 			_battleHelper.AddStartBattleTasks(queue);
 			TaskQueueTools.AddCallbackTask(queue, callback =>
 			{
-				var task2 = _logic.SendBatch();
-				task2.Complete += processingTask => callback();
+				var batchTask = _logic.SendBatch();
+				batchTask.Complete += processingTask => callback();
 			});
 
 			// Any command failure while the queue runs fails this task. The handler detaches
