@@ -164,7 +164,7 @@ namespace Rambo.Common
 			{
 				// The raycaster mask is reset on every switch so pointer events hit only these
 				// three layers on the newly active camera.
-				physicsRaycaster.eventMask = (int)LayerMask.GetMask("Active", "Ground", "Interactive");
+				physicsRaycaster.eventMask = LayerMask.GetMask("Active", "Ground", "Interactive");
 			}
 
 			// Shadows and fog are refreshed right away so they match the new camera before its
@@ -250,8 +250,7 @@ namespace Rambo.Common
 			{
 				if (time > 0f)
 				{
-					MovementAnimation result = _activeCamera.StartMoveAnimated(to, time, withAcceleration);
-					return result;
+					return _activeCamera.StartMoveAnimated(to, time, withAcceleration);
 				}
 				else
 				{

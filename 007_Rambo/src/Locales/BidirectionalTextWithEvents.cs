@@ -139,8 +139,8 @@ namespace Rambo.Locales
 
 		private void ValidateChildButtons()
 		{
-			var tmp = GetComponentsInChildren<TextEventButton>();
-			foreach (var t in tmp)
+			var buttons = GetComponentsInChildren<TextEventButton>();
+			foreach (var t in buttons)
 			{
 				t.WrapperForValidation();
 			}
@@ -299,8 +299,7 @@ namespace Rambo.Locales
 			var minY = Mathf.Min(ys);
 			var maxY = Mathf.Max(ys);
 			
-			var r = new Rect((minX) * scaleFactor, (minY) * scaleFactor, (maxX - minX) * scaleFactor, (maxY - minY) * scaleFactor);
-			return r;
+			return new Rect((minX) * scaleFactor, (minY) * scaleFactor, (maxX - minX) * scaleFactor, (maxY - minY) * scaleFactor);
 		}
 
 		public void ChangeTextColor(string linkName, int id, string colorInHex)

@@ -184,7 +184,7 @@ namespace Rambo.Views
 				this._menuManager.SetupLabels(LocalizedStringExtensions.Localize("choose_squad_hero"), null, null, null, null, null, null);
 				return;
 			}
-			List<string> list = new List<string>();
+			List<string> bonusTexts = new List<string>();
 			List<KeyValuePair<int, string>> allSkillsList = hero.GetAllSkillsList();
 			for (int i = 0; i < allSkillsList.Count; i++)
 			{
@@ -199,17 +199,17 @@ namespace Rambo.Views
 					// already has units.
 					if (heroSkillEffectDef == null || string.IsNullOrEmpty(heroSkillEffectDef.unitBoost.unitId) || heroSkillEffectDef.unitBoost.unitId == this.DataCenter.Data.self.squads[this._trainingGroundId].units.defId)
 					{
-						list.Add(hero.GetSkillDescription(keyValuePair.Value, true, keyValuePair.Key));
+						bonusTexts.Add(hero.GetSkillDescription(keyValuePair.Value, true, keyValuePair.Key));
 					}
 				}
 			}
-			List<MapItemMenuLabels.EffectData> list2 = new List<MapItemMenuLabels.EffectData>();
+			List<MapItemMenuLabels.EffectData> setBonusEffects = new List<MapItemMenuLabels.EffectData>();
 			foreach (HeroAbilityBonusData heroAbilityBonusData in hero.GetAbilitySetBonuses())
 			{
 				HeroAbilitySetBonusDef heroAbilitySetBonusDef = this.DataCenter.Defs.heroAbilitySetBonuses[heroAbilityBonusData.id];
 				if (DefTools.IsAttack(heroAbilitySetBonusDef))
 				{
-					list2.Add(new MapItemMenuLabels.EffectData
+					setBonusEffects.Add(new MapItemMenuLabels.EffectData
 					{
 						Icon = heroAbilitySetBonusDef.icon,
 						Text = heroAbilitySetBonusDef.name.Localize()
@@ -217,7 +217,7 @@ namespace Rambo.Views
 				}
 			}
 			// Level is stored zero-based, so level 0 is shown as 1.
-			this._menuManager.SetupLabels(hero.Def.name.Localize(), "lvl_formatted".Localize(new object[] { hero.Data.level + 1 }), new int?(hero.Data.fusionCounter), list, null, null, list2);
+			this._menuManager.SetupLabels(hero.Def.name.Localize(), "lvl_formatted".Localize(new object[] { hero.Data.level + 1 }), new int?(hero.Data.fusionCounter), bonusTexts, null, null, setBonusEffects);
 		}
 
 		/// <summary>
@@ -381,14 +381,14 @@ namespace Rambo.Views
 		{
 			// A negative elapsed time is added to the duration and elapsed is clamped to 0.
 			// Example: duration 60 and elapsed -5 give a bar of 65 starting at 0.
-			double num = (double)hero.DeadDuration;
-			int num2 = hero.GetElapsedDeathTime();
-			if (num2 < 0)
+			double duration = hero.DeadDuration;
+			int elapsed = hero.GetElapsedDeathTime();
+			if (elapsed < 0)
 			{
-				num += (double)(-(double)num2);
-				num2 = 0;
+				duration += -(double)elapsed;
+				elapsed = 0;
 			}
-			this._menuManager.AddTimeProgressBar((int)num, num2, "hero", true, false);
+			this._menuManager.AddTimeProgressBar((int)duration, elapsed, "hero", true, false);
 		}
 
 		private void RemoveHero()
@@ -429,14 +429,14 @@ namespace Rambo.Views
 				this._heroMaxLevelReason = null;
 				// A negative mercenary center level grays out Boost without a reason, so a click
 				// goes straight to the dialog path.
-				bool flag = this.DataCenter.PlayerModel.MercenaryCenterLevel < 0;
+				bool grayOutBoost = this.DataCenter.PlayerModel.MercenaryCenterLevel < 0;
 				ReturnType_getMaxHeroLevel returnType_getMaxHeroLevel;
-				if (!flag && !this._hero.CanBoost(out returnType_getMaxHeroLevel) && !this._hero.CanFuse())
+				if (!grayOutBoost && !this._hero.CanBoost(out returnType_getMaxHeroLevel) && !this._hero.CanFuse())
 				{
 					this._heroMaxLevelReason = BoostHeroDialog.GetMaxHeroLevelReason(returnType_getMaxHeroLevel);
-					flag = true;
+					grayOutBoost = true;
 				}
-				this._menuManager.GrayOutButton(CanvasButtonType.BoostHero, flag);
+				this._menuManager.GrayOutButton(CanvasButtonType.BoostHero, grayOutBoost);
 			}
 			this._menuManager.ShowMenu(this.IsThisSelected);
 		}
