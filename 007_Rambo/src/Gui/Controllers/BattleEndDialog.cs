@@ -702,8 +702,8 @@ namespace Rambo.Gui.Controllers
                 // The total count and the running index together decide whether this item takes
                 // the centered last slot or a grid cell. Both must come from the same dictionary
                 // that is being iterated.
-                BattleEndDialogIconCountItem item2 = CreateResourceItem(resourcesToDisplay.Count, index);
-                InitResourceItem(item.Key, item.Value, item2, delay);
+                BattleEndDialogIconCountItem resourceItem = CreateResourceItem(resourcesToDisplay.Count, index);
+                InitResourceItem(item.Key, item.Value, resourceItem, delay);
                 delay += 0.1f;
                 index++;
             }
@@ -734,8 +734,7 @@ namespace Rambo.Gui.Controllers
 
             if (consumables != null)
             {
-                ConsumableRewardData[] array = consumables;
-                foreach (ConsumableRewardData consumableRewardData in array)
+                foreach (ConsumableRewardData consumableRewardData in consumables)
                 {
                     HeroBoostConsumableDef hbc = _logic.Defs.heroBoostConsumables[consumableRewardData.id];
                     if (hbc.IsTransientBuildingBlueprint())

@@ -73,20 +73,16 @@ namespace Rambo.Gui.Controllers
             int heroWithNotAppliedSlotSkill = this.GetHeroWithNotAppliedSlotSkill();
             if (heroWithNotAppliedSlotSkill != -1)
             {
-              int? nullable = new int?(heroWithNotAppliedSlotSkill);
-              BoostHeroDialog.DialogTab dialogTab = BoostHeroDialog.DialogTab.SkillSlots;
-              heroId = nullable;
-              tabIndx = dialogTab;
+              heroId = new int?(heroWithNotAppliedSlotSkill);
+              tabIndx = BoostHeroDialog.DialogTab.SkillSlots;
             }
             else
             {
               int heroWithNotAppliedRareSkill = this.GetHeroWithNotAppliedRareSkill();
               if (heroWithNotAppliedRareSkill != -1)
               {
-                int? nullable = new int?(heroWithNotAppliedRareSkill);
-                BoostHeroDialog.DialogTab dialogTab = BoostHeroDialog.DialogTab.RareSkill;
-                heroId = nullable;
-                tabIndx = dialogTab;
+                heroId = new int?(heroWithNotAppliedRareSkill);
+                tabIndx = BoostHeroDialog.DialogTab.RareSkill;
               }
             }
           }
@@ -227,9 +223,7 @@ namespace Rambo.Gui.Controllers
       // dialog, and the caller receives null.
       if (BoostHeroDialog.GotoUnavailableMercCenter(dataCenter, guiManager))
         return (BoostHeroDialog) null;
-      IGuiManager guiManager1 = guiManager;
-      int num = closeOtherDialogs ? 1 : 0;
-      return guiManager1.ShowDialog<BoostHeroDialog>(true, num != 0);
+      return guiManager.ShowDialog<BoostHeroDialog>(true, closeOtherDialogs);
     }
 
     protected override void OnDispose()
@@ -253,16 +247,16 @@ namespace Rambo.Gui.Controllers
 
     private bool PlayerHasRareHeroes()
     {
-      bool flag = false;
+      bool hasRareHero = false;
       foreach (KeyValuePair<int, HeroModel> hero in this._dataCenter.HeroesModel.Heroes)
       {
         if (this._logic.Queries.Heroes.CheckRareHero(hero.Value.Data.defId, false))
         {
-          flag = true;
+          hasRareHero = true;
           break;
         }
       }
-      return flag;
+      return hasRareHero;
     }
 
     private void CreateRareHeroSuggestion()
@@ -342,15 +336,15 @@ namespace Rambo.Gui.Controllers
           HeroFilter = (Func<ScreenHeroSelectData, bool>) (entry =>
           {
             HeroData heroData = entry as HeroData;
-            bool flag = heroData != null && heroData.HeroId != this.HeroId;
+            bool selectable = heroData != null && heroData.HeroId != this.HeroId;
             // On the RareSkill tab, the selection list is narrowed to rare heroes. The current
             // hero is always excluded.
-            if (flag && this._tabsManager.SelectedTab == 3)
+            if (selectable && this._tabsManager.SelectedTab == 3)
             {
               Hero hero = this._logic.Data.self.heroes[heroData.HeroId];
-              flag = this._logic.Queries.Heroes.CheckRareHero(hero.defId, false);
+              selectable = this._logic.Queries.Heroes.CheckRareHero(hero.defId, false);
             }
-            return flag;
+            return selectable;
           }),
           HeroComparer = this._content.GetHeroComparer(),
           HeroSelectText = "boost_hero_dialog_choose_hero"
@@ -385,30 +379,30 @@ namespace Rambo.Gui.Controllers
 
     private int GetHeroWithNotAppliedSlotSkill()
     {
-      int num = -1;
+      int heroId = -1;
       foreach (KeyValuePair<int, HeroModel> hero in this._dataCenter.HeroesModel.Heroes)
       {
         if (hero.Value.Data.notAppliedSlotSkill != null)
         {
-          num = hero.Key;
+          heroId = hero.Key;
           break;
         }
       }
-      return num;
+      return heroId;
     }
 
     private int GetHeroWithNotAppliedRareSkill()
     {
-      int num = -1;
+      int heroId = -1;
       foreach (KeyValuePair<int, HeroModel> hero in this._dataCenter.HeroesModel.Heroes)
       {
         if (hero.Value.Data.notAppliedRareSkill != null)
         {
-          num = hero.Key;
+          heroId = hero.Key;
           break;
         }
       }
-      return num;
+      return heroId;
     }
 
     private bool HasHeroWithNotAppliedSkills()
@@ -445,9 +439,9 @@ namespace Rambo.Gui.Controllers
       // Prev and next are hidden when there are fewer than two heroes or no hero is selected. They
       // are also hidden while any hero has an unapplied slot or rare skill, which keeps the player
       // on that hero until the skill is applied.
-      bool flag = this._sortedHeroes == null || this._sortedHeroes.Count < 2 || skills || this.HeroId == -1;
-      this._nextButton.gameObject.SetActive(!flag);
-      this._prevButton.gameObject.SetActive(!flag);
+      bool hideButtons = this._sortedHeroes == null || this._sortedHeroes.Count < 2 || skills || this.HeroId == -1;
+      this._nextButton.gameObject.SetActive(!hideButtons);
+      this._prevButton.gameObject.SetActive(!hideButtons);
     }
 
     public override void NextHeroClicked()

@@ -20,65 +20,55 @@ namespace Rambo.Gui.Controllers
 
 		public int Compare(MarketElementData a, MarketElementData b)
 		{
-			MapItemDef def = a.Def;
-			MapItemDef def2 = b.Def;
-			bool flag = this.TransientMapItemsUnavailableSortPredicate(a.DefId);
-			bool flag2 = this.TransientMapItemsUnavailableSortPredicate(b.DefId);
-			int valueOrDefault = def.marketWeight.GetValueOrDefault(0);
-			int valueOrDefault2 = def2.marketWeight.GetValueOrDefault(0);
-			bool flag3 = flag && !flag2;
+			MapItemDef defA = a.Def;
+			MapItemDef defB = b.Def;
+			bool aAvailable = this.IsAvailableAtFacilityLevel(a.DefId);
+			bool bAvailable = this.IsAvailableAtFacilityLevel(b.DefId);
+			int weightA = defA.marketWeight.GetValueOrDefault(0);
+			int weightB = defB.marketWeight.GetValueOrDefault(0);
 			int result;
-			if (flag3)
+			if (aAvailable && !bAvailable)
 			{
 				result = -1;
 			}
 			else
 			{
-				bool flag4 = !flag && flag2;
-				if (flag4)
+				if (!aAvailable && bAvailable)
 				{
 					result = 1;
 				}
 				else
 				{
-					bool flag5 = flag && flag2;
-					if (flag5)
+					if (aAvailable && bAvailable)
 					{
-						bool flag6 = valueOrDefault > valueOrDefault2;
-						if (flag6)
+						if (weightA > weightB)
 						{
 							return 1;
 						}
-						bool flag7 = valueOrDefault < valueOrDefault2;
-						if (flag7)
+						if (weightA < weightB)
 						{
 							return -1;
 						}
 					}
 					else
 					{
-						bool flag8 = !flag && !flag2;
-						if (flag8)
+						if (!aAvailable && !bAvailable)
 						{
-							int mapItemFacilityLevel = this.GetMapItemFacilityLevel(a.DefId);
-							int mapItemFacilityLevel2 = this.GetMapItemFacilityLevel(b.DefId);
-							bool flag9 = mapItemFacilityLevel < mapItemFacilityLevel2;
-							if (flag9)
+							int facilityLevelA = this.GetMapItemFacilityLevel(a.DefId);
+							int facilityLevelB = this.GetMapItemFacilityLevel(b.DefId);
+							if (facilityLevelA < facilityLevelB)
 							{
 								return -1;
 							}
-							bool flag10 = mapItemFacilityLevel > mapItemFacilityLevel2;
-							if (flag10)
+							if (facilityLevelA > facilityLevelB)
 							{
 								return 1;
 							}
-							bool flag11 = valueOrDefault > valueOrDefault2;
-							if (flag11)
+							if (weightA > weightB)
 							{
 								return 1;
 							}
-							bool flag12 = valueOrDefault < valueOrDefault2;
-							if (flag12)
+							if (weightA < weightB)
 							{
 								return -1;
 							}
@@ -94,10 +84,9 @@ namespace Rambo.Gui.Controllers
 		/// This is true when the item requires the facility at a level no higher than the current
 		/// one, meaning the item is available now.
 		/// </summary>
-		private bool TransientMapItemsUnavailableSortPredicate(string mapItemId)
+		private bool IsAvailableAtFacilityLevel(string mapItemId)
 		{
-			bool flag = this._mapItems[mapItemId].restriction != null && this._mapItems[mapItemId].restriction.mapItems != null && this._mapItems[mapItemId].restriction.mapItems.ContainsKey(this._facilityDefId) && this._mapItems[mapItemId].restriction.mapItems[this._facilityDefId] <= this._facilityLevel;
-			return flag;
+			return this._mapItems[mapItemId].restriction != null && this._mapItems[mapItemId].restriction.mapItems != null && this._mapItems[mapItemId].restriction.mapItems.ContainsKey(this._facilityDefId) && this._mapItems[mapItemId].restriction.mapItems[this._facilityDefId] <= this._facilityLevel;
 		}
 
 		/// <summary>
@@ -106,9 +95,8 @@ namespace Rambo.Gui.Controllers
 		/// </summary>
 		private int GetMapItemFacilityLevel(string mapItemId)
 		{
-			bool flag = this._mapItems[mapItemId].restriction != null && this._mapItems[mapItemId].restriction.mapItems != null && this._mapItems[mapItemId].restriction.mapItems.ContainsKey(this._facilityDefId);
 			int result;
-			if (flag)
+			if (this._mapItems[mapItemId].restriction != null && this._mapItems[mapItemId].restriction.mapItems != null && this._mapItems[mapItemId].restriction.mapItems.ContainsKey(this._facilityDefId))
 			{
 				result = this._mapItems[mapItemId].restriction.mapItems[this._facilityDefId];
 			}

@@ -576,12 +576,12 @@ namespace Rambo.Gui.Controllers
 
         public ICarouselItem<SacrificeEntry> Create(RectTransform parent)
         {
-            var obj=_sacrificeHeroPrefab.InstantiateInParent<BoostHeroDialogSacrificeElement>(parent, false);
-            obj.SetEnvironment(_dataCenter, OnSelectionChanged);
+            var element=_sacrificeHeroPrefab.InstantiateInParent<BoostHeroDialogSacrificeElement>(parent, false);
+            element.SetEnvironment(_dataCenter, OnSelectionChanged);
             // Tracked so UpdateItemsState can reach each element and InitSacrificeElements can
             // destroy them.
-            _sacrificeElements.Add(obj);
-            return obj;
+            _sacrificeElements.Add(element);
+            return element;
         }
         
         public override IComparer<ScreenHeroSelectData> GetHeroComparer()

@@ -73,13 +73,13 @@ namespace Rambo.Gui.Controllers
 		{
 			// When no comparer is supplied, a temporary one is built from this pass's counts and
 			// discarded afterwards, so stale counts are never reused on a later Init.
-			bool flag = this._comparer == null;
-			if (flag)
+			bool usesTemporaryComparer = this._comparer == null;
+			if (usesTemporaryComparer)
 			{
 				this._comparer = new MarketItemsComparer(this._dataCenter, typeCountLimitMap);
 			}
 			this._entries.Sort(this._comparer);
-			if (flag)
+			if (usesTemporaryComparer)
 			{
 				this._comparer = null;
 			}
@@ -87,44 +87,40 @@ namespace Rambo.Gui.Controllers
 
 		private Dictionary<string, MarketItemsComparer.CountType> Filter()
 		{
-			List<string> list = new List<string>(this._logic.Defs.mapItems.Keys);
-			Dictionary<string, MarketItemsComparer.CountType> dictionary = new Dictionary<string, MarketItemsComparer.CountType>();
-			foreach (string text in list)
+			List<string> defIds = new List<string>(this._logic.Defs.mapItems.Keys);
+			Dictionary<string, MarketItemsComparer.CountType> typeCountLimitMap = new Dictionary<string, MarketItemsComparer.CountType>();
+			foreach (string defId in defIds)
 			{
-				MapItemDef mapItemDef = this._logic.Defs.mapItems[text];
+				MapItemDef mapItemDef = this._logic.Defs.mapItems[defId];
 				if (MarketManager.GetType(mapItemDef.marketType) == this._contentType)
 				{
-					bool flag = this.IsBuyable(mapItemDef);
 					// An item that can't be bought is still listed if it is a locked area and the
 					// first clan locked area can be upgraded. First throws if the map has no such
 					// area.
-					if (!flag)
+					if (!this.IsBuyable(mapItemDef))
 					{
-						bool flag2 = mapItemDef is LockedAreaDef;
-						if (!flag2)
+						if (!(mapItemDef is LockedAreaDef))
 						{
 							continue;
 						}
-						bool flag4 = this._dataCenter.MapModel.GetMapItems<ClanLockedAreaModel>().First<ClanLockedAreaModel>().CanUpgrade(false);
-						if (!flag4)
+						if (!this._dataCenter.MapModel.GetMapItems<ClanLockedAreaModel>().First<ClanLockedAreaModel>().CanUpgrade(false))
 						{
 							continue;
 						}
 					}
 					// Counts and limits are read once for each item type and shared by every
 					// definition of that type.
-					bool flag5 = !dictionary.ContainsKey(mapItemDef.type);
-					if (flag5)
+					if (!typeCountLimitMap.ContainsKey(mapItemDef.type))
 					{
-						dictionary.Add(mapItemDef.type, new MarketItemsComparer.CountType(this.MapModel.GetMapItemsCountByType(mapItemDef.type), this.MapModel.GetMapItemsLimit(mapItemDef.type)));
+						typeCountLimitMap.Add(mapItemDef.type, new MarketItemsComparer.CountType(this.MapModel.GetMapItemsCountByType(mapItemDef.type), this.MapModel.GetMapItemsLimit(mapItemDef.type)));
 					}
 					// The required level is the one needed for the next copy of this type, which
 					// is the current count plus one.
-					MarketElementData item = new MarketElementData(text, mapItemDef, this.GetRequiredHeadquartersLevel(mapItemDef.type, dictionary[mapItemDef.type].Count + 1));
+					MarketElementData item = new MarketElementData(defId, mapItemDef, this.GetRequiredHeadquartersLevel(mapItemDef.type, typeCountLimitMap[mapItemDef.type].Count + 1));
 					this._entries.Add(item);
 				}
 			}
-			return dictionary;
+			return typeCountLimitMap;
 		}
 
 		protected virtual void ItemClicked(MapItemElement me)
@@ -255,18 +251,16 @@ namespace Rambo.Gui.Controllers
 		public override void ShowItem(string element, bool highlight = true, Action cb = null)
 		{
 			base.ShowItem(element, highlight, cb);
-			bool flag = this._logic.Defs.mapItems.ContainsKey(element);
-			if (flag)
+			if (this._logic.Defs.mapItems.ContainsKey(element))
 			{
 				RestrictionsDef restriction = this._logic.Defs.mapItems[element].restriction;
-				int num = 0;
-				// The alert shows num + 1 as the headquarters level the player must reach.
-				bool flag2 = restriction != null && restriction.HasHeadquartersRestriction(out num) && num > this.MapModel.HeadquartersModel.Level;
-				if (flag2)
+				int headquartersLevel = 0;
+				// The alert shows headquartersLevel + 1 as the headquarters level the player must reach.
+				if (restriction != null && restriction.HasHeadquartersRestriction(out headquartersLevel) && headquartersLevel > this.MapModel.HeadquartersModel.Level)
 				{
 					this._guiManager.ShowAlert("headquarters_upgrade_required".Localize(new object[]
 					{
-						num + 1
+						headquartersLevel + 1
 					}));
 				}
 			}

@@ -16,51 +16,44 @@ namespace Rambo.Gui.Controllers
 		/// </summary>
 		public int Compare(MarketElementData a, MarketElementData b)
 		{
-			MapItemDef def = a.Def;
-			MapItemDef def2 = b.Def;
-			int count = this._typeCountLimitMap[def.type].Count;
-			int limit = this._typeCountLimitMap[def.type].Limit;
-			int count2 = this._typeCountLimitMap[def2.type].Count;
-			int limit2 = this._typeCountLimitMap[def2.type].Limit;
-			bool flag = count < limit;
-			bool flag2 = count2 < limit2;
-			bool flag3 = flag && !flag2;
+			MapItemDef defA = a.Def;
+			MapItemDef defB = b.Def;
+			int countA = this._typeCountLimitMap[defA.type].Count;
+			int limitA = this._typeCountLimitMap[defA.type].Limit;
+			int countB = this._typeCountLimitMap[defB.type].Count;
+			int limitB = this._typeCountLimitMap[defB.type].Limit;
+			bool aUnderLimit = countA < limitA;
+			bool bUnderLimit = countB < limitB;
 			int result;
-			if (flag3)
+			if (aUnderLimit && !bUnderLimit)
 			{
 				result = -1;
 			}
 			else
 			{
-				bool flag4 = !flag && flag2;
-				if (flag4)
+				if (!aUnderLimit && bUnderLimit)
 				{
 					result = 1;
 				}
 				else
 				{
-					bool flag5 = flag && flag2;
-					if (flag5)
+					if (aUnderLimit && bUnderLimit)
 					{
-						int valueOrDefault = def.marketWeight.GetValueOrDefault(0);
-						int valueOrDefault2 = def2.marketWeight.GetValueOrDefault(0);
-						bool flag6 = valueOrDefault > valueOrDefault2;
-						if (flag6)
+						int weightA = defA.marketWeight.GetValueOrDefault(0);
+						int weightB = defB.marketWeight.GetValueOrDefault(0);
+						if (weightA > weightB)
 						{
 							return -1;
 						}
-						bool flag7 = valueOrDefault < valueOrDefault2;
-						if (flag7)
+						if (weightA < weightB)
 						{
 							return 1;
 						}
-						bool flag8 = count == 0 && count2 > 0;
-						if (flag8)
+						if (countA == 0 && countB > 0)
 						{
 							return -1;
 						}
-						bool flag9 = count > 0 && count2 == 0;
-						if (flag9)
+						if (countA > 0 && countB == 0)
 						{
 							return 1;
 						}
@@ -68,40 +61,33 @@ namespace Rambo.Gui.Controllers
 					}
 					else
 					{
-						bool flag10 = !flag && !flag2;
-						if (flag10)
+						if (!aUnderLimit && !bUnderLimit)
 						{
-							int requiredLevel = a.RequiredLevel;
-							int requiredLevel2 = b.RequiredLevel;
-							bool flag11 = this._dataCenter.MapModel.OwnHeadquartersLevel == requiredLevel;
-							bool flag12 = this._dataCenter.MapModel.OwnHeadquartersLevel == requiredLevel2;
-							bool flag13 = !flag11 && flag12;
-							if (flag13)
+							int requiredLevelA = a.RequiredLevel;
+							int requiredLevelB = b.RequiredLevel;
+							bool aAtHeadquartersLevel = this._dataCenter.MapModel.OwnHeadquartersLevel == requiredLevelA;
+							bool bAtHeadquartersLevel = this._dataCenter.MapModel.OwnHeadquartersLevel == requiredLevelB;
+							if (!aAtHeadquartersLevel && bAtHeadquartersLevel)
 							{
 								return -1;
 							}
-							bool flag14 = flag11 && !flag12;
-							if (flag14)
+							if (aAtHeadquartersLevel && !bAtHeadquartersLevel)
 							{
 								return 1;
 							}
-							bool flag15 = requiredLevel < requiredLevel2;
-							if (flag15)
+							if (requiredLevelA < requiredLevelB)
 							{
 								return -1;
 							}
-							bool flag16 = requiredLevel > requiredLevel2;
-							if (flag16)
+							if (requiredLevelA > requiredLevelB)
 							{
 								return 1;
 							}
-							bool flag17 = count == 0 && count2 > 0;
-							if (flag17)
+							if (countA == 0 && countB > 0)
 							{
 								return -1;
 							}
-							bool flag18 = count > 0 && count2 == 0;
-							if (flag18)
+							if (countA > 0 && countB == 0)
 							{
 								return 1;
 							}

@@ -264,18 +264,18 @@ namespace Rambo.Gui.Controllers
 		private double CalculateChestDialogAutoCloseDelay(ChestLimitedDef chestLimited, SaleData sale)
 		{
 			long time = _logic.TimeProvider.GetTime();
-			double num = double.MaxValue;
+			double delay = double.MaxValue;
 			if (chestLimited != null)
 			{
 				ActivityModel activityModel = _dataCenter.ActivitiesModel[chestLimited.activityId];
-				num = activityModel.FinishTime - (double)time;
+				delay = activityModel.FinishTime - (double)time;
 			}
 			if (sale != null)
 			{
-				num = Math.Min(num, sale.startTime + sale.duration - (double)time);
+				delay = Math.Min(delay, sale.startTime + sale.duration - (double)time);
 			}
-			num -= 1000.0;
-			return (!(num <= 0.0)) ? num : 0.0;
+			delay -= 1000.0;
+			return (!(delay <= 0.0)) ? delay : 0.0;
 		}
 
 		private void OnBuilderClicked(BuildersBaseModel buildersBaseModel)

@@ -431,7 +431,7 @@ namespace Rambo.Gui.Controllers {
 			_actions = new SelectableGroup();
 			_actions.Changed += OnActionChanged;
 
-			int num = 0;
+			int definedActionCount = 0;
 			_actionsMap = new Dictionary<BattleActionButton, string>();
 			global::haxe.ds._StringMap.StringMapKeyIterator i = State.instance.actions.keys() as global::haxe.ds._StringMap.StringMapKeyIterator;
 			int actionPanelCount = _actionsContainer.constraintCount * _maxActionRows;
@@ -444,15 +444,15 @@ namespace Rambo.Gui.Controllers {
 				if (actionDef == null) {
 					continue;
 				}
-				++num;
+				++definedActionCount;
 				// Actions beyond constraintCount * _maxActionRows get no button and only log an
 				// error; with 3 columns and 2 rows the seventh action onward is dropped.
-				if (num > actionPanelCount) {
-                    Tracer.LogError(string.Format("Too many actions {0} for existing actions buttons ({1})", num, actionPanelCount), TagType.Rambo);
+				if (definedActionCount > actionPanelCount) {
+                    Tracer.LogError(string.Format("Too many actions {0} for existing actions buttons ({1})", definedActionCount, actionPanelCount), TagType.Rambo);
 					continue;
 				}
 				// Actions that have a def but no entry in the battle state get no button, although
-				// they have already been counted in num.
+				// they have already been counted in definedActionCount.
 				if (State.instance.actions.get(key) == null) {
 					continue;
 				}
@@ -474,11 +474,11 @@ namespace Rambo.Gui.Controllers {
 			if (_actionsMap.Count > 0) {
 				// The energy frame sits above the filled action rows: container top plus one cell
 				// height and spacing per row. With 5 actions and 3 per row, CeilToInt(5/3) = 2
-				// rows. num counts every defined action, including ones skipped for a null state
+				// rows. definedActionCount counts every defined action, including ones skipped for a null state
 				// entry or past the panel limit, so skipped actions still raise the frame.
 				_energyFrame.localPosition = new Vector3(
 					_energyFrame.localPosition.x,
-					(_actionsContainer.transform as RectTransform).anchoredPosition.y + (_actionsContainer.cellSize.y + _actionsContainer.spacing.y) * Mathf.CeilToInt((float)num / (float)_actionsContainer.constraintCount)
+					(_actionsContainer.transform as RectTransform).anchoredPosition.y + (_actionsContainer.cellSize.y + _actionsContainer.spacing.y) * Mathf.CeilToInt((float)definedActionCount / (float)_actionsContainer.constraintCount)
 				);
 				speedUpRT.localPosition = new Vector2(
 					speedUpRT.localPosition.x,

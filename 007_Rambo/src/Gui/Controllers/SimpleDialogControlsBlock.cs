@@ -75,12 +75,12 @@ namespace Rambo.Gui.Controllers
 			_label.text = text;
 			if (_okButton != null && !LocalizedString.IsNullOrEmpty(okText))
 			{
-				int num;
+				int cost;
 				// A numeric OK text is treated as a cost and shown with digit grouping through
 				// Formatter.SplitNumber; any other text is shown as given.
-				if (int.TryParse(okText, out num))
+				if (int.TryParse(okText, out cost))
 				{
-					_okButton.GetComponentInChildren<Text>().text = Formatter.SplitNumber(num);
+					_okButton.GetComponentInChildren<Text>().text = Formatter.SplitNumber(cost);
 				}
 				else
 				{

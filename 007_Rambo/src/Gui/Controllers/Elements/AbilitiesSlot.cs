@@ -102,11 +102,11 @@ namespace Rambo.Gui.Controllers.Elements
       if ((UnityEngine.Object) this._setIcon != (UnityEngine.Object) null)
       {
         string setId = logic.Defs.heroAbilityCards[defId].setId;
-        bool flag = !string.IsNullOrEmpty(setId);
+        bool hasSet = !string.IsNullOrEmpty(setId);
         // The badge is hidden until its sprite arrives, so a slot reused for a card without a set
         // shows no stale badge.
         this._setIcon.gameObject.SetActive(false);
-        if (flag)
+        if (hasSet)
         {
           HeroAbilitySetBonusDef setBonusDef = logic.Defs.heroAbilitySetBonuses[setId];
           this._loader = ResourceStorage.Instance.Get<Sprite>(setBonusDef.icon + "_small");
@@ -137,8 +137,7 @@ namespace Rambo.Gui.Controllers.Elements
       if (level >= 0)
       {
         this._level.SetActive(true);
-        string str = maxLevel > level ? string.Format("{0}/{1}", (object) Formatter.ToRoman(level + 1), (object) Formatter.ToRoman(maxLevel + 1)) : Formatter.ToRoman(level + 1);
-        this._levelValue.text = str;
+        this._levelValue.text = maxLevel > level ? string.Format("{0}/{1}", (object) Formatter.ToRoman(level + 1), (object) Formatter.ToRoman(maxLevel + 1)) : Formatter.ToRoman(level + 1);
       }
       else
         this._level.SetActive(false);

@@ -28,12 +28,12 @@ namespace Rambo.Gui.Controllers.Elements
       LoadIcon(def.icon);
       // With no callback the tooltip is disabled. With one, older handlers are unsubscribed first,
       // so reusing the item does not stack callbacks.
-      bool flag = onTooltipCreated != null;
+      bool hasCallback = onTooltipCreated != null;
       ButtonHelpTooltip component = GetComponent<ButtonHelpTooltip>();
       if (!(component != null))
         return;
-      component.enabled = flag;
-      if (!flag)
+      component.enabled = hasCallback;
+      if (!hasCallback)
         return;
       component.Unsubscribe();
       component.OnTooltipCreated += (System.Action<HelpTooltipContentBase>) (t =>

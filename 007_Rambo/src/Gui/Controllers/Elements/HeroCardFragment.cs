@@ -36,23 +36,22 @@ namespace Rambo.Gui.Controllers.Elements
 			{
 				_heroImage.sprite = sprite;
 			});
-			bool flag = false;
-			HeroCardFragmentCountColor[] colors = _colors;
+			bool reachesThreshold = false;
 			// Every threshold at or below the count is applied in array order, so the last match
 			// wins; order entries by ascending Min. With thresholds 0, 10, 50 and count 20, the
 			// colour for 10 is used.
-			foreach (HeroCardFragmentCountColor heroCardFragmentCountColor in colors)
+			foreach (HeroCardFragmentCountColor heroCardFragmentCountColor in _colors)
 			{
 				if (count >= heroCardFragmentCountColor.Min)
 				{
-					flag = true;
+					reachesThreshold = true;
 					_countText.color = heroCardFragmentCountColor.Color;
 				}
 			}
 			_countText.text = "x" + count;
 			_typeText.text = heroDef.name.Localize();
 			// The count is hidden when it is below every threshold.
-			_countText.gameObject.SetActive(flag);
+			_countText.gameObject.SetActive(reachesThreshold);
 		}
 
 		private void OnDestroy()

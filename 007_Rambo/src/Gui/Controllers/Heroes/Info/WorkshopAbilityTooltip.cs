@@ -50,14 +50,14 @@ namespace Rambo.Gui.Controllers.Heroes.Info
       {
         var descriptions = HeroAbilitiesHelper.GetHeroAbilityEffectDescriptions(logic, effect, false);
 
-        foreach (var str in descriptions)
+        foreach (var effectDescription in descriptions)
         {
           var desc = _description.gameObject.InstantiateInParent(_descriptionContainer, false);
           var texts = desc.GetComponentsInChildren<Text>();
           // The row prefab has to hold at least two Text children: the first is the label, the
           // second the value.
-          texts[0].text = str.Key;
-          texts[1].text = str.Value;
+          texts[0].text = effectDescription.Key;
+          texts[1].text = effectDescription.Value;
         }
       }
 
