@@ -295,7 +295,7 @@ namespace Rambo.Gui.Controllers
       // only eligible one. The Count < 1 branch can never hold alongside Count > 0.
       if ((UnityEngine.Object) this.HeroCard != (UnityEngine.Object) null && this.HeroCard.Hero != null && availableHeroes.Count > 0 && (availableHeroes.Count == 1 && availableHeroes.Contains(this.HeroId) || availableHeroes.Count < 1))
       {
-        this._guiManager.ShowWarning(this._tabsManager.SelectedTab == 3 ? "boostherodialog_no_more_rare_hero_available".Localize() : "boostherodialog_no_more_hero_available".Localize());
+        this._guiManager.ShowWarning((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill ? "boostherodialog_no_more_rare_hero_available".Localize() : "boostherodialog_no_more_hero_available".Localize());
       }
       else
       {
@@ -303,7 +303,7 @@ namespace Rambo.Gui.Controllers
         {
           // Outside the tutorial, a pending skill on the current tab blocks changing hero. On the
           // RareSkill tab, a player with no rare heroes is offered to create one.
-          if (this._tabsManager.SelectedTab == 2)
+          if ((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.SkillSlots)
           {
             if (this.GetHeroWithNotAppliedSlotSkill() != -1)
             {
@@ -311,7 +311,7 @@ namespace Rambo.Gui.Controllers
               return;
             }
           }
-          else if (this._tabsManager.SelectedTab == 3)
+          else if ((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill)
           {
             if (this.GetHeroWithNotAppliedRareSkill() != -1)
             {
@@ -339,7 +339,7 @@ namespace Rambo.Gui.Controllers
             bool selectable = heroData != null && heroData.HeroId != this.HeroId;
             // On the RareSkill tab, the selection list is narrowed to rare heroes. The current
             // hero is always excluded.
-            if (selectable && this._tabsManager.SelectedTab == 3)
+            if (selectable && (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill)
             {
               Hero hero = this._logic.Data.self.heroes[heroData.HeroId];
               selectable = this._logic.Queries.Heroes.CheckRareHero(hero.defId, false);
@@ -419,7 +419,7 @@ namespace Rambo.Gui.Controllers
         this._sortedHeroes.Clear();
         this._sortedHeroes = (List<int>) null;
       }
-      if (this._tabsManager.SelectedTab == 3)
+      if ((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill)
         this._sortedHeroes = new List<int>((IEnumerable<int>) this._dataCenter.HeroesModel.Heroes.Where<KeyValuePair<int, HeroModel>>((Func<KeyValuePair<int, HeroModel>, bool>) (x => x.Value.HeroRareType == "rare")).ToDictionary<KeyValuePair<int, HeroModel>, int, HeroModel>((Func<KeyValuePair<int, HeroModel>, int>) (y => y.Key), (Func<KeyValuePair<int, HeroModel>, HeroModel>) (y => y.Value)).Keys);
       else
         this._sortedHeroes = new List<int>((IEnumerable<int>) this._dataCenter.HeroesModel.Heroes.Keys);
@@ -491,13 +491,13 @@ namespace Rambo.Gui.Controllers
       // applied.
       if (!this._dataCenter.Tutorial.IsTutorActive)
       {
-        if (this._tabsManager.SelectedTab == 2)
+        if ((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.SkillSlots)
         {
           int heroWithNotAppliedSlotSkill = this.GetHeroWithNotAppliedSlotSkill();
           if (heroWithNotAppliedSlotSkill != -1)
             this.SetHero(heroWithNotAppliedSlotSkill);
         }
-        else if (this._tabsManager.SelectedTab == 3)
+        else if ((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill)
         {
           int heroWithNotAppliedRareSkill = this.GetHeroWithNotAppliedRareSkill();
           if (heroWithNotAppliedRareSkill != -1)
@@ -525,7 +525,7 @@ namespace Rambo.Gui.Controllers
 
     private void ShowNoHeroHint()
     {
-      bool rare = this._tabsManager.SelectedTab == 3;
+      bool rare = (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill;
       this._heroCard.Init(this._dataCenter, this._logic, (HeroCardElement.Data) null, this._guiManager, true, false, rare, true);
       this._heroCard.ShowHint((string) (rare ? "choose_rare_hero_short".Localize().ToUpperInvariant() : "choose_hero".Localize()), (string) (rare ? "boost_hero_dialog_choose_rare_hero".Localize() : "boost_hero_dialog_choose_hero".Localize()));
     }

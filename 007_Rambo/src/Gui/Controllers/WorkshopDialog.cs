@@ -111,7 +111,7 @@ namespace Rambo.Gui.Controllers
             {
                 // Pushes the selection back to the craft tab, index 0, so the tab strip does not
                 // show abilities as selected.
-                _tabsManager.SelectTab(0);
+                _tabsManager.SelectTab((int)WorkshopTabs.Craft);
                 _guiManager.ShowAlert(WorkshopLocale.AbilitiesTabLockedWarning.Key.Localize(_workshopModel.GetAbilitiesTabUnlockLevel() + 1));
                 return;
             }
