@@ -22,7 +22,7 @@ namespace Rambo.Gui
         /// <summary>
         /// The extra arguments are unused; the logic only supplies the service container.
         /// </summary>
-        public OpenChestTask(ISharedLogic logic, IGuiManager guiManager, IDataCenter dataCenter) : this((IContainerDependent)logic)
+        public OpenChestTask(ISharedLogic logic, IGuiManager guiManager, IDataCenter dataCenter) : this(logic)
         {
 
         }

@@ -110,9 +110,7 @@ namespace Rambo.Gui
 
             // Instantiate is called with no parent; the caller sets the position in the hierarchy
             // afterwards.
-            var gui = UnityEngine.Object.Instantiate(prefabAsset) as GameObject;
-
-            return gui;
+            return UnityEngine.Object.Instantiate(prefabAsset);
         }
 
         private IResourceStorage GetResourceSystem()

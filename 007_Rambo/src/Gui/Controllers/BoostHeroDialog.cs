@@ -62,7 +62,7 @@ namespace Rambo.Gui.Controllers
       {
         // A sorter passed in by the tutorial replaces the default sacrifice ordering for victim
         // heroes.
-        this._sacrifaceHeroesSorter = tutorialSacrifaceHeroesSorter ?? (MetaComparer<int>) new SacrificeHeroItemsComparer(this._dataCenter);
+        this._sacrifaceHeroesSorter = tutorialSacrifaceHeroesSorter ?? new SacrificeHeroItemsComparer(this._dataCenter);
         if (!this._dataCenter.Tutorial.IsTutorActive)
         {
           // With no hero given (null or -1), the dialog opens on a hero with a pending slot skill
@@ -99,22 +99,22 @@ namespace Rambo.Gui.Controllers
         // Tab contents are wired after the hero is set, so each SetEnv call receives the final
         // HeroId.
         this._group = new GameObjectsGroup(this._boostContent.gameObject, this._fuseContent.gameObject, this._skillSlotsContent.gameObject, this._rareSkillContent.gameObject);
-        this._boostContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, (HeroSelectionDialog) this);
-        this._boostContent.NeedUpdate += (Action) (() => this.UpdateXContent((HeroBoostDialogContent) this._boostContent));
+        this._boostContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, this);
+        this._boostContent.NeedUpdate += () => this.UpdateXContent(this._boostContent);
         this._boostContent.IncreaseChanged += new Action<int, int>(this.OnIncreaseChanged);
-        this._fuseContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, (HeroSelectionDialog) this);
-        this._fuseContent.NeedUpdate += (Action) (() => this.UpdateXContent((HeroBoostDialogContent) this._fuseContent));
+        this._fuseContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, this);
+        this._fuseContent.NeedUpdate += () => this.UpdateXContent(this._fuseContent);
         this._fuseContent.Init();
-        this._skillSlotsContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, (HeroSelectionDialog) this);
-        this._skillSlotsContent.NeedUpdate += (Action) (() => this.UpdateXContent((HeroBoostDialogContent) this._skillSlotsContent));
-        this._rareSkillContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, (HeroSelectionDialog) this);
-        this._rareSkillContent.NeedUpdate += (Action) (() => this.UpdateXContent((HeroBoostDialogContent) this._rareSkillContent));
+        this._skillSlotsContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, this);
+        this._skillSlotsContent.NeedUpdate += () => this.UpdateXContent(this._skillSlotsContent);
+        this._rareSkillContent.SetEnv(this.HeroId, this._guiManager, this._dataCenter, this._logic, this);
+        this._rareSkillContent.NeedUpdate += () => this.UpdateXContent(this._rareSkillContent);
         this._heroSkillDiscountTag.gameObject.SetActive(this._dataCenter.SalesModel.GetActiveSkillRerandomSale() != null);
         // Selecting the tab fires its click handler. That handler calls InitTab, which assigns
         // _content, so _content stays null until this call.
         this._tabsManager.SelectTab((int) tabIndx);
         // The shown maximum is maxRandomSkillLevel + 1; for example, a value of 4 displays 5.
-        this._newTalent.text = string.Format((string) "new_talent_max_level".Localize(), (object) (this._logic.Defs.commonVariables.maxRandomSkillLevel + 1));
+        this._newTalent.text = string.Format((string) "new_talent_max_level".Localize(), this._logic.Defs.commonVariables.maxRandomSkillLevel + 1);
       }
     }
 
@@ -201,19 +201,19 @@ namespace Rambo.Gui.Controllers
       // dialog and shows the prompt instead.
       if (dataCenter.PlayerModel.MercenaryCenterLevel >= 0)
         return false;
-      Action gotoMercCenter = (Action) (() => guiManager.TryGetOrCreate<ScreenPlayerMarket>(Elravan.Gui.DisplayMode.Screen, true).Init(MarketType.Support, "mercenaryCenter"));
+      Action gotoMercCenter = () => guiManager.TryGetOrCreate<ScreenPlayerMarket>(Elravan.Gui.DisplayMode.Screen, true).Init(MarketType.Support, "mercenaryCenter");
       // This is captured when the prompt is shown, not when Yes is pressed. Yes goes straight to
       // the market, or returns home first and then opens it.
       bool onPrimaryMap = dataCenter.MapModel.IsPrimaryOwnedMap() && GameStateTools.IsLocation(GameStateManager.GameState);
       SimpleDialog simpleDialog = guiManager.ShowDialog<SimpleDialog>(true, false);
       simpleDialog.InitYesNoDialog("boost_hero_dialog_title".Localize(), "boost_hero_dialog_required_merc_center".Localize(), "goto_button".Localize(), "cancel_button".Localize());
-      simpleDialog.OnYesCallback += (Action) (() =>
+      simpleDialog.OnYesCallback += () =>
       {
         if (onPrimaryMap)
           gotoMercCenter();
         else
           GameStateManager.ReturnHome(gotoMercCenter);
-      });
+      };
       return true;
     }
 
@@ -222,7 +222,7 @@ namespace Rambo.Gui.Controllers
       // When the mercenary center is missing, the player gets the go-to prompt instead of this
       // dialog, and the caller receives null.
       if (BoostHeroDialog.GotoUnavailableMercCenter(dataCenter, guiManager))
-        return (BoostHeroDialog) null;
+        return null;
       return guiManager.ShowDialog<BoostHeroDialog>(true, closeOtherDialogs);
     }
 
@@ -233,7 +233,7 @@ namespace Rambo.Gui.Controllers
       if (this._sortedHeroes != null)
       {
         this._sortedHeroes.Clear();
-        this._sortedHeroes = (List<int>) null;
+        this._sortedHeroes = null;
       }
       // Handlers added to the contents in Init are detached here so they do not call into this
       // disposed dialog.
@@ -263,11 +263,11 @@ namespace Rambo.Gui.Controllers
     {
       SimpleDialog simpleDialog = this._guiManager.ShowDialog<SimpleDialog>(true, false);
       simpleDialog.InitYesNoDialog("rare_hero_needed".Localize(), "create_rare_hero_question".Localize(), "goto_button".Localize(), "cancel_button".Localize());
-      simpleDialog.OnYesCallback += (Action) (() =>
+      simpleDialog.OnYesCallback += () =>
       {
         this.Close();
         GuiManagerTools.ShowRareHeroDefSelectionScreen(this._guiManager, this._dataCenter);
-      });
+      };
     }
 
     private HashSet<int> GetAvailableHeroes(BoostHeroDialog.DialogTab type)
@@ -284,7 +284,7 @@ namespace Rambo.Gui.Controllers
         }
       }
       else
-        ((IEnumerable<int>) heroes.Keys).ForEach((Action<int>) (z => intSet.Add(z)));
+        heroes.Keys.ForEach(z => intSet.Add(z));
       return intSet;
     }
 
@@ -293,7 +293,7 @@ namespace Rambo.Gui.Controllers
       HashSet<int> availableHeroes = this.GetAvailableHeroes((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab);
       // The warning shows only when a hero card with a hero is present and the current hero is the
       // only eligible one. The Count < 1 branch can never hold alongside Count > 0.
-      if ((UnityEngine.Object) this.HeroCard != (UnityEngine.Object) null && this.HeroCard.Hero != null && availableHeroes.Count > 0 && (availableHeroes.Count == 1 && availableHeroes.Contains(this.HeroId) || availableHeroes.Count < 1))
+      if (this.HeroCard != null && this.HeroCard.Hero != null && availableHeroes.Count > 0 && (availableHeroes.Count == 1 && availableHeroes.Contains(this.HeroId) || availableHeroes.Count < 1))
       {
         this._guiManager.ShowWarning((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill ? "boostherodialog_no_more_rare_hero_available".Localize() : "boostherodialog_no_more_hero_available".Localize());
       }
@@ -333,7 +333,7 @@ namespace Rambo.Gui.Controllers
           ShowChests = false,
           ShowAddHero = false,
           ShowHeroBoostConsumables = false,
-          HeroFilter = (Func<ScreenHeroSelectData, bool>) (entry =>
+          HeroFilter = entry =>
           {
             HeroData heroData = entry as HeroData;
             bool selectable = heroData != null && heroData.HeroId != this.HeroId;
@@ -345,21 +345,21 @@ namespace Rambo.Gui.Controllers
               selectable = this._logic.Queries.Heroes.CheckRareHero(hero.defId, false);
             }
             return selectable;
-          }),
+          },
           HeroComparer = this._content.GetHeroComparer(),
           HeroSelectText = "boost_hero_dialog_choose_hero"
         }, true, null, false, this._content.GetHeroDisabler().GetOldfasionDisabler(), null, 0, true);
-        dialog.HeroSelect += (Action<int>) (heroId =>
+        dialog.HeroSelect += heroId =>
         {
           dialog.Close();
           // The dialog is reopened only if no BoostHeroDialog exists, which keeps two instances
           // from being open at once.
-          if (!((UnityEngine.Object) this._guiManager.TryGet<BoostHeroDialog>() == (UnityEngine.Object) null))
+          if (!(this._guiManager.TryGet<BoostHeroDialog>() == null))
             return;
           // The hero chosen on the selection screen is reopened on the same tab this dialog had
           // selected.
-          this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(new int?(heroId), (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab, (MetaComparer<int>) null);
-        });
+          this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(new int?(heroId), (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab, null);
+        };
       }
     }
 
@@ -374,7 +374,7 @@ namespace Rambo.Gui.Controllers
     {
       SimpleDialog simpleDialog = this._guiManager.ShowDialog<SimpleDialog>(true, false);
       simpleDialog.InitYesNoDialog("boost_hero_dialog_title".Localize(), "goto_base_question".Localize(), "goto_button".Localize(), "cancel_button".Localize());
-      simpleDialog.OnYesCallback += (Action) (() => GameStateManager.ReturnHome((Action) (() => this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(heroId, tabIndx, tutorialSacrifaceHeroesSorter))));
+      simpleDialog.OnYesCallback += () => GameStateManager.ReturnHome(() => this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(heroId, tabIndx, tutorialSacrifaceHeroesSorter));
     }
 
     private int GetHeroWithNotAppliedSlotSkill()
@@ -417,17 +417,17 @@ namespace Rambo.Gui.Controllers
       if (this._sortedHeroes != null)
       {
         this._sortedHeroes.Clear();
-        this._sortedHeroes = (List<int>) null;
+        this._sortedHeroes = null;
       }
       if ((BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill)
-        this._sortedHeroes = new List<int>((IEnumerable<int>) this._dataCenter.HeroesModel.Heroes.Where<KeyValuePair<int, HeroModel>>((Func<KeyValuePair<int, HeroModel>, bool>) (x => x.Value.HeroRareType == "rare")).ToDictionary<KeyValuePair<int, HeroModel>, int, HeroModel>((Func<KeyValuePair<int, HeroModel>, int>) (y => y.Key), (Func<KeyValuePair<int, HeroModel>, HeroModel>) (y => y.Value)).Keys);
+        this._sortedHeroes = new List<int>(this._dataCenter.HeroesModel.Heroes.Where<KeyValuePair<int, HeroModel>>(x => x.Value.HeroRareType == "rare").ToDictionary<KeyValuePair<int, HeroModel>, int, HeroModel>(y => y.Key, y => y.Value).Keys);
       else
-        this._sortedHeroes = new List<int>((IEnumerable<int>) this._dataCenter.HeroesModel.Heroes.Keys);
+        this._sortedHeroes = new List<int>(this._dataCenter.HeroesModel.Heroes.Keys);
       this._currentHeroIdKeeper = new CycleCounter(this._sortedHeroes.Count, 0);
       // Sorting only happens when there are two or more entries. The counter was sized beforehand,
       // and the sort does not change the count.
       if (this._sortedHeroes.Count > 1)
-        this._sortedHeroes.Sort((IComparer<int>) new HeroItemsComparer(this._dataCenter));
+        this._sortedHeroes.Sort(new HeroItemsComparer(this._dataCenter));
       if (this.HeroId > -1)
         this._currentHeroIdKeeper.Set(this._sortedHeroes.IndexOf(this.HeroId));
       this.UpdatePrevNextButtons();
@@ -526,32 +526,32 @@ namespace Rambo.Gui.Controllers
     private void ShowNoHeroHint()
     {
       bool rare = (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab == BoostHeroDialog.DialogTab.RareSkill;
-      this._heroCard.Init(this._dataCenter, this._logic, (HeroCardElement.Data) null, this._guiManager, true, false, rare, true);
+      this._heroCard.Init(this._dataCenter, this._logic, null, this._guiManager, true, false, rare, true);
       this._heroCard.ShowHint((string) (rare ? "choose_rare_hero_short".Localize().ToUpperInvariant() : "choose_hero".Localize()), (string) (rare ? "boost_hero_dialog_choose_rare_hero".Localize() : "boost_hero_dialog_choose_hero".Localize()));
     }
 
     [EventHandler]
     private void OnBoostTabClicked()
     {
-      this.InitTab((string) "hero_boost_dialog_level_up_title".Localize(), (HeroBoostDialogContent) this._boostContent);
+      this.InitTab((string) "hero_boost_dialog_level_up_title".Localize(), this._boostContent);
     }
 
     [EventHandler]
     private void OnFuseTabClicked()
     {
-      this.InitTab((string) "hero_boost_dialog_fuse_title".Localize(), (HeroBoostDialogContent) this._fuseContent);
+      this.InitTab((string) "hero_boost_dialog_fuse_title".Localize(), this._fuseContent);
     }
 
     [EventHandler]
     private void OnSkillSlotsTabClicked()
     {
-      this.InitTab((string) "hero_skill_slots_tab_title".Localize(), (HeroBoostDialogContent) this._skillSlotsContent);
+      this.InitTab((string) "hero_skill_slots_tab_title".Localize(), this._skillSlotsContent);
     }
 
     [EventHandler]
     private void OnRareSkillTabClicked()
     {
-      this.InitTab((string) "rare_skill_tab_title".Localize(), (HeroBoostDialogContent) this._rareSkillContent);
+      this.InitTab((string) "rare_skill_tab_title".Localize(), this._rareSkillContent);
     }
 
     private void InitTab(string titleText, HeroBoostDialogContent content)
@@ -559,14 +559,14 @@ namespace Rambo.Gui.Controllers
       this._titleText.text = titleText.ToUpperInvariant();
       this._content = content;
       // Only the GameObject of the chosen content stays active in the group.
-      this._group.SetActive((Func<GameObject, bool>) (go => (UnityEngine.Object) go == (UnityEngine.Object) this._content.gameObject));
+      this._group.SetActive(go => go == this._content.gameObject);
       this.UpdateXContent(content);
     }
 
     public override void OnContainerSet()
     {
       base.OnContainerSet();
-      this.Use<IEventDispatcher>().Subscribe<ActivatedFeaturesChanged>((IEventSubscriber) this, new Action<ActivatedFeaturesChanged>(this.OnActivatedFeaturesChanged));
+      this.Use<IEventDispatcher>().Subscribe<ActivatedFeaturesChanged>(this, new Action<ActivatedFeaturesChanged>(this.OnActivatedFeaturesChanged));
     }
 
     private void OnActivatedFeaturesChanged(ActivatedFeaturesChanged parameters)

@@ -488,7 +488,7 @@ namespace Rambo.Gui.Controllers
                 var hero = _logic.Data.self.heroes[_heroId];
                 // The hero's name key gets "_genitive" appended so the warning uses the
                 // grammatical case the text needs.
-                d.InitYesNoDialog("boost_hero_dialog_title".Localize(), "boost_hero_dialog_warning_heroes_selected".Localize(((_logic.Defs.heroes[hero.defId] as UnitDefBase).name + "_genitive").Localize()), "ok_button".Localize(), "cancel_button".Localize());
+                d.InitYesNoDialog("boost_hero_dialog_title".Localize(), "boost_hero_dialog_warning_heroes_selected".Localize((_logic.Defs.heroes[hero.defId].name + "_genitive").Localize()), "ok_button".Localize(), "cancel_button".Localize());
                 d.OnYesCallback += DoBoost;
                 return;
             }

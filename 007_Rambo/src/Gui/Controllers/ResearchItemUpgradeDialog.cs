@@ -201,7 +201,7 @@ namespace Rambo.Gui.Controllers
         public void OnInstantUpgradeClicked()
         {
             var cost = GetInstantUpgradeCost();
-            var real = (int)cost.GetResource("real");
+            var real = cost.GetResource("real");
 
             var dialog = _guiManager.ShowDialog<SimpleDialog>(true);
             dialog.InitOkDialog("instant_upgrade_label".Localize(), "instant_upgrade_dialog_question".Localize(_name.Localize(), real.SplitNumber()), real.ToString().AsLocalized(), false);
@@ -243,7 +243,7 @@ namespace Rambo.Gui.Controllers
                     lackPostfix = "research_in_progress_and_res_required_question";
                 }
 
-                var real = (int)cost.GetResource("real");
+                var real = cost.GetResource("real");
 
                 var dialog = _guiManager.ShowDialog<SimpleDialog>(true);
                 dialog.InitOkDialog(lackPrefix.Localize(), lackPostfix.Localize(real.SplitNumber()), real.ToString().AsLocalized());

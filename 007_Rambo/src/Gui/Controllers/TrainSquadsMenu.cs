@@ -118,7 +118,7 @@ namespace Rambo.Gui.Controllers
 		public void OnStrengthenSquads()
 		{
 			var vmFactory = new ViewModelFactory();
-			((IContainerDependent)_guiManager).ShareContainer(vmFactory);
+			_guiManager.ShareContainer(vmFactory);
 			StrengthenSquadsDialogViewModel viewModel = vmFactory.CreateViewModel<StrengthenSquadsDialogViewModel>();
 
 			_guiManager.ShowDialog<StrengthenSquadsDialogView>(false, false, viewModel);

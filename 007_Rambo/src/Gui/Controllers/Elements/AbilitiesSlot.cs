@@ -61,7 +61,7 @@ namespace Rambo.Gui.Controllers.Elements
       // sprite is loaded here.
       if (this.State != AbilitiesSlot.SlotState.Filled)
         this.SetIcon(this._spritesMap[slotState]);
-      if (!((UnityEngine.Object) this._setIcon != (UnityEngine.Object) null))
+      if (!(this._setIcon != null))
         return;
       this._setIcon.gameObject.SetActive(this.State == AbilitiesSlot.SlotState.Filled);
     }
@@ -99,7 +99,7 @@ namespace Rambo.Gui.Controllers.Elements
       // The card icon's loader is no longer referenced after that.
       this._loader = ResourceStorage.Instance.Get<Sprite>(logic.Defs.heroAbilityCards[defId].icon);
       this._loader.GetAsset(new Action<Sprite>(this.SetIcon));
-      if ((UnityEngine.Object) this._setIcon != (UnityEngine.Object) null)
+      if (this._setIcon != null)
       {
         string setId = logic.Defs.heroAbilityCards[defId].setId;
         bool hasSet = !string.IsNullOrEmpty(setId);
@@ -110,15 +110,15 @@ namespace Rambo.Gui.Controllers.Elements
         {
           HeroAbilitySetBonusDef setBonusDef = logic.Defs.heroAbilitySetBonuses[setId];
           this._loader = ResourceStorage.Instance.Get<Sprite>(setBonusDef.icon + "_small");
-          this._loader.GetAsset((Action<Sprite>) (s =>
+          this._loader.GetAsset(s =>
           {
             // The callback can run after the slot is destroyed, so the Unity null check guards the
             // access.
-            if (!((UnityEngine.Object) this._setIcon != (UnityEngine.Object) null))
+            if (!(this._setIcon != null))
               return;
             this._setIcon.sprite = s;
             this._setIcon.gameObject.SetActive(true);
-          }));
+          });
         }
       }
       if (this.Inserted == null)
@@ -132,12 +132,12 @@ namespace Rambo.Gui.Controllers.Elements
     /// </summary>
     public void SetLevel(int level, int maxLevel)
     {
-      if ((UnityEngine.Object) this._level == (UnityEngine.Object) null)
+      if (this._level == null)
         return;
       if (level >= 0)
       {
         this._level.SetActive(true);
-        this._levelValue.text = maxLevel > level ? string.Format("{0}/{1}", (object) Formatter.ToRoman(level + 1), (object) Formatter.ToRoman(maxLevel + 1)) : Formatter.ToRoman(level + 1);
+        this._levelValue.text = maxLevel > level ? string.Format("{0}/{1}", Formatter.ToRoman(level + 1), Formatter.ToRoman(maxLevel + 1)) : Formatter.ToRoman(level + 1);
       }
       else
         this._level.SetActive(false);
@@ -145,9 +145,9 @@ namespace Rambo.Gui.Controllers.Elements
 
     private void SetIcon(Sprite sprite)
     {
-      if ((UnityEngine.Object) this._icon == (UnityEngine.Object) null)
+      if (this._icon == null)
         return;
-      this._icon.gameObject.SetActive((UnityEngine.Object) sprite != (UnityEngine.Object) null);
+      this._icon.gameObject.SetActive(sprite != null);
       this._icon.sprite = sprite;
       if (this.SetNativeSize)
         this._icon.SetNativeSize();
@@ -160,7 +160,7 @@ namespace Rambo.Gui.Controllers.Elements
     {
       // The colour key has the form "<type>_<state>", for example "attack_Filled". Every
       // combination in use needs an entry in the colours map.
-      string nameColor = string.Format("{0}_{1}", (object) this.SlotType, (object) this.State);
+      string nameColor = string.Format("{0}_{1}", this.SlotType, this.State);
       Color color = this._colorsMap[nameColor];
       this._slotType.color = color;
       this.TrySetFrameEffectStateColor(color);
@@ -169,7 +169,7 @@ namespace Rambo.Gui.Controllers.Elements
     private void TrySetFrameEffectStateColor(Color color)
     {
       GuiEffectState component = this._slotType.gameObject.GetComponent<GuiEffectState>();
-      if ((UnityEngine.Object) component == (UnityEngine.Object) null)
+      if (component == null)
         return;
       component.SetOriginalColor(color);
     }
@@ -183,11 +183,11 @@ namespace Rambo.Gui.Controllers.Elements
       if (this.SlotItem == null)
         return;
       AbilitiesSlot.AbilitiesSlotItem removedItem = this.SlotItem;
-      this.SlotItem = (AbilitiesSlot.AbilitiesSlotItem) null;
+      this.SlotItem = null;
       this.State = AbilitiesSlot.SlotState.Empty;
-      if ((UnityEngine.Object) this._icon != (UnityEngine.Object) null)
+      if (this._icon != null)
         this._icon.gameObject.SetActive(false);
-      if ((UnityEngine.Object) this._level != (UnityEngine.Object) null)
+      if (this._level != null)
         this._level.SetActive(false);
       if (defaultSlotTypeFrame)
         this.Init(this._logic, AbilitiesSlot.SlotAbilityType.all.ToString(), this.State.ToString());
@@ -230,7 +230,7 @@ namespace Rambo.Gui.Controllers.Elements
     /// </summary>
     public void ClearOnClickCallback()
     {
-      this.ActionClicked = (Action<AbilitiesSlot>) null;
+      this.ActionClicked = null;
     }
 
     /// <summary>
@@ -242,15 +242,15 @@ namespace Rambo.Gui.Controllers.Elements
       if (this._loader != null)
       {
         this._loader.Dispose();
-        this._loader = (IResource<Sprite>) null;
+        this._loader = null;
       }
-      this.SlotItem = (AbilitiesSlot.AbilitiesSlotItem) null;
-      this.ActionClicked = (Action<AbilitiesSlot>) null;
-      this.Inserted = (Action<AbilitiesSlot.AbilitiesSlotItem>) null;
-      this.Removed = (Action<AbilitiesSlot.AbilitiesSlotItem>) null;
-      if (!((UnityEngine.Object) this != (UnityEngine.Object) null))
+      this.SlotItem = null;
+      this.ActionClicked = null;
+      this.Inserted = null;
+      this.Removed = null;
+      if (!(this != null))
         return;
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.Destroy(this.gameObject);
     }
 
     /// <summary>

@@ -36,12 +36,12 @@ namespace Rambo.Gui.Controllers.Elements
       if (!hasCallback)
         return;
       component.Unsubscribe();
-      component.OnTooltipCreated += (System.Action<HelpTooltipContentBase>) (t =>
+      component.OnTooltipCreated += t =>
       {
         // A tooltip of another content type reaches the callback as null.
         AbilityBonusTooltip abilityBonusTooltip = t as AbilityBonusTooltip;
         onTooltipCreated(abilityBonusTooltip);
-      });
+      };
     }
 
     public void DesaturateIcon(bool enable = true)
@@ -67,7 +67,7 @@ namespace Rambo.Gui.Controllers.Elements
     {
       if (this._loader != null)
         this._loader.Dispose();
-      this._loader = (IResource<Sprite>) null;
+      this._loader = null;
     }
   }
 }

@@ -147,7 +147,7 @@ namespace Rambo.Gui.Controllers.Elements
             {
                 StopCoroutine(_blinkCoroutine);
             }
-            _blinkCoroutine = StartCoroutine(Blink(color, (int)2));
+            _blinkCoroutine = StartCoroutine(Blink(color, 2));
         }
 
         private IEnumerator Blink(Color color, int blinkCount)

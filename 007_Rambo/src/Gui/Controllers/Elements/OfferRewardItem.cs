@@ -64,7 +64,7 @@ namespace Rambo.Gui.Controllers.Elements
 
             // The skill description is built for the current fusion count unless a description key
             // overrides it.
-            var desc = descId == null ? heroDef.skillId.GetSkillDescription((int) count, false, logic, true, null) : descId.Localize();
+            var desc = descId == null ? heroDef.skillId.GetSkillDescription(count, false, logic, true, null) : descId.Localize();
             _stackableDescBack.gameObject.SetActive(true);
             // Hero rewards always use the detailed layout, so the stackable description set next
             // lands in the visible layout.
@@ -74,7 +74,7 @@ namespace Rambo.Gui.Controllers.Elements
             // The Hero child is found by name under the detailed layout, so renaming it in the
             // prefab breaks this lookup.
             _detailed.transform.Find("Hero").gameObject.SetActive(true);
-            _heroStars.Init((int) count, TextAnchor.UpperRight, new Vector2(16f, 16f));
+            _heroStars.Init(count, TextAnchor.UpperRight, new Vector2(16f, 16f));
             _heroIcon.SetLoadableSprite(heroDef.smallIcon);
         }
         

@@ -377,7 +377,7 @@ namespace Rambo.Gui.Controllers.Heroes
         
         public ICarouselItem<WorkshopAbilitiesCardData> Create(RectTransform parent)
         {
-            var element = _elementPrefab.gameObject.InstantiateInParent<WorkshopAbilitiesCardElement>((Transform)parent);
+            var element = _elementPrefab.gameObject.InstantiateInParent<WorkshopAbilitiesCardElement>(parent);
             _carouselItems.Add(element);
             
             element.SetCommonEnvironment(_logic);
@@ -810,7 +810,7 @@ namespace Rambo.Gui.Controllers.Heroes
                     slots[i].Highlight(!validSlotsIndxs.Contains(i));
                 }
                 _guiManager.ShowAlert("abilities_insert_all_set_invalid_slot_type_warning".Localize());
-            } : (Action) null;
+            } : null;
 
             // This assumes a selected slot. A null value throws here.
             AbilitiesSlot selectedSlot = _slotsController.GetSlot(_selectedSlot.Value);

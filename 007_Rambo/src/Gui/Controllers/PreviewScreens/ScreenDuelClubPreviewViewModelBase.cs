@@ -72,8 +72,8 @@ namespace Rambo.Gui.Controllers.PreviewScreens
         public override void OnContainerSet()
         {
             base.OnContainerSet();
-            Use<IEventDispatcher>().Subscribe<MiniGameStageChanged>((IEventSubscriber)this, OnMiniGameStageChanged);
-            Use<IEventDispatcher>().Subscribe<MiniGameDestroyed>((IEventSubscriber)this, OnMiniGameDestroyed);
+            Use<IEventDispatcher>().Subscribe<MiniGameStageChanged>(this, OnMiniGameStageChanged);
+            Use<IEventDispatcher>().Subscribe<MiniGameDestroyed>(this, OnMiniGameDestroyed);
         }
 
         /// <summary>

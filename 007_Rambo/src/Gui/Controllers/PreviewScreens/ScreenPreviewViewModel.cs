@@ -258,8 +258,7 @@ namespace Rambo.Gui.Controllers.PreviewScreens
 
 		protected virtual int GetWinRating()
 		{
-			var rating = (int)Logic.Queries.GetWinRating();
-			return rating;
+			return Logic.Queries.GetWinRating();
 		}
 
 		protected virtual PlayerResources GetTotalResources()

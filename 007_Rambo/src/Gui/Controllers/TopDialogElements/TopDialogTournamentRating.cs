@@ -240,7 +240,7 @@ namespace Rambo.Gui.Controllers.TopDialogElements
 		private TopPlayerGameData CreateTopPlayerData(PlayerGameData adapteeData, int place)
 		{
 			// The kind of tournament picks the row data type, which sets how the score is shown.
-			return IsRatingTournament ? new TopPlayerGameData(adapteeData, place) : (TopPlayerGameData)new TournamentPlayerGameData(adapteeData, place);
+			return IsRatingTournament ? new TopPlayerGameData(adapteeData, place) : new TournamentPlayerGameData(adapteeData, place);
 		}
 
 		private void OnTopRefreshed()
@@ -350,7 +350,7 @@ namespace Rambo.Gui.Controllers.TopDialogElements
 				}
 
 				var scrollRt = _scroller.RectTransform();
-				var itemRt = ((MonoBehaviour)item).RectTransform();
+				var itemRt = item.RectTransform();
 
 				// Centres the item in the viewport, then clamps the offset between 0 and the
 				// scrollable range.

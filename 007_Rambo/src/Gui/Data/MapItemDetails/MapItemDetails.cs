@@ -915,7 +915,7 @@ namespace Rambo.Gui.Data.MapItemDetails
 
 				// The tower DPS depends only on damage and attack time, so the next level's DPS
 				// uses the definition's attack time unchanged.
-				int dpsDif = (int)DefTools.CalculateDPS(nextLevelDef.damage, ((TowerDef)_def).attackTime) - dpsOld;
+				int dpsDif = DefTools.CalculateDPS(nextLevelDef.damage, ((TowerDef)_def).attackTime) - dpsOld;
 
 				if (dpsDif > 0)
 				{
@@ -976,7 +976,7 @@ namespace Rambo.Gui.Data.MapItemDetails
 
 				InfoDetailsIncreaseData incDPS = null;
 
-				int dpsDif = (int)DefTools.CalculateDPS(nextLevelDef.damage, ((TowerDef)_def).attackTime) - dpsOld;
+				int dpsDif = DefTools.CalculateDPS(nextLevelDef.damage, ((TowerDef)_def).attackTime) - dpsOld;
 
 				if (dpsDif > 0)
 				{

@@ -170,7 +170,7 @@ namespace Rambo.Gui.Controllers.Clans.Headhunting
 
         public long ResetTimer
         {
-            get { return (long)DataCenter.HeadhuntingModel.GetCurrentResetTime(_baseId); }
+            get { return DataCenter.HeadhuntingModel.GetCurrentResetTime(_baseId); }
         }
 
         /// <summary>
