@@ -650,21 +650,21 @@ namespace Rambo.Gui.Controllers
             if (_battleReward != null)
             {
                 // Shared formatter that shows gains with an explicit plus sign, for example "+25".
-                System.Func<long, string> func_str_from_long = (long v) => $"+{v}";
+                System.Func<long, string> formatGain = (long v) => $"+{v}";
                 if (_battleReward.rating > 0)
                 {
-                    RewardElement rewardElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
-                    rewardElement.Init(_rewardSprites.GetSprite("rating"), _battleReward.rating, 0.8f, func_str_from_long);
+                    RewardElement ratingElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                    ratingElement.Init(_rewardSprites.GetSprite("rating"), _battleReward.rating, 0.8f, formatGain);
                 }
 
                 if (_battleReward.reputation != null)
                 {
                     foreach (KeyValuePair<string, int> item in _battleReward.reputation)
                     {
-                        RewardElement rewardElement2 = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                        RewardElement reputationElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
                         // Every reputation key must have an entry in the tooltip library, or the
                         // indexer throws.
-                        rewardElement2.Init(_rewardSprites.GetSprite(item.Key), item.Value, 1f, func_str_from_long, BattleEndTooltipsLibrary.Dictionary[item.Key]);
+                        reputationElement.Init(_rewardSprites.GetSprite(item.Key), item.Value, 1f, formatGain, BattleEndTooltipsLibrary.Dictionary[item.Key]);
                     }
                 }
 
@@ -673,15 +673,15 @@ namespace Rambo.Gui.Controllers
                 // zero, so no row is added.
                 if (earnedPoints > 0)
                 {
-                    RewardElement rewardElement3 = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
-                    rewardElement3.Init(_rewardSprites.GetSprite("clanChestPoints"), earnedPoints.Value, 0.8f, func_str_from_long, BattleEndTooltipsLibrary.Dictionary["clanChestPoints"]);
+                    RewardElement clanChestPointsElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                    clanChestPointsElement.Init(_rewardSprites.GetSprite("clanChestPoints"), earnedPoints.Value, 0.8f, formatGain, BattleEndTooltipsLibrary.Dictionary["clanChestPoints"]);
                 }
 
                 int headhuntingPoints = _battleReward.clanHeadhuntingPoints.GetValueOrDefault();
                 if (headhuntingPoints > 0)
                 {
-                    RewardElement rewardElement4 = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
-                    rewardElement4.Init(_rewardSprites.GetSprite("clanHhPoints"), headhuntingPoints, 0.8f, func_str_from_long, BattleEndTooltipsLibrary.Dictionary["clanHeadhuntingPoints"]);
+                    RewardElement headhuntingPointsElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                    headhuntingPointsElement.Init(_rewardSprites.GetSprite("clanHhPoints"), headhuntingPoints, 0.8f, formatGain, BattleEndTooltipsLibrary.Dictionary["clanHeadhuntingPoints"]);
                 }
 
                 if (_battleReward.resources != null)

@@ -153,17 +153,17 @@ namespace Rambo.Gui.Controllers.Chat
 				}
 				if (_dataCenter.Chat.CurrentChannel == ChatChannel.Clan && _logic.Clan != null)
 				{
-					lanvetor.rambo.clanData.ClanMember data = null;
-					// If the member is not found, data stays null and null is passed to
+					lanvetor.rambo.clanData.ClanMember selfMember = null;
+					// If the member is not found, selfMember stays null and null is passed to
 					// ClanMemberRole.Create.
-					_logic.Clan.members.TryGetValue(_logic.Data.self.userId, out data);
-					ClanMemberRole right = ClanMemberRole.Create(data);
+					_logic.Clan.members.TryGetValue(_logic.Data.self.userId, out selfMember);
+					ClanMemberRole selfRole = ClanMemberRole.Create(selfMember);
 					if (!string.IsNullOrEmpty(_message.UserId))
 					{
-						lanvetor.rambo.clanData.ClanMember data2 = null;
-						_logic.Clan.members.TryGetValue(_message.UserId, out data2);
-						ClanMemberRole right2 = ClanMemberRole.Create(data2);
-						if (right.CanRemove(right2))
+						lanvetor.rambo.clanData.ClanMember authorMember = null;
+						_logic.Clan.members.TryGetValue(_message.UserId, out authorMember);
+						ClanMemberRole authorRole = ClanMemberRole.Create(authorMember);
+						if (selfRole.CanRemove(authorRole))
 						{
 							tooltipButtons.Add(new ButtonCallbackEntry("clan_button_remove_member".Localize(), OnRemove));
 						}
@@ -481,26 +481,26 @@ namespace Rambo.Gui.Controllers.Chat
 		{
 			if (_message.MentionedUser != null && _message.MentionedUser.UserId != null)
 			{
-				string arg = $"@{_message.MentionedUser.Name},";
-				string arg2;
+				string mention = $"@{_message.MentionedUser.Name},";
+				string colorHex;
 				if (isHighlight)
 				{
-					arg2 = ColorUtility.ToHtmlStringRGBA(Color.white);
+					colorHex = ColorUtility.ToHtmlStringRGBA(Color.white);
 				}
 				else if (_message.isCurrUserMentioned)
 				{
 					// Mention id "0" is the clan-wide mention and gets its own color. Any other id
 					// uses the personal mention color.
-					arg2 = ((!(_message.MentionedUser.UserId == _clanMentionId)) ? ColorUtility.ToHtmlStringRGBA(_colorsMap["UserMentioned"]) : ColorUtility.ToHtmlStringRGBA(_colorsMap["ClanMemberMentioned"]));
+					colorHex = ((!(_message.MentionedUser.UserId == _clanMentionId)) ? ColorUtility.ToHtmlStringRGBA(_colorsMap["UserMentioned"]) : ColorUtility.ToHtmlStringRGBA(_colorsMap["ClanMemberMentioned"]));
 				}
 				else
 				{
 					Color? color = GetColor(_message.MessageColorId);
-					arg2 = ColorUtility.ToHtmlStringRGBA(color ?? _colorsMap["TextDefault"]);
+					colorHex = ColorUtility.ToHtmlStringRGBA(color ?? _colorsMap["TextDefault"]);
 				}
 				// The text is rebuilt from the raw message text each time, so repeated calls don't
 				// stack mention prefixes. It replaces any text set earlier in Init.
-				_text.text = string.Format("<color=#{0}><b>{1}</b></color>{2}", arg2, arg, _message.Text);
+				_text.text = string.Format("<color=#{0}><b>{1}</b></color>{2}", colorHex, mention, _message.Text);
 			}
 		}
 

@@ -208,7 +208,7 @@ public class HeroExpertiseController : GuiView<ViewModelBase>
 
     public static void ShowHeroExpertiseLevelChangedWarning(int level, Hero hero, IGuiManager guiManager, Rambo.SharedLogic.ISharedLogic logic)
     {
-        HeroDef hero1 = logic.Defs.heroes[hero.defId];
+        HeroDef heroDef = logic.Defs.heroes[hero.defId];
 
         guiManager.ShowWarning("expertise_level_changed".Localize(level + 1), 0.5f);
 
@@ -229,7 +229,7 @@ public class HeroExpertiseController : GuiView<ViewModelBase>
         {
             // Only the damage difference between the old and new level is converted to DPS; a
             // warning is shown only when the gain is positive.
-            int realDPSUp = DefTools.CalculateDPS(hero1, newHpDmg.damage - oldHpDmg.damage);
+            int realDPSUp = DefTools.CalculateDPS(heroDef, newHpDmg.damage - oldHpDmg.damage);
 
             if (realDPSUp > 0)
                 guiManager.ShowWarning("hero_expertise_level_damage_bonus_message".Localize(realDPSUp), 0.5f);

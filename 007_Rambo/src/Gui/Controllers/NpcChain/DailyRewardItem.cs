@@ -219,9 +219,9 @@ namespace Rambo.Gui.Controllers.NpcChain
       // starts from the claimed colours.
       GuiEffect.Reset(this.gameObject, this);
       this._claimText.color = _colorsMap["claimedLabelColor"];
-      GuiEffectState component1 = this._claimText.GetComponent<GuiEffectState>();
-      if (component1 != null)
-        component1.SetOriginalColor(_colorsMap["claimedLabelColor"]);
+      GuiEffectState claimTextEffectState = this._claimText.GetComponent<GuiEffectState>();
+      if (claimTextEffectState != null)
+        claimTextEffectState.SetOriginalColor(_colorsMap["claimedLabelColor"]);
       GuiEffect.DesaturateEnable(true, this.gameObject, this, false, null);
     }
 
