@@ -77,13 +77,13 @@ namespace Rambo.Gui.Controllers
         }
 
         /// <summary>
-        /// The numbers passed with each badge are weights handed to the view model, for example 70
-        /// for upgrade sales and 140 for the gem sale.
+        /// The numbers passed with each badge are weights handed to the view model, for example
+        /// BUILDING_SALE (70) for upgrade sales and GEM_SALE (140) for the gem sale.
         /// </summary>
         private void TryCreateSales(SalesModel salesModel)
         {
             IIndicatorView indicatorView = CreateSaleIndicator<SaleIndicatorView>(
-                salesModel.GetActiveUpgradeSale(), "sale_upgrade", 70);
+                salesModel.GetActiveUpgradeSale(), "sale_upgrade", WeightConstants.BUILDING_SALE);
             if (indicatorView != null)
                 _saleViews.Add(indicatorView);
 
@@ -93,12 +93,12 @@ namespace Rambo.Gui.Controllers
                 _saleViews.Add(indicatorView);
 
             indicatorView = CreateSaleIndicator<SaleIndicatorView>(
-                salesModel.GetActiveSkillRerandomSale(), "sale_skills", 100);
+                salesModel.GetActiveSkillRerandomSale(), "sale_skills", WeightConstants.RERANDOM_SALE);
             if (indicatorView != null)
                 _saleViews.Add(indicatorView);
 
             indicatorView = CreateSaleIndicator<SaleIndicatorView>(
-                salesModel.GetActiveCraftSale(), "sale_craft", 40);
+                salesModel.GetActiveCraftSale(), "sale_craft", WeightConstants.CRAFT_SALE);
             if (indicatorView != null)
                 _saleViews.Add(indicatorView);
 
@@ -142,7 +142,7 @@ namespace Rambo.Gui.Controllers
 
             GemSaleIndicatorViewModel gemSaleIndicatorViewModel =
                 _parentViewModel.CreateChildViewModel<GemSaleIndicatorViewModel>();
-            gemSaleIndicatorViewModel.Setup(gemSaleData, "sale_gem", 140);
+            gemSaleIndicatorViewModel.Setup(gemSaleData, "sale_gem", WeightConstants.GEM_SALE);
 
             return _indicatorViewFactory.CreateIcon<GemSaleIndicatorView>(gemSaleIndicatorViewModel);
         }
@@ -167,14 +167,14 @@ namespace Rambo.Gui.Controllers
             OfferData[] globalOffers = _logic.Queries.GetActiveGlobalOffers(time);
             // Of several active local offers, only the one ending soonest gets a badge.
             localPack = CreatePack<LocalOfferIndicatorView>(null, localOffers.Length > 0 ? 
-                localOffers.OrderBy(o => o.endTime).First() : null, 110);
+                localOffers.OrderBy(o => o.endTime).First() : null, WeightConstants.LOCAL_PACK);
             string globalPackIconName = null;
             // The global pack uses the configured icon only when a global offer is active;
             // otherwise the icon name stays null.
             if (globalOffers.Length > 0 && _logic.Defs.offerSettings.global.icon != null)
                 globalPackIconName = _logic.Defs.offerSettings.global.icon;
             // Only the first active global offer gets a badge; with none, CreatePack returns null.
-            globalPack = CreatePack<GlobalOfferIndicatorView>(globalPackIconName, globalOffers.FirstOrDefault(), 130);
+            globalPack = CreatePack<GlobalOfferIndicatorView>(globalPackIconName, globalOffers.FirstOrDefault(), WeightConstants.GLOBAL_PACK);
         }
 
         private T CreatePack<T>(string iconName, OfferData offerData, int weight) where T : BaseOfferIndicatorView

@@ -65,7 +65,7 @@ namespace Rambo.Gui.Controllers.Indicators
             }
         }
 
-        public override int Weight => 120;
+        public override int Weight => WeightConstants.HEAD_HUNTING;
         #endregion
         public override void OnContainerSet()
         {

@@ -84,7 +84,7 @@ namespace Rambo.Gui.Controllers.Indicators
             PropertyChanged(() => Visible);
         }
 
-        public override int Weight { get { return 150; } }
+        public override int Weight { get { return WeightConstants.CLAN_WAR; } }
 
         public override void OnContainerSet()
         {

@@ -53,7 +53,7 @@ namespace Rambo.Gui.Controllers.Indicators
             }
         }
 
-        public override int Weight => 119;
+        public override int Weight => WeightConstants.COMPETITION;
         /// <summary>
         /// Once finished, the icon switches to the reward icon.
         /// </summary>

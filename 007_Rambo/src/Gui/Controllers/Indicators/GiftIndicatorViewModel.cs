@@ -48,7 +48,7 @@ namespace Rambo.Gui.Controllers.Indicators
         #region ViewModelBase implementation
         public override int Weight
         {
-            get { return 30; }
+            get { return WeightConstants.INBOX_GIFT; }
         }
 
         public override void OnContainerSet()

@@ -66,7 +66,7 @@ namespace Rambo.Gui.Controllers.Indicators
 		/// </summary>
 		public override int Weight 
 		{
-			get { return 60; }
+			get { return WeightConstants.INFORMERS; }
 		}
 		
 		public override void OnContainerSet()

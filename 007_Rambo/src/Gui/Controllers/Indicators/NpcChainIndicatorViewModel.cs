@@ -28,7 +28,7 @@ namespace Rambo.Gui.Controllers.Indicators
 
 		public override int Weight
 		{
-			get { return 90; }
+			get { return WeightConstants.NPC_CHAIN; }
 		}
 
         private NpcChainNewsWatcher _npcChainNewsWatcher = new NpcChainNewsWatcher();

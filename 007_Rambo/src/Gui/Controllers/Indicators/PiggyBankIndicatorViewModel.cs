@@ -17,7 +17,7 @@ namespace Rambo.Gui.Controllers.Indicators
         /// Turns off automatic binding refresh; values reach the view only through Refresh.
         /// </summary>
         public override bool CanRefreshBindings { get { return false; } }
-        public override int Weight { get { return 118; } }
+        public override int Weight { get { return WeightConstants.PIGGY_BANK; } }
         /// <summary>
         /// Switches to the filled art once fullness reaches 1.
         /// </summary>

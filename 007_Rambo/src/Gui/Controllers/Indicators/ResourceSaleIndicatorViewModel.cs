@@ -55,7 +55,7 @@ namespace Rambo.Gui.Controllers.Indicators
 		{
 			get
 			{
-				return 80;
+				return WeightConstants.RESOURCE_SALE;
 			}
         }
 
