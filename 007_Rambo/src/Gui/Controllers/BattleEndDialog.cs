@@ -770,8 +770,7 @@ namespace Rambo.Gui.Controllers
             bool inMiddle = ShouldBePlacedInTheMiddle(resourcesCount, rewardCounter);
             RectTransform container = (inMiddle ? _lastRewardItemContainer : _gridRewardItemContainer);
             GameObject go = (inMiddle ? _rewardItemPrefab : _gridRewardItemPrefab);
-            BattleEndDialogIconCountItem result = go.InstantiateInParent<BattleEndDialogIconCountItem>(container);
-            return result;
+            return go.InstantiateInParent<BattleEndDialogIconCountItem>(container);
         }
 
         private string GetIconId(string resourceId)

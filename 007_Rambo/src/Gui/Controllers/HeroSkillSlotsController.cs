@@ -142,8 +142,7 @@ namespace Rambo.Gui.Controllers
 
             // The change count indexes the cost table directly, so it must stay below the table's
             // length.
-            int changePrise = Logic.Defs.skillSlotsSettings.skillChangeCosts[changeTimes];
-            return changePrise;
+            return Logic.Defs.skillSlotsSettings.skillChangeCosts[changeTimes];
         }
 
         private int GetDiscountedSkillChangePrice(int defaultPrice)

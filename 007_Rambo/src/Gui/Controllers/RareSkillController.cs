@@ -121,8 +121,7 @@ namespace Rambo.Gui.Controllers
             {
                 changeCount = hero.rareSkillChangeNumber.Value;
             }
-            int price = _logic.Defs.rareHeroesSettings.rareSkillChangeCosts[changeCount];
-            return price;
+            return _logic.Defs.rareHeroesSettings.rareSkillChangeCosts[changeCount];
         }
 
         /// <summary>

@@ -36,8 +36,7 @@ namespace Rambo.Gui.Controllers.HireScenarios
                 // Recomputed on every read from the current buffer contents, so the cost follows
                 // edits to the buffer without caching.
                 var serialized = Logic.Queries.CalculateClanWarTroopRecruit(AttackIndex, SerializeTroopBuffer());
-                var res = PlayerResources.Create(serialized);
-                return res; 
+                return PlayerResources.Create(serialized);
             }
         }
         public PlayerResources PlayerResources

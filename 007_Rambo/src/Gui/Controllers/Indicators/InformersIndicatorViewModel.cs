@@ -51,8 +51,7 @@ namespace Rambo.Gui.Controllers.Indicators
 			{
                 // Yields an empty label without informers data, otherwise count over needed, e.g.
                 // "3/5".
-                var res = Logic.Data.self.informers != null ? String.Format("{0}/{1}", DataCenter.InformersModel.InformersCount, DataCenter.InformersModel.InformersNeeded) : String.Empty;
-                return res;
+                return Logic.Data.self.informers != null ? String.Format("{0}/{1}", DataCenter.InformersModel.InformersCount, DataCenter.InformersModel.InformersNeeded) : String.Empty;
 			}
 		}
 

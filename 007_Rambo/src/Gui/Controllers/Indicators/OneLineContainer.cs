@@ -77,8 +77,7 @@ namespace Rambo.Gui.Controllers.Indicators
 
         public override IEnumerable<IIndicatorView> GetIndicators(Predicate<IIndicatorView> predicate)
         {
-            var list = _indicators.FindAll(predicate);
-            return list;
+            return _indicators.FindAll(predicate);
         }
     }
 }

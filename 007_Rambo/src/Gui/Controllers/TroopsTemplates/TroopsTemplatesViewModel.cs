@@ -174,8 +174,7 @@ namespace Rambo.Gui.Controllers.TroopsTemplates
 
         protected override HireScenarioViewModel CreateHireScenarioViewModel()
         {
-            var scenarioViewModel = Use<IViewModelFactory>().CreateViewModel<PlayerSquadsHireScenarioViewModel>();
-            return scenarioViewModel;
+            return Use<IViewModelFactory>().CreateViewModel<PlayerSquadsHireScenarioViewModel>();
         }
 
         protected override void OnTemplateLoaded(TroopTemplate template)

@@ -97,8 +97,7 @@ namespace Rambo.Gui.Controllers.Heroes.Info
                 return -1;
             }
       
-            var result = _slots.FindIndex(z => z.State == AbilitiesSlot.SlotState.Empty && type.Equals(z.SlotType.ToString(), System.StringComparison.InvariantCultureIgnoreCase));
-            return result;
+            return _slots.FindIndex(z => z.State == AbilitiesSlot.SlotState.Empty && type.Equals(z.SlotType.ToString(), System.StringComparison.InvariantCultureIgnoreCase));
         }
         public AbilitiesSlot GetSlot(int slotIdx)
         {
