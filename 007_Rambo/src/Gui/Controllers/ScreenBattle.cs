@@ -433,10 +433,10 @@ namespace Rambo.Gui.Controllers {
 
 			int definedActionCount = 0;
 			_actionsMap = new Dictionary<BattleActionButton, string>();
-			global::haxe.ds._StringMap.StringMapKeyIterator i = State.instance.actions.keys() as global::haxe.ds._StringMap.StringMapKeyIterator;
+			global::haxe.ds._StringMap.StringMapKeyIterator actionKeys = State.instance.actions.keys() as global::haxe.ds._StringMap.StringMapKeyIterator;
 			int actionPanelCount = _actionsContainer.constraintCount * _maxActionRows;
-			while (i.hasNext()) {
-				string key = i.next();
+			while (actionKeys.hasNext()) {
+				string key = actionKeys.next();
 				if (string.IsNullOrEmpty(key) || _excludedActions.Contains(key)) {
 					continue;
 				}

@@ -258,9 +258,9 @@ namespace Rambo.Gui.Controllers
 		{
 			if (cb != null)
 			{
-				var c = cb;
+				var callback = cb;
 				cb = null;
-				c();
+				callback();
 			}
 		}
 

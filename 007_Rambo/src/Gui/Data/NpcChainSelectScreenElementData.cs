@@ -113,9 +113,9 @@ namespace Rambo.Gui.Data
 
             if (hardVariant.advantagesInfos != null)
             {
-                foreach (var issue in hardVariant.advantagesInfos)
+                foreach (var advantage in hardVariant.advantagesInfos)
                 {
-                    result.Add(issue.Localize());
+                    result.Add(advantage.Localize());
                 }
             }
             
@@ -129,9 +129,9 @@ namespace Rambo.Gui.Data
             NpcChainDifficulty normalVariant = ChainEventDef.stages[StageIndex].difficulties[NpcChainSelectScreenAvailableElementHandler.Difficulties.Normal.ToString().ToLowerInvariant()];
             if (normalVariant.advantagesInfos != null)
             {
-                foreach (var issue in normalVariant.advantagesInfos)
+                foreach (var advantage in normalVariant.advantagesInfos)
                 {
-                    result.Add(issue.Localize());
+                    result.Add(advantage.Localize());
                 }
             }
 
@@ -162,9 +162,9 @@ namespace Rambo.Gui.Data
 
             if (hardVariant.disadvantagesInfos != null)
             {
-                foreach (var issue in hardVariant.disadvantagesInfos)
+                foreach (var disadvantage in hardVariant.disadvantagesInfos)
                 {
-                    result.Add(issue.Localize());
+                    result.Add(disadvantage.Localize());
                 }
             }
             
