@@ -230,7 +230,7 @@ namespace Rambo.Gui.Controllers
         private void InitCommon(Dictionary<int, int> losses, Dictionary<int, SquadModel> squads, string closeButtonText)
         {
             _buttonCloseText.text = closeButtonText.Localize();
-            Dictionary<string, int> dictionary = new Dictionary<string, int>();
+            Dictionary<string, int> lossesByUnit = new Dictionary<string, int>();
             foreach (KeyValuePair<int, int> loss in losses)
             {
                 // Losses are summed per unit definition, so several squads of the same unit show
@@ -239,14 +239,14 @@ namespace Rambo.Gui.Controllers
                 {
                     string defId = squads[loss.Key].defId;
                     int value = 0;
-                    dictionary.TryGetValue(defId, out value);
-                    dictionary[defId] = value + loss.Value;
+                    lossesByUnit.TryGetValue(defId, out value);
+                    lossesByUnit[defId] = value + loss.Value;
                 }
             }
 
             // Each icon's delay is 0.1 s later than the one before it: 0.1, 0.2, 0.3, and so on.
             float time = 0.1f;
-            foreach (KeyValuePair<string, int> item in dictionary)
+            foreach (KeyValuePair<string, int> item in lossesByUnit)
             {
                 UnitDefInfoProvider unitDefInfoProvider = new UnitDefInfoProvider(item.Key, 0, _logic);
                 string icon = unitDefInfoProvider.Icon;
@@ -256,7 +256,7 @@ namespace Rambo.Gui.Controllers
 
             // With losses, the "no losses" marker is hidden. Without losses, the empty container
             // is hidden instead.
-            if (dictionary.Count > 0)
+            if (lossesByUnit.Count > 0)
             {
                 _noLosses.SetActive(false);
             }
@@ -720,14 +720,14 @@ namespace Rambo.Gui.Controllers
 
         private Dictionary<string, int> GetResourcesToDisplay(Dictionary<string, int> resources, ConsumableRewardData[] consumables)
         {
-            Dictionary<string, int> dictionary = new Dictionary<string, int>();
+            Dictionary<string, int> resourcesToDisplay = new Dictionary<string, int>();
             if (resources != null)
             {
                 IEnumerable<string> availableResources = _dataCenter.PlayerModel.GetAvailableResources();
                 // Only resources the player can currently hold and that have a positive amount are
                 // shown, in the player-resource sort order. ToDictionary keeps that order for
                 // enumeration in this runtime.
-                dictionary = resources.Where((KeyValuePair<string, int> p) => availableResources.Contains(p.Key)).Where((KeyValuePair<string, int> p) => p.Value > 0)
+                resourcesToDisplay = resources.Where((KeyValuePair<string, int> p) => availableResources.Contains(p.Key)).Where((KeyValuePair<string, int> p) => p.Value > 0)
                               .OrderBy((KeyValuePair<string, int> p) => p.Key, Comparers.PlayerResources)
                               .ToDictionary((KeyValuePair<string, int> p) => p.Key, (KeyValuePair<string, int> p) => p.Value);
             }
@@ -741,12 +741,12 @@ namespace Rambo.Gui.Controllers
                     {
                         // Add throws if a blueprint id is already a key, which would happen if the
                         // same consumable appeared twice in the result.
-                        dictionary.Add(consumableRewardData.id, consumableRewardData.count);
+                        resourcesToDisplay.Add(consumableRewardData.id, consumableRewardData.count);
                     }
                 }
             }
 
-            return dictionary;
+            return resourcesToDisplay;
         }
 
         private void InitResourceItem(string resourceId, int count, BattleEndDialogIconCountItem item, float currentDelay)
@@ -943,17 +943,17 @@ namespace Rambo.Gui.Controllers
             {
                 return;
             }
-            Dictionary<string, int> dictionary = new Dictionary<string, int>(_battleReward.resources);
+            Dictionary<string, int> resourcesWithBonus = new Dictionary<string, int>(_battleReward.resources);
             bonus.ForEach(delegate (KeyValuePair<string, int> kvp)
             {
-                if (dictionary.ContainsKey(kvp.Key))
+                if (resourcesWithBonus.ContainsKey(kvp.Key))
                 {
-                    dictionary[kvp.Key] += kvp.Value;
+                    resourcesWithBonus[kvp.Key] += kvp.Value;
                 }
             });
             // Rebuilding calls ClearResourceContainers first, so the bonus-adjusted list replaces
             // the earlier items instead of being appended to them.
-            InitResourceReward(dictionary, _battleReward.consumables);
+            InitResourceReward(resourcesWithBonus, _battleReward.consumables);
         }
 
         private void OnAdRewardReceived(VideoRewardReceivedData videoRewardReceivedData)

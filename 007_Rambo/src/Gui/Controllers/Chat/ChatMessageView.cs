@@ -375,13 +375,13 @@ namespace Rambo.Gui.Controllers.Chat
 				string userId = _message.UserId;
 				if (!string.IsNullOrEmpty(userId) && _logic.Clan.members.ContainsKey(userId))
 				{
-					lanvetor.rambo.clanData.ClanMember data2 = _logic.Clan.members[_message.UserId];
-					_role = ClanMemberRole.Create(data2);
+					lanvetor.rambo.clanData.ClanMember member = _logic.Clan.members[_message.UserId];
+					_role = ClanMemberRole.Create(member);
 				}
 			}
-			string text = _message.UserId;
+			string authorId = _message.UserId;
 			string playerId = _logic.Data.self.userId;
-			_name.text = (text == playerId) ? _dataCenter.PlayerModel.Name : _message.Name;
+			_name.text = (authorId == playerId) ? _dataCenter.PlayerModel.Name : _message.Name;
 			// This shows the message's age, meaning the milliseconds between now and the message
 			// time.
 			_date.text = Converter.MsToFormatedStringShort(_logic.TimeProvider.GetTime() - _message.Time);

@@ -24,7 +24,7 @@ namespace Rambo.Gui.Controllers.MapLayouts
 			// levels 1, 2, 3, then slot 0 maps to 2 and slot 1 maps to 4. numOfSlots only grows,
 			// so each level is queried once across all slots.
 			cycleCounter = new CycleCounter(CalculateNumberOfVisibleSlots(), 0);
-			Dictionary<int, int> dictionary = new Dictionary<int, int>();
+			Dictionary<int, int> slotUnlocksMap = new Dictionary<int, int>();
 			int numOfSlots = 0;
 			int buildingsCount = 0;
 			for (int i = 0; i < Rambo.Gui.Controllers.MapLayouts.MapLayoutsDialog.SLOTS_COUNT; i++)
@@ -35,9 +35,9 @@ namespace Rambo.Gui.Controllers.MapLayouts
 					numOfSlots++;
 					buildingsCount = this._logic.Queries.MapLayout.GetNumOfSlotsOnHqLevel(numOfSlots);
 				}
-				dictionary[i] = numOfSlots + 1;
+				slotUnlocksMap[i] = numOfSlots + 1;
 			}
-			this.buttons.Init(CalculateNumberOfVisibleSlots(), this._logic.Queries.MapLayout.GetTakenSlots(), dictionary, delegate(int slotId)
+			this.buttons.Init(CalculateNumberOfVisibleSlots(), this._logic.Queries.MapLayout.GetTakenSlots(), slotUnlocksMap, delegate(int slotId)
 			{
 				this.SetSlotId(slotId);
 			});
