@@ -333,20 +333,19 @@ namespace Rambo.Gui.Controllers
             _reviveButton.gameObject.SetActive(false);
             if (battleReward.consumables != null)
             {
-                List<ConsumableRewardData> list = new List<ConsumableRewardData>();
-                ConsumableRewardData[] consumables = battleReward.consumables;
-                foreach (ConsumableRewardData consumableRewardData in consumables)
+                List<ConsumableRewardData> shownConsumables = new List<ConsumableRewardData>();
+                foreach (ConsumableRewardData consumableRewardData in battleReward.consumables)
                 {
                     HeroBoostConsumableDef hbc = _logic.Defs.heroBoostConsumables[consumableRewardData.id];
                     // Transient building blueprints are left out of the consumable reward element.
                     // GetResourcesToDisplay adds them to the resource list instead.
                     if (!hbc.IsTransientBuildingBlueprint())
                     {
-                        list.Add(consumableRewardData);
+                        shownConsumables.Add(consumableRewardData);
                     }
                 }
 
-                _rewardItem.Init(list, _logic.Defs);
+                _rewardItem.Init(shownConsumables, _logic.Defs);
             }
 
             MusicSystem.Instance.PlayJingle(AudioLibrary.Jingle_win);
