@@ -73,7 +73,7 @@ namespace Rambo.Gui.Controllers
             int heroWithNotAppliedSlotSkill = this.GetHeroWithNotAppliedSlotSkill();
             if (heroWithNotAppliedSlotSkill != -1)
             {
-              heroId = new int?(heroWithNotAppliedSlotSkill);
+              heroId = heroWithNotAppliedSlotSkill;
               tabIndx = BoostHeroDialog.DialogTab.SkillSlots;
             }
             else
@@ -81,7 +81,7 @@ namespace Rambo.Gui.Controllers
               int heroWithNotAppliedRareSkill = this.GetHeroWithNotAppliedRareSkill();
               if (heroWithNotAppliedRareSkill != -1)
               {
-                heroId = new int?(heroWithNotAppliedRareSkill);
+                heroId = heroWithNotAppliedRareSkill;
                 tabIndx = BoostHeroDialog.DialogTab.RareSkill;
               }
             }
@@ -121,7 +121,7 @@ namespace Rambo.Gui.Controllers
     private void UpdateTabsState()
     {
       // A negative HeroId means no hero is selected, and all tabs stay enabled.
-      if (this.HeroId >= 0 && !this._dataCenter.HeroesModel.GetHero(new int?(this.HeroId)).IsAvailable)
+      if (this.HeroId >= 0 && !this._dataCenter.HeroesModel.GetHero(this.HeroId).IsAvailable)
       {
         this.DisableAllTabsExcept(BoostHeroDialog.DialogTab.SkillSlots);
       }
@@ -135,7 +135,7 @@ namespace Rambo.Gui.Controllers
     {
       if (heroId < 0)
         return false;
-      if (this._dataCenter.HeroesModel.GetHero(new int?(heroId)).IsAvailable)
+      if (this._dataCenter.HeroesModel.GetHero(heroId).IsAvailable)
         return true;
       // An unavailable hero is accepted only on the SkillSlots tab, and only when it is the hero
       // holding a pending slot skill. On any other tab, or for any other hero, it is rejected.
@@ -358,7 +358,7 @@ namespace Rambo.Gui.Controllers
             return;
           // The hero chosen on the selection screen is reopened on the same tab this dialog had
           // selected.
-          this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(new int?(heroId), (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab, null);
+          this._guiManager.ShowDialog<BoostHeroDialog>(true, false).Init(heroId, (BoostHeroDialog.DialogTab) this._tabsManager.SelectedTab, null);
         };
       }
     }
@@ -457,7 +457,7 @@ namespace Rambo.Gui.Controllers
       // ends.
       this._currentHeroIdKeeper.Next();
       int key = this._sortedHeroes[this._currentHeroIdKeeper.Current()];
-      for (; !this._dataCenter.HeroesModel.GetHero(new int?(key)).IsAvailable; key = this._sortedHeroes[this._currentHeroIdKeeper.Current()])
+      for (; !this._dataCenter.HeroesModel.GetHero(key).IsAvailable; key = this._sortedHeroes[this._currentHeroIdKeeper.Current()])
         this._currentHeroIdKeeper.Next();
       return key;
     }
@@ -474,7 +474,7 @@ namespace Rambo.Gui.Controllers
       // the list is unavailable.
       this._currentHeroIdKeeper.Prev();
       int key = this._sortedHeroes[this._currentHeroIdKeeper.Current()];
-      for (; !this._dataCenter.HeroesModel.GetHero(new int?(key)).IsAvailable; key = this._sortedHeroes[this._currentHeroIdKeeper.Current()])
+      for (; !this._dataCenter.HeroesModel.GetHero(key).IsAvailable; key = this._sortedHeroes[this._currentHeroIdKeeper.Current()])
         this._currentHeroIdKeeper.Prev();
       return key;
     }
@@ -511,7 +511,7 @@ namespace Rambo.Gui.Controllers
       if (this.TrySetHero(this.HeroId))
       {
         HeroDisabler heroDisabler = content.GetHeroDisabler();
-        if (heroDisabler.IsDisabled(new int?(this.HeroId)))
+        if (heroDisabler.IsDisabled(this.HeroId))
           this._heroCard.SetDisabledParams(DisabledHeroCardParams.Default);
       }
       else
