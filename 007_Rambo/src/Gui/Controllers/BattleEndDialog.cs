@@ -230,7 +230,7 @@ namespace Rambo.Gui.Controllers
         private void InitCommon(Dictionary<int, int> losses, Dictionary<int, SquadModel> squads, string closeButtonText)
         {
             _buttonCloseText.text = closeButtonText.Localize();
-            Dictionary<string, int> dictionary = new Dictionary<string, int>();
+            Dictionary<string, int> lossesByUnit = new Dictionary<string, int>();
             foreach (KeyValuePair<int, int> loss in losses)
             {
                 // Losses are summed per unit definition, so several squads of the same unit show
@@ -239,14 +239,14 @@ namespace Rambo.Gui.Controllers
                 {
                     string defId = squads[loss.Key].defId;
                     int value = 0;
-                    dictionary.TryGetValue(defId, out value);
-                    dictionary[defId] = value + loss.Value;
+                    lossesByUnit.TryGetValue(defId, out value);
+                    lossesByUnit[defId] = value + loss.Value;
                 }
             }
 
             // Each icon's delay is 0.1 s later than the one before it: 0.1, 0.2, 0.3, and so on.
             float time = 0.1f;
-            foreach (KeyValuePair<string, int> item in dictionary)
+            foreach (KeyValuePair<string, int> item in lossesByUnit)
             {
                 UnitDefInfoProvider unitDefInfoProvider = new UnitDefInfoProvider(item.Key, 0, _logic);
                 string icon = unitDefInfoProvider.Icon;
@@ -256,7 +256,7 @@ namespace Rambo.Gui.Controllers
 
             // With losses, the "no losses" marker is hidden. Without losses, the empty container
             // is hidden instead.
-            if (dictionary.Count > 0)
+            if (lossesByUnit.Count > 0)
             {
                 _noLosses.SetActive(false);
             }
@@ -333,20 +333,19 @@ namespace Rambo.Gui.Controllers
             _reviveButton.gameObject.SetActive(false);
             if (battleReward.consumables != null)
             {
-                List<ConsumableRewardData> list = new List<ConsumableRewardData>();
-                ConsumableRewardData[] consumables = battleReward.consumables;
-                foreach (ConsumableRewardData consumableRewardData in consumables)
+                List<ConsumableRewardData> shownConsumables = new List<ConsumableRewardData>();
+                foreach (ConsumableRewardData consumableRewardData in battleReward.consumables)
                 {
                     HeroBoostConsumableDef hbc = _logic.Defs.heroBoostConsumables[consumableRewardData.id];
                     // Transient building blueprints are left out of the consumable reward element.
                     // GetResourcesToDisplay adds them to the resource list instead.
                     if (!hbc.IsTransientBuildingBlueprint())
                     {
-                        list.Add(consumableRewardData);
+                        shownConsumables.Add(consumableRewardData);
                     }
                 }
 
-                _rewardItem.Init(list, _logic.Defs);
+                _rewardItem.Init(shownConsumables, _logic.Defs);
             }
 
             MusicSystem.Instance.PlayJingle(AudioLibrary.Jingle_win);
@@ -650,21 +649,21 @@ namespace Rambo.Gui.Controllers
             if (_battleReward != null)
             {
                 // Shared formatter that shows gains with an explicit plus sign, for example "+25".
-                System.Func<long, string> func_str_from_long = (long v) => $"+{v}";
+                System.Func<long, string> formatGain = (long v) => $"+{v}";
                 if (_battleReward.rating > 0)
                 {
-                    RewardElement rewardElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
-                    rewardElement.Init(_rewardSprites.GetSprite("rating"), _battleReward.rating, 0.8f, func_str_from_long);
+                    RewardElement ratingElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                    ratingElement.Init(_rewardSprites.GetSprite("rating"), _battleReward.rating, 0.8f, formatGain);
                 }
 
                 if (_battleReward.reputation != null)
                 {
                     foreach (KeyValuePair<string, int> item in _battleReward.reputation)
                     {
-                        RewardElement rewardElement2 = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                        RewardElement reputationElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
                         // Every reputation key must have an entry in the tooltip library, or the
                         // indexer throws.
-                        rewardElement2.Init(_rewardSprites.GetSprite(item.Key), item.Value, 1f, func_str_from_long, BattleEndTooltipsLibrary.Dictionary[item.Key]);
+                        reputationElement.Init(_rewardSprites.GetSprite(item.Key), item.Value, 1f, formatGain, BattleEndTooltipsLibrary.Dictionary[item.Key]);
                     }
                 }
 
@@ -673,15 +672,15 @@ namespace Rambo.Gui.Controllers
                 // zero, so no row is added.
                 if (earnedPoints > 0)
                 {
-                    RewardElement rewardElement3 = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
-                    rewardElement3.Init(_rewardSprites.GetSprite("clanChestPoints"), earnedPoints.Value, 0.8f, func_str_from_long, BattleEndTooltipsLibrary.Dictionary["clanChestPoints"]);
+                    RewardElement clanChestPointsElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                    clanChestPointsElement.Init(_rewardSprites.GetSprite("clanChestPoints"), earnedPoints.Value, 0.8f, formatGain, BattleEndTooltipsLibrary.Dictionary["clanChestPoints"]);
                 }
 
                 int headhuntingPoints = _battleReward.clanHeadhuntingPoints.GetValueOrDefault();
                 if (headhuntingPoints > 0)
                 {
-                    RewardElement rewardElement4 = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
-                    rewardElement4.Init(_rewardSprites.GetSprite("clanHhPoints"), headhuntingPoints, 0.8f, func_str_from_long, BattleEndTooltipsLibrary.Dictionary["clanHeadhuntingPoints"]);
+                    RewardElement headhuntingPointsElement = _ratingItemPrefab.InstantiateInParent<RewardElement>(_ratingItemContainer);
+                    headhuntingPointsElement.Init(_rewardSprites.GetSprite("clanHhPoints"), headhuntingPoints, 0.8f, formatGain, BattleEndTooltipsLibrary.Dictionary["clanHeadhuntingPoints"]);
                 }
 
                 if (_battleReward.resources != null)
@@ -702,8 +701,8 @@ namespace Rambo.Gui.Controllers
                 // The total count and the running index together decide whether this item takes
                 // the centered last slot or a grid cell. Both must come from the same dictionary
                 // that is being iterated.
-                BattleEndDialogIconCountItem item2 = CreateResourceItem(resourcesToDisplay.Count, index);
-                InitResourceItem(item.Key, item.Value, item2, delay);
+                BattleEndDialogIconCountItem resourceItem = CreateResourceItem(resourcesToDisplay.Count, index);
+                InitResourceItem(item.Key, item.Value, resourceItem, delay);
                 delay += 0.1f;
                 index++;
             }
@@ -720,34 +719,33 @@ namespace Rambo.Gui.Controllers
 
         private Dictionary<string, int> GetResourcesToDisplay(Dictionary<string, int> resources, ConsumableRewardData[] consumables)
         {
-            Dictionary<string, int> dictionary = new Dictionary<string, int>();
+            Dictionary<string, int> resourcesToDisplay = new Dictionary<string, int>();
             if (resources != null)
             {
                 IEnumerable<string> availableResources = _dataCenter.PlayerModel.GetAvailableResources();
                 // Only resources the player can currently hold and that have a positive amount are
                 // shown, in the player-resource sort order. ToDictionary keeps that order for
                 // enumeration in this runtime.
-                dictionary = resources.Where((KeyValuePair<string, int> p) => availableResources.Contains(p.Key)).Where((KeyValuePair<string, int> p) => p.Value > 0)
+                resourcesToDisplay = resources.Where((KeyValuePair<string, int> p) => availableResources.Contains(p.Key)).Where((KeyValuePair<string, int> p) => p.Value > 0)
                               .OrderBy((KeyValuePair<string, int> p) => p.Key, Comparers.PlayerResources)
                               .ToDictionary((KeyValuePair<string, int> p) => p.Key, (KeyValuePair<string, int> p) => p.Value);
             }
 
             if (consumables != null)
             {
-                ConsumableRewardData[] array = consumables;
-                foreach (ConsumableRewardData consumableRewardData in array)
+                foreach (ConsumableRewardData consumableRewardData in consumables)
                 {
                     HeroBoostConsumableDef hbc = _logic.Defs.heroBoostConsumables[consumableRewardData.id];
                     if (hbc.IsTransientBuildingBlueprint())
                     {
                         // Add throws if a blueprint id is already a key, which would happen if the
                         // same consumable appeared twice in the result.
-                        dictionary.Add(consumableRewardData.id, consumableRewardData.count);
+                        resourcesToDisplay.Add(consumableRewardData.id, consumableRewardData.count);
                     }
                 }
             }
 
-            return dictionary;
+            return resourcesToDisplay;
         }
 
         private void InitResourceItem(string resourceId, int count, BattleEndDialogIconCountItem item, float currentDelay)
@@ -771,8 +769,7 @@ namespace Rambo.Gui.Controllers
             bool inMiddle = ShouldBePlacedInTheMiddle(resourcesCount, rewardCounter);
             RectTransform container = (inMiddle ? _lastRewardItemContainer : _gridRewardItemContainer);
             GameObject go = (inMiddle ? _rewardItemPrefab : _gridRewardItemPrefab);
-            BattleEndDialogIconCountItem result = go.InstantiateInParent<BattleEndDialogIconCountItem>(container);
-            return result;
+            return go.InstantiateInParent<BattleEndDialogIconCountItem>(container);
         }
 
         private string GetIconId(string resourceId)
@@ -945,17 +942,17 @@ namespace Rambo.Gui.Controllers
             {
                 return;
             }
-            Dictionary<string, int> dictionary = new Dictionary<string, int>(_battleReward.resources);
+            Dictionary<string, int> resourcesWithBonus = new Dictionary<string, int>(_battleReward.resources);
             bonus.ForEach(delegate (KeyValuePair<string, int> kvp)
             {
-                if (dictionary.ContainsKey(kvp.Key))
+                if (resourcesWithBonus.ContainsKey(kvp.Key))
                 {
-                    dictionary[kvp.Key] += kvp.Value;
+                    resourcesWithBonus[kvp.Key] += kvp.Value;
                 }
             });
             // Rebuilding calls ClearResourceContainers first, so the bonus-adjusted list replaces
             // the earlier items instead of being appended to them.
-            InitResourceReward(dictionary, _battleReward.consumables);
+            InitResourceReward(resourcesWithBonus, _battleReward.consumables);
         }
 
         private void OnAdRewardReceived(VideoRewardReceivedData videoRewardReceivedData)

@@ -28,20 +28,20 @@ namespace Rambo.Gui.Controllers.Elements
       LoadIcon(def.icon);
       // With no callback the tooltip is disabled. With one, older handlers are unsubscribed first,
       // so reusing the item does not stack callbacks.
-      bool flag = onTooltipCreated != null;
+      bool hasCallback = onTooltipCreated != null;
       ButtonHelpTooltip component = GetComponent<ButtonHelpTooltip>();
       if (!(component != null))
         return;
-      component.enabled = flag;
-      if (!flag)
+      component.enabled = hasCallback;
+      if (!hasCallback)
         return;
       component.Unsubscribe();
-      component.OnTooltipCreated += (System.Action<HelpTooltipContentBase>) (t =>
+      component.OnTooltipCreated += t =>
       {
         // A tooltip of another content type reaches the callback as null.
         AbilityBonusTooltip abilityBonusTooltip = t as AbilityBonusTooltip;
         onTooltipCreated(abilityBonusTooltip);
-      });
+      };
     }
 
     public void DesaturateIcon(bool enable = true)
@@ -67,7 +67,7 @@ namespace Rambo.Gui.Controllers.Elements
     {
       if (this._loader != null)
         this._loader.Dispose();
-      this._loader = (IResource<Sprite>) null;
+      this._loader = null;
     }
   }
 }

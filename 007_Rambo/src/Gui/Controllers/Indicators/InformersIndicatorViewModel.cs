@@ -51,8 +51,7 @@ namespace Rambo.Gui.Controllers.Indicators
 			{
                 // Yields an empty label without informers data, otherwise count over needed, e.g.
                 // "3/5".
-                var res = Logic.Data.self.informers != null ? String.Format("{0}/{1}", DataCenter.InformersModel.InformersCount, DataCenter.InformersModel.InformersNeeded) : String.Empty;
-                return res;
+                return Logic.Data.self.informers != null ? String.Format("{0}/{1}", DataCenter.InformersModel.InformersCount, DataCenter.InformersModel.InformersNeeded) : String.Empty;
 			}
 		}
 
@@ -66,7 +65,7 @@ namespace Rambo.Gui.Controllers.Indicators
 		/// </summary>
 		public override int Weight 
 		{
-			get { return 60; }
+			get { return WeightConstants.INFORMERS; }
 		}
 		
 		public override void OnContainerSet()
