@@ -575,8 +575,7 @@ namespace Rambo.Gui.Controllers
     }
 
     /// <summary>
-    /// The integer values 0 to 3 are compared directly against SelectedTab, using 2 for SkillSlots
-    /// and 3 for RareSkill, and are also used as indices into Tabs.
+    /// The integer values 0 to 3 are the tab indices: SelectedTab is read as one, and they index Tabs.
     /// </summary>
     public enum DialogTab
     {
