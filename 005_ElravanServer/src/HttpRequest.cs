@@ -19,6 +19,12 @@ namespace Elravan.Server
         private static global::Server.ResponseHandler _commonRespHandler;
         private global::Server.ResponseHandler _respHandler;
         /// <summary>
+        /// Requests in or waiting for a handler, in arrival order. A handler reports done to all
+        /// its subscribers at once, so it takes one request at a time.
+        /// </summary>
+        private static readonly List<HttpRequest> _handlerQueue = new List<HttpRequest>();
+        private global::Server.ResponseHandler _handler;
+        /// <summary>
         /// Shared by all requests and increased on every send, including retries, so each attempt
         /// carries a new requestId.
         /// </summary>
@@ -296,6 +302,11 @@ namespace Elravan.Server
 
         private void HandleResponse(global::Server.ResponseHandler handler)
 		{
+            _handler = handler;
+            _handlerQueue.Add(this);
+            // A request that finds the handler busy waits until the one before it is done.
+            if (_handlerQueue.Find(r => r._handler == handler) != this)
+                return;
             handler.HandleDone += RespHandlerOnHandleDone;
             handler.Handle(this);
         }
@@ -308,6 +319,15 @@ namespace Elravan.Server
             
             if (_commonRespHandler != null)
                 _commonRespHandler.HandleDone -= RespHandlerOnHandleDone;
+
+            // The handler is free again, so the next request waiting for it is handled.
+            _handlerQueue.Remove(this);
+            var next = _handlerQueue.Find(r => r._handler == _handler);
+            if (next != null)
+            {
+                _handler.HandleDone += next.RespHandlerOnHandleDone;
+                _handler.Handle(next);
+            }
 
             // False drops Complete and Error, so the caller gets no further callback.
             if (keepProcessing)

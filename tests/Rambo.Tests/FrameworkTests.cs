@@ -40,6 +40,7 @@ namespace Rambo.Tests
 
 		public void Dispose()
 		{
+			HttpRequest.SetCommonHandler(null);
 			_host.Dispose();
 		}
 
@@ -162,6 +163,30 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void TheCommonHandlerFinishesEachRequestBeforeItsCompleteFires()
+		{
+			var handler = new HeldHandler();
+			HttpRequest.SetCommonHandler(handler);
+			var first = new RegisterRequest("device-1", Md5.GetHash("device-1"));
+			var second = new RegisterRequest("device-2", Md5.GetHash("device-2"));
+			var completed = new List<HttpRequest>();
+			first.Complete += completed.Add;
+			second.Complete += completed.Add;
+			first.Start();
+			second.Start();
+			RunFramesUntil(() => first.ResponseBody != null && second.ResponseBody != null);
+
+			// The handler is still busy with the response that came first, as a server dialog keeps it.
+			var handledFirst = handler.Handled[0];
+			handler.Finish();
+			Assert.Equal(new[] { handledFirst }, completed);
+
+			handler.Finish();
+			Assert.Equal(2, handler.Handled.Count);
+			Assert.Equal(2, completed.Count);
+		}
+
+		[Fact]
 		public void BatchStorageKeepsUnsentItemsAcrossARestart()
 		{
 			var storage = new BatchStorage();
@@ -278,6 +303,24 @@ namespace Rambo.Tests
 			protected override void ProcessAction(HttpRequest request)
 			{
 				_queue.SetSessionId((string)request.JsonBody["sessionId"]);
+				ProcessDoneEvent(true);
+			}
+		}
+
+		/// <summary>
+		/// Keeps each response it handles until Finish, as a server dialog keeps it until it is closed.
+		/// </summary>
+		private sealed class HeldHandler : global::Server.ResponseHandler
+		{
+			public readonly List<HttpRequest> Handled = new List<HttpRequest>();
+
+			protected override void ProcessAction(HttpRequest request)
+			{
+				Handled.Add(request);
+			}
+
+			public void Finish()
+			{
 				ProcessDoneEvent(true);
 			}
 		}

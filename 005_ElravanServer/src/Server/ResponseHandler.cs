@@ -30,13 +30,15 @@ namespace Server
             // handler.
             _keepProcessing &= keepGoing;
 
-            if(HandleDone != null)
-            {
-                HandleDone(_keepProcessing);
-            }
-
-            // Subscribers are dropped after one notification, so each Handle reports once.
+            // Subscribers are dropped before the one notification, so each Handle reports once and
+            // a subscriber may start the next Handle from it.
+            var handleDone = HandleDone;
             HandleDone = null;
+
+            if(handleDone != null)
+            {
+                handleDone(_keepProcessing);
+            }
         }
 
         protected abstract void ProcessAction(HttpRequest request);
