@@ -187,6 +187,30 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void AResponseTheCommonHandlerStopsLeavesTheNextOneToComplete()
+		{
+			var handler = new HeldHandler();
+			HttpRequest.SetCommonHandler(handler);
+			var stopped = new RegisterRequest("device-1", Md5.GetHash("device-1"));
+			var stoppedDone = false;
+			stopped.Complete += r => stoppedDone = true;
+			stopped.Start();
+			RunFramesUntil(() => handler.Handled.Count == 1);
+			// As a server dialog whose button stops the processing of its response.
+			handler.Finish(false);
+
+			var next = new RegisterRequest("device-2", Md5.GetHash("device-2"));
+			var nextDone = false;
+			next.Complete += r => nextDone = true;
+			next.Start();
+			RunFramesUntil(() => handler.Handled.Count == 2);
+			handler.Finish();
+
+			Assert.False(stoppedDone);
+			Assert.True(nextDone);
+		}
+
+		[Fact]
 		public void BatchStorageKeepsUnsentItemsAcrossARestart()
 		{
 			var storage = new BatchStorage();
@@ -319,9 +343,9 @@ namespace Rambo.Tests
 				Handled.Add(request);
 			}
 
-			public void Finish()
+			public void Finish(bool keepProcessing = true)
 			{
-				ProcessDoneEvent(true);
+				ProcessDoneEvent(keepProcessing);
 			}
 		}
 

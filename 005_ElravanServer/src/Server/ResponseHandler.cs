@@ -46,6 +46,8 @@ namespace Server
         public void Handle(HttpRequest request)
         {
             _request = request;
+            // Each response starts out to be processed; a stop from an earlier one does not carry over.
+            _keepProcessing = true;
 
             if(_innerHandler != null)
             {
