@@ -40,6 +40,7 @@ namespace Rambo.Tests
 
 		public void Dispose()
 		{
+			HttpRequest.SetCommonHandler(null);
 			_host.Dispose();
 		}
 
@@ -162,6 +163,54 @@ namespace Rambo.Tests
 		}
 
 		[Fact]
+		public void TheCommonHandlerFinishesEachRequestBeforeItsCompleteFires()
+		{
+			var handler = new HeldHandler();
+			HttpRequest.SetCommonHandler(handler);
+			var first = new RegisterRequest("device-1", Md5.GetHash("device-1"));
+			var second = new RegisterRequest("device-2", Md5.GetHash("device-2"));
+			var completed = new List<HttpRequest>();
+			first.Complete += completed.Add;
+			second.Complete += completed.Add;
+			first.Start();
+			second.Start();
+			RunFramesUntil(() => first.ResponseBody != null && second.ResponseBody != null);
+
+			// The handler is still busy with the response that came first, as a server dialog keeps it.
+			var handledFirst = handler.Handled[0];
+			handler.Finish();
+			Assert.Equal(new[] { handledFirst }, completed);
+
+			handler.Finish();
+			Assert.Equal(2, handler.Handled.Count);
+			Assert.Equal(2, completed.Count);
+		}
+
+		[Fact]
+		public void AResponseTheCommonHandlerStopsLeavesTheNextOneToComplete()
+		{
+			var handler = new HeldHandler();
+			HttpRequest.SetCommonHandler(handler);
+			var stopped = new RegisterRequest("device-1", Md5.GetHash("device-1"));
+			var stoppedDone = false;
+			stopped.Complete += r => stoppedDone = true;
+			stopped.Start();
+			RunFramesUntil(() => handler.Handled.Count == 1);
+			// As a server dialog whose button stops the processing of its response.
+			handler.Finish(false);
+
+			var next = new RegisterRequest("device-2", Md5.GetHash("device-2"));
+			var nextDone = false;
+			next.Complete += r => nextDone = true;
+			next.Start();
+			RunFramesUntil(() => handler.Handled.Count == 2);
+			handler.Finish();
+
+			Assert.False(stoppedDone);
+			Assert.True(nextDone);
+		}
+
+		[Fact]
 		public void BatchStorageKeepsUnsentItemsAcrossARestart()
 		{
 			var storage = new BatchStorage();
@@ -279,6 +328,24 @@ namespace Rambo.Tests
 			{
 				_queue.SetSessionId((string)request.JsonBody["sessionId"]);
 				ProcessDoneEvent(true);
+			}
+		}
+
+		/// <summary>
+		/// Keeps each response it handles until Finish, as a server dialog keeps it until it is closed.
+		/// </summary>
+		private sealed class HeldHandler : global::Server.ResponseHandler
+		{
+			public readonly List<HttpRequest> Handled = new List<HttpRequest>();
+
+			protected override void ProcessAction(HttpRequest request)
+			{
+				Handled.Add(request);
+			}
+
+			public void Finish(bool keepProcessing = true)
+			{
+				ProcessDoneEvent(keepProcessing);
 			}
 		}
 
