@@ -169,6 +169,62 @@ namespace Rambo.Tests
 			}
 		}
 
+		[Fact]
+		public void AnotherUsersPostWithAPlainWordAmongItsArgumentsShowsTheWordInItsText()
+		{
+			var received = CountryPostOfAnotherUser(new ChatMessage { Name = "Bravo", UserId = "other", Text = "Bravo found {0}", args = new object[] { "a plain word" } });
+			Assert.Equal("Bravo found a plain word", received.GetTextWithArgs());
+		}
+
+		/// <summary>
+		/// The player, named, with his chat authorized; another user's post to the player's country channel (posted again
+		/// until the player's subscription has reached the chat), as the player's chat has it.
+		/// </summary>
+		private ChatMessage CountryPostOfAnotherUser(ChatMessage post)
+		{
+			GameStart.ToHomeBase(_host);
+			var logic = Use<ISharedLogic>();
+			var chat = Use<IDataCenter>().Chat;
+			logic.Commands.SetPlayerName("Alpha");
+			GameStart.RunUntil(() => chat.IsAuthorized, "the chat did not authorize");
+
+			var other = new ChatConnection();
+			var message = new ServerMessage(ServerMessageType.post);
+			message.Init(ChatChannel.Country, logic.Data.self.player.region);
+			message.Message = post;
+			var authorized = false;
+			other.MessageReceived += m =>
+			{
+				if (m.Type == ServerMessageType.connected)
+				{
+					var auth = new ServerMessage(ServerMessageType.auth);
+					auth.SessionId = "other";
+					other.Send(auth);
+				}
+				if (m.Type == ServerMessageType.authComplete)
+					authorized = true;
+			};
+			other.ConnectToChat("127.0.0.1", _host.Server.Port + 1);
+			try
+			{
+				var polls = 0;
+				ChatMessage received = null;
+				GameStart.RunUntil(() =>
+				{
+					other.RecieveMessages();
+					if (authorized && polls++ % 50 == 0)
+						other.Send(message);
+					received = chat.GetFilteredMessages(ChatChannel.Country).FirstOrDefault(m => m.Text == post.Text);
+					return received != null;
+				}, "the player did not see the other user's post");
+				return received;
+			}
+			finally
+			{
+				other.Disconnect();
+			}
+		}
+
 		/// <summary>
 		/// The options dialog's Facebook button logs in (the stand-in as the test's user): the account is linked to it
 		/// on the server and shows linked, and the first login's reward is given; logged out and in again, nothing more.

@@ -91,9 +91,9 @@ namespace Rambo.Chat
 				}
 				else
 				{
-					// Reached only when extraction failed, so arg is always null here and the slot
-					// stays null.
-					l_args[i] = arg is string ? (arg as string).Localize() : arg;
+					// A plain arg that is no typed dictionary: a string is localized, any other value
+					// is used as it is.
+					l_args[i] = args[i] is string ? (args[i] as string).Localize() : args[i];
 				}
 			}
 
