@@ -176,6 +176,14 @@ namespace Rambo.Tests
 			Assert.Equal("Bravo found a plain word", received.GetTextWithArgs());
 		}
 
+		[Fact]
+		public void AnotherUsersPostWithATimeArgumentBeyondAnIntShowsTheTimeInItsText()
+		{
+			var time = new Dictionary<string, object> { { "type", "time" }, { "value", 3000000000L } };
+			var received = CountryPostOfAnotherUser(new ChatMessage { Name = "Bravo", UserId = "other", Text = "Bravo is away for {0}", args = new object[] { time } });
+			Assert.Equal("Bravo is away for " + Rambo.Utils.Converter.MsToFormatedString(3000000000L), received.GetTextWithArgs());
+		}
+
 		/// <summary>
 		/// The player, named, with his chat authorized; another user's post to the player's country channel (posted again
 		/// until the player's subscription has reached the chat), as the player's chat has it.

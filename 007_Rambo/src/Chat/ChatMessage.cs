@@ -176,7 +176,7 @@ namespace Rambo.Chat
 					case "time":
 						var time = recievedValue is int
 							? (int)recievedValue
-							: (long)((float)recievedValue);
+							: (long)Convert.ToDouble(recievedValue);
 						value = Utils.Converter.MsToFormatedString(time);
 						return true;
 					case "warinvitation":
