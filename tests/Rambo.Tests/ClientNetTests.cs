@@ -491,5 +491,13 @@ namespace Rambo.Tests
 			Assert.All(open[true], cellId => Assert.NotEqual(typeof(GlobalMapItemView), GameObject.Find(cellId).GetComponent<GlobalMapItemView>().GetType()));
 			Assert.All(open[false], cellId => Assert.Equal(typeof(GlobalMapItemView), GameObject.Find(cellId).GetComponent<GlobalMapItemView>().GetType()));
 		}
+
+		/// <summary>A launch link's query, as the start reads its campaign: a parameter with no value leaves those after it read.</summary>
+		[Fact]
+		public void ALaunchLinksQueryWithAValuelessParameterFirstKeepsTheParametersAfterIt()
+		{
+			var query = Rambo.Utils.Utils.ParseURI("remerge://open?ref&campaign=spring");
+			Assert.Equal("spring", query["campaign"]);
+		}
 	}
 }

@@ -142,10 +142,10 @@ namespace Rambo.Utils
                 foreach (string key_value_pair in key_value_pairs)
                 {
                     string[] key_value = key_value_pair.Split('=');
-                    // A pair without '=' throws here, and the catch returns the pairs read so far.
-                    // A null uri likewise yields an empty result. Later duplicate keys overwrite
-                    // earlier ones.
-                    query_pairs[key_value[0].RemoveSpecialCharacters()] = key_value[1].RemoveSpecialCharacters();
+                    // A key without '=' maps to an empty string. A null uri yields an empty result.
+                    // Later duplicate keys overwrite earlier ones.
+                    query_pairs[key_value[0].RemoveSpecialCharacters()] = key_value.Length > 1 ?
+                        key_value[1].RemoveSpecialCharacters() : string.Empty;
                 }
             }
             catch (Exception)
