@@ -91,9 +91,9 @@ namespace Rambo.Chat
 				}
 				else
 				{
-					// Reached only when extraction failed, so arg is always null here and the slot
-					// stays null.
-					l_args[i] = arg is string ? (arg as string).Localize() : arg;
+					// A plain arg that is no typed dictionary: a string is localized, any other value
+					// is used as it is.
+					l_args[i] = args[i] is string ? (args[i] as string).Localize() : args[i];
 				}
 			}
 
@@ -176,7 +176,7 @@ namespace Rambo.Chat
 					case "time":
 						var time = recievedValue is int
 							? (int)recievedValue
-							: (long)((float)recievedValue);
+							: (long)Convert.ToDouble(recievedValue);
 						value = Utils.Converter.MsToFormatedString(time);
 						return true;
 					case "warinvitation":
