@@ -313,6 +313,7 @@ namespace Rambo.Initialization.Tasks
         private void OnReplayError(BattleManagerErrorArgs args)
         {
             UninitReplayManager();
+            OnTaskError();
         }
 
         private void UninitReplayManager()
