@@ -272,8 +272,10 @@ namespace Rambo.Initialization.Tasks
                     }
                 }
 
-                // The last pair has no trailing '&', so it is never copied into the dictionary; a
-                // link ending in battleId=... yields no id.
+                // The last pair has no trailing '&'; it is kept here when it has a value.
+                if (valueBuilder != null)
+                    dictionary[keyBuilder.ToString()] = valueBuilder.ToString();
+
                 battleId =
                     dictionary.ContainsKey("battleId")
                         ? dictionary["battleId"]
