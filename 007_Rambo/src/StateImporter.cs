@@ -102,7 +102,7 @@ public class StateImporter
             });
 
 
-        while(!requestCompleted && !requestFailed)
+        while(!System.Threading.Volatile.Read(ref requestCompleted) && !System.Threading.Volatile.Read(ref requestFailed))
         {
         }
 
