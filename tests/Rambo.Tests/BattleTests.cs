@@ -260,6 +260,30 @@ namespace Rambo.Tests
 			Assert.Contains(" UnitRetreat ", events.log.ToString());
 		}
 
+		[Fact]
+		public void DeployRefusedForWantOfEnergyDropsNoUnits()
+		{
+			// Five riflemen cost 500, the battle holds 400.
+			InitState state = SmallState(5);
+			state.energy = 400;
+			Defs defs = SmallDefs(1);
+			defs.init();
+			EventLog events = new EventLog();
+			State battle = State.init(defs, state, events);
+			try
+			{
+				Assert.Throws<haxe.lang.HaxeException>(() => battle.execute("deploy", 20.0, 37.0, 7));
+				battle.update(3000);
+				Assert.Equal(0, events.unitsCreated);
+				Assert.Equal(4, battle.getEnergy());
+				Assert.False(((Squad) battle.squads.__get(0)).deployed);
+			}
+			finally
+			{
+				battle.done();
+			}
+		}
+
 		static UnitDef Attacker(string battleType, bool hero, int speed, int range)
 		{
 			UnitDef unit = new UnitDef();

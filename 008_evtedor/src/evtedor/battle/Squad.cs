@@ -385,6 +385,13 @@ namespace evtedor.battle
 					pos[0] = new global::evtedor.battle.Vec2(( closest.x - offsetX ), ( closest.y - offsetY ));
 				}
 				
+				// The cost covers regular units only; the hero adds nothing. Example: cost 3 with
+				// 5 units charges 15.
+				int c2 = ( this.unitsDef.deployCost * this.unitsCount );
+				if (( ! (global::evtedor.battle.State.instance.isEnoughEnergy(c2)) )) {
+					throw haxe.lang.HaxeException.wrap("not enough energy for deploy!");
+				}
+				
 				global::evtedor.battle.UnitDef[] unitsDefRef = new global::evtedor.battle.UnitDef[]{this.unitsDef};
 				// A fresh deploy flare is raised at the click only when this squad has no flare
 				// yet.
@@ -414,13 +421,6 @@ namespace evtedor.battle
 				onTimer[0] = new global::evtedor.battle.Squad_deploy_216__Fun(unitsDefRef, def, pos1, hero, pos, onTimer, delay, closest, _gthis);
 				// Self-deploying squads ignore the delay and drop right away.
 				this.deployTimer = global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + ( (( this.selfdeployed )) ? (0) : (delay) ) ), onTimer[0]);
-				// The cost covers regular units only; the hero adds nothing. Example: cost 3 with
-				// 5 units charges 15.
-				int c2 = ( this.unitsDef.deployCost * this.unitsCount );
-				if (( ! (global::evtedor.battle.State.instance.isEnoughEnergy(c2)) )) {
-					throw haxe.lang.HaxeException.wrap("not enough energy for deploy!");
-				}
-				
 				global::evtedor.battle.State.instance.changeEnergy(-c2);
 				// deployPos is the border point that other squads avoid. startPos is where units
 				// appear and where self-deployed units return when they retreat.
