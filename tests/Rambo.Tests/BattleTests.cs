@@ -284,6 +284,18 @@ namespace Rambo.Tests
 			}
 		}
 
+		[Fact]
+		public void ClientBattleMapKeepsItsItemsWhenAnIdNotOnItIsRemoved()
+		{
+			evtedor.client.ClientMapHelper map = new evtedor.client.ClientMapHelper();
+			map.addItem(1, 2, 3, 5);
+			map.addItem(2, 2, 10, 10);
+			map.removeItem(9);
+			Assert.Equal(new[]{1, 2}, map.getItemsInRadius(0, 0, 1, 0));
+			map.removeItem(1);
+			Assert.Equal(new[]{2}, map.getItemsInRadius(11, 11, 1, 100));
+		}
+
 		static UnitDef Attacker(string battleType, bool hero, int speed, int range)
 		{
 			UnitDef unit = new UnitDef();

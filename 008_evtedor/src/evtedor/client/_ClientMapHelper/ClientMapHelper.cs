@@ -139,12 +139,11 @@ namespace evtedor.client {
 		
 		
 		/// <summary>
-		/// The new array is sized for exactly one removal. The id must be present exactly once: a
-		/// missing id overruns newItems during the copy, and a duplicate id leaves trailing null
-		/// entries.
+		/// Removes every item that has this id. If the id is not found, nothing is removed, but the
+		/// BVH is still rebuilt.
 		/// </summary>
 		public virtual void removeItem(int id) {
-			global::evtedor.client._ClientMapHelper.MapItem[] newItems = new global::evtedor.client._ClientMapHelper.MapItem[this.items.Length - 1];
+			global::evtedor.client._ClientMapHelper.MapItem[] newItems = new global::evtedor.client._ClientMapHelper.MapItem[this.items.Length];
 			int j = 0;
 			int _g = 0;
 			global::evtedor.client._ClientMapHelper.MapItem[] _g1 = this.items;
@@ -158,6 +157,7 @@ namespace evtedor.client {
 				newItems[j++] = item;
 			}
 			
+			global::System.Array.Resize(ref newItems, j);
 			this.items = newItems;
 			this.bvh.build(this.items);
 		}
