@@ -364,6 +364,41 @@ namespace Rambo.Tests
 			return skill;
 		}
 
+		[Fact]
+		public void DefenderFreezeBulletSkillGivesTheTurretItsDuration()
+		{
+			Defs defs = SmallDefs(1);
+			defs.heroes.set("defender", Attacker("Unit", true, 250, 300));
+			evtedor.battle.skills.FreezeBulletSkill freeze = new evtedor.battle.skills.FreezeBulletSkill();
+			freeze.stat = "moveSpeed";
+			freeze.@global = true;
+			defs.skills.set("freeze", new evtedor.battle.skills.SkillDef(new evtedor.battle.skills.SkillEffectDef[]{freeze}));
+			defs.init();
+			InitState state = SmallState(1);
+			HeroState defender = new HeroState();
+			defender.def = "defender";
+			defender.heroId = "d1";
+			defender.x = 25;
+			defender.y = 28;
+			defender.health = 60;
+			defender.damage = 4;
+			defender.effectRange = 80;
+			defender.skills = new Array(new object[]{Skill("freeze", 1)});
+			defender.abilityEffects = new Array();
+			state.heroes.push(defender);
+			State battle = State.init(defs, state, new EventLog());
+			try
+			{
+				evtedor.battle.entities.MapObject turret = System.Array.Find(battle.objects.objects, o => o.def.battleType == "Turret");
+				evtedor.battle.entities.objects.AfterHitProcessorType_FreezeBullet bullet = (evtedor.battle.entities.objects.AfterHitProcessorType_FreezeBullet) turret.stats.afterHitProcessors.__get(0);
+				Assert.Equal(3000, bullet.duration);
+			}
+			finally
+			{
+				battle.done();
+			}
+		}
+
 		static readonly string[] ObjectTypes = {"Turret", "MachineGun", "Mortar", "RocketLauncher", "TeslaGun", "LaserGun", "FlameGun", "NeuroMachinegun", "HiddenFlamethrower", "StunRemovingTurret", "Mine", "ShieldGenerator", "Obstacle", "Building"};
 
 		static readonly string[] UnitTypes = {"Unit", "Tank", "FlameThrower", "MachineGunner", "Medic", "Shotgunner"};

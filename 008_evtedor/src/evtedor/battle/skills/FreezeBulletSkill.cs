@@ -74,11 +74,11 @@ namespace evtedor.battle.skills{
 				
 			}
 			
-			// With no freeze bullet yet, the new one holds only this stat, with a fixed duration
-			// of 1000 in place of the duration argument.
+			// With no freeze bullet yet, the new one holds only this stat, with the duration
+			// argument as its duration.
 			global::haxe.ds.StringMap fresh = new global::haxe.ds.StringMap();
 			fresh.set(this.stat, power);
-			obj.stats.afterHitProcessors.push(global::evtedor.battle.entities.objects.AfterHitProcessorType.FreezeBullet(fresh, 1000));
+			obj.stats.afterHitProcessors.push(global::evtedor.battle.entities.objects.AfterHitProcessorType.FreezeBullet(fresh, ((int) (duration) )));
 		}
 		
 		
