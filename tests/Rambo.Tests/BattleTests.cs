@@ -260,6 +260,42 @@ namespace Rambo.Tests
 			Assert.Contains(" UnitRetreat ", events.log.ToString());
 		}
 
+		[Fact]
+		public void DeployRefusedForWantOfEnergyDropsNoUnits()
+		{
+			// Five riflemen cost 500, the battle holds 400.
+			InitState state = SmallState(5);
+			state.energy = 400;
+			Defs defs = SmallDefs(1);
+			defs.init();
+			EventLog events = new EventLog();
+			State battle = State.init(defs, state, events);
+			try
+			{
+				Assert.Throws<haxe.lang.HaxeException>(() => battle.execute("deploy", 20.0, 37.0, 7));
+				battle.update(3000);
+				Assert.Equal(0, events.unitsCreated);
+				Assert.Equal(4, battle.getEnergy());
+				Assert.False(((Squad) battle.squads.__get(0)).deployed);
+			}
+			finally
+			{
+				battle.done();
+			}
+		}
+
+		[Fact]
+		public void ClientBattleMapKeepsItsItemsWhenAnIdNotOnItIsRemoved()
+		{
+			evtedor.client.ClientMapHelper map = new evtedor.client.ClientMapHelper();
+			map.addItem(1, 2, 3, 5);
+			map.addItem(2, 2, 10, 10);
+			map.removeItem(9);
+			Assert.Equal(new[]{1, 2}, map.getItemsInRadius(0, 0, 1, 0));
+			map.removeItem(1);
+			Assert.Equal(new[]{2}, map.getItemsInRadius(11, 11, 1, 100));
+		}
+
 		static UnitDef Attacker(string battleType, bool hero, int speed, int range)
 		{
 			UnitDef unit = new UnitDef();
@@ -326,6 +362,41 @@ namespace Rambo.Tests
 				skill.ranges.push(40);
 			}
 			return skill;
+		}
+
+		[Fact]
+		public void DefenderFreezeBulletSkillGivesTheTurretItsDuration()
+		{
+			Defs defs = SmallDefs(1);
+			defs.heroes.set("defender", Attacker("Unit", true, 250, 300));
+			evtedor.battle.skills.FreezeBulletSkill freeze = new evtedor.battle.skills.FreezeBulletSkill();
+			freeze.stat = "moveSpeed";
+			freeze.@global = true;
+			defs.skills.set("freeze", new evtedor.battle.skills.SkillDef(new evtedor.battle.skills.SkillEffectDef[]{freeze}));
+			defs.init();
+			InitState state = SmallState(1);
+			HeroState defender = new HeroState();
+			defender.def = "defender";
+			defender.heroId = "d1";
+			defender.x = 25;
+			defender.y = 28;
+			defender.health = 60;
+			defender.damage = 4;
+			defender.effectRange = 80;
+			defender.skills = new Array(new object[]{Skill("freeze", 1)});
+			defender.abilityEffects = new Array();
+			state.heroes.push(defender);
+			State battle = State.init(defs, state, new EventLog());
+			try
+			{
+				evtedor.battle.entities.MapObject turret = System.Array.Find(battle.objects.objects, o => o.def.battleType == "Turret");
+				evtedor.battle.entities.objects.AfterHitProcessorType_FreezeBullet bullet = (evtedor.battle.entities.objects.AfterHitProcessorType_FreezeBullet) turret.stats.afterHitProcessors.__get(0);
+				Assert.Equal(3000, bullet.duration);
+			}
+			finally
+			{
+				battle.done();
+			}
 		}
 
 		static readonly string[] ObjectTypes = {"Turret", "MachineGun", "Mortar", "RocketLauncher", "TeslaGun", "LaserGun", "FlameGun", "NeuroMachinegun", "HiddenFlamethrower", "StunRemovingTurret", "Mine", "ShieldGenerator", "Obstacle", "Building"};
