@@ -646,6 +646,43 @@ namespace Rambo.Tests
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 		}
 
+		/// <summary>
+		/// The chain's map's streak timer, bound to the last opened chain's event; the event replaced by a new one from the
+		/// data (as a server change brings it) and the timer bound again: the old event's streak changes no longer reach it.
+		/// </summary>
+		[Fact]
+		public void TheStreakTimerBoundAgainLeavesTheReplacedChainEvent()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "FightButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, "the global map");
+			GameObject.Find("chain1").GetComponent<Rambo.GlobalMap.NpcChainView>().OnPointerClick(null);
+			var raid = UnityEngine.Object.FindObjectsOfType<Rambo.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>().Single(e => e.Data != null);
+			GameStart.Tap(raid, "Available/Preview/GoButton");
+			GameStart.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, "the chain's map");
+
+			var dataCenter = GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>();
+			var chains = dataCenter.NpcChainsModel;
+			var eventId = chains.LastOpenedNpcChainEventId;
+			var timer = GameStart.Field<Rambo.NpcChain.ScreenNpcChainStreakTimer>(gui.TryGet<ScreenNpcChain>(), "_npcChainStreakTimer");
+			// A streak running for an hour on the event, the timer bound to it.
+			var expires = GameStart.Logic.TimeProvider.GetTime() + 3600000;
+			var replaced = chains.ChainData[eventId];
+			replaced.Dispatch(new Stack<string>(new[] { "streakExpires" }), (double)expires);
+			timer.Init(dataCenter, GameStart.Logic);
+			var chain = _host.Server.StateOf(GameStart.Logic.Data.self.userId)["self"]["npcChains"][eventId].AsObject();
+			chain["streakExpires"] = expires;
+			var path = new Stack<string>(new[] { eventId, "npcChains", "self" });
+			Assert.True(GameStart.Logic.Data.Dispatch(path, haxe.Json.parse(chain.ToJsonString())));
+			Assert.NotSame(replaced, chains.ChainData[eventId]);
+			timer.Init(dataCenter, GameStart.Logic);
+			var header = GameStart.Field<Text>(timer, "_headerValue").text;
+
+			replaced.Dispatch(new Stack<string>(new[] { "streakCount" }), 7);
+			Assert.Equal(header, GameStart.Field<Text>(timer, "_headerValue").text);
+		}
+
 		/// <summary>The options button of the home screen; the dialog it opens.</summary>
 		private static OptionsDialog OpenOptions()
 		{

@@ -111,11 +111,11 @@ namespace Rambo.NpcChain
                 return;
 
             var eventId = _dataCenter.NpcChainsModel.LastOpenedNpcChainEventId;
+            // Unsubscribes first, so calling Init again does not double the handlers. It detaches
+            // them from the event stored before, which the new one may replace.
+            Unsubscribe();
             _chainEvent = _dataCenter.NpcChainsModel.ChainData[eventId];
 
-            // Unsubscribes first, so calling Init again does not double the handlers. It only
-            // detaches handlers from the event that is currently stored.
-            Unsubscribe();
             Subscribe();
             UpdateStreakCount(_chainEvent.streakCount);
             UpdateTimer(_chainEvent.streakExpires);
