@@ -176,6 +176,35 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// A clan of two at war: the clan war troop dialog, opened and initialized as the clan base's squads open it, then
+		/// initialized again (its attacks published anew), shows one attack button for each of the defs' attacks, the view
+		/// model's current attack selected.
+		/// </summary>
+		[Fact]
+		public void TheClanWarTroopDialogShowsOneButtonForEachAttack()
+		{
+			var leader = Start();
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Kilo", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
+			var clanId = GameStart.Logic.Clan.id;
+			Start();
+			GameStart.Container.Use<IDataCenter>().ClanManager.JoinClan(clanId, "", null);
+			GameStart.RunUntil(() => GameStart.Logic.Clan?.warInvitation != null, "joined, the clan's invitation");
+			StartAgain(leader);
+			AcceptTheWarChallenge();
+			GameStart.RunUntil(() => GameStart.Logic.Clan.war != null && GameStart.Logic.Data.self.clanWarFirstPeriod != null, "the war and its first period");
+
+			var dialog = GameStart.Container.Use<IGuiManager>().ShowDialog<ClanWarTroopDialog>();
+			dialog.ViewModel.Initialize();
+			HeadlessPlayer.RunFrames(1);
+			dialog.ViewModel.Initialize();
+			HeadlessPlayer.RunFrames(1);
+			var buttons = GameStart.Field<RectTransform>(dialog, "_attacksButtonsContainer").GetComponentsInChildren<DeployButton>(true);
+			Assert.Equal(GameStart.Logic.Defs.clanWar.maxAttacksCount, buttons.Length);
+			Assert.Equal(dialog.ViewModel.CurrentAttackIndex, Array.FindIndex(buttons, b => b.Selected));
+		}
+
+		/// <summary>
 		/// A clan of one is refused the war (the defs ask two members) at the challenge of the war invitation's post in the
 		/// clan's chat; on the clan base, whose war panel shows only once the post opens it, the panel's no declines the
 		/// invitation on both sides for its day, and its start is refused the clan of one by the panel itself; with a

@@ -30,10 +30,14 @@ namespace Rambo.Gui.Controllers
 			get { return null; }
 			set
 			{
-				// Each state becomes one new button added to the group, and the view model's
-				// current index is then reselected. Buttons created by earlier assignments are not
-				// removed here.
-				var attackButtons = value.Select(CreateAttackButton).ToArray();
+				// The buttons created by earlier assignments take the new states in order; each
+				// state beyond them becomes one new button added to the group, and the view model's
+				// current index is then reselected.
+				var states = value.ToArray();
+				for (var i = 0; i < _attackButtons.Count && i < states.Length; i++)
+					_attackButtons[i].Init(states[i]);
+				var attackButtons = states.Skip(_attackButtons.Count).Select(CreateAttackButton).ToArray();
+				_attackButtons.AddRange(attackButtons.Cast<DeployButton>());
 				_attackButtonsGroup.Add(attackButtons);
 				_attackButtonsGroup.Select(ViewModel.CurrentAttackIndex);
 			}
@@ -142,6 +146,8 @@ namespace Rambo.Gui.Controllers
 		[SerializeField] private Text _attackResultText;
 
 		private readonly SelectableGroup _attackButtonsGroup = new SelectableGroup();
+
+		private readonly List<DeployButton> _attackButtons = new List<DeployButton>();
 
 		private GameObjectsGroup _clanWarButtons;
 
