@@ -647,8 +647,8 @@ namespace Rambo.Gui.Controllers.Heroes
             }
             
             // Each slot takes at most one card. A card already sitting in a slot is only crossed
-            // off, and the first card matching the slot's type is placed there. Cards left over
-            // have no slot of their type.
+            // off, and the first card matching the slot's type that sits in no slot is placed
+            // there. Cards left over have no slot of their type.
             foreach (AbilitiesSlot slot in _slotsController.GetSlots())
             {
                 for (int i = 0; i < cardsDefIds.Count; i++)
@@ -667,7 +667,8 @@ namespace Rambo.Gui.Controllers.Heroes
                         cardsLevels.RemoveAt(i);
                         break;
                     }
-                    if (abilityType == slot.SlotType.ToString())
+                    if (abilityType == slot.SlotType.ToString() &&
+                        !_slotsController.GetSlots().Any(s => s.SlotItem != null && s.SlotItem.DefId == defId && s.SlotItem.Level == cardsLevels[i]))
                     {
                         slot.Init(_logic, cardsDefIds[i], cardsLevels[i]);
                         cardsDefIds.RemoveAt(i);
