@@ -619,8 +619,8 @@ namespace Rambo.Gui.Controllers.Heroes
 
         private void InsertBonus(string bonusId, int rank)
         {
-            // Each set card takes the lowest owned level at or above rank that still has a free
-            // copy. The pool is decremented, so two copies of the same card do not share one card.
+            // Each set card takes the lowest owned level at or above the rank's card level that
+            // still has a free copy. The pool is decremented, so two copies of the same card do not share one card.
             HeroAbilityData[] abilitiesForBonus = _logic.Queries.GetAbilitiesForBonus(bonusId, rank);
             Dictionary<string, Dictionary<int, int>> allAvailableItems = GetInitialAvailableCards(); //Maps defid -> (level -> amount)
             
@@ -634,7 +634,7 @@ namespace Rambo.Gui.Controllers.Heroes
             
             foreach (HeroAbilityData badge in abilitiesForBonus)
             {
-                for (int i = rank; i < cardsOfSetLevels; i++)
+                for (int i = badge.level; i < cardsOfSetLevels; i++)
                 {
                     if (allAvailableItems[badge.id].ContainsKey(i) && allAvailableItems[badge.id][i] > 0)
                     {
