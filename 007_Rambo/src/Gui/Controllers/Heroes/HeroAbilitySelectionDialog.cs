@@ -648,7 +648,7 @@ namespace Rambo.Gui.Controllers.Heroes
             
             // Each slot takes at most one card. A card already sitting in a slot is only crossed
             // off, and the first card matching the slot's type that sits in no slot is placed
-            // there. Cards left over have no slot of their type.
+            // there, unless the slot is blocked. Cards left over have no slot of their type.
             foreach (AbilitiesSlot slot in _slotsController.GetSlots())
             {
                 for (int i = 0; i < cardsDefIds.Count; i++)
@@ -667,7 +667,7 @@ namespace Rambo.Gui.Controllers.Heroes
                         cardsLevels.RemoveAt(i);
                         break;
                     }
-                    if (abilityType == slot.SlotType.ToString() &&
+                    if (abilityType == slot.SlotType.ToString() && slot.State != AbilitiesSlot.SlotState.Blocked &&
                         !_slotsController.GetSlots().Any(s => s.SlotItem != null && s.SlotItem.DefId == defId && s.SlotItem.Level == cardsLevels[i]))
                     {
                         slot.Init(_logic, cardsDefIds[i], cardsLevels[i]);
