@@ -78,7 +78,7 @@ namespace Rambo.Gui.Controllers.Heroes.Select
             foreach (Hero hero in _logic.Data.self.heroes.Values)
             {
                 _heroesForChangeWatching.Add(hero);
-                // A hero moving to another map re-selects the current tab to rebuild its list.
+                // A hero moving to another map rebuilds the current tab's list.
                 hero.mapIdChanged += RefreshContent;
                 hero.isNewChanged += OnNewChanged;
             }
@@ -144,9 +144,15 @@ namespace Rambo.Gui.Controllers.Heroes.Select
 
         private void RefreshContent(string param)
         {
-            // Re-selecting the current tab goes through the click handlers, whose _selectedTab
-            // guard returns early when the tab has not changed.
-            _tabsManager.SelectTab(_tabsManager.SelectedTab);
+            // The tabs ignore a re-selection of the tab already shown, so its click handler is
+            // called here, past its _selectedTab guard, to rebuild the list.
+            _selectedTab = -1;
+            switch ((HeroSelectType) _tabsManager.SelectedTab)
+            {
+                case HeroSelectType.HeroPart: OnHeroPartTabClicked(); break;
+                case HeroSelectType.Consumable: OnConsumableClicked(); break;
+                default: OnHeroTabClicked(); break;
+            }
         }
 
         public void ShowItem(string element)
