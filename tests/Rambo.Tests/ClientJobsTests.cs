@@ -464,6 +464,34 @@ namespace Rambo.Tests
 		}
 
 		/// <summary>
+		/// The hero screen, open from the local screen's heroes button, taken again and set up for picking another hero
+		/// than the sniper, as the boost dialog's hero card does on its heroes tab: the list drops the sniper's card.
+		/// </summary>
+		[Fact]
+		public void TheOpenHeroScreenSetUpAgainOnItsTabShowsTheNewList()
+		{
+			GameStart.ToHomeBase(_host);
+			var gui = GameStart.Container.Use<IGuiManager>();
+			int sniper = GameStart.Logic.Data.self.heroes.Keys.Single();
+			GameStart.Tap(gui.TryGet<ScreenLocal>(), "HeroesButton");
+			HeadlessPlayer.RunFrames(2);
+			var heroScreen = (Component)gui.TryGet(typeof(ScreenLocal).Assembly.GetType("Rambo.Gui.Controllers.Heroes.Select.ScreenHeroSelect"));
+			Assert.Contains(sniper, heroScreen.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Select(i => i.HeroId));
+
+			var data = new HeroActionData
+			{
+				Type = HeroActionType.Select,
+				ShowChests = false,
+				ShowAddHero = false,
+				ShowHeroBoostConsumables = false,
+				HeroFilter = entry => entry is Rambo.Gui.Data.Heroes.HeroData hero && hero.HeroId != sniper,
+			};
+			heroScreen.GetType().GetMethod("Init").Invoke(heroScreen, new object[] { data, true, null, true, GameStart.Container.Use<IDataCenter>().HeroesModel.HeroDisablers.CommonDisabler, null, 0, true });
+			HeadlessPlayer.RunFrames(2);
+			Assert.DoesNotContain(sniper, heroScreen.GetComponentsInChildren<Rambo.Gui.Controllers.Elements.HeroSelectItem>().Select(i => i.HeroId));
+		}
+
+		/// <summary>
 		/// With a mercenary center built, its rare hero button opens the rare heroes, whose ghost card opens the rare hero
 		/// dialog on the ghost: its recipe asks for the sniper and the commando, each fused once; without them its create
 		/// button is refused.

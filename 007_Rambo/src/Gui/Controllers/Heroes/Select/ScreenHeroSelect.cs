@@ -97,8 +97,11 @@ namespace Rambo.Gui.Controllers.Heroes.Select
                 tab.Init(data, _dataCenter);
             }
             // Tabs must be initialised with data before a tab is selected, since selecting raises
-            // the tab click handler that builds content.
+            // the tab click handler that builds content. The tab already shown is not raised
+            // again, so its content is rebuilt with the new data here.
+            bool tabShown = _selectedTab == tabId;
             _tabsManager.SelectTab(tabId);
+            if (tabShown) { RefreshContent(null); }
 
             // Away from the primary map only the Heroes tab stays usable.
             if (_onPrimaryMap == false)
