@@ -619,8 +619,8 @@ namespace Rambo.Gui.Controllers.Heroes
 
         private void InsertBonus(string bonusId, int rank)
         {
-            // Each set card takes the lowest owned level at or above rank that still has a free
-            // copy. The pool is decremented, so two copies of the same card do not share one card.
+            // Each set card takes the lowest owned level at or above the rank's card level that
+            // still has a free copy. The pool is decremented, so two copies of the same card do not share one card.
             HeroAbilityData[] abilitiesForBonus = _logic.Queries.GetAbilitiesForBonus(bonusId, rank);
             Dictionary<string, Dictionary<int, int>> allAvailableItems = GetInitialAvailableCards(); //Maps defid -> (level -> amount)
             
@@ -634,7 +634,7 @@ namespace Rambo.Gui.Controllers.Heroes
             
             foreach (HeroAbilityData badge in abilitiesForBonus)
             {
-                for (int i = rank; i < cardsOfSetLevels; i++)
+                for (int i = badge.level; i < cardsOfSetLevels; i++)
                 {
                     if (allAvailableItems[badge.id].ContainsKey(i) && allAvailableItems[badge.id][i] > 0)
                     {
@@ -647,8 +647,8 @@ namespace Rambo.Gui.Controllers.Heroes
             }
             
             // Each slot takes at most one card. A card already sitting in a slot is only crossed
-            // off, and the first card matching the slot's type is placed there. Cards left over
-            // have no slot of their type.
+            // off, and the first card matching the slot's type that sits in no slot is placed
+            // there, unless the slot is blocked. Cards left over have no slot of their type.
             foreach (AbilitiesSlot slot in _slotsController.GetSlots())
             {
                 for (int i = 0; i < cardsDefIds.Count; i++)
@@ -667,7 +667,8 @@ namespace Rambo.Gui.Controllers.Heroes
                         cardsLevels.RemoveAt(i);
                         break;
                     }
-                    if (abilityType == slot.SlotType.ToString())
+                    if (abilityType == slot.SlotType.ToString() && slot.State != AbilitiesSlot.SlotState.Blocked &&
+                        !_slotsController.GetSlots().Any(s => s.SlotItem != null && s.SlotItem.DefId == defId && s.SlotItem.Level == cardsLevels[i]))
                     {
                         slot.Init(_logic, cardsDefIds[i], cardsLevels[i]);
                         cardsDefIds.RemoveAt(i);
