@@ -184,7 +184,7 @@ namespace Rambo.Tests
 		public void TheClanWarTroopDialogShowsOneButtonForEachAttack()
 		{
 			var leader = Start();
-			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Kilo", "", "", true, 0, 0, 1, true, null, null);
+			GameStart.Container.Use<IDataCenter>().ClanManager.CreateClan("Juliett", "", "", true, 0, 0, 1, true, null, null);
 			GameStart.RunUntil(() => GameStart.Logic.Clan != null, "the clan made");
 			var clanId = GameStart.Logic.Clan.id;
 			Start();
