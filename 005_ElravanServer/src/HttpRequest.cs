@@ -320,15 +320,6 @@ namespace Elravan.Server
             if (_commonRespHandler != null)
                 _commonRespHandler.HandleDone -= RespHandlerOnHandleDone;
 
-            // The handler is free again, so the next request waiting for it is handled.
-            _handlerQueue.Remove(this);
-            var next = _handlerQueue.Find(r => r._handler == _handler);
-            if (next != null)
-            {
-                _handler.HandleDone += next.RespHandlerOnHandleDone;
-                _handler.Handle(next);
-            }
-
             // False drops Complete and Error, so the caller gets no further callback.
             if (keepProcessing)
             {
@@ -338,6 +329,16 @@ namespace Elravan.Server
             {
                 Complete = null;
                 Error = null;
+            }
+
+            // The handler is free again, so the next request waiting for it is handled, after this
+            // one's Complete so that responses finish in the order they were handled.
+            _handlerQueue.Remove(this);
+            var next = _handlerQueue.Find(r => r._handler == _handler);
+            if (next != null)
+            {
+                _handler.HandleDone += next.RespHandlerOnHandleDone;
+                _handler.Handle(next);
             }
         }
 
