@@ -8,6 +8,7 @@ using RSG;
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 
 public class StateImporter
 {
@@ -102,7 +103,7 @@ public class StateImporter
             });
 
 
-        while(!System.Threading.Volatile.Read(ref requestCompleted) && !System.Threading.Volatile.Read(ref requestFailed))
+        while(!Volatile.Read(ref requestCompleted) && !Volatile.Read(ref requestFailed))
         {
         }
 

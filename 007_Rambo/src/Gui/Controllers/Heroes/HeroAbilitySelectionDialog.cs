@@ -620,7 +620,8 @@ namespace Rambo.Gui.Controllers.Heroes
         private void InsertBonus(string bonusId, int rank)
         {
             // Each set card takes the lowest owned level at or above the rank's card level that
-            // still has a free copy. The pool is decremented, so two copies of the same card do not share one card.
+            // still has a free copy. The pool is decremented, so two copies of the same card do not
+            // share one card.
             HeroAbilityData[] abilitiesForBonus = _logic.Queries.GetAbilitiesForBonus(bonusId, rank);
             Dictionary<string, Dictionary<int, int>> allAvailableItems = GetInitialAvailableCards(); //Maps defid -> (level -> amount)
             
@@ -668,7 +669,8 @@ namespace Rambo.Gui.Controllers.Heroes
                         break;
                     }
                     if (abilityType == slot.SlotType.ToString() && slot.State != AbilitiesSlot.SlotState.Blocked &&
-                        !_slotsController.GetSlots().Any(s => s.SlotItem != null && s.SlotItem.DefId == defId && s.SlotItem.Level == cardsLevels[i]))
+                        !_slotsController.GetSlots().Any(s => s.SlotItem != null && s.SlotItem.DefId == defId &&
+                                                              s.SlotItem.Level == cardsLevels[i]))
                     {
                         slot.Init(_logic, cardsDefIds[i], cardsLevels[i]);
                         cardsDefIds.RemoveAt(i);
