@@ -601,7 +601,7 @@ namespace Rambo.Tests
 		/// difficulty and opens the chain's map; there the rewards button opens the rewards dialog on its milestones
 		/// (200 bucks at 10 points, 100 iron at 30), its Top tab gives the iron to places 1-2 of the top's two (the player
 		/// last, none matched yet), its Streak tab the 200 bucks of a first win. With no squad hired the map offers no
-		/// start, and the rules refuse one.
+		/// start, and the rules refuse one. With a troop hired, the chains' model unlocks the chain and calls its caller back.
 		/// </summary>
 		[Fact]
 		public void TheNpcChainsMapOpensItsRewardsDialogWhoseTabsSwitchByTheirTaps()
@@ -644,6 +644,20 @@ namespace Rambo.Tests
 			GameStart.Logic.Commands.StartChainEvent("raidChain");
 			GameStart.RunUntil(() => refused != null, "the start refused");
 			Assert.Equal(0, GameStart.Logic.Data.self.npcChains["raidChain"].state);
+
+			// The sniper and three riflemen hired for the chain; the chains' model unlocks the chain and tells its caller when
+			// the command is done.
+			var dataCenter = GameStart.Container.Use<Rambo.Services.ModelServices.IDataCenter>();
+			var troop = GameStart.Container.Use<Rambo.Services.ModelServices.ITroopBufferProvider>().GetNpcChainBuffer("raidChain");
+			troop.Single().SetHero(1);
+			troop.Single().SetUnits("rifleman", 3);
+			var hired = false;
+			dataCenter.NpcChainsModel.HireTroop("raidChain", troop, false, () => hired = true);
+			GameStart.RunUntil(() => hired, "the troop hired");
+			var unlocked = false;
+			dataCenter.NpcChainsModel.UnlockChain("raidChain", () => unlocked = true);
+			GameStart.RunUntil(() => unlocked, "the chain unlocked");
+			Assert.Equal(1, GameStart.Logic.Data.self.npcChains["raidChain"].state);
 		}
 
 		/// <summary>

@@ -796,12 +796,9 @@ namespace Rambo.Models
             Logic.Commands.HireNpcChainTroop(chainEventId, ConvertTroopBuffer(troopBuffer), spendReal, callback);
         }
 
-        /// <summary>
-        /// The callback parameter is accepted but never invoked.
-        /// </summary>
         public void UnlockChain(string chainEventId, Action callback)
         {
-            Logic.Commands.UnlockNpcChain(chainEventId);
+            Logic.Commands.UnlockNpcChain(chainEventId, callback);
         }
 
         public bool IsTroopStaffed(TroopBuffer troopBuffer)
